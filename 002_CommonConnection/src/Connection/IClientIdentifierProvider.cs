@@ -1,0 +1,10 @@
+namespace Common.Connection.Connection
+{
+    public interface IClientIdentifierProvider
+    {
+        /// <summary>
+        /// Identifies this client.
+        /// </summary>
+        string ClientIdentifier { get; }
+    }
+}

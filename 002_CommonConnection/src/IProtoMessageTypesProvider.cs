@@ -1,0 +1,10 @@
+namespace Common.Connection
+{
+    public interface IProtoMessageTypesProvider
+    {
+        /// <summary>
+        /// Returns the protobuf type mapping.
+        /// </summary>
+        ProtobufTypesMapping GetMapping();
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Common.Domain.Account
+{
+    public interface ITradingAccountSwitchedEventSource
+    {
+        event Action AccountSwitched;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.Domain.Application
+{
+    public enum ColorTheme
+    {
+        Dark,
+        Light
+    }
+}

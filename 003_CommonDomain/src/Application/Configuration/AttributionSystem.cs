@@ -1,0 +1,8 @@
+namespace Common.Domain.Application.Configuration
+{
+    public enum AttributionSystem
+    {
+        AppsFlyer,
+        Branch
+    }
+}

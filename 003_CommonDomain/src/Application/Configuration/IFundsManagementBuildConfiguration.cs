@@ -1,0 +1,7 @@
+namespace Common.Domain.Application.Configuration
+{
+    public interface IFundsManagementBuildConfiguration
+    {
+        bool IsFundsManagementEnabled { get; }
+    }
+}

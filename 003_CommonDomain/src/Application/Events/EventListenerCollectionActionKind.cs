@@ -1,0 +1,9 @@
+namespace Common.Domain.Application.Events
+{
+    public enum EventListenerCollectionActionKind
+    {
+        Clear,
+        Add,
+        Remove
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.Domain.Application
+{
+    public interface IDealsCacheFolderPathService
+    {
+        string GetDealsCacheFolder();
+        string GetLightDealsCacheFolder();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Domain.Application
+{
+    public interface ILogFolderPathService
+    {
+        string GetLogsFolderPath();
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Common.Domain.Application
+{
+    public interface IServiceState
+    {
+        String Name { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Domain.Application
+{
+    public interface ITroubleshootingServiceStateProvider
+    {
+        IServiceState GetState();
+    }
+}

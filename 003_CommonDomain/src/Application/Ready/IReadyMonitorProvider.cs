@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Common.Domain.Application.Ready
+{
+    public interface IReadyMonitorProvider
+    {
+        IEnumerable<IReadyStatusProvider> GetReadyMonitors();
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Domain.Async
+{
+    public interface IAsyncValidationResult
+    {
+        string PropertyValue { get; }
+    }
+}

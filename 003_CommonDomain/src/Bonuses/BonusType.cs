@@ -1,0 +1,8 @@
+namespace Common.Domain.Bonuses
+{
+    public enum BonusType
+    {
+        Deposit,
+        Withdrawal
+    }
+}

@@ -1,0 +1,10 @@
+namespace Common.Domain.CId.Authentication
+{
+    public enum CIdAuthMethod
+    {
+        Regular,
+        Facebook,
+        Google,
+        Apple
+    }
+}

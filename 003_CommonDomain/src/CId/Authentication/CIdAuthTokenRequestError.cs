@@ -1,0 +1,11 @@
+namespace Common.Domain.CId.Authentication
+{
+    public enum CIdAuthTokenRequestError
+    {
+        Unknown,
+        Timeout,
+        AuthenticationFailure,
+        TraderAccountNotFound,
+        CServerIsNotReachable
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.Domain.CId
+{
+    public enum CIdMainConnectionState
+    {
+        Disconnected,
+        Authenticating,
+        Authenticated
+    }
+}

@@ -1,0 +1,11 @@
+namespace Common.Domain.ChartFrames
+{
+    /// <summary>
+    /// Time horizon an item applies to.
+    /// </summary>
+    public enum TargetTerm
+    {
+        Intraday,
+        ShortTerm
+    }
+}

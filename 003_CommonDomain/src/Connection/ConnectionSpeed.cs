@@ -1,0 +1,11 @@
+namespace Common.Domain.Connection
+{
+    /// <summary>
+    /// Speed class set from the ping thresholds.
+    /// </summary>
+    public enum ConnectionSpeed
+    {
+        Slow,
+        Normal
+    }
+}

@@ -1,0 +1,12 @@
+namespace Common.Domain.Connection
+{
+    /// <summary>
+    /// Provider of an external login token.
+    /// </summary>
+    public enum ExternalTokenType
+    {
+        Google,
+        Facebook,
+        Apple
+    }
+}

@@ -1,0 +1,10 @@
+namespace Common.Domain.Connection
+{
+    public class TimeoutError : Error
+    {
+        public TimeoutError()
+            : base("Timeout")
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Common.Domain.Connection
+{
+    public class UnknownError : Error
+    {
+        public UnknownError()
+            : base("Unknown")
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using Core.Framework.Extension.Threading;
+
+namespace Common.Domain.DataSeries {
+    public class BooleanDataSeries : WritableDataSeries<bool>, IReadOnlyDataSeries<bool> {
+        /// <summary>
+        /// The default value is false.
+        /// </summary>
+        public BooleanDataSeries(string identity, ThreadKind threadKind = ThreadKind.Current) :
+            base(identity, false, threadKind) { }
+    }
+}

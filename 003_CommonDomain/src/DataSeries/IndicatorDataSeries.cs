@@ -1,0 +1,13 @@
+using System;
+using Core.Framework.Extension.Threading;
+
+namespace Common.Domain.DataSeries {
+    public class IndicatorDataSeries : NumericDataSeries {
+        public IndicatorDataSeries(string lineType, ThreadKind threadKind = ThreadKind.Current) :
+            base(Guid.NewGuid().ToString(), threadKind) {
+            LineType = lineType;
+        }
+
+        public string LineType { get; }
+    }
+}

@@ -1,0 +1,8 @@
+using Core.Framework.Extension.Threading;
+
+namespace Common.Domain.DataSeries {
+    public class NumericDataSeries : WritableDataSeries<double>, IReadOnlyDataSeries<double> {
+        public NumericDataSeries(string identity, ThreadKind threadKind = ThreadKind.Current) :
+            base(identity, double.NaN, threadKind) { }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using Core.Container.Attributes;
+
+namespace Common.Domain.EconomicCalendar
+{
+    [Export(typeof(IEconomicEventGroupInfo), InstanceKind.Instance)]
+    public class EconomicEventGroupInfo : IEconomicEventGroupInfo
+    {
+        /// <summary>
+        /// The date is stored as given. No time-zone conversion happens here, despite the
+        /// "UserTime" name.
+        /// </summary>
+        public EconomicEventGroupInfo(DateTime date)
+        {
+            DateUserTime = date;
+        }
+
+        public DateTime DateUserTime
+        {
+            get;
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using Common.Domain.Symbols;
+using Common.Domain.Symbols.Quotes;
+
+namespace Common.Domain.Extensions
+{
+    public static class SymbolExtensions
+    {
+        /// <summary>
+        /// Returns the symbol's current Bid or Ask, which may be null when no price is known. Any
+        /// other price type throws.
+        /// </summary>
+        public static Quote? GetSpotQuote(this ISymbol symbol, SpotPriceType spotPriceType)
+        {
+            switch (spotPriceType)
+            {
+                case SpotPriceType.Bid:
+                    return symbol.Bid;
+                case SpotPriceType.Ask:
+                    return symbol.Ask;
+                default:
+                    throw new ArgumentOutOfRangeException(nameof(spotPriceType), spotPriceType, null);
+            }
+        }
+    }
+}

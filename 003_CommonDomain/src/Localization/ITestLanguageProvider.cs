@@ -1,0 +1,10 @@
+namespace Common.Domain.Localization
+{
+    /// <summary>
+    /// Language used for testing.
+    /// </summary>
+    public interface ITestLanguageProvider
+    {
+        Language TestLanguage { get; }
+    }
+}

@@ -1,0 +1,25 @@
+namespace Common.Domain.PopupNotifications
+{
+    /// <summary>
+    /// Represents notification visual appearance
+    /// </summary>
+	public enum PopupNotificationState
+	{
+		/// <summary>
+		/// Used while an operation is still running.
+		/// </summary>
+		InProgress,
+
+		Success,
+
+		Error,
+
+		/// <summary>
+		/// Represents notification visual appearance when operation success, but some error appears
+        /// In this case no need to set additional error
+		/// </summary>
+		Partial,
+
+		Information
+	}
+}

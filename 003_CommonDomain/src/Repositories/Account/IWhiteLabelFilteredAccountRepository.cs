@@ -1,0 +1,17 @@
+using System;
+using Common.Domain.Application.Ready;
+using Common.Domain.CId.Account;
+using Common.Domain.Repositories.Collections;
+
+namespace Common.Domain.Repositories.Account
+{
+    /// <summary>
+    /// Accounts filtered by white label; AccountUpdated reports changes to a single account.
+    /// </summary>
+    public interface IWhiteLabelFilteredAccountRepository : IReadyStatusProviderExtended
+    {
+        IRepositoryItems<ICIdTraderAccount> Accounts { get; }
+
+        event Action<ICIdTraderAccount> AccountUpdated;
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+using System.Linq;
+using Core.Container.Attributes;
+using Core.Framework.Extension.Threading;
+
+namespace Common.Domain.Repositories.Collections
+{
+    /// <summary>
+    /// Every collection it creates is bound to the thread that calls Create.
+    /// </summary>
+    [Export(InstanceKind.Singleton, typeof(IRepositoryItemsCollectionFactory))]
+    public class RepositoryItemsCollectionFactory : IRepositoryItemsCollectionFactory
+    {
+        public IRepositoryItemsCollection<T> Create<T>()
+        {
+            return new RepositoryItemsCollection<T>(Enumerable.Empty<T>(), ThreadKind.CurrentThread);
+        }
+
+        public IRepositoryItemsCollection<T> Create<T>(IEnumerable<T> items)
+        {
+            return new RepositoryItemsCollection<T>(items, ThreadKind.CurrentThread);
+        }
+    }
+}

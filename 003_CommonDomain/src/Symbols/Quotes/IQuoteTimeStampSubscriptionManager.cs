@@ -1,0 +1,13 @@
+using JetBrains.Annotations;
+
+namespace Common.Domain.Symbols.Quotes
+{
+    public interface IQuoteTimeStampSubscriptionManager
+    {
+        /// <summary>
+        /// Never returns null.
+        /// </summary>
+        [NotNull]
+        ISubscription Subscribe(long symbolId);
+    }
+}

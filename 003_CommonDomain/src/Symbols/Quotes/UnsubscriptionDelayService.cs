@@ -1,0 +1,15 @@
+using System;
+using Core.Container.Attributes;
+using Core.Framework.Extension.Extensions;
+
+namespace Common.Domain.Symbols.Quotes
+{
+  [Export(InstanceKind.Singleton, typeof(IUnsubscriptionDelayService))]
+  public class UnsubscriptionDelayService : IUnsubscriptionDelayService
+  {
+    /// <summary>
+    /// All unsubscribe timers wait 5 seconds before firing.
+    /// </summary>
+    public TimeSpan Delay => 5.Seconds();
+  }
+}

@@ -1,0 +1,36 @@
+using Common.Domain.Trade.Calculations;
+using Common.Domain.ValueSources;
+using Core.Framework.Extension.Threading;
+
+namespace Common.Domain.Symbols.Quotes.ValueSources
+{
+  /// <summary>
+  /// Daily price change of a symbol, invalidated on every quote change.
+  /// </summary>
+  public class DailyChangeValueSource : ValueSourcePerDependency<PriceDeviation?>, IQuotesChangedListener
+  {
+    public DailyChangeValueSource(ISymbol symbolModel, IPriceDeviationCalculationService priceDeviationCalculationService)
+      : base(ThreadKind.Current)
+    {
+      _symbolModel = symbolModel;
+      _priceDeviationCalculationService = priceDeviationCalculationService;
+      // withInitEvent is passed as true, so the listener is notified on registration as well.
+      _symbolModel.QuotesChangedEvent.AddListener(this, withInitEvent: true);
+    }
+
+    public void OnQuotesChanged(ISymbol symbol, IQuoteChangedFlags quoteChangedFlags)
+    {
+      Invalidate();
+    }
+
+    public override void Dispose()
+    {
+      _symbolModel.QuotesChangedEvent.RemoveListener(this);
+
+      base.Dispose();
+    }
+
+    private readonly IPriceDeviationCalculationService _priceDeviationCalculationService;
+    private readonly ISymbol _symbolModel;
+  }
+}

@@ -1,0 +1,20 @@
+using System;
+using Common.Domain.Symbols.Quotes;
+using Core.Container.Attributes;
+
+namespace Common.Domain.Symbols.Quotes.Vwap
+{
+  [Export(typeof(IStakeToVolumeConversionService))]
+  public class StakeToVolumeConversionService : IStakeToVolumeConversionService
+  {
+    /// <summary>
+    /// Returns null when the exchange rate is null, because decimal? multiplication lifts null.
+    /// </summary>
+    public decimal? Convert(ISymbol symbolModel, decimal stake, decimal? quoteToDepositExchangeRate)
+    {
+      // Stake divided by pip size, for example stake 10 with pip size 0.0001 gives 100000.
+      var baseToQuoteExchangeRate = stake / symbolModel.DigitsInfo.PipSize;
+      return quoteToDepositExchangeRate * baseToQuoteExchangeRate;
+    }
+  }
+}

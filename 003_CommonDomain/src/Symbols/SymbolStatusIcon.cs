@@ -1,0 +1,16 @@
+namespace Common.Domain.Symbols
+{
+    /// <summary>
+    /// Icon shown for a symbol's trading status.
+    /// </summary>
+    public enum SymbolStatusIcon
+    {
+        Unknown,
+        Open,
+        MarketBreak,
+        Closed,
+        PendingOrdersAvailable,
+        ClosingOnly,
+        LongOnly
+    }
+}

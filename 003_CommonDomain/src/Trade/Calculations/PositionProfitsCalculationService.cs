@@ -1,0 +1,18 @@
+using Common.Domain.Deals;
+
+using Core.Container.Attributes;
+
+namespace Common.Domain.Trade.Calculations
+{
+    [Export(typeof(IPositionProfitsCalculationService))]
+    public class PositionProfitsCalculationService : IPositionProfitsCalculationService
+    {
+        /// <summary>
+        /// Only reorders the arguments for the static service.
+        /// </summary>
+        public IPositionProfits CalculateProfits(IPositionForCalculation position, int profitAssetDigits, decimal? positionSpotPrice)
+        {
+            return ProfitCalculationService.CalculateProfits(position, positionSpotPrice, profitAssetDigits);
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Common.Domain
+{
+/// <summary>
+/// Stored as a byte.
+/// </summary>
+public enum TradeSide : byte
+
+{
+    Buy,
+    Sell
+}
+}

@@ -1,0 +1,11 @@
+namespace Common.Domain.Trading
+{
+    /// <summary>
+    /// Silent runs the command without the notification that WithNotification produces.
+    /// </summary>
+    public enum TradeCommandExecutionMode
+    {
+        WithNotification,
+        Silent
+    }
+}

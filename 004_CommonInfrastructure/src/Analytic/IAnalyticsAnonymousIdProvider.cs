@@ -1,0 +1,7 @@
+namespace Common.Infrastructure.Analytic
+{
+    public interface IAnalyticsAnonymousIdProvider
+    {
+        string GetAnonymousId();
+    }
+}

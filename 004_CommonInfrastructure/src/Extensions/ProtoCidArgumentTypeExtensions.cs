@@ -1,0 +1,35 @@
+using Common.Domain.AgreementConfirmation;
+using Common.Infrastructure.Services;
+using Core.Connection.Protobuf.CId.Messages;
+
+namespace Common.Infrastructure.Extensions
+{
+	public static class ProtoCidArgumentTypeExtensions
+	{
+		/// <summary>
+		/// Only Agreement is mapped; any other proto value goes to the unknown-enum handler with
+		/// Agreement as the fallback.
+		/// </summary>
+		public static AgreementType ToDomain(this ProtoCIDAgreementType protoCidAgreementType)
+		{
+			switch (protoCidAgreementType)
+			{
+				case ProtoCIDAgreementType.Agreement:
+					return AgreementType.Agreement;
+				default:
+					return UnknownEnumHelper.HandleUnknownEnumValue(protoCidAgreementType, AgreementType.Agreement, nameof(ProtoCidArgumentTypeExtensions));
+			}
+		}
+
+		public static ProtoCIDAgreementType ToProto(this AgreementType agreementType)
+		{
+			switch (agreementType)
+			{
+				case AgreementType.Agreement:
+					return ProtoCIDAgreementType.Agreement;
+				default:
+					return UnknownEnumHelper.HandleUnknownEnumValue(agreementType, ProtoCIDAgreementType.Agreement, nameof(ProtoCidArgumentTypeExtensions));
+			}
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using System;
+using Common.Domain.Symbols;
+using Core.Connection.Protobuf.Server.Common;
+
+namespace Common.Infrastructure.Symbols
+{
+    public static class SymbolDistanceTypeExtensions
+    {
+        /// <summary>
+        /// Only PosPoints and Percents have a mapping; any other wire value throws rather than
+        /// picking a default.
+        /// </summary>
+        public static SymbolDistanceType ToDomain(
+            this ProtoSymbolDistanceType protoSymbolDistanceType)
+        {
+            switch (protoSymbolDistanceType)
+            {
+                case ProtoSymbolDistanceType.PosPoints:
+                    return SymbolDistanceType.PosPoints;
+                case ProtoSymbolDistanceType.Percents:
+                    return SymbolDistanceType.Percents;
+                default:
+                    throw new ArgumentOutOfRangeException(
+                        nameof(protoSymbolDistanceType), protoSymbolDistanceType, null);
+            }
+        }
+
+        public static ProtoSymbolDistanceType ToProto(
+            this SymbolDistanceType symbolDistanceType)
+        {
+            switch (symbolDistanceType)
+            {
+                case SymbolDistanceType.PosPoints:
+                    return ProtoSymbolDistanceType.PosPoints;
+                case SymbolDistanceType.Percents:
+                    return ProtoSymbolDistanceType.Percents;
+                default:
+                    throw new ArgumentOutOfRangeException(
+                        nameof(symbolDistanceType), symbolDistanceType, null);
+            }
+        }
+    }
+}

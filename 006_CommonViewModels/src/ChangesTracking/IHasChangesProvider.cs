@@ -1,0 +1,13 @@
+using System;
+
+namespace Common.ViewModels.ChangesTracking
+{
+    public interface IHasChangesProvider
+    {
+        bool HasChanges { get; }
+        /// <summary>
+        /// Raised when HasChanges flips its value.
+        /// </summary>
+        event Action HasChangesChanged;
+    }
+}

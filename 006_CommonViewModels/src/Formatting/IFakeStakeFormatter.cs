@@ -1,0 +1,12 @@
+using Common.Domain.Sizes;
+
+namespace Common.ViewModels.Formatting
+{
+    public interface IFakeStakeFormatter
+    {
+        /// <summary>
+        /// includePostfix controls whether a unit suffix is added.
+        /// </summary>
+        string Format(Size size, bool includePostfix);
+    }
+}

@@ -1,0 +1,14 @@
+using System.CodeDom.Compiler;
+using Core.Container.Build;
+using Core.Container.Modules;
+
+namespace Common.ViewModels
+{
+    [GeneratedCode("cDeployer", null)]
+    public class GeneratedAssemblyModule : IAssemblyModule
+    {
+        public void RegisterServices(IContainerBuilder builder)
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using Core.Container.Attributes;
+using Mobile.LocalizedStrings;
+using ICreateLiveAccountMessages = Common.ViewModels.Login.TradingAccountsWindow.Pages.CreateAccount.ICreateLiveAccountMessages;
+
+namespace Common.ViewModels.Login.TradingAccountsWindow.Pages.CreateAccount;
+
+[Export(InstanceKind.SingleInstance, typeof(ICreateLiveAccountMessages))]
+public class CreateLiveAccountMessages : ICreateLiveAccountMessages
+{
+    /// <summary>
+    /// Localized error text shown when a live account cannot be created.
+    /// </summary>
+    public string CanNotCreateAccount => MobileStrings.AccountWindow_CouldNotCreateLiveAccountIfTheProblemPersistsPleaseContactSupport;
+}

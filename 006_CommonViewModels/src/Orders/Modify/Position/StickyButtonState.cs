@@ -1,0 +1,12 @@
+namespace Common.ViewModels.Orders.Modify.Position
+{
+	/// <summary>
+	/// Combines enabled/disabled and side in one value, so a disabled button carries no side.
+	/// </summary>
+	public enum StickyButtonState
+	{
+		EnabledSell,
+		EnabledBuy,
+		Disabled,
+	}
+}

@@ -1,0 +1,12 @@
+namespace Common.ViewModels.Protection.StopLoss
+{
+	/// <summary>
+	/// None, Disabled and FullAccess are the only states the source reports.
+	/// </summary>
+	public enum GuaranteedStopLossState
+	{
+		None,
+		Disabled,
+		FullAccess,
+	}
+}

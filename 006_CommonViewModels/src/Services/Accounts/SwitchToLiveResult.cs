@@ -1,0 +1,9 @@
+namespace Common.ViewModels.Services.Accounts
+{
+	public enum SwitchToLiveResult
+	{
+		Failed,
+		SwitchedTradingAccountAccount,
+		OpenedCreateLiveAccountWindow,
+	}
+}

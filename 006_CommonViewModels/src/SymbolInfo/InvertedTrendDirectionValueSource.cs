@@ -1,0 +1,42 @@
+using System;
+using Common.Domain.Symbols;
+using Common.Domain.Symbols.Quotes;
+using Common.Domain.Symbols.Trend;
+using Common.Domain.ValueSources;
+using Core.Framework.Extension.Threading;
+
+namespace Common.ViewModels.SymbolInfo {
+    public class InvertedTrendDirectionValueSource : ValueSourcePerDependency<TrendDirection> {
+        private readonly ISymbol _symbolModel;
+        private readonly QuoteType _quoteType;
+        /// <summary>
+        /// Mirrors the pairing used for rates: bid reads the ask direction and ask reads the bid
+        /// direction, each inverted.
+        /// </summary>
+        protected override TrendDirection CalculateValue() {
+            switch (_quoteType) {
+                case QuoteType.Bid:
+                    return InvertTrendDirection(_symbolModel.BidDirection);
+                case QuoteType.Ask:
+                    return InvertTrendDirection(_symbolModel.AskDirection);
+                default:
+                    throw new ArgumentOutOfRangeException();
+            }
+        }
+        /// <summary>
+        /// Up and Down swap, and Neutral stays Neutral. An unknown value throws.
+        /// </summary>
+        private TrendDirection InvertTrendDirection(TrendDirection trendDirection) {
+            switch (trendDirection) {
+                case TrendDirection.Up:
+                    return TrendDirection.Down;
+                case TrendDirection.Down:
+                    return TrendDirection.Up;
+                case TrendDirection.Neutral:
+                    return TrendDirection.Neutral;
+                default:
+                    throw new ArgumentOutOfRangeException(nameof(trendDirection), trendDirection, null);
+            }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using ProtoBuf;
+
+namespace Core.Connection.Protobuf.Common
+{
+    [ProtoContract]
+    public class ProtoUnregisterCServerConnectionRes : IExtensible, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        private ProtoPayloadType? __pbn__PayloadType;
+
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        [ProtoMember(1, Name = @"payloadType")]
+        [System.ComponentModel.DefaultValue(ProtoPayloadType.UNREGISTER_CSERVER_CONNECTION_RES)]
+        public ProtoPayloadType PayloadType { get => __pbn__PayloadType ?? ProtoPayloadType.UNREGISTER_CSERVER_CONNECTION_RES; set => __pbn__PayloadType = value; }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+        uint IHasPayloadType.PayloadType => checked((uint)PayloadType);
+    }
+}

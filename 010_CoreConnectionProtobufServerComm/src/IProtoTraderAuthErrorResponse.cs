@@ -1,0 +1,7 @@
+namespace Core.Connection.Protobuf.Server.Common
+{
+    public interface IProtoTraderAuthErrorResponse
+    {
+        ProtoResultCode ErrorCode { get; }
+    }
+}

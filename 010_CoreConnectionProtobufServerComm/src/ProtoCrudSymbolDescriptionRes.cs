@@ -1,0 +1,44 @@
+using System.ComponentModel;
+using System.Diagnostics.CodeAnalysis;
+using Core.Connection.Protobuf.Common;
+using ProtoBuf;
+
+namespace Core.Connection.Protobuf.Server.Common;
+
+/// <summary>
+/// Reply to a description change. It returns the symbol id, not a separate description id.
+/// </summary>
+[ProtoContract]
+public class ProtoCrudSymbolDescriptionRes : IExtensible, IHasPayloadType
+{
+    private IExtension __pbn__extensionData;
+    private ProtoCSPayloadType? __pbn__PayloadType;
+
+    [return: MaybeNull]
+    IExtension IExtensible.GetExtensionObject(bool createIfMissing) => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+
+    [DefaultValue(ProtoCSPayloadType.PROTO_CRUD_SYMBOL_DESCRIPTION_RES)]
+    [ProtoMember(1, IsRequired = false, Name = @"payloadType")]
+    public ProtoCSPayloadType PayloadType
+    {
+        get => __pbn__PayloadType ?? ProtoCSPayloadType.PROTO_CRUD_SYMBOL_DESCRIPTION_RES;
+        set => __pbn__PayloadType = value;
+    }
+
+    public bool ShouldSerializePayloadType() => __pbn__PayloadType.HasValue;
+
+    public void ResetPayloadType() => __pbn__PayloadType = null;
+
+    [ProtoMember(2, IsRequired = true, Name = @"operation")]
+    public ProtoCrudOperation Operation { get; set; } = ProtoCrudOperation.PROTO_CREATE;
+
+    /// <summary>
+    /// TwosComplement writes a plain varint, so small positive ids stay short but any negative id
+    /// takes ten bytes.
+    /// </summary>
+    [ProtoMember(3, IsRequired = true, Name = @"symbolId", DataFormat = DataFormat.TwosComplement)]
+    public long SymbolId { get; set; }
+
+    uint IHasPayloadType.PayloadType => checked((uint)PayloadType);
+}

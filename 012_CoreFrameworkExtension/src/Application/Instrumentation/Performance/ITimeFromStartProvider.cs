@@ -1,0 +1,10 @@
+namespace Core.Framework.Extension.Application.Instrumentation.Performance
+{
+	public interface ITimeFromStartProvider
+	{
+		/// <summary>
+		/// Whole milliseconds, as long.
+		/// </summary>
+		long GetMillisecondsPassedFromStart();
+	}
+}

@@ -1,0 +1,7 @@
+namespace Core.Framework.Extension.Callbacks
+{
+	public interface ICallbackWrapper
+	{
+		void Invoke(object response);
+	}
+}

@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace Core.Framework.Extension.Callbacks
+{
+	public interface ICancelableActionWithTask
+	{
+		Task Task { get; }
+		void ExecuteIfNotCanceled();
+		System.Action Action { get; }
+	}
+}

@@ -1,0 +1,7 @@
+namespace Core.Framework.Extension.Cancellation
+{
+	public interface IPrivateCancellationTokenFactory
+	{
+		IPrivateCancellationToken Create();
+	}
+}

@@ -1,0 +1,9 @@
+using System.IO;
+
+namespace Core.Framework.Extension.FileManagement
+{
+	public interface IMemoryStreamService
+	{
+		byte[] GetBuffer(MemoryStream memoryStream);
+	}
+}

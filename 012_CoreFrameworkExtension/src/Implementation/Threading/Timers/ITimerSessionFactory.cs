@@ -1,0 +1,9 @@
+using Core.Framework.Extension.Threading;
+
+namespace Core.Framework.Extension.Implementation.Threading.Timers
+{
+	public interface ITimerSessionFactory
+	{
+		ITimerSession Create(IThreadDispatcher threadDispatcher);
+	}
+}

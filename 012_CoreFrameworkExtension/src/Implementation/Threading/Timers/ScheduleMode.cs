@@ -1,0 +1,8 @@
+namespace Core.Framework.Extension.Implementation.Threading.Timers
+{
+	public enum ScheduleMode
+	{
+		DoNotWaitForHandlerCompletion,
+		WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks
+	}
+}

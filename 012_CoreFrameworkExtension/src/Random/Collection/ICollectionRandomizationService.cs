@@ -1,0 +1,7 @@
+namespace Core.Framework.Extension.Random.Collection
+{
+	public interface ICollectionRandomizationService
+	{
+		T[] ShuffleArray<T>(T[] sourceArray);
+	}
+}

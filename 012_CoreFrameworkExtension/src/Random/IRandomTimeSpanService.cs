@@ -1,0 +1,9 @@
+using System;
+
+namespace Core.Framework.Extension.Random
+{
+	public interface IRandomTimeSpanService
+	{
+		TimeSpan GetTimeSpanInclusive(TimeSpan from, TimeSpan to);
+	}
+}

@@ -1,0 +1,14 @@
+using System;
+using Core.Container.Attributes;
+
+namespace Core.Framework.Extension.System
+{
+    [Export(typeof(IStackTraceProvider))]
+    public class StackTraceProvider : IStackTraceProvider
+    {
+        public string Get()
+        {
+            return Environment.StackTrace;
+        }
+    }
+}

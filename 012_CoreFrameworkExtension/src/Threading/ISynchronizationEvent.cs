@@ -1,0 +1,16 @@
+using System;
+
+namespace Core.Framework.Extension.Threading
+{
+	public interface ISynchronizationEvent : IDisposable
+	{
+		void Set ();
+		bool WaitOne ();
+		bool WaitOne (TimeSpan timeout);
+
+		/// <summary>
+		/// IsDisposed lets callers check state before calling Set or WaitOne.
+		/// </summary>
+		bool IsDisposed { get; }
+	}
+}

@@ -1,0 +1,60 @@
+using System.Threading.Tasks;
+using Common.Domain.Repositories.Account;
+using Core.Connection.Protobuf.Common.Extensions;
+using Core.Framework.Extension.Cancellation;
+using Core.Framework.Extension.Time;
+using Mobile.Domain.Blotter.Events;
+using Mobile.Infrastructure.Blotter.Translators.Extensions;
+using Mobile.Protobuf.Blotter;
+
+namespace Mobile.Infrastructure.Blotter.Translators.Copy
+{
+    /// <summary>
+    /// Builds the item for a follower stopping copying. Unlike the other copy events, it carries no
+    /// investment currency, digits or amount, only the live total.
+    /// </summary>
+    public class BlotterCopyFollowerStoppedCopyingEventTranslator : BlotterPayloadTranslatorBase<ProtoFollowerStoppedCopyingItem>
+    {
+        private readonly IBlotterRoiListTranslator _blotterRoiListTranslator;
+        private readonly ICloudCredentialsRepository _cloudCredentialsRepository;
+
+        public override ProtoBlotterItemType ProtoItemType { get; } = ProtoBlotterItemType.CopyFollowerStoppedCopying;
+        public override BlotterItemType[] DomainItemTypes { get; } = {BlotterItemType.CopyFollowerStoppedCopying};
+
+        public BlotterCopyFollowerStoppedCopyingEventTranslator(
+            ICloudCredentialsRepository cloudCredentialsRepository,
+            IBlotterRoiListTranslator blotterRoiListTranslator)
+        {
+            _cloudCredentialsRepository = cloudCredentialsRepository;
+            _blotterRoiListTranslator = blotterRoiListTranslator;
+        }
+
+        protected override async Task<IBlotterItem> TranslateAsync(
+            ProtoBlotterItem protoBlotterItem,
+            ProtoFollowerStoppedCopyingItem protoPayload,
+            IPublicCancellationToken cancellationToken)
+        {
+            // Credentials are looked up by the strategy provider's login, not the follower's.
+            var traderCredentials = await _cloudCredentialsRepository.GetTraderCredentialsAsync(protoPayload.ProviderTraderLogin, cancellationToken);
+            // The percent is converted once and used both for the ROI list and for allTimeTWRoi,
+            // so the two always agree.
+            var roiValue = protoPayload.AllTimeTWRoi.ToPercentFromServerPercent();
+            var roi = await _blotterRoiListTranslator.Translate(protoPayload.Roi, roiValue, cancellationToken);
+
+            var blotterItem = new CopyFollowerStoppedCopyingBlotterItem(
+                protoBlotterItem.ItemId,
+                protoBlotterItem.UtcItemTimestamp.GetDateTimeFromMilliseconds(),
+                protoBlotterItem.ItemType.ToString(),
+                roi: roi,
+                allTimeTWRoi: roiValue,
+                strategyProviderName: protoPayload.StrategyProviderName,
+                followerNickname: protoPayload.FollowerNickname,
+                totalInvestmentLive: protoPayload.TotalInvestmentLive.ToMoneyFromCents(),
+                strategyProviderId: protoPayload.StrategyProviderId,
+                environmentType: BlotterEnvironmentTypeTranslator.Translate(protoPayload.FollowerEnvironment),
+                traderCredentials: traderCredentials);
+
+            return blotterItem;
+        }
+    }
+}

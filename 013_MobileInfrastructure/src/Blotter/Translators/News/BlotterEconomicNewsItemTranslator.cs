@@ -1,0 +1,26 @@
+using Core.Connection.Protobuf.CId.Messages;
+using Mobile.Domain.Blotter.Events;
+using Mobile.Protobuf.Blotter;
+
+namespace Mobile.Infrastructure.Blotter.Translators.News
+{
+    /// <summary>
+    /// Economic news item. The image variant is chosen only when an image URL is present.
+    /// </summary>
+    public class BlotterEconomicNewsItemTranslator : BlotterFxStreetNewsItemTranslatorBase
+    {
+        protected override BlotterItemType GetBlotterItemType(ProtoCIDFXStreetNews protoItem)
+        {
+            // A null or empty URL gives the text-only variant.
+            return !string.IsNullOrEmpty(protoItem.ImageUrl)
+                ? BlotterItemType.EconomicNewsImage
+                : BlotterItemType.EconomicNews;
+        }
+
+        public override ProtoBlotterItemType ProtoItemType { get; } = ProtoBlotterItemType.EconomicNewsItem;
+        /// <summary>
+        /// Both variants are listed because either one can be produced.
+        /// </summary>
+        public override BlotterItemType[] DomainItemTypes { get; } = {BlotterItemType.EconomicNewsImage, BlotterItemType.EconomicNews};
+    }
+}

@@ -1,0 +1,23 @@
+using Common.Domain.Repositories.Account;
+using JetBrains.Annotations;
+using Mobile.Domain.Blotter.Events;
+using Mobile.Domain.Blotter.Events.Trade;
+using Mobile.Protobuf.Blotter;
+
+namespace Mobile.Infrastructure.Blotter.Translators.Trade
+{
+	/// <summary>
+	/// Maps ItemPositionClosedByProtection records to PositionClosedBlotterItem. The translation
+	/// itself is in BlotterPositionClosedEventTranslatorBase.
+	/// </summary>
+	public class BlotterPositionClosedByProtectionEventTranslator : BlotterPositionClosedEventTranslatorBase
+	{
+		public override ProtoBlotterItemType ProtoItemType { get; } = ProtoBlotterItemType.ItemPositionClosedByProtection;
+		public override BlotterItemType[] DomainItemTypes { get; } = { PositionClosedBlotterItem.BlotterItemType };
+
+		public BlotterPositionClosedByProtectionEventTranslator([NotNull] ICloudCredentialsRepository cloudCredentialsRepository)
+			: base(cloudCredentialsRepository)
+		{
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using Common.Domain.CId.EmailAlerts;
+using Common.Domain.Connection.Promises;
+using Common.Domain.Promises;
+using Core.Container.Attributes;
+
+namespace Mobile.Infrastructure.CId.Alerts
+{
+    [Export(typeof (IMarginCallNotificationService))]
+    public class MobileMarginCallNotificationService : IMarginCallNotificationService
+    {
+        public void OnUpdateMarginCall(IPromise<ServerResult> updatePromise)
+        {
+        }
+    }
+}

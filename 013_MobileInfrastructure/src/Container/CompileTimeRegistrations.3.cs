@@ -1,0 +1,484 @@
+namespace Mobile.Infrastructure.Container {
+
+	using global::Common.Domain.CId.EmailAlerts;
+	using global::Common.Domain.Repositories;
+	using global::Common.Domain.Repositories.Collections;
+	using global::Common.Domain.Repositories.Collections.Filter;
+	using global::Common.Domain.Repositories.Collections.Indexer;
+	using global::Common.Domain.Repositories.Collections.Indexer.ClassCatalog;
+	using global::Common.Domain.Repositories.Collections.Indexer.Exceptions;
+	using global::Common.Domain.Repositories.Collections.Indexer.IndexCatalog;
+	using global::Common.Domain.Repositories.Collections.Indexer.ValueFilter;
+	using global::Common.Domain.Repositories.Collections.PartialAccess;
+	using global::Common.Domain.Repositories.Collections.ReadOnly;
+	using global::Common.Domain.Repositories.Collections.SortFilter.FilterValueLists;
+	using global::Common.Domain.ResourceLoader;
+	using global::Common.Domain.Symbols;
+	using global::Common.Domain.Symbols.Exchangers;
+	using global::Common.Domain.Symbols.MarketDepth.Cached;
+	using global::Common.Domain.Symbols.Time;
+	using global::Common.Domain.Symbols.Time.MarketSession;
+	using global::Common.Domain.Time;
+	using global::Common.Domain.Trade;
+	using global::Common.Domain.Trade.Calculations;
+	using global::Common.Domain.Trading.Orders;
+	using global::Common.Domain.Trading.Orders.Aggregation;
+	using global::Common.Domain.Trading.Orders.Filter;
+	using global::Common.Domain.Trading.Orders.Validation;
+	using global::Common.Domain.Trading.Orders.Validation.Error;
+	using global::Common.Domain.Trading.Positions;
+	using global::Common.Domain.Trading.Positions.Aggregation;
+	using global::Common.Domain.Trading.Sltp;
+	using global::Common.Infrastructure.Analytic.Segment;
+	using global::Common.Infrastructure.Connection.Connections.BestProxy.Json;
+	using global::Common.Infrastructure.Connection.Managers;
+	using global::Common.Infrastructure.Connection.Network;
+	using global::Common.Infrastructure.Connection.Socket;
+	using global::Common.Infrastructure.Marketplace;
+	using global::Common.Infrastructure.Notifications;
+	using global::Common.Infrastructure.Repositories;
+	using global::Common.Infrastructure.Server.Connection.CId.Alerts;
+	using global::Common.Infrastructure.Server.Connection.CId.Watchlist;
+	using global::Common.Infrastructure.Server.ProfileManagement.Translation;
+	using global::Common.Infrastructure.Server.Repositories;
+	using global::Common.Infrastructure.Server.Repositories.Orders;
+	using global::Common.Infrastructure.Server.Repositories.Orders.ConversionCollection;
+	using global::Common.Infrastructure.Server.Repositories.Orders.Invalid;
+	using global::Common.Infrastructure.Server.Repositories.Positions;
+	using global::Common.Infrastructure.Server.Repositories.Sltp;
+	using global::Common.Infrastructure.Server.Results;
+	using global::Common.Infrastructure.Server.Symbol;
+	using global::Common.Infrastructure.Server.Symbol.Conversions;
+	using global::Common.Infrastructure.Server.Time;
+	using global::Common.Infrastructure.Time;
+	using global::Common.ViewModels.Extension.Sizing;
+	using global::Common.ViewModels.Formatting;
+	using global::Common.ViewModels.Layout.Sizing;
+	using global::Common.ViewModels.Navigations;
+	using global::Common.ViewModels.Orders;
+	using global::Common.ViewModels.Orders.Calculations;
+	using global::Common.ViewModels.Orders.Validation.Error.Toast;
+	using global::Common.ViewModels.PopupNotifications;
+	using global::Common.ViewModels.Symbols;
+	using global::Common.ViewModels.Time;
+	using global::Core.Container;
+	using global::Core.Container.Attributes;
+	using global::Core.Container.Build;
+	using global::Core.Container.Lifestyles;
+	using global::Core.Container.Registry;
+	using global::Core.Extension;
+	using global::Core.Framework.Extension;
+	using global::Core.Framework.Extension.Implementation.Threading;
+	using global::Core.Framework.Extension.Threading;
+	using global::Mobile.Domain.Connection;
+	using global::Mobile.Domain.Connection.Copy;
+	using global::Mobile.Domain.Drawings;
+	using global::Mobile.Domain.InternetConnections;
+	using global::Mobile.Domain.InternetConnections.CidConnectionState;
+	using global::Mobile.Domain.InternetConnections.InternetConnectionState;
+	using global::Mobile.Domain.InternetConnections.Server;
+	using global::Mobile.Domain.Kyc;
+	using global::Mobile.Domain.Network.Factory;
+	using global::Mobile.Domain.ReferralCode;
+	using global::Mobile.Domain.Replies;
+	using global::Mobile.Domain.Tutorial;
+	using global::Mobile.Domain.Tutorial.StateMachine;
+	using global::Mobile.Domain.Tutorial.StateMachine.TutorialStates;
+	using global::Mobile.Domain.Watchlist;
+	using global::Mobile.Infrastructure.Analytic;
+	using global::Mobile.Infrastructure.Analytic.EventSources;
+	using global::Mobile.Infrastructure.Analytic.Events;
+	using global::Mobile.Infrastructure.Analytic.Events.Handlers;
+	using global::Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents;
+	using global::Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties;
+	using global::Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Marketplace.Providers;
+	using global::Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers;
+	using global::Mobile.Infrastructure.Application.Startup.Main;
+	using global::Mobile.Infrastructure.Application.Startup.Main.Common;
+	using global::Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent;
+	using global::Mobile.Infrastructure.Application.Startup.Main.Contracts;
+	using global::Mobile.Infrastructure.Application.Startup.Main.Daemons;
+	using global::Mobile.Infrastructure.AWSAppSync;
+	using global::Mobile.Infrastructure.AWSAppSync.Services;
+	using global::Mobile.Infrastructure.Connection;
+	using global::Mobile.Infrastructure.Connection.Copy;
+	using global::Mobile.Infrastructure.Connection.InitialData;
+	using global::Mobile.Infrastructure.Connection.Managers;
+	using global::Mobile.Infrastructure.Gallery;
+	using global::Mobile.Infrastructure.Kyc.ResourceLoaders;
+	using global::Mobile.Infrastructure.Network.Factory;
+	using global::Mobile.Infrastructure.Notifications;
+	using global::Mobile.Infrastructure.ReferralCode;
+	using global::Mobile.Infrastructure.Replies;
+	using global::Mobile.Infrastructure.Tutorial.Capital.To.Demo.Choose.Direction;
+	using global::Mobile.Infrastructure.Tutorial.Checks;
+	using global::Mobile.Infrastructure.Tutorial.Daemons;
+	using global::Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial;
+	using global::Mobile.Infrastructure.Tutorial.Daemons.PriceMovementForTutorial;
+	using global::Mobile.Infrastructure.Tutorial.ModeSelection;
+	using global::Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates;
+	using global::Mobile.Infrastructure.Tutorial.ViewPerformers;
+	using global::Mobile.Infrastructure.Watchlist;
+	using global::Mobile.LocalizedStrings.Kyc;
+	using global::Mobile.ViewModels.Analytic.Events;
+	using global::Mobile.ViewModels.Apps;
+	using global::Mobile.ViewModels.Apps.FundsManagementApp;
+	using global::Mobile.ViewModels.Apps.TradeApp.News;
+	using global::Mobile.ViewModels.Apps.TradeApp.News.Timeline;
+	using global::Mobile.ViewModels.Apps.TradeApp.Orders;
+	using global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl;
+	using global::Mobile.ViewModels.Apps.TradeApp.Watchlist;
+	using global::Mobile.ViewModels.Blotter.Filter.SymbolAliases;
+	using global::Mobile.ViewModels.Chart.FullScreenChart;
+	using global::Mobile.ViewModels.Chart.Options;
+	using global::Mobile.ViewModels.Chart.Panels.Drawings;
+	using global::Mobile.ViewModels.Chart.Services;
+	using global::Mobile.ViewModels.Chart.Settings.Period;
+	using global::Mobile.ViewModels.Controls.CapitalManagement;
+	using global::Mobile.ViewModels.Controls.CapitalManagement.Hedge;
+	using global::Mobile.ViewModels.Controls.CapitalManagement.Single;
+	using global::Mobile.ViewModels.Controls.InfoCircle;
+	using global::Mobile.ViewModels.Controls.SizeControl;
+	using global::Mobile.ViewModels.Kyc;
+	using global::Mobile.ViewModels.Kyc.Components;
+	using global::Mobile.ViewModels.Kyc.CompoundSections;
+	using global::Mobile.ViewModels.Kyc.Factory.v2;
+	using global::Mobile.ViewModels.Kyc.Informing.Popup;
+	using global::Mobile.ViewModels.Kyc.Properties;
+	using global::Mobile.ViewModels.Kyc.Properties.Editable.Factories;
+	using global::Mobile.ViewModels.Kyc.Sections.Final;
+	using global::Mobile.ViewModels.Login.Live;
+	using global::Mobile.ViewModels.Main;
+	using global::Mobile.ViewModels.Main.BalanceLine;
+	using global::Mobile.ViewModels.Navigation.Items;
+	using global::Mobile.ViewModels.Navigation.Items.Backup;
+	using global::Mobile.ViewModels.Navigation.Items.DepositWithdraw;
+	using global::Mobile.ViewModels.Navigation.Items.DepositWithdraw.Elronex;
+	using global::Mobile.ViewModels.Navigation.Items.Factory;
+	using global::Mobile.ViewModels.Orders.OpenOrderClose.Factory;
+	using global::Mobile.ViewModels.PartnerProgram;
+	using global::Mobile.ViewModels.PartnerProgram.SimpleShare;
+	using global::Mobile.ViewModels.Resources;
+	using global::Mobile.ViewModels.Symbols;
+	using global::Mobile.ViewModels.Symbols.AffectedSymbols;
+	using global::Mobile.ViewModels.TestTools;
+	using global::Mobile.ViewModels.TestTools.LoggerStatistic;
+	using global::Mobile.ViewModels.TestTools.Memory;
+	using global::Mobile.ViewModels.TestTools.PerformanceMonitor;
+	using global::System;
+	using global::System.CodeDom.Compiler;
+	using global::System.Reflection;
+	
+	public partial class CompileTimeRegistrations : ICompileTimeRegistrations {
+
+		/// <summary>
+		/// Looks up the registrations for one requested service by comparing its full type name as
+		/// a string. The comparison is exact and case-sensitive, so renaming or moving any listed
+		/// type makes its check stop matching without a compile error, and the lookup falls through
+		/// to the empty result. Each name appears once in this method, so the order of the checks
+		/// does not change the outcome. A null serviceType throws when FullName is read.
+		/// </summary>
+		private static SingleThreadComponentRegistration[] GetRegistrations13(Type serviceType) {
+			if (serviceType.FullName == "Common.Domain.Repositories.ILoadedSymbolStorage") {
+				// In these lookups, Singleton is always paired with Owned.No and Transient with
+				// Owned.Yes. A shared instance is not owned by the code that requests it, while a
+				// per-request instance is.
+				return CreateRegistrations(typeof(LoadedSymbolStorage), InstanceKind.Singleton, Owned.No, typeof(ILoadedSymbolStorage));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.Factory.IMenuItemViewModelFactory") {
+				return CreateRegistrations(typeof(MenuItemViewModelFactory), InstanceKind.Singleton, Owned.No, typeof(IMenuItemViewModelFactory));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.DepositWithdraw.IDepositMenuItemViewModel") {
+				return CreateRegistrations(typeof(DepositMenuItemViewModel), InstanceKind.Transient, Owned.Yes, typeof(IDepositMenuItemViewModel));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Kyc.Sections.Final.IKycProfileUploadDocumentErrorsProvider") {
+				return CreateRegistrations(typeof(KycProfileUploadDocumentErrorsProvider), InstanceKind.Transient, Owned.Yes, typeof(IKycProfileUploadDocumentErrorsProvider));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Kyc.Properties.Editable.Factories.IDetailsSectionPropertyViewModelFactory") {
+				return CreateRegistrations(typeof(DetailsSectionPropertyViewModelFactory), InstanceKind.Singleton, Owned.No, typeof(IDetailsSectionPropertyViewModelFactory));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Chart.Services.IYTransformationCalculationService") {
+				return CreateRegistrations(typeof(YTransformationCalculationService), InstanceKind.Singleton, Owned.No, typeof(IYTransformationCalculationService));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Watchlist.IWatchlistHeaderViewModel") {
+				return CreateRegistrations(typeof(WatchlistHeaderViewModel), InstanceKind.Transient, Owned.Yes, typeof(IWatchlistHeaderViewModel));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.ISymbolOrdersTabViewModel") {
+				// The concrete SymbolOrdersTabViewModel is also listed as a provided type, so the
+				// registration serves requests for the class as well as for the interface. This
+				// method, however, only matches the interface name.
+				return CreateRegistrations(typeof(SymbolOrdersTabViewModel), InstanceKind.Transient, Owned.Yes, typeof(ISymbolOrdersTabViewModel), typeof(SymbolOrdersTabViewModel));
+			}
+			// An unknown name yields the empty array, never null. A type whose FullName is null,
+			// such as a generic type parameter, also ends up here, because comparing null to a
+			// string literal is false.
+			return EmptyArray;
+		}
+		
+		/// <summary>
+		/// Second lookup group. It follows the same exact-name rule and the same empty result for
+		/// unknown names.
+		/// </summary>
+		private static SingleThreadComponentRegistration[] GetRegistrations14(Type serviceType) {
+			if (serviceType.FullName == "Common.Domain.Trading.Positions.IPositionRepository") {
+				// One registration provides three service types, including the closed generic
+				// IFrontendRepository<IPosition>. Only the IPositionRepository name is checked
+				// here, so a request made directly for either of the other two types does not
+				// match in this method.
+				return CreateRegistrations(typeof(PositionRepository), InstanceKind.Singleton, Owned.No, typeof(IPositionRepository), typeof(IFrontendRepository<IPosition>), typeof(IPositionRepositoryWithProtoEvent));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Kyc.Properties.IKycProfileAgreementPropertyViewModelFactory") {
+				return CreateRegistrations(typeof(KycProfileAgreementPropertyViewModelFactory), InstanceKind.Singleton, Owned.No, typeof(IKycProfileAgreementPropertyViewModelFactory));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Controls.SizeControl.IMarginEnoughService") {
+				return CreateRegistrations(typeof(MarginEnoughService), InstanceKind.Singleton, Owned.No, typeof(IMarginEnoughService));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.IFundsManagementViewModel") {
+				// The concrete FundsManagementViewModel is listed alongside its interface, so the
+				// registration covers both types. Only the interface name matches here.
+				return CreateRegistrations(typeof(FundsManagementViewModel), InstanceKind.Transient, Owned.Yes, typeof(IFundsManagementViewModel), typeof(FundsManagementViewModel));
+			}
+			return EmptyArray;
+		}
+		
+		/// <summary>
+		/// Third lookup group. Unknown names give the empty array.
+		/// </summary>
+		private static SingleThreadComponentRegistration[] GetRegistrations15(Type serviceType) {
+			if (serviceType.FullName == "Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial.IViewModelParametersForTutorialProvider") {
+				return CreateRegistrations(typeof(ViewModelParametersForTutorialProvider), InstanceKind.Singleton, Owned.No, typeof(IViewModelParametersForTutorialProvider));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Kyc.IActivateAccountViewModel") {
+				// The concrete ActivateAccountViewModel is provided as well as the interface. The
+				// key is the interface name.
+				return CreateRegistrations(typeof(ActivateAccountViewModel), InstanceKind.Transient, Owned.Yes, typeof(IActivateAccountViewModel), typeof(ActivateAccountViewModel));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Apps.IBottomMenuViewModel") {
+				return CreateRegistrations(typeof(BottomMenuViewModel), InstanceKind.Transient, Owned.Yes, typeof(IBottomMenuViewModel));
+			}
+			return EmptyArray;
+		}
+		
+		/// <summary>
+		/// Fourth lookup group. Only these two names match.
+		/// </summary>
+		private static SingleThreadComponentRegistration[] GetRegistrations16(Type serviceType) {
+			if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Watchlist.IHubCloudWatchlistOrderCleaner") {
+				return CreateRegistrations(typeof(HubCloudWatchlistOrderCleaner), InstanceKind.Singleton, Owned.No, typeof(IHubCloudWatchlistOrderCleaner));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl.ICurrentGslDistanceValueSourceWrapperFactory") {
+				// Transient and owned, so each resolution gets a separate factory instance that
+				// belongs to the caller.
+				return CreateRegistrations(typeof(CurrentGslDistanceValueSourceWrapperFactory), InstanceKind.Transient, Owned.Yes, typeof(ICurrentGslDistanceValueSourceWrapperFactory));
+			}
+			return EmptyArray;
+		}
+		
+		/// <summary>
+		/// Fifth lookup group. Unknown names give the empty array.
+		/// </summary>
+		private static SingleThreadComponentRegistration[] GetRegistrations17(Type serviceType) {
+			if (serviceType.FullName == "Common.Infrastructure.Analytic.Segment.ISegmentService") {
+				return CreateRegistrations(typeof(SegmentService), InstanceKind.Singleton, Owned.No, typeof(ISegmentService));
+			}
+			if (serviceType.FullName == "Common.Domain.Trading.Positions.Aggregation.IAggregatedPositionRepository") {
+				// The shared repository is also exposed as
+				// IRepositoryItemsEventsListener<IPosition>. That second type is not matched by
+				// name in this method.
+				return CreateRegistrations(typeof(AggregatedPositionRepository), InstanceKind.Singleton, Owned.No, typeof(IAggregatedPositionRepository), typeof(IRepositoryItemsEventsListener<IPosition>));
+			}
+			if (serviceType.FullName == "Mobile.Domain.Drawings.IDrawingFactory") {
+				return CreateRegistrations(typeof(DrawingFactory), InstanceKind.Singleton, Owned.No, typeof(IDrawingFactory));
+			}
+			if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.TutorialStates.IPriceChangeChartTutorialState") {
+				// Tutorial states are per request, so each resolution starts from a separate
+				// instance.
+				return CreateRegistrations(typeof(PriceChangeChartTutorialState), InstanceKind.Transient, Owned.Yes, typeof(IPriceChangeChartTutorialState));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Analytic.Events.IKycScreenOpenEventSource") {
+				return CreateRegistrations(typeof(KycScreenOpenEventSource), InstanceKind.Singleton, Owned.No, typeof(IKycScreenOpenEventSource));
+			}
+			return EmptyArray;
+		}
+		
+		/// <summary>
+		/// Sixth lookup group.
+		/// </summary>
+		private static SingleThreadComponentRegistration[] GetRegistrations18(Type serviceType) {
+			if (serviceType.FullName == "Common.Domain.Symbols.Exchangers.ISymbolsForConversionProvider") {
+				// The implementation's name does not follow the interface's name. The mapping
+				// comes only from this entry, not from any naming pattern.
+				return CreateRegistrations(typeof(FrontendSymbolsForConversionProvider), InstanceKind.Singleton, Owned.No, typeof(ISymbolsForConversionProvider));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.News.INewsInfoViewModelFactory") {
+				return CreateRegistrations(typeof(NewsInfoViewModelFactory), InstanceKind.Singleton, Owned.No, typeof(INewsInfoViewModelFactory));
+			}
+			return EmptyArray;
+		}
+		
+		/// <summary>
+		/// Seventh lookup group. It has one entry keyed by a class name rather than an interface
+		/// name.
+		/// </summary>
+		private static SingleThreadComponentRegistration[] GetRegistrations19(Type serviceType) {
+			if (serviceType.FullName == "Common.Domain.CId.EmailAlerts.ICIdPriceAlertsRepository") {
+				return CreateRegistrations(typeof(CIdPriceAlertsRepository), InstanceKind.Singleton, Owned.No, typeof(ICIdPriceAlertsRepository));
+			}
+			if (serviceType.FullName == "Mobile.Domain.Watchlist.IAllWatchlistSymbolRepository") {
+				return CreateRegistrations(typeof(AllWatchlistSymbolRepository), InstanceKind.Singleton, Owned.No, typeof(IAllWatchlistSymbolRepository));
+			}
+			if (serviceType.FullName == "Mobile.Domain.Watchlist.IWatchlistDuplicatedNotificationService") {
+				return CreateRegistrations(typeof(WatchlistDuplicatedNotificationService), InstanceKind.Singleton, Owned.No, typeof(IWatchlistDuplicatedNotificationService));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Blotter.Filter.SymbolAliases.AutochartistSymbolAliasesViewModel") {
+				// The key and the only provided type are both the concrete
+				// AutochartistSymbolAliasesViewModel, so a request must name the class itself.
+				return CreateRegistrations(typeof(AutochartistSymbolAliasesViewModel), InstanceKind.Transient, Owned.Yes, typeof(AutochartistSymbolAliasesViewModel));
+			}
+			return EmptyArray;
+		}
+		
+		/// <summary>
+		/// Eighth lookup group.
+		/// </summary>
+		private static SingleThreadComponentRegistration[] GetRegistrations20(Type serviceType) {
+			if (serviceType.FullName == "Core.Framework.Extension.Threading.IInvokeActionService") {
+				// The key is the interface name, but the concrete
+				// InvokeActionInSeparateThreadService is also a provided type, so the registration
+				// covers requests for either.
+				return CreateRegistrations(typeof(InvokeActionInSeparateThreadService), InstanceKind.Singleton, Owned.No, typeof(IInvokeActionService), typeof(InvokeActionInSeparateThreadService));
+			}
+			if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Alerts.IMarginCallPersister") {
+				return CreateRegistrations(typeof(MarginCallPersister), InstanceKind.Transient, Owned.Yes, typeof(IMarginCallPersister));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.TestTools.Memory.IMemoryMonitorSettingsService") {
+				return CreateRegistrations(typeof(MemoryMonitorSettingsService), InstanceKind.Singleton, Owned.No, typeof(IMemoryMonitorSettingsService));
+			}
+			return EmptyArray;
+		}
+		
+		/// <summary>
+		/// Ninth lookup group. Five names match, and the rest give the empty array.
+		/// </summary>
+		private static SingleThreadComponentRegistration[] GetRegistrations21(Type serviceType) {
+			if (serviceType.FullName == "Common.ViewModels.PopupNotifications.IGettingRequiredDataPopupNotificationFactory") {
+				return CreateRegistrations(typeof(GettingRequiredDataPopupNotificationFactory), InstanceKind.Singleton, Owned.No, typeof(IGettingRequiredDataPopupNotificationFactory));
+			}
+			if (serviceType.FullName == "Common.Infrastructure.Connection.Connections.BestProxy.Json.IJsonProxyCloudConfigurationParser") {
+				return CreateRegistrations(typeof(JsonProxyCloudConfigurationParser), InstanceKind.Singleton, Owned.No, typeof(IJsonProxyCloudConfigurationParser));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Chart.Settings.Period.IPeriodSelectorStandardTabViewModel") {
+				return CreateRegistrations(typeof(PeriodSelectorStandardTabViewModel), InstanceKind.Transient, Owned.Yes, typeof(IPeriodSelectorStandardTabViewModel));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.News.INewsItemViewModelFactory") {
+				return CreateRegistrations(typeof(NewsItemViewModelFactory), InstanceKind.Singleton, Owned.No, typeof(INewsItemViewModelFactory));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.News.Timeline.ISelectNewsFilterDialogService") {
+				return CreateRegistrations(typeof(SelectNewsFilterDialogService), InstanceKind.Singleton, Owned.No, typeof(ISelectNewsFilterDialogService));
+			}
+			return EmptyArray;
+		}
+		
+		/// <summary>
+		/// Tenth lookup group.
+		/// </summary>
+		private static SingleThreadComponentRegistration[] GetRegistrations22(Type serviceType) {
+			if (serviceType.FullName == "Common.Domain.Time.IObsoleteTimeService") {
+				return CreateRegistrations(typeof(ObsoleteTimeService), InstanceKind.Singleton, Owned.No, typeof(IObsoleteTimeService));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.DepositWithdraw.Elronex.IQuickDepositMenuItemViewModel") {
+				return CreateRegistrations(typeof(QuickDepositMenuItemViewModel), InstanceKind.Transient, Owned.Yes, typeof(IQuickDepositMenuItemViewModel));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Kyc.Sections.Final.IKycProfileDocumentRepositoryItems") {
+				return CreateRegistrations(typeof(KycProfileDocumentRepositoryItems), InstanceKind.Transient, Owned.Yes, typeof(IKycProfileDocumentRepositoryItems));
+			}
+			return EmptyArray;
+		}
+		
+		/// <summary>
+		/// Eleventh lookup group.
+		/// </summary>
+		private static SingleThreadComponentRegistration[] GetRegistrations23(Type serviceType) {
+			if (serviceType.FullName == "Common.Domain.Symbols.MarketDepth.Cached.IMarkedDepthScheduledRefreshService") {
+				return CreateRegistrations(typeof(MarkedDepthScheduledRefreshService), InstanceKind.Singleton, Owned.No, typeof(IMarkedDepthScheduledRefreshService));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Main.BalanceLine.IBalanceInUsdPageViewModel") {
+				return CreateRegistrations(typeof(BalanceInUsdPageViewModel), InstanceKind.Transient, Owned.Yes, typeof(IBalanceInUsdPageViewModel));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Chart.FullScreenChart.IThreadSafeChartContextFactory") {
+				return CreateRegistrations(typeof(ThreadSafeChartContextFactory), InstanceKind.Singleton, Owned.No, typeof(IThreadSafeChartContextFactory));
+			}
+			return EmptyArray;
+		}
+		
+		/// <summary>
+		/// Twelfth lookup group. It maps six names, and unknown ones give the empty array.
+		/// </summary>
+		private static SingleThreadComponentRegistration[] GetRegistrations24(Type serviceType) {
+			if (serviceType.FullName == "Common.Infrastructure.Server.ProfileManagement.Translation.IRiskLosingQuestionTranslator") {
+				return CreateRegistrations(typeof(RiskLosingQuestionTranslator), InstanceKind.Singleton, Owned.No, typeof(IRiskLosingQuestionTranslator));
+			}
+			if (serviceType.FullName == "Mobile.Domain.Connection.Copy.ICopyConnection") {
+				return CreateRegistrations(typeof(CopyConnection), InstanceKind.Singleton, Owned.No, typeof(ICopyConnection));
+			}
+			if (serviceType.FullName == "Common.Infrastructure.Connection.Managers.IConnectionDependentServicesInitializer") {
+				// A shared instance, so every requester of the initializer is served the same
+				// registration.
+				return CreateRegistrations(typeof(ConnectionDependentServicesInitializer), InstanceKind.Singleton, Owned.No, typeof(IConnectionDependentServicesInitializer));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Symbols.AffectedSymbols.IAffectedSymbolItemViewModelFactory") {
+				return CreateRegistrations(typeof(AffectedSymbolItemViewModelFactory), InstanceKind.Singleton, Owned.No, typeof(IAffectedSymbolItemViewModelFactory));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Chart.Panels.Drawings.IOldLineParametersFactory") {
+				return CreateRegistrations(typeof(OldLineParametersFactory), InstanceKind.Singleton, Owned.No, typeof(IOldLineParametersFactory));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.Chart.Options.IChartOptionListViewModel") {
+				return CreateRegistrations(typeof(ChartOptionListViewModel), InstanceKind.Transient, Owned.Yes, typeof(IChartOptionListViewModel));
+			}
+			return EmptyArray;
+		}
+		
+		/// <summary>
+		/// Last lookup group. Two of its keys are class names while their registrations also
+		/// provide interfaces.
+		/// </summary>
+		private static SingleThreadComponentRegistration[] GetRegistrations25(Type serviceType) {
+			if (serviceType.FullName == "Common.Domain.Trade.Calculations.IPositionProfitsCalculationService") {
+				return CreateRegistrations(typeof(PositionProfitsCalculationService), InstanceKind.Singleton, Owned.No, typeof(IPositionProfitsCalculationService));
+			}
+			if (serviceType.FullName == "Common.ViewModels.Formatting.IStakeFormatter") {
+				return CreateRegistrations(typeof(StakeFormatter), InstanceKind.Singleton, Owned.No, typeof(IStakeFormatter));
+			}
+			if (serviceType.FullName == "Common.Domain.CId.EmailAlerts.IMarginCallAlertLevelsProvider") {
+				return CreateRegistrations(typeof(MarginCallAlertLevelsProvider), InstanceKind.Singleton, Owned.No, typeof(IMarginCallAlertLevelsProvider));
+			}
+			if (serviceType.FullName == "Mobile.Domain.Kyc.IKycPropertiesRepository") {
+				return CreateRegistrations(typeof(KycPropertiesRepository), InstanceKind.Singleton, Owned.No, typeof(IKycPropertiesRepository));
+			}
+			if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.TutorialStates.IPositionBecomesProfitableTutorialState") {
+				return CreateRegistrations(typeof(PositionBecomesProfitableTutorialState), InstanceKind.Transient, Owned.Yes, typeof(IPositionBecomesProfitableTutorialState));
+			}
+			if (serviceType.FullName == "Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers.IDepositAssetPropertyProvider") {
+				return CreateRegistrations(typeof(DepositAssetPropertyProvider), InstanceKind.Singleton, Owned.No, typeof(IDepositAssetPropertyProvider));
+			}
+			if (serviceType.FullName == "Mobile.ViewModels.TestTools.PerformanceMonitor.IPerformanceMonitorSettingsService") {
+				return CreateRegistrations(typeof(PerformanceMonitorSettingsService), InstanceKind.Singleton, Owned.No, typeof(IPerformanceMonitorSettingsService));
+			}
+			// The key is the concrete SimpleShareViewModel name, while the registration also
+			// provides ISimpleShareViewModel. A request by the interface name does not match this
+			// check.
+			if (serviceType.FullName == "Mobile.ViewModels.PartnerProgram.SimpleShare.SimpleShareViewModel") {
+				return CreateRegistrations(typeof(SimpleShareViewModel), InstanceKind.Transient, Owned.Yes, typeof(ISimpleShareViewModel), typeof(SimpleShareViewModel));
+			}
+			// The key is the concrete CreateLiveAccountFormViewModel name, while
+			// ICreateLiveAccountFormViewModel is also provided. A request by the interface name
+			// does not match here.
+			if (serviceType.FullName == "Mobile.ViewModels.Login.Live.CreateLiveAccountFormViewModel") {
+				return CreateRegistrations(typeof(CreateLiveAccountFormViewModel), InstanceKind.Transient, Owned.Yes, typeof(ICreateLiveAccountFormViewModel), typeof(CreateLiveAccountFormViewModel));
+			}
+			// Falling through every check means the name is not in this group, and the result is
+			// the empty array.
+			return EmptyArray;
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using Core.Container.Attributes;
+using System.Threading.Tasks;
+
+namespace Mobile.Infrastructure.Services
+{
+    [Export(InstanceKind.Singleton, To = typeof(IDelayService))]
+    public class DelayService : IDelayService
+    {
+        public async Task Delay(int milliseconds)
+        {
+            await Task.Delay(milliseconds);
+        }
+
+        public async Task Delay(System.TimeSpan timeSpan)
+        {
+            await Task.Delay(timeSpan);
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using Core.Container.Attributes;
+using Core.Framework.Extension.Extensions;
+using Mobile.ViewModels.Navigation;
+
+namespace Mobile.Infrastructure.Services
+{
+    [Export(InstanceKind.Singleton, To = typeof(IUIThreadViewShownEventSource))]
+    public class UIThreadViewShownEventSource : IUIThreadViewShownEventSource
+    {
+        public event Action ViewShown;
+        
+        public void RaiseEvent()
+        {
+            ViewShown.Raise();
+        }
+    }
+}

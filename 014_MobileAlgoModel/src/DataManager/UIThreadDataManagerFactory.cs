@@ -1,0 +1,13 @@
+using Core.Container.Attributes;
+
+namespace Mobile.AlgoModel.DataManager
+{
+    [Export(InstanceKind.InstancePerContainer, typeof(IUIThreadDataManagerFactory))]
+    public class UIThreadDataManagerFactory : IUIThreadDataManagerFactory
+    {
+        public IUIThreadDataManager Create()
+        {
+            return new UIThreadDataManager();
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Mobile.AlgoModel.Indicators
+{
+	/// <summary>
+	/// Exposes a line type as a string.
+	/// </summary>
+	public interface ILineTypeHolder
+	{
+		string Type { get; }
+	}
+}

@@ -1,0 +1,14 @@
+using Core.Framework.Extension.CodeQuality;
+using System;
+
+namespace Mobile.AlgoModel.SymbolsApi
+{
+	[MeasurementsExemptionQuantitativeTypeComplexityWarning]
+	public interface IBigSymbolsController : IDisposable
+	{
+		/// <summary>
+		/// Raised on each tick.
+		/// </summary>
+		event Action Tick;
+	}
+}

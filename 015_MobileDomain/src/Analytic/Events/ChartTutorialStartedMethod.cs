@@ -1,0 +1,11 @@
+namespace Mobile.Domain.Analytic.Events
+{
+	/// <summary>
+	/// Values reported to analytics; renaming one changes the emitted value.
+	/// </summary>
+	public enum ChartTutorialStartedMethod
+	{
+		Automatically,
+		Manual
+	}
+}

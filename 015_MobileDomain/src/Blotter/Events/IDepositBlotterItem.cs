@@ -1,0 +1,20 @@
+using Common.Domain.Account;
+
+namespace Mobile.Domain.Blotter.Events
+{
+	/// <summary>
+	/// Feed entry for a deposit, with the resulting balance.
+	/// </summary>
+	public interface IDepositBlotterItem: IBlotterItem
+	{
+		ITraderCredentials TraderCredentials { get; }
+		
+		long TransactionId { get; }
+		
+		decimal Amount { get; }
+		
+		string Note { get; }
+		
+		decimal Balance { get; }
+	}
+}

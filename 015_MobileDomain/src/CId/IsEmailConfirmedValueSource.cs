@@ -1,0 +1,27 @@
+using Core.Container.Attributes;
+using Common.Domain.Connection;
+using Common.Domain.ValueSources;
+
+namespace Mobile.Domain.CId
+{
+    [Export(typeof(IIsEmailConfirmedValueSource), InstanceKind.PerTrader)]
+    public class IsEmailConfirmedValueSource : ValueSource<bool>, IIsEmailConfirmedValueSource
+    {
+        private readonly ICIdMainConnectionStatusProvider _cIdMainConnectionStatusProvider;
+
+        /// <summary>
+        /// Any login event forces a recalculation, so the flag follows the newly signed-in user's
+        /// profile.
+        /// </summary>
+        private void OnUserLoggedIn(CIdLoggedInEventArgs cIdUserProfile)
+        {
+            Invalidate();
+        }
+
+        protected override bool CalculateValue()
+        {
+            // With no logged-in user the value is false, never null.
+            return _cIdMainConnectionStatusProvider.LoggedInUser?.IsEmailConfirmed ?? false;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Mobile.Domain.Copy.StrategyProviders
+{
+    /// <summary>
+    /// Deleted is set locally through SetDeletedStatus.
+    /// </summary>
+    public enum StrategyProviderStatus
+    {
+        Started,
+        Stopped,
+        Deleted,
+        Disabled
+    }
+}

@@ -1,0 +1,35 @@
+using Common.Domain.Persistence;
+using Core.Mapper.Configuration;
+
+namespace Mobile.Domain.Drawings.Beam;
+
+/// <summary>
+/// Keeps the base defaults for ExtendToInfinity and ShowAngle, so a new trend line does not extend
+/// like a ray.
+/// </summary>
+public class TrendLineMemento : BeamMemento
+{
+	public override DrawingType Type { get; } = DrawingType.TrendLine;
+}
+
+/// <summary>
+/// Same keys as the ray map plus InstanceId. Price and DateTime go through the memento's existing
+/// points, so those points must already exist when a value is read.
+/// </summary>
+public class TrendLineMementoMap : ClassMap<TrendLineMemento>
+{
+	public TrendLineMementoMap()
+	{
+		Map("InstanceId", m => m.InstanceId, (m, value) => m.InstanceId = value);
+		Map("SymbolName", m => m.SymbolName, (m, value) => m.SymbolName = value);
+		Map("PriceStart", m => m.StartPoint.Price, (m, value) => m.StartPoint.Price = value);
+		Map("DateTimeStart", m => m.StartPoint.DateTime, (m, value) => m.StartPoint.DateTime = value);
+		Map("PriceEnd", m => m.EndPoint.Price, (m, value) => m.EndPoint.Price = value);
+		Map("DateTimeEnd", m => m.EndPoint.DateTime, (m, value) => m.EndPoint.DateTime = value);
+		Map("ExtendToInfinity", m => m.ExtendToInfinity, (m, value) => m.ExtendToInfinity = value);
+		Map("ShowAngle", m => m.ShowAngle, (m, value) => m.ShowAngle = value);
+		Map("LineDash", m => m.LineDash, (m, value) => m.LineDash = value);
+		Map("LineWidth", m => m.LineWidth, (m, value) => m.LineWidth = value);
+		MapAsReference<ColorMemento>("Color", m => m.Color, (m, value) => m.Color = value);
+	}
+}

@@ -1,0 +1,28 @@
+using Common.Domain.Account;
+using Common.Domain.Connection;
+using Common.Domain.ValueSources;
+using Core.Container.Attributes;
+
+namespace Mobile.Domain.EmailAlerts
+{
+    public interface ISendStatementByEmailValueSource : IValueSource<bool>
+    {
+    }
+
+    [Export(InstanceKind.Singleton, typeof(ISendStatementByEmailValueSource))]
+    public class SendStatementByEmailValueSource : ValueSource<bool>, ISendStatementByEmailValueSource
+    {
+        private readonly ITradingAccountInfo _tradingAccountInfo;
+        private readonly ICIdLoggedInUserService _cIdLoggedInUserService;
+
+        /// <summary>
+        /// True only when a user is logged in, that user's e-mail is confirmed, and the account has
+        /// statements sent by e-mail; no logged-in user gives false.
+        /// </summary>
+        protected override bool CalculateValue()
+        {
+            return _cIdLoggedInUserService.LoggedInUser?.IsEmailConfirmed == true
+                   && _tradingAccountInfo.AreStatementsSendByEmail;
+        }
+    }
+}

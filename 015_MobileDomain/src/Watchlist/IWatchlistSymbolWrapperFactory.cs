@@ -1,0 +1,10 @@
+namespace Mobile.Domain.Watchlist
+{
+    public interface IWatchlistSymbolWrapperFactory
+    {
+        /// <summary>
+        /// Wrappers start from cached data.
+        /// </summary>
+        IWatchlistSymbolWrapper Create(WatchlistSymbolMemento memento);
+    }
+}

@@ -1,0 +1,75 @@
+using System;
+using System.Windows.Input;
+using JetBrains.Annotations;
+using MvvmCross.Binding.Droid.Target;
+using View = Android.Views.View;
+namespace Mobile.Droid.miriNex.Bindings {
+  /// <summary>
+  /// Enables the view only while the bound command can execute, and tracks changes to that.
+  /// </summary>
+  public class EnabilityFromCommandExecutabilityBinding : MvxAndroidTargetBinding {
+    [PublicAPI]
+    public const string Name = "EnabilityFromCommandExecutabilityBinding";
+
+    private readonly View _view;
+
+    /// <summary>
+    /// The command
+    /// </summary>
+    [CanBeNull]
+    private ICommand _command;
+
+    public EnabilityFromCommandExecutabilityBinding(View view) : base(view) {
+      _view = view;
+    }
+
+    ///<inheritdoc />
+    public override Type TargetType => typeof(ICommand);
+
+    ///<inheritdoc />
+    protected override void SetValueImpl(object target, object value) {
+      // Detaches from the previous command first, so a stale command cannot toggle the view and
+      // handlers are not added twice.
+      TryToUnsubscribeFromCommand();
+
+      // A null value, or one that is not a command, leaves the view disabled.
+      _command = value as ICommand;
+      if (_command != null) {
+        _command.CanExecuteChanged += OnCanExecuteChanged;
+      }
+
+      // Applied right away so the view matches the new command without waiting for an event.
+      UpdateEnability();
+    }
+
+    private void TryToUnsubscribeFromCommand() {
+      if (_command == null)
+        return;
+
+      _command.CanExecuteChanged -= OnCanExecuteChanged;
+    }
+
+    private void OnCanExecuteChanged(object sender, EventArgs e) {
+      UpdateEnability();
+    }
+
+    private void UpdateEnability() {
+      _view.Enabled = GetDesiredEnability();
+    }
+
+    private bool GetDesiredEnability() {
+      // The parameter passed is always null.
+      return _command != null && _command.CanExecute(null);
+    }
+
+    protected override void Dispose(bool isDisposing) {
+      if (isDisposing) {
+        // The subscription is a strong one, so it must be removed or the command keeps this
+        // binding and its view alive.
+        TryToUnsubscribeFromCommand();
+      }
+
+      base.Dispose(isDisposing);
+    }
+  }
+}

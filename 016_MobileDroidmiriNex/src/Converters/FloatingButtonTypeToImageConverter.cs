@@ -1,0 +1,46 @@
+using System;
+using Mobile.Droid.miriNex.Resources;
+using Mobile.ViewModels.Main.ActionButton;
+using MvvmCross.Platform.Converters;
+
+namespace Mobile.Droid.miriNex.Converters
+{
+    public class FloatingButtonTypeToImageConverter : MvxValueConverter<ActionButtonType?, int>
+    {
+        public static readonly FloatingButtonTypeToImageConverter Instance = new FloatingButtonTypeToImageConverter();
+
+        private FloatingButtonTypeToImageConverter()
+        {
+        }
+
+        protected override int Convert(
+            ActionButtonType? value,
+            Type targetType,
+            object parameter,
+            System.Globalization.CultureInfo culture)
+        {
+            // A null type yields 0, meaning no drawable.
+            if (value is null)
+            {
+                return 0;
+            }
+
+            // Several types share the down arrow. Unlisted types go to the base implementation
+            // instead of failing here.
+            switch (value)
+            {
+                case ActionButtonType.TradeControl:
+                    return Resource.Drawable.ic_kowaii;
+                case ActionButtonType.AdditionalDetails:
+                case ActionButtonType.ClosePosition:
+                case ActionButtonType.NoRequotesConfirmation:
+                    return Resource.Drawable.ic_arrow_down;
+                case ActionButtonType.TakeSkills:
+                    return Resource.Drawable.ic_skills;
+
+                default:
+                    return base.Convert(value, targetType, parameter, culture);
+            }
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Android.OS;
+using Mobile.Domain.Chat.Attachments;
+
+namespace Mobile.Droid.miriNex.Infrastructure.Chat
+{
+    public class DroidChatAttachmentStorageLocationProvider : IChatAttachmentStorageLocationProvider
+    {
+        public string Location { get; }
+        
+        public DroidChatAttachmentStorageLocationProvider()
+        {
+            // Location is null if Android returns no Downloads directory.
+            Location = Environment.GetExternalStoragePublicDirectory(Environment.DirectoryDownloads)?.AbsolutePath;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Mobile.Droid.miriNex.Infrastructure.Network
+{
+	public interface IDroidConnectivityInfoProvider
+	{
+		DroidConnectivityInfo TryGetConnectivityInfo();
+	}
+}

@@ -1,0 +1,24 @@
+using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
+using Mobile.ViewModels.Apps.TradeApp.TradeTabs;
+using MvvmCross.Binding.Droid.BindingContext;
+
+namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.TradeTabs
+{
+    /// <summary>
+    /// The trading screen that hosts the tabs. The overrides give the resource ids of the layout,
+    /// the tab strip, the ribbon and the pager.
+    /// </summary>
+    public class TradeAppView : BaseFullScreenTabbedFragment<TradeAppViewModel>
+    {
+        /// <summary>
+        /// The toolbar may scroll away with the content, and a drawer is attached to this screen.
+        /// </summary>
+        protected override bool IsToolBarScrollable => true;
+        protected override int LayoutId => 2131427913;
+        protected override int TabLayoutId => 2131231670;
+        protected override int RibbonViewId => 2131231856;
+        protected override int DecoratedViewPager => 2131233076;
+        protected override bool HasDrawer => true;
+    }
+}

@@ -1,0 +1,93 @@
+using System;
+using Android.Views;
+using Android.Widget;
+using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Apps.TradeApp.Transactions;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Binding.Droid.BindingContext;
+
+namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Transactions
+{
+    /// <summary>
+    /// Header row for the transactions list. It only sets column captions, so it binds no item data
+    /// and needs no view model.
+    /// </summary>
+    public class TransactionsHeaderRecyclerViewHolder : BaseRecyclerViewHolder
+    {
+        public TransactionsHeaderRecyclerViewHolder(View itemView, IMvxAndroidBindingContext context) : base(itemView, context)
+        {
+        }
+
+        protected override void Localize(View view)
+        {
+            base.Localize(view);
+
+            view.FindViewById<TextView>(2131231433).Text = MobileStrings.Date;
+            view.FindViewById<TextView>(2131231444).Text = MobileStrings.Type;
+            view.FindViewById<TextView>(2131231430).Text = MobileStrings.Amount;
+        }
+    }
+	
+    public class TransactionsRecyclerViewHolder : BaseRecyclerViewHolder<TransactionViewModel>
+    {
+        public TransactionsRecyclerViewHolder(View itemView, IMvxAndroidBindingContext context) : base(itemView, context)
+        {
+        }
+
+        protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseRecyclerViewHolder<TransactionViewModel>, TransactionViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+
+            // Formats as hour:minute then day.month.year, e.g. 14:05 03.07.2021. It reads
+            // Date.Value, so the binding depends on Date having a value for every transaction.
+            bindingSet.BindText(DateTextView, vm => vm.Date.Value, Mobile.ViewModels.Converters.StringFormatConverter.Instance, "{0:HH:mm dd.MM.yyyy}");
+            bindingSet.BindText(TypeTextView, vm => vm.Type, Mobile.ViewModels.Converters.TransactionTypeToStringConverter.Instance);
+            // Hides the note line entirely when the note is null or empty, so rows without a note
+            // take no extra height.
+            bindingSet.BindVisibility(ExternalNoteTextView, vm => vm.ExternalNote, Converters.NullOrEmptyStringToGoneOtherwiseVisibleConverter.Instance);
+            bindingSet.BindText(ExternalNoteTextView, vm => vm.ExternalNote);
+            bindingSet.BindText(AmountTextView, vm => vm.AmountText);
+        }
+
+        /// <summary>
+        /// Views are looked up on each access rather than cached; the bindings above read these
+        /// properties once when they are created.
+        /// </summary>
+        TextView DateTextView => FindViewById<TextView>(2131231662);
+        TextView TypeTextView => FindViewById<TextView>(2131233064);
+        TextView AmountTextView => FindViewById<TextView>(2131230802);
+        TextView ExternalNoteTextView => FindViewById<TextView>(2131231818);
+    }
+
+    /// <summary>
+    /// Transactions tab. The header and the footer both get the whole tab view model as context,
+    /// while the rows get the Items entries.
+    /// </summary>
+    public class TransactionsTabView : TabFragment<TransactionsTabViewModel>
+    {
+        protected override int LayoutId => 2131427906;
+
+        protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseFragment<TransactionsTabViewModel>, TransactionsTabViewModel> bindingSet)
+        {
+            base.CreateBindings(view, bindingSet);
+            var recyclerView = view.FindViewById<DecoratedRecyclerView>(2131233039);
+            // The creators are registered before the contexts and items are bound, so the list can
+            // build every row kind once data arrives.
+            recyclerView.SetViewHolderCreator((itemView, context) => new TransactionsRecyclerViewHolder(itemView, context));
+            recyclerView.SetHeaderViewHolderCreator((itemView, context) => new TransactionsHeaderRecyclerViewHolder(itemView, context));
+            recyclerView.SetFooterViewHolderCreator((itemView, context) => new TransactionsFooterRecyclerViewHolder(itemView, context));
+
+            recyclerView
+                .BindHeaderContext(bindingSet, vm => vm)
+                .BindItemsSource(bindingSet, vm => vm.Items)
+                .BindFooterContext(bindingSet, vm => vm);
+            
+            // The loading indicator is shown only while LoadingStatusViewModel.IsLoading is true.
+            bindingSet.BindVisibility(
+                view.FindViewById(2131232361),
+                vm => vm.LoadingStatusViewModel.IsLoading);
+        }
+    }
+}

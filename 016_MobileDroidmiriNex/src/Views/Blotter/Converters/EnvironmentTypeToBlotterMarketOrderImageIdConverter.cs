@@ -1,0 +1,31 @@
+using System;
+using Common.Domain.Account;
+using MvvmCross.Platform.Converters;
+
+namespace Mobile.Droid.miriNex.Views.Blotter.Converters
+{
+    /// <summary>
+    /// Market-order icon per environment; the input is not nullable, so there is no empty case.
+    /// </summary>
+    public class EnvironmentTypeToBlotterMarketOrderImageIdConverter : MvxValueConverter<EnvironmentType, int>
+    {
+        public static EnvironmentTypeToBlotterMarketOrderImageIdConverter Instance { get; } = new EnvironmentTypeToBlotterMarketOrderImageIdConverter();
+
+        protected override int Convert(EnvironmentType value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            switch (value)
+            {
+                case EnvironmentType.Demo:
+                    return 2131165310;
+
+                case EnvironmentType.Live:
+                    return 2131165311;
+
+                default:
+                    // Any value other than Demo or Live fails loudly instead of showing a wrong
+                    // icon.
+                    throw new ArgumentOutOfRangeException(nameof(value), value, null);
+            }
+        }
+    }
+}

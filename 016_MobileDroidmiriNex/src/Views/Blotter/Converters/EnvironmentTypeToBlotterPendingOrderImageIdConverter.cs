@@ -1,0 +1,31 @@
+using System;
+using Common.Domain.Account;
+using MvvmCross.Platform.Converters;
+
+namespace Mobile.Droid.miriNex.Views.Blotter.Converters
+{
+    /// <summary>
+    /// Pending-order icon per environment; the input is not nullable, so there is no empty case.
+    /// </summary>
+    public class EnvironmentTypeToBlotterPendingOrderImageIdConverter : MvxValueConverter<EnvironmentType, int>
+    {
+        public static EnvironmentTypeToBlotterPendingOrderImageIdConverter Instance { get; } = new EnvironmentTypeToBlotterPendingOrderImageIdConverter();
+
+        protected override int Convert(EnvironmentType value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
+        {
+            switch (value)
+            {
+                case EnvironmentType.Demo:
+                    return 2131165306;
+
+                case EnvironmentType.Live:
+                    return 2131165307;
+
+                default:
+                    // Any value other than Demo or Live fails loudly instead of showing a wrong
+                    // icon.
+                    throw new ArgumentOutOfRangeException(nameof(value), value, null);
+            }
+        }
+    }
+}

@@ -1,0 +1,123 @@
+using System.Linq.Expressions;
+using Android.Views;
+using Android.Widget;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Binding.Droid.BindingContext;
+using Mobile.Droid.miriNex.Converters;
+using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Apps.CopyApp.RoiChart;
+using Mobile.Droid.miriNex.Views.Blotter.Converters;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Blotter.Items.Copy;
+using Mobile.ViewModels.Converters;
+
+namespace Mobile.Droid.miriNex.Views.Blotter.Copy
+{
+    /// <summary>
+    /// One row in the copy activity feed for an investor who started copying a strategy; its layout
+    /// is inflated from a view stub, so most views exist only after inflation.
+    /// </summary>
+    public class CopyFollowerStartedCreatedCopyingItemsViewHolder : RecyclerViewHolderWithViewStub<ICopyFollowerStartedCreatedCopyingItemViewModel>
+    {
+        /// <summary>
+        /// Layout resource inflated into the stub; it must match the layout that holds every id
+        /// looked up below.
+        /// </summary>
+        protected override int ViewStubResourceId { get; } = 2131231505;
+        
+        public CopyFollowerStartedCreatedCopyingItemsViewHolder(View view, IMvxAndroidBindingContext context) : base(view, context)
+        {
+        }
+        
+        /// <summary>
+        /// Fills only the title and time, the two views that sit outside the stub, so the row shows
+        /// something before the full layout is bound.
+        /// </summary>
+        protected override void OnUpdatePreview(ICopyFollowerStartedCreatedCopyingItemViewModel viewModel)
+        {
+            TitleTextView.Text = viewModel.Title;
+            TimeTextView.Text = viewModel.TimeViewModel.Value;
+        }
+        
+        protected override void Localize()
+        {
+            base.Localize();
+            
+            // The label is a fixed literal, not a localized string, so it reads the same in every
+            // language.
+            RoiTextView.Text = "ROI";
+            InvestorTextView.Text = MobileStrings.Investor;
+            EnvironmentTextView.Text = MobileStrings.Environment;
+            InvestmentAmountTextView.Text = MobileStrings.InvestmentAmount;
+            TotalLiveInvestedFundsTextView.Text = MobileStrings.TotalLiveInvestedFunds;
+            NavigateToStrategyButton.Text = MobileStrings.GoToStrategy;
+        }
+        
+        protected override void CreateBindings(MvxFluentBindingDescriptionSet<RecyclerViewHolderWithViewStub<ICopyFollowerStartedCreatedCopyingItemViewModel>, ICopyFollowerStartedCreatedCopyingItemViewModel> bindingSet)
+        {
+            base.CreateBindings(bindingSet);
+
+            // The icon depends on the strategy's environment, while the environment text further
+            // down uses the follower's environment; the two can differ.
+            bindingSet.BindBackgroundResourceId(IconView, vm => vm.EnvironmentType, EnvironmentTypeToCopyImageIdConverter.Instance).BindText(TitleTextView, vm => vm.Title);
+
+            bindingSet.BindText(TimeTextView, vm => vm.TimeViewModel.Value);
+            
+            // The same rate drives both text and colour, so the figure and its colour always
+            // agree.
+            bindingSet.BindText(RoiValueTextView, vm => vm.AllTimeTwroiRate, RoiValueInRateToFormattedStringConverter.Instance).BindTextColorResourceId(RoiValueTextView, vm => vm.AllTimeTwroiRate, EquityToColorConverter.Instance);
+
+            // The chart takes the strategy environment as IsLive, not the follower environment.
+            bindingSet.BindProperty(BlotterRoiChartCanvasView, v => v.Rois, vm => vm.Rois).BindProperty(BlotterRoiChartCanvasView, v => v.IsLive, vm => vm.EnvironmentType, EnvironmentTypeToIsLiveConverter.Instance);
+
+            bindingSet.BindText(InvestorValueView, vm => vm.InvestorNickname);
+            bindingSet.BindText(EnvironmentValueTextView, vm => vm.FollowerEnvironmentType, EnvironmentTypeToTextConverter.Instance);
+
+            bindingSet.BindText(InvestmentAmountValueTextView, vm => vm.InvestmentAmount);
+
+            bindingSet.BindText(TotalLiveInvestedFundsValueTextView, vm => vm.TotalLiveInvestedFunds);
+
+            bindingSet.BindClick(NavigateToStrategyButton, vm => vm.ShowDetailsCommand);
+        }
+
+        /// <summary>
+        /// The layout is requested again once the row is attached, so the ROI text is measured
+        /// after its bound text and colour are applied; the null check covers the window before the
+        /// stub's views exist.
+        /// </summary>
+        public override void OnAttachedToWindow()
+        {
+            base.OnAttachedToWindow();
+            RoiValueTextView?.RequestLayout();
+        }
+
+        /// <summary>
+        /// Each property looks its view up on every access and caches nothing; ids must exist in
+        /// the inflated layout, or the property returns null.
+        /// </summary>
+        private ImageView IconView => FindViewById<ImageView>(2131231502);
+        private TextView TitleTextView => FindViewById<TextView>(2131231504); 
+        private TextView TimeTextView => FindViewById<TextView>(2131231503);
+        /// <summary>
+        /// The ROI ids are the same in both feed rows, which suggests a shared ROI layout; the
+        /// other ids are specific to this row.
+        /// </summary>
+        private TextView RoiTextView => FindTextViewById(2131231016);
+        private TextView RoiValueTextView => FindTextViewById(2131231017);
+        private RoiChartCanvasView BlotterRoiChartCanvasView => FindViewById<RoiChartCanvasView>(2131231015);
+        private TextView InvestorTextView => FindTextViewById(2131231473);
+        private TextView InvestorValueView => FindTextViewById(2131231474);
+        private TextView EnvironmentTextView => FindTextViewById(2131231480);
+        private TextView EnvironmentValueTextView => FindTextViewById(2131231481);
+        private TextView InvestmentAmountTextView => FindTextViewById(2131231483);
+        private TextView InvestmentAmountValueTextView => FindTextViewById(2131231484);
+        private TextView TotalLiveInvestedFundsTextView => FindTextViewById(2131231475);
+        private TextView TotalLiveInvestedFundsValueTextView => FindTextViewById(2131231476);
+        private Button NavigateToStrategyButton => FindViewById<Button>(2131231477);
+        
+        private TextView FindTextViewById(int id)
+        {
+            return FindViewById<TextView>(id);
+        }
+    }
+}

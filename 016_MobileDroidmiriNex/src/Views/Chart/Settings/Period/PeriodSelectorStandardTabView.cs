@@ -1,0 +1,14 @@
+using Mobile.Domain.Settings.Period;
+using Mobile.ViewModels.Chart.Settings.Period;
+using Mobile.ViewModels.Services.Extensions;
+using Mobile.ViewModels.Settings.Period;
+
+namespace Mobile.Droid.miriNex.Views.Chart.Settings.Period
+{
+    /// <summary>
+    /// Adds no members; all behaviour comes from the base tab view.
+    /// </summary>
+    public class PeriodSelectorStandardTabView : PeriodSelectorTabViewBase
+    {
+    }
+}

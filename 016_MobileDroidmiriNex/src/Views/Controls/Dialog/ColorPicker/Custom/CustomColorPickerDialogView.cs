@@ -1,0 +1,64 @@
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+using android_widget = Android.Widget;
+using Mobile.LocalizedStrings;
+using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.ViewModels.ViewModels.ColorPicker.Custom;
+using MvvmCross.Binding;
+using MvvmCross.Binding.BindingContext;
+using Mobile.ViewModels.Controls.ColorPicker;
+
+namespace Mobile.Droid.miriNex.Views.Controls.Dialog.ColorPicker.Custom
+{
+    [Register("mobile.droid.mirinex.views.colorpicker.CustomColorPickerDialogView")]
+    public class CustomColorPickerDialogView : BindableConstraintView<CustomColorPickerDialogView, ICustomColorPickerDialogViewModel>
+    {
+        public CustomColorPickerDialogView(Context context) : base(context)
+        {
+        }
+
+        public CustomColorPickerDialogView(Context context, IAttributeSet attributeSet) : base(context, attributeSet)
+        {
+        }
+
+        protected override int LayoutId => 2131427563;
+
+        protected override void CreateBindings(MvxFluentBindingDescriptionSet<CustomColorPickerDialogView, ICustomColorPickerDialogViewModel> bindingSet)
+        {
+            base.CreateBindings(bindingSet);
+
+            var avatarColor_1_view = FindViewById<ColorCircleView>(2131231699);
+            var avatarColor_2_view = FindViewById<ColorCircleView>(2131231700);
+            var avatarColor_3_view = FindViewById<ColorCircleView>(2131231701);
+            var avatarColor_4_view = FindViewById<ColorCircleView>(2131231702);
+            var avatarColor_5_view = FindViewById<ColorCircleView>(2131231703);
+            var fullEditColorArea_view = FindViewById<ColorAreaView>(2131231696);
+            var fullEditColorSelector_view = FindViewById<ColorSelectorView>(2131231698);
+            var fullEditSpectrum_view = FindViewById<ColorScaleView>(2131231697);
+
+            bindingSet.BindDataContext(avatarColor_1_view, model => model.ColorPickerViewModel.ColorViewModel1)
+                .BindDataContext(avatarColor_2_view, model => model.ColorPickerViewModel.ColorViewModel2)
+                .BindDataContext(avatarColor_3_view, model => model.ColorPickerViewModel.ColorViewModel3)
+                .BindDataContext(avatarColor_4_view, model => model.ColorPickerViewModel.ColorViewModel4)
+                .BindProperty(fullEditColorArea_view, v => v.MainColor, model => model.ColorPickerViewModel.ColorAreaViewModel.MainColor)
+                .BindProperty(fullEditColorSelector_view, v => v.CurrentColor, model => model.ColorPickerViewModel.ColorAreaViewModel.CurrentColor)
+                .BindProperty(fullEditSpectrum_view, v => v.Colors, model => model.ColorPickerViewModel.ColorAreaViewModel.ColorScale)
+                .BindProperty(fullEditColorSelector_view, v => v.CirclePosition, model => model.ColorPickerViewModel.ColorAreaViewModel.ColorAreaPosition, null, null, null, MvxBindingMode.TwoWay)
+                .BindProperty(fullEditSpectrum_view, v => v.Position, model => model.ColorPickerViewModel.ColorAreaViewModel.ColorScalePosition, null, null, null, MvxBindingMode.TwoWay);
+
+            // The fifth swatch may be absent from some layouts; it is bound only when present.
+            if (avatarColor_5_view != default)
+            {
+                bindingSet.BindDataContext(avatarColor_5_view, model => model.ColorPickerViewModel.ColorViewModel5);
+            }
+        }
+
+        protected override void Localize()
+        {
+            base.Localize();
+
+            FindViewById<android_widget.TextView>(2131231704).Text = MobileStrings.RecentlyUsed;
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using Android.Views;
+using MvvmCross.Binding.BindingContext;
+using Mobile.Droid.miriNex.Extensions;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Converters;
+using Mobile.ViewModels.MaintenanceMode;
+using TextView = Android.Widget.TextView;
+
+namespace Mobile.Droid.miriNex.Views.MaintenanceMode
+{
+	public class MaintenanceModeView: BaseFullScreenFragment<MaintenanceModeViewModel>
+	{
+		protected override bool IsActionBarVisible => false;
+
+		private TextView TitleTextView => FindViewById<TextView> (2131232084);
+		private TextView HoursTextView => FindViewById<TextView> (2131232072);
+		private TextView HoursCaptionTextView => FindViewById<TextView>(2131232074);
+		private TextView MinutesTextView => FindViewById<TextView> (2131232077);
+		private TextView MinutesCaptionTextView => FindViewById<TextView>(2131232079);
+		private TextView SecondsTextView => FindViewById<TextView> (2131232080);
+		private TextView SecondsCaptionTextView => FindViewById<TextView>(2131232082);
+		private TextView MaintenanceMessageTextView => FindViewById<TextView> (2131232076);
+		private TextView ThanksMessageTextView => FindViewById<TextView> (2131232083);
+
+		protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseFragment<MaintenanceModeViewModel>, MaintenanceModeViewModel> bindingSet)
+		{
+			base.CreateBindings (view, bindingSet);
+
+			// "{0:00}" pads to two digits, so 5 hours is shown as "05".
+			bindingSet.BindText (HoursTextView, vm => vm.Hour, StringFormatConverter.Instance, "{0:00}");
+			bindingSet.BindText (MinutesTextView, vm => vm.Minute, StringFormatConverter.Instance, "{0:00}");
+			bindingSet.BindText (SecondsTextView, vm => vm.Second, StringFormatConverter.Instance, "{0:00}");
+
+			bindingSet.BindText (MaintenanceMessageTextView, vm => vm.MaintenanceMessage);
+		}
+
+		/// <summary>
+		/// Only the static captions are set here. The countdown and the maintenance message come
+		/// from bindings, so a language reset leaves them as they are.
+		/// </summary>
+		protected override void Localize (View view)
+		{
+			base.Localize (view);
+			TitleTextView.Text = MobileStrings.MaintenanceModeView_ThePlatformIsUnderMaintenanceRightNow;
+			HoursCaptionTextView.Text = MobileStrings.Hours;
+			MinutesCaptionTextView.Text = MobileStrings.Minutes;
+			SecondsCaptionTextView.Text = MobileStrings.Seconds;
+			ThanksMessageTextView.Text = MobileStrings.MaintenanceModeView_ThankYouForYourPatience;
+		}
+
+		/// <summary>
+		/// Replaces the base layout with the maintenance screen layout.
+		/// </summary>
+		protected override int LayoutId { get; } = 2131427662;
+	}
+}

@@ -1,0 +1,94 @@
+using Android.OS;
+using Android.Views;
+using AndroidX.AppCompat.Widget;
+using AndroidX.RecyclerView.Widget;
+using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Controls;
+using Mobile.Droid.miriNex.Views.Controls.Spinner;
+using Mobile.Droid.miriNex.Views.Extensions;
+using Mobile.Droid.Infrastructure.Attributes;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Controls;
+using Mobile.ViewModels.Controls.ListOption;
+using Mobile.ViewModels.Converters;
+using Mobile.ViewModels.Settings;
+using MvvmCross.Binding;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platform.Converters;
+using TextView = Android.Widget.TextView;
+
+namespace Mobile.Droid.miriNex.Views.Settings
+{
+  /// <summary>
+  /// General settings tab: timezone offset, language, status panel, spark chart timeframe, plus
+  /// read-only current time and app version.
+  /// </summary>
+  [RootView(Title = nameof(MobileStrings.Settings_GeneralTitle))]
+  public class GeneralSettingsView: TabFragment<GeneralSettingsTabViewModel>
+  {
+    protected override int LayoutId => 2131427824;
+
+    protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseFragment<GeneralSettingsTabViewModel>, GeneralSettingsTabViewModel> bindingSet)
+    {
+      base.CreateBindings(view, bindingSet);
+
+      var timezonesSpinner = view.FindViewById<BindableSpinner>(2131231939);
+
+      // Items are rendered through UtcTimeOffsetConverter, so the spinner shows a converted text
+      // for each offset rather than the raw value.
+      timezonesSpinner.Adapter.SetPlainTextItemView(UtcTimeOffsetConverter.Instance);
+
+      // Items source is bound before the selected item so the selection can be matched against an
+      // already populated list.
+      bindingSet.BindItemsSource(timezonesSpinner, vm => vm.TimezoneOffsets);
+      bindingSet.BindSelectedItem(timezonesSpinner, vm => vm.TimezoneOffset);
+
+      var userTimeTextView = view.FindViewById<TextView>(2131231942);
+
+      // The format string is passed as the converter parameter; a user time is shown as hours,
+      // minutes, then day.month.year.
+      bindingSet.BindText(userTimeTextView, vm => vm.UserTime, StringFormatConverter.Instance, "{0:HH:mm dd.MM.yyyy}");
+
+      var languagesSpinner = view.FindViewById<BindableSpinner>(2131231933);
+
+      languagesSpinner.Adapter.SetPlainTextItemView<LanguageViewModel>(language => language.DisplayName);
+
+      bindingSet.BindItemsSource(languagesSpinner, vm => vm.Languages);
+      bindingSet.BindSelectedItem(languagesSpinner, vm => vm.SelectedLanguage);
+
+      var showStatusPanelSwitch = view.FindViewById<SwitchCompat>(2131231937);
+
+      // Two-way, so toggling the switch writes back to ShowStatusPanel as well as reflecting it.
+      bindingSet
+        .BindChecked(showStatusPanelSwitch, vm => vm.ShowStatusPanel, MvxBindingMode.TwoWay);
+
+      var versionInfoTextView = view.FindViewById<TextView>(2131231943);
+
+      bindingSet.BindText(versionInfoTextView, vm => vm.Version);
+
+      var sparkChartPeriodSpinner = view.FindViewById<BindableSpinner>(2131231935);
+
+      // Each spark chart option is listed by its Title; the selection binds to the option wrapper,
+      // not the bare SparkChartPeriod.
+      sparkChartPeriodSpinner.Adapter.SetPlainTextItemView<IListOptionViewModelWithValue<SparkChartPeriod>>(wrapper => wrapper.Title);
+
+      bindingSet.BindItemsSource(sparkChartPeriodSpinner, vm => vm.SparkChartSettingsViewModel.Options);
+      bindingSet.BindSelectedItem(sparkChartPeriodSpinner, vm => vm.SparkChartSettingsViewModel.SelectedSparkChartPeriod);
+    }
+
+    /// <summary>
+    /// Labels are set in code from MobileStrings, so they follow the current language rather than
+    /// layout text.
+    /// </summary>
+    protected override void Localize(View view)
+    {
+      base.Localize(view);
+
+      view.FindViewById<TextView>(2131231934).Text = MobileStrings.Language;
+      view.FindViewById<TextView>(2131231941).Text = MobileStrings.Settings_TimezoneOffset;
+      view.FindViewById<TextView>(2131231938).Text = MobileStrings.Settings_ShowStatusPanel;
+      view.FindViewById<TextView>(2131231944).Text = MobileStrings.Settings_Version;
+      view.FindViewById<TextView>(2131231936).Text = MobileStrings.Settings_TimeframeForSparkCharts;
+    }
+  }
+}

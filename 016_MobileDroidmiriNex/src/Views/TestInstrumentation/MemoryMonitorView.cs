@@ -1,0 +1,99 @@
+#nullable enable
+using System;
+using Android.Content;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Controls;
+using Mobile.ViewModels.Converters;
+using Mobile.ViewModels.TestTools.Memory;
+using MvvmCross.Binding.BindingContext;
+
+namespace Mobile.Droid.miriNex.Views.TestInstrumentation
+{
+    /// <summary>
+    /// The registered Java name allows layout XML to inflate this view as
+    /// mirinex.MemoryMonitorView.
+    /// </summary>
+    [global::Android.Runtime.Register("mirinex.MemoryMonitorView")]
+    public class MemoryMonitorView : BindableView<MemoryMonitorView, IMemoryMonitorViewModel>
+    {
+        protected override int LayoutId { get; } = 2131427670;
+
+        public MemoryMonitorView(Context context, IAttributeSet? attributeSet) : base(context, attributeSet)
+        {
+        }
+
+        protected override void Localize()
+        {
+            base.Localize();
+            ResetTrafficButton.Text = "Reset Traffic";
+            GCCollectButton.Text = "GC.Collect";
+            ReportButton.Text = "Report";
+            Remove10TicksFromMemoryTrackingObjectsDataButton.Text = "<< 10 sec";
+            // The warning is shown only during recording through the IsRecording visibility
+            // binding.
+            RecordingWarningTextView.Text = "WARNING" + Environment.NewLine + "Memory Traffic Recording Session is in progress" + Environment.NewLine + "It may DRAMATICALLY slow down the application";
+        }
+
+        protected override void ApplyStyles()
+        {
+            ManagedMemoryTextView.SetTextColor(ColorExtensions.ColorFromResourceId(2131034112));
+            AllocatedCountTextView.SetTextColor(ColorExtensions.ColorFromResourceId(2131034414));
+            CollectedCountTextView.SetTextColor(ColorExtensions.ColorFromResourceId(2131034420));
+
+            // The custom value text view stays hidden, although its text binding still runs.
+            CustomValueTextView.Visibility = ViewStates.Gone;
+            // Colours and visibility are applied before the base styling runs, so base styles can
+            // still override them.
+            base.ApplyStyles();
+        }
+
+        protected override void CreateBindings(MvxFluentBindingDescriptionSet<MemoryMonitorView, IMemoryMonitorViewModel> bindingSet)
+        {
+            base.CreateBindings(bindingSet);
+
+            // Each series goes to its own property on the chart, and every update recomputes
+            // ranges and redraws.
+            bindingSet.BindProperty(MemoryMonitorChartCanvasView, v => v.MemoryTrackingObjectsPoints, vm => vm.MemoryTrackingObjectsChartPoints);
+            bindingSet.BindProperty(MemoryMonitorChartCanvasView, v => v.AllocatedObjectsPoints, vm => vm.MemoryTrackingObjectsAllocatedPerPeriodChartPoints);
+            bindingSet.BindProperty(MemoryMonitorChartCanvasView, v => v.CollectedObjectsPoints, vm => vm.MemoryTrackingObjectsCollectedPerPeriodChartPoints);
+            bindingSet.BindProperty(MemoryMonitorChartCanvasView, v => v.ManagedMemoryUsedPoints, vm => vm.ManagedMemoryUsedChartPoints);
+
+            // The converter produces the value or a dash, then the format wraps it, giving
+            // something like "MTO(1234)".
+            bindingSet.BindText(MemoryTrackingObjectsCountTextView, vm => vm.MemoryTrackingObjectsCount, ValueToFormattedStringOrDashConverter.Instance, "MTO({0})");
+            bindingSet.BindVisibility(RecordingWarningTextView, vm => vm.IsRecording);
+
+            bindingSet.BindClick(ResetTrafficButton, vm => vm.ResetTrafficStatisticsCommand);
+            bindingSet.BindClick(GCCollectButton, vm => vm.CollectGarbageCommand);
+            bindingSet.BindClick(Remove10TicksFromMemoryTrackingObjectsDataButton, vm => vm.Remove10TicksFromMemoryTrackingObjectsDataCommand);
+            bindingSet.BindClick(ReportButton, vm => vm.OpenReportCommand);
+            bindingSet.BindClick(ToggleRecordingImageButton, vm => vm.ToggleRecordingCommand);
+            // The toggle icon changes with the recording state: one drawable while recording,
+            // another while idle.
+            bindingSet.BindDrawableId(ToggleRecordingImageButton, vm => vm.IsRecording, value => value
+                ? 2131165344
+                : 2131166008);
+
+            bindingSet.BindText(CustomValueTextView, vm => vm.CustomValue, ValueToFormattedStringOrDashConverter.Instance, "({0})");
+            bindingSet.BindText(ManagedMemoryTextView, vm => vm.ManagedMegabytes, ValueToFormattedStringOrDashConverter.Instance, "Managed {0}MB");
+            bindingSet.BindText(AllocatedCountTextView, vm => vm.AllocatedCount, ValueToFormattedStringOrDashConverter.Instance, "Allocated({0})");
+            bindingSet.BindText(CollectedCountTextView, vm => vm.CollectedCount, ValueToFormattedStringOrDashConverter.Instance, "Collected({0})");
+        }
+
+        private TextView CustomValueTextView => FindViewById<TextView>(2131232147);
+        private TextView ManagedMemoryTextView => FindViewById<TextView>(2131232149);
+        private TextView AllocatedCountTextView => FindViewById<TextView>(2131232145);
+        private TextView CollectedCountTextView => FindViewById<TextView>(2131232146);
+        private TextView MemoryTrackingObjectsCountTextView => FindViewById<TextView>(2131232151);
+        private TextView RecordingWarningTextView => FindViewById<TextView>(2131232152);
+        private MemoryMonitorChartCanvasView MemoryMonitorChartCanvasView => FindViewById<MemoryMonitorChartCanvasView>(2131232150);
+        private Button ResetTrafficButton => FindViewById<Button>(2131232155);
+        private Button GCCollectButton => FindViewById<Button>(2131232148);
+        private Button ReportButton => FindViewById<Button>(2131232154);
+        private ImageButton ToggleRecordingImageButton => FindViewById<ImageButton>(2131232156);
+        private Button Remove10TicksFromMemoryTrackingObjectsDataButton => FindViewById<Button>(2131232153);
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.Droid.Infrastructure.Services.SharedPreferences
+{
+    public class DroidSharedPreferencesKeys
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using Core.Framework.Extension.Application;
+using MvvmCross.Platform;
+using Mobile.ViewModels.Chart.Colors;
+
+namespace Mobile.Droid.ViewModels.Settings
+{
+    public class FakeApplicationThemeForMainThreadProvider : IApplicationThemeForMainThreadProvider
+    {
+        public Theme Theme
+        {
+            get
+            {
+                // Every read first goes through DevFailStaticService.FailIfNeeded. If that
+                // returns, Store is reported.
+                DevFailStaticService.FailIfNeeded("This service should be never used");
+                return Theme.Store;
+            }
+        }
+
+        public event Action Changed;
+    }
+}

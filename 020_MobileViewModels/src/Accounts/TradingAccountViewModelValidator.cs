@@ -1,0 +1,28 @@
+using Mobile.LocalizedStrings;
+using Common.ViewModels.Validation;
+using Core.Container.Attributes;
+using Core.Framework.Extension;
+using Mobile.ViewModels.Validation;
+
+namespace Mobile.ViewModels.Accounts
+{
+	/// <summary>
+	/// One shared instance validates every account view model, so it holds no per-account state.
+	/// </summary>
+	[Export(InstanceKind.Singleton, new[] { typeof(ITradingAccountViewModelValidator) })]
+	public class TradingAccountViewModelValidator : MobileValidatorBase<ITradingAccountViewModel>, ITradingAccountViewModelValidator
+	{
+		public TradingAccountViewModelValidator()
+		{
+			AddRule(nameof(ITradingAccountViewModel.AccountName), Validate);
+		}
+
+		private static string Validate(ITradingAccountViewModel viewModel)
+		{
+			// Names of 200 characters or more fail; 199 is the longest accepted length.
+			return viewModel.AccountName.Length >= 200
+				? MobileStrings.AccountNameShouldContainLessThan_0_Symbols.Format(200)
+				: null;
+		}
+	}
+}

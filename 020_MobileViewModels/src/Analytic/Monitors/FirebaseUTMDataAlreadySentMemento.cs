@@ -1,0 +1,13 @@
+using Common.Domain.Persistence;
+using Mobile.ViewModels.Helpers;
+
+namespace Mobile.ViewModels.Analytic.Monitors
+{
+	/// <summary>
+	/// Persisted flag recording whether the UTM data has been sent.
+	/// </summary>
+	public class FirebaseUTMDataAlreadySentMemento: IRootMemento
+	{
+		public bool IsAlreadySent { get; set; }
+	}
+}

@@ -1,0 +1,12 @@
+namespace Mobile.ViewModels.Apps.CopyApp
+{
+    /// <summary>
+    /// Tabs of the copy-trading section.
+    /// </summary>
+    public enum CopyAppTabKind
+    {
+        StrategyProvider,
+        Follower,
+        FavoriteStrategyProviders
+    }
+}

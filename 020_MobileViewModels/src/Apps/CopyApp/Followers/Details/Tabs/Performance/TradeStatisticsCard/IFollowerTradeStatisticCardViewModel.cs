@@ -1,0 +1,19 @@
+using Mobile.ViewModels.Apps.CopyApp.TradeStatistics;
+using Common.ViewModels.Threading;
+using Mobile.ViewModels.Commands;
+
+namespace  Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.TradeStatisticsCard
+{
+	/// <summary>
+	/// Card on the follower performance tab that shows trade statistics and lets the user switch
+	/// the statistics period.
+	/// </summary>
+	public interface IFollowerTradeStatisticCardViewModel : IViewModelWithRaisePropertyChanged
+	{
+		ICopyTradeStatisticViewModel TradeStatisticViewModel { get; }
+		/// <summary>
+		/// Changes the period used by TradeStatisticViewModel.
+		/// </summary>
+		IMobileCommand ChangeStatisticPeriodCommand { get; }
+	}
+}

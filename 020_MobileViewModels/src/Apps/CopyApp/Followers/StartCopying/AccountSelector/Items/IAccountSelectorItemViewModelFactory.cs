@@ -1,0 +1,9 @@
+using Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.AccountSelector;
+
+namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.AccountSelector.Items
+{
+	public interface IAccountSelectorItemViewModelFactory
+	{
+		ICopyAccountSelectorItemViewModel Create(IAccountSelectorItem accountSelectorItem);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
+{
+	public interface IStrategyContextFactory
+	{
+		IStrategyContext Create();
+	}
+}

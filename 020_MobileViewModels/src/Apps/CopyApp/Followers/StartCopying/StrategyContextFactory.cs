@@ -1,0 +1,17 @@
+namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
+{
+    using Core.Container.Attributes;
+
+    [Export(typeof(IStrategyContextFactory), instanceKind: Core.Container.Attributes.InstanceKind.Singleton)]
+    public class StrategyContextFactory : IStrategyContextFactory
+    {
+        #region Methods
+
+        /// <summary>
+        /// Each call returns a new, unshared context, and the caller owns its disposal.
+        /// </summary>
+        public IStrategyContext Create() => new StrategyContext();
+
+        #endregion
+    }
+}

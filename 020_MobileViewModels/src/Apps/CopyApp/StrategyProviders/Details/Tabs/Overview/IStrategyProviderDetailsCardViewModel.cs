@@ -1,0 +1,13 @@
+using Common.ViewModels.Threading;
+
+namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
+{
+	public interface IStrategyProviderDetailsCardViewModel : IViewModelWithRaisePropertyChanged
+	{
+		/// <summary>
+		/// Currency code used for amounts shown in USD.
+		/// </summary>
+		string UsdCurrencyCode { get; }
+		IStrategyProviderMainDetailsViewModel MainDetailsViewModel { get; }
+	}
+}

@@ -1,0 +1,14 @@
+using Core.Container;
+using Core.Container.Attributes;
+
+namespace Mobile.ViewModels.Apps.FundsManagementApp
+{
+	[Export(InstanceKind.Transient, "FundsManagement", typeof(IFundsManagementDefaultAmountProvider))]
+	public class FundsManagementDefaultAmountProvider : IFundsManagementDefaultAmountProvider
+	{
+		/// <summary>
+		/// Never assigned, so it is always null.
+		/// </summary>
+		public decimal? DefaultAmount { get; }
+	}
+}

@@ -1,0 +1,33 @@
+using Common.Domain.EconomicCalendar.TimeFilter;
+using Core.Container.Attributes;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Services.Dialogs;
+using System.Linq;
+using System.Threading.Tasks;
+
+namespace Mobile.ViewModels.Apps.TradeApp.News.Timeline
+{
+	[Export(InstanceKind.Transient, typeof(ISelectNewsFilterDialogService))]
+	public class SelectNewsFilterDialogService : ISelectNewsFilterDialogService
+	{
+		private readonly IDialogService _dialogService;
+
+		/// <summary>
+		/// Every enum value is offered, in declaration order; each must have a label in
+		/// ToDisplayName or showing the dialog throws.
+		/// </summary>
+		private static readonly DateTimeFilter[] _allFilters =
+			EnumExtensions.GetValues<DateTimeFilter>().ToArray();
+
+		public SelectNewsFilterDialogService(IDialogService dialogService)
+		{
+			_dialogService = dialogService;
+		}
+
+		public Task<DialogResult<DateTimeFilter>> Show()
+		{
+			// The first filter is always preselected, not the one currently applied.
+			return _dialogService.ShowSingleChoiceItemsDialogAsync(MobileStrings.ChoosePeriod, _allFilters, _allFilters.First(), filter => filter.ToDisplayName());
+		}
+	}
+}

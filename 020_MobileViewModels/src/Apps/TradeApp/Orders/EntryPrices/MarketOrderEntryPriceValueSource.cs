@@ -1,0 +1,34 @@
+using Common.Domain;
+using Common.Domain.Symbols;
+using Common.Domain.ValueSources;
+using Mobile.Domain.Context;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
+{
+    /// <summary>
+    /// Value source created for entry price which represents BID or ASK price based on the actual trade side value.
+    /// </summary>
+    public class MarketOrderEntryPriceValueSource : ValueSourcePerDependency<decimal?>, IMarketOrderEntryPriceValueSource
+    {
+        private readonly ISymbolContext _symbolContext;
+        private readonly IContext<TradeSide> _tradeSideContext;
+
+        /// <summary>
+        /// Any quote change recomputes the value, whatever quote type was passed.
+        /// </summary>
+        private void SymbolContextOnQuotesChanged(QuoteType obj)
+        {
+            Invalidate();
+        }
+
+        /// <summary>
+        /// Buy reads Bid and anything else reads Ask. Any missing symbol or quote yields null.
+        /// </summary>
+        protected override decimal? CalculateValue()
+        {
+            return _tradeSideContext.Value == TradeSide.Buy
+                ? _symbolContext?.Value?.Bid?.Value
+                : _symbolContext?.Value?.Ask?.Value;
+        }
+    }
+}

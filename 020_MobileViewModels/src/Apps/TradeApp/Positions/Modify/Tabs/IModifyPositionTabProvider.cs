@@ -1,0 +1,12 @@
+namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
+{
+    using Tabs;
+
+    /// <summary>
+    /// Supplies the tabs for the modify-position page.
+    /// </summary>
+    public interface IModifyPositionTabProvider
+    {
+        ITabViewModel[] Tabs { get; }
+    }
+}

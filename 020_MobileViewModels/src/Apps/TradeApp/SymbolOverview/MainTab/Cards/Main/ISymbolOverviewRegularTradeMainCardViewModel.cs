@@ -1,0 +1,17 @@
+using Common.ViewModels.SymbolInfo;
+using Mobile.ViewModels.Symbols.Trade;
+using Mobile.ViewModels.Symbols.Trade.RegularTrade;
+
+namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Main;
+
+/// <summary>
+/// Main symbol overview card that trades through the regular-trade view model, with the same
+/// Activate and Deactivate pair as the quick-trade card.
+/// </summary>
+public interface ISymbolOverviewRegularTradeMainCardViewModel : ISymbolOverviewCardViewModel
+{
+	ISymbolTradeHeaderViewModel SymbolTradeHeaderViewModel { get; }
+	ISymbolRegularTradeViewModel TradeViewModel { get; }
+	void Activate();
+	void Deactivate();
+}

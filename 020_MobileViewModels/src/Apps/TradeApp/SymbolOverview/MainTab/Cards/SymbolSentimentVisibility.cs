@@ -1,0 +1,9 @@
+namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards
+{
+    public enum SymbolSentimentVisibility
+    {
+        Gone,
+        VisibleUnderQuickTrade,
+        VisibleUnderChart
+    }
+}

@@ -1,0 +1,21 @@
+using Common.Domain.Analytic.Events;
+using Common.Infrastructure.Server.Commands.Analytic.Events.Blotter;
+
+namespace Mobile.ViewModels.Blotter.Analytic.Events
+{
+	/// <summary>
+	/// Modify-position tap event. Only the item id, which may be null, and the type label are sent.
+	/// </summary>
+	public class ModifyPositionTapAnalyticEvent : IAnalyticEvent
+	{
+		public ModifyPositionTapAnalyticEvent(long? itemId, string analyticItemType)
+		{
+			ItemId = itemId;
+			AnalyticItemType = analyticItemType;
+		}
+
+		public long? ItemId { get; }
+
+		public string AnalyticItemType { get; }
+	}
+}

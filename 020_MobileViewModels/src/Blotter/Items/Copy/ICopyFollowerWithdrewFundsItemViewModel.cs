@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+using Common.Domain.Account;
+using Mobile.Domain.Copy.Roi;
+using Mobile.ViewModels.Commands;
+
+namespace Mobile.ViewModels.Blotter.Items.Copy;
+
+/// <summary>
+/// Blotter entry raised when a follower withdraws funds.
+/// </summary>
+public interface ICopyFollowerWithdrewFundsItemViewModel : IBlotterItemViewModel
+{
+	string Title { get; }
+	INavigationCommand ShowDetailsCommand { get; }
+	EnvironmentType EnvironmentType { get; }
+	EnvironmentType FollowerEnvironmentType { get; }
+	IReadOnlyList<Domain.Copy.Roi.Roi> Rois { get; }
+	decimal AllTimeTwroiRate { get; }
+	string InvestorNickname { get; }
+	string WithdrawalAmount { get; }
+	string TotalLiveInvestedFunds { get; }
+}

@@ -1,0 +1,17 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.Context.ViewPort
+{
+    /// <summary>
+    /// Flags; combine with bitwise OR and check with HasFlag.
+    /// </summary>
+    [Flags]
+    public enum ViewPortFields
+    {
+        None =0,
+        VisibleRecordCount = 0x1,
+        Position = 0x2,
+        AtTheRightestPosition = 0x4,
+        RecordCount=0x8,
+    }
+}

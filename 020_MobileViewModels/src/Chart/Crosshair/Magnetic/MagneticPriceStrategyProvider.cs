@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using Common.Domain.TrendBars.ExtrapolationBars;
+using Core.Container;
+using Core.Container.Attributes;
+using Mobile.AlgoModel.DataManager;
+using Mobile.Domain.Chart;
+
+namespace Mobile.ViewModels.Chart.Crosshair.Magnetic
+{
+    /// <summary>
+    /// Maps each plot type to a snapping strategy. Bar-shaped plots snap to any of OHLC; HeikinAshi
+    /// and line plots snap to close only.
+    /// </summary>
+    [Export("Chart", typeof(IMagneticPriceStrategyProvider), InstanceKind.Transient)]
+    public class MagneticPriceStrategyProvider : IMagneticPriceStrategyProvider
+    {
+        private readonly Dictionary<ChartPlotType, IMagneticPriceStrategy> _strategies = new Dictionary<ChartPlotType, IMagneticPriceStrategy>();
+
+        public MagneticPriceStrategyProvider(IUIThreadReadOnlyDataManager dataManager, IDateTimeCalculationService dateTimeCalculationService,
+            IFactory<IUIThreadReadOnlyDataManager, IDateTimeCalculationService, ICloseMagneticStrategy>closeMagneticStrategyFactory,
+            IFactory<IUIThreadReadOnlyDataManager, IDateTimeCalculationService, IOhlcMagneticStrategy>ohlcMagneticStrategyFactory)
+        {
+            var closeMagneticStrategy = closeMagneticStrategyFactory.Create(dataManager, dateTimeCalculationService);
+            var ohlcMagneticStrategy = ohlcMagneticStrategyFactory.Create(dataManager, dateTimeCalculationService);
+            _strategies.Add(ChartPlotType.Candlestick, ohlcMagneticStrategy);
+            _strategies.Add(ChartPlotType.OHLC, ohlcMagneticStrategy);
+            _strategies.Add(ChartPlotType.HeikinAshi, closeMagneticStrategy);
+            _strategies.Add(ChartPlotType.Line, closeMagneticStrategy);
+            _strategies.Add(ChartPlotType.StepLine, closeMagneticStrategy);
+        }
+
+        /// <summary>
+        /// The dictionary indexer throws for any plot type not registered above.
+        /// </summary>
+        public IMagneticPriceStrategy GetStrategy(ChartPlotType plotType) => _strategies[plotType];
+    }
+}

@@ -1,0 +1,20 @@
+using Core.Framework.Extension.System;
+using Mobile.Domain.Geometry;
+
+namespace Mobile.ViewModels.Chart.NewDrawings.AxisAnchors
+{
+    /// <summary>
+    /// Marker on the price axis.
+    /// </summary>
+    public interface IHorizontalAnchorModel
+    {
+        double Price { get; set; }
+        /// <summary>
+        /// Label shown at the anchor. It is stored separately from Price, so the two have to be
+        /// updated together.
+        /// </summary>
+        string Text { get; set; }
+        Color Color { get; set; }
+        PixelCoordinates Coordinates { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Mobile.ViewModels.Chart.NewDrawings.Shapes
+{
+    public enum TextShapeVerticalAlignment
+    {
+        Above = 0,
+        Below = 1,
+        Center = 2
+    }
+}

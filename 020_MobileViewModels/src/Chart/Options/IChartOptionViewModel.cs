@@ -1,0 +1,13 @@
+using Common.ViewModels.Threading;
+
+namespace Mobile.ViewModels.Chart.Options
+{
+    /// <summary>
+    /// One on/off chart option.
+    /// </summary>
+    public interface IChartOptionViewModel : IViewModelWithRaisePropertyChanged
+    {
+        string Name { get; }
+        bool IsSelected { get; set; }
+    }
+}

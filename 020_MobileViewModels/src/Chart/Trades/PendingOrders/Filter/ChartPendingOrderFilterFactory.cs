@@ -1,0 +1,17 @@
+using Core.Container.Attributes;
+using Mobile.ViewModels.Chart.Context;
+
+namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Filter
+{
+    [Export(InstanceKind.Singleton, "Chart")]
+    public class ChartPendingOrderFilterFactory : IChartPendingOrderFilterFactory
+    {
+        /// <summary>
+        /// Each call returns a new filter bound to the given chart context.
+        /// </summary>
+        public Common.Domain.Repositories.Collections.Filtering.IRepositoryItemsFilter<Common.Domain.Trading.Orders.IOrder> Create(IChartContext chartContext)
+        {
+            return new ChartPendingOrderFilter(chartContext);
+        }
+    }
+}

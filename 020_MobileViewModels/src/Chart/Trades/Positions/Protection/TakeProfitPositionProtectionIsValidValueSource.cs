@@ -1,0 +1,31 @@
+using Mobile.Domain.Context;
+using Common.Domain;
+using Common.Domain.ValueSources;
+using Mobile.ViewModels.Controls.Protections;
+using Mobile.ViewModels.Controls.Protections.PriceLimitValueSource;
+
+namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
+{
+    /// <summary>
+    /// True when no price is set or the price passes the take-profit limit for the current trade
+    /// side.
+    /// </summary>
+    public class TakeProfitPositionProtectionIsValidValueSource : ValueSourcePerDependency<bool>, IProtectionIsValidValueSource
+    {
+        private readonly IProtectionPriceValueSource _protectionPriceValueSource;
+        private readonly ITakeProfitBuySellPriceValidator _takeProfitBuySellPriceValidator;
+        private readonly IPriceLimitValueSource _takeProfitPriceLimitValueSource;
+        private readonly IContext<TradeSide> _tradeSideContext;
+
+        protected override bool CalculateValue()
+        {
+            TradeSide tradeSide = _tradeSideContext.Value;
+            double? protectionPrice = _protectionPriceValueSource.Value;
+            decimal takeProfitPriceLimit = _takeProfitPriceLimitValueSource.Value;
+
+            // As for stop-loss, a missing price is treated as valid.
+            return protectionPrice == null
+                || _takeProfitBuySellPriceValidator.GetErrorOrNull(tradeSide, (decimal) protectionPrice, takeProfitPriceLimit) == null;
+        }
+    }
+}

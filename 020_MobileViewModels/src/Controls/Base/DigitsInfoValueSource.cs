@@ -1,0 +1,23 @@
+using Common.Domain;
+using Common.Domain.ValueSources;
+using Core.Container.Attributes;
+using Mobile.Domain.Context;
+
+namespace Mobile.ViewModels.Controls.Base
+{
+    /// <summary>
+    /// A new instance per dependency, so each one reads the digits info of the symbol context it
+    /// was given.
+    /// </summary>
+    [Export(typeof(IDigitsInfoValueSource))]
+    [InstancePerDependency]
+	public class DigitsInfoValueSource : ValueSourcePerDependency<DigitsInfo>, IDigitsInfoValueSource
+	{
+        private readonly ISymbolContext _symbolContext;
+
+        protected override DigitsInfo CalculateValue()
+        {
+            return _symbolContext.Value.DigitsInfo;
+        }
+    }
+}

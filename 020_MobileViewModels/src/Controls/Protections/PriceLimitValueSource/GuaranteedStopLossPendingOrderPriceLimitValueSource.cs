@@ -1,0 +1,43 @@
+using Common.Domain;
+using Common.Domain.Extensions;
+using Common.Domain.Protection;
+using Common.Domain.Symbols.Quotes;
+using Common.Domain.ValueSources;
+using Mobile.Domain.Context;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl;
+using Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices;
+
+namespace Mobile.ViewModels.Controls.Protections.PriceLimitValueSource
+{
+    /// <summary>
+    /// Computes the guaranteed stop-loss limit of a pending order, measured from its entry price.
+    /// </summary>
+    public class GuaranteedStopLossPendingOrderPriceLimitValueSource : ValueSourcePerDependency<decimal>,
+        IPriceLimitValueSource
+    {
+        private readonly IEntryPriceContext _entryPriceContext;
+        private readonly IValueSourcePerDependency<decimal?> _priceDistanceValueSource;
+        private readonly ISymbolContext _symbolContext;
+        private readonly IContext<TradeSide> _tradeSideContext;
+
+        protected override decimal CalculateValue()
+        {
+            var entryPrice = _entryPriceContext.Value;
+            var entryPriceDecimal = entryPrice.Value;
+
+            // The entry price is turned into a quote with the symbol's digits, so the base matches
+            // the symbol's precision; an empty entry price gives no quote.
+            var basePrice = entryPriceDecimal.HasValue
+                ? (Quote?)entryPriceDecimal.Value.ToQuote(_symbolContext.Value.DigitsInfo)
+                : null;
+
+            var priceLimit = PriceCalculationService.CalculatePriceService(
+                _priceDistanceValueSource.Value,
+                _tradeSideContext.Value,
+                _symbolContext.Value.DigitsInfo,
+                basePrice?.Value ?? 0);
+
+            return priceLimit;
+        }
+    }
+}

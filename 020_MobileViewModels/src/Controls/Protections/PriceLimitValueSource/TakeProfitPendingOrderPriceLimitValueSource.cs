@@ -1,0 +1,42 @@
+using Common.Domain;
+using Common.Domain.Extensions;
+using Common.Domain.Protection;
+using Common.Domain.Symbols.Quotes;
+using Common.Domain.ValueSources;
+using Mobile.Domain.Context;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.TakeProfit;
+using Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices;
+
+namespace Mobile.ViewModels.Controls.Protections.PriceLimitValueSource
+{
+    /// <summary>
+    /// Computes the take-profit limit of a pending order, measured from its entry price.
+    /// </summary>
+    public class TakeProfitPendingOrderPriceLimitValueSource : ValueSourcePerDependency<decimal>, IPriceLimitValueSource
+    {
+        private readonly IEntryPriceContext _entryPriceContext;
+        private readonly IValueSourcePerDependency<decimal?> _priceDistanceValueSource;
+        private readonly ISymbolContext _symbolContext;
+        private readonly IContext<TradeSide> _tradeSideContext;
+
+        protected override decimal CalculateValue()
+        {
+            var entryPrice = _entryPriceContext.Value;
+            var entryPriceDecimal = entryPrice.Value;
+
+            // The entry price is turned into a quote with the symbol's digits so the base is
+            // rounded like the symbol's prices.
+            var basePrice = entryPriceDecimal.HasValue
+                ? (Quote?)entryPriceDecimal.Value.ToQuote(_symbolContext.Value.DigitsInfo)
+                : null;
+
+            var priceLimit = PriceCalculationService.CalculatePriceService(
+                _priceDistanceValueSource.Value,
+                _tradeSideContext.Value,
+                _symbolContext.Value.DigitsInfo,
+                basePrice?.Value ?? 0);
+
+            return priceLimit;
+        }
+    }
+}

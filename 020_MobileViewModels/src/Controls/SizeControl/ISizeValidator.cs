@@ -1,0 +1,7 @@
+namespace Mobile.ViewModels.Controls.SizeControl
+{
+    public interface ISizeValidator
+    {
+        bool IsValid(decimal value);
+    }
+}

@@ -1,0 +1,62 @@
+using Core.Container;
+using Core.Container.Attributes;
+using Mobile.Domain.Context;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence;
+using Mobile.ViewModels.Controls.SizeControl.PredefinedSizes;
+using Mobile.ViewModels.Symbols;
+using Mobile.Domain.Tutorial;
+
+namespace Mobile.ViewModels.Controls.SizeControl.LotsControl
+{
+    /// <summary>
+    /// Builds lots view models for a given size context and symbol context.
+    /// </summary>
+    public interface ILotsViewModelFactory
+    {
+        ILotsViewModel Create(ISizeContext sizeContext, ISymbolContext symbolContext);
+    }
+    
+    [Export(typeof(ILotsViewModelFactory))]
+    public class LotsViewModelFactory : ILotsViewModelFactory
+    {
+        private readonly IPredefinedSizesSourceFactory _predefinedSizesSourceFactory;
+        private readonly IFactory<ISymbolContext, IUISizeKindValueSource> _sizeKindValueSourceFactory;
+        private readonly ISizeViewModelValidator _sizeViewModelValidator;
+        private readonly ITutorialAvailabilityValueSource _tutorialAvailabilityValueSource;
+        private readonly IFactory<ISymbolContext, ISymbolContextSizeConstraintsObserver> _symbolContextSizeConstraintsObserverFactory;
+
+        /// <summary>
+        /// The dependencies are shared across every view model this factory creates; only the two
+        /// contexts passed to Create differ per call.
+        /// </summary>
+        public LotsViewModelFactory(
+            IPredefinedSizesSourceFactory predefinedSizesSourceFactory,
+            IFactory<ISymbolContext, IUISizeKindValueSource> sizeKindValueSourceFactory,
+            IFactory<ISymbolContext, ISymbolContextSizeConstraintsObserver> symbolContextSizeConstraintsObserverFactory,
+            ISizeViewModelValidator sizeViewModelValidator,
+            ITutorialAvailabilityValueSource tutorialAvailabilityValueSource)
+        {
+            _predefinedSizesSourceFactory = predefinedSizesSourceFactory;
+            _sizeKindValueSourceFactory = sizeKindValueSourceFactory;
+            _symbolContextSizeConstraintsObserverFactory = symbolContextSizeConstraintsObserverFactory;
+            _sizeViewModelValidator = sizeViewModelValidator;
+            _tutorialAvailabilityValueSource = tutorialAvailabilityValueSource;
+        }
+
+        /// <summary>
+        /// Each call returns a new view model that subscribes to constraint changes, so the caller
+        /// owns it and must dispose it.
+        /// </summary>
+        public ILotsViewModel Create(
+            ISizeContext sizeContext,
+            ISymbolContext symbolContext) =>
+            new LotsViewModel(
+                symbolContext,
+                _symbolContextSizeConstraintsObserverFactory,
+                sizeContext,
+                _predefinedSizesSourceFactory,
+                _sizeKindValueSourceFactory,
+                _sizeViewModelValidator,
+                _tutorialAvailabilityValueSource);
+    }
+}

@@ -1,0 +1,24 @@
+using Common.Domain.ValueSources;
+using Common.ViewModels.Services.AssetClass;
+using Core.Container.Attributes;
+using Mobile.Domain.Context;
+
+namespace Mobile.ViewModels.Controls.SizeControl
+{
+    [Export(InstanceKind.Transient, typeof(ILotsOrUnitsValueSource))]
+    public sealed class LotsOrUnitsValueSource : ValueSourcePerDependency<AssetClassTradingMode>, ILotsOrUnitsValueSource
+    {
+        private readonly IAssetClassSettingsService _assetClassSettingsService;
+        private readonly ISymbolContext _symbolContext;
+
+        /// <summary>
+        /// Trading mode follows the asset class of the current symbol, so it changes when the
+        /// symbol does.
+        /// </summary>
+        protected override AssetClassTradingMode CalculateValue()
+        {
+            var symbolModel = _symbolContext.Value;
+            return _assetClassSettingsService.GetSettings(symbolModel.AssetClass).TradingMode;
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using Mobile.ViewModels.Navigation.Registry;
+using Mobile.ViewModels.Tabs;
+using MvvmCross.Platform.Core;
+
+namespace Mobile.ViewModels.Extensions
+{
+    public static class LazyExtensions
+    {
+        public static void UnregisterAndDisposeIfCreated<T>(
+            this System.Lazy<T> lazy,
+            IActiveTabViewModelRegistry activeTabViewModelRegistry)
+            where T : ITabViewModel
+        {
+            // Returns early when the value was never created, so reading Value cannot construct a
+            // view model only to dispose it.
+            if (!lazy.IsValueCreated)
+            {
+                return;
+            }
+
+            var viewModel = lazy.Value;
+
+            // Unregistered before disposal, in the same order as UnregisterAndDisposeAll.
+            activeTabViewModelRegistry.Unregister(viewModel);
+
+            viewModel.DisposeIfDisposable();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace Mobile.ViewModels.Main.BalanceLine
+{
+    public interface IFreeMarginPageViewModel : IBalanceLinePageViewModel
+    {
+        /// <summary>
+        /// All margin figures arrive as preformatted strings.
+        /// </summary>
+        string FreeMargin { get; }
+
+        string MarginUsed { get; }
+
+        string MarginLevel { get; }
+
+        string MarginStopoutLevel { get; }
+        
+        int CurrentCulture { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+namespace Mobile.ViewModels.Main.BalanceLine
+{
+    public interface ITradingSessionsPageViewModel : IBalanceLinePageViewModel
+    {
+        /// <summary>
+        /// Prefix is a separate string from the sessions text.
+        /// </summary>
+        string TradingSessionsPrefix { get; }
+        
+        string TradingSessions { get; } 
+        
+        string Time { get; } 
+        
+        int CurrentCulture { get; set; }
+    }
+}

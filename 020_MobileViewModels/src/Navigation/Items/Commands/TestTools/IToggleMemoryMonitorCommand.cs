@@ -1,0 +1,11 @@
+using Mobile.ViewModels.Commands;
+
+namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
+{
+    /// <summary>
+    /// Marker interface used to resolve the memory monitor toggle through the container.
+    /// </summary>
+    public interface IToggleMemoryMonitorCommand : IMobileCommand
+    {
+    }
+}

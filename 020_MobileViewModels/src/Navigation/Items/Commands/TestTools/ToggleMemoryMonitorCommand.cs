@@ -1,0 +1,27 @@
+using Mobile.ViewModels.Commands;
+using Core.Container.Attributes;
+using Mobile.ViewModels.TestTools.Memory;
+
+namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
+{
+    /// <summary>
+    /// Shared per lifetime scope; the enabled state is held by the settings service, not by this
+    /// command.
+    /// </summary>
+    [Export(typeof(IToggleMemoryMonitorCommand), InstanceKind.PerLifetimeScope)]
+    public class ToggleMemoryMonitorCommand : MobileCommandBase, IToggleMemoryMonitorCommand
+    {
+        private readonly IMemoryMonitorSettingsService _memoryMonitorSettingsService;
+
+        public ToggleMemoryMonitorCommand(IMemoryMonitorSettingsService memoryMonitorSettingsService)
+        {
+            _memoryMonitorSettingsService = memoryMonitorSettingsService;
+        }
+
+        protected override void ExecuteForMainThread()
+        {
+            // Flips the current value each time, so two taps restore the original setting.
+            _memoryMonitorSettingsService.IsEnabled = !_memoryMonitorSettingsService.IsEnabled;
+        }
+    }
+}

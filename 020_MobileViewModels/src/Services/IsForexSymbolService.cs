@@ -1,0 +1,18 @@
+namespace Mobile.ViewModels.Services
+{
+    using Common.Domain.Symbols;
+
+    using Core.Container.Attributes;
+
+    [Export(InstanceKind.Transient, typeof(IIsForexSymbolService))]
+    public class IsForexSymbolService : IIsForexSymbolService
+    {
+        public bool IsForexSymbol(ISymbol symbol)
+        {
+            // Both the base asset and the quote asset must be forex, so a pair with one side of
+            // any other type is not treated as forex.
+            return symbol.BaseAsset.AssetType == AssetType.Forex
+                && symbol.QuoteAsset.AssetType == AssetType.Forex;
+        }
+    }
+}

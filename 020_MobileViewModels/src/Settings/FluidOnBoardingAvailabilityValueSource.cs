@@ -1,0 +1,28 @@
+using Common.Domain.Application.Ready;
+using Common.Domain.GuiSettings;
+using Common.Domain.ValueSources;
+using Core.Container.Attributes;
+using Core.GuiSettings.Model;
+
+namespace Mobile.ViewModels.Settings
+{
+    [Export(InstanceKind.Singleton, typeof(IFluidOnBoardingAvailabilityValueSource))]
+    public class FluidOnBoardingAvailabilityValueSource : ValueSource<bool?>, IFluidOnBoardingAvailabilityValueSource
+    {
+        private readonly IGuiSettings<ProfileManagementSettingsSection> _settings;
+
+        /// <summary>
+        /// Null means the settings are not loaded yet, distinct from false meaning unavailable.
+        /// </summary>
+        protected override bool? CalculateValue()
+        {
+            if (!_settings.IsReady)
+            {
+                return null;
+            }
+
+            // True only when both the section and fluid onboarding are enabled.
+            return _settings.IsReady && _settings.Section.IsEnabled && _settings.Section.IsFluidOnboardingEnabled;
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using Core.Container.Attributes;
+using Mobile.ViewModels.Controls.Base;
+using Mobile.ViewModels.Services.QuickTrade;
+using Mobile.ViewModels.Settings.QuickTrade.Validation;
+
+namespace Mobile.ViewModels.Settings.QuickTrade
+{
+	[Export(InstanceKind.SingleInstancePerApplication, typeof(IQuickTradeTakeProfitViewModel))]
+    public class QuickTradeTakeProfitViewModel : QuickTradeProtectionViewModel, IQuickTradeTakeProfitViewModel
+    {
+	    private readonly IQuickTradeTakeProfitSettingsService _quickTradeTakeProfitSettingsService;
+	    public QuickTradeTakeProfitViewModel(IQuickTradeTakeProfitViewModelValidator validator, IQuickTradeTakeProfitSettingsService quickTradeTakeProfitSettingsService)
+		    : base(validator, quickTradeTakeProfitSettingsService, 500000M, 0.1M)
+	    {
+		    _quickTradeTakeProfitSettingsService = quickTradeTakeProfitSettingsService;
+		    // Assigning IsEnabled triggers OnIsEnabledChanged, which writes the same value back to
+		    // the settings service.
+		    IsEnabled = _quickTradeTakeProfitSettingsService.IsEnabled;
+	    }
+
+	    protected override void OnIsEnabledChanged()
+	    {
+		    base.OnIsEnabledChanged();
+		    _quickTradeTakeProfitSettingsService.IsEnabled = IsEnabled;
+	    }
+    }
+}

@@ -1,0 +1,16 @@
+using Mobile.ViewModels.Symbols.Info;
+using Common.ViewModels.Threading;
+using Mobile.ViewModels.Commands;
+
+namespace Mobile.ViewModels.Symbols.Trade.RegularTrade
+{
+    /// <summary>
+    /// Buy and sell buttons plus symbol details, without a size editor.
+    /// </summary>
+    public interface ISymbolRegularTradeViewModel : IViewModelWithRaisePropertyChanged
+    {
+        IMobileCommand BuyCommand { get; }
+        IMobileCommand SellCommand { get; }
+        ISymbolInfoViewModelPerDependency SymbolInfoViewModel { get; }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using Core.Container.Attributes;
+using Core.Framework.Extension.Extensions;
+
+namespace Mobile.ViewModels.Symbols.Trade.TradeButtons
+{
+    /// <summary>
+    /// Singleton, so every subscriber hears clicks from every trade button in the app.
+    /// </summary>
+    [Export(InstanceKind.Singleton, typeof(ITradeButtonEventSource))]
+    public class TradeButtonEventSource : ITradeButtonEventSource
+    {
+        public event Action TradeButtonClicked;
+
+        public void RaiseClicked()
+        {
+            TradeButtonClicked.Raise();
+        }
+    }
+}

@@ -1,0 +1,41 @@
+using System;
+using Common.Domain;
+using Common.Domain.ValueSources;
+using Mobile.Domain.Context;
+using Mobile.ViewModels.Controls.Protections.PriceLimitValueSource;
+
+namespace Mobile.ViewModels.Targets.Trade
+{
+    /// <summary>
+    /// Price limit clamped by the target pivot: for Sell the lower of the two, for Buy the higher.
+    /// </summary>
+    public class GuaranteedStopLossValueSource : ValueSourcePerDependency<decimal?>, IGuaranteedStopLossValueSource
+    {
+        private readonly IPriceLimitValueSource _priceLimitValueSource;
+        private readonly ITargetContext _targetContext;
+        private readonly IContext<TradeSide> _tradeSideContext;
+
+        protected override decimal? CalculateValue()
+        {
+            var limit = _priceLimitValueSource.Value;
+
+            // No target gives a null result.
+            if (_targetContext.Target == null)
+                return null;
+
+            var pivot = _targetContext.Target.Pivot;
+
+            switch (_tradeSideContext.Value)
+            {
+                case TradeSide.Sell:
+                    // Sell, limit 1.20, pivot 1.25 gives 1.20.
+                    return Math.Min(limit, pivot);
+                case TradeSide.Buy:
+                    return Math.Max(limit, pivot);
+                default:
+                    // Any trade side other than Sell or Buy throws.
+                    throw new ArgumentOutOfRangeException();
+            }
+        }
+    }
+}

@@ -1,0 +1,46 @@
+using System;
+using Common.Domain;
+using Common.Domain.ValueSources;
+using Mobile.Domain.Context;
+using Mobile.ViewModels.Controls.Protections.PriceLimitValueSource;
+
+namespace Mobile.ViewModels.Targets.Trade
+{
+    /// <summary>
+    /// Same clamp as the guaranteed stop-loss: Sell takes the lower of the limit and pivot, Buy the
+    /// higher.
+    /// </summary>
+    public class StopLossValueSource : ValueSourcePerDependency<decimal?>, IStopLossValueSource
+    {
+        private readonly IPriceLimitValueSource _priceLimitValueSource;
+        private readonly ITargetContext         _targetContext;
+        private readonly IContext<TradeSide>    _tradeSideContext;
+
+        /// <summary>
+        /// Recalculates whenever the price limit source is invalidated.
+        /// </summary>
+        private void PriceLimitsValueSourceOnInvalidated() => Invalidate();
+
+        protected override decimal? CalculateValue()
+        {
+            var limit = _priceLimitValueSource.Value;
+
+            // No target gives a null result.
+            if (_targetContext.Target == null)
+                return null;
+
+            var pivot = _targetContext.Target.Pivot;
+
+            switch (_tradeSideContext.Value)
+            {
+                case TradeSide.Sell:
+                    return Math.Min(limit, pivot);
+                case TradeSide.Buy:
+                    // Buy, limit 1.20, pivot 1.25 gives 1.25.
+                    return Math.Max(limit, pivot);
+                default:
+                    throw new ArgumentOutOfRangeException();
+            }
+        }
+    }
+}

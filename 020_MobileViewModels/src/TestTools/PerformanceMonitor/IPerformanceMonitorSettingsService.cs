@@ -1,0 +1,13 @@
+using System;
+
+namespace Mobile.ViewModels.TestTools.PerformanceMonitor
+{
+    public interface IPerformanceMonitorSettingsService
+    {
+        /// <summary>
+        /// Setting this raises Changed.
+        /// </summary>
+        bool IsEnabled { get; set; }
+        event Action Changed;
+    }
+}

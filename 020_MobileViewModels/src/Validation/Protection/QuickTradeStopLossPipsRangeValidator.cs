@@ -1,0 +1,29 @@
+using Core.Container.Attributes;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Controls.Base;
+
+namespace Mobile.ViewModels.Validation.Protection
+{
+	[Export(InstanceKind.PerContainer, typeof(IQuickTradeStopLossPipsRangeValidator))]
+	public class QuickTradeStopLossPipsRangeValidator : IQuickTradeStopLossPipsRangeValidator
+	{
+		/// <summary>
+		/// A stop loss in pips must lie in [-500000, -0.1]. Zero and positive values fail with the
+		/// maximum message. An empty string means valid.
+		/// </summary>
+		public string GetErrorFor(IProtectionViewModel viewModel)
+		{
+			if (viewModel.PipsValue > -0.1m)
+			{
+				return string.Format(MobileStrings.TheMaximumValueIs_0, -0.1m);
+			}
+
+			if (viewModel.PipsValue < -500000)
+			{
+				return string.Format(MobileStrings.TheMinimumValueIs_0, -500000m);
+			}
+
+			return string.Empty;
+		}
+	}
+}

@@ -1,0 +1,29 @@
+using Core.Container.Attributes;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.Controls.Base;
+
+namespace Mobile.ViewModels.Validation.Protection
+{
+	[Export(InstanceKind.PerContainer, typeof(IQuickTradeTakeProfitPipsRangeValidator))]
+	public class QuickTradeTakeProfitPipsRangeValidator : IQuickTradeTakeProfitPipsRangeValidator
+	{
+		/// <summary>
+		/// A take profit in pips must lie in [0.1, 500000]. The maximum is checked first, so 0 gets
+		/// the minimum message. An empty string means valid.
+		/// </summary>
+		public string GetErrorFor(IProtectionViewModel viewModel)
+		{
+			if (viewModel.PipsValue > 500000)
+			{
+				return string.Format(MobileStrings.TheMaximumValueIs_0, 500000.ToString());
+			}
+
+			if (viewModel.PipsValue < 0.1m)
+			{
+				return string.Format(MobileStrings.TheMinimumValueIs_0, 0.1m);
+			}
+
+			return string.Empty;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+namespace Mobile.ViewModels.Vibration
+{
+  public interface IVibrationService
+  {
+    /// <summary>
+    /// Triggers one short device vibration.
+    /// </summary>
+    void ShortVibrate();
+  }
+}

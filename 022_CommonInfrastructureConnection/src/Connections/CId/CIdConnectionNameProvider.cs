@@ -1,0 +1,14 @@
+using Core.Container.Attributes;
+
+namespace Common.Infrastructure.Connection.Connections.CId
+{
+    [Export(InstanceKind.Singleton, typeof(ICIdConnectionNameProvider))]
+    public class CIdConnectionNameProvider : ICIdConnectionNameProvider
+    {
+        public string GetName()
+        {
+            // Used both as the pipeline name and as the logger name.
+            return "CIdConnection";
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using Common.Domain.ChartSource;
+
+namespace Common.Infrastructure.Server.ChartSource.TickBars;
+
+public interface ITickBarAggregator
+{
+    void Apply(ChartQuote chartQuote);
+    IAggregateResult Flush();
+}

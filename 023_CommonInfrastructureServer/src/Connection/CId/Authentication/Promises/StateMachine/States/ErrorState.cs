@@ -1,0 +1,31 @@
+using Common.Domain.Connection;
+using Common.Domain.Connection.CId;
+using Core.Container.Attributes;
+
+namespace Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.States
+{
+    /// <summary>
+    /// Failed final state; it holds the error from whichever step failed and has no response.
+    /// </summary>
+    [Export(InstanceKind = InstanceKind.Instance)]
+    public class ErrorState : CIdAuthenticationStateBase, IFinalState
+    {
+        private readonly Error _error;
+
+        public ErrorState(ICIdAuthenticationStateContext context, Error error)
+            : base(context)
+        {
+            _error = error;
+        }
+
+        public Error GetError()
+        {
+            return _error;
+        }
+
+        public object GetAuthResponse()
+        {
+            return null;
+        }
+    }
+}

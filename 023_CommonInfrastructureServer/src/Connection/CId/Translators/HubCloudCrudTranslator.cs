@@ -1,0 +1,29 @@
+using Core.Connection.Protobuf.CId.Messages;
+using Core.Container.Attributes;
+using Common.Infrastructure.Server.Translators;
+using Common.Domain.CId.Watchlist;
+
+namespace Common.Infrastructure.Server.Connection.CId.Translators
+{
+    /// <summary>
+    /// Create and update responses both carry only the new version, so one class handles both
+    /// translator contracts.
+    /// </summary>
+    [Export(typeof(IHubCloudCrudTranslator))]
+    [Export(typeof(ITranslator<ProtoHubCloudCreateRes, HubCloudObjectVersion>))]
+    [Export(typeof(ITranslator<ProtoHubCloudUpdateRes, HubCloudObjectVersion>))]
+    public class HubCloudCrudTranslator : IHubCloudCrudTranslator, ITranslator<ProtoHubCloudCreateRes, HubCloudObjectVersion>, ITranslator<ProtoHubCloudUpdateRes, HubCloudObjectVersion>
+    {
+        public HubCloudObjectVersion ToDomain(ProtoHubCloudCreateRes response)
+        {
+            var res = new HubCloudObjectVersion(response.NewVersion);
+            return res;
+        }
+
+        public HubCloudObjectVersion ToDomain(ProtoHubCloudUpdateRes response)
+        {
+            var res = new HubCloudObjectVersion(response.NewVersion);
+            return res;
+        }
+    }
+}

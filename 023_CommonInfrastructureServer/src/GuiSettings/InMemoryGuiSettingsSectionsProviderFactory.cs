@@ -1,0 +1,18 @@
+using Core.Container.Attributes;
+using Core.GuiSettings.Model;
+
+namespace Common.Infrastructure.Server.GuiSettings
+{
+    /// <summary>
+    /// Lets callers obtain an in-memory provider through the container without constructing it
+    /// directly.
+    /// </summary>
+    [Export(typeof(IInMemoryGuiSettingsSectionsProviderFactory))]
+    public class InMemoryGuiSettingsSectionsProviderFactory : IInMemoryGuiSettingsSectionsProviderFactory
+    {
+        public IGuiSettingsSectionsProvider Create(GUISettings settings, string version)
+        {
+            return new InMemoryGuiSettingsSectionsProvider(settings, version);
+        }
+    }
+}

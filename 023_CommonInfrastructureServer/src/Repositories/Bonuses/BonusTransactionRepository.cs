@@ -1,0 +1,19 @@
+using Common.Domain.Bonuses;
+using Common.Domain.Repositories;
+using Common.Infrastructure.Server.Repositories.Deals;
+using Core.Container.Attributes;
+
+namespace Common.Infrastructure.Server.Repositories.Bonuses
+{
+    /// <summary>
+    /// Exported under both contracts so either one resolves to this repository.
+    /// </summary>
+    [Export(typeof(IBonusTransactionRepository))]
+    [Export(typeof(IFrontendRepository<IBonusTransaction>))]
+    public class BonusTransactionRepository : ServerRepository<IBonusTransaction>, IBonusTransactionRepository
+    {
+        public BonusTransactionRepository(IRepositoryItemsContainer<IBonusTransaction> itemsContainer) : base(itemsContainer)
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using Core.Container.Attributes;
+
+namespace Common.Infrastructure.Server.Repositories.Deals
+{
+    /// <summary>
+    /// Exported under both interfaces, so deal history requests are split into ranges of seven
+    /// days.
+    /// </summary>
+    [Export(typeof(IDealsSplitRangeStrategy))]
+    [Export(typeof(SplitRangeRequester.ISplitRangeStrategy))]
+    public class DealsSplitRangeStrategy : IDealsSplitRangeStrategy, SplitRangeRequester.ISplitRangeStrategy
+    {
+        public TimeSpan RangeToSplit => TimeSpan.FromDays(7);
+    }
+}

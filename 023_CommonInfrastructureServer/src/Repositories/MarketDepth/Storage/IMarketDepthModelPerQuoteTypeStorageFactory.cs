@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using Common.Domain.Symbols.MarketDepth.MarketDepthSources;
+
+namespace Common.Infrastructure.Server.Repositories.MarketDepth.Storage
+{
+    public interface IMarketDepthModelPerQuoteTypeStorageFactory
+    {
+        /// <summary>
+        /// All models in the created storage share this prices comparer.
+        /// </summary>
+        IMarketDepthModelPerQuoteTypeStorage Create(IComparer<decimal> pricesComparer);
+    }
+}

@@ -1,0 +1,9 @@
+using Common.Domain.Promises;
+
+namespace Common.Infrastructure.Server.ServerVersion
+{
+    public interface IServerVersionService
+    {
+        IPromise<GetServerVersionResult> GetServerVersionAsync();
+    }
+}

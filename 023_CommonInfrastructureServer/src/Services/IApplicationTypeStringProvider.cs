@@ -1,0 +1,7 @@
+namespace Common.Infrastructure.Server.Services
+{
+    public interface IApplicationTypeStringProvider
+    {
+        string ApplicationType { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Common.Infrastructure.Server.Services
+{
+    public interface IDeviceNameProvider
+    {
+        string GetName();
+    }
+}

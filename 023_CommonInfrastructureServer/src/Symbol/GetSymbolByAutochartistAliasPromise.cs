@@ -1,0 +1,39 @@
+using System;
+using System.Linq;
+using Common.Domain.Connection;
+using Common.Domain.Connection.Promises;
+using Common.Domain.Promises;
+using Common.Domain.Repositories;
+using Common.Domain.Repositories.Assets;
+using Common.Domain.Symbols;
+using Core.Connection.Protobuf.Server.Common;
+using Core.Framework.Extension.Application;
+
+namespace Common.Infrastructure.Server.Symbol
+{
+	/// <summary>
+	/// Resolves a symbol by its Autochartist alias. Only enabled symbols count, and archived
+	/// symbols are never searched.
+	/// </summary>
+	public class GetSymbolByAutochartistAliasPromise : GetSymbolPromiseBase
+	{
+		private readonly string _alias;
+
+		[Obsolete("Use async await instead")]
+		public GetSymbolByAutochartistAliasPromise(string alias, IPromise<PromiseResultWithResponse> requestPromise, IAssetRepository assetRepository, ISymbolCategoryRepository symbolCategoryRepository, ISymbolTranslator symbolTranslator, IServerConnectionStatusProvider serverConnectionStatusProvider, IDevFailService devFailService)
+			: base(requestPromise, assetRepository, symbolCategoryRepository, symbolTranslator, serverConnectionStatusProvider, devFailService)
+
+		{
+			_alias = alias;
+		}
+
+		protected override bool TryGetProtoSymbol(PromiseResultWithResponse serverAsyncResultWithResponse, out object protoSymbolOrProtoArchivedSymbol)
+		{
+			var protoSymbolByAutochartistAliasRes = (ProtoSymbolByAutochartistAliasRes)serverAsyncResultWithResponse.Response;
+			// FirstOrDefault is used, so when several enabled symbols share the alias, the first
+			// one in the response wins.
+			protoSymbolOrProtoArchivedSymbol = protoSymbolByAutochartistAliasRes.Symbol.FirstOrDefault(s => s.AutochartistAlias == _alias && s.Enabled);
+			return protoSymbolOrProtoArchivedSymbol != null;
+		}
+	}
+}
