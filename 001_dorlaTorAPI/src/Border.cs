@@ -1,4 +1,5 @@
 using dorlaTor.API.Internals.ChartControls;
+using Core.Framework.Extension.Chart;
 
 namespace dorlaTor.API
 {

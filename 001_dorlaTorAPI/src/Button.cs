@@ -1,6 +1,7 @@
 using System;
 using dorlaTor.API.Internals;
 using dorlaTor.API.Internals.ChartControls;
+using Core.Framework.Extension.Chart;
 
 namespace dorlaTor.API
 {

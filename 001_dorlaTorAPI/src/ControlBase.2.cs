@@ -1,4 +1,6 @@
 using System;
+using dorlaTor.API.Internals;
+using Core.Framework.Extension.Chart;
 
 namespace dorlaTor.API
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using dorlaTor.API.Internals.ChartControls;
+using Core.Framework.Extension.Chart;
 
 namespace dorlaTor.API
 {

@@ -1,3 +1,5 @@
+using Core.Framework.Extension.Chart;
+
 namespace dorlaTor.API
 {
     /// <summary>

@@ -1,4 +1,5 @@
 using static dorlaTor.API.Internals.ControlColors;
+using Core.Framework.Extension.Chart;
 
 namespace dorlaTor.API;
 

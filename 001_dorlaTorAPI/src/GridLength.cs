@@ -1,3 +1,5 @@
+using Core.Framework.Extension.Chart;
+
 namespace dorlaTor.API
 {
     /// <summary>
@@ -11,6 +13,6 @@ namespace dorlaTor.API
         }
 
         public double Value { get; internal set; }
-        public GridUnitType UnitType { get; internal set; }
+        public UnitType UnitType { get; internal set; }
     }
 }

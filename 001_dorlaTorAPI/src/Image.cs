@@ -1,4 +1,5 @@
 using dorlaTor.API.Internals.ChartControls;
+using Core.Framework.Extension.Chart;
 
 namespace dorlaTor.API
 {
@@ -15,8 +16,8 @@ namespace dorlaTor.API
         /// </summary>
         public Image()
         {
-            _stretch = API.Stretch.Uniform;
-            _stretchDirection = API.StretchDirection.Both;
+            _stretch = Stretch.Uniform;
+            _stretchDirection = StretchDirection.Both;
         }
 
         public object Source

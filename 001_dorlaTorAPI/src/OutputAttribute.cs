@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using Core.Framework.Extension.Chart;
 
 namespace dorlaTor.API
 {

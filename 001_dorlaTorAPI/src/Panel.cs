@@ -1,5 +1,6 @@
 using dorlaTor.API.Internals.ChartControls;
 using System.Collections.Generic;
+using Core.Framework.Extension.Chart;
 
 namespace dorlaTor.API;
 

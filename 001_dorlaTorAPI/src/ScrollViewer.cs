@@ -1,5 +1,6 @@
 using dorlaTor.API.Internals;
 using dorlaTor.API.Internals.ChartControls;
+using Core.Framework.Extension.Chart;
 
 namespace dorlaTor.API
 {

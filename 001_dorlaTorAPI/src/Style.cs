@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using dorlaTor.API.Internals.ChartControls;
 using dorlaTor.API.Internals.ChartControls.ControlPropertyValueValidators;
+using Core.Framework.Extension.Chart;
 
 namespace dorlaTor.API
 {

@@ -1,5 +1,6 @@
 using System;
 using dorlaTor.API.Internals.ChartControls;
+using Core.Framework.Extension.Chart;
 
 
 namespace dorlaTor.API;

@@ -28,7 +28,7 @@ namespace dorlaTor.API
         /// With allowNegative false, negative sides become 0: (-5, 3, -1, 2) gives (0, 3, 0, 2).
         /// Math.Max passes NaN through unchanged.
         /// </summary>
-        internal Thickness(Thickness baseThickness, bool allowNegative)
+        internal Thickness(Thickness baseThickness, bool allowNegative = false)
         {
             Left = ChangeToZeroIfNeeded(baseThickness.Left, allowNegative);
             Top = ChangeToZeroIfNeeded(baseThickness.Top, allowNegative);

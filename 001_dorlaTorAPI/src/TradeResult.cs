@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using dorlaTor.API.Internals;
 
 namespace dorlaTor.API
 {

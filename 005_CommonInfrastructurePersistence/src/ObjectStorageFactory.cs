@@ -6,7 +6,7 @@ namespace Common.Infrastructure.Persistence {
   /// <summary>
   /// Gives the mapper DynamicVariantType as its object storage.
   /// </summary>
-  [Export(typeof(IObjectStorageFactory))]
+  [Export(InstanceKind.Single, typeof(IObjectStorageFactory))]
   public class ObjectStorageFactory : IObjectStorageFactory
   {
     public IObjectStorage Create() {

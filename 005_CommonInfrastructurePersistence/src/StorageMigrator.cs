@@ -5,7 +5,7 @@ using Common.Infrastructure.Persistence.Mementoes;
 using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Persistence {
-  [Export(typeof(IStorageMigrator))]
+  [Export(InstanceKind.Single, typeof(IStorageMigrator))]
   public class StorageMigrator : IStorageMigrator {
     private readonly IMigrationScriptsProvider _scriptsProvider;
     private readonly IStorageVersionProvider _storageVersionProvider;

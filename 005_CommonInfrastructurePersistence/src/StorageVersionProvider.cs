@@ -6,7 +6,7 @@ using Core.Mapper;
 
 namespace Common.Infrastructure.Persistence {
 
-  [Export(typeof(IStorageVersionProvider))]
+  [Export(InstanceKind.Single, typeof(IStorageVersionProvider))]
   public class StorageVersionProvider : IStorageVersionProvider {
     private readonly string _versionIdentity;
 

@@ -4,7 +4,7 @@ namespace Mobile.Infrastructure
 	using Core.Container.Attributes;
 	using Mobile.Infrastructure.Services;
 
-	[Export(typeof(IIgnoreCertificateValidationService))]
+	[Export(InstanceKind.Single, typeof(IIgnoreCertificateValidationService))]
 	public class IgnoreCertificateValidationService : IIgnoreCertificateValidationService
 	{
 		public void IgnoreCertificateValidation(HttpClientHandler clientHandler)

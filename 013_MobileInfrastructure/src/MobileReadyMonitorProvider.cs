@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure
 	/// Lists what must be ready before the app counts as ready: account info, server link and
 	/// server time.
 	/// </summary>
-	[Export(typeof (IReadyMonitorProvider))]
+	[Export(InstanceKind.Single, typeof (IReadyMonitorProvider))]
 	public class MobileReadyMonitorProvider : IReadyMonitorProvider
 	{
 		private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;

@@ -6,7 +6,7 @@ using Mobile.Domain;
 
 namespace Mobile.Infrastructure
 {
-	[Export(typeof (IPhoneTradingCredentialsProvider))]
+	[Export(InstanceKind.Single, typeof (IPhoneTradingCredentialsProvider))]
 	public class PhoneTradingCredentialsProvider : IPhoneTradingCredentialsProvider
 	{
 		/// <summary>

@@ -5,7 +5,7 @@ using Core.Framework.Extension.Implementation.Tasks;
 
 namespace Mobile.Infrastructure
 {
-	[Export(typeof (IQueueUserWorkItemStrategy), InstanceKind.Transient)]
+	[Export(InstanceKind.PerDependency, typeof (IQueueUserWorkItemStrategy))]
 	public class QueueUserWorkItemStrategy : IQueueUserWorkItemStrategy
 	{
 		/// <summary>

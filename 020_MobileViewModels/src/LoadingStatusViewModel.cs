@@ -5,7 +5,7 @@ using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels
 {
-	[Export(InstanceKind.InstancePerDependency, typeof(ILoadingStatusViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(ILoadingStatusViewModel))]
 	public class LoadingStatusViewModel : ViewModel, ILoadingStatusViewModel
 	{
 		private readonly ICalculatedField<bool> _isLoading;

@@ -6,7 +6,7 @@ namespace Mobile.ViewModels
     /// Keeps no state of its own; every read and write of the flag goes straight through to the
     /// memento, so instances sharing that memento see the same value.
     /// </summary>
-    [Export(InstanceKind.MultipleInstances, typeof(IRegistrationScreenOpenedPersistService))]
+    [Export(InstanceKind.Single, typeof(IRegistrationScreenOpenedPersistService))]
     public class RegistrationScreenOpenedPersistService : IRegistrationScreenOpenedPersistService
     {
         private readonly Analytic.Events.RegistrationScreenOpenedEventHandlerMemento _registrationScreenOpenedEventHandlerMemento;

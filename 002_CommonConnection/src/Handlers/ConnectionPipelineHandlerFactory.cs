@@ -13,7 +13,7 @@ namespace Common.Connection.Handlers
     /// <summary>
     /// Builds per-connection handlers that share the injected serializers and buffer factory.
     /// </summary>
-    [Export(typeof(IConnectionPipelineHandlerFactory))]
+    [Export(InstanceKind.Single, typeof(IConnectionPipelineHandlerFactory))]
     public sealed class ConnectionPipelineHandlerFactory : IConnectionPipelineHandlerFactory
     {
         public ConnectionPipelineHandlerFactory

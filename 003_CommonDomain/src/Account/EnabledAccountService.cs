@@ -4,7 +4,7 @@ using Common.Domain.CId.Account;
 
 namespace Common.Domain.Account
 {
-[Export(InstanceKind.Lifetime, typeof(IEnabledAccountService))]
+[Export(InstanceKind.Single, typeof(IEnabledAccountService))]
 public class EnabledAccountService : IEnabledAccountService
 {
     public bool IsEnabled(ICIdTraderAccount account)

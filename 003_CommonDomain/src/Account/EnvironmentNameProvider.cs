@@ -8,7 +8,7 @@ namespace Common.Domain.Account
 /// Becomes ready when the account info repository does, because readiness is delegated to the
 /// wrapped repository.
 /// </summary>
-[Export(InstanceKind.Lifetime, typeof(IEnvironmentNameProvider))]
+[Export(InstanceKind.Single, typeof(IEnvironmentNameProvider))]
 public class EnvironmentNameProvider : ReadyStatusWrapper, IEnvironmentNameProvider
 {
     private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;

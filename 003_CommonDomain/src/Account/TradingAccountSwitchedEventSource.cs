@@ -9,7 +9,7 @@ namespace Common.Domain.Account
 /// Raises AccountSwitched when the repository becomes ready again with a login that differs from
 /// the one last seen.
 /// </summary>
-[Export(InstanceKind.Lifetime, typeof(ITradingAccountSwitchedEventSource))]
+[Export(InstanceKind.Single, typeof(ITradingAccountSwitchedEventSource))]
 public class TradingAccountSwitchedEventSource : ITradingAccountSwitchedEventSource, IDisposable
 {
     private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;

@@ -8,7 +8,7 @@ namespace Common.Domain.AlgoModel
     /// Matches when the keyword is a substring of the name, or of the first letters of its words;
     /// for example "ma" matches "Moving Average".
     /// </summary>
-    [Export(typeof(IAlgoNameFilter))]
+    [Export(InstanceKind.Single, typeof(IAlgoNameFilter))]
     public class AlgoNameFilter : IAlgoNameFilter
     {
         public bool Matches(string keyword, string algoName)

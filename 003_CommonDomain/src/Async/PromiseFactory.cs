@@ -6,7 +6,7 @@ using Core.Framework.Extension.Cancellation;
 
 namespace Common.Domain.Async
 {
-    [Export(default(InstanceKind), typeof (IPromiseFactory))]
+    [Export(InstanceKind.Single, typeof (IPromiseFactory))]
     public class PromiseFactory : IPromiseFactory
     {
         /// <summary>

@@ -10,7 +10,7 @@ namespace Common.Domain.Async
     /// <summary>
     /// Sets IsReady according to INotifyUpdatedEvent status
     /// </summary>
-    public class ReadyStatusProviderFromUpdatedEventSubscription<T> : ReadyStatusProviderBase, IUpdatedEventListener where T : INotifyUpdatedEvent
+    public class ReadyStatusProviderFromUpdatedEventSubscription<T> : ReadyStatusProviderBase, IUpdatedEventListener, IDisposableReadyStatusProviderExtended where T : INotifyUpdatedEvent
     {
         /// <summary>
         /// Keeps IsReady equal to the predicate's result for the source, recomputed on every

@@ -11,7 +11,7 @@ namespace Common.Domain.Bonuses
     /// Sums the value of converted bonus transactions and raises RealizedBonusChanged whenever the
     /// repository items change.
     /// </summary>
-    [Export(default(InstanceKind), typeof(IRealizedBonusProvider))]
+    [Export(InstanceKind.Single, typeof(IRealizedBonusProvider))]
     public class RealizedBonusProvider : IRealizedBonusProvider
     {
         /// <summary>

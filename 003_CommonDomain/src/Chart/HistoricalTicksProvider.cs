@@ -14,7 +14,7 @@ namespace Common.Domain.Chart
 	/// Loads historical ticks backwards from the task's end date, widening the request window until
 	/// enough ticks arrive or the window reaches two weeks.
 	/// </summary>
-	[Export(InstanceKind.MultiInstancePerApp, typeof(IHistoricalTicksProvider))]
+	[Export(InstanceKind.PerDependency, typeof(IHistoricalTicksProvider))]
 	public class HistoricalTicksProvider : IHistoricalTicksProvider
 	{
 		private readonly IFactory<IGetTickDataViaTcpProvider> _getTickDataViaTcpProviderFactory;

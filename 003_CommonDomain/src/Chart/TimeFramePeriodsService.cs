@@ -12,7 +12,7 @@ namespace Common.Domain.Chart
 	/// Works out chart period bounds from server time; both initial methods need the service to be
 	/// ready.
 	/// </summary>
-	[Export(InstanceKind.SingleInstance, typeof(ITimeFramePeriodsService))]
+	[Export(InstanceKind.Single, typeof(ITimeFramePeriodsService))]
 	public class TimeFramePeriodsService : ReadyStatusWrapper, ITimeFramePeriodsService
 	{
 		private readonly ITimeService _timeService;

@@ -10,7 +10,7 @@ using Common.Domain.Extensions;
 
 namespace Common.Domain.Connection
 {
-    [Export(typeof(ICloudParametersMementoWrapper))]
+    [Export(InstanceKind.Single, typeof(ICloudParametersMementoWrapper))]
     public class CloudParametersMementoWrapper : ICloudParametersMementoWrapper
     {
         /// <summary>

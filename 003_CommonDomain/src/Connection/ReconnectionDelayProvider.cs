@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Common.Domain.Connection
 {
-    [Export(typeof(IReconnectionDelayProvider))]
+    [Export(InstanceKind.Single, typeof(IReconnectionDelayProvider))]
     public class ReconnectionDelayProvider : IReconnectionDelayProvider
     {
         private readonly IMaintenanceModeInfoService _maintenanceModeInfoService;

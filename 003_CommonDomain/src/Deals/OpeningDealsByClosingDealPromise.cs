@@ -72,7 +72,7 @@ namespace Common.Domain.Deals {
         public IClosingDealOffset[] OpeningDealOffsets { get; }
     }
 
-    [Export(InstanceKind.MultiInstancePerContainer, typeof(IOpeningDealsByClosingDealService))]
+    [Export(InstanceKind.Single, typeof(IOpeningDealsByClosingDealService))]
     public class OpeningDealsByClosingDealService : IOpeningDealsByClosingDealService {
         private readonly IDealOffsetsRequester _dealOffsetsRequester;
 

@@ -3,7 +3,7 @@ using Common.Domain.Symbols;
 using Core.Container.Attributes;
 
 namespace Common.Domain.Deals {
-    [Export(InstanceKind.MultiInstancePerContainer, typeof(IRealizedProfitInfoFactory))]
+    [Export(InstanceKind.Single, typeof(IRealizedProfitInfoFactory))]
     public class RealizedProfitInfoFactory : IRealizedProfitInfoFactory {
         /// <summary>
         /// Each call creates a new instance, with nothing shared or cached.

@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Common.Domain.EconomicCalendar
 {
-    [Export(typeof(IEconomicEventGroupInfo), InstanceKind.Instance)]
+    [Export(InstanceKind.PerDependency, typeof(IEconomicEventGroupInfo))]
     public class EconomicEventGroupInfo : IEconomicEventGroupInfo
     {
         /// <summary>

@@ -10,7 +10,7 @@ namespace Common.Domain.Exchangers
     /// Builds exchangers between the current trading account's deposit asset and another asset. The
     /// account is fixed at construction.
     /// </summary>
-    [Export(typeof(IDepositDeferExchangerFactory))]
+    [Export(InstanceKind.Single, typeof(IDepositDeferExchangerFactory))]
     public class DepositDeferExchangerFactory : IDepositDeferExchangerFactory
     {
         private readonly IDepositDeferExchangerWrapperFactory _deferExchangerWrapperFactory;

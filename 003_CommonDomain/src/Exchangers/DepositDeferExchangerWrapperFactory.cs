@@ -13,7 +13,7 @@ namespace Common.Domain.Exchangers
     /// Creates a new wrapper for every call. The caller owns it and must dispose it to detach its
     /// listeners.
     /// </summary>
-    [Export(typeof(IDepositDeferExchangerWrapperFactory))]
+    [Export(InstanceKind.Single, typeof(IDepositDeferExchangerWrapperFactory))]
     public class DepositDeferExchangerWrapperFactory : IDepositDeferExchangerWrapperFactory
     {
         private readonly IPrivateCancellationTokenFactory _cancellationTokenFactory;

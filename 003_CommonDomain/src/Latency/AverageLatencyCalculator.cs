@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Common.Domain.Latency
 {
-    [Export(InstanceKind.InstancePerDependency, typeof(IAverageLatencyCalculator))]
+    [Export(InstanceKind.PerDependency, typeof(IAverageLatencyCalculator))]
     public class AverageLatencyCalculator : IAverageLatencyCalculator
     {
         private const double SkipPercentage = 0.3;

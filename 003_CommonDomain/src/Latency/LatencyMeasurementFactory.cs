@@ -5,7 +5,7 @@ using Core.Framework.Extension.Time.Ticks;
 
 namespace Common.Domain.Latency
 {
-    [Export(InstanceKind.SingleInstance, typeof(ILatencyMeasurementFactory))]
+    [Export(InstanceKind.Single, typeof(ILatencyMeasurementFactory))]
     public class LatencyMeasurementFactory : ILatencyMeasurementFactory
     {
         private readonly ILongTickProvider _tickProvider;

@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Common.Domain.Localization
 {
-    [Export(InstanceKind.SingleInstance, typeof(ILanguageRepository))]
+    [Export(InstanceKind.Single, typeof(ILanguageRepository))]
     public class LanguageRepository : ILanguageRepository
     {
         private readonly ILanguageListProvider _languageListProvider;

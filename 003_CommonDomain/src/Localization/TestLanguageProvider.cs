@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Common.Domain.Localization
 {
-    [Export(InstanceKind.SingleInstance, typeof(ITestLanguageProvider))]
+    [Export(InstanceKind.Single, typeof(ITestLanguageProvider))]
     public class TestLanguageProvider : ITestLanguageProvider
     {
         /// <summary>

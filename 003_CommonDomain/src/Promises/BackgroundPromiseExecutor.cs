@@ -7,7 +7,7 @@ using Core.Framework.Extension.Tasks;
 
 namespace Common.Domain.Promises
 {
-    [Export(InstanceKind.MultiInstancePerDependency, typeof(IBackgroundPromiseExecutor))]
+    [Export(InstanceKind.Single, typeof(IBackgroundPromiseExecutor))]
     public class BackgroundPromiseExecutor : IBackgroundPromiseExecutor
     {
         private readonly ITaskFactory _taskFactory;

@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Common.Domain.Promises
 {
-    [Export(InstanceKind.MultiInstancePerDependency, typeof(ICancellationTokenSourceFactory))]
+    [Export(InstanceKind.Single, typeof(ICancellationTokenSourceFactory))]
     public class CancellationTokenSourceFactory : ICancellationTokenSourceFactory
     {
         /// <summary>

@@ -14,7 +14,7 @@ namespace Common.Domain.Repositories
     /// <summary>
     /// Symbols loaded for the current session, looked up by id, name and two analytics aliases.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(ILoadedSymbolStorage))]
+    [Export(InstanceKind.Single, typeof(ILoadedSymbolStorage))]
     public class LoadedSymbolStorage : ReadyStatusProviderBase, ILoadedSymbolStorage
     {
         private readonly IServerConnectionStatusProvider _serverConnectionStatusProvider;

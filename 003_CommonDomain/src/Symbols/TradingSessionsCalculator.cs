@@ -10,7 +10,7 @@ namespace Common.Domain.Symbols
 	/// Thin wrapper that takes the current server time in the symbol's schedule time zone and hands
 	/// it to the sessions service.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(ITradingSessionsCalculator))]
+	[Export(InstanceKind.Single, typeof(ITradingSessionsCalculator))]
 	[Obsolete]
 	public class TradingSessionsCalculator : ReadyStatusWrapper, ITradingSessionsCalculator
 	{

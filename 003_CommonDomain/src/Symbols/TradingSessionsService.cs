@@ -6,7 +6,7 @@ using Core.Framework.Extension.Time;
 
 namespace Common.Domain.Symbols
 {
-	[Export(InstanceKind.Singleton, typeof(ITradingSessionsService))]
+	[Export(InstanceKind.Single, typeof(ITradingSessionsService))]
 	public class TradingSessionsService : ITradingSessionsService
 	{
 		/// <summary>

@@ -13,7 +13,7 @@ namespace Common.Domain.Time
     /// Server clock derived from the lowest measured latency sample. Its readiness follows the
     /// latency service.
     /// </summary>
-    [Export(typeof(IServerDateTimeRepository), typeof(ServerDateTimeRepository))]
+    [Export(InstanceKind.Single, typeof(IServerDateTimeRepository), typeof(ServerDateTimeRepository))]
     public class ServerDateTimeRepository : ReadyStatusWrapper, IServerDateTimeRepository
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("ServerDateTimeRepository");

@@ -8,7 +8,7 @@ namespace Common.Domain.Timers
     /// <summary>
     /// Creates throttled events sharing one timer factory; each event gets its own timer.
     /// </summary>
-    [Export(typeof(IEventWithThrottlingFactory))]
+    [Export(InstanceKind.Single, typeof(IEventWithThrottlingFactory))]
     public class EventWithThrottlingFactory : IEventWithThrottlingFactory
     {
         private readonly IActiveStateMainThreadTimerFactory _activeStateMainThreadTimerFactory;

@@ -6,7 +6,7 @@ namespace Common.Domain.Trading
     /// Caps how many commands may run at once. Anything over the cap waits in the command service's
     /// queue.
     /// </summary>
-    [Export(typeof(ICommandExecutionStrategy))]
+    [Export(InstanceKind.Single, typeof(ICommandExecutionStrategy))]
     public class PostponeCommandStrategy : ICommandExecutionStrategy
     {
         private const int AmountOfSimultaneouslyExecutingCommands = 100;

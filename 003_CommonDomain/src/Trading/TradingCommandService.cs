@@ -11,7 +11,7 @@ namespace Common.Domain.Trading
     /// Runs trade commands with a concurrency cap. Each finished command starts at most one queued
     /// command.
     /// </summary>
-    [Export(typeof(ITradingCommandService))]
+    [Export(InstanceKind.Single, typeof(ITradingCommandService))]
     public class TradingCommandService : ITradingCommandService
     {
         private readonly HashSet<ITradeCommand> _commandsToExecuteSilently = new HashSet<ITradeCommand>();

@@ -6,7 +6,7 @@ using Core.Framework.Extension.Time;
 
 namespace Common.Domain.User
 {
-    [Export(InstanceKind.Singleton, typeof(ITimeZoneOffsetsProvider))]
+    [Export(InstanceKind.Single, typeof(ITimeZoneOffsetsProvider))]
     public class TimeZoneOffsetsProvider : ITimeZoneOffsetsProvider
     {
         private readonly ReadOnlyCollection<System.TimeSpan> _offsets;

@@ -6,7 +6,7 @@ namespace Common.Domain.ValueSources
 	/// <summary>
 	///		Фабрика источников значений <see cref="bool"/>, который получает результат AND от <see cref="IValueSource{bool}"/>.
 	/// </summary>
-	[Export(typeof(IBooleanAndValueSourceFactory))]
+	[Export(InstanceKind.Single, typeof(IBooleanAndValueSourceFactory))]
 	public class BooleanAndValueSourceFactory : IBooleanAndValueSourceFactory
 	{
 		/// <inheritdoc />

@@ -6,7 +6,7 @@ namespace Common.Domain.ValueSources
 	/// <summary>
 	///		Фабрика источников константных значений.
 	/// </summary>
-	[Export(typeof(IConstantValueSourceFactory))]
+	[Export(InstanceKind.Single, typeof(IConstantValueSourceFactory))]
 	public class ConstantValueSourceFactory : IConstantValueSourceFactory
 	{
 		#region Implementation of IConstantValueSourceFactory

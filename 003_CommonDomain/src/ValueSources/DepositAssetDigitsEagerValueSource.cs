@@ -11,7 +11,7 @@ namespace Common.Domain.ValueSources
 	/// <summary>
 	///		Получает <see cref="IDepositAssetProvider.DepositAsset"/> "жадным" способом.
 	/// </summary>
-	[Export(typeof(IDepositAssetDigitsEagerValueSource))]
+	[Export(InstanceKind.Single, typeof(IDepositAssetDigitsEagerValueSource))]
 	public sealed class DepositAssetDigitsEagerValueSource : IDepositAssetDigitsEagerValueSource
 	{
 		#region Consts

@@ -10,7 +10,7 @@ namespace Common.Domain.ValueSources
 	/// <summary>
 	///		Получает имя актива депозита текущего пользователя "жадным" способом.
 	/// </summary>
-	[Export(typeof(IDepositAssetNameEagerValueSource))]
+	[Export(InstanceKind.Single, typeof(IDepositAssetNameEagerValueSource))]
 	public sealed class DepositAssetNameEagerValueSource : IDepositAssetNameEagerValueSource
 	{
 		#region Properties

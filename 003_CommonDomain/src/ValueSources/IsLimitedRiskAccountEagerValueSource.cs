@@ -10,7 +10,7 @@ namespace Common.Domain.ValueSources
 	/// <summary>
 	///		Источник получения <see cref="ITradingAccountInfo.IsLimitedRisk"/>, который "жадно" получает информацию.
 	/// </summary>
-	[Export(typeof(IIsLimitedRiskAccountEagerValueSource))]
+	[Export(InstanceKind.Single, typeof(IIsLimitedRiskAccountEagerValueSource))]
 	public class IsLimitedRiskAccountEagerValueSource : IIsLimitedRiskAccountEagerValueSource, IUpdatedEventListener
 	{
 		#region Fields

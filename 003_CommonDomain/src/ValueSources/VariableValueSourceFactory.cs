@@ -6,7 +6,7 @@ namespace Common.Domain.ValueSources
     /// <summary>
     /// Single shared instance; every value source it creates uses the default thread kind.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IVariableValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof(IVariableValueSourceFactory))]
     public class VariableValueSourceFactory : IVariableValueSourceFactory
     {
         public IVariableValueSource<TValue> Create<TValue>(TValue initialValue = default(TValue))

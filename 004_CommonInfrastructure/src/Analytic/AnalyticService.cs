@@ -17,7 +17,7 @@ namespace Common.Infrastructure.Analytic
 	/// Routes each analytic event through a per-type handler and forwards the resulting internal
 	/// events to the Segment service.
 	/// </summary>
-	[Export(new[] {typeof(IAnalyticService)})]
+	[Export(InstanceKind.Single, typeof(IAnalyticService))]
 	public class AnalyticService : IAnalyticService
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(AnalyticService));

@@ -3,7 +3,7 @@ using Core.Framework.Extension.Application.Instrumentation;
 
 namespace Common.Infrastructure.Analytic
 {
-	[Export(InstanceKind.Singleton, typeof (IAnalyticsAnonymousIdProvider))]
+	[Export(InstanceKind.Single, typeof (IAnalyticsAnonymousIdProvider))]
 	public class AnalyticsAnonymousIdProvider : IAnalyticsAnonymousIdProvider
 	{
 		private readonly IUserMachineIdProvider _userMachineIdProvider;

@@ -6,7 +6,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Configuration
 {
-	[Export(InstanceKind.Singleton, typeof(IServerParametersService), typeof(ServerParametersService))]
+	[Export(InstanceKind.Single, typeof(IServerParametersService), typeof(ServerParametersService))]
 	public class ServerParametersService : IServerParametersService
 	{
 		private readonly IBuildConfiguration _buildConfiguration;

@@ -12,7 +12,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Connection
 {
-	[Export(InstanceKind.FactoryConstructed, typeof(IResponsePublisher))]
+	[Export(InstanceKind.PerDependency, typeof(IResponsePublisher))]
 	public class ResponsePublisher : IResponsePublisher
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger("ResponsePublisher");

@@ -4,7 +4,7 @@ using Core.Framework.Extension.Implementation;
 
 namespace Common.Infrastructure.Connection
 {
-	[Export(InstanceKind.Singleton, typeof (IResponsePublisherPerformanceMonitor))]
+	[Export(InstanceKind.Single, typeof (IResponsePublisherPerformanceMonitor))]
 	public class ResponsePublisherPerformanceMonitor : IResponsePublisherPerformanceMonitor
 	{
 		/// <summary>

@@ -9,7 +9,7 @@ using Core.Framework.Extension.Application.Instrumentation.Log;
 
 namespace Common.Infrastructure.Http
 {
-    [Export(InstanceKind.SingleInstancePerComponent, typeof(IHttpGetRequestService))]
+    [Export(InstanceKind.PerDependency, typeof(IHttpGetRequestService))]
     public class HttpGetRequestService : IHttpGetRequestService
     {
         public HttpGetRequestService(IHttpWebRequestFactory httpWebRequestFactory)

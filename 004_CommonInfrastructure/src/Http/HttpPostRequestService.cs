@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Http
 {
     public class HttpPostRequestService: IHttpPostRequestService
     {
-        public HttpPostRequestService(IHttpRequestParameters httpRequestParameters, Connection.Connection.IHttpProxyProvider proxyProvider)
+        public HttpPostRequestService(IHttpRequestParameters httpRequestParameters, Common.Connection.Connection.IHttpProxyProvider proxyProvider)
         {
             _httpRequestParameters = httpRequestParameters;
             _proxyProvider = proxyProvider;
@@ -58,7 +58,7 @@ namespace Common.Infrastructure.Http
 
         private HttpWebRequest CreateJsonHttpRequest(string uri, string contentType)
         {
-            Connection.Connection.IWebProxyWrapper proxyWrapper = _proxyProvider.Create();
+            Common.Connection.Connection.IWebProxyWrapper proxyWrapper = _proxyProvider.Create();
 
             var httpWebRequest = (HttpWebRequest)WebRequest.Create(uri);
             httpWebRequest.Proxy = proxyWrapper.WebProxy;
@@ -83,7 +83,7 @@ namespace Common.Infrastructure.Http
 
         private HttpWebRequest CreateUploadHttpRequest(Uri uri)
         {
-            Connection.Connection.IWebProxyWrapper proxyWrapper = _proxyProvider.Create();
+            Common.Connection.Connection.IWebProxyWrapper proxyWrapper = _proxyProvider.Create();
 
             var httpWebRequest = (HttpWebRequest)WebRequest.Create(uri);
             httpWebRequest.Proxy = proxyWrapper.WebProxy;
@@ -103,7 +103,7 @@ namespace Common.Infrastructure.Http
         }
 
         private readonly IHttpRequestParameters _httpRequestParameters;
-        private readonly Connection.Connection.IHttpProxyProvider _proxyProvider;
+        private readonly Common.Connection.Connection.IHttpProxyProvider _proxyProvider;
 
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("HttpPostRequestService");
     }

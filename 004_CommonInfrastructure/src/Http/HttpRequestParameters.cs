@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Http
 {
-    [Export(default(InstanceKind), typeof(IHttpRequestParameters))]
+    [Export(InstanceKind.Single, typeof(IHttpRequestParameters))]
     public class HttpRequestParameters : IHttpRequestParameters
     {
         public Encoding Encoding => _encoding;

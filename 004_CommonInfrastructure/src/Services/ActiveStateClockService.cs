@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Services
     /// Ticks once a second on the main thread and raises second and date change notifications from
     /// server time.
     /// </summary>
-    [Export(typeof(IActiveStateClockService), typeof(ActiveStateClockService))]
+    [Export(InstanceKind.Single, typeof(IActiveStateClockService), typeof(ActiveStateClockService))]
     public class ActiveStateClockService : IActiveStateClockService
     {
         private readonly ITimeService _timeService;

@@ -16,7 +16,7 @@ namespace Common.Infrastructure.Services
     /// Keeps the logged in user's stored credentials in step with the trading account info and
     /// deposit asset name, and records the last login on system ready.
     /// </summary>
-    [Export(typeof(ILocalCredentialsAutomaticUpdatingService))]
+    [Export(InstanceKind.Single, typeof(ILocalCredentialsAutomaticUpdatingService))]
     public class LocalCredentialsAutomaticUpdatingService : ReadyStatusProviderBase, ILocalCredentialsAutomaticUpdatingService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(LocalCredentialsAutomaticUpdatingService));

@@ -7,7 +7,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Services
 {
-    [Export(typeof(ITimeService))]
+    [Export(InstanceKind.Single, typeof(ITimeService))]
     public class TimeService : ReadyStatusWrapper, ITimeService
     {
         private readonly IServerDateTimeRepository _serverDateTimeRepository;

@@ -8,7 +8,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Services
 {
-    [Export(typeof(IUserTimeOffsetService))]
+    [Export(InstanceKind.Single, typeof(IUserTimeOffsetService))]
     public sealed class UserTimeOffsetService : IUserTimeOffsetService
     {
         private readonly IUserTimeOffsetStorage _userTimeOffsetStorage;

@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Services
     /// Exposes server time and the user's time offset through one service, and takes its ready
     /// status from the server time service.
     /// </summary>
-    [Export(InstanceKind.Default, typeof(IUserTimeService))]
+    [Export(InstanceKind.Single, typeof(IUserTimeService))]
     public sealed class UserTimeService : ReadyStatusWrapper, IUserTimeService
     {
         private readonly ITimeService _timeService;

@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Symbols
 	/// <summary>
 	/// Turns wire distance values into decimals according to their distance type.
 	/// </summary>
-	[Export(typeof(IDistanceValuesTranslator))]
+	[Export(InstanceKind.Single, typeof(IDistanceValuesTranslator))]
 	public class DistanceTypeValuesTranslator : IDistanceValuesTranslator
 	{
 		public decimal ToDomainByDistanceType(long protoValue, ProtoGslDistanceType distanceType)

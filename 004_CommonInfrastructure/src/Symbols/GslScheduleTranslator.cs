@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Symbols
 	/// Builds a domain schedule whose tiers are in ascending start-time order, whatever order the
 	/// message had them in.
 	/// </summary>
-	[Export(typeof(IGslScheduleTranslator))]
+	[Export(InstanceKind.Single, typeof(IGslScheduleTranslator))]
 	public class GslScheduleTranslator : IGslScheduleTranslator
 	{
 		public GSLSchedule ToDomain(ProtoGSLSchedule protoObject)

@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Symbols
     /// Caches one promise per (from, to) pair so repeated lookups share a single request to the
     /// inner provider.
     /// </summary>
-    [Export(typeof(ISymbolsForConversionCachedProvider))]
+    [Export(InstanceKind.Single, typeof(ISymbolsForConversionCachedProvider))]
     public class SymbolsForConversionCachedProvider : ReadyStatusWrapper, ISymbolsForConversionCachedProvider
     {
         private readonly ISymbolsForConversionProvider _symbolsForConversionProvider;

@@ -19,7 +19,7 @@ namespace Common.Infrastructure.Targets
 	/// Shares Target objects by symbol and term through reference counting, loads newly requested
 	/// ones in a batch, and refreshes every live one every 10 minutes.
 	/// </summary>
-	[Export(typeof(ITargetRepository))]
+	[Export(InstanceKind.Single, typeof(ITargetRepository))]
 	public class TargetRepository : ITargetRepository, IDisposable
 	{
 		private readonly IActiveStateMainThreadTimer _activeStateMainThreadTimer;

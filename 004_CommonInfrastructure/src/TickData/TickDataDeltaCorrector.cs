@@ -10,7 +10,7 @@ namespace Common.Infrastructure.TickData
 	/// Expands delta-packed ticks in place: each value is an offset from the previous corrected
 	/// one, except that an absolute timestamp resets the running sums.
 	/// </summary>
-	[Export(typeof(ITickDataDeltaCorrector))]
+	[Export(InstanceKind.Single, typeof(ITickDataDeltaCorrector))]
 	public class TickDataDeltaCorrector : ITickDataDeltaCorrector
 	{
 		public void Correct(IEnumerable<ITickDataInServerFormat> protoTickDatas)

@@ -11,7 +11,7 @@ namespace Common.Infrastructure.Time
 	/// otherwise, so callers always get a time; IsServerTimeAvailable tells them which source was
 	/// used.
 	/// </summary>
-	[Export(typeof(IObsoleteTimeService))]
+	[Export(InstanceKind.Single, typeof(IObsoleteTimeService))]
 	public class ObsoleteTimeService : IObsoleteTimeService
 	{
 		private readonly ILocalTimeService _localTimeService;
@@ -47,7 +47,7 @@ namespace Common.Infrastructure.Time
 	/// Adds the user's time offset on top of server time; offset storage, change events and
 	/// conversions are all delegated to the offset service.
 	/// </summary>
-	[Export(typeof(IObsoleteUserTimeService))]
+	[Export(InstanceKind.Single, typeof(IObsoleteUserTimeService))]
 	public sealed class ObsoleteUserTimeService : ObsoleteTimeService, IObsoleteUserTimeService
 	{
 		private readonly IUserTimeOffsetService _userTimeOffsetService;

@@ -11,7 +11,7 @@ namespace Common.Infrastructure.Timers
 	/// Builds timers that share the injected application state and clock; each call returns a new
 	/// timer that the caller owns and must dispose.
 	/// </summary>
-	[Export(typeof(IActiveStateMainThreadTimerFactory))]
+	[Export(InstanceKind.Single, typeof(IActiveStateMainThreadTimerFactory))]
 	public class ActiveStateMainThreadTimerFactory : IActiveStateMainThreadTimerFactory
 	{
 		private readonly IActiveApplicationState _activeApplicationState;

@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Persistence.Initialization
     /// <summary>
     /// One factory per application, shared by every caller that creates settings records.
     /// </summary>
-    [Export( InstanceKind.SingleInstancePerApplication , typeof( IMementoFactory ) )]
+    [Export( InstanceKind.Single , typeof( IMementoFactory ) )]
     public class MementoFactory : IMementoFactory
     {
         private readonly IMementoInitializersMap _mementoInitializersMap;

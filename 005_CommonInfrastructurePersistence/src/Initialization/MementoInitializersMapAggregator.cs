@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Common.Infrastructure.Persistence.Initialization
 {
-  [Export(InstanceKind.SingleInstancePerApplication, typeof(IMementoInitializersMap))]
+  [Export(InstanceKind.Single, typeof(IMementoInitializersMap))]
   public class MementoInitializersMapAggregator : IMementoInitializersMap
   {
     public MementoInitializersMapAggregator(IEnumerable<IMementoInitializersPartialMap> partialMaps)

@@ -9,7 +9,7 @@ using ILogger = Core.Framework.Extension.Application.Instrumentation.Log.ILogger
 
 namespace Common.Infrastructure.Persistence.Translators {
 
-  [Export(typeof(IStorageTranslator))]
+  [Export(InstanceKind.Single, typeof(IStorageTranslator))]
   public class StorageTranslator : IStorageTranslator {
     private readonly IClassMapper _classMapper;
     private readonly IDevFailService _devFailService;

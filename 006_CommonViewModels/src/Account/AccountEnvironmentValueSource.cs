@@ -12,7 +12,7 @@ namespace Common.ViewModels.Account
     /// Exposes the account environment type. The value is null until the trading account repository
     /// is ready.
     /// </summary>
-    [Export(typeof(IAccountEnvironmentValueSource))]
+    [Export(InstanceKind.Single, typeof(IAccountEnvironmentValueSource))]
     public class AccountEnvironmentValueSource : ValueSource<EnvironmentType?>, IAccountEnvironmentValueSource, IUpdatedEventListener
     {
         private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;

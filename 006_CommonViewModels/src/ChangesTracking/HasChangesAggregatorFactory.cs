@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Common.ViewModels.ChangesTracking
 {
-    [Export(typeof(IHasChangesAggregatorFactory))]
+    [Export(InstanceKind.Single, typeof(IHasChangesAggregatorFactory))]
     public class HasChangesAggregatorFactory : IHasChangesAggregatorFactory
     {
         /// <summary>

@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Common.ViewModels.ChangesTracking
 {
-    [Export(typeof(IWhenAnyChangedEventSourceFactory))]
+    [Export(InstanceKind.Single, typeof(IWhenAnyChangedEventSourceFactory))]
     public class WhenAnyChangedEventSourceFactory : IWhenAnyChangedEventSourceFactory
     {
         /// <summary>

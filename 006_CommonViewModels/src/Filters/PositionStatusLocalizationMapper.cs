@@ -4,7 +4,7 @@ using Mobile.LocalizedStrings;
 
 namespace Common.ViewModels.Filters;
 
-[Export(InstanceKind.SingleInstance, typeof(IEnumLocalizationMapper<PositionStatus>))]
+[Export(InstanceKind.Single, typeof(IEnumLocalizationMapper<PositionStatus>))]
 public class PositionStatusLocalizationMapper : IEnumLocalizationMapper<PositionStatus>
 {
     public string ToString(PositionStatus? value) =>

@@ -4,7 +4,7 @@ using Mobile.LocalizedStrings;
 
 namespace Common.ViewModels.Filters;
 
-[Export(InstanceKind.SingleInstance, typeof(IEnumLocalizationMapper<TradeSide>))]
+[Export(InstanceKind.Single, typeof(IEnumLocalizationMapper<TradeSide>))]
 public class TradeSideLocalizationMapper : IEnumLocalizationMapper<TradeSide>
 {
     public string ToString(TradeSide? value) =>

@@ -10,7 +10,7 @@ using Core.Framework.Extension.Threading;
 
 namespace Common.ViewModels.FluidOnBoarding;
 
-[Export(InstanceKind.InstancePerDependency, typeof(IAccountBalanceStateValueSource))]
+[Export(InstanceKind.PerDependency, typeof(IAccountBalanceStateValueSource))]
 public class AccountBalanceStateValueSource : ValueSourcePerDependency<AccountBalanceState>,
     IAccountBalanceStateValueSource
 {

@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Common.ViewModels.Formatting;
 
-[Export(InstanceKind.SingleInstance, typeof(IFakeStakeFormatter))]
+[Export(InstanceKind.Single, typeof(IFakeStakeFormatter))]
 public class FakeStakeFormatter : IFakeStakeFormatter
 {
     /// <summary>

@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Common.ViewModels.Formatting;
 
-[Export(InstanceKind.SingleInstance, typeof(ILotFormatter))]
+[Export(InstanceKind.Single, typeof(ILotFormatter))]
 public class LotFormatter : ILotFormatter
 {
     /// <summary>

@@ -5,7 +5,7 @@ using Mobile.LocalizedStrings.Symbols;
 
 namespace Common.ViewModels.Formatting;
 
-[Export(InstanceKind.SingleInstance, typeof(IMoneyFormatter))]
+[Export(InstanceKind.Single, typeof(IMoneyFormatter))]
 public class MoneyFormatter : IMoneyFormatter
 {
     /// <summary>

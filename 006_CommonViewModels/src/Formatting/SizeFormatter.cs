@@ -11,8 +11,7 @@ using JetBrains.Annotations;
 
 namespace Common.ViewModels.Formatting;
 
-[Export(InstanceKind.SingleInstance, typeof(ISizeFormatter))]
-[Export(InstanceKind.SingleInstance, typeof(IAssetClassTradingModeChangedEventListener))]
+[Export(InstanceKind.Single, typeof(ISizeFormatter), typeof(IAssetClassTradingModeChangedEventListener))]
 public class SizeFormatter : ISizeFormatter, IDisposable, IAssetClassTradingModeChangedEventListener
 {
     private readonly IAssetClassSettingsService _assetClassSettingsService;

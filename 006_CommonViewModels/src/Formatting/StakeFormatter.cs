@@ -4,7 +4,7 @@ using Mobile.LocalizedStrings.Symbols;
 
 namespace Common.ViewModels.Formatting;
 
-[Export(InstanceKind.SingleInstance, typeof(IStakeFormatter))]
+[Export(InstanceKind.Single, typeof(IStakeFormatter))]
 public class StakeFormatter : IStakeFormatter
 {
     public string Format(decimal stake, string depositAssetDisplayName, bool includeAssetName)

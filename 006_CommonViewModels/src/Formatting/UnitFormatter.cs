@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Common.ViewModels.Formatting;
 
-[Export(InstanceKind.SingleInstance, typeof(IUnitFormatter))]
+[Export(InstanceKind.Single, typeof(IUnitFormatter))]
 public class UnitFormatter : IUnitFormatter
 {
     public string FormatToShortVolume(Size size,

@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Common.ViewModels.Login;
 
-[Export(InstanceKind.SingleInstance, typeof(IIsSwapFreeEnabledProvider))]
+[Export(InstanceKind.Single, typeof(IIsSwapFreeEnabledProvider))]
 public class IsSwapFreeEnabledProvider : IIsSwapFreeEnabledProvider
 {
     /// <summary>

@@ -13,7 +13,7 @@ namespace Common.ViewModels.MarketSessions
     /// Reports which world sessions are open and how long until one opens, and recomputes this
     /// every second from server time.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IMarketSessionInfoService))]
+    [Export(InstanceKind.Single, typeof(IMarketSessionInfoService))]
     public sealed class MarketSessionInfoService: IMarketSessionInfoService, IDisposable
     {
         private readonly IMarketStateFactory _marketStateFactory = new MarketStateFactory();

@@ -10,7 +10,7 @@ namespace Common.ViewModels.Notifications
     /// <summary>
     /// A bank-details email popup whose texts follow the promise state.
     /// </summary>
-    [Export(InstanceKind.SinglePerApplication, typeof(ISendBankDetailsByEmailNotification))]
+    [Export(InstanceKind.PerDependency, typeof(ISendBankDetailsByEmailNotification))]
     public class SendBankDetailsByEmailPopupNotification : PromisePopupNotificationBase<PromiseResultWithResponse>, ISendBankDetailsByEmailNotification
     {
         public SendBankDetailsByEmailPopupNotification(IPopupNotificationService popupNotificationService, IPromise<PromiseResultWithResponse> action)

@@ -8,7 +8,7 @@ namespace Common.ViewModels.PartnerCenter
     using Core.Container.Attributes;
     using Core.Framework.Extension.Extensions;
 
-    [Export(typeof(IPartnerGroupCalculationService))]
+    [Export(InstanceKind.Single, typeof(IPartnerGroupCalculationService))]
     public class PartnerGroupCalculationService : IPartnerGroupCalculationService
     {
         private readonly IIntroducedTradersRepository _introducedTradersRepository;

@@ -11,7 +11,7 @@ namespace Common.ViewModels.PopupNotification
     /// <summary>
     /// Transient so each filled order gets its own notification bound to that order.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IPendingOrderFilledNotification))]
+    [Export(InstanceKind.PerDependency, typeof(IPendingOrderFilledNotification))]
     public class PendingOrderFilledPopupNotification : SingleStatePopupNotificationBase, IPendingOrderFilledNotification
     {
         private readonly IOrder _order;

@@ -11,7 +11,7 @@ namespace Common.ViewModels.PopupNotification
     /// <summary>
     /// Exported both as its interface and as the concrete type.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IPendingOrderPartiallyFilledNotification), typeof(PendingOrderPartiallyFilledPopupNotification))]
+    [Export(InstanceKind.PerDependency, typeof(IPendingOrderPartiallyFilledNotification), typeof(PendingOrderPartiallyFilledPopupNotification))]
     public class PendingOrderPartiallyFilledPopupNotification : SingleStatePopupNotificationBase, IPendingOrderPartiallyFilledNotification
     {
         private readonly ISizeFormatter _sizeFormatter;

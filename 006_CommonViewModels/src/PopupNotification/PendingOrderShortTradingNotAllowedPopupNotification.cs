@@ -14,7 +14,7 @@ namespace Common.ViewModels.PopupNotification
     /// Shown as an error; the caption uses the entry price, since no execution price exists for an
     /// order that did not fill.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IPendingOrderShortTradingNotAllowedNotification))]
+    [Export(InstanceKind.PerDependency, typeof(IPendingOrderShortTradingNotAllowedNotification))]
     public class PendingOrderShortTradingNotAllowedPopupNotification : SingleStatePopupNotificationBase, IPendingOrderShortTradingNotAllowedNotification
     {
         private readonly IOrder _order;

@@ -8,7 +8,7 @@ namespace Common.ViewModels.PopupNotification
     /// <summary>
     /// Error notice for a pending order rejected for lack of funds; only the order id is shown.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IPendingOrderTradeNoMoneyPopupNotification))]
+    [Export(InstanceKind.PerDependency, typeof(IPendingOrderTradeNoMoneyPopupNotification))]
     public class PendingOrderTradeNoMoneyPopupNotification : SingleStatePopupNotificationBase, IPendingOrderTradeNoMoneyPopupNotification
     {
         private readonly IOrder _order;

@@ -8,7 +8,7 @@ namespace Common.ViewModels.PopupNotifications
     /// Each Create gives a new notification tied to the given promise; all share one notification
     /// service.
     /// </summary>
-    [Export(typeof(IGettingRequiredDataPopupNotificationFactory))]
+    [Export(InstanceKind.Single, typeof(IGettingRequiredDataPopupNotificationFactory))]
     public class GettingRequiredDataPopupNotificationFactory : IGettingRequiredDataPopupNotificationFactory
     {
         readonly IPopupNotificationService _popupNotificationService;

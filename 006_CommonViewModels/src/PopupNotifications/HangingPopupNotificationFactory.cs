@@ -6,7 +6,7 @@ namespace Common.ViewModels.PopupNotifications
     /// <summary>
     /// Each method sets only the state; caption and description are passed through unchanged.
     /// </summary>
-    [Export(typeof(IHangingPopupNotificationFactory))]
+    [Export(InstanceKind.Single, typeof(IHangingPopupNotificationFactory))]
     public class HangingPopupNotificationFactory : IHangingPopupNotificationFactory
     {
         readonly IPopupNotificationService _notificationService;

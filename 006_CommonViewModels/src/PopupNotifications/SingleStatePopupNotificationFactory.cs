@@ -6,7 +6,7 @@ namespace Common.ViewModels.PopupNotifications
     /// <summary>
     /// The popup notification factory.
     /// </summary>
-    [Export(typeof(ISingleStatePopupNotificationFactory), InstanceKind = InstanceKind.Singleton)]
+    [Export(InstanceKind.Single, typeof(ISingleStatePopupNotificationFactory))]
     public class SingleStatePopupNotificationFactory : ISingleStatePopupNotificationFactory
     {
         /// <summary>

@@ -10,7 +10,7 @@ namespace Common.ViewModels.PopupNotifications
     /// <summary>
     /// Implementation of the popup notification based on trade command.
     /// </summary>
-    [Export(typeof(ITradeCommandNotification), typeof(ITwoStatePopupNotification), typeof(IPopupNotification), InstanceKind = InstanceKind.Transient)]
+    [Export(InstanceKind.PerDependency, typeof(ITradeCommandNotification), typeof(ITwoStatePopupNotification), typeof(IPopupNotification))]
     public class TradeCommandPopupNotification : TwoStatePopupNotificationBase, ITradeCommandNotification, IPopupNotification
     {
         /// <summary>

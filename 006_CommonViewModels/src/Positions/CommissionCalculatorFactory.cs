@@ -2,7 +2,7 @@ using Core.Container.Attributes;
 
 namespace Common.ViewModels.Positions
 {
-	[Export(InstanceKind.SingleInstance, typeof(ICommissionCalculatorFactory))]
+	[Export(InstanceKind.Single, typeof(ICommissionCalculatorFactory))]
 	public class CommissionCalculatorFactory : ICommissionCalculatorFactory
 	{
 		public ICommissionCalculator Create(int commissionMultiplier)

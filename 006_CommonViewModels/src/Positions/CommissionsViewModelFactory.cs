@@ -8,7 +8,7 @@ namespace Common.ViewModels.Positions
     /// Builds commission view models that share one formatter, digits source and calculator
     /// factory. Each call returns a new instance, which the caller owns and must dispose.
     /// </summary>
-    [Export(typeof(ICommissionsViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ICommissionsViewModelFactory))]
     public class CommissionsViewModelFactory : ICommissionsViewModelFactory
 	{
         private readonly ICommissionCalculatorFactory _commissionCalculatorFactory;

@@ -11,7 +11,7 @@ namespace Common.ViewModels.Positions
     /// Commission view model for a position. It shows the NA string instead of amounts once the
     /// position is closed.
     /// </summary>
-    [Export(typeof(IPositionCommissionsViewModel), InstanceKind.Transient)]
+    [Export(InstanceKind.PerDependency, typeof(IPositionCommissionsViewModel))]
     public class PositionCommissionsViewModel : CommissionsViewModel, IPositionCommissionsViewModel
     {
         private PositionStatus _positionStatus;

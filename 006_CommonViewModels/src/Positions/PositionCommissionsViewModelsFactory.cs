@@ -8,7 +8,7 @@ namespace Common.ViewModels.Positions
     /// Creates the realized and unrealized commission view models for a position. They differ only
     /// in the multiplier passed to the calculator.
     /// </summary>
-    [Export(typeof(IPositionCommissionsViewModelsFactory))]
+    [Export(InstanceKind.Single, typeof(IPositionCommissionsViewModelsFactory))]
     public class PositionCommissionsViewModelsFactory : IPositionCommissionsViewModelsFactory
     {
         /// <summary>

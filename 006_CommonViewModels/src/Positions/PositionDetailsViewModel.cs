@@ -27,7 +27,7 @@ namespace Common.ViewModels.Positions
     /// distances to stop-loss and take-profit, and forwards the position's events. Dispose must be
     /// called to drop all subscriptions.
     /// </summary>
-    [Export(typeof(IPositionDetailsViewModel), InstanceKind.Transient)]
+    [Export(InstanceKind.PerDependency, typeof(IPositionDetailsViewModel))]
     public class PositionDetailsViewModel : NotificationObject, IPositionDetailsViewModel
     {
         private readonly IPositionCommissionsViewModel _commissionsViewModel;

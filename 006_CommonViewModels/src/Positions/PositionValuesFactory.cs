@@ -15,7 +15,7 @@ namespace Common.ViewModels.Positions
     /// Creates distance sources for a position's stop-loss and take-profit. It returns a shared
     /// constant null source when the price is not set.
     /// </summary>
-    [Export(typeof(IPositionValuesFactory))]
+    [Export(InstanceKind.Single, typeof(IPositionValuesFactory))]
     public class PositionValuesFactory : IPositionValuesFactory
     {
         /// <summary>

@@ -10,7 +10,7 @@ namespace Common.ViewModels.Positions
     /// Registered under the factory interface; the deposit asset sources and formatter it holds are
     /// shared by every model it creates.
     /// </summary>
-    [Export(typeof(IProfitViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IProfitViewModelFactory))]
     public class ProfitViewModelFactory : IProfitViewModelFactory
     {
         #region Fields

@@ -12,7 +12,7 @@ namespace Common.ViewModels.Profit
 	/// <summary>
 	/// Binds the current trading account and money formatter into the profit calculations.
 	/// </summary>
-	[Export(InstanceKind.SingleInstance, typeof(IFrontendProfitValuesFactory))]
+	[Export(InstanceKind.Single, typeof(IFrontendProfitValuesFactory))]
 	public class FrontendProfitValuesFactory : IFrontendProfitValuesFactory
 	{
 		private readonly IAccountCalculatedInfoProvider _accountCalculatedInfoProvider;

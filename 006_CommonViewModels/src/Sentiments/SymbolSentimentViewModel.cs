@@ -11,7 +11,7 @@ namespace Common.ViewModels.Sentiments
 	/// Shows buy and sell sentiment percentages for one symbol, subscribing on creation and
 	/// unsubscribing on disposal.
 	/// </summary>
-	[Export(InstanceKind.Multiple, typeof(ISymbolSentimentViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(ISymbolSentimentViewModel))]
 	public class SymbolSentimentViewModel : ISymbolSentimentViewModel
 	{
 		private readonly ILiveSentimentRepository _liveSentimentRepository;

@@ -8,7 +8,7 @@ namespace Common.ViewModels.ServerVersion
     /// <summary>
     /// Shows the server version once the repository is ready and updates it when readiness changes.
     /// </summary>
-    [Export(InstanceKind.Multiple, typeof(IServerVersionViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IServerVersionViewModel))]
     public class ServerVersionViewModel : NotificationObject, IServerVersionViewModel
     {
         private readonly IServerVersionRepository _serverVersionRepository;

@@ -11,7 +11,7 @@ namespace Common.ViewModels.Services
 	/// <summary>
 	/// Maps a country to a default deposit currency using separate demo and live settings sections.
 	/// </summary>
-	[Export(InstanceKind.SingleInstance, typeof(IDefaultCurrencyByCountryDetectingService))]
+	[Export(InstanceKind.Single, typeof(IDefaultCurrencyByCountryDetectingService))]
 	public class DefaultCurrencyByCountryDetectingService : ReadyStatusWrapper, IDefaultCurrencyByCountryDetectingService
 	{
 		private readonly IGuiSettings<DemoDepositCurrenciesSettingsSection> _demoDepositCurrenciesSettings;

@@ -8,7 +8,7 @@ namespace Common.ViewModels.Services
 	/// <summary>
 	/// Demo variant: uses demo country detection and the demo currency rules.
 	/// </summary>
-	[Export(InstanceKind.SingleInstance, typeof(IDefaultCurrencyDetectingServiceForDemoAccount))]
+	[Export(InstanceKind.Single, typeof(IDefaultCurrencyDetectingServiceForDemoAccount))]
     public class DefaultCurrencyDetectingServiceForDemoAccount : DefaultCurrencyDetectingServiceBase, IDefaultCurrencyDetectingServiceForDemoAccount
     {
 		public DefaultCurrencyDetectingServiceForDemoAccount(

@@ -8,7 +8,7 @@ namespace Common.ViewModels.Services
 	/// <summary>
 	/// Live variant: uses live country detection and the live currency rules.
 	/// </summary>
-	[Export(InstanceKind.SingleInstance, typeof(IDefaultCurrencyDetectingServiceForLiveAccount))]
+	[Export(InstanceKind.Single, typeof(IDefaultCurrencyDetectingServiceForLiveAccount))]
 	public class DefaultCurrencyDetectingServiceForLiveAccount : DefaultCurrencyDetectingServiceBase, IDefaultCurrencyDetectingServiceForLiveAccount
 	{
 		public DefaultCurrencyDetectingServiceForLiveAccount(

@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Common.ViewModels.Services
 {
-    [Export(InstanceKind.SingleInstance, typeof(IUriParsingService))]
+    [Export(InstanceKind.Single, typeof(IUriParsingService))]
     public class UriParsingService : IUriParsingService
     {
         /// <summary>

@@ -3,7 +3,7 @@ using Common.Domain.Symbols;
 using Core.Container.Attributes;
 
 namespace Common.ViewModels.SymbolInfo {
-    [Export(InstanceKind.SingleInstance, typeof(IInvertedRateFormatService))]
+    [Export(InstanceKind.Single, typeof(IInvertedRateFormatService))]
     public class InvertedRateFormatService : IInvertedRateFormatService {
         public string FormatInvertedPrice(ISymbol symbolModel, decimal originalValue) {
             // A negative digit count falls back to general formatting. originalValue must not be

@@ -1,7 +1,7 @@
 using Core.Container.Attributes;
 
 namespace Common.ViewModels.SymbolInfo {
-    [Export(InstanceKind.SingleInstance, typeof(ISymbolDynamicLeverageTierLeverageFormattingService))]
+    [Export(InstanceKind.Single, typeof(ISymbolDynamicLeverageTierLeverageFormattingService))]
     public class SymbolDynamicLeverageTierLeverageFormattingService : ISymbolDynamicLeverageTierLeverageFormattingService {
         /// <summary>
         /// For example, 100 gives "1:100". The decimal's own scale is kept, so 100.0 gives

@@ -6,7 +6,7 @@ namespace Common.ViewModels.SymbolInfo {
     /// Holds already formatted strings and never changes. The PropertyChanged event is never
     /// raised.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(ISymbolDynamicLeverageTierViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolDynamicLeverageTierViewModel))]
     public class SymbolDynamicLeverageTierViewModel : ISymbolDynamicLeverageTierViewModel {
         public SymbolDynamicLeverageTierViewModel(string volume, string leverage) {
             Volume = volume;

@@ -5,7 +5,7 @@ namespace Common.ViewModels.SymbolInfo
     /// <summary>
     /// Registered as a singleton; it holds no state, so one instance serves every tier list.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ISymbolDynamicLeverageTierViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ISymbolDynamicLeverageTierViewModelFactory))]
     public class SymbolDynamicLeverageTierViewModelFactory : ISymbolDynamicLeverageTierViewModelFactory
     {
         public ISymbolDynamicLeverageTierViewModel Create(string formattedVolume, string formattedLeverage)

@@ -8,7 +8,7 @@ namespace Common.ViewModels.SymbolInfo
     /// <summary>
     /// Stateless singleton that turns a domain tier list into display rows, one row per tier.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ISymbolDynamicLeverageTierViewModelsFactory))]
+    [Export(InstanceKind.Single, typeof(ISymbolDynamicLeverageTierViewModelsFactory))]
     public class SymbolDynamicLeverageTierViewModelsFactory : ISymbolDynamicLeverageTierViewModelsFactory
     {
         private readonly ISymbolDynamicLeverageTierVolumeFormattingService _volumeFormattingService;

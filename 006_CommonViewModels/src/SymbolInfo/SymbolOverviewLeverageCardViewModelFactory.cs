@@ -7,7 +7,7 @@ namespace Common.ViewModels.SymbolInfo
     /// <summary>
     /// Singleton factory; every card it creates shares the same tier factory and repository.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ISymbolOverviewLeverageCardViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ISymbolOverviewLeverageCardViewModelFactory))]
     public class SymbolOverviewLeverageCardViewModelFactory : ISymbolOverviewLeverageCardViewModelFactory
     {
         private readonly ISymbolDynamicLeverageTierViewModelsFactory _dynamicLeverageTierViewModelsFactory;

@@ -9,7 +9,7 @@ namespace Common.ViewModels.SymbolInfo
     /// Singleton factory; each created card gets its own session view models from the shared
     /// interval factory.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ISymbolOverviewMarketHoursCardViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ISymbolOverviewMarketHoursCardViewModelFactory))]
     public class SymbolOverviewMarketHoursCardViewModelFactory : ISymbolOverviewMarketHoursCardViewModelFactory
     {
         private readonly IFactory<ISymbol, ISymbolTradingInterval, ISymbolTradingIntervalViewModel> _tradingIntervalViewModelFactory;

@@ -11,7 +11,7 @@ namespace Common.ViewModels.SymbolInfo
     /// <summary>
     /// Singleton factory; it passes its shared services into a new card for each symbol.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ISymbolOverviewTradeStatisticsCardViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ISymbolOverviewTradeStatisticsCardViewModelFactory))]
     public class SymbolOverviewTradeStatisticsCardViewModelFactory : ISymbolOverviewTradeStatisticsCardViewModelFactory
     {
         private readonly ILocalTimeService _localTimeService;

@@ -9,7 +9,7 @@ namespace Common.ViewModels.UserTimeOffset
     /// <summary>
     /// A single shared instance that keeps a "UTC±" label in step with the user's time offset.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(IUserOffsetPostfixService))]
+    [Export(InstanceKind.Single, typeof(IUserOffsetPostfixService))]
     public class UserOffsetPostfixService : IUserOffsetPostfixService
     {
         private readonly IUserTimeOffsetService _userTimeOffsetService;

@@ -26,7 +26,9 @@ public class ThreadSafeComponentRegistration : IComponentRegistration, IDisposab
     public ThreadSafeComponentRegistration(SingleThreadComponentRegistration singleThreadComponentRegistration)
     {
         _singleThreadComponentRegistration = singleThreadComponentRegistration;
-        _readerWriterLockSlim = new ReaderWriterLockSlim();
+        // Re-entrant: building an instance may resolve the same service again on this thread (a
+        // service creating another of its kind, or a cycle the instance storage reports).
+        _readerWriterLockSlim = new ReaderWriterLockSlim(LockRecursionPolicy.SupportsRecursion);
     }
 
     public IServiceSource? LastServiceSource

@@ -9,6 +9,6 @@ namespace Core.Framework.Extension.Callbacks
 		/// Per the annotations, the result is never null and the action must not be null.
 		/// </summary>
 		[NotNull]
-		ICancelableActionWithTask Create([NotNull] System.Action action, CancellationToken cancellationToken);
+		ICancelableActionWithTask Create([NotNull] global::System.Action action, CancellationToken cancellationToken);
 	}
 }

@@ -6,6 +6,6 @@ namespace Core.Framework.Extension.Callbacks
 	{
 		Task Task { get; }
 		void ExecuteIfNotCanceled();
-		System.Action Action { get; }
+		global::System.Action Action { get; }
 	}
 }

@@ -10,7 +10,7 @@ namespace Core.Framework.Extension.Cancellation
     /// <summary>
     /// Bound to the thread that constructs it; every call is checked against that thread's id.
     /// </summary>
-    [Export(InstanceKind.Unshared, typeof(IPrivateCancellationToken))]
+    [Export(InstanceKind.PerDependency, typeof(IPrivateCancellationToken))]
     public class PrivateCancellationToken : IPrivateCancellationToken
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(PrivateCancellationToken));

@@ -2,7 +2,7 @@ using Core.Container.Attributes;
 
 namespace Core.Framework.Extension.Cancellation
 {
-    [Export(InstanceKind.Factory, typeof(IPrivateCancellationTokenFactory))]
+    [Export(InstanceKind.Single, typeof(IPrivateCancellationTokenFactory))]
     public class PrivateCancellationTokenFactory : IPrivateCancellationTokenFactory
     {
         /// <summary>

@@ -1,7 +1,7 @@
 namespace Core.Framework.Extension.Extensions
 {
-    using System;
-    using System.Net.Sockets;
+    using global::System;
+    using global::System.Net.Sockets;
 
     /// <summary>
     /// One-to-one mapping between the domain enum and System.Net.Sockets.AddressFamily. A member

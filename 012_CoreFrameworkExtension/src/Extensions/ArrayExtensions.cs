@@ -1,9 +1,9 @@
 namespace Core.Framework.Extension.Extensions
 {
-    using System;
-    using System.Collections.Generic;
-    using System.Linq;
-    using System.Runtime.InteropServices;
+    using global::System;
+    using global::System.Collections.Generic;
+    using global::System.Linq;
+    using global::System.Runtime.InteropServices;
 
     /// <summary> Extensions for the Array class/type. </summary>
     public static class ArrayExtensions

@@ -1,8 +1,9 @@
 using System;
 using SystemType = System.Net.Sockets.ProtocolType;
-using Framework = Core.Framework.Extension.Sockets;
 
 namespace Core.Framework.Extension.Extensions {
+    using Framework = Core.Framework.Extension.Sockets;
+
     public static class ProtocolTypeExtensions {
         /// <summary>
         /// Maps each framework value to the System.Net.Sockets member of the same name, case by

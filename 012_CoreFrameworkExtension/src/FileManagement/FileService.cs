@@ -1,10 +1,10 @@
 namespace Core.Framework.Extension.FileManagement
 {
-    using System;
-    using System.IO;
-    using System.IO.Compression;
-    using System.Linq;
-    using System.Threading.Tasks;
+    using global::System;
+    using global::System.IO;
+    using global::System.IO.Compression;
+    using global::System.Linq;
+    using global::System.Threading.Tasks;
     using Extensions;
 
     /// <summary>
@@ -20,11 +20,11 @@ namespace Core.Framework.Extension.FileManagement
             _readWriteFileService = readWriteFileService;
         }
 
-        public void Save(string fullName, string content, System.Text.Encoding encoding = null)
+        public void Save(string fullName, string content, global::System.Text.Encoding encoding = null)
         {
             // A null encoding falls back to Encoding.Default rather than the overload without an
             // encoding, so the platform default is always used explicitly.
-            File.WriteAllText(fullName, content, encoding ?? System.Text.Encoding.Default);
+            File.WriteAllText(fullName, content, encoding ?? global::System.Text.Encoding.Default);
         }
 
         public long GetLength(string filePath)
@@ -81,7 +81,7 @@ namespace Core.Framework.Extension.FileManagement
         public void CopyDirectory(string originalFullName, string newFullName)
         {
             // Create missing directories
-            var originalDirectoriesNames = Directory.GetDirectories(originalFullName, "*", System.IO.SearchOption.AllDirectories);
+            var originalDirectoriesNames = Directory.GetDirectories(originalFullName, "*", global::System.IO.SearchOption.AllDirectories);
 
             foreach (var originalDirectoryName in originalDirectoriesNames)
             {
@@ -91,7 +91,7 @@ namespace Core.Framework.Extension.FileManagement
             }
 
             // Copy all the files, overwriting existing ones.
-            var originalFilesNames = Directory.GetFiles(originalFullName, "*.*", System.IO.SearchOption.AllDirectories);
+            var originalFilesNames = Directory.GetFiles(originalFullName, "*.*", global::System.IO.SearchOption.AllDirectories);
 
             foreach (var originalFileName in originalFilesNames)
             {
@@ -144,8 +144,8 @@ namespace Core.Framework.Extension.FileManagement
             try
             {
                 var targetSearchOption = searchOption == SearchOption.AllDirectories
-                    ? System.IO.SearchOption.AllDirectories
-                    : System.IO.SearchOption.TopDirectoryOnly;
+                    ? global::System.IO.SearchOption.AllDirectories
+                    : global::System.IO.SearchOption.TopDirectoryOnly;
 
                 // Each pattern is enumerated separately, so a file matching two patterns appears
                 // twice in the result.
@@ -300,7 +300,7 @@ namespace Core.Framework.Extension.FileManagement
             return File.ReadAllText(fullPath);
         }
 
-        public System.Collections.Generic.IEnumerable<string> ReadLines(string fullPath)
+        public global::System.Collections.Generic.IEnumerable<string> ReadLines(string fullPath)
         {
             return File.ReadLines(fullPath);
         }
@@ -363,7 +363,7 @@ namespace Core.Framework.Extension.FileManagement
             var directoryInfo = new DirectoryInfo(directoryPath);
 
             // Scans every file below the directory, so the cost grows with the tree size.
-            var lastChangedFileInfo = directoryInfo.GetFiles("*.*", System.IO.SearchOption.AllDirectories).OrderByDescending(fileInfo => fileInfo.LastWriteTime).FirstOrDefault();
+            var lastChangedFileInfo = directoryInfo.GetFiles("*.*", global::System.IO.SearchOption.AllDirectories).OrderByDescending(fileInfo => fileInfo.LastWriteTime).FirstOrDefault();
 
             // The result is the later of the directory's own write time and the newest file below
             // it.

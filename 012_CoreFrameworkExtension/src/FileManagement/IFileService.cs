@@ -41,7 +41,7 @@ namespace Core.Framework.Extension.FileManagement
 		bool DirectoryExists(string directoryPath);
 		void EnsureDirectoryExists(string directoryFullName);
 
-		System.DateTime GetDateModified(string fullName);
+		global::System.DateTime GetDateModified(string fullName);
 
 		Stream Create(string fileName);
 
@@ -79,7 +79,7 @@ namespace Core.Framework.Extension.FileManagement
 
 		string[] GetDistinctPathsWithoutExtensions(string directoryPath, params string[] allExtensions);
 
-		void SetDateModified(string fullName, System.DateTime dateTime);
+		void SetDateModified(string fullName, global::System.DateTime dateTime);
 
 		string GetRelativePathIfPossible(string absolutePath, string basePath);
 
@@ -89,7 +89,7 @@ namespace Core.Framework.Extension.FileManagement
 
 		string EncodeFileName(string fileName);
 
-		System.DateTime GetDirectoryDateModified(string directoryPath);
+		global::System.DateTime GetDirectoryDateModified(string directoryPath);
 
 		long GetDirectorySize(string location);
 	}

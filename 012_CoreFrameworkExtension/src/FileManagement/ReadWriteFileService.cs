@@ -1,8 +1,8 @@
 namespace Core.Framework.Extension.FileManagement
 {
-    using System.IO;
-    using System.Threading;
-    using System.Threading.Tasks;
+    using global::System.IO;
+    using global::System.Threading;
+    using global::System.Threading.Tasks;
 
     public class ReadWriteFileService : IReadWriteFileService
     {

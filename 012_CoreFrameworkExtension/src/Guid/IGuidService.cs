@@ -6,6 +6,6 @@ namespace Core.Framework.Extension.Guid
 
 		string CreateNewGuidStringWithoutHyphens();
 
-		System.Guid CreateNewGuid();
+		global::System.Guid CreateNewGuid();
 	}
 }

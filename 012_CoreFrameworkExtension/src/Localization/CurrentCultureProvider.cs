@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Core.Framework.Extension.Localization
 {
-    [Export(typeof(ICurrentCultureProvider))]
+    [Export(InstanceKind.Single, typeof(ICurrentCultureProvider))]
     public class CurrentCultureProvider : ICurrentCultureProvider
     {
         public CultureInfo CurrentCulture { get; }

@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 namespace Core.Framework.Extension.Random
 {
     [Serializable]
-    [Export(typeof(IRandomNumbersService))]
+    [Export(InstanceKind.Single, typeof(IRandomNumbersService))]
     public class RandomNumbersService : IRandomNumbersService
     {
         private readonly global::System.Random _randomizer = new global::System.Random(Environment.TickCount);

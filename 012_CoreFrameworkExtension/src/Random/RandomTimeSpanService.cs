@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Core.Framework.Extension.Random
 {
-    [Export(typeof(IRandomTimeSpanService))]
+    [Export(InstanceKind.Single, typeof(IRandomTimeSpanService))]
     public class RandomTimeSpanService : IRandomTimeSpanService
     {
         private readonly IRandomNumbersService _randomNumbersService;

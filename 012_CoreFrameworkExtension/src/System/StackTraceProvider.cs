@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Core.Framework.Extension.System
 {
-    [Export(typeof(IStackTraceProvider))]
+    [Export(InstanceKind.Single, typeof(IStackTraceProvider))]
     public class StackTraceProvider : IStackTraceProvider
     {
         public string Get()

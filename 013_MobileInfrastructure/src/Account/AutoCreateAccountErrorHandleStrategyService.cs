@@ -12,7 +12,7 @@ using Common.Domain.Connection;
 
 namespace Mobile.Infrastructure.Account
 {
-  [Export(typeof(IAutoCreateAccountErrorHandleStrategyService))]
+  [Export(InstanceKind.Single, typeof(IAutoCreateAccountErrorHandleStrategyService))]
   public class AutoCreateAccountErrorHandleStrategyService : IAutoCreateAccountErrorHandleStrategyService
   {
     private readonly ICIdMainConnectionManager _cIdMainConnectionManager;

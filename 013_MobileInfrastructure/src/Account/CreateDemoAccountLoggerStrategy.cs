@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.Account
 {
-  [Export(typeof(ICreateDemoAccountLoggerStrategy))]
+  [Export(InstanceKind.Single, typeof(ICreateDemoAccountLoggerStrategy))]
   public class CreateDemoAccountLoggerStrategy : ICreateDemoAccountLoggerStrategy
   {
     /// <summary>

@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.Account
 {
-  [Export(typeof(ICreateLiveAccountLoggerStrategy))]
+  [Export(InstanceKind.Single, typeof(ICreateLiveAccountLoggerStrategy))]
   public class CreateLiveAccountLoggerStrategy : ICreateLiveAccountLoggerStrategy
   {
     /// <summary>

@@ -7,7 +7,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.Account
 {
-  [Export(typeof(IAutoCreateAccountSuccessHandleStrategyService))]
+  [Export(InstanceKind.Single, typeof(IAutoCreateAccountSuccessHandleStrategyService))]
   public class MobileAutoCreateAccountSuccessHandleStrategyService : IAutoCreateAccountSuccessHandleStrategyService
   {
     /// <summary>

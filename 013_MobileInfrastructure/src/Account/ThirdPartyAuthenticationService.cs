@@ -15,7 +15,7 @@ namespace Mobile.Infrastructure.Account
   /// registration method before asking for the token, so the method stays set even when the token
   /// request fails.
   /// </summary>
-  [Export(typeof(IThirdPartyAuthenticationService))]
+  [Export(InstanceKind.Single, typeof(IThirdPartyAuthenticationService))]
   public class ThirdPartyAuthenticationService : IThirdPartyAuthenticationService
   {
     private static readonly ILogger _logger = LoggerFactory.GetClassLogger("ThirdPartyAuthenticationService");

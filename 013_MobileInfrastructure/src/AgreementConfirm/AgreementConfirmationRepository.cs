@@ -21,7 +21,7 @@ namespace Mobile.Infrastructure.AgreementConfirm
   /// Holds the agreement types the server still wants confirmed. It becomes ready only after the
   /// list loads on the current connection, and every new Ready event starts over.
   /// </summary>
-  [Export(typeof(IAgreementConfirmationRepository))]
+  [Export(InstanceKind.Single, typeof(IAgreementConfirmationRepository))]
   public sealed class AgreementConfirmationRepository : ReadyStatusProviderBase, IAgreementConfirmationRepository
   {
     private readonly IBuildConfiguration _buildConfiguration;

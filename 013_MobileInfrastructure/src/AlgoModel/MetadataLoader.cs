@@ -12,7 +12,7 @@ using Common.Indicators;
 
 namespace Mobile.Infrastructure.AlgoModel
 {
-    [Export(typeof(IMetadataLoader))]
+    [Export(InstanceKind.Single, typeof(IMetadataLoader))]
     public class MetadataLoader : IMetadataLoader
     {
         private readonly IReflectionMetadataExtractor _metadataExtractor;

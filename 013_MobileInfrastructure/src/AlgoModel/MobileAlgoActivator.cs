@@ -8,7 +8,7 @@ using dorlaTor.API;
 
 namespace Mobile.Infrastructure.AlgoModel
 {
-  [Export(typeof(IAlgoActivator))]
+  [Export(InstanceKind.Single, typeof(IAlgoActivator))]
   public class MobileAlgoActivator : IAlgoActivator
   {
     /// <summary>

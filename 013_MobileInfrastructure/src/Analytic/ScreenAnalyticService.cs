@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Analytic
     /// Sends screens and events to Google Analytics. On first use it also starts AppsFlyer and
     /// tracks a one-time startup event.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IScreenAnalyticService))]
+    [Export(InstanceKind.Single, typeof(IScreenAnalyticService))]
     public class ScreenAnalyticService : IScreenAnalyticService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("ScreenAnalyticService");

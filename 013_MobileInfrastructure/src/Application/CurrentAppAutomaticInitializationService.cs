@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace Mobile.Infrastructure.Application
 {
-    [Export(typeof(ICurrentAppAutomaticInitializationService))]
+    [Export(InstanceKind.Single, typeof(ICurrentAppAutomaticInitializationService))]
     public class CurrentAppAutomaticInitializationService : ICurrentAppAutomaticInitializationService, IDisposable
     {
         private readonly ICurrentAppService _currentAppService;

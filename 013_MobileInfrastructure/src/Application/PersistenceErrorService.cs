@@ -7,7 +7,7 @@ using System;
 
 namespace Mobile.Infrastructure.Application
 {
-    [Export(typeof(IPersistenceErrorService))]
+    [Export(InstanceKind.Single, typeof(IPersistenceErrorService))]
     public class PersistenceErrorService : IPersistenceErrorService
     {
         private const int SecondsInMinute = 60;

@@ -18,7 +18,7 @@ namespace Mobile.Infrastructure.Autochartist
     /// Requests chart-pattern signals for one symbol over the main connection. Its readiness
     /// follows that connection.
     /// </summary>
-    [Export(typeof(IAutochartistLoader))]
+    [Export(InstanceKind.Single, typeof(IAutochartistLoader))]
     public class AutochartistLoader : ReadyStatusWrapper, IAutochartistLoader
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(AutochartistLoader));

@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Autochartist
     /// Caches each symbol's patterns for CacheLifetimeInMinutes, keyed by symbol alias. Its
     /// readiness follows the loader.
     /// </summary>
-    [Export(typeof(IAutochartistRepository))]
+    [Export(InstanceKind.Single, typeof(IAutochartistRepository))]
     public class AutochartistRepository : ReadyStatusWrapper, IAutochartistRepository
     {
         private readonly IAutochartistLoader _autochartistLoader;

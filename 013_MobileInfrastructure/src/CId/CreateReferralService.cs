@@ -10,7 +10,7 @@ namespace Mobile.Infrastructure.CId
 	/// <summary>
 	/// PerRequest, so every resolve gets a new instance over the same storage.
 	/// </summary>
-	[Export(InstanceKind.PerRequest, typeof(ICreateReferralService))]
+	[Export(InstanceKind.PerDependency, typeof(ICreateReferralService))]
 	// ReSharper disable once UnusedType.Global
 	public class CreateReferralService : ICreateReferralService
 	{

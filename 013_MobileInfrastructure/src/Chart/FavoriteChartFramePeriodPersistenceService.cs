@@ -15,7 +15,7 @@ namespace Mobile.Infrastructure.Chart
     /// One shared instance serves every account and switches its list whenever the current user's
     /// memento changes.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IFavoriteChartFramePeriodPersistenceService))]
+    [Export(InstanceKind.Single, typeof(IFavoriteChartFramePeriodPersistenceService))]
     public class FavoriteChartFramePeriodPersistenceService : PerPellaroPersistenceServiceBase<FavoriteChartFramePeriodsMemento>, IFavoriteChartFramePeriodPersistenceService
     {
         private RepositoryItemsCollection<ChartFramePeriod> _items;

@@ -14,7 +14,7 @@ using Mobile.Infrastructure.CId.Chat;
 
 namespace Mobile.Infrastructure.Chat
 {
-    [Export(typeof(IChatMessageLoader))]
+    [Export(InstanceKind.Single, typeof(IChatMessageLoader))]
     public class ChatMessageLoader : ReadyStatusWrapper, IChatMessageLoader
     {
         private const int MinimumMessageId = 1;

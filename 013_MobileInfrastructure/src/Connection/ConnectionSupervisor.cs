@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 using Mobile.Infrastructure.Connection.Trade;
 
 namespace Mobile.Infrastructure.Connection {
-	[Export(InstanceKind.SingleInstance, typeof(IConnectionSupervisor))]
+	[Export(InstanceKind.Single, typeof(IConnectionSupervisor))]
 	public class ConnectionSupervisor : ConnectionSupervisorBase, IConnectionSupervisor {
 		/// <summary>
 		/// The connection name is used only in the base class's log lines.

@@ -9,7 +9,7 @@ using Core.Framework.Extension.Extensions;
 using Core.Framework.Extension.Threading.Asserts;
 
 namespace Mobile.Infrastructure.Connection {
-	[Export(InstanceKind.SingleInstance, typeof(IDelayedServerCommunicator))]
+	[Export(InstanceKind.Single, typeof(IDelayedServerCommunicator))]
 	public class DelayedServerCommunicator : IDelayedServerCommunicator {
 		private readonly IServerCommunicator _serverCommunicator;
 		private readonly Event<IIsReadyChangedListener> _isReadyChangedEvent = new Event<IIsReadyChangedListener>();

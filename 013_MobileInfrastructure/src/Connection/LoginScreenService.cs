@@ -12,7 +12,7 @@ using Mobile.ViewModels.Extensions;
 using Mobile.ViewModels.Navigation;
 
 namespace Mobile.Infrastructure.Connection {
-	[Export(InstanceKind.SingleInstance, typeof(ILoginScreenService))]
+	[Export(InstanceKind.Single, typeof(ILoginScreenService))]
 	public class LoginScreenService : ILoginScreenService {
 
 		private readonly IBuildConfiguration _buildConfiguration;

@@ -8,7 +8,7 @@ using System;
 
 namespace Mobile.Infrastructure.Connection
 {
-  [Export(exportTypes: typeof(ILoginScreenTypesProvider))]
+  [Export(InstanceKind.Single, typeof(ILoginScreenTypesProvider))]
   public class LoginScreenTypesProvider : ILoginScreenTypesProvider
   {
     private readonly IBuildConfiguration _buildConfiguration;

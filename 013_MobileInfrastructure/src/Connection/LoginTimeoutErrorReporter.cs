@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Connection
   /// Logs an error when a login fails on a hub connection timeout while an authentication screen is
   /// shown. It subscribes in the constructor and unsubscribes in Dispose.
   /// </summary>
-  [Export(exportTypes: typeof(LoginTimeoutErrorReporter))]
+  [Export(InstanceKind.Single, typeof(LoginTimeoutErrorReporter))]
   public class LoginTimeoutErrorReporter : IDisposable
   {
     private const string CidConnectionExceedsThresholdMessage = "CID connection exceeds threshold";

@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.Connection
 {
-  [Export(exportTypes: typeof(IClientIdentifierProvider))]
+  [Export(InstanceKind.Single, typeof(IClientIdentifierProvider))]
   public class MobileClientIdentifierProvider : IClientIdentifierProvider
   {
     /// <summary>

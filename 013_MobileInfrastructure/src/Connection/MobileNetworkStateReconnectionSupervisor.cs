@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Connection
   /// Forces a reconnect when the network changes to a connected state while the app is active. It
   /// subscribes in the constructor and unsubscribes in Dispose.
   /// </summary>
-  [Export(exportTypes: typeof(MobileNetworkStateReconnectionSupervisor))]
+  [Export(InstanceKind.Single, typeof(MobileNetworkStateReconnectionSupervisor))]
   public class MobileNetworkStateReconnectionSupervisor : IDisposable
   {
     private static readonly ILogger _logger = LoggerFactory.GetClassLogger("MobileNetworkStateReconnectionSupervisor");

@@ -4,7 +4,7 @@ using Core.Framework.Extension.Sockets;
 
 namespace Mobile.Infrastructure.Connection
 {
-  [Export(exportTypes: typeof(ISocketFactory))]
+  [Export(InstanceKind.Single, typeof(ISocketFactory))]
   public class MobileSocketFactory : ISocketFactory
   {
     private readonly int _connectTimeoutInSeconds;

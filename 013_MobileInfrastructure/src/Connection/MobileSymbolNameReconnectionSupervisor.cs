@@ -12,7 +12,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.Infrastructure.Connection
 {
-  [Export(exportTypes: typeof(IMobileSymbolNameReconnectionSupervisor))]
+  [Export(InstanceKind.Single, typeof(IMobileSymbolNameReconnectionSupervisor))]
   public class MobileSymbolNameReconnectionSupervisor : IMobileSymbolNameReconnectionSupervisor
   {
     private readonly ISymbolNameChangedProvider _symbolNameChangedProvider;

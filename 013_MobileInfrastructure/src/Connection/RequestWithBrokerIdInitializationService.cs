@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.Connection
 {
-  [Export(exportTypes: typeof(IRequestWithBrokerIdInitializationService))]
+  [Export(InstanceKind.Single, typeof(IRequestWithBrokerIdInitializationService))]
   public class RequestWithBrokerIdInitializationService : IRequestWithBrokerIdInitializationService
   {
     private readonly IServerParametersService _serverParametersService;

@@ -28,25 +28,25 @@ namespace Mobile.Infrastructure.Container
             // as a generic type parameter, never equals any key and falls through to EmptyArray.
             if (serviceType.FullName == typeof(global::Common.Domain.Time.ITimeService).FullName)
             {
-                // Singleton with Owned.No: one app-wide TimeService that requesters use but do not
-                // own.
+                // Single with Owned.ByContainer: one app-wide TimeService that requesters use but
+                // do not own.
                 return CreateRegistrations(
                     typeof(global::Common.Infrastructure.Services.TimeService),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Common.Domain.Time.ITimeService)});
             }
 
             if (serviceType.FullName == typeof(global::Common.Infrastructure.Connection.Managers.StateMachine.IConnectionStateTransition).FullName)
             {
-                // Per request with Owned.Yes: every resolution produces its own
+                // PerDependency with Owned.Externally: every resolution produces its own
                 // ConnectionStateTransition, and that instance is handed over as owned by the
                 // requester.
                 return CreateRegistrations(
                     typeof(global::Common.Infrastructure.Connection.Managers.StateMachine.ConnectionStateTransition),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Common.Infrastructure.Connection.Managers.StateMachine.IConnectionStateTransition)});
             }
@@ -55,8 +55,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Common.Infrastructure.Server.EconomicCalendar.Repositories.Cache.AssetEconomicCalendarCachingRepositoryFactory),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Common.Infrastructure.Server.EconomicCalendar.Repositories.Cache.IAssetEconomicCalendarCachingRepositoryFactory)});
             }
@@ -65,20 +65,20 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.ValueSources.Threading.UIThreadValueSourceFactory),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.ViewModels.ValueSources.Threading.IUIThreadValueSourceFactory)});
             }
 
             if (serviceType.FullName == typeof(global::Mobile.ViewModels.Main.ILifeTimeScopeCloseScreenService).FullName)
             {
-                // Per lifetime scope: each scope gets one instance, and a different scope gets its
-                // own. Owned.No leaves the requester without ownership of it.
+                // PerLifetimeScope: each scope gets one instance, and a different scope gets its
+                // own. Owned.ByContainer leaves the requester without ownership of it.
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Main.LifeTimeScopeCloseScreenService),
-                    InstanceKind.SingleInstancePerLifetimeScope,
-                    Owned.No,
+                    InstanceKind.PerLifetimeScope,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.ViewModels.Main.ILifeTimeScopeCloseScreenService)});
             }
@@ -89,8 +89,8 @@ namespace Mobile.Infrastructure.Container
                 // service above. These are the only two per-scope entries in the groups shown.
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Chart.ViewPortControllerFactory),
-                    InstanceKind.SingleInstancePerLifetimeScope,
-                    Owned.No,
+                    InstanceKind.PerLifetimeScope,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.ViewModels.Chart.IViewPortControllerFactory)});
             }
@@ -104,8 +104,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Apps.TradeApp.TradeTabs.TradeAppViewModel),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.ViewModels.Apps.TradeApp.TradeTabs.ITradeAppViewModel),
                         typeof(global::Mobile.ViewModels.Apps.TradeApp.TradeTabs.TradeAppViewModel)});
@@ -115,8 +115,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Apps.ChatApp.Attachments.ChatAttachmentCommand),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.ViewModels.Apps.ChatApp.Attachments.IChatAttachmentCommand)});
             }
@@ -132,8 +132,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Common.Domain.Account.EnabledAccountService),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Common.Domain.Account.IEnabledAccountService)});
             }
@@ -145,8 +145,8 @@ namespace Mobile.Infrastructure.Container
                 // match, so the two may live in different namespaces.
                 return CreateRegistrations(
                     typeof(global::Mobile.Infrastructure.Copy.PlantStatuses.PlantStatusRequestService),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.Domain.Copy.PlantStatuses.IPlantStatusRequestService)});
             }
@@ -154,11 +154,11 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == typeof(global::Mobile.Domain.Kyc.IKycProfileDepositAvailabilityValueSource).FullName)
             {
                 // The domain interface is backed by a class from the view-model namespace. It is
-                // registered as a Singleton, so one instance serves every requester.
+                // registered as Single, so one instance serves every requester.
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Kyc.KycProfileDepositAvailabilityValueSource),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.Domain.Kyc.IKycProfileDepositAvailabilityValueSource)});
             }
@@ -167,8 +167,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Apps.TradeApp.PriceAlerts.MainPriceAlertsTabViewModel),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.ViewModels.Apps.TradeApp.PriceAlerts.IMainPriceAlertsTabViewModel),
                         typeof(global::Mobile.ViewModels.Apps.TradeApp.PriceAlerts.MainPriceAlertsTabViewModel)});
@@ -178,8 +178,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Apps.TradeApp.Autochartists.Details.AutochartistDetailsViewModelFactory),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.ViewModels.Apps.TradeApp.Autochartists.Details.IAutochartistDetailsViewModelFactory)});
             }
@@ -194,8 +194,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Common.Domain.Repositories.Account.VisibleLinkedAccountRepository),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Common.Domain.Repositories.Account.IVisibleLinkedAccountRepository)});
             }
@@ -209,8 +209,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Common.ViewModels.SymbolInfo.Providers.Size.SymbolSizePropertiesProvider),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Common.ViewModels.SymbolInfo.Providers.Size.ISymbolSizePropertiesProvider),
                         typeof(global::Common.ViewModels.Services.AssetClass.ITradingModeChangedListener)});
@@ -220,8 +220,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Apps.CopyApp.Followers.SetEquityStopLoss.SetEquityStopLossViewModelValidator),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.ViewModels.Apps.CopyApp.Followers.SetEquityStopLoss.ISetEquityStopLossViewModelValidator)});
             }
@@ -233,14 +233,14 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations196(Type serviceType)
         {
             // The key is the domain interface, yet the array names ICIdLoginPersistenceManager as
-            // well. A single Singleton registration of CIdLoginPersistenceManager therefore covers
-            // both service types.
+            // well. One Single registration of CIdLoginPersistenceManager therefore covers both
+            // service types.
             if (serviceType.FullName == typeof(global::Common.Domain.CId.Authentication.ICIdLoginPersistenceService).FullName)
             {
                 return CreateRegistrations(
                     typeof(global::Common.Infrastructure.Server.Connection.CId.CIdLoginPersistenceManager),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Common.Infrastructure.Server.Connection.CId.ICIdLoginPersistenceManager),
                         typeof(global::Common.Domain.CId.Authentication.ICIdLoginPersistenceService)});
@@ -250,8 +250,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Kyc.Sections.Final.FinalSectionViewModel),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.ViewModels.Kyc.Sections.Final.IFinalSectionViewModel)});
             }
@@ -260,8 +260,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.DailyChange.DailyChangeValueSourceViewModel),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.ViewModels.DailyChange.IDailyChangeValueSourceViewModel)});
             }
@@ -270,8 +270,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Chart.Trades.PendingOrders.ChartPendingOrderViewModel),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.ViewModels.Chart.Trades.PendingOrders.IChartPendingOrderViewModel)});
             }
@@ -280,8 +280,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Blotter.Filter.BlotterFilterUpdatingServiceFactory),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.ViewModels.Blotter.Filter.IBlotterFilterUpdatingServiceFactory)});
             }
@@ -290,8 +290,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Apps.TradeApp.History.DealSizeFormatService),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.ViewModels.Apps.TradeApp.History.IDealSizeFormatService)});
             }
@@ -305,8 +305,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.AlgoModel.Controllers.BigLogController),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.AlgoModel.Controllers.IBigLogController)});
             }
@@ -317,8 +317,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.ReferralShareLinkViewModel),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.IReferralShareLinkViewModel),
                         typeof(global::Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.ReferralShareLinkViewModel)});
@@ -328,8 +328,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Chart.Settings.Period.PeriodSelectorRangeTabViewModel),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.ViewModels.Chart.Settings.Period.IPeriodSelectorRangeTabViewModel)});
             }
@@ -338,8 +338,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Chart.Drawings.DrawingViewModel),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.ViewModels.Chart.Drawings.IDrawingViewModel)});
             }
@@ -348,8 +348,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Stop.NewStopPendingOrderTabViewModel),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Stop.INewStopPendingOrderTabViewModel)});
             }
@@ -363,8 +363,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.Infrastructure.Repositories.Copy.StrategyProviders.FavoriteStrategyProviderLoader),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.Infrastructure.Repositories.Copy.StrategyProviders.IFavoriteStrategyProviderLoader)});
             }
@@ -373,8 +373,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.Infrastructure.Instrumentation.CleanupFileCachesAfterInstallService),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.Infrastructure.Instrumentation.ICleanupFileCachesAfterInstallService)});
             }
@@ -383,8 +383,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Navigation.FundsManagementBackStackService),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.ViewModels.Navigation.IFundsManagementBackStackService)});
             }
@@ -393,8 +393,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Blotter.Items.Autochartist.BlotterAutochartistDetailsViewModel),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.ViewModels.Blotter.Items.Autochartist.IBlotterAutochartistDetailsViewModel)});
             }
@@ -408,8 +408,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Common.Domain.Symbols.Exchangers.ExchangerAsyncManager),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Common.Domain.Symbols.Exchangers.IExchangerAsyncManager)});
             }
@@ -418,8 +418,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Settings.Alerts.MarginCallAlertViewModelFactory),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.ViewModels.Settings.Alerts.IMarginCallAlertViewModelFactory)});
             }
@@ -428,8 +428,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Chart.Trades.PendingOrders.Protection.PendingOrderProtectionDetailsViewModelFactory),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.ViewModels.Chart.Trades.PendingOrders.Protection.IPendingOrderProtectionDetailsViewModelFactory)});
             }
@@ -438,8 +438,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.MainOrdersTabViewModel),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.IMainOrdersTabViewModel),
                         typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.MainOrdersTabViewModel)});
@@ -455,8 +455,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.EnjoyTradingExperienceTutorialState),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.Domain.Tutorial.StateMachine.TutorialStates.IEnjoyTradingExperienceTutorialState)});
             }
@@ -465,8 +465,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.MessageStrategies.DrawingMessageHandler),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.MessageStrategies.IDrawingMessageHandler)});
             }
@@ -476,8 +476,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.PendingOrderExpiryViewModelValidator),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.PendingOrderExpiryViewModelValidator)});
             }
@@ -491,8 +491,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Common.Infrastructure.Server.Connection.CId.ProfileManagement.DocumentContentTranslator),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Common.Infrastructure.Server.Connection.CId.ProfileManagement.IDocumentContentTranslator)});
             }
@@ -507,8 +507,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Common.Infrastructure.Server.Connection.CId.HubCloudRequestCreator.HubCloudWatchlistOrderRequestCreatorFactory),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Common.Infrastructure.Server.Connection.CId.HubCloudRequestCreator.IHubCloudRequestCreatorFactory<global::Common.Domain.CId.Watchlist.HubCloudWatchlistOrder>)});
             }
@@ -519,8 +519,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Common.Infrastructure.Server.Connection.CId.HubCloudRequestCreator.HubCloudWatchlistRequestCreatorFactory),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Common.Infrastructure.Server.Connection.CId.HubCloudRequestCreator.IHubCloudRequestCreatorFactory<global::Common.Domain.CId.Watchlist.HubCloudWatchlist>)});
             }
@@ -529,8 +529,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.UnaggregatePositionsToolbarItemViewModel),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.IUnaggregatePositionsToolbarItemViewModel)});
             }
@@ -544,8 +544,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Common.Infrastructure.Server.Connection.Maintenance.MaintenanceModeInfoService),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Common.Domain.MaintenanceMode.IMaintenanceModeInfoService)});
             }
@@ -554,8 +554,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.Infrastructure.DeepLinks.DeepLinkParserFactories.DeepLinkParserFactory),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.Infrastructure.DeepLinks.DeepLinkParserFactories.IDeepLinkParserFactory)});
             }
@@ -564,8 +564,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Controls.RangeSlider.RangeViewModelFactory),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.ViewModels.Controls.RangeSlider.IRangeViewModelFactory)});
             }
@@ -574,8 +574,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Chart.Trades.Positions.EntryPrice.PositionEntryPriceValidatableValueSource),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.ViewModels.Chart.Trades.Positions.EntryPrice.IPositionEntryPriceValidatableValueSource)});
             }
@@ -585,26 +585,27 @@ namespace Mobile.Infrastructure.Container
 
         private static SingleThreadComponentRegistration[] GetRegistrations203(Type serviceType)
         {
-            // Per request with Owned.Yes, unlike the Singleton entries further down this group.
-            // Each requester gets its own PositionRecalculationScheduler.
+            // PerDependency with Owned.Externally, unlike the Single entries further down this
+            // group. Each requester gets its own PositionRecalculationScheduler.
             if (serviceType.FullName == typeof(global::Common.Infrastructure.Server.Repositories.Positions.Calculations.IPositionRecalculationScheduler).FullName)
             {
                 return CreateRegistrations(
                     typeof(global::Common.Infrastructure.Server.Repositories.Positions.Calculations.PositionRecalculationScheduler),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Common.Infrastructure.Server.Repositories.Positions.Calculations.IPositionRecalculationScheduler)});
             }
 
-            // Also per request and owned, so every requester gets its own
-            // GetBarsHistoryPromiseRetryScheduler instead of sharing one.
+            // Also PerDependency and externally owned, so every requester
+            // gets its own GetBarsHistoryPromiseRetryScheduler instead of
+            // sharing one.
             if (serviceType.FullName == typeof(global::Common.Infrastructure.Server.ChartSource.FrequencyLimit.IGetBarsHistoryPromiseRetryScheduler).FullName)
             {
                 return CreateRegistrations(
                     typeof(global::Common.Infrastructure.Server.ChartSource.FrequencyLimit.GetBarsHistoryPromiseRetryScheduler),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Common.Infrastructure.Server.ChartSource.FrequencyLimit.IGetBarsHistoryPromiseRetryScheduler)});
             }
@@ -615,8 +616,8 @@ namespace Mobile.Infrastructure.Container
                 // kept as a single app-wide instance.
                 return CreateRegistrations(
                     typeof(global::Mobile.Infrastructure.Services.AvailableFundsService),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.ViewModels.Services.Copy.IAvailableFundsService)});
             }
@@ -625,8 +626,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.Infrastructure.Connection.ConnectionSupervisor),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.Infrastructure.Connection.IConnectionSupervisor)});
             }
@@ -635,8 +636,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.Infrastructure.Connection.Copy.CopyAutoConnectDaemon),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.Infrastructure.Connection.Copy.ICopyAutoConnectDaemon)});
             }
@@ -650,8 +651,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Core.Framework.Extension.Random.RandomTimeSpanService),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Core.Framework.Extension.Random.IRandomTimeSpanService)});
             }
@@ -660,8 +661,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Common.Domain.Symbols.Exchangers.DeferExchangerFactory),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Common.Domain.Symbols.Exchangers.IDeferExchangerFactory)});
             }
@@ -670,8 +671,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Common.Connection.Maintenance.MaintenanceErrorResponseEventSource),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Common.Connection.Maintenance.IMaintenanceErrorResponseEventSource)});
             }
@@ -680,20 +681,20 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Common.Infrastructure.Server.Translators.ClosePositionDetailsTranslator),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Common.Infrastructure.Server.Translators.IClosePositionDetailsTranslator)});
             }
 
             // Keyed on the domain interface, while the array adds the concrete provider from the
-            // infrastructure namespace as a second service type of the same Singleton.
+            // infrastructure namespace as a second service type of the same Single registration.
             if (serviceType.FullName == typeof(global::Common.Domain.Symbols.ISubscribedSymbolStatesProvider).FullName)
             {
                 return CreateRegistrations(
                     typeof(global::Common.Infrastructure.Server.Symbol.SubscribedSymbolStatesProvider),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Common.Domain.Symbols.ISubscribedSymbolStatesProvider),
                         typeof(global::Common.Infrastructure.Server.Symbol.SubscribedSymbolStatesProvider)});
@@ -703,8 +704,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.AlgoModel.Chart.DataManagerChartSourceCommandFactory),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.AlgoModel.Chart.IDataManagerChartSourceCommandFactory)});
             }
@@ -713,8 +714,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.Infrastructure.Tutorial.TutorialUnexpectedStateService),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.Domain.Tutorial.ITutorialUnexpectedStateService)});
             }
@@ -725,8 +726,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.Infrastructure.Connection.MobileNetworkStateReconnectionSupervisor),
-                    InstanceKind.Singleton,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Mobile.Infrastructure.Connection.MobileNetworkStateReconnectionSupervisor)});
             }
@@ -735,8 +736,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Chart.FullScreenChart.Sheet.ChartFramePeriodFooterViewModel),
-                    InstanceKind.SingleInstancePerRequest,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.ViewModels.Chart.FullScreenChart.Sheet.IChartFramePeriodFooterViewModel)});
             }

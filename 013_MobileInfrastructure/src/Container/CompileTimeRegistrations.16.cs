@@ -30,21 +30,22 @@ namespace Mobile.Infrastructure.Container
             if ("Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.ICIdAuthenticationStateMachineFactory" == serviceType.FullName)
             {
                 // The arguments are the implementation type, then its lifetime kind, then the
-                // Owned flag, then every service type it serves. This Standard/Owned.No entry
-                // matches the pattern used by most factories and services in this file.
-                return CreateRegistrations (typeof (CIdAuthenticationStateMachineFactory),InstanceKind.Standard,Owned.No,typeof (ICIdAuthenticationStateMachineFactory)); 
+                // Owned flag, then every service type it serves. This
+                // Single/Owned.ByContainer entry matches the pattern used by most factories
+                // and services in this file.
+                return CreateRegistrations (typeof (CIdAuthenticationStateMachineFactory),InstanceKind.Single,Owned.ByContainer,typeof (ICIdAuthenticationStateMachineFactory)); 
             }
             if ("Mobile.Domain.PromptReview.IPromptReviewPersistenceService" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (PromptReviewPersistenceService),InstanceKind.Standard,Owned.No,typeof (IPromptReviewPersistenceService)); 
+                return CreateRegistrations (typeof (PromptReviewPersistenceService),InstanceKind.Single,Owned.ByContainer,typeof (IPromptReviewPersistenceService)); 
             }
             if ("Mobile.ViewModels.CId.ICIdApplicationVersionMismatchHandler" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (CIdApplicationVersionMismatchHandler),InstanceKind.Standard,Owned.No,typeof (ICIdApplicationVersionMismatchHandler)); 
+                return CreateRegistrations (typeof (CIdApplicationVersionMismatchHandler),InstanceKind.Single,Owned.ByContainer,typeof (ICIdApplicationVersionMismatchHandler)); 
             }
             if ("Mobile.ViewModels.Chart.Panels.Drawings.IUIThreadDrawingViewModelCollectionFactory" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (UIThreadDrawingViewModelCollectionFactory),InstanceKind.Standard,Owned.No,typeof (IUIThreadDrawingViewModelCollectionFactory)); 
+                return CreateRegistrations (typeof (UIThreadDrawingViewModelCollectionFactory),InstanceKind.Single,Owned.ByContainer,typeof (IUIThreadDrawingViewModelCollectionFactory)); 
             }
             return EmptyArray;
         }
@@ -58,25 +59,25 @@ namespace Mobile.Infrastructure.Container
         {
             if ("Mobile.ViewModels.TestTools.Logs.IConsoleCommandService" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.TestTools.Logs.ConsoleCommandService),InstanceKind.Standard,Owned.No,typeof (global::Mobile.ViewModels.TestTools.Logs.IConsoleCommandService)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.TestTools.Logs.ConsoleCommandService),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.ViewModels.TestTools.Logs.IConsoleCommandService)); 
             }
             if ("Mobile.ViewModels.Navigation.ICurrentTabViewModelService" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Navigation.CurrentTabViewModelService),InstanceKind.Standard,Owned.No,typeof (global::Mobile.ViewModels.Navigation.ICurrentTabViewModelService)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Navigation.CurrentTabViewModelService),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.ViewModels.Navigation.ICurrentTabViewModelService)); 
             }
             if ("Mobile.ViewModels.Controls.ColorPicker.IColorViewModelFactory" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Controls.ColorPicker.ColorViewModelFactory),InstanceKind.Standard,Owned.No,typeof (global::Mobile.ViewModels.Controls.ColorPicker.IColorViewModelFactory)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Controls.ColorPicker.ColorViewModelFactory),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.ViewModels.Controls.ColorPicker.IColorViewModelFactory)); 
             }
             if ("Mobile.ViewModels.Chart.Panels.Indicators.Ichimoku.ICloudsOfIchimokusViewModel" == serviceType.FullName)
             {
-                // This is a Transient, Owned.Yes view model. It is registered per request rather
-                // than shared like the Standard factories around it.
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.Panels.Indicators.Ichimoku.CloudsOfIchimokusViewModel),InstanceKind.Transient,Owned.Yes,typeof (global::Mobile.ViewModels.Chart.Panels.Indicators.Ichimoku.ICloudsOfIchimokusViewModel)); 
+                // This is a PerDependency, Owned.Externally view model. It is registered per
+                // request rather than shared like the Single factories around it.
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.Panels.Indicators.Ichimoku.CloudsOfIchimokusViewModel),InstanceKind.PerDependency,Owned.Externally,typeof (global::Mobile.ViewModels.Chart.Panels.Indicators.Ichimoku.ICloudsOfIchimokusViewModel)); 
             }
             if ("Mobile.ViewModels.Chart.Context.IChartContextViewModel" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.Context.ChartContextViewModel),InstanceKind.Transient,Owned.Yes,typeof (global::Mobile.ViewModels.Chart.Context.IChartContextViewModel)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.Context.ChartContextViewModel),InstanceKind.PerDependency,Owned.Externally,typeof (global::Mobile.ViewModels.Chart.Context.IChartContextViewModel)); 
             }
             return EmptyArray;
         }
@@ -88,19 +89,19 @@ namespace Mobile.Infrastructure.Container
             // namespace of the class that is built.
             if ("Common.Domain.Hub.Configurations.ICIdConnectionConfiguration" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (Common.Infrastructure.Server.CId.CIdConnectionConfiguration),InstanceKind.Standard,Owned.No,typeof (Common.Domain.Hub.Configurations.ICIdConnectionConfiguration)); 
+                return CreateRegistrations (typeof (Common.Infrastructure.Server.CId.CIdConnectionConfiguration),InstanceKind.Single,Owned.ByContainer,typeof (Common.Domain.Hub.Configurations.ICIdConnectionConfiguration)); 
             }
             if ("Common.Domain.EconomicCalendar.IDateTimeFilterToIntervalService" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (Common.Infrastructure.Server.EconomicCalendar.DateTimeFilterToIntervalService),InstanceKind.Standard,Owned.No,typeof (Common.Domain.EconomicCalendar.IDateTimeFilterToIntervalService)); 
+                return CreateRegistrations (typeof (Common.Infrastructure.Server.EconomicCalendar.DateTimeFilterToIntervalService),InstanceKind.Single,Owned.ByContainer,typeof (Common.Domain.EconomicCalendar.IDateTimeFilterToIntervalService)); 
             }
             if ("Mobile.Domain.Copy.Followers.IVisibleFollowerRepository" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.Infrastructure.Repositories.Copy.Followers.VisibleFollowerRepository),InstanceKind.Standard,Owned.No,typeof (global::Mobile.Domain.Copy.Followers.IVisibleFollowerRepository)); 
+                return CreateRegistrations (typeof (global::Mobile.Infrastructure.Repositories.Copy.Followers.VisibleFollowerRepository),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.Domain.Copy.Followers.IVisibleFollowerRepository)); 
             }
             if ("Mobile.ViewModels.Apps.TradeApp.MarketDepth.IMarketDepthItemViewModelFactory" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Apps.TradeApp.MarketDepth.MarketDepthItemViewModelFactory),InstanceKind.Standard,Owned.No,typeof (global::Mobile.ViewModels.Apps.TradeApp.MarketDepth.IMarketDepthItemViewModelFactory)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Apps.TradeApp.MarketDepth.MarketDepthItemViewModelFactory),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.ViewModels.Apps.TradeApp.MarketDepth.IMarketDepthItemViewModelFactory)); 
             }
             return EmptyArray;
         }
@@ -109,11 +110,11 @@ namespace Mobile.Infrastructure.Container
         {
             if ("Mobile.ViewModels.Login.Live.IAccountLeverageParser" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Login.Live.AccountLeverageParser),InstanceKind.Standard,Owned.No,typeof (global::Mobile.ViewModels.Login.Live.IAccountLeverageParser)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Login.Live.AccountLeverageParser),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.ViewModels.Login.Live.IAccountLeverageParser)); 
             }
             if ("Mobile.ViewModels.Chart.Panels.Drawings.IMainThreadDrawingViewModelCollection" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.Panels.Drawings.MainThreadDrawingViewModelCollection),InstanceKind.Transient,Owned.Yes,typeof (global::Mobile.ViewModels.Chart.Panels.Drawings.IMainThreadDrawingViewModelCollection)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.Panels.Drawings.MainThreadDrawingViewModelCollection),InstanceKind.PerDependency,Owned.Externally,typeof (global::Mobile.ViewModels.Chart.Panels.Drawings.IMainThreadDrawingViewModelCollection)); 
             }
             return EmptyArray;
         }
@@ -128,41 +129,41 @@ namespace Mobile.Infrastructure.Container
                 // SizeFormatter is listed under two service types, ISizeFormatter and
                 // IAssetClassTradingModeChangedEventListener. Removing one of them from this list
                 // changes the set of service types this registration reports as served.
-                return CreateRegistrations (typeof (Common.ViewModels.Formatting.SizeFormatter),InstanceKind.Standard,Owned.No,typeof (Common.ViewModels.Formatting.ISizeFormatter),typeof (Common.ViewModels.Services.AssetClass.IAssetClassTradingModeChangedEventListener)); 
+                return CreateRegistrations (typeof (Common.ViewModels.Formatting.SizeFormatter),InstanceKind.Single,Owned.ByContainer,typeof (Common.ViewModels.Formatting.ISizeFormatter),typeof (Common.ViewModels.Services.AssetClass.IAssetClassTradingModeChangedEventListener)); 
             }
             if ("Common.Domain.User.IUserTimeOffsetService" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (Common.Infrastructure.Services.UserTimeOffsetService),InstanceKind.Standard,Owned.No,typeof (Common.Domain.User.IUserTimeOffsetService)); 
+                return CreateRegistrations (typeof (Common.Infrastructure.Services.UserTimeOffsetService),InstanceKind.Single,Owned.ByContainer,typeof (Common.Domain.User.IUserTimeOffsetService)); 
             }
             if ("Mobile.AlgoModel.Indicators.IIndicatorDataSeriesFactory" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.AlgoModel.Indicators.IndicatorDataSeriesFactory),InstanceKind.Standard,Owned.No,typeof (global::Mobile.AlgoModel.Indicators.IIndicatorDataSeriesFactory)); 
+                return CreateRegistrations (typeof (global::Mobile.AlgoModel.Indicators.IndicatorDataSeriesFactory),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.AlgoModel.Indicators.IIndicatorDataSeriesFactory)); 
             }
             // CopyConnectionManager serves both ICopyConnectionManager and ICopyCommunicator. Only
             // ICopyConnectionManager is a key in this method.
             if ("Mobile.Infrastructure.Connection.Copy.ICopyConnectionManager" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.Infrastructure.Connection.Copy.CopyConnectionManager),InstanceKind.Standard,Owned.No,typeof (global::Mobile.Infrastructure.Connection.Copy.ICopyConnectionManager),typeof (global::Mobile.Domain.Copy.ICopyCommunicator)); 
+                return CreateRegistrations (typeof (global::Mobile.Infrastructure.Connection.Copy.CopyConnectionManager),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.Infrastructure.Connection.Copy.ICopyConnectionManager),typeof (global::Mobile.Domain.Copy.ICopyCommunicator)); 
             }
             if ("Mobile.ViewModels.Analytic.IScreenAnalyticService" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.Infrastructure.Analytic.ScreenAnalyticService),InstanceKind.Standard,Owned.No,typeof (global::Mobile.ViewModels.Analytic.IScreenAnalyticService)); 
+                return CreateRegistrations (typeof (global::Mobile.Infrastructure.Analytic.ScreenAnalyticService),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.ViewModels.Analytic.IScreenAnalyticService)); 
             }
             if ("Mobile.ViewModels.Validation.Protection.IProtectionValidationMessageProvider" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Validation.Protection.ProtectionValidationMessageProvider),InstanceKind.Standard,Owned.No,typeof (global::Mobile.ViewModels.Validation.Protection.IProtectionValidationMessageProvider)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Validation.Protection.ProtectionValidationMessageProvider),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.ViewModels.Validation.Protection.IProtectionValidationMessageProvider)); 
             }
             if ("Mobile.ViewModels.Main.ActionButton.IActionButtonViewModel" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Main.ActionButton.ActionButtonViewModel),InstanceKind.Transient,Owned.Yes,typeof (global::Mobile.ViewModels.Main.ActionButton.IActionButtonViewModel)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Main.ActionButton.ActionButtonViewModel),InstanceKind.PerDependency,Owned.Externally,typeof (global::Mobile.ViewModels.Main.ActionButton.IActionButtonViewModel)); 
             }
             if ("Mobile.ViewModels.Controls.ColorPicker.Custom.Models.Calculations.Area.IColorAreaCalculatorFactory" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Controls.ColorPicker.Custom.Models.Calculations.Area.ColorAreaCalculatorFactory),InstanceKind.Standard,Owned.No,typeof (global::Mobile.ViewModels.Controls.ColorPicker.Custom.Models.Calculations.Area.IColorAreaCalculatorFactory)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Controls.ColorPicker.Custom.Models.Calculations.Area.ColorAreaCalculatorFactory),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.ViewModels.Controls.ColorPicker.Custom.Models.Calculations.Area.IColorAreaCalculatorFactory)); 
             }
             if ("Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.MessageStrategies.IAllMessageHandlersProvider" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.MessageStrategies.AllMessageHandlersProvider),InstanceKind.Standard,Owned.No,typeof (global::Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.MessageStrategies.IAllMessageHandlersProvider)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.MessageStrategies.AllMessageHandlersProvider),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.MessageStrategies.IAllMessageHandlersProvider)); 
             }
             return EmptyArray;
         }
@@ -171,7 +172,7 @@ namespace Mobile.Infrastructure.Container
         {
             if ("Mobile.ViewModels.Login.IOpenFeaturedBrokerLiveAccountCommand" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Login.OpenFeaturedBrokerLiveAccountCommand),InstanceKind.Transient,Owned.Yes,typeof (global::Mobile.ViewModels.Login.IOpenFeaturedBrokerLiveAccountCommand)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Login.OpenFeaturedBrokerLiveAccountCommand),InstanceKind.PerDependency,Owned.Externally,typeof (global::Mobile.ViewModels.Login.IOpenFeaturedBrokerLiveAccountCommand)); 
             }
             return EmptyArray;
         }
@@ -180,21 +181,21 @@ namespace Mobile.Infrastructure.Container
         {
             if ("Common.Infrastructure.Server.Connection.CId.Authentication.AutoCreateAccount.IWaitForAccountPromise" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (Common.Infrastructure.Server.Connection.CId.Authentication.AutoCreateAccount.WaitForAccountPromise),InstanceKind.Transient,Owned.Yes,typeof (Common.Infrastructure.Server.Connection.CId.Authentication.AutoCreateAccount.IWaitForAccountPromise)); 
+                return CreateRegistrations (typeof (Common.Infrastructure.Server.Connection.CId.Authentication.AutoCreateAccount.WaitForAccountPromise),InstanceKind.PerDependency,Owned.Externally,typeof (Common.Infrastructure.Server.Connection.CId.Authentication.AutoCreateAccount.IWaitForAccountPromise)); 
             }
             if ("Mobile.Domain.EmailAlerts.ISendStatementByEmailValueSource" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.Domain.EmailAlerts.SendStatementByEmailValueSource),InstanceKind.Standard,Owned.No,typeof (global::Mobile.Domain.EmailAlerts.ISendStatementByEmailValueSource)); 
+                return CreateRegistrations (typeof (global::Mobile.Domain.EmailAlerts.SendStatementByEmailValueSource),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.Domain.EmailAlerts.ISendStatementByEmailValueSource)); 
             }
             if ("Mobile.Infrastructure.Analytic.Monitors.CampaignData.IFirebaseDynamicLinkMonitor" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.Infrastructure.Analytic.Monitors.CampaignData.FirebaseDynamicLinkMonitor),InstanceKind.Standard,Owned.No,typeof (global::Mobile.Infrastructure.Analytic.Monitors.CampaignData.IFirebaseDynamicLinkMonitor)); 
+                return CreateRegistrations (typeof (global::Mobile.Infrastructure.Analytic.Monitors.CampaignData.FirebaseDynamicLinkMonitor),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.Infrastructure.Analytic.Monitors.CampaignData.IFirebaseDynamicLinkMonitor)); 
             }
             if ("Mobile.Domain.Context.ISizeContext" == serviceType.FullName)
             {
-                // SizeContext is the only Singleton in this file. Its class sits under ViewModels,
-                // but the key is the Mobile.Domain interface it serves.
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Apps.TradeApp.Orders.SizeContext),InstanceKind.Singleton,Owned.No,typeof (global::Mobile.Domain.Context.ISizeContext)); 
+                // SizeContext is the only PerLifetimeScope entry in this file. Its class sits
+                // under ViewModels, but the key is the Mobile.Domain interface it serves.
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Apps.TradeApp.Orders.SizeContext),InstanceKind.PerLifetimeScope,Owned.ByContainer,typeof (global::Mobile.Domain.Context.ISizeContext)); 
             }
             return EmptyArray;
         }
@@ -203,7 +204,7 @@ namespace Mobile.Infrastructure.Container
         {
             if ("Common.Infrastructure.Server.ProfileManagement.IProfileDateSerializer" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (Common.Infrastructure.Server.ProfileManagement.ProfileDateSerializer),InstanceKind.Standard,Owned.No,typeof (Common.Infrastructure.Server.ProfileManagement.IProfileDateSerializer)); 
+                return CreateRegistrations (typeof (Common.Infrastructure.Server.ProfileManagement.ProfileDateSerializer),InstanceKind.Single,Owned.ByContainer,typeof (Common.Infrastructure.Server.ProfileManagement.IProfileDateSerializer)); 
             }
             // CIdMainConnectionManager is reached through this key and also through
             // ICIdMainConnectionStatusProvider in GetRegistrations229. Both list the same three
@@ -214,27 +215,27 @@ namespace Mobile.Infrastructure.Container
                 // The three served types are ICIdMainConnectionManager,
                 // ICIdMainConnectionStatusProvider and ICIdLoggedInUserService.
                 // ICIdMainConnectionManager is served but is not a key in this method.
-                return CreateRegistrations (typeof (Common.Infrastructure.Server.Connection.CId.Authentication.CIdMainConnectionManager),InstanceKind.Standard,Owned.No,typeof (Common.Domain.CId.Authentication.ICIdMainConnectionManager),typeof (Common.Domain.Connection.ICIdMainConnectionStatusProvider),typeof (Common.Domain.Connection.ICIdLoggedInUserService)); 
+                return CreateRegistrations (typeof (Common.Infrastructure.Server.Connection.CId.Authentication.CIdMainConnectionManager),InstanceKind.Single,Owned.ByContainer,typeof (Common.Domain.CId.Authentication.ICIdMainConnectionManager),typeof (Common.Domain.Connection.ICIdMainConnectionStatusProvider),typeof (Common.Domain.Connection.ICIdLoggedInUserService)); 
             }
             if ("Common.Infrastructure.Server.Connection.CId.Alerts.IDefaultMarginCallsProvider" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (Common.Infrastructure.Server.Connection.CId.Alerts.DefaultMarginCallsProvider),InstanceKind.Standard,Owned.No,typeof (Common.Infrastructure.Server.Connection.CId.Alerts.IDefaultMarginCallsProvider)); 
+                return CreateRegistrations (typeof (Common.Infrastructure.Server.Connection.CId.Alerts.DefaultMarginCallsProvider),InstanceKind.Single,Owned.ByContainer,typeof (Common.Infrastructure.Server.Connection.CId.Alerts.IDefaultMarginCallsProvider)); 
             }
             if ("Mobile.ViewModels.Navigation.Items.DepositWithdraw.IShowFundsManagementCommand" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (Mobile.ViewModels.Navigation.Items.DepositWithdraw.ShowFundsManagementCommand),InstanceKind.Transient,Owned.Yes,typeof (Mobile.ViewModels.Navigation.Items.DepositWithdraw.IShowFundsManagementCommand)); 
+                return CreateRegistrations (typeof (Mobile.ViewModels.Navigation.Items.DepositWithdraw.ShowFundsManagementCommand),InstanceKind.PerDependency,Owned.Externally,typeof (Mobile.ViewModels.Navigation.Items.DepositWithdraw.IShowFundsManagementCommand)); 
             }
             if ("Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.Messages.IDrawingMessageFactory" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.Messages.DrawingMessageFactory),InstanceKind.Standard,Owned.No,typeof (global::Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.Messages.IDrawingMessageFactory)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.Messages.DrawingMessageFactory),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.Messages.IDrawingMessageFactory)); 
             }
             if ("Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Autochartists.IAutochartistPersistenceService" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Autochartists.AutochartistPersistenceService),InstanceKind.Standard,Owned.No,typeof (global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Autochartists.IAutochartistPersistenceService)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Autochartists.AutochartistPersistenceService),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Autochartists.IAutochartistPersistenceService)); 
             }
             if ("Mobile.ViewModels.Accounts.EmailConfirmation.IEmailConfirmationViewModel" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Accounts.EmailConfirmation.EmailConfirmationViewModel),InstanceKind.Transient,Owned.Yes,typeof (global::Mobile.ViewModels.Accounts.EmailConfirmation.IEmailConfirmationViewModel)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Accounts.EmailConfirmation.EmailConfirmationViewModel),InstanceKind.PerDependency,Owned.Externally,typeof (global::Mobile.ViewModels.Accounts.EmailConfirmation.IEmailConfirmationViewModel)); 
             }
             return EmptyArray;
         }
@@ -245,32 +246,32 @@ namespace Mobile.Infrastructure.Container
             // request for exactly that class matches this branch.
             if ("Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.States.ConnectState" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.States.ConnectState),InstanceKind.Transient,Owned.Yes,typeof (Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.States.ConnectState)); 
+                return CreateRegistrations (typeof (Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.States.ConnectState),InstanceKind.PerDependency,Owned.Externally,typeof (Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.States.ConnectState)); 
             }
             if ("Common.Domain.Time.IUserTimeOffsetStorage" == serviceType.FullName)
             {
                 // The implementation comes from Mobile.Domain while the key is the Common.Domain
                 // interface. Moving the interface changes the FullName this key must equal.
-                return CreateRegistrations (typeof (global::Mobile.Domain.Time.UserTimeOffsetStorage),InstanceKind.Standard,Owned.No,typeof (Common.Domain.Time.IUserTimeOffsetStorage)); 
+                return CreateRegistrations (typeof (global::Mobile.Domain.Time.UserTimeOffsetStorage),InstanceKind.Single,Owned.ByContainer,typeof (Common.Domain.Time.IUserTimeOffsetStorage)); 
             }
             if ("Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals.ReferralViewModel" == serviceType.FullName)
             {
                 // ReferralViewModel is keyed by its concrete class, yet it serves both
                 // IReferralViewModel and itself. A request for IReferralViewModel does not match
                 // anything in this method.
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals.ReferralViewModel),InstanceKind.Transient,Owned.Yes,typeof (global::Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals.IReferralViewModel),typeof (global::Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals.ReferralViewModel)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals.ReferralViewModel),InstanceKind.PerDependency,Owned.Externally,typeof (global::Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals.IReferralViewModel),typeof (global::Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals.ReferralViewModel)); 
             }
             if ("Mobile.ViewModels.Chart.Trades.PendingOrders.IPendingOrderEntryPriceViewModel" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.Trades.PendingOrders.PendingOrderEntryPriceViewModel),InstanceKind.Transient,Owned.Yes,typeof (global::Mobile.ViewModels.Chart.Trades.PendingOrders.IPendingOrderEntryPriceViewModel)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.Trades.PendingOrders.PendingOrderEntryPriceViewModel),InstanceKind.PerDependency,Owned.Externally,typeof (global::Mobile.ViewModels.Chart.Trades.PendingOrders.IPendingOrderEntryPriceViewModel)); 
             }
             if ("Mobile.ViewModels.Chart.Options.IChartOptionsViewModel" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.Options.ChartOptionsViewModel),InstanceKind.Transient,Owned.Yes,typeof (global::Mobile.ViewModels.Chart.Options.IChartOptionsViewModel)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.Options.ChartOptionsViewModel),InstanceKind.PerDependency,Owned.Externally,typeof (global::Mobile.ViewModels.Chart.Options.IChartOptionsViewModel)); 
             }
             if ("Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.IModifyPositionChartTabViewModel" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.ModifyPositionChartTabViewModel),InstanceKind.Transient,Owned.Yes,typeof (global::Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.IModifyPositionChartTabViewModel)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.ModifyPositionChartTabViewModel),InstanceKind.PerDependency,Owned.Externally,typeof (global::Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.IModifyPositionChartTabViewModel)); 
             }
             return EmptyArray;
         }
@@ -281,11 +282,11 @@ namespace Mobile.Infrastructure.Container
             // interfaces. The key is still the interface name, not the class name.
             if ("Common.Domain.Symbols.Exchangers.IExchangerAsyncFactory" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (Common.Domain.Symbols.Exchangers.ExchangerAsyncFactory),InstanceKind.Standard,Owned.No,typeof (Common.Domain.Symbols.Exchangers.IExchangerAsyncFactory)); 
+                return CreateRegistrations (typeof (Common.Domain.Symbols.Exchangers.ExchangerAsyncFactory),InstanceKind.Single,Owned.ByContainer,typeof (Common.Domain.Symbols.Exchangers.IExchangerAsyncFactory)); 
             }
             if ("Common.Domain.Assets.IUsdAssetProvider" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (Common.Domain.Assets.UsdAssetProvider),InstanceKind.Standard,Owned.No,typeof (Common.Domain.Assets.IUsdAssetProvider)); 
+                return CreateRegistrations (typeof (Common.Domain.Assets.UsdAssetProvider),InstanceKind.Single,Owned.ByContainer,typeof (Common.Domain.Assets.IUsdAssetProvider)); 
             }
             // This key is the non-generic IWatchlistResponseToDomainTranslator. The generic
             // ITranslator<ProtoHubCloudGetAllRes, IList<HubCloudWatchlist>> served below has a
@@ -295,21 +296,21 @@ namespace Mobile.Infrastructure.Container
                 // WatchlistResponseToDomainTranslator serves two service types: its own interface
                 // and the closed generic ITranslator over the protobuf response and the watchlist
                 // list.
-                return CreateRegistrations (typeof (global::Common.Infrastructure.Server.Connection.CId.Translators.WatchlistResponseToDomainTranslator),InstanceKind.Standard,Owned.No,typeof (Common.Infrastructure.Server.Connection.CId.Translators.IWatchlistResponseToDomainTranslator),typeof (Common.Infrastructure.Server.Translators.ITranslator<global::Core.Connection.Protobuf.CId.Messages.ProtoHubCloudGetAllRes, global::System.Collections.Generic.IList<global::Common.Domain.CId.Watchlist.HubCloudWatchlist>>)); 
+                return CreateRegistrations (typeof (global::Common.Infrastructure.Server.Connection.CId.Translators.WatchlistResponseToDomainTranslator),InstanceKind.Single,Owned.ByContainer,typeof (Common.Infrastructure.Server.Connection.CId.Translators.IWatchlistResponseToDomainTranslator),typeof (Common.Infrastructure.Server.Translators.ITranslator<global::Core.Connection.Protobuf.CId.Messages.ProtoHubCloudGetAllRes, global::System.Collections.Generic.IList<global::Common.Domain.CId.Watchlist.HubCloudWatchlist>>)); 
             }
             if ("Mobile.ViewModels.Chart.Panels.Drawings.IDrawingsCollectionControllerFactory" == serviceType.FullName)
             {
                 // The implementation lives in the Interaction sub-namespace, while the interface
                 // is one level up in Drawings. The key follows the interface.
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.Panels.Drawings.Interaction.DrawingsCollectionControllerFactory),InstanceKind.Standard,Owned.No,typeof (global::Mobile.ViewModels.Chart.Panels.Drawings.IDrawingsCollectionControllerFactory)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.Panels.Drawings.Interaction.DrawingsCollectionControllerFactory),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.ViewModels.Chart.Panels.Drawings.IDrawingsCollectionControllerFactory)); 
             }
             if ("Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin.ISizeWithExpectedMarginViewModel" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin.SizeWithExpectedMarginViewModel),InstanceKind.Transient,Owned.Yes,typeof (global::Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin.ISizeWithExpectedMarginViewModel)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin.SizeWithExpectedMarginViewModel),InstanceKind.PerDependency,Owned.Externally,typeof (global::Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin.ISizeWithExpectedMarginViewModel)); 
             }
             if ("Mobile.ViewModels.Apps.TradeApp.Bonuses.IBonusViewModelFactory" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Apps.TradeApp.Bonuses.BonusViewModelFactory),InstanceKind.Standard,Owned.No,typeof (global::Mobile.ViewModels.Apps.TradeApp.Bonuses.IBonusViewModelFactory)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Apps.TradeApp.Bonuses.BonusViewModelFactory),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.ViewModels.Apps.TradeApp.Bonuses.IBonusViewModelFactory)); 
             }
             return EmptyArray;
         }
@@ -318,14 +319,14 @@ namespace Mobile.Infrastructure.Container
         {
             if ("Common.Infrastructure.Server.ProfileManagement.Translation.IStopOutQuestionTranslator" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (Common.Infrastructure.Server.ProfileManagement.Translation.StopOutQuestionTranslator),InstanceKind.Standard,Owned.No,typeof (Common.Infrastructure.Server.ProfileManagement.Translation.IStopOutQuestionTranslator)); 
+                return CreateRegistrations (typeof (Common.Infrastructure.Server.ProfileManagement.Translation.StopOutQuestionTranslator),InstanceKind.Single,Owned.ByContainer,typeof (Common.Infrastructure.Server.ProfileManagement.Translation.IStopOutQuestionTranslator)); 
             }
             // This is the second key for CIdMainConnectionManager; the first is
             // ICIdLoggedInUserService in GetRegistrations226. The served-type list must stay
             // identical to that one.
             if ("Common.Domain.Connection.ICIdMainConnectionStatusProvider" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (Common.Infrastructure.Server.Connection.CId.Authentication.CIdMainConnectionManager),InstanceKind.Standard,Owned.No,typeof (Common.Domain.CId.Authentication.ICIdMainConnectionManager),typeof (Common.Domain.Connection.ICIdMainConnectionStatusProvider),typeof (Common.Domain.Connection.ICIdLoggedInUserService)); 
+                return CreateRegistrations (typeof (Common.Infrastructure.Server.Connection.CId.Authentication.CIdMainConnectionManager),InstanceKind.Single,Owned.ByContainer,typeof (Common.Domain.CId.Authentication.ICIdMainConnectionManager),typeof (Common.Domain.Connection.ICIdMainConnectionStatusProvider),typeof (Common.Domain.Connection.ICIdLoggedInUserService)); 
             }
             return EmptyArray;
         }
@@ -334,11 +335,11 @@ namespace Mobile.Infrastructure.Container
         {
             if ("Mobile.ViewModels.Chart.Services.IIndicatorLimitService" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.Services.IndicatorLimitService),InstanceKind.Standard,Owned.No,typeof (global::Mobile.ViewModels.Chart.Services.IIndicatorLimitService)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.Services.IndicatorLimitService),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.ViewModels.Chart.Services.IIndicatorLimitService)); 
             }
             if ("Mobile.ViewModels.Apps.CopyApp.Followers.PlantStatuses.IPlantStatusTooltipNotification" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Apps.CopyApp.Followers.PlantStatuses.PlantStatusTooltipNotification),InstanceKind.Transient,Owned.Yes,typeof (global::Mobile.ViewModels.Apps.CopyApp.Followers.PlantStatuses.IPlantStatusTooltipNotification)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Apps.CopyApp.Followers.PlantStatuses.PlantStatusTooltipNotification),InstanceKind.PerDependency,Owned.Externally,typeof (global::Mobile.ViewModels.Apps.CopyApp.Followers.PlantStatuses.IPlantStatusTooltipNotification)); 
             }
             return EmptyArray;
         }
@@ -350,13 +351,13 @@ namespace Mobile.Infrastructure.Container
             // Implementation sub-namespace.
             if ("Core.Framework.Extension.Threading.IDeferredEventsFactory" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (Core.Framework.Extension.Implementation.Threading.DeferredEventsFactory),InstanceKind.Standard,Owned.No,typeof (Core.Framework.Extension.Threading.IDeferredEventsFactory)); 
+                return CreateRegistrations (typeof (Core.Framework.Extension.Implementation.Threading.DeferredEventsFactory),InstanceKind.Single,Owned.ByContainer,typeof (Core.Framework.Extension.Threading.IDeferredEventsFactory)); 
             }
             if ("Core.Framework.Extension.Application.Configuration.IVerboseLoggingService" == serviceType.FullName)
             {
                 // VerboseLoggingService serves IVerboseLoggingProvider and IVerboseLoggingService.
                 // Only IVerboseLoggingService is a key in this method.
-                return CreateRegistrations (typeof (Core.Framework.Extension.Application.Configuration.VerboseLoggingService),InstanceKind.Standard,Owned.No,typeof (Core.Framework.Extension.Application.Configuration.IVerboseLoggingProvider),typeof (Core.Framework.Extension.Application.Configuration.IVerboseLoggingService)); 
+                return CreateRegistrations (typeof (Core.Framework.Extension.Application.Configuration.VerboseLoggingService),InstanceKind.Single,Owned.ByContainer,typeof (Core.Framework.Extension.Application.Configuration.IVerboseLoggingProvider),typeof (Core.Framework.Extension.Application.Configuration.IVerboseLoggingService)); 
             }
             // ServerConnectionManager is reached here through IServerConnectionStatusProvider. It
             // serves five types: IServerConnectionManager, ICurrentCredentialsProvider,
@@ -366,11 +367,11 @@ namespace Mobile.Infrastructure.Container
             {
                 // The order of the served types after the Owned flag is kept as listed. Adding or
                 // removing a type here changes the set this one registration reports.
-                return CreateRegistrations (typeof (Common.Infrastructure.Connection.Managers.ServerConnectionManager),InstanceKind.Standard,Owned.No,typeof (Common.Infrastructure.Connection.Managers.IServerConnectionManager),typeof (Common.Domain.User.ICurrentCredentialsProvider),typeof (Common.Domain.Connection.IServerCommunicator),typeof (Common.Domain.Connection.IServerConnectionStatusProvider),typeof (Common.Domain.Application.ICurrentFrontendCredentialsProvider)); 
+                return CreateRegistrations (typeof (Common.Infrastructure.Connection.Managers.ServerConnectionManager),InstanceKind.Single,Owned.ByContainer,typeof (Common.Infrastructure.Connection.Managers.IServerConnectionManager),typeof (Common.Domain.User.ICurrentCredentialsProvider),typeof (Common.Domain.Connection.IServerCommunicator),typeof (Common.Domain.Connection.IServerConnectionStatusProvider),typeof (Common.Domain.Application.ICurrentFrontendCredentialsProvider)); 
             }
             if ("Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements.IEmailStatementService" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements.EmailStatementService),InstanceKind.Standard,Owned.No,typeof (Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements.IEmailStatementService)); 
+                return CreateRegistrations (typeof (Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements.EmailStatementService),InstanceKind.Single,Owned.ByContainer,typeof (Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements.IEmailStatementService)); 
             }
             return EmptyArray;
         }
@@ -381,25 +382,25 @@ namespace Mobile.Infrastructure.Container
             // through any interface does not match here.
             if ("Mobile.Infrastructure.Lazy.LazyModifyPositionAssertService" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.Infrastructure.Lazy.LazyModifyPositionAssertService),InstanceKind.Standard,Owned.No,typeof (global::Mobile.Infrastructure.Lazy.LazyModifyPositionAssertService)); 
+                return CreateRegistrations (typeof (global::Mobile.Infrastructure.Lazy.LazyModifyPositionAssertService),InstanceKind.Single,Owned.ByContainer,typeof (global::Mobile.Infrastructure.Lazy.LazyModifyPositionAssertService)); 
             }
             // The key is the Common.ViewModels interface, while the implementation is the
             // Mobile.ViewModels SwitchToLiveAccountService.
             if ("Common.ViewModels.Services.Accounts.ISwitchToLiveAccountService" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (Mobile.ViewModels.Services.Accounts.SwitchToLiveAccountService),InstanceKind.Standard,Owned.No,typeof (Common.ViewModels.Services.Accounts.ISwitchToLiveAccountService)); 
+                return CreateRegistrations (typeof (Mobile.ViewModels.Services.Accounts.SwitchToLiveAccountService),InstanceKind.Single,Owned.ByContainer,typeof (Common.ViewModels.Services.Accounts.ISwitchToLiveAccountService)); 
             }
             if ("Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.IReferralRankCollectionViewModel" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.ReferralRankCollectionViewModel),InstanceKind.Transient,Owned.Yes,typeof (global::Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.IReferralRankCollectionViewModel)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.ReferralRankCollectionViewModel),InstanceKind.PerDependency,Owned.Externally,typeof (global::Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.IReferralRankCollectionViewModel)); 
             }
             if ("Mobile.ViewModels.Notifications.INotificationPanelViewModel" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Notifications.NotificationPanelViewModel),InstanceKind.Transient,Owned.Yes,typeof (global::Mobile.ViewModels.Notifications.INotificationPanelViewModel)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Notifications.NotificationPanelViewModel),InstanceKind.PerDependency,Owned.Externally,typeof (global::Mobile.ViewModels.Notifications.INotificationPanelViewModel)); 
             }
             if ("Mobile.ViewModels.Chart.FullScreenChart.Sheet.IChartOptionsSheetViewModel" == serviceType.FullName)
             {
-                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.FullScreenChart.Sheet.ChartOptionsSheetViewModel),InstanceKind.Transient,Owned.Yes,typeof (global::Mobile.ViewModels.Chart.FullScreenChart.Sheet.IChartOptionsSheetViewModel)); 
+                return CreateRegistrations (typeof (global::Mobile.ViewModels.Chart.FullScreenChart.Sheet.ChartOptionsSheetViewModel),InstanceKind.PerDependency,Owned.Externally,typeof (global::Mobile.ViewModels.Chart.FullScreenChart.Sheet.IChartOptionsSheetViewModel)); 
             }
             return EmptyArray;
         }

@@ -23,24 +23,24 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Services.ICopyTextToClipboardService") 
                 return CreateRegistrations(
                      typeof(Mobile.Infrastructure.Services.CopyTextToClipboardService),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Mobile.ViewModels.Services.ICopyTextToClipboardService) }
                      );
-            // Per-resolve: each request builds a fresh loading queue rather than sharing one,
-            // unlike the singleton services around it.
+            // PerDependency: each request builds a fresh loading queue rather than sharing
+            // one, unlike the Single services around it.
             if (serviceType.FullName == "Mobile.Infrastructure.Persistence.PersistenceService.IMementoesLoadingQueue") 
                 return CreateRegistrations(
                      typeof(Mobile.Infrastructure.Persistence.PersistenceService.MementoesLoadingQueue),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.Infrastructure.Persistence.PersistenceService.IMementoesLoadingQueue) }
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Controls.ColorPicker.Custom.ICustomColorPickerViewModel") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Controls.ColorPicker.Custom.CustomColorPickerViewModel),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.ViewModels.Controls.ColorPicker.Custom.ICustomColorPickerViewModel) }
                      );
             // A requested type whose FullName is null, as Type gives for a generic parameter,
@@ -62,15 +62,15 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Common.Infrastructure.Connection.CreateAccount.ICreateDemoAccountLoggerStrategy") 
                 return CreateRegistrations(
                      typeof(Mobile.Infrastructure.Account.CreateDemoAccountLoggerStrategy),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Common.Infrastructure.Connection.CreateAccount.ICreateDemoAccountLoggerStrategy) }
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Symbols.Trade.QuickTrade.IMarketOrderCommandListener") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Symbols.Trade.QuickTrade.MarketOrderCommandListener),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.ViewModels.Symbols.Trade.QuickTrade.IMarketOrderCommandListener) }
                      );
             // Contract and implementation sit in unrelated namespace branches. That is allowed;
@@ -79,36 +79,36 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Kyc.Properties.Selectable.Factories.IUsTaxCitizenValidator") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Kyc.Properties.Editable.BooleanProperties.Validation.UsTaxCitizenValidator),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Mobile.ViewModels.Kyc.Properties.Selectable.Factories.IUsTaxCitizenValidator) }
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Chart.LazyLoading.IExtraDataDownloaderFactory") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Chart.LazyLoading.ExtraDataDownloaderFactory),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Mobile.ViewModels.Chart.LazyLoading.IExtraDataDownloaderFactory) }
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Crosshair.Magnetic.ICloseMagneticStrategy") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Chart.Crosshair.Magnetic.CloseMagneticStrategy),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.ViewModels.Chart.Crosshair.Magnetic.ICloseMagneticStrategy) }
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Crosshair.Magnetic.IMagneticChartPriceCalculationService") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Chart.Crosshair.Magnetic.MagneticChartPriceCalculationService),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.ViewModels.Chart.Crosshair.Magnetic.IMagneticChartPriceCalculationService) }
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Autochartists.ISymbolOverviewAutochartistsCardViewModel") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Autochartists.SymbolOverviewAutochartistsCardViewModel),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Autochartists.ISymbolOverviewAutochartistsCardViewModel) }
                      );
             return EmptyArray;
@@ -123,8 +123,8 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Common.Infrastructure.Server.ProfileManagement.Translation.IPeriodOfExecutionQuestionTranslator") 
                 return CreateRegistrations(
                      typeof(Common.Infrastructure.Server.ProfileManagement.Translation.PeriodOfExecutionQuestionTranslator),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Common.Infrastructure.Server.ProfileManagement.Translation.IPeriodOfExecutionQuestionTranslator) }
                      );
             // The repository contract comes from Common.Domain and the implementation from
@@ -133,38 +133,38 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Common.Domain.Transactions.ILazyTransactionRepository") 
                 return CreateRegistrations(
                      typeof(Common.Infrastructure.Server.Repositories.LazyTransactionRepository),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Common.Domain.Transactions.ILazyTransactionRepository) }
                      );
             if (serviceType.FullName == "Common.Infrastructure.Server.GuiSettings.Kyc.IKycGuiSettingsStorage") 
                 return CreateRegistrations(
                      typeof(Common.Infrastructure.Server.GuiSettings.Kyc.KycGuiSettingsStorage),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Common.Infrastructure.Server.GuiSettings.Kyc.IKycGuiSettingsStorage) }
                      );
             if (serviceType.FullName == "Common.Domain.CId.EmailAlerts.IEmailStatementAlertService") 
                 return CreateRegistrations(
                      typeof(Common.Infrastructure.Server.Connection.CId.Alerts.EmailStatementAlertService),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Common.Domain.CId.EmailAlerts.IEmailStatementAlertService) }
                      );
-            // The storage migrator is per-resolve, so each request gets a separate migrator
-            // instance.
+            // The storage migrator is PerDependency, so each request gets a separate
+            // migrator instance.
             if (serviceType.FullName == "Mobile.Infrastructure.Persistence.Migration.IMobileStorageMigrator") 
                 return CreateRegistrations(
                      typeof(Mobile.Infrastructure.Persistence.Migration.MobileStorageMigrator),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.Infrastructure.Persistence.Migration.IMobileStorageMigrator) }
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Blotter.IBlotterErrorViewModel") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Blotter.BlotterErrorViewModel),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.ViewModels.Blotter.IBlotterErrorViewModel) }
                      );
             return EmptyArray;
@@ -181,8 +181,8 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Symbols.AffectedSymbols.AffectedSymbolListViewModel") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Symbols.AffectedSymbols.AffectedSymbolListViewModel),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.ViewModels.Symbols.AffectedSymbols.AffectedSymbolListViewModel) }
                      );
             // Each resolve gets a new tab view model, so state is not carried over from one
@@ -190,23 +190,23 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Settings.AssetsSettings.IAssetsSettingsTabViewModel") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Settings.AssetsSettings.AssetsSettingsTabViewModel),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.ViewModels.Settings.AssetsSettings.IAssetsSettingsTabViewModel) }
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.News.IDayDescriptionService") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Apps.TradeApp.News.DayDescriptionService),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Mobile.ViewModels.Apps.TradeApp.News.IDayDescriptionService) }
                      );
             // The context factory is a singleton, so every requester shares one factory instance.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Context.IStrategyProviderContextFactory") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Context.StrategyProviderContextFactory),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Context.IStrategyProviderContextFactory) }
                      );
             // Here the interface is the key, but both the interface and the concrete class are
@@ -214,8 +214,8 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.IStartCopyingViewModel") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.StartCopyingViewModel),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new []
                      { 
                           typeof(Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.IStartCopyingViewModel),typeof(Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.StartCopyingViewModel)
@@ -232,22 +232,22 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.AccountSelector.IParentAccountsPlantsRepository") 
                 return CreateRegistrations(
                      typeof(Mobile.Infrastructure.Copy.Followers.CopyingManagement.StartCopying.AccountSelector.ParentAccountsPlantsRepository),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.AccountSelector.IParentAccountsPlantsRepository) }
                      );
             if (serviceType.FullName == "Mobile.Infrastructure.Application.ICurrentAppAutomaticInitializationService") 
                 return CreateRegistrations(
                      typeof(Mobile.Infrastructure.Application.CurrentAppAutomaticInitializationService),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Mobile.Infrastructure.Application.ICurrentAppAutomaticInitializationService) }
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.IStrategyProviderItemProviderFactory") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.StrategyProviderItemProviderFactory),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.IStrategyProviderItemProviderFactory) }
                      );
             return EmptyArray;
@@ -259,37 +259,37 @@ namespace Mobile.Infrastructure.Container
         /// </summary>
         static SingleThreadComponentRegistration[] GetRegistrations238(Type serviceType)
         {
-            // A singleton, so every requester shares one cached market-depth subscription manager.
-            // The spot-quote promise manager, by contrast, is per-resolve and gives each requester
+            // Single, so every requester shares one cached market-depth subscription manager. The
+            // spot-quote promise manager, by contrast, is PerDependency and gives each requester
             // its own.
             if (serviceType.FullName == "Common.Domain.Symbols.MarketDepth.Cached.IMarketDepthCachedSubscriptionManager") 
                 return CreateRegistrations(
                      typeof(Common.Domain.Symbols.MarketDepth.Cached.MarketDepthCachedSubscriptionManager),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Common.Domain.Symbols.MarketDepth.Cached.IMarketDepthCachedSubscriptionManager) }
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Controls.SizeControl.PredefinedSizes.IPredefinedSizesSource") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Controls.SizeControl.PredefinedSizes.PredefinedSizesSource),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.ViewModels.Controls.SizeControl.PredefinedSizes.IPredefinedSizesSource) }
                      );
-            // Per-resolve like the other symbol-overview card view models, so each request builds
-            // its own card.
+            // PerDependency like the other symbol-overview card view models, so each request
+            // builds its own card.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Main.ISymbolOverviewQuickTradeMainCardViewModel") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Main.SymbolOverviewQuickTradeMainCardViewModel),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Main.ISymbolOverviewQuickTradeMainCardViewModel) }
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.IStrategiesFilter") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.StrategiesFilter),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.IStrategiesFilter) }
                      );
             return EmptyArray;
@@ -305,22 +305,22 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Services.Dialogs.ColorPicker.IColorSelectionService") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Services.Dialogs.ColorPicker.ColorSelectionService),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Mobile.ViewModels.Services.Dialogs.ColorPicker.IColorSelectionService) }
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Navigation.Builder.IMenuItemsCollectionBuilder") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Navigation.Builder.MenuItemsCollectionBuilder),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Mobile.ViewModels.Navigation.Builder.IMenuItemsCollectionBuilder) }
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Controls.Protections.Validation.Price.IGslPriceLimitValueSourceFactory") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Controls.Protections.Validation.Price.GslPriceLimitValueSourceFactory),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.ViewModels.Controls.Protections.Validation.Price.IGslPriceLimitValueSourceFactory) }
                      );
             return EmptyArray;
@@ -332,31 +332,31 @@ namespace Mobile.Infrastructure.Container
         /// </summary>
         static SingleThreadComponentRegistration[] GetRegistrations240(Type serviceType)
         {
-            // Per-resolve, unlike the cached market-depth manager, so two requesters each get a
-            // separate promise manager.
+            // PerDependency, unlike the cached market-depth manager, so two requesters each get
+            // a separate promise manager.
             if (serviceType.FullName == "Common.Domain.Symbols.Quotes.ISpotQuoteSubscriptionPromiseManager") 
                 return CreateRegistrations(
                      typeof(Common.Domain.Symbols.Quotes.SpotQuoteSubscriptionPromiseManager),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Common.Domain.Symbols.Quotes.ISpotQuoteSubscriptionPromiseManager) }
                      );
-            // Tutorial states resolved through this entry are per-resolve, so each request builds
-            // a new state object.
+            // Tutorial states resolved through this entry are PerDependency, so each request
+            // builds a new state object.
             if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.TutorialStates.ICongratulationsOnFirstTradeTutorialState") 
                 return CreateRegistrations(
                      typeof(Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.CongratulationsOnFirstTradeTutorialState),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.Domain.Tutorial.StateMachine.TutorialStates.ICongratulationsOnFirstTradeTutorialState) }
                      );
-            // The units view-model factory is shared, while each view model that requests it may
-            // itself be per-resolve.
+            // The units view-model factory is Single, while each view model that requests it may
+            // itself be PerDependency.
             if (serviceType.FullName == "Mobile.ViewModels.Controls.SizeControl.UnitsControl.IUnitsViewModelFactory") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Controls.SizeControl.UnitsControl.UnitsViewModelFactory),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Mobile.ViewModels.Controls.SizeControl.UnitsControl.IUnitsViewModelFactory) }
                      );
             // A singleton, so one distance calculation service serves every order screen that
@@ -364,15 +364,15 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl.IDistanceCalculationService") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl.DistanceCalculationService),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl.IDistanceCalculationService) }
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.IFollowerPerformanceTabViewModel") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.FollowerPerformanceTabViewModel),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.IFollowerPerformanceTabViewModel) }
                      );
             return EmptyArray;
@@ -390,29 +390,29 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Core.Framework.Extension.Implementation.Time.TimerFactory") 
                 return CreateRegistrations(
                      typeof(Core.Framework.Extension.Implementation.Time.TimerFactory),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Core.Framework.Extension.Time.ITimerFactory),typeof(Core.Framework.Extension.Implementation.Time.TimerFactory) }
                      );
             if (serviceType.FullName == "Common.Domain.ValueSources.IVariableValueSourceFactory") 
                 return CreateRegistrations(
                      typeof(Common.Domain.ValueSources.VariableValueSourceFactory),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Common.Domain.ValueSources.IVariableValueSourceFactory) }
                      );
             if (serviceType.FullName == "Common.ViewModels.Orders.Create.Pending.Strategies.INewLimitOrderStrategy") 
                 return CreateRegistrations(
                      typeof(Common.ViewModels.Orders.Create.Pending.Strategies.NewLimitOrderStrategy),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Common.ViewModels.Orders.Create.Pending.Strategies.INewLimitOrderStrategy) }
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.ProtectionFactories.PendingOrder.INewPendingOrderTakeProfitViewModelFactory") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Apps.TradeApp.Orders.ProtectionFactories.PendingOrder.NewPendingOrderTakeProfitViewModelFactory),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.ViewModels.Apps.TradeApp.Orders.ProtectionFactories.PendingOrder.INewPendingOrderTakeProfitViewModelFactory) }
                      );
             // Same shape as the watchlist entry: the concrete class is the key and the interface
@@ -421,8 +421,8 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ModifyPendingOrderViewModel") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ModifyPendingOrderViewModel),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new []
                      { 
                           typeof(Mobile.ViewModels.Apps.TradeApp.Orders.Modify.IModifyPendingOrderViewModel),typeof(Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ModifyPendingOrderViewModel)
@@ -439,15 +439,15 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Common.Connection.Connection.PipelineFactories.IServerProxyLatencyMeasurePipelineFactory") 
                 return CreateRegistrations(
                      typeof(Common.Connection.Connection.PipelineFactories.ServerProxyLatencyMeasurePipelineFactory),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Common.Connection.Connection.PipelineFactories.IServerProxyLatencyMeasurePipelineFactory) }
                      );
             if (serviceType.FullName == "Mobile.Domain.Drawings.IDrawingMementoFactory") 
                 return CreateRegistrations(
                      typeof(Mobile.Domain.Drawings.DrawingMementoFactory),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Mobile.Domain.Drawings.IDrawingMementoFactory) }
                      );
             return EmptyArray;
@@ -464,8 +464,8 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Common.Domain.Symbols.MarketDepth.Cached.IRefreshMarketDepthDelayProvider") 
                 return CreateRegistrations(
                      typeof(Common.Domain.Symbols.MarketDepth.Cached.RefreshMarketDepthDelayProvider),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Common.Domain.Symbols.MarketDepth.Cached.IRefreshMarketDepthDelayProvider) }
                      );
             // Each resolve creates a new outbound handler, so handler instances are not shared
@@ -473,27 +473,27 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Common.Connection.Handlers.Outbound.IProtoToProtoMessageHandler") 
                 return CreateRegistrations(
                      typeof(Common.Connection.Handlers.Outbound.ProtoToProtoMessageHandler),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Common.Connection.Handlers.Outbound.IProtoToProtoMessageHandler) }
                      );
-            // Likewise per-resolve for the inbound direction, matching its outbound counterpart's
-            // lifetime and ownership.
+            // Likewise PerDependency for the inbound direction, matching its outbound
+            // counterpart's lifetime and ownership.
             if (serviceType.FullName == "Common.Connection.Handlers.Inbound.IProtoMessageToProtoHandler") 
                 return CreateRegistrations(
                      typeof(Common.Connection.Handlers.Inbound.ProtoMessageToProtoHandler),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Common.Connection.Handlers.Inbound.IProtoMessageToProtoHandler) }
                      );
             // The contract is in Common.Connection.Http and the implementation in
-            // Common.Infrastructure.Http. It is per-resolve, so each requester gets its own
-            // service instance.
+            // Common.Infrastructure.Http. It is PerDependency, so each requester gets its
+            // own service instance.
             if (serviceType.FullName == "Common.Connection.Http.IHttpGetRequestService") 
                 return CreateRegistrations(
                      typeof(Common.Infrastructure.Http.HttpGetRequestService),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Common.Connection.Http.IHttpGetRequestService) }
                      );
             // A singleton, so live trend-bar subscriptions go through one shared manager for the
@@ -501,8 +501,8 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Common.Infrastructure.Server.Trendbars.ILiveTrendBarSubscriptionManager") 
                 return CreateRegistrations(
                      typeof(Common.Infrastructure.Server.Trendbars.LiveTrendBarSubscriptionManager),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Common.Infrastructure.Server.Trendbars.ILiveTrendBarSubscriptionManager) }
                      );
             return EmptyArray;
@@ -516,38 +516,38 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Common.Infrastructure.Connection.IResponsePublisherPerformanceMonitor") 
                 return CreateRegistrations(
                      typeof(Common.Infrastructure.Connection.ResponsePublisherPerformanceMonitor),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Common.Infrastructure.Connection.IResponsePublisherPerformanceMonitor) }
                      );
             if (serviceType.FullName == "Common.Infrastructure.Analytic.Monitors.Identification.IAnalyticsAuthenticationChannelTranslator") 
                 return CreateRegistrations(
                      typeof(Common.Infrastructure.Analytic.Monitors.Identification.AnalyticsAuthenticationChannelTranslator),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Common.Infrastructure.Analytic.Monitors.Identification.IAnalyticsAuthenticationChannelTranslator) }
                      );
             if (serviceType.FullName == "Common.Connection.Connection.Channel.INetworkChannelFactory") 
                 return CreateRegistrations(
                      typeof(Common.Infrastructure.Connection.Channel.NetworkChannelFactory),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Common.Connection.Connection.Channel.INetworkChannelFactory) }
                      );
-            // The text provider for the trade-buttons tutorial state is a singleton, unlike the
-            // per-resolve tutorial state registered elsewhere in these methods.
+            // The text provider for the trade-buttons tutorial state is Single, unlike the
+            // PerDependency tutorial state registered elsewhere in these methods.
             if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.TutorialStates.TradeButtons.ITextForTradeButtonsTutorialStateProvider") 
                 return CreateRegistrations(
                      typeof(Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.TradeButtons.TextForTradeButtonsTutorialStateProvider),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Mobile.Domain.Tutorial.StateMachine.TutorialStates.TradeButtons.ITextForTradeButtonsTutorialStateProvider) }
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolStatusMessageForSymbolOverviewViewModel") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolStatusMessageForSymbolOverviewViewModel),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolStatusMessageForSymbolOverviewViewModel) }
                      );
             return EmptyArray;
@@ -562,8 +562,8 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Common.Infrastructure.Server.Partners.History.IPartnerDealTranslator") 
                 return CreateRegistrations(
                      typeof(Common.Infrastructure.Server.Partners.History.PartnerDealTranslator),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Common.Infrastructure.Server.Partners.History.IPartnerDealTranslator) }
                      );
             // The live-account logger strategy mirrors the demo one: both contracts sit under
@@ -572,15 +572,15 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Common.Infrastructure.Connection.CreateAccount.ICreateLiveAccountLoggerStrategy") 
                 return CreateRegistrations(
                      typeof(Mobile.Infrastructure.Account.CreateLiveAccountLoggerStrategy),
-                     InstanceKind.Singleton,
-                     Owned.External,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Common.Infrastructure.Connection.CreateAccount.ICreateLiveAccountLoggerStrategy) }
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Panels.Drawings.Interaction.IUniversalDrawingInteractionStrategy") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Chart.Panels.Drawings.Interaction.UniversalDrawingInteractionStrategy),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new Type[] { typeof(Mobile.ViewModels.Chart.Panels.Drawings.Interaction.IUniversalDrawingInteractionStrategy) }
                      );
             // Keyed by the concrete view model while IEditWatchlistViewModel is also exposed. A
@@ -589,8 +589,8 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Watchlist.EditWatchlistViewModel") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.EditWatchlistViewModel),
-                     InstanceKind.PerResolve,
-                     Owned.InScope,
+                     InstanceKind.PerDependency,
+                     Owned.Externally,
                      new []
                      { 
                           typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.IEditWatchlistViewModel),typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.EditWatchlistViewModel)

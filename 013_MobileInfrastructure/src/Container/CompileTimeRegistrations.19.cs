@@ -74,25 +74,23 @@ namespace Mobile.Infrastructure.Container
         /// </summary>
         private static SingleThreadComponentRegistration[] GetRegistrations273(Type serviceType)
         {
-            // Per dependency with container ownership means every consumer gets its own translator
-            // instance.
+            // Single with container ownership means every consumer shares one translator instance.
             if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ILightSymbolTranslator")
-                return CreateRegistrations(typeof(LightSymbolTranslator), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(ILightSymbolTranslator));
+                return CreateRegistrations(typeof(LightSymbolTranslator), InstanceKind.Single, Owned.ByContainer, typeof(ILightSymbolTranslator));
 
-            // In every entry of this file, InstancePerDependency goes with Owned.ByContainer and
-            // SingleInstance goes with Owned.ByRegistration. A new entry that mixes them breaks
-            // that pairing.
+            // In every entry of this file, Single goes with Owned.ByContainer and PerDependency
+            // goes with Owned.Externally. A new entry that mixes them breaks that pairing.
             if (serviceType.FullName == "Common.Infrastructure.Server.Services.CountryDetecting.IDefaultCountryPromise")
-                return CreateRegistrations(typeof(DefaultCountryPromise), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(IDefaultCountryPromise));
+                return CreateRegistrations(typeof(DefaultCountryPromise), InstanceKind.PerDependency, Owned.Externally, typeof(IDefaultCountryPromise));
 
             if (serviceType.FullName == "Common.ViewModels.Localization.ICurrentCultureService")
-                return CreateRegistrations(typeof(CurrentCultureService), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(ICurrentCultureService));
+                return CreateRegistrations(typeof(CurrentCultureService), InstanceKind.Single, Owned.ByContainer, typeof(ICurrentCultureService));
 
             if (serviceType.FullName == "Mobile.ViewModels.Notifications.Aggregation.Trading.IAggregatedTradingNotificationsFilter")
-                return CreateRegistrations(typeof(AggregatedTradingNotificationsFilter), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IAggregatedTradingNotificationsFilter));
+                return CreateRegistrations(typeof(AggregatedTradingNotificationsFilter), InstanceKind.Single, Owned.ByContainer, typeof(IAggregatedTradingNotificationsFilter));
 
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.IFindAndAddSymbolsToolbarItemViewModel")
-                return CreateRegistrations(typeof(FindAndAddSymbolsToolbarItemViewModel), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(IFindAndAddSymbolsToolbarItemViewModel));
+                return CreateRegistrations(typeof(FindAndAddSymbolsToolbarItemViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IFindAndAddSymbolsToolbarItemViewModel));
 
             // When nothing matches, the method returns the empty array rather than null, so an
             // unknown contract reads as zero registrations instead of an error.
@@ -106,21 +104,21 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations274(Type serviceType)
         {
             if (serviceType.FullName == "Core.Framework.Extension.Cancellation.IPrivateCancellationTokenFactory")
-                return CreateRegistrations(typeof(PrivateCancellationTokenFactory), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IPrivateCancellationTokenFactory));
+                return CreateRegistrations(typeof(PrivateCancellationTokenFactory), InstanceKind.Single, Owned.ByContainer, typeof(IPrivateCancellationTokenFactory));
 
             if (serviceType.FullName == "Common.Domain.Symbols.MarketDepth.IMarketDepthRepository")
-                return CreateRegistrations(typeof(MarketDepthRepository), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IMarketDepthRepository));
+                return CreateRegistrations(typeof(MarketDepthRepository), InstanceKind.Single, Owned.ByContainer, typeof(IMarketDepthRepository));
 
             if (serviceType.FullName == "Mobile.ViewModels.Controls.ColorPicker.Custom.Palette.ICustomColorsPaletteService")
-                return CreateRegistrations(typeof(CustomColorsPaletteService), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(ICustomColorsPaletteService));
+                return CreateRegistrations(typeof(CustomColorsPaletteService), InstanceKind.Single, Owned.ByContainer, typeof(ICustomColorsPaletteService));
 
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Trades.Positions.Protection.IProtectionAdditionDetector")
-                return CreateRegistrations(typeof(ProtectionAdditionDetector), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IProtectionAdditionDetector));
+                return CreateRegistrations(typeof(ProtectionAdditionDetector), InstanceKind.Single, Owned.ByContainer, typeof(IProtectionAdditionDetector));
 
-            // As a single instance, one view model is shared by every consumer, and any state it
-            // holds carries over between resolutions.
+            // As PerDependency, each consumer gets its own view model, and any state it holds
+            // does not carry over between resolutions.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.StrategyProviders.IStrategyProviderMainDetailsViewModel")
-                return CreateRegistrations(typeof(StrategyProviderMainDetailsViewModel), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(IStrategyProviderMainDetailsViewModel));
+                return CreateRegistrations(typeof(StrategyProviderMainDetailsViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IStrategyProviderMainDetailsViewModel));
 
             return EmptyArray;
         }
@@ -130,10 +128,10 @@ namespace Mobile.Infrastructure.Container
             // The implementation sits in the Implementation namespace, which is not imported here,
             // so it is named in full. The contract comes from the imported namespace.
             if (serviceType.FullName == "Core.Framework.Extension.Threading.Timers.PowerConsuming.IPowerConsumingMainThreadTimerFactory")
-                return CreateRegistrations(typeof(Core.Framework.Extension.Implementation.Threading.Timers.PowerConsuming.PowerConsumingMainThreadTimerFactory), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IPowerConsumingMainThreadTimerFactory));
+                return CreateRegistrations(typeof(Core.Framework.Extension.Implementation.Threading.Timers.PowerConsuming.PowerConsumingMainThreadTimerFactory), InstanceKind.Single, Owned.ByContainer, typeof(IPowerConsumingMainThreadTimerFactory));
 
             if (serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal.IWithdrawalInitialUrlValueSource")
-                return CreateRegistrations(typeof(WithdrawalInitialUrlValueSource), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(IWithdrawalInitialUrlValueSource));
+                return CreateRegistrations(typeof(WithdrawalInitialUrlValueSource), InstanceKind.PerDependency, Owned.Externally, typeof(IWithdrawalInitialUrlValueSource));
 
             return EmptyArray;
         }
@@ -141,26 +139,25 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations276(Type serviceType)
         {
             if (serviceType.FullName == "Common.Domain.Targets.ITargetRepository")
-                return CreateRegistrations(typeof(TargetRepository), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(ITargetRepository));
+                return CreateRegistrations(typeof(TargetRepository), InstanceKind.Single, Owned.ByContainer, typeof(ITargetRepository));
 
             if (serviceType.FullName == "Common.Infrastructure.Server.Symbol.ISymbolModelAsyncTranslator")
-                return CreateRegistrations(typeof(SymbolModelAsyncTranslator), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(ISymbolModelAsyncTranslator));
+                return CreateRegistrations(typeof(SymbolModelAsyncTranslator), InstanceKind.Single, Owned.ByContainer, typeof(ISymbolModelAsyncTranslator));
 
-            // Tutorial states are single instances, so progress stored in a state object is seen
-            // by every part that resolves it.
+            // Tutorial states are PerDependency, so each part that resolves one gets its own
+            // state object.
             if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.TutorialStates.IMenuThenActivateAccountTutorialState")
-                return CreateRegistrations(typeof(MenuThenActivateAccountTutorialState), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(IMenuThenActivateAccountTutorialState));
+                return CreateRegistrations(typeof(MenuThenActivateAccountTutorialState), InstanceKind.PerDependency, Owned.Externally, typeof(IMenuThenActivateAccountTutorialState));
 
             if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.TutorialStates.ListOfSymbols.IListOfSymbolsTutorialState")
-                return CreateRegistrations(typeof(ListOfSymbolsTutorialState), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(IListOfSymbolsTutorialState));
+                return CreateRegistrations(typeof(ListOfSymbolsTutorialState), InstanceKind.PerDependency, Owned.Externally, typeof(IListOfSymbolsTutorialState));
 
-            // A single shared command instance, so any state kept on it is visible to every
-            // consumer.
+            // A PerDependency command, so any state kept on it stays with its own consumer.
             if (serviceType.FullName == "Mobile.ViewModels.Login.IOpenAccountPageCommand")
-                return CreateRegistrations(typeof(OpenAccountPageCommand), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(IOpenAccountPageCommand));
+                return CreateRegistrations(typeof(OpenAccountPageCommand), InstanceKind.PerDependency, Owned.Externally, typeof(IOpenAccountPageCommand));
 
             if (serviceType.FullName == "Mobile.ViewModels.Kyc.Sections.IGroupedPropertiesViewModel")
-                return CreateRegistrations(typeof(GroupedPropertiesViewModel), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(IGroupedPropertiesViewModel));
+                return CreateRegistrations(typeof(GroupedPropertiesViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IGroupedPropertiesViewModel));
 
             return EmptyArray;
         }
@@ -168,13 +165,13 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations277(Type serviceType)
         {
             if (serviceType.FullName == "Common.Domain.ValueSources.IConstantValueSourceFactory")
-                return CreateRegistrations(typeof(ConstantValueSourceFactory), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IConstantValueSourceFactory));
+                return CreateRegistrations(typeof(ConstantValueSourceFactory), InstanceKind.Single, Owned.ByContainer, typeof(IConstantValueSourceFactory));
 
             if (serviceType.FullName == "Mobile.Domain.Watchlist.IWatchlistSymbolItemFactory")
-                return CreateRegistrations(typeof(WatchlistSymbolItemFactory), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IWatchlistSymbolItemFactory));
+                return CreateRegistrations(typeof(WatchlistSymbolItemFactory), InstanceKind.Single, Owned.ByContainer, typeof(IWatchlistSymbolItemFactory));
 
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Followers.IFollowerCurrencyNameValueSource")
-                return CreateRegistrations(typeof(FollowerCurrencyNameValueSource), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(IFollowerCurrencyNameValueSource));
+                return CreateRegistrations(typeof(FollowerCurrencyNameValueSource), InstanceKind.PerDependency, Owned.Externally, typeof(IFollowerCurrencyNameValueSource));
 
             return EmptyArray;
         }
@@ -182,12 +179,12 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations278(Type serviceType)
         {
             if (serviceType.FullName == "Common.ViewModels.Positions.IPositionValuesFactory")
-                return CreateRegistrations(typeof(PositionValuesFactory), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IPositionValuesFactory));
+                return CreateRegistrations(typeof(PositionValuesFactory), InstanceKind.Single, Owned.ByContainer, typeof(IPositionValuesFactory));
 
-            // A fresh parameters object per dependency, so changes one consumer makes to it stay
-            // with that consumer.
+            // One shared parameters object, so changes one consumer makes to it are seen by
+            // every consumer.
             if (serviceType.FullName == "Common.Infrastructure.Http.IHttpRequestParameters")
-                return CreateRegistrations(typeof(HttpRequestParameters), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IHttpRequestParameters));
+                return CreateRegistrations(typeof(HttpRequestParameters), InstanceKind.Single, Owned.ByContainer, typeof(IHttpRequestParameters));
 
             return EmptyArray;
         }
@@ -195,22 +192,22 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations279(Type serviceType)
         {
             if (serviceType.FullName == "Common.ViewModels.TradeWatch.Performance.ServerTradeStatistics.IServerTradeStatisticItemFactory")
-                return CreateRegistrations(typeof(ServerTradeStatisticItemFactory), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IServerTradeStatisticItemFactory));
+                return CreateRegistrations(typeof(ServerTradeStatisticItemFactory), InstanceKind.Single, Owned.ByContainer, typeof(IServerTradeStatisticItemFactory));
 
             if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.MarketDepth.IMarketDepthSubscriptionAggregationIntervalProvider")
-                return CreateRegistrations(typeof(MarketDepthSubscriptionAggregationIntervalProvider), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IMarketDepthSubscriptionAggregationIntervalProvider));
+                return CreateRegistrations(typeof(MarketDepthSubscriptionAggregationIntervalProvider), InstanceKind.Single, Owned.ByContainer, typeof(IMarketDepthSubscriptionAggregationIntervalProvider));
 
             if (serviceType.FullName == "Mobile.ViewModels.Targets.Trade.ISubtitleValueSourceFactory")
-                return CreateRegistrations(typeof(SubtitleValueSourceFactory), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(ISubtitleValueSourceFactory));
+                return CreateRegistrations(typeof(SubtitleValueSourceFactory), InstanceKind.Single, Owned.ByContainer, typeof(ISubtitleValueSourceFactory));
 
             if (serviceType.FullName == "Mobile.ViewModels.PartnerProgram.PartnerCenter.IIntroducedTradersRefreshService")
-                return CreateRegistrations(typeof(IntroducedTradersRefreshService), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(IIntroducedTradersRefreshService));
+                return CreateRegistrations(typeof(IntroducedTradersRefreshService), InstanceKind.PerDependency, Owned.Externally, typeof(IIntroducedTradersRefreshService));
 
             // The key is the concrete class name, not ISymbolOverviewRegularTradeMainTabViewModel,
             // yet the built registration is exposed under both the interface and the class. A
             // request made with the interface type does not match this check.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.SymbolOverviewRegularTradeMainTabViewModel")
-                return CreateRegistrations(typeof(SymbolOverviewRegularTradeMainTabViewModel), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(ISymbolOverviewRegularTradeMainTabViewModel), typeof(SymbolOverviewRegularTradeMainTabViewModel));
+                return CreateRegistrations(typeof(SymbolOverviewRegularTradeMainTabViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(ISymbolOverviewRegularTradeMainTabViewModel), typeof(SymbolOverviewRegularTradeMainTabViewModel));
 
             return EmptyArray;
         }
@@ -218,16 +215,16 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations280(Type serviceType)
         {
             if (serviceType.FullName == "Mobile.Infrastructure.Tutorial.ICheckFluidOnBoardingStateService")
-                return CreateRegistrations(typeof(CheckFluidOnBoardingStateService), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(ICheckFluidOnBoardingStateService));
+                return CreateRegistrations(typeof(CheckFluidOnBoardingStateService), InstanceKind.Single, Owned.ByContainer, typeof(ICheckFluidOnBoardingStateService));
 
             if (serviceType.FullName == "Mobile.Infrastructure.Application.ApplicationVersion.IApplicationVersionComparer")
-                return CreateRegistrations(typeof(ApplicationVersionComparer), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IApplicationVersionComparer));
+                return CreateRegistrations(typeof(ApplicationVersionComparer), InstanceKind.Single, Owned.ByContainer, typeof(IApplicationVersionComparer));
 
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Trades.Positions.EntryPrice.Details.IFormattedSizeValueSourceFactory")
-                return CreateRegistrations(typeof(FormattedSizeValueSourceFactory), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IFormattedSizeValueSourceFactory));
+                return CreateRegistrations(typeof(FormattedSizeValueSourceFactory), InstanceKind.Single, Owned.ByContainer, typeof(IFormattedSizeValueSourceFactory));
 
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Watchlist.ISymbolOverviewMeasure")
-                return CreateRegistrations(typeof(SymbolOverviewMeasure), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(ISymbolOverviewMeasure));
+                return CreateRegistrations(typeof(SymbolOverviewMeasure), InstanceKind.Single, Owned.ByContainer, typeof(ISymbolOverviewMeasure));
 
             return EmptyArray;
         }
@@ -235,10 +232,10 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations281(Type serviceType)
         {
             if (serviceType.FullName == "Common.Infrastructure.Server.GuiSettings.IGuiSettingsTranslator")
-                return CreateRegistrations(typeof(GuiSettingsTranslator), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IGuiSettingsTranslator));
+                return CreateRegistrations(typeof(GuiSettingsTranslator), InstanceKind.Single, Owned.ByContainer, typeof(IGuiSettingsTranslator));
 
             if (serviceType.FullName == "Mobile.Domain.Chat.ISendChatMessageService")
-                return CreateRegistrations(typeof(SendChatMessageService), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(ISendChatMessageService));
+                return CreateRegistrations(typeof(SendChatMessageService), InstanceKind.Single, Owned.ByContainer, typeof(ISendChatMessageService));
 
             return EmptyArray;
         }
@@ -246,24 +243,24 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations282(Type serviceType)
         {
             if (serviceType.FullName == "Common.ViewModels.PopupNotification.IPendingOrderTradeNoMoneyPopupNotification")
-                return CreateRegistrations(typeof(PendingOrderTradeNoMoneyPopupNotification), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(IPendingOrderTradeNoMoneyPopupNotification));
+                return CreateRegistrations(typeof(PendingOrderTradeNoMoneyPopupNotification), InstanceKind.PerDependency, Owned.Externally, typeof(IPendingOrderTradeNoMoneyPopupNotification));
 
             if (serviceType.FullName == "Common.Connection.Handlers.Outbound.IUpgradeToProtobufHandshakeSerializer")
-                return CreateRegistrations(typeof(UpgradeToProtobufHandshakeSerializer), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IUpgradeToProtobufHandshakeSerializer));
+                return CreateRegistrations(typeof(UpgradeToProtobufHandshakeSerializer), InstanceKind.Single, Owned.ByContainer, typeof(IUpgradeToProtobufHandshakeSerializer));
 
             if (serviceType.FullName == "Mobile.ViewModels.ValueSources.Profit.IExpectedMarginInDepositAssetValueSourceFactory")
-                return CreateRegistrations(typeof(ExpectedMarginInDepositAssetValueSourceFactory), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IExpectedMarginInDepositAssetValueSourceFactory));
+                return CreateRegistrations(typeof(ExpectedMarginInDepositAssetValueSourceFactory), InstanceKind.Single, Owned.ByContainer, typeof(IExpectedMarginInDepositAssetValueSourceFactory));
 
-            // This view model is a single shared instance, so every consumer sees the same feature
-            // data.
+            // This view model is PerDependency, so every consumer gets its own instance over the
+            // feature data.
             if (serviceType.FullName == "Mobile.ViewModels.TestTools.Features.ILoadedFeatureViewModel")
-                return CreateRegistrations(typeof(LoadedFeatureViewModel), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(ILoadedFeatureViewModel));
+                return CreateRegistrations(typeof(LoadedFeatureViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(ILoadedFeatureViewModel));
 
             if (serviceType.FullName == "Mobile.ViewModels.Navigation.IThreadZoneAwareInitializationService")
-                return CreateRegistrations(typeof(ThreadZoneAwareInitializationService), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IThreadZoneAwareInitializationService));
+                return CreateRegistrations(typeof(ThreadZoneAwareInitializationService), InstanceKind.Single, Owned.ByContainer, typeof(IThreadZoneAwareInitializationService));
 
             if (serviceType.FullName == "Mobile.ViewModels.Kyc.Properties.Selectable.Factories.IListPropertiesFactory")
-                return CreateRegistrations(typeof(ListPropertiesFactory), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IListPropertiesFactory));
+                return CreateRegistrations(typeof(ListPropertiesFactory), InstanceKind.Single, Owned.ByContainer, typeof(IListPropertiesFactory));
 
             return EmptyArray;
         }
@@ -271,44 +268,43 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations283(Type serviceType)
         {
             if (serviceType.FullName == "Common.Domain.Deals.IOpeningDealsByClosingDealService")
-                return CreateRegistrations(typeof(OpeningDealsByClosingDealService), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IOpeningDealsByClosingDealService));
+                return CreateRegistrations(typeof(OpeningDealsByClosingDealService), InstanceKind.Single, Owned.ByContainer, typeof(IOpeningDealsByClosingDealService));
 
             if (serviceType.FullName == "Common.Infrastructure.TickData.ITickDataDeltaCorrector")
-                return CreateRegistrations(typeof(TickDataDeltaCorrector), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(ITickDataDeltaCorrector));
+                return CreateRegistrations(typeof(TickDataDeltaCorrector), InstanceKind.Single, Owned.ByContainer, typeof(ITickDataDeltaCorrector));
 
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Followers.ActionMenu.IFollowerActionMenuItemsProvider")
-                return CreateRegistrations(typeof(FollowerActionMenuItemsProvider), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(IFollowerActionMenuItemsProvider));
+                return CreateRegistrations(typeof(FollowerActionMenuItemsProvider), InstanceKind.PerDependency, Owned.Externally, typeof(IFollowerActionMenuItemsProvider));
 
             return EmptyArray;
         }
 
         private static SingleThreadComponentRegistration[] GetRegistrations284(Type serviceType)
         {
-            // One read-loop handler is shared across all consumers, and ownership stays with the
-            // registration.
+            // Each consumer gets its own read-loop handler, and ownership passes to that
+            // consumer.
             if (serviceType.FullName == "Common.Connection.Handlers.InboundAndOutbound.ReadLoop.IReadLoopInboundHandler")
-                return CreateRegistrations(typeof(ReadLoopInboundHandler), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(IReadLoopInboundHandler));
+                return CreateRegistrations(typeof(ReadLoopInboundHandler), InstanceKind.PerDependency, Owned.Externally, typeof(IReadLoopInboundHandler));
 
             // Only the specific interface name triggers this entry, but the registration also
             // serves the closed generic IHubCloudBinaryToDomainTranslator<HubCloudWatchlist>. Both
-            // contracts share one per-dependency lifetime and container ownership.
+            // contracts share one Single lifetime and container ownership.
             if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.IWatchlistHubCloudBinaryToDomainTranslator")
-                return CreateRegistrations(typeof(WatchlistHubCloudBinaryToDomainTranslator), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IWatchlistHubCloudBinaryToDomainTranslator), typeof(IHubCloudBinaryToDomainTranslator<Common.Domain.CId.Watchlist.HubCloudWatchlist>));
+                return CreateRegistrations(typeof(WatchlistHubCloudBinaryToDomainTranslator), InstanceKind.Single, Owned.ByContainer, typeof(IWatchlistHubCloudBinaryToDomainTranslator), typeof(IHubCloudBinaryToDomainTranslator<Common.Domain.CId.Watchlist.HubCloudWatchlist>));
 
             if (serviceType.FullName == "Common.Domain.Chart.ChartSource.IChartSourceRepository")
-                return CreateRegistrations(typeof(ChartSourceRepository), InstanceKind.InstancePerDependency, Owned.ByContainer, typeof(IChartSourceRepository));
+                return CreateRegistrations(typeof(ChartSourceRepository), InstanceKind.Single, Owned.ByContainer, typeof(IChartSourceRepository));
 
-            // This tutorial state is a single shared instance, like the other tutorial states.
+            // This tutorial state is PerDependency, like the other tutorial states.
             if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.TutorialStates.ILetsSwitchToLiveAccountTutorialState")
-                return CreateRegistrations(typeof(LetsSwitchToLiveAccountTutorialState), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(ILetsSwitchToLiveAccountTutorialState));
+                return CreateRegistrations(typeof(LetsSwitchToLiveAccountTutorialState), InstanceKind.PerDependency, Owned.Externally, typeof(ILetsSwitchToLiveAccountTutorialState));
 
-            // Unlike the other value source factories in this file, this one is a single shared
-            // instance.
+            // Unlike the other value source factories in this file, this one is PerDependency.
             if (serviceType.FullName == "Mobile.ViewModels.Controls.Protections.Validation.Price.IStopLossPriceLimitValueSourceFactory")
-                return CreateRegistrations(typeof(StopLossPriceLimitValueSourceFactory), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(IStopLossPriceLimitValueSourceFactory));
+                return CreateRegistrations(typeof(StopLossPriceLimitValueSourceFactory), InstanceKind.PerDependency, Owned.Externally, typeof(IStopLossPriceLimitValueSourceFactory));
 
             if (serviceType.FullName == "Mobile.ViewModels.Chart.NewDrawings.IUIThreadTransformationsProvider")
-                return CreateRegistrations(typeof(UIThreadTransformationsProvider), InstanceKind.SingleInstance, Owned.ByRegistration, typeof(IUIThreadTransformationsProvider));
+                return CreateRegistrations(typeof(UIThreadTransformationsProvider), InstanceKind.PerDependency, Owned.Externally, typeof(IUIThreadTransformationsProvider));
 
             return EmptyArray;
         }

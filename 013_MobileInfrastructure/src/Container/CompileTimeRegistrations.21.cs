@@ -29,19 +29,20 @@ namespace Mobile.Infrastructure.Container
                 // ownership, and every service type it answers to. global:: makes each typeof
                 // resolve from the root namespace, so a nested namespace named Common or Mobile
                 // under this one cannot capture these names.
-                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Symbol.GetSeveralSymbolsPromiseFactory), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Common.Infrastructure.Server.Symbol.IGetSeveralSymbolsPromiseFactory) });
+                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Symbol.GetSeveralSymbolsPromiseFactory), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Infrastructure.Server.Symbol.IGetSeveralSymbolsPromiseFactory) });
             }
             if (serviceType.FullName == "Common.Domain.Symbols.ISymbolRepository")
             {
                 // The key is ISymbolRepository, while the registration also serves
                 // ISymbolNameChangedProvider. A request for that second interface is not matched
                 // in this method.
-                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Repositories.Symbols.SymbolRepository), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Common.Domain.Symbols.ISymbolRepository), typeof(global::Common.Domain.Symbols.ISymbolNameChangedProvider) });
+                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Repositories.Symbols.SymbolRepository), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Domain.Symbols.ISymbolRepository), typeof(global::Common.Domain.Symbols.ISymbolNameChangedProvider) });
             }
             if (serviceType.FullName == "Mobile.AlgoModel.Chart.IMainThreadChartDataSourceFactory")
             {
-                // This entry uses Singleton where its neighbours use Default, still with Owned.No.
-                return CreateRegistrations(typeof(global::Mobile.AlgoModel.Chart.MainThreadChartDataSourceFactory), global::Core.Container.Attributes.InstanceKind.Singleton, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.AlgoModel.Chart.IMainThreadChartDataSourceFactory) });
+                // This entry uses PerLifetimeScope where its neighbours use Single, still with
+                // Owned.ByContainer.
+                return CreateRegistrations(typeof(global::Mobile.AlgoModel.Chart.MainThreadChartDataSourceFactory), global::Core.Container.Attributes.InstanceKind.PerLifetimeScope, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.AlgoModel.Chart.IMainThreadChartDataSourceFactory) });
             }
             // This is the no-match result. Every path in these methods ends in CreateRegistrations
             // or EmptyArray, so none of them returns null itself.
@@ -58,7 +59,7 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Common.Connection.Translators.IServerErrorTranslator")
             {
-                return CreateRegistrations(typeof(global::Common.Connection.Translators.ServerErrorTranslator), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Common.Connection.Translators.IServerErrorTranslator) });
+                return CreateRegistrations(typeof(global::Common.Connection.Translators.ServerErrorTranslator), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Connection.Translators.IServerErrorTranslator) });
             }
             if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.IWatchlistOrderHubCloudBinaryToDomainTranslator")
             {
@@ -66,21 +67,21 @@ namespace Mobile.Infrastructure.Container
                 // IHubCloudBinaryToDomainTranslator<HubCloudWatchlistOrder> does not reach this
                 // branch, although the registration lists that interface. Its FullName would also
                 // carry assembly-qualified type arguments, like the key in GetRegistrations295.
-                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Connection.CId.Translators.WatchlistOrderHubCloudBinaryToDomainTranslator), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Common.Infrastructure.Server.Connection.CId.Translators.IWatchlistOrderHubCloudBinaryToDomainTranslator), typeof(global::Common.Infrastructure.Server.Connection.CId.Translators.IHubCloudBinaryToDomainTranslator<global::Common.Domain.CId.Watchlist.HubCloudWatchlistOrder>) });
+                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Connection.CId.Translators.WatchlistOrderHubCloudBinaryToDomainTranslator), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Infrastructure.Server.Connection.CId.Translators.IWatchlistOrderHubCloudBinaryToDomainTranslator), typeof(global::Common.Infrastructure.Server.Connection.CId.Translators.IHubCloudBinaryToDomainTranslator<global::Common.Domain.CId.Watchlist.HubCloudWatchlistOrder>) });
             }
             if (serviceType.FullName == "Mobile.Infrastructure.Network.INetworkStateBecomesConnectedProvider")
             {
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Network.NetworkStateBecomesConnectedProvider), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.Infrastructure.Network.INetworkStateBecomesConnectedProvider) });
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Network.NetworkStateBecomesConnectedProvider), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.Infrastructure.Network.INetworkStateBecomesConnectedProvider) });
             }
             if (serviceType.FullName == "Mobile.Domain.CId.IAutoConnectDaemon")
             {
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Connection.AutoConnect.AutoConnectDaemon), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.Domain.CId.IAutoConnectDaemon) });
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Connection.AutoConnect.AutoConnectDaemon), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.Domain.CId.IAutoConnectDaemon) });
             }
             if (serviceType.FullName == "Mobile.Domain.Blotter.IBlotterItemRepository")
             {
                 // One implementation serves the read-side Domain interface and the writable
                 // Infrastructure interface. Only the Domain interface name is a key here.
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Blotter.Items.BlotterItemRepository), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.Domain.Blotter.IBlotterItemRepository), typeof(global::Mobile.Infrastructure.Blotter.Items.IWritableBlotterItemRepository) });
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Blotter.Items.BlotterItemRepository), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.Domain.Blotter.IBlotterItemRepository), typeof(global::Mobile.Infrastructure.Blotter.Items.IWritableBlotterItemRepository) });
             }
             return EmptyArray;
         }
@@ -95,17 +96,18 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Mobile.AlgoModel.Dispatchers.IBigDispatcherInvokingStrategyFactory")
             {
-                return CreateRegistrations(typeof(global::Mobile.AlgoModel.Dispatchers.MobileBigDispatcherInvokingStrategyFactory), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.AlgoModel.Dispatchers.IBigDispatcherInvokingStrategyFactory) });
+                return CreateRegistrations(typeof(global::Mobile.AlgoModel.Dispatchers.MobileBigDispatcherInvokingStrategyFactory), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.AlgoModel.Dispatchers.IBigDispatcherInvokingStrategyFactory) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Panels.Drawings.VerticalLine.IVerticalLineInteractionStrategy")
             {
-                // In every entry in this file, OwnedContainer is paired with Owned.Yes, and
-                // Default or Singleton with Owned.No; no entry mixes them.
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Panels.Drawings.VerticalLine.VerticalLineInteractionStrategy), global::Core.Container.Attributes.InstanceKind.OwnedContainer, global::Core.Container.Build.Owned.Yes, new [] { typeof(global::Mobile.ViewModels.Chart.Panels.Drawings.VerticalLine.IVerticalLineInteractionStrategy) });
+                // In every entry in this file, PerDependency is paired with
+                // Owned.Externally, and Single or PerLifetimeScope with Owned.ByContainer;
+                // no entry mixes them.
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Panels.Drawings.VerticalLine.VerticalLineInteractionStrategy), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Chart.Panels.Drawings.VerticalLine.IVerticalLineInteractionStrategy) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolOverviewTabKindToViewModelTypeDictionary")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewTabKindToViewModelTypeDictionary), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolOverviewTabKindToViewModelTypeDictionary) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewTabKindToViewModelTypeDictionary), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolOverviewTabKindToViewModelTypeDictionary) });
             }
             return EmptyArray;
         }
@@ -130,38 +132,38 @@ namespace Mobile.Infrastructure.Container
                 // IPositionDetailsTranslator<IPositionDetails> does not reach this branch. Unlike
                 // the string key, the typeof list is checked by the compiler, so it follows
                 // renames.
-                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Translators.PositionDetailsTranslator), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Common.Infrastructure.Server.Deals.IPositionDetailsTranslator<global::Common.Domain.Trading.Orders.IPositionDetails>), typeof(global::Common.Infrastructure.Server.Translators.IAsyncTranslator<global::Core.Connection.Protobuf.Server.Common.ProtoPositionDetailsRes, global::Common.Domain.Trading.Orders.IPositionDetails>) });
+                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Translators.PositionDetailsTranslator), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Infrastructure.Server.Deals.IPositionDetailsTranslator<global::Common.Domain.Trading.Orders.IPositionDetails>), typeof(global::Common.Infrastructure.Server.Translators.IAsyncTranslator<global::Core.Connection.Protobuf.Server.Common.ProtoPositionDetailsRes, global::Common.Domain.Trading.Orders.IPositionDetails>) });
             }
             if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.ICIdAuthEventTranslator")
             {
-                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Connection.CId.Translators.CIdAuthEventTranslator), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Common.Infrastructure.Server.Connection.CId.Translators.ICIdAuthEventTranslator) });
+                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Connection.CId.Translators.CIdAuthEventTranslator), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Infrastructure.Server.Connection.CId.Translators.ICIdAuthEventTranslator) });
             }
             if (serviceType.FullName == "Mobile.Infrastructure.Blotter.Initialize.IBlotterAppInitializationService")
             {
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Blotter.Initialize.BlotterAppInitializationService), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.Infrastructure.Blotter.Initialize.IBlotterAppInitializationService) });
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Blotter.Initialize.BlotterAppInitializationService), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.Infrastructure.Blotter.Initialize.IBlotterAppInitializationService) });
             }
             if (serviceType.FullName == "Common.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers.IColorThemePropertyProvider")
             {
                 // A Common-layer interface is served by a Mobile-layer implementation. The key is
                 // the interface's full name, so the implementation's namespace plays no part in
                 // matching.
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers.MobileColorThemePropertyProvider), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Common.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers.IColorThemePropertyProvider) });
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers.MobileColorThemePropertyProvider), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers.IColorThemePropertyProvider) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.FullScreenChart.IThreadSafeChartContext")
             {
-                // This is an OwnedContainer entry with Owned.Yes, matching the pairing used
-                // throughout the file.
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.FullScreenChart.ThreadSafeChartContext), global::Core.Container.Attributes.InstanceKind.OwnedContainer, global::Core.Container.Build.Owned.Yes, new [] { typeof(global::Mobile.ViewModels.Chart.FullScreenChart.IThreadSafeChartContext) });
+                // This is a PerDependency entry with Owned.Externally, matching the pairing
+                // used throughout the file.
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.FullScreenChart.ThreadSafeChartContext), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Chart.FullScreenChart.IThreadSafeChartContext) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Colors.IColorConfigurationProvider")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Colors.ColorConfigurationProvider), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.ViewModels.Chart.Colors.IColorConfigurationProvider) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Colors.ColorConfigurationProvider), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Chart.Colors.IColorConfigurationProvider) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolOverviewTabsProvider")
             {
-                // This is an OwnedContainer entry with Owned.Yes; its key and its only service are
-                // the same interface.
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewTabsProvider), global::Core.Container.Attributes.InstanceKind.OwnedContainer, global::Core.Container.Build.Owned.Yes, new [] { typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolOverviewTabsProvider) });
+                // This is a PerDependency entry with Owned.Externally; its key and its only
+                // service are the same interface.
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewTabsProvider), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolOverviewTabsProvider) });
             }
             return EmptyArray;
         }
@@ -175,13 +177,13 @@ namespace Mobile.Infrastructure.Container
             // same type.
             if (serviceType.FullName == "Mobile.Infrastructure.Lazy.LazyFundsManagementAssertService")
             {
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Lazy.LazyFundsManagementAssertService), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.Infrastructure.Lazy.LazyFundsManagementAssertService) });
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Lazy.LazyFundsManagementAssertService), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.Infrastructure.Lazy.LazyFundsManagementAssertService) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Services.ICurrentBarUIThreadServiceFactory")
             {
-                // A factory is registered as OwnedContainer with Owned.Yes here, whereas the other
-                // factories in this file use Default with Owned.No.
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Services.CurrentBarUIThreadServiceFactory), global::Core.Container.Attributes.InstanceKind.OwnedContainer, global::Core.Container.Build.Owned.Yes, new [] { typeof(global::Mobile.ViewModels.Services.ICurrentBarUIThreadServiceFactory) });
+                // A factory is registered as PerDependency with Owned.Externally here, whereas the
+                // other factories in this file use Single with Owned.ByContainer.
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Services.CurrentBarUIThreadServiceFactory), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Services.ICurrentBarUIThreadServiceFactory) });
             }
             return EmptyArray;
         }
@@ -192,7 +194,7 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Mobile.ViewModels.Accounts.Selector.ILinkedAccountViewModel")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Accounts.Selector.LinkedAccountViewModel), global::Core.Container.Attributes.InstanceKind.OwnedContainer, global::Core.Container.Build.Owned.Yes, new [] { typeof(global::Mobile.ViewModels.Accounts.Selector.ILinkedAccountViewModel) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Accounts.Selector.LinkedAccountViewModel), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Accounts.Selector.ILinkedAccountViewModel) });
             }
             return EmptyArray;
         }
@@ -207,47 +209,48 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Common.Domain.Trading.Positions.IPositionProfitMonitor")
             {
-                return CreateRegistrations(typeof(global::Common.Domain.Trading.Positions.PositionProfitMonitor), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Common.Domain.Trading.Positions.IPositionProfitMonitor) });
+                return CreateRegistrations(typeof(global::Common.Domain.Trading.Positions.PositionProfitMonitor), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Domain.Trading.Positions.IPositionProfitMonitor) });
             }
-            // Default with Owned.No; the key and the only service are the same interface.
+            // Single with Owned.ByContainer; the key and the only service are the same
+            // interface.
             if (serviceType.FullName == "Common.Domain.Timers.IEventWithThrottlingFactory")
             {
-                return CreateRegistrations(typeof(global::Common.Domain.Timers.EventWithThrottlingFactory), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Common.Domain.Timers.IEventWithThrottlingFactory) });
+                return CreateRegistrations(typeof(global::Common.Domain.Timers.EventWithThrottlingFactory), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Domain.Timers.IEventWithThrottlingFactory) });
             }
             if (serviceType.FullName == "Common.Connection.Handlers.Outbound.IServerUpgradeToProtobufHandshakeGenerator")
             {
                 // This serves both the server-specific and the general handshake generator
                 // interface, but only the server-specific name is a key here.
-                return CreateRegistrations(typeof(global::Common.Connection.Handlers.Outbound.ServerUpgradeToProtobufHandshakeGenerator), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Common.Connection.Handlers.Outbound.IServerUpgradeToProtobufHandshakeGenerator), typeof(global::Common.Connection.Handlers.Outbound.IUpgradeToProtobufHandshakeGenerator) });
+                return CreateRegistrations(typeof(global::Common.Connection.Handlers.Outbound.ServerUpgradeToProtobufHandshakeGenerator), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Connection.Handlers.Outbound.IServerUpgradeToProtobufHandshakeGenerator), typeof(global::Common.Connection.Handlers.Outbound.IUpgradeToProtobufHandshakeGenerator) });
             }
             if (serviceType.FullName == "Common.Domain.Repositories.Account.ICloudCredentialsRepository")
             {
                 // A Domain-layer repository interface is served by an implementation in a
                 // Common.Infrastructure connection namespace; matching uses only the interface
                 // name.
-                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Connection.CId.CloudCredentialsRepository), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Common.Domain.Repositories.Account.ICloudCredentialsRepository) });
+                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Connection.CId.CloudCredentialsRepository), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Domain.Repositories.Account.ICloudCredentialsRepository) });
             }
             if (serviceType.FullName == "Mobile.CrossDomain.Series.IDataSeriesNameProvider")
             {
-                return CreateRegistrations(typeof(global::Mobile.CrossDomain.Series.DataSeriesNameProvider), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.CrossDomain.Series.IDataSeriesNameProvider) });
+                return CreateRegistrations(typeof(global::Mobile.CrossDomain.Series.DataSeriesNameProvider), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.CrossDomain.Series.IDataSeriesNameProvider) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Protection.StopLoss.IMobileIsGuaranteedStopLossAllowedValueSourceFactory")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Protection.StopLoss.MobileIsGuaranteedStopLossAllowedValueSourceFactory), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.ViewModels.Protection.StopLoss.IMobileIsGuaranteedStopLossAllowedValueSourceFactory) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Protection.StopLoss.MobileIsGuaranteedStopLossAllowedValueSourceFactory), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Protection.StopLoss.IMobileIsGuaranteedStopLossAllowedValueSourceFactory) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Settings.IChartSettingsPersistenceService")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Settings.ChartSettingsPersistenceService), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.ViewModels.Chart.Settings.IChartSettingsPersistenceService) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Settings.ChartSettingsPersistenceService), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Chart.Settings.IChartSettingsPersistenceService) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Panels.Indicators.IIndicatorLineViewModel")
             {
-                // This is an OwnedContainer entry with Owned.Yes, the same pairing as the other
-                // view-model entries here.
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Panels.Indicators.IndicatorLineViewModel), global::Core.Container.Attributes.InstanceKind.OwnedContainer, global::Core.Container.Build.Owned.Yes, new [] { typeof(global::Mobile.ViewModels.Chart.Panels.Indicators.IIndicatorLineViewModel) });
+                // This is a PerDependency entry with Owned.Externally, the same pairing as the
+                // other view-model entries here.
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Panels.Indicators.IndicatorLineViewModel), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Chart.Panels.Indicators.IIndicatorLineViewModel) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Blotter.Items.FxStreetNews.IFxStreetHtmlDescriptionProvider")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Blotter.Items.FxStreetNews.FxStreetHtmlDescriptionProvider), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.ViewModels.Blotter.Items.FxStreetNews.IFxStreetHtmlDescriptionProvider) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Blotter.Items.FxStreetNews.FxStreetHtmlDescriptionProvider), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Blotter.Items.FxStreetNews.IFxStreetHtmlDescriptionProvider) });
             }
             return EmptyArray;
         }
@@ -258,11 +261,11 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Mobile.ViewModels.Services.QuickTrade.IQuickTradeService")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Services.QuickTrade.QuickTradeService), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.ViewModels.Services.QuickTrade.IQuickTradeService) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Services.QuickTrade.QuickTradeService), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Services.QuickTrade.IQuickTradeService) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Controllers.ICrosshairPanelControllerFactory")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Controllers.CrosshairPanelControllerFactory), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.ViewModels.Chart.Controllers.ICrosshairPanelControllerFactory) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Controllers.CrosshairPanelControllerFactory), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Chart.Controllers.ICrosshairPanelControllerFactory) });
             }
             return EmptyArray;
         }
@@ -276,22 +279,22 @@ namespace Mobile.Infrastructure.Container
                 // The key is the initialization interface, but the same implementation also serves
                 // IMinimumLogLevelService, which is not a key in this method. The implementation
                 // sits in an Infrastructure namespace while both interfaces are in ViewModels.
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Instrumentation.MinimumLogLevelService), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.ViewModels.Instrumentation.IMinimumLogLevelService), typeof(global::Mobile.ViewModels.Instrumentation.IMinimumLogLevelInitializationService) });
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Instrumentation.MinimumLogLevelService), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Instrumentation.IMinimumLogLevelService), typeof(global::Mobile.ViewModels.Instrumentation.IMinimumLogLevelInitializationService) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.IBecomePartnerViewModel")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.BecomePartnerViewModel), global::Core.Container.Attributes.InstanceKind.OwnedContainer, global::Core.Container.Build.Owned.Yes, new [] { typeof(global::Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.IBecomePartnerViewModel) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.BecomePartnerViewModel), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally, new [] { typeof(global::Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.IBecomePartnerViewModel) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals.IReferralViewModel")
             {
                 // The service list includes the concrete ReferralViewModel as well as its
                 // interface, but only the interface name is a key in this method. A request for
                 // the class itself is not matched here.
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals.ReferralViewModel), global::Core.Container.Attributes.InstanceKind.OwnedContainer, global::Core.Container.Build.Owned.Yes, new [] { typeof(global::Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals.IReferralViewModel), typeof(global::Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals.ReferralViewModel) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals.ReferralViewModel), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally, new [] { typeof(global::Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals.IReferralViewModel), typeof(global::Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals.ReferralViewModel) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Controls.ColorPicker.Custom.Models.IColorScaleFactory")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Controls.ColorPicker.Custom.Models.ColorScaleFactory), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.ViewModels.Controls.ColorPicker.Custom.Models.IColorScaleFactory) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Controls.ColorPicker.Custom.Models.ColorScaleFactory), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Controls.ColorPicker.Custom.Models.IColorScaleFactory) });
             }
             return EmptyArray;
         }
@@ -302,27 +305,27 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Common.Domain.Symbols.Quotes.IUnsubscriptionDelayService")
             {
-                return CreateRegistrations(typeof(global::Common.Domain.Symbols.Quotes.UnsubscriptionDelayService), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Common.Domain.Symbols.Quotes.IUnsubscriptionDelayService) });
+                return CreateRegistrations(typeof(global::Common.Domain.Symbols.Quotes.UnsubscriptionDelayService), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Domain.Symbols.Quotes.IUnsubscriptionDelayService) });
             }
             if (serviceType.FullName == "Common.Infrastructure.Server.ChartSource.TickBars.ITimeServiceReadyStatusPromiseFactory")
             {
-                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.ChartSource.TickBars.TimeServiceReadyStatusPromiseFactory), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Common.Infrastructure.Server.ChartSource.TickBars.ITimeServiceReadyStatusPromiseFactory) });
+                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.ChartSource.TickBars.TimeServiceReadyStatusPromiseFactory), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Infrastructure.Server.ChartSource.TickBars.ITimeServiceReadyStatusPromiseFactory) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.CId.IThirdPartyAuthenticationService")
             {
                 // A ViewModels-layer interface is served by an Infrastructure-layer
                 // implementation. The key names only the interface.
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Account.ThirdPartyAuthenticationService), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.ViewModels.CId.IThirdPartyAuthenticationService) });
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Account.ThirdPartyAuthenticationService), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.CId.IThirdPartyAuthenticationService) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.FullScreenChart.IChartTutorialPersistenceService")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.FullScreenChart.ChartTutorialPersistenceService), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.ViewModels.Chart.FullScreenChart.IChartTutorialPersistenceService) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.FullScreenChart.ChartTutorialPersistenceService), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Chart.FullScreenChart.IChartTutorialPersistenceService) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Positions.IPositionContextCalculatedValues")
             {
-                // This is the only Singleton in GetRegistrations301; the other entries there use
-                // Default.
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.Positions.PositionContextCalculatedValues), global::Core.Container.Attributes.InstanceKind.Singleton, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.ViewModels.Apps.TradeApp.Positions.IPositionContextCalculatedValues) });
+                // This is the only PerLifetimeScope entry in GetRegistrations301; the other
+                // entries there use Single.
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.Positions.PositionContextCalculatedValues), global::Core.Container.Attributes.InstanceKind.PerLifetimeScope, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Apps.TradeApp.Positions.IPositionContextCalculatedValues) });
             }
             return EmptyArray;
         }
@@ -333,34 +336,34 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.TrendBars.IGetHistoricalTrendBarsFromServerPromiseFactory")
             {
-                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Repositories.TrendBars.GetHistoricalTrendBarsFromServerPromiseFactory), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Common.Infrastructure.Server.Repositories.TrendBars.IGetHistoricalTrendBarsFromServerPromiseFactory) });
+                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Repositories.TrendBars.GetHistoricalTrendBarsFromServerPromiseFactory), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Infrastructure.Server.Repositories.TrendBars.IGetHistoricalTrendBarsFromServerPromiseFactory) });
             }
             if (serviceType.FullName == "Mobile.Domain.CId.IIsEmailConfirmedValueSource")
             {
-                return CreateRegistrations(typeof(global::Mobile.Domain.CId.IsEmailConfirmedValueSource), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.Domain.CId.IIsEmailConfirmedValueSource) });
+                return CreateRegistrations(typeof(global::Mobile.Domain.CId.IsEmailConfirmedValueSource), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.Domain.CId.IIsEmailConfirmedValueSource) });
             }
             if (serviceType.FullName == "Mobile.Domain.Tutorial.ITutorialAvailabilityValueSource")
             {
                 // A Domain-layer interface is served by an Infrastructure-layer implementation.
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Tutorial.TutorialAvailabilityValueSource), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.Domain.Tutorial.ITutorialAvailabilityValueSource) });
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Tutorial.TutorialAvailabilityValueSource), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.Domain.Tutorial.ITutorialAvailabilityValueSource) });
             }
             if (serviceType.FullName == "Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial.IChangeTabForTutorialService")
             {
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial.ChangeTabForTutorialService), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial.IChangeTabForTutorialService) });
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial.ChangeTabForTutorialService), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial.IChangeTabForTutorialService) });
             }
             if (serviceType.FullName == "Common.Infrastructure.Connection.Connections.BestProxy.Measure.ILatencyMeasurementStrategy")
             {
                 // A Common-layer strategy interface is resolved to the Mobile implementation named
                 // SerialServerLatencyMeasurementStrategy. The key names only the interface.
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Connection.BestProxy.Measure.SerialServerLatencyMeasurementStrategy), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Common.Infrastructure.Connection.Connections.BestProxy.Measure.ILatencyMeasurementStrategy) });
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Connection.BestProxy.Measure.SerialServerLatencyMeasurementStrategy), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Infrastructure.Connection.Connections.BestProxy.Measure.ILatencyMeasurementStrategy) });
             }
             if (serviceType.FullName == "Mobile.Infrastructure.Blotter.Translators.IProtoBlotterItemTranslator")
             {
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Blotter.Translators.ProtoBlotterItemTranslator), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.Infrastructure.Blotter.Translators.IProtoBlotterItemTranslator) });
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Blotter.Translators.ProtoBlotterItemTranslator), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.Infrastructure.Blotter.Translators.IProtoBlotterItemTranslator) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.ChatApp.IChatMessageViewModelFactory")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.ChatApp.ChatMessageViewModelFactory), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.ViewModels.Apps.ChatApp.IChatMessageViewModelFactory) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.ChatApp.ChatMessageViewModelFactory), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Apps.ChatApp.IChatMessageViewModelFactory) });
             }
             return EmptyArray;
         }
@@ -373,27 +376,27 @@ namespace Mobile.Infrastructure.Container
             {
                 // The implementation's name differs from its interface's name. The key must stay
                 // the interface's full name, not the implementation's.
-                return CreateRegistrations(typeof(global::Common.ViewModels.PopupNotification.PendingOrderShortTradingNotAllowedPopupNotification), global::Core.Container.Attributes.InstanceKind.OwnedContainer, global::Core.Container.Build.Owned.Yes, new [] { typeof(global::Common.ViewModels.PopupNotification.IPendingOrderShortTradingNotAllowedNotification) });
+                return CreateRegistrations(typeof(global::Common.ViewModels.PopupNotification.PendingOrderShortTradingNotAllowedPopupNotification), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally, new [] { typeof(global::Common.ViewModels.PopupNotification.IPendingOrderShortTradingNotAllowedNotification) });
             }
             if (serviceType.FullName == "Common.Infrastructure.Connection.Managers.ServerStateMachine.States.ITradingConnectionAuthenticatingState")
             {
-                // This state is registered as OwnedContainer with Owned.Yes, unlike the Default
-                // services around it.
-                return CreateRegistrations(typeof(global::Common.Infrastructure.Connection.Managers.ServerStateMachine.States.TradingConnectionAuthenticatingState), global::Core.Container.Attributes.InstanceKind.OwnedContainer, global::Core.Container.Build.Owned.Yes, new [] { typeof(global::Common.Infrastructure.Connection.Managers.ServerStateMachine.States.ITradingConnectionAuthenticatingState) });
+                // This state is registered as PerDependency with Owned.Externally, unlike the
+                // Single services around it.
+                return CreateRegistrations(typeof(global::Common.Infrastructure.Connection.Managers.ServerStateMachine.States.TradingConnectionAuthenticatingState), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally, new [] { typeof(global::Common.Infrastructure.Connection.Managers.ServerStateMachine.States.ITradingConnectionAuthenticatingState) });
             }
             if (serviceType.FullName == "Mobile.Domain.Tutorial.Persistence.ITutorialPersistenceService")
             {
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Tutorial.Persistence.TutorialPersistenceService), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.Domain.Tutorial.Persistence.ITutorialPersistenceService) });
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Tutorial.Persistence.TutorialPersistenceService), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.Domain.Tutorial.Persistence.ITutorialPersistenceService) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolOverviewIsWarmupNeededObserver")
             {
                 // A ViewModels-layer interface is served by an Infrastructure services
                 // implementation.
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Services.SymbolOverview.SymbolOverviewIsWarmupNeededObserver), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolOverviewIsWarmupNeededObserver) });
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Services.SymbolOverview.SymbolOverviewIsWarmupNeededObserver), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolOverviewIsWarmupNeededObserver) });
             }
             if (serviceType.FullName == "Mobile.Infrastructure.Blotter.Items.IBlotterItemLoader")
             {
-                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Blotter.Items.BlotterItemLoader), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.Infrastructure.Blotter.Items.IBlotterItemLoader) });
+                return CreateRegistrations(typeof(global::Mobile.Infrastructure.Blotter.Items.BlotterItemLoader), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.Infrastructure.Blotter.Items.IBlotterItemLoader) });
             }
             return EmptyArray;
         }
@@ -406,15 +409,15 @@ namespace Mobile.Infrastructure.Container
             {
                 // A Domain-layer interface is served by an implementation in a
                 // Common.Infrastructure namespace.
-                return CreateRegistrations(typeof(global::Common.Infrastructure.Connection.Ping.MarketPingService), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Common.Domain.Connection.IMarketPingService) });
+                return CreateRegistrations(typeof(global::Common.Infrastructure.Connection.Ping.MarketPingService), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Domain.Connection.IMarketPingService) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Vibration.ITradeCommandVibrationSupervisor")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Vibration.TradeCommandVibrationSupervisor), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.ViewModels.Vibration.ITradeCommandVibrationSupervisor) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Vibration.TradeCommandVibrationSupervisor), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Vibration.ITradeCommandVibrationSupervisor) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.TestTools.Memory.IMarkMemoryCommand")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.TestTools.Memory.MarkMemoryCommand), global::Core.Container.Attributes.InstanceKind.OwnedContainer, global::Core.Container.Build.Owned.Yes, new [] { typeof(global::Mobile.ViewModels.TestTools.Memory.IMarkMemoryCommand) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.TestTools.Memory.MarkMemoryCommand), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally, new [] { typeof(global::Mobile.ViewModels.TestTools.Memory.IMarkMemoryCommand) });
             }
             return EmptyArray;
         }
@@ -425,21 +428,21 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IClosingDealToLightDealTranslator")
             {
-                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Translators.ClosingDealToLightDealTranslator), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Common.Infrastructure.Server.Translators.IClosingDealToLightDealTranslator) });
+                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Translators.ClosingDealToLightDealTranslator), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Infrastructure.Server.Translators.IClosingDealToLightDealTranslator) });
             }
             if (serviceType.FullName == "Mobile.Domain.Symbols.AffectedSymbols.IAffectedSymbolRepositoryFactory")
             {
-                return CreateRegistrations(typeof(global::Mobile.Domain.Symbols.AffectedSymbols.AffectedSymbolRepositoryFactory), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.Domain.Symbols.AffectedSymbols.IAffectedSymbolRepositoryFactory) });
+                return CreateRegistrations(typeof(global::Mobile.Domain.Symbols.AffectedSymbols.AffectedSymbolRepositoryFactory), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.Domain.Symbols.AffectedSymbols.IAffectedSymbolRepositoryFactory) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.IndicatorList.IIndicatorItemViewModel")
             {
-                // This is an OwnedContainer entry with Owned.Yes, the same as the other item view
-                // models in this file.
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.IndicatorList.IndicatorItemViewModel), global::Core.Container.Attributes.InstanceKind.OwnedContainer, global::Core.Container.Build.Owned.Yes, new [] { typeof(global::Mobile.ViewModels.Chart.IndicatorList.IIndicatorItemViewModel) });
+                // This is a PerDependency entry with Owned.Externally, the same as the other item
+                // view models in this file.
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.IndicatorList.IndicatorItemViewModel), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Chart.IndicatorList.IIndicatorItemViewModel) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds.Notifications.IRemoveFundsNotificationsFactory")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds.Notifications.RemoveFundsNotificationsFactory), global::Core.Container.Attributes.InstanceKind.Default, global::Core.Container.Build.Owned.No, new [] { typeof(global::Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds.Notifications.IRemoveFundsNotificationsFactory) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds.Notifications.RemoveFundsNotificationsFactory), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds.Notifications.IRemoveFundsNotificationsFactory) });
             }
             return EmptyArray;
         }

@@ -89,32 +89,32 @@ namespace Mobile.Infrastructure.Container
             // ITranslator forms resolve to the same instance as IHubCloudCrudTranslator. Only the
             // IHubCloudCrudTranslator name is matched here.
             if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.IHubCloudCrudTranslator")
-                return CreateRegistrations(typeof(HubCloudCrudTranslator), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(HubCloudCrudTranslator), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IHubCloudCrudTranslator), typeof(ITranslator<ProtoHubCloudCreateRes,HubCloudObjectVersion>), typeof(ITranslator<ProtoHubCloudUpdateRes,HubCloudObjectVersion>)});
             // The key is IPushListener, but the registration also lists IPushNotificationService.
             // Both interfaces therefore refer to the same shared PushNotificationService.
             if (serviceType.FullName == "Mobile.Infrastructure.Pushes.Messages.IPushListener")
-                return CreateRegistrations(typeof(PushNotificationService), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(PushNotificationService), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IPushNotificationService), typeof(IPushListener)});
             // Reader and changer are listed on one shared registration, so a status set through
             // ICopyActiveStatusChanger is the state seen through ICopyActiveStatusReader.
             // Splitting them into two registrations would give each interface its own instance.
             if (serviceType.FullName == "Mobile.Domain.Copy.ICopyActiveStatusReader")
-                return CreateRegistrations(typeof(CopyActiveStatusService), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(CopyActiveStatusService), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(ICopyActiveStatusReader), typeof(ICopyActiveStatusChanger)});
             if (serviceType.FullName == "Mobile.Infrastructure.Connection.Diagnostic.IConnectionDiagnosticStopwatchFactory")
-                return CreateRegistrations(typeof(ConnectionDiagnosticStopwatchFactory), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(ConnectionDiagnosticStopwatchFactory), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IConnectionDiagnosticStopwatchFactory)});
-            // A per-scope owned instance, so each threading scope gets its own loading status
-            // rather than sharing one app-wide.
+            // A PerDependency instance owned by its requester, so each consumer gets its own
+            // loading status rather than sharing one app-wide.
             if (serviceType.FullName == "Mobile.ViewModels.ILoadingStatusViewModel")
-                return CreateRegistrations(typeof(LoadingStatusViewModel), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(LoadingStatusViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(ILoadingStatusViewModel)});
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Panels.ISizeProvider")
-                return CreateRegistrations(typeof(SizeProvider), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(SizeProvider), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(ISizeProvider)});
             if (serviceType.FullName == "Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.MessageStrategies.IMessageHandlerProvider")
-                return CreateRegistrations(typeof(MessageHandlerProvider), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(MessageHandlerProvider), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IMessageHandlerProvider)});
             // Returns the shared empty array, never null, when none of this method's names match;
             // callers see zero registrations.
@@ -127,36 +127,36 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations328(Type serviceType)
         {
             if (serviceType.FullName == "Mobile.ViewModels.Settings.Alerts.IAlertViewModelsFactory")
-                return CreateRegistrations(typeof(AlertViewModelsFactory), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(AlertViewModelsFactory), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IAlertViewModelsFactory)});
             if (serviceType.FullName == "Mobile.ViewModels.Kyc.IActivateAccountService")
-                return CreateRegistrations(typeof(ActivateAccountService), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(ActivateAccountService), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IActivateAccountService)});
-            // Preview view models are per scope and owned, unlike the environment-wide factories
-            // beside them.
+            // Preview view models are PerDependency and externally owned, unlike the Single
+            // factories beside them.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.ChatApp.Attachments.IChatMessageAttachmentImagePreviewViewModel")
-                return CreateRegistrations(typeof(ChatMessageAttachmentImagePreviewViewModel), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(ChatMessageAttachmentImagePreviewViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(IChatMessageAttachmentImagePreviewViewModel)});
             return EmptyArray;
         }
 
         private static SingleThreadComponentRegistration[] GetRegistrations329(Type serviceType)
         {
-            // The account-creation promise is per scope and owned, so each scope waits on its own
-            // promise instead of a result shared app-wide.
+            // The account-creation promise is PerDependency and externally owned, so each
+            // requester waits on its own promise instead of a result shared app-wide.
             if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Authentication.AccountCreation.ICreateDefaultLinkedLiveAccountPromise")
-                return CreateRegistrations(typeof(CreateDefaultLinkedLiveAccountPromise), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(CreateDefaultLinkedLiveAccountPromise), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(ICreateDefaultLinkedLiveAccountPromise)});
-            // The daemon is an environment instance, so one instance serves every scope.
+            // The daemon is Single, so one instance serves every scope.
             if (serviceType.FullName == "Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial.IMoveToViewForTutorialDaemon")
-                return CreateRegistrations(typeof(MoveToViewForTutorialDaemon), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(MoveToViewForTutorialDaemon), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IMoveToViewForTutorialDaemon)});
             if (serviceType.FullName == "Mobile.ViewModels.Symbols.Trade.RegularTrade.ISymbolRegularTradeViewModel")
-                return CreateRegistrations(typeof(SymbolRegularTradeViewModel), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(SymbolRegularTradeViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(ISymbolRegularTradeViewModel)});
-            // A command registered per scope; each scope gets its own owned instance.
+            // A PerDependency command; each requester gets its own instance.
             if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.Commands.TestTools.IToggleChartTestToolsCommand")
-                return CreateRegistrations(typeof(ToggleChartTestToolsCommand), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(ToggleChartTestToolsCommand), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(IToggleChartTestToolsCommand)});
             return EmptyArray;
         }
@@ -167,20 +167,21 @@ namespace Mobile.Infrastructure.Container
             // lists both IActiveStateClockService and ActiveStateClockService, so both resolve to
             // the one shared instance.
             if (serviceType.FullName == "Common.Infrastructure.Services.ActiveStateClockService")
-                return CreateRegistrations(typeof(ActiveStateClockService), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(ActiveStateClockService), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IActiveStateClockService), typeof(ActiveStateClockService)});
-            // The interface is the key, and the concrete SettingsViewModel is listed too, so
-            // injecting either type within a scope gives the same owned instance.
+            // The interface is the key, and the concrete SettingsViewModel is listed too; as
+            // the registration is PerDependency, each injection of either type gets its own
+            // instance.
             if (serviceType.FullName == "Mobile.ViewModels.Settings.ISettingsViewModel")
-                return CreateRegistrations(typeof(SettingsViewModel), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(SettingsViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(ISettingsViewModel), typeof(SettingsViewModel)});
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence.IUnitDefaultSizeService")
-                return CreateRegistrations(typeof(UnitDefaultSizeService), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(UnitDefaultSizeService), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IUnitDefaultSizeService)});
             // Keyed on the concrete class, not on IMainHistoryTabViewModel. Both types are listed
             // on the returned registration.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.History.MainHistoryTabViewModel")
-                return CreateRegistrations(typeof(MainHistoryTabViewModel), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(MainHistoryTabViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(IMainHistoryTabViewModel), typeof(MainHistoryTabViewModel)});
             return EmptyArray;
         }
@@ -188,14 +189,14 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations331(Type serviceType)
         {
             if (serviceType.FullName == "Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.IKycAttachmentHandlerFactory")
-                return CreateRegistrations(typeof(KycAttachmentHandlerFactory), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(KycAttachmentHandlerFactory), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IKycAttachmentHandlerFactory)});
             if (serviceType.FullName == "Mobile.ViewModels.Chart.FullScreenChart.IChartTutorialViewModel")
-                return CreateRegistrations(typeof(ChartTutorialViewModel), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(ChartTutorialViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(IChartTutorialViewModel)});
             // Only the concrete type is registered; no interface maps to this view model.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.Filter.StrategyProvidersFilterViewModel")
-                return CreateRegistrations(typeof(StrategyProvidersFilterViewModel), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(StrategyProvidersFilterViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(StrategyProvidersFilterViewModel)});
             return EmptyArray;
         }
@@ -205,22 +206,23 @@ namespace Mobile.Infrastructure.Container
             // The implementation type carries a different name from the interface;
             // MobileBigIndicatorController is what gets built.
             if (serviceType.FullName == "Mobile.AlgoModel.Controllers.Indicators.IBigIndicatorController")
-                return CreateRegistrations(typeof(MobileBigIndicatorController), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(MobileBigIndicatorController), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(IBigIndicatorController)});
             if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.DepositWithdraw.IWithdrawalMenuItemViewModel")
-                return CreateRegistrations(typeof(WithdrawalMenuItemViewModel), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(WithdrawalMenuItemViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(IWithdrawalMenuItemViewModel)});
-            // Attachment command and handler factories are environment instances, while the view
-            // models they serve are per scope.
+            // Attachment command and handler factories are Single, while the view models they
+            // serve are PerDependency.
             if (serviceType.FullName == "Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.IKycAttachmentCommandFactory")
-                return CreateRegistrations(typeof(KycAttachmentCommandFactory), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(KycAttachmentCommandFactory), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IKycAttachmentCommandFactory)});
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Trades.Positions.IChartPositionViewModel")
-                return CreateRegistrations(typeof(ChartPositionViewModel), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(ChartPositionViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(IChartPositionViewModel)});
-            // A per-scope owned collection, so each scope gets a separate set of period tabs.
+            // A PerDependency collection, so each requester gets a separate set of period
+            // tabs.
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Settings.Period.IPeriodSelectorTabCollection")
-                return CreateRegistrations(typeof(PeriodSelectorTabCollection), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(PeriodSelectorTabCollection), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(IPeriodSelectorTabCollection)});
             return EmptyArray;
         }
@@ -228,25 +230,25 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations333(Type serviceType)
         {
             if (serviceType.FullName == "Common.Infrastructure.Server.ChartSource.CustomTimeBars.IAggregateCustomTimeBarsCommandFactory")
-                return CreateRegistrations(typeof(AggregateCustomTimeBarsCommandFactory), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(AggregateCustomTimeBarsCommandFactory), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IAggregateCustomTimeBarsCommandFactory)});
             if (serviceType.FullName == "Mobile.Infrastructure.Translators.IStrategyProviderTranslator")
-                return CreateRegistrations(typeof(StrategyProviderTranslator), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(StrategyProviderTranslator), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IStrategyProviderTranslator)});
             // One shared provider for the whole environment.
             if (serviceType.FullName == "Mobile.Infrastructure.FileManagement.ICacheDirectoryProvider")
-                return CreateRegistrations(typeof(CacheDirectoryProvider), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(CacheDirectoryProvider), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(ICacheDirectoryProvider)});
             if (serviceType.FullName == "Mobile.ViewModels.Tutorial.ITutorialViewModel")
-                return CreateRegistrations(typeof(TutorialViewModel), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(TutorialViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(ITutorialViewModel)});
-            // Unlike most services here, this refresh service is per scope and owned, so each
-            // scope refreshes through its own instance.
+            // Unlike most services here, this refresh service is PerDependency and externally
+            // owned, so each requester refreshes through its own instance.
             if (serviceType.FullName == "Mobile.ViewModels.PartnerProgram.PartnerCenter.IPartnerRepositoryRefreshService")
-                return CreateRegistrations(typeof(PartnerRepositoryRefreshService), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(PartnerRepositoryRefreshService), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(IPartnerRepositoryRefreshService)});
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Crosshair.Tool.ICrosshairToolPanelViewModel")
-                return CreateRegistrations(typeof(CrosshairToolPanelViewModel), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(CrosshairToolPanelViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(ICrosshairToolPanelViewModel)});
             return EmptyArray;
         }
@@ -254,32 +256,32 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations334(Type serviceType)
         {
             if (serviceType.FullName == "Common.Infrastructure.Connection.Connections.BestProxy.Json.IJsonProxyCloudConfigurationValidator")
-                return CreateRegistrations(typeof(JsonProxyCloudConfigurationValidator), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(JsonProxyCloudConfigurationValidator), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IJsonProxyCloudConfigurationValidator)});
             // Also exposed as the closed ITranslator for search responses, so that generic form
             // resolves to this same shared translator.
             if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.IWatchlistSearchOrderResponseToDomainTranslator")
-                return CreateRegistrations(typeof(WatchlistSearchOrderResponseToDomainTranslator), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(WatchlistSearchOrderResponseToDomainTranslator), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IWatchlistSearchOrderResponseToDomainTranslator), typeof(ITranslator<ProtoHubCloudSearchRes,IList<HubCloudWatchlistOrder>>)});
             // The key is the common IStorageCollection, but the mobile implementation is built,
-            // one owned instance per scope. Changing this to an environment instance would make
-            // all scopes share one collection.
+            // one instance per requester (PerDependency). Changing this to Single would make
+            // every requester share one collection.
             if (serviceType.FullName == "Common.Infrastructure.Persistence.IStorageCollection")
-                return CreateRegistrations(typeof(MobileStorageCollection), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(MobileStorageCollection), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(IStorageCollection)});
             if (serviceType.FullName == "Mobile.ViewModels.Controls.ColorPicker.Custom.Models.Calculations.Scale.IColorScaleCalculatorFactory")
-                return CreateRegistrations(typeof(ColorScaleCalculatorFactory), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(ColorScaleCalculatorFactory), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IColorScaleCalculatorFactory)});
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Panels.Indicators.IIndicatorLineCollectionViewModel")
-                return CreateRegistrations(typeof(IndicatorLineCollectionViewModel), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(IndicatorLineCollectionViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(IIndicatorLineCollectionViewModel)});
-            // Both the interface and the concrete PositionViewModel are listed, so they resolve to
-            // one owned instance within a scope.
+            // Both the interface and the concrete PositionViewModel are listed on one
+            // PerDependency registration, so each request for either gets its own instance.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Positions.IPositionViewModel")
-                return CreateRegistrations(typeof(PositionViewModel), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(PositionViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(IPositionViewModel), typeof(PositionViewModel)});
             if (serviceType.FullName == "Mobile.ViewModels.Apps.ChatApp.Attachments.IChatAttachmentInfoFormatter")
-                return CreateRegistrations(typeof(ChatAttachmentInfoFormatter), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(ChatAttachmentInfoFormatter), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IChatAttachmentInfoFormatter)});
             return EmptyArray;
         }
@@ -289,22 +291,22 @@ namespace Mobile.Infrastructure.Container
             // A single shared SpotQuoteClient backs both the subscription and the receive
             // interface. Only the receive interface's name is the key here.
             if (serviceType.FullName == "Common.Infrastructure.Server.Symbol.Quotes.ISpotQuoteReceiveClient")
-                return CreateRegistrations(typeof(SpotQuoteClient), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(SpotQuoteClient), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(ISpotQuoteSubscriptionClient), typeof(ISpotQuoteReceiveClient)});
-            // An environment instance, so the already-sent state is held by one object for the
-            // whole environment.
+            // Single, so the already-sent state is held by one object for the whole
+            // environment.
             if (serviceType.FullName == "Mobile.Infrastructure.Analytic.Monitors.CampaignData.IFirebaseUTMDataAlreadySentService")
-                return CreateRegistrations(typeof(FirebaseUTMDataAlreadySentService), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(FirebaseUTMDataAlreadySentService), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IFirebaseUTMDataAlreadySentService)});
             if (serviceType.FullName == "Mobile.ViewModels.Symbols.Trade.ISymbolTradeViewModelFactory")
-                return CreateRegistrations(typeof(SymbolTradeViewModelFactory), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(SymbolTradeViewModelFactory), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(ISymbolTradeViewModelFactory)});
             // A shared value source; every scope reads from the same instance.
             if (serviceType.FullName == "Mobile.ViewModels.Login.Demo.ICreateDemoAccountLeveragesValueSource")
-                return CreateRegistrations(typeof(CreateDemoAccountLeveragesValueSource), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(CreateDemoAccountLeveragesValueSource), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(ICreateDemoAccountLeveragesValueSource)});
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Trades.Positions.Protection.IPositionProtectionDetailsViewModelFactory")
-                return CreateRegistrations(typeof(PositionProtectionDetailsViewModelFactory), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(PositionProtectionDetailsViewModelFactory), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IPositionProtectionDetailsViewModelFactory)});
             return EmptyArray;
         }
@@ -314,26 +316,27 @@ namespace Mobile.Infrastructure.Container
             // DefaultBalanceVersionProvider is the implementation built for this interface, shared
             // across the environment.
             if (serviceType.FullName == "Common.Infrastructure.Server.BalanceVersion.IBalanceVersionProvider")
-                return CreateRegistrations(typeof(DefaultBalanceVersionProvider), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(DefaultBalanceVersionProvider), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IBalanceVersionProvider)});
             if (serviceType.FullName == "Common.Infrastructure.Connection.PipelineFactories.ITradingPipelineFactory")
-                return CreateRegistrations(typeof(TradingPipelineFactory), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(TradingPipelineFactory), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(ITradingPipelineFactory)});
             if (serviceType.FullName == "Common.ViewModels.Services.IGetAssetPromiseFactory")
-                return CreateRegistrations(typeof(GetAssetPromiseFactory), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(GetAssetPromiseFactory), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IGetAssetPromiseFactory)});
             if (serviceType.FullName == "Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals.IReferralCollectionViewModel")
-                return CreateRegistrations(typeof(ReferralCollectionViewModel), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(ReferralCollectionViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(IReferralCollectionViewModel)});
-            // This factory is per scope and owned, unlike the other factories here, which are
-            // environment instances. Changing it to an environment instance would share one
-            // factory across all scopes.
+            // This factory is PerDependency and externally owned, unlike the other factories
+            // here, which are Single. Changing it to Single would share one factory across
+            // all requesters.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ParametersFactory.ICreateMarketOrderParametersFromSymbolContextFactory")
-                return CreateRegistrations(typeof(CreateMarketOrderParametersFromSymbolContextFactory), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(CreateMarketOrderParametersFromSymbolContextFactory), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(ICreateMarketOrderParametersFromSymbolContextFactory)});
-            // A toolbar item view model, owned per scope.
+            // A toolbar item view model, PerDependency and owned by its
+            // requester.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.TabToolbarItems.ISortStrategyProvidersToolbarItemViewModel")
-                return CreateRegistrations(typeof(SortStrategyProvidersToolbarItemViewModel), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(SortStrategyProvidersToolbarItemViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(ISortStrategyProvidersToolbarItemViewModel)});
             return EmptyArray;
         }
@@ -343,25 +346,26 @@ namespace Mobile.Infrastructure.Container
             // Environment-wide factory; the view models it creates are not registered through this
             // entry.
             if (serviceType.FullName == "Common.ViewModels.Positions.IProfitViewModelFactory")
-                return CreateRegistrations(typeof(ProfitViewModelFactory), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(ProfitViewModelFactory), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IProfitViewModelFactory)});
-            // The tutorial state is per scope and owned, so each scope has its own state object.
+            // The tutorial state is PerDependency and externally owned, so each requester has
+            // its own state object.
             if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.TutorialStates.INeedOpenLiveAccountTutorialState")
-                return CreateRegistrations(typeof(NeedOpenLiveAccountTutorialState), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(NeedOpenLiveAccountTutorialState), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(INeedOpenLiveAccountTutorialState)});
             // The mobile provider is built for the common IHubProtoClientAgentProvider interface,
             // as one shared instance.
             if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Authentication.Protobuf.IHubProtoClientAgentProvider")
-                return CreateRegistrations(typeof(MobileHubProtoClientAgentProvider), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(MobileHubProtoClientAgentProvider), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IHubProtoClientAgentProvider)});
-            // Both the interface and the concrete AggregatedPositionViewModel resolve to the same
-            // owned instance within a scope.
+            // Both the interface and the concrete AggregatedPositionViewModel are served by this
+            // PerDependency registration, each request getting its own instance.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Positions.Aggregated.IAggregatedPositionViewModel")
-                return CreateRegistrations(typeof(AggregatedPositionViewModel), InstanceKind.ThreadingScopeInstance, Owned.Yes,
+                return CreateRegistrations(typeof(AggregatedPositionViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(IAggregatedPositionViewModel), typeof(AggregatedPositionViewModel)});
             // Shared factory for deposit view models, one per environment.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.Deposit.IDepositLiveViewModelFactory")
-                return CreateRegistrations(typeof(DepositLiveViewModelFactory), InstanceKind.EnvironmentInstance, Owned.No,
+                return CreateRegistrations(typeof(DepositLiveViewModelFactory), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IDepositLiveViewModelFactory)});
             return EmptyArray;
         }

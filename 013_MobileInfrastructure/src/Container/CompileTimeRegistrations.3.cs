@@ -180,34 +180,34 @@ namespace Mobile.Infrastructure.Container {
 		/// </summary>
 		private static SingleThreadComponentRegistration[] GetRegistrations13(Type serviceType) {
 			if (serviceType.FullName == "Common.Domain.Repositories.ILoadedSymbolStorage") {
-				// In these lookups, Singleton is always paired with Owned.No and Transient with
-				// Owned.Yes. A shared instance is not owned by the code that requests it, while a
-				// per-request instance is.
-				return CreateRegistrations(typeof(LoadedSymbolStorage), InstanceKind.Singleton, Owned.No, typeof(ILoadedSymbolStorage));
+				// In these lookups, Single is always paired with Owned.ByContainer and
+				// PerDependency with Owned.Externally. A shared instance is not owned by the code
+				// that requests it, while a per-request instance is.
+				return CreateRegistrations(typeof(LoadedSymbolStorage), InstanceKind.Single, Owned.ByContainer, typeof(ILoadedSymbolStorage));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.Factory.IMenuItemViewModelFactory") {
-				return CreateRegistrations(typeof(MenuItemViewModelFactory), InstanceKind.Singleton, Owned.No, typeof(IMenuItemViewModelFactory));
+				return CreateRegistrations(typeof(MenuItemViewModelFactory), InstanceKind.Single, Owned.ByContainer, typeof(IMenuItemViewModelFactory));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.DepositWithdraw.IDepositMenuItemViewModel") {
-				return CreateRegistrations(typeof(DepositMenuItemViewModel), InstanceKind.Transient, Owned.Yes, typeof(IDepositMenuItemViewModel));
+				return CreateRegistrations(typeof(DepositMenuItemViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IDepositMenuItemViewModel));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Kyc.Sections.Final.IKycProfileUploadDocumentErrorsProvider") {
-				return CreateRegistrations(typeof(KycProfileUploadDocumentErrorsProvider), InstanceKind.Transient, Owned.Yes, typeof(IKycProfileUploadDocumentErrorsProvider));
+				return CreateRegistrations(typeof(KycProfileUploadDocumentErrorsProvider), InstanceKind.PerDependency, Owned.Externally, typeof(IKycProfileUploadDocumentErrorsProvider));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Kyc.Properties.Editable.Factories.IDetailsSectionPropertyViewModelFactory") {
-				return CreateRegistrations(typeof(DetailsSectionPropertyViewModelFactory), InstanceKind.Singleton, Owned.No, typeof(IDetailsSectionPropertyViewModelFactory));
+				return CreateRegistrations(typeof(DetailsSectionPropertyViewModelFactory), InstanceKind.Single, Owned.ByContainer, typeof(IDetailsSectionPropertyViewModelFactory));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Chart.Services.IYTransformationCalculationService") {
-				return CreateRegistrations(typeof(YTransformationCalculationService), InstanceKind.Singleton, Owned.No, typeof(IYTransformationCalculationService));
+				return CreateRegistrations(typeof(YTransformationCalculationService), InstanceKind.Single, Owned.ByContainer, typeof(IYTransformationCalculationService));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Watchlist.IWatchlistHeaderViewModel") {
-				return CreateRegistrations(typeof(WatchlistHeaderViewModel), InstanceKind.Transient, Owned.Yes, typeof(IWatchlistHeaderViewModel));
+				return CreateRegistrations(typeof(WatchlistHeaderViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IWatchlistHeaderViewModel));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.ISymbolOrdersTabViewModel") {
 				// The concrete SymbolOrdersTabViewModel is also listed as a provided type, so the
 				// registration serves requests for the class as well as for the interface. This
 				// method, however, only matches the interface name.
-				return CreateRegistrations(typeof(SymbolOrdersTabViewModel), InstanceKind.Transient, Owned.Yes, typeof(ISymbolOrdersTabViewModel), typeof(SymbolOrdersTabViewModel));
+				return CreateRegistrations(typeof(SymbolOrdersTabViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(ISymbolOrdersTabViewModel), typeof(SymbolOrdersTabViewModel));
 			}
 			// An unknown name yields the empty array, never null. A type whose FullName is null,
 			// such as a generic type parameter, also ends up here, because comparing null to a
@@ -225,18 +225,18 @@ namespace Mobile.Infrastructure.Container {
 				// IFrontendRepository<IPosition>. Only the IPositionRepository name is checked
 				// here, so a request made directly for either of the other two types does not
 				// match in this method.
-				return CreateRegistrations(typeof(PositionRepository), InstanceKind.Singleton, Owned.No, typeof(IPositionRepository), typeof(IFrontendRepository<IPosition>), typeof(IPositionRepositoryWithProtoEvent));
+				return CreateRegistrations(typeof(PositionRepository), InstanceKind.Single, Owned.ByContainer, typeof(IPositionRepository), typeof(IFrontendRepository<IPosition>), typeof(IPositionRepositoryWithProtoEvent));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Kyc.Properties.IKycProfileAgreementPropertyViewModelFactory") {
-				return CreateRegistrations(typeof(KycProfileAgreementPropertyViewModelFactory), InstanceKind.Singleton, Owned.No, typeof(IKycProfileAgreementPropertyViewModelFactory));
+				return CreateRegistrations(typeof(KycProfileAgreementPropertyViewModelFactory), InstanceKind.Single, Owned.ByContainer, typeof(IKycProfileAgreementPropertyViewModelFactory));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Controls.SizeControl.IMarginEnoughService") {
-				return CreateRegistrations(typeof(MarginEnoughService), InstanceKind.Singleton, Owned.No, typeof(IMarginEnoughService));
+				return CreateRegistrations(typeof(MarginEnoughService), InstanceKind.Single, Owned.ByContainer, typeof(IMarginEnoughService));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.IFundsManagementViewModel") {
 				// The concrete FundsManagementViewModel is listed alongside its interface, so the
 				// registration covers both types. Only the interface name matches here.
-				return CreateRegistrations(typeof(FundsManagementViewModel), InstanceKind.Transient, Owned.Yes, typeof(IFundsManagementViewModel), typeof(FundsManagementViewModel));
+				return CreateRegistrations(typeof(FundsManagementViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IFundsManagementViewModel), typeof(FundsManagementViewModel));
 			}
 			return EmptyArray;
 		}
@@ -246,15 +246,15 @@ namespace Mobile.Infrastructure.Container {
 		/// </summary>
 		private static SingleThreadComponentRegistration[] GetRegistrations15(Type serviceType) {
 			if (serviceType.FullName == "Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial.IViewModelParametersForTutorialProvider") {
-				return CreateRegistrations(typeof(ViewModelParametersForTutorialProvider), InstanceKind.Singleton, Owned.No, typeof(IViewModelParametersForTutorialProvider));
+				return CreateRegistrations(typeof(ViewModelParametersForTutorialProvider), InstanceKind.Single, Owned.ByContainer, typeof(IViewModelParametersForTutorialProvider));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Kyc.IActivateAccountViewModel") {
 				// The concrete ActivateAccountViewModel is provided as well as the interface. The
 				// key is the interface name.
-				return CreateRegistrations(typeof(ActivateAccountViewModel), InstanceKind.Transient, Owned.Yes, typeof(IActivateAccountViewModel), typeof(ActivateAccountViewModel));
+				return CreateRegistrations(typeof(ActivateAccountViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IActivateAccountViewModel), typeof(ActivateAccountViewModel));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.IBottomMenuViewModel") {
-				return CreateRegistrations(typeof(BottomMenuViewModel), InstanceKind.Transient, Owned.Yes, typeof(IBottomMenuViewModel));
+				return CreateRegistrations(typeof(BottomMenuViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IBottomMenuViewModel));
 			}
 			return EmptyArray;
 		}
@@ -264,12 +264,12 @@ namespace Mobile.Infrastructure.Container {
 		/// </summary>
 		private static SingleThreadComponentRegistration[] GetRegistrations16(Type serviceType) {
 			if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Watchlist.IHubCloudWatchlistOrderCleaner") {
-				return CreateRegistrations(typeof(HubCloudWatchlistOrderCleaner), InstanceKind.Singleton, Owned.No, typeof(IHubCloudWatchlistOrderCleaner));
+				return CreateRegistrations(typeof(HubCloudWatchlistOrderCleaner), InstanceKind.Single, Owned.ByContainer, typeof(IHubCloudWatchlistOrderCleaner));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl.ICurrentGslDistanceValueSourceWrapperFactory") {
-				// Transient and owned, so each resolution gets a separate factory instance that
-				// belongs to the caller.
-				return CreateRegistrations(typeof(CurrentGslDistanceValueSourceWrapperFactory), InstanceKind.Transient, Owned.Yes, typeof(ICurrentGslDistanceValueSourceWrapperFactory));
+				// PerDependency and externally owned, so each resolution gets a separate
+				// factory instance that belongs to the caller.
+				return CreateRegistrations(typeof(CurrentGslDistanceValueSourceWrapperFactory), InstanceKind.PerDependency, Owned.Externally, typeof(ICurrentGslDistanceValueSourceWrapperFactory));
 			}
 			return EmptyArray;
 		}
@@ -279,24 +279,24 @@ namespace Mobile.Infrastructure.Container {
 		/// </summary>
 		private static SingleThreadComponentRegistration[] GetRegistrations17(Type serviceType) {
 			if (serviceType.FullName == "Common.Infrastructure.Analytic.Segment.ISegmentService") {
-				return CreateRegistrations(typeof(SegmentService), InstanceKind.Singleton, Owned.No, typeof(ISegmentService));
+				return CreateRegistrations(typeof(SegmentService), InstanceKind.Single, Owned.ByContainer, typeof(ISegmentService));
 			}
 			if (serviceType.FullName == "Common.Domain.Trading.Positions.Aggregation.IAggregatedPositionRepository") {
 				// The shared repository is also exposed as
 				// IRepositoryItemsEventsListener<IPosition>. That second type is not matched by
 				// name in this method.
-				return CreateRegistrations(typeof(AggregatedPositionRepository), InstanceKind.Singleton, Owned.No, typeof(IAggregatedPositionRepository), typeof(IRepositoryItemsEventsListener<IPosition>));
+				return CreateRegistrations(typeof(AggregatedPositionRepository), InstanceKind.Single, Owned.ByContainer, typeof(IAggregatedPositionRepository), typeof(IRepositoryItemsEventsListener<IPosition>));
 			}
 			if (serviceType.FullName == "Mobile.Domain.Drawings.IDrawingFactory") {
-				return CreateRegistrations(typeof(DrawingFactory), InstanceKind.Singleton, Owned.No, typeof(IDrawingFactory));
+				return CreateRegistrations(typeof(DrawingFactory), InstanceKind.Single, Owned.ByContainer, typeof(IDrawingFactory));
 			}
 			if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.TutorialStates.IPriceChangeChartTutorialState") {
-				// Tutorial states are per request, so each resolution starts from a separate
-				// instance.
-				return CreateRegistrations(typeof(PriceChangeChartTutorialState), InstanceKind.Transient, Owned.Yes, typeof(IPriceChangeChartTutorialState));
+				// Tutorial states are PerDependency, so each resolution starts from a
+				// separate instance.
+				return CreateRegistrations(typeof(PriceChangeChartTutorialState), InstanceKind.PerDependency, Owned.Externally, typeof(IPriceChangeChartTutorialState));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Analytic.Events.IKycScreenOpenEventSource") {
-				return CreateRegistrations(typeof(KycScreenOpenEventSource), InstanceKind.Singleton, Owned.No, typeof(IKycScreenOpenEventSource));
+				return CreateRegistrations(typeof(KycScreenOpenEventSource), InstanceKind.Single, Owned.ByContainer, typeof(IKycScreenOpenEventSource));
 			}
 			return EmptyArray;
 		}
@@ -308,10 +308,10 @@ namespace Mobile.Infrastructure.Container {
 			if (serviceType.FullName == "Common.Domain.Symbols.Exchangers.ISymbolsForConversionProvider") {
 				// The implementation's name does not follow the interface's name. The mapping
 				// comes only from this entry, not from any naming pattern.
-				return CreateRegistrations(typeof(FrontendSymbolsForConversionProvider), InstanceKind.Singleton, Owned.No, typeof(ISymbolsForConversionProvider));
+				return CreateRegistrations(typeof(FrontendSymbolsForConversionProvider), InstanceKind.Single, Owned.ByContainer, typeof(ISymbolsForConversionProvider));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.News.INewsInfoViewModelFactory") {
-				return CreateRegistrations(typeof(NewsInfoViewModelFactory), InstanceKind.Singleton, Owned.No, typeof(INewsInfoViewModelFactory));
+				return CreateRegistrations(typeof(NewsInfoViewModelFactory), InstanceKind.Single, Owned.ByContainer, typeof(INewsInfoViewModelFactory));
 			}
 			return EmptyArray;
 		}
@@ -322,18 +322,18 @@ namespace Mobile.Infrastructure.Container {
 		/// </summary>
 		private static SingleThreadComponentRegistration[] GetRegistrations19(Type serviceType) {
 			if (serviceType.FullName == "Common.Domain.CId.EmailAlerts.ICIdPriceAlertsRepository") {
-				return CreateRegistrations(typeof(CIdPriceAlertsRepository), InstanceKind.Singleton, Owned.No, typeof(ICIdPriceAlertsRepository));
+				return CreateRegistrations(typeof(CIdPriceAlertsRepository), InstanceKind.Single, Owned.ByContainer, typeof(ICIdPriceAlertsRepository));
 			}
 			if (serviceType.FullName == "Mobile.Domain.Watchlist.IAllWatchlistSymbolRepository") {
-				return CreateRegistrations(typeof(AllWatchlistSymbolRepository), InstanceKind.Singleton, Owned.No, typeof(IAllWatchlistSymbolRepository));
+				return CreateRegistrations(typeof(AllWatchlistSymbolRepository), InstanceKind.Single, Owned.ByContainer, typeof(IAllWatchlistSymbolRepository));
 			}
 			if (serviceType.FullName == "Mobile.Domain.Watchlist.IWatchlistDuplicatedNotificationService") {
-				return CreateRegistrations(typeof(WatchlistDuplicatedNotificationService), InstanceKind.Singleton, Owned.No, typeof(IWatchlistDuplicatedNotificationService));
+				return CreateRegistrations(typeof(WatchlistDuplicatedNotificationService), InstanceKind.Single, Owned.ByContainer, typeof(IWatchlistDuplicatedNotificationService));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Blotter.Filter.SymbolAliases.AutochartistSymbolAliasesViewModel") {
 				// The key and the only provided type are both the concrete
 				// AutochartistSymbolAliasesViewModel, so a request must name the class itself.
-				return CreateRegistrations(typeof(AutochartistSymbolAliasesViewModel), InstanceKind.Transient, Owned.Yes, typeof(AutochartistSymbolAliasesViewModel));
+				return CreateRegistrations(typeof(AutochartistSymbolAliasesViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(AutochartistSymbolAliasesViewModel));
 			}
 			return EmptyArray;
 		}
@@ -346,13 +346,13 @@ namespace Mobile.Infrastructure.Container {
 				// The key is the interface name, but the concrete
 				// InvokeActionInSeparateThreadService is also a provided type, so the registration
 				// covers requests for either.
-				return CreateRegistrations(typeof(InvokeActionInSeparateThreadService), InstanceKind.Singleton, Owned.No, typeof(IInvokeActionService), typeof(InvokeActionInSeparateThreadService));
+				return CreateRegistrations(typeof(InvokeActionInSeparateThreadService), InstanceKind.Single, Owned.ByContainer, typeof(IInvokeActionService), typeof(InvokeActionInSeparateThreadService));
 			}
 			if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Alerts.IMarginCallPersister") {
-				return CreateRegistrations(typeof(MarginCallPersister), InstanceKind.Transient, Owned.Yes, typeof(IMarginCallPersister));
+				return CreateRegistrations(typeof(MarginCallPersister), InstanceKind.PerDependency, Owned.Externally, typeof(IMarginCallPersister));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.TestTools.Memory.IMemoryMonitorSettingsService") {
-				return CreateRegistrations(typeof(MemoryMonitorSettingsService), InstanceKind.Singleton, Owned.No, typeof(IMemoryMonitorSettingsService));
+				return CreateRegistrations(typeof(MemoryMonitorSettingsService), InstanceKind.Single, Owned.ByContainer, typeof(IMemoryMonitorSettingsService));
 			}
 			return EmptyArray;
 		}
@@ -362,19 +362,19 @@ namespace Mobile.Infrastructure.Container {
 		/// </summary>
 		private static SingleThreadComponentRegistration[] GetRegistrations21(Type serviceType) {
 			if (serviceType.FullName == "Common.ViewModels.PopupNotifications.IGettingRequiredDataPopupNotificationFactory") {
-				return CreateRegistrations(typeof(GettingRequiredDataPopupNotificationFactory), InstanceKind.Singleton, Owned.No, typeof(IGettingRequiredDataPopupNotificationFactory));
+				return CreateRegistrations(typeof(GettingRequiredDataPopupNotificationFactory), InstanceKind.Single, Owned.ByContainer, typeof(IGettingRequiredDataPopupNotificationFactory));
 			}
 			if (serviceType.FullName == "Common.Infrastructure.Connection.Connections.BestProxy.Json.IJsonProxyCloudConfigurationParser") {
-				return CreateRegistrations(typeof(JsonProxyCloudConfigurationParser), InstanceKind.Singleton, Owned.No, typeof(IJsonProxyCloudConfigurationParser));
+				return CreateRegistrations(typeof(JsonProxyCloudConfigurationParser), InstanceKind.Single, Owned.ByContainer, typeof(IJsonProxyCloudConfigurationParser));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Chart.Settings.Period.IPeriodSelectorStandardTabViewModel") {
-				return CreateRegistrations(typeof(PeriodSelectorStandardTabViewModel), InstanceKind.Transient, Owned.Yes, typeof(IPeriodSelectorStandardTabViewModel));
+				return CreateRegistrations(typeof(PeriodSelectorStandardTabViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IPeriodSelectorStandardTabViewModel));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.News.INewsItemViewModelFactory") {
-				return CreateRegistrations(typeof(NewsItemViewModelFactory), InstanceKind.Singleton, Owned.No, typeof(INewsItemViewModelFactory));
+				return CreateRegistrations(typeof(NewsItemViewModelFactory), InstanceKind.Single, Owned.ByContainer, typeof(INewsItemViewModelFactory));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.News.Timeline.ISelectNewsFilterDialogService") {
-				return CreateRegistrations(typeof(SelectNewsFilterDialogService), InstanceKind.Singleton, Owned.No, typeof(ISelectNewsFilterDialogService));
+				return CreateRegistrations(typeof(SelectNewsFilterDialogService), InstanceKind.Single, Owned.ByContainer, typeof(ISelectNewsFilterDialogService));
 			}
 			return EmptyArray;
 		}
@@ -384,13 +384,13 @@ namespace Mobile.Infrastructure.Container {
 		/// </summary>
 		private static SingleThreadComponentRegistration[] GetRegistrations22(Type serviceType) {
 			if (serviceType.FullName == "Common.Domain.Time.IObsoleteTimeService") {
-				return CreateRegistrations(typeof(ObsoleteTimeService), InstanceKind.Singleton, Owned.No, typeof(IObsoleteTimeService));
+				return CreateRegistrations(typeof(ObsoleteTimeService), InstanceKind.Single, Owned.ByContainer, typeof(IObsoleteTimeService));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.DepositWithdraw.Elronex.IQuickDepositMenuItemViewModel") {
-				return CreateRegistrations(typeof(QuickDepositMenuItemViewModel), InstanceKind.Transient, Owned.Yes, typeof(IQuickDepositMenuItemViewModel));
+				return CreateRegistrations(typeof(QuickDepositMenuItemViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IQuickDepositMenuItemViewModel));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Kyc.Sections.Final.IKycProfileDocumentRepositoryItems") {
-				return CreateRegistrations(typeof(KycProfileDocumentRepositoryItems), InstanceKind.Transient, Owned.Yes, typeof(IKycProfileDocumentRepositoryItems));
+				return CreateRegistrations(typeof(KycProfileDocumentRepositoryItems), InstanceKind.PerDependency, Owned.Externally, typeof(IKycProfileDocumentRepositoryItems));
 			}
 			return EmptyArray;
 		}
@@ -400,13 +400,13 @@ namespace Mobile.Infrastructure.Container {
 		/// </summary>
 		private static SingleThreadComponentRegistration[] GetRegistrations23(Type serviceType) {
 			if (serviceType.FullName == "Common.Domain.Symbols.MarketDepth.Cached.IMarkedDepthScheduledRefreshService") {
-				return CreateRegistrations(typeof(MarkedDepthScheduledRefreshService), InstanceKind.Singleton, Owned.No, typeof(IMarkedDepthScheduledRefreshService));
+				return CreateRegistrations(typeof(MarkedDepthScheduledRefreshService), InstanceKind.Single, Owned.ByContainer, typeof(IMarkedDepthScheduledRefreshService));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Main.BalanceLine.IBalanceInUsdPageViewModel") {
-				return CreateRegistrations(typeof(BalanceInUsdPageViewModel), InstanceKind.Transient, Owned.Yes, typeof(IBalanceInUsdPageViewModel));
+				return CreateRegistrations(typeof(BalanceInUsdPageViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IBalanceInUsdPageViewModel));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Chart.FullScreenChart.IThreadSafeChartContextFactory") {
-				return CreateRegistrations(typeof(ThreadSafeChartContextFactory), InstanceKind.Singleton, Owned.No, typeof(IThreadSafeChartContextFactory));
+				return CreateRegistrations(typeof(ThreadSafeChartContextFactory), InstanceKind.Single, Owned.ByContainer, typeof(IThreadSafeChartContextFactory));
 			}
 			return EmptyArray;
 		}
@@ -416,24 +416,24 @@ namespace Mobile.Infrastructure.Container {
 		/// </summary>
 		private static SingleThreadComponentRegistration[] GetRegistrations24(Type serviceType) {
 			if (serviceType.FullName == "Common.Infrastructure.Server.ProfileManagement.Translation.IRiskLosingQuestionTranslator") {
-				return CreateRegistrations(typeof(RiskLosingQuestionTranslator), InstanceKind.Singleton, Owned.No, typeof(IRiskLosingQuestionTranslator));
+				return CreateRegistrations(typeof(RiskLosingQuestionTranslator), InstanceKind.Single, Owned.ByContainer, typeof(IRiskLosingQuestionTranslator));
 			}
 			if (serviceType.FullName == "Mobile.Domain.Connection.Copy.ICopyConnection") {
-				return CreateRegistrations(typeof(CopyConnection), InstanceKind.Singleton, Owned.No, typeof(ICopyConnection));
+				return CreateRegistrations(typeof(CopyConnection), InstanceKind.Single, Owned.ByContainer, typeof(ICopyConnection));
 			}
 			if (serviceType.FullName == "Common.Infrastructure.Connection.Managers.IConnectionDependentServicesInitializer") {
 				// A shared instance, so every requester of the initializer is served the same
 				// registration.
-				return CreateRegistrations(typeof(ConnectionDependentServicesInitializer), InstanceKind.Singleton, Owned.No, typeof(IConnectionDependentServicesInitializer));
+				return CreateRegistrations(typeof(ConnectionDependentServicesInitializer), InstanceKind.Single, Owned.ByContainer, typeof(IConnectionDependentServicesInitializer));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Symbols.AffectedSymbols.IAffectedSymbolItemViewModelFactory") {
-				return CreateRegistrations(typeof(AffectedSymbolItemViewModelFactory), InstanceKind.Singleton, Owned.No, typeof(IAffectedSymbolItemViewModelFactory));
+				return CreateRegistrations(typeof(AffectedSymbolItemViewModelFactory), InstanceKind.Single, Owned.ByContainer, typeof(IAffectedSymbolItemViewModelFactory));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Chart.Panels.Drawings.IOldLineParametersFactory") {
-				return CreateRegistrations(typeof(OldLineParametersFactory), InstanceKind.Singleton, Owned.No, typeof(IOldLineParametersFactory));
+				return CreateRegistrations(typeof(OldLineParametersFactory), InstanceKind.Single, Owned.ByContainer, typeof(IOldLineParametersFactory));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Chart.Options.IChartOptionListViewModel") {
-				return CreateRegistrations(typeof(ChartOptionListViewModel), InstanceKind.Transient, Owned.Yes, typeof(IChartOptionListViewModel));
+				return CreateRegistrations(typeof(ChartOptionListViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IChartOptionListViewModel));
 			}
 			return EmptyArray;
 		}
@@ -444,37 +444,37 @@ namespace Mobile.Infrastructure.Container {
 		/// </summary>
 		private static SingleThreadComponentRegistration[] GetRegistrations25(Type serviceType) {
 			if (serviceType.FullName == "Common.Domain.Trade.Calculations.IPositionProfitsCalculationService") {
-				return CreateRegistrations(typeof(PositionProfitsCalculationService), InstanceKind.Singleton, Owned.No, typeof(IPositionProfitsCalculationService));
+				return CreateRegistrations(typeof(PositionProfitsCalculationService), InstanceKind.Single, Owned.ByContainer, typeof(IPositionProfitsCalculationService));
 			}
 			if (serviceType.FullName == "Common.ViewModels.Formatting.IStakeFormatter") {
-				return CreateRegistrations(typeof(StakeFormatter), InstanceKind.Singleton, Owned.No, typeof(IStakeFormatter));
+				return CreateRegistrations(typeof(StakeFormatter), InstanceKind.Single, Owned.ByContainer, typeof(IStakeFormatter));
 			}
 			if (serviceType.FullName == "Common.Domain.CId.EmailAlerts.IMarginCallAlertLevelsProvider") {
-				return CreateRegistrations(typeof(MarginCallAlertLevelsProvider), InstanceKind.Singleton, Owned.No, typeof(IMarginCallAlertLevelsProvider));
+				return CreateRegistrations(typeof(MarginCallAlertLevelsProvider), InstanceKind.Single, Owned.ByContainer, typeof(IMarginCallAlertLevelsProvider));
 			}
 			if (serviceType.FullName == "Mobile.Domain.Kyc.IKycPropertiesRepository") {
-				return CreateRegistrations(typeof(KycPropertiesRepository), InstanceKind.Singleton, Owned.No, typeof(IKycPropertiesRepository));
+				return CreateRegistrations(typeof(KycPropertiesRepository), InstanceKind.Single, Owned.ByContainer, typeof(IKycPropertiesRepository));
 			}
 			if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.TutorialStates.IPositionBecomesProfitableTutorialState") {
-				return CreateRegistrations(typeof(PositionBecomesProfitableTutorialState), InstanceKind.Transient, Owned.Yes, typeof(IPositionBecomesProfitableTutorialState));
+				return CreateRegistrations(typeof(PositionBecomesProfitableTutorialState), InstanceKind.PerDependency, Owned.Externally, typeof(IPositionBecomesProfitableTutorialState));
 			}
 			if (serviceType.FullName == "Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers.IDepositAssetPropertyProvider") {
-				return CreateRegistrations(typeof(DepositAssetPropertyProvider), InstanceKind.Singleton, Owned.No, typeof(IDepositAssetPropertyProvider));
+				return CreateRegistrations(typeof(DepositAssetPropertyProvider), InstanceKind.Single, Owned.ByContainer, typeof(IDepositAssetPropertyProvider));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.TestTools.PerformanceMonitor.IPerformanceMonitorSettingsService") {
-				return CreateRegistrations(typeof(PerformanceMonitorSettingsService), InstanceKind.Singleton, Owned.No, typeof(IPerformanceMonitorSettingsService));
+				return CreateRegistrations(typeof(PerformanceMonitorSettingsService), InstanceKind.Single, Owned.ByContainer, typeof(IPerformanceMonitorSettingsService));
 			}
 			// The key is the concrete SimpleShareViewModel name, while the registration also
 			// provides ISimpleShareViewModel. A request by the interface name does not match this
 			// check.
 			if (serviceType.FullName == "Mobile.ViewModels.PartnerProgram.SimpleShare.SimpleShareViewModel") {
-				return CreateRegistrations(typeof(SimpleShareViewModel), InstanceKind.Transient, Owned.Yes, typeof(ISimpleShareViewModel), typeof(SimpleShareViewModel));
+				return CreateRegistrations(typeof(SimpleShareViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(ISimpleShareViewModel), typeof(SimpleShareViewModel));
 			}
 			// The key is the concrete CreateLiveAccountFormViewModel name, while
 			// ICreateLiveAccountFormViewModel is also provided. A request by the interface name
 			// does not match here.
 			if (serviceType.FullName == "Mobile.ViewModels.Login.Live.CreateLiveAccountFormViewModel") {
-				return CreateRegistrations(typeof(CreateLiveAccountFormViewModel), InstanceKind.Transient, Owned.Yes, typeof(ICreateLiveAccountFormViewModel), typeof(CreateLiveAccountFormViewModel));
+				return CreateRegistrations(typeof(CreateLiveAccountFormViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(ICreateLiveAccountFormViewModel), typeof(CreateLiveAccountFormViewModel));
 			}
 			// Falling through every check means the name is not in this group, and the result is
 			// the empty array.

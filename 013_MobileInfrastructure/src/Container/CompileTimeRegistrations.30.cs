@@ -28,38 +28,39 @@ namespace Mobile.Infrastructure.Container {
     /// </summary>
     private static SingleThreadComponentRegistration[] GetRegistrations432(Type serviceType) {
       if (serviceType.FullName == "Common.Domain.Exchangers.IDepositDeferExchangerFactory") {
-        // Every singleton entry in this file uses Owned.No, and every transient entry uses
-        // Owned.Yes. No entry mixes the two.
-        return CreateRegistrations(typeof(DepositDeferExchangerFactory), InstanceKind.Singleton, Owned.No, new Type[]{
+        // Every Single entry in this file uses Owned.ByContainer, and every PerDependency
+        // entry uses Owned.Externally. No entry mixes the two.
+        return CreateRegistrations(typeof(DepositDeferExchangerFactory), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(IDepositDeferExchangerFactory)
         });
       }
       // The entry also lists IAssetClassTradingModeChangedEventListener as a served interface, but
       // in this method only an ISizeFormatter request reaches it.
       if (serviceType.FullName == "Common.ViewModels.Formatting.ISizeFormatter") {
-        return CreateRegistrations(typeof(Common.ViewModels.Formatting.SizeFormatter), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Common.ViewModels.Formatting.SizeFormatter), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(ISizeFormatter),
           typeof(Common.ViewModels.Services.AssetClass.IAssetClassTradingModeChangedEventListener)
         });
       }
       if (serviceType.FullName == "Common.Infrastructure.Server.Symbol.LightSymbols.ILightSymbolStorage") {
-        return CreateRegistrations(typeof(Common.Infrastructure.Server.Symbol.LightSymbols.LightSymbolStorage), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Common.Infrastructure.Server.Symbol.LightSymbols.LightSymbolStorage), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Common.Infrastructure.Server.Symbol.LightSymbols.ILightSymbolStorage)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Services.Leverage.ILeverageChangeRequestService") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Services.Leverage.LeverageChangeRequestService), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Services.Leverage.LeverageChangeRequestService), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Mobile.ViewModels.Services.Leverage.ILeverageChangeRequestService)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.IReferralVolumeViewModel") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.ReferralVolumeViewModel), InstanceKind.Transient, Owned.Yes, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.ReferralVolumeViewModel), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.IReferralVolumeViewModel)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Chart.DataSource.IMobileUIThreadChartDataSource") {
-        // Transient with Owned.Yes, so each request creates a new chart data source.
-        return CreateRegistrations(typeof(MobileUIThreadChartDataSource), InstanceKind.Transient, Owned.Yes, new Type[]{
+        // PerDependency with Owned.Externally, so each request creates a new chart
+        // data source.
+        return CreateRegistrations(typeof(MobileUIThreadChartDataSource), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(IMobileUIThreadChartDataSource)
         });
       }
@@ -69,17 +70,17 @@ namespace Mobile.Infrastructure.Container {
 
     private static SingleThreadComponentRegistration[] GetRegistrations433(Type serviceType) {
       if (serviceType.FullName == "Core.Framework.Extension.Threading.ISynchronizationEventFactory") {
-        return CreateRegistrations(typeof(SynchronizationEventFactory), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(SynchronizationEventFactory), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(ISynchronizationEventFactory)
         });
       }
       if (serviceType.FullName == "Common.ViewModels.ValueSources.Orders.IOrderValuesFactory") {
-        return CreateRegistrations(typeof(Common.ViewModels.ValueSources.Orders.OrderValuesFactory), InstanceKind.Transient, Owned.Yes, new Type[]{
+        return CreateRegistrations(typeof(Common.ViewModels.ValueSources.Orders.OrderValuesFactory), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(IOrderValuesFactory)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Followers.Grouping.IBrokerViewModelItemsComparer") {
-        return CreateRegistrations(typeof(BrokerViewModelItemsComparer), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(BrokerViewModelItemsComparer), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(IBrokerViewModelItemsComparer)
         });
       }
@@ -89,35 +90,35 @@ namespace Mobile.Infrastructure.Container {
 
     private static SingleThreadComponentRegistration[] GetRegistrations434(Type serviceType) {
       if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.GuiSettings.IRemoteGuiSettingsLoader") {
-        return CreateRegistrations(typeof(Common.Infrastructure.Server.Connection.CId.GuiSettings.RemoteGuiSettingsLoader), InstanceKind.Transient, Owned.Yes, new Type[]{
+        return CreateRegistrations(typeof(Common.Infrastructure.Server.Connection.CId.GuiSettings.RemoteGuiSettingsLoader), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Common.Infrastructure.Server.Connection.CId.GuiSettings.IRemoteGuiSettingsLoader)
         });
       }
       if (serviceType.FullName == "Mobile.Domain.Copy.Followers.Roi.IFollowerRoiService") {
-        return CreateRegistrations(typeof(Mobile.Domain.Copy.Followers.Roi.FollowerRoiService), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.Domain.Copy.Followers.Roi.FollowerRoiService), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Mobile.Domain.Copy.Followers.Roi.IFollowerRoiService)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Validation.Protection.IQuickTradeTakeProfitPipsRangeValidator") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Validation.Protection.QuickTradeTakeProfitPipsRangeValidator), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Validation.Protection.QuickTradeTakeProfitPipsRangeValidator), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Mobile.ViewModels.Validation.Protection.IQuickTradeTakeProfitPipsRangeValidator)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Chart.Services.IIndicatorPanelYTransformationCalculationService") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Chart.Services.IndicatorPanelYTransformationCalculationService), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Chart.Services.IndicatorPanelYTransformationCalculationService), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Mobile.ViewModels.Chart.Services.IIndicatorPanelYTransformationCalculationService)
         });
       }
       if (serviceType.FullName == "Common.Domain.Repositories.Collections.Filtering.IRepositoryItemsFilter`1[[Common.Domain.Symbols.ILightSymbol, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]") {
         // A Mobile class is registered for a generic interface from Common.Domain. The
         // ILightSymbolsFilter key in GetRegistrations436 returns the same list.
-        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.LightSymbolsFilter), InstanceKind.Transient, Owned.Yes, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.LightSymbolsFilter), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.ILightSymbolsFilter), 
           typeof(IRepositoryItemsFilter<Common.Domain.Symbols.ILightSymbol>)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Accounts.IIsCreatingAnyTradingAccountValueSource") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Accounts.IsCreatingAnyTradingAccountValueSource), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Accounts.IsCreatingAnyTradingAccountValueSource), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Mobile.ViewModels.Accounts.IIsCreatingAnyTradingAccountValueSource)
         });
       }
@@ -127,30 +128,30 @@ namespace Mobile.Infrastructure.Container {
 
     private static SingleThreadComponentRegistration[] GetRegistrations435(Type serviceType) {
       if (serviceType.FullName == "Mobile.Domain.Copy.StrategyProviders.IFavoriteStrategyProvidersService") {
-        return CreateRegistrations(typeof(Mobile.Domain.Copy.StrategyProviders.FavoriteStrategyProvidersService), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.Domain.Copy.StrategyProviders.FavoriteStrategyProvidersService), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Mobile.Domain.Copy.StrategyProviders.IFavoriteStrategyProvidersService)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.WebView.IWebViewContainerBackPressedEventSource") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.WebView.WebViewContainerBackPressedEventSource), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.WebView.WebViewContainerBackPressedEventSource), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Mobile.ViewModels.WebView.IWebViewContainerBackPressedEventSource)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Chart.Panels.Drawings.EquidistantPriceChannel.IEquidistantPriceChannelInteractionStrategy") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Chart.Panels.Drawings.EquidistantPriceChannel.EquidistantPriceChannelInteractionStrategy), InstanceKind.Transient, Owned.Yes, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Chart.Panels.Drawings.EquidistantPriceChannel.EquidistantPriceChannelInteractionStrategy), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Mobile.ViewModels.Chart.Panels.Drawings.EquidistantPriceChannel.IEquidistantPriceChannelInteractionStrategy)
         });
       }
       // Keyed by the concrete class, so only a request for SymbolPriceAlertsTabViewModel itself
       // matches. ISymbolPriceAlertsTabViewModel is listed as served but has no key in this method.
       if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SymbolPriceAlertsTabViewModel") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SymbolPriceAlertsTabViewModel), InstanceKind.Transient, Owned.Yes, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SymbolPriceAlertsTabViewModel), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.ISymbolPriceAlertsTabViewModel), 
           typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SymbolPriceAlertsTabViewModel)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.Warnings.IWarningViewModelFactory") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.Warnings.WarningViewModelFactory), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.Warnings.WarningViewModelFactory), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.Warnings.IWarningViewModelFactory)
         });
       }
@@ -160,14 +161,14 @@ namespace Mobile.Infrastructure.Container {
 
     private static SingleThreadComponentRegistration[] GetRegistrations436(Type serviceType) {
       if (serviceType.FullName == "Mobile.Domain.Autochartist.IAutochartistRepository") {
-        return CreateRegistrations(typeof(Mobile.Infrastructure.Autochartist.AutochartistRepository), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.Infrastructure.Autochartist.AutochartistRepository), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(IAutochartistRepository)
         });
       }
       // Keyed by the Common interface while the implementation lives in the Mobile namespace. The
       // same entry also lists IMobileAssetClassSettings.
       if (serviceType.FullName == "Common.ViewModels.Services.AssetClass.IAssetClassSettings") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Services.AssetClasses.MobileAssetClassSettings), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Services.AssetClasses.MobileAssetClassSettings), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Common.ViewModels.Services.AssetClass.IAssetClassSettings), 
           typeof(Mobile.ViewModels.Services.AssetClasses.IMobileAssetClassSettings)
         });
@@ -175,23 +176,23 @@ namespace Mobile.Infrastructure.Container {
       // Keyed by the interface, while the concrete class is listed as a second served type. This
       // is the reverse of the entries keyed by a view model class.
       if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.IFindAndAddSymbolTreeViewModel") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.FindAndAddSymbolTreeViewModel), InstanceKind.Transient, Owned.Yes, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.FindAndAddSymbolTreeViewModel), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.IFindAndAddSymbolTreeViewModel), 
           typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.FindAndAddSymbolTreeViewModel)
         });
       }
       // LightSymbolsFilter is also reached from the IRepositoryItemsFilter<ILightSymbol> key in
       // GetRegistrations434, with the same class, lifetime and interface list. Change both entries
-      // together, or the two keys will describe the same service differently. Being transient,
-      // each request through either key gets its own instance.
+      // together, or the two keys will describe the same service differently. Being
+      // PerDependency, each request through either key gets its own instance.
       if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.ILightSymbolsFilter") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.LightSymbolsFilter), InstanceKind.Transient, Owned.Yes, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.LightSymbolsFilter), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.ILightSymbolsFilter), 
           typeof(IRepositoryItemsFilter<Common.Domain.Symbols.ILightSymbol>)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Followers.ActionMenu.MenuItems.IStopCopyingMenuItemViewModel") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Followers.ActionMenu.MenuItems.StopCopyingMenuItemViewModel), InstanceKind.Transient, Owned.Yes, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Followers.ActionMenu.MenuItems.StopCopyingMenuItemViewModel), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Mobile.ViewModels.Apps.CopyApp.Followers.ActionMenu.MenuItems.IStopCopyingMenuItemViewModel)
         });
       }
@@ -204,38 +205,38 @@ namespace Mobile.Infrastructure.Container {
       // typeof(IEqualer<RegistrationData>).FullName character for character, because string == is
       // an ordinal, case-sensitive comparison.
       if (serviceType.FullName == "Common.Domain.Equality.IEqualer`1[[Common.Domain.ProfileManagement.RegistrationData, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]") {
-        return CreateRegistrations(typeof(Common.Domain.ProfileManagement.RegistrationDataEqualer), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Common.Domain.ProfileManagement.RegistrationDataEqualer), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Common.Domain.ProfileManagement.IRegistrationDataEqualer), 
           typeof(IEqualer<Common.Domain.ProfileManagement.RegistrationData>)
         });
       }
       if (serviceType.FullName == "Common.ViewModels.Formatting.IUnitFormatter") {
-        return CreateRegistrations(typeof(Common.ViewModels.Formatting.UnitFormatter), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Common.ViewModels.Formatting.UnitFormatter), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(IUnitFormatter)
         });
       }
       if (serviceType.FullName == "Common.Domain.Time.IObsoleteUserTimeService") {
-        return CreateRegistrations(typeof(Common.Infrastructure.Time.ObsoleteUserTimeService), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Common.Infrastructure.Time.ObsoleteUserTimeService), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(IObsoleteUserTimeService)
         });
       }
       if (serviceType.FullName == "Common.Infrastructure.Server.Caching.IHistoryDateTimeRangesService") {
-        return CreateRegistrations(typeof(Common.Infrastructure.Server.Caching.HistoryDateTimeRangesService), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Common.Infrastructure.Server.Caching.HistoryDateTimeRangesService), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Common.Infrastructure.Server.Caching.IHistoryDateTimeRangesService)
         });
       }
       if (serviceType.FullName == "Mobile.Infrastructure.PromptReview.IPromptReviewDaemon") {
-        return CreateRegistrations(typeof(Mobile.Infrastructure.PromptReview.PromptReviewDaemon), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.Infrastructure.PromptReview.PromptReviewDaemon), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Mobile.Infrastructure.PromptReview.IPromptReviewDaemon)
         });
       }
       if (serviceType.FullName == "Common.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers.IAnalyticEventCommonPropertiesProvider") {
-        return CreateRegistrations(typeof(Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers.MobileAnalyticEventCommonPropertiesProvider), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers.MobileAnalyticEventCommonPropertiesProvider), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Common.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers.IAnalyticEventCommonPropertiesProvider)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Settings.QuickTrade.Validation.IQuickTradeTakeProfitViewModelValidator") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Settings.QuickTrade.Validation.QuickTradeTakeProfitViewModelValidator), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Settings.QuickTrade.Validation.QuickTradeTakeProfitViewModelValidator), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Mobile.ViewModels.Settings.QuickTrade.Validation.IQuickTradeTakeProfitViewModelValidator)
         });
       }
@@ -245,28 +246,29 @@ namespace Mobile.Infrastructure.Container {
 
     private static SingleThreadComponentRegistration[] GetRegistrations438(Type serviceType) {
       if (serviceType.FullName == "Common.Infrastructure.Server.Statistic.IStartingBalanceProvider") {
-        return CreateRegistrations(typeof(StartingBalanceProvider), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(StartingBalanceProvider), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(IStartingBalanceProvider)
         });
       }
       if (serviceType.FullName == "Mobile.AlgoModel.Indicators.ISynchronizeIndicatorParameterValuesUIThreadServiceFactory") {
-        return CreateRegistrations(typeof(SynchronizeIndicatorParameterValuesUIThreadServiceFactory), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(SynchronizeIndicatorParameterValuesUIThreadServiceFactory), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(ISynchronizeIndicatorParameterValuesUIThreadServiceFactory)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Lazy.IMainThreadLazyFeatureMonitor") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Lazy.MainThreadLazyFeatureMonitor), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Lazy.MainThreadLazyFeatureMonitor), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Mobile.ViewModels.Lazy.IMainThreadLazyFeatureMonitor)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Kyc.Sections.Final.IKycProfileSingleDocumentViewModel") {
-        // Transient with Owned.Yes, so each request creates its own document view model.
-        return CreateRegistrations(typeof(Mobile.ViewModels.Kyc.Sections.Final.KycProfileSingleDocumentViewModel), InstanceKind.Transient, Owned.Yes, new Type[]{
+        // PerDependency with Owned.Externally, so each request creates its own document
+        // view model.
+        return CreateRegistrations(typeof(Mobile.ViewModels.Kyc.Sections.Final.KycProfileSingleDocumentViewModel), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Mobile.ViewModels.Kyc.Sections.Final.IKycProfileSingleDocumentViewModel)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.News.Timeline.INextNewsItemIndexValueSource") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.News.Timeline.NextNewsItemIndexValueSource), InstanceKind.Transient, Owned.Yes, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.News.Timeline.NextNewsItemIndexValueSource), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Mobile.ViewModels.Apps.TradeApp.News.Timeline.INextNewsItemIndexValueSource)
         });
       }
@@ -276,34 +278,34 @@ namespace Mobile.Infrastructure.Container {
 
     private static SingleThreadComponentRegistration[] GetRegistrations439(Type serviceType) {
       if (serviceType.FullName == "Common.Domain.Repositories.Collections.IRepositoryItemsCollectionFactory") {
-        return CreateRegistrations(typeof(RepositoryItemsCollectionFactory), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(RepositoryItemsCollectionFactory), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(IRepositoryItemsCollectionFactory)
         });
       }
       if (serviceType.FullName == "Common.Infrastructure.Server.ProfileManagement.Translation.ICryptoExchangeQuestionTranslator") {
-        return CreateRegistrations(typeof(Common.Infrastructure.Server.ProfileManagement.Translation.CryptoExchangeQuestionTranslator), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Common.Infrastructure.Server.ProfileManagement.Translation.CryptoExchangeQuestionTranslator), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Common.Infrastructure.Server.ProfileManagement.Translation.ICryptoExchangeQuestionTranslator)
         });
       }
       if (serviceType.FullName == "Common.Domain.Trading.History.ISortedHistoricalTradesRepository") {
-        return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Deals.SortedHistoricalTradesRepository), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Deals.SortedHistoricalTradesRepository), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Common.Domain.Trading.History.ISortedHistoricalTradesRepository)
         });
       }
       // Keyed by the concrete class, which is also its only served type. No interface request can
       // reach this entry.
       if (serviceType.FullName == "Mobile.ViewModels.Browser.HtmlViewer.HtmlViewerViewModel") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Browser.HtmlViewer.HtmlViewerViewModel), InstanceKind.Transient, Owned.Yes, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Browser.HtmlViewer.HtmlViewerViewModel), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Mobile.ViewModels.Browser.HtmlViewer.HtmlViewerViewModel)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.IModifyPositionDetailsTabViewModel") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.ModifyPositionDetailsTabViewModel), InstanceKind.Transient, Owned.Yes, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.ModifyPositionDetailsTabViewModel), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.IModifyPositionDetailsTabViewModel)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.IEntryPriceViewModelDefaultPriceService") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.EntryPriceViewModelDefaultPriceService), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.EntryPriceViewModelDefaultPriceService), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.IEntryPriceViewModelDefaultPriceService)
         });
       }
@@ -313,19 +315,19 @@ namespace Mobile.Infrastructure.Container {
 
     private static SingleThreadComponentRegistration[] GetRegistrations440(Type serviceType) {
       if (serviceType.FullName == "Common.Domain.CId.Watchlist.IWatchlistManagerService") {
-        return CreateRegistrations(typeof(Common.Infrastructure.Server.Connection.CId.Watchlist.WatchlistManagerService), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Common.Infrastructure.Server.Connection.CId.Watchlist.WatchlistManagerService), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Common.Domain.CId.Watchlist.IWatchlistManagerService)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Validation.IPointSizeValidator") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Validation.PointSizeValidator), InstanceKind.Transient, Owned.Yes, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Validation.PointSizeValidator), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Mobile.ViewModels.Validation.IPointSizeValidator)
         });
       }
       // Keyed by the concrete class. ISymbolOrdersTabViewModel is listed but has no key in this
       // method.
       if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.SymbolOrdersTabViewModel") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.SymbolOrdersTabViewModel), InstanceKind.Transient, Owned.Yes, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.SymbolOrdersTabViewModel), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Mobile.ViewModels.Apps.TradeApp.Orders.ISymbolOrdersTabViewModel), 
           typeof(Mobile.ViewModels.Apps.TradeApp.Orders.SymbolOrdersTabViewModel)
         });
@@ -336,53 +338,54 @@ namespace Mobile.Infrastructure.Container {
 
     private static SingleThreadComponentRegistration[] GetRegistrations441(Type serviceType) {
       if (serviceType.FullName == "Common.Connection.Translators.IProtoRangeBarTranslator") {
-        return CreateRegistrations(typeof(Common.Connection.Translators.ProtoRangeBarTranslator), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Common.Connection.Translators.ProtoRangeBarTranslator), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Common.Connection.Translators.IProtoRangeBarTranslator)
         });
       }
       if (serviceType.FullName == "Common.Infrastructure.Connection.CreateAccount.Factories.IProtoCreateDemoTraderAccountReqFactory") {
-        return CreateRegistrations(typeof(Common.Infrastructure.Connection.CreateAccount.Factories.ProtoCreateDemoTraderAccountReqFactory), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Common.Infrastructure.Connection.CreateAccount.Factories.ProtoCreateDemoTraderAccountReqFactory), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Common.Infrastructure.Connection.CreateAccount.Factories.IProtoCreateDemoTraderAccountReqFactory)
         });
       }
       if (serviceType.FullName == "Common.Infrastructure.Server.SplitRangeRequester.ISplitRangeStrategy") {
         // Keyed by the general ISplitRangeStrategy. The deals-specific IDealsSplitRangeStrategy is
         // listed as served, but this method has no key for it.
-        return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Deals.DealsSplitRangeStrategy), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Deals.DealsSplitRangeStrategy), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Common.Infrastructure.Server.Repositories.Deals.IDealsSplitRangeStrategy), 
           typeof(Common.Infrastructure.Server.SplitRangeRequester.ISplitRangeStrategy)
         });
       }
-      // One singleton entry serves three interfaces: the connection manager, the main connection
+      // One Single entry serves three interfaces: the connection manager, the main connection
       // status provider and the logged-in user service. Only the ICIdMainConnectionManager key
       // leads to it in this method.
       if (serviceType.FullName == "Common.Domain.CId.Authentication.ICIdMainConnectionManager") {
-        return CreateRegistrations(typeof(Common.Infrastructure.Server.Connection.CId.Authentication.CIdMainConnectionManager), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Common.Infrastructure.Server.Connection.CId.Authentication.CIdMainConnectionManager), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Common.Domain.CId.Authentication.ICIdMainConnectionManager), 
           typeof(Common.Domain.Connection.ICIdMainConnectionStatusProvider), 
           typeof(Common.Domain.Connection.ICIdLoggedInUserService)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Services.ITakeProfitPipsDefaultValueService") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Services.TakeProfitPipsDefaultValueService), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Services.TakeProfitPipsDefaultValueService), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Mobile.ViewModels.Services.ITakeProfitPipsDefaultValueService)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.IKycAttachmentProcessingStatusProvider") {
-        // Transient, so each upload view model can get its own status provider instance.
-        return CreateRegistrations(typeof(Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.KycAttachmentProcessingStatusProvider), InstanceKind.Transient, Owned.Yes, new Type[]{
+        // PerDependency, so each upload view model can get its own status provider
+        // instance.
+        return CreateRegistrations(typeof(Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.KycAttachmentProcessingStatusProvider), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.IKycAttachmentProcessingStatusProvider)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.IKycProfileDocumentUploadViewModel") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.KycProfileDocumentUploadViewModel), InstanceKind.Transient, Owned.Yes, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.KycProfileDocumentUploadViewModel), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.IKycProfileDocumentUploadViewModel)
         });
       }
       // Keyed by the concrete class. IFundsManagementViewModel is listed but has no key in this
       // method.
       if (serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.FundsManagementViewModel") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.FundsManagementApp.FundsManagementViewModel), InstanceKind.Transient, Owned.Yes, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Apps.FundsManagementApp.FundsManagementViewModel), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Mobile.ViewModels.Apps.FundsManagementApp.IFundsManagementViewModel), 
           typeof(Mobile.ViewModels.Apps.FundsManagementApp.FundsManagementViewModel)
         });
@@ -393,25 +396,25 @@ namespace Mobile.Infrastructure.Container {
 
     private static SingleThreadComponentRegistration[] GetRegistrations442(Type serviceType) {
       if (serviceType.FullName == "Common.Infrastructure.Server.GuiSettings.IInMemoryGuiSettingsSectionsProviderFactory") {
-        return CreateRegistrations(typeof(Common.Infrastructure.Server.GuiSettings.InMemoryGuiSettingsSectionsProviderFactory), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Common.Infrastructure.Server.GuiSettings.InMemoryGuiSettingsSectionsProviderFactory), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Common.Infrastructure.Server.GuiSettings.IInMemoryGuiSettingsSectionsProviderFactory)
         });
       }
       if (serviceType.FullName == "Mobile.Infrastructure.Instrumentation.IStartupPerformanceNotificationService") {
-        return CreateRegistrations(typeof(Mobile.Infrastructure.Instrumentation.StartupPerformanceNotificationService), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.Infrastructure.Instrumentation.StartupPerformanceNotificationService), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Mobile.Infrastructure.Instrumentation.IStartupPerformanceNotificationService)
         });
       }
       // Keyed by the concrete class. IActivateAccountViewModel is listed but has no key in this
       // method.
       if (serviceType.FullName == "Mobile.ViewModels.Kyc.ActivateAccountViewModel") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Kyc.ActivateAccountViewModel), InstanceKind.Transient, Owned.Yes, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Kyc.ActivateAccountViewModel), InstanceKind.PerDependency, Owned.Externally, new Type[]{
           typeof(Mobile.ViewModels.Kyc.IActivateAccountViewModel), 
           typeof(Mobile.ViewModels.Kyc.ActivateAccountViewModel)
         });
       }
       if (serviceType.FullName == "Mobile.ViewModels.Chart.Colors.IChartLightThemeConfiguration") {
-        return CreateRegistrations(typeof(Mobile.ViewModels.Chart.Colors.ChartLightThemeConfiguration), InstanceKind.Singleton, Owned.No, new Type[]{
+        return CreateRegistrations(typeof(Mobile.ViewModels.Chart.Colors.ChartLightThemeConfiguration), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Mobile.ViewModels.Chart.Colors.IChartLightThemeConfiguration)
         });
       }

@@ -91,20 +91,21 @@ namespace Mobile.Infrastructure.Container
             // through to EmptyArray.
             if (serviceType.FullName == "Common.Domain.CId.Linking.ICIdAccountLinkingService")
             {
-                // Singleton entries are paired with Owned.No. Per-request entries are paired with
-                // Owned.Yes. Every entry in these tables follows this pairing, so a changed
-                // lifetime should come with a changed ownership flag.
-                return CreateRegistrations(typeof(CIdAccountLinkingService), InstanceKind.Singleton, Owned.No, typeof(ICIdAccountLinkingService));
+                // Single entries are paired with Owned.ByContainer. PerDependency entries are
+                // paired with Owned.Externally. Every entry in these tables follows this pairing,
+                // so a changed lifetime should come with a changed ownership flag.
+                return CreateRegistrations(typeof(CIdAccountLinkingService), InstanceKind.Single, Owned.ByContainer, typeof(ICIdAccountLinkingService));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Controls.Protections.IModifyPositionTakeProfitViewModel")
             {
-                // This entry is per request and owned, so each resolution produces its own
-                // ModifyPositionTakeProfitViewModel instead of sharing one.
-                return CreateRegistrations(typeof(ModifyPositionTakeProfitViewModel), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(IModifyPositionTakeProfitViewModel));
+                // This entry is PerDependency and externally owned, so each resolution
+                // produces its own ModifyPositionTakeProfitViewModel instead of sharing
+                // one.
+                return CreateRegistrations(typeof(ModifyPositionTakeProfitViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IModifyPositionTakeProfitViewModel));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Bonuses.IBonusesExistValueSource")
             {
-                return CreateRegistrations(typeof(BonusesExistValueSource), InstanceKind.Singleton, Owned.No, typeof(IBonusesExistValueSource));
+                return CreateRegistrations(typeof(BonusesExistValueSource), InstanceKind.Single, Owned.ByContainer, typeof(IBonusesExistValueSource));
             }
             // Unmatched names return EmptyArray, so a name missing from this table gives an empty
             // result rather than an exception.
@@ -115,38 +116,38 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Common.Domain.Chart.IHistoricalTicksProvider")
             {
-                return CreateRegistrations(typeof(HistoricalTicksProvider), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(IHistoricalTicksProvider));
+                return CreateRegistrations(typeof(HistoricalTicksProvider), InstanceKind.PerDependency, Owned.Externally, typeof(IHistoricalTicksProvider));
             }
             if (serviceType.FullName == "Common.ViewModels.SymbolInfo.Providers.Positions.IPositionsCountWithVolumeValueSourceFactory")
             {
-                return CreateRegistrations(typeof(PositionsCountWithVolumeValueSourceFactory), InstanceKind.Singleton, Owned.No, typeof(IPositionsCountWithVolumeValueSourceFactory));
+                return CreateRegistrations(typeof(PositionsCountWithVolumeValueSourceFactory), InstanceKind.Single, Owned.ByContainer, typeof(IPositionsCountWithVolumeValueSourceFactory));
             }
             if (serviceType.FullName == "Common.Domain.Statistic.ISymbolDayStatisticAggregator")
             {
-                return CreateRegistrations(typeof(SymbolDayStatisticAggregator), InstanceKind.Singleton, Owned.No, typeof(ISymbolDayStatisticAggregator));
+                return CreateRegistrations(typeof(SymbolDayStatisticAggregator), InstanceKind.Single, Owned.ByContainer, typeof(ISymbolDayStatisticAggregator));
             }
             if (serviceType.FullName == "Mobile.Domain.Blotter.Filter.Update.IBlotterFilterPartialUpdateService")
             {
-                return CreateRegistrations(typeof(BlotterFilterPartialUpdateService), InstanceKind.Singleton, Owned.No, typeof(IBlotterFilterPartialUpdateService));
+                return CreateRegistrations(typeof(BlotterFilterPartialUpdateService), InstanceKind.Single, Owned.ByContainer, typeof(IBlotterFilterPartialUpdateService));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Kyc.Properties.IKycProfileListValuesProvider")
             {
-                return CreateRegistrations(typeof(KycProfileListValuesProvider), InstanceKind.Singleton, Owned.No, typeof(IKycProfileListValuesProvider));
+                return CreateRegistrations(typeof(KycProfileListValuesProvider), InstanceKind.Single, Owned.ByContainer, typeof(IKycProfileListValuesProvider));
             }
             if (serviceType.FullName == "Mobile.ViewModels.CId.ICIdCreateAccountViewModelValidator")
             {
-                return CreateRegistrations(typeof(CIdCreateAccountViewModelValidator), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(ICIdCreateAccountViewModelValidator));
+                return CreateRegistrations(typeof(CIdCreateAccountViewModelValidator), InstanceKind.PerDependency, Owned.Externally, typeof(ICIdCreateAccountViewModelValidator));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.FullScreenChart.IChartTutorialSlideViewModelListFactory")
             {
-                return CreateRegistrations(typeof(ChartTutorialSlideViewModelListFactory), InstanceKind.Singleton, Owned.No, typeof(IChartTutorialSlideViewModelListFactory));
+                return CreateRegistrations(typeof(ChartTutorialSlideViewModelListFactory), InstanceKind.Single, Owned.ByContainer, typeof(IChartTutorialSlideViewModelListFactory));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.StrategyProviders.BecomeStrategyProviderTabViewModel")
             {
                 // The key is the concrete class name. The entry also lists
                 // IBecomeStrategyProviderTabViewModel as a service type, but in this method only a
                 // request made with the class name reaches it.
-                return CreateRegistrations(typeof(BecomeStrategyProviderTabViewModel), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(IBecomeStrategyProviderTabViewModel), typeof(BecomeStrategyProviderTabViewModel));
+                return CreateRegistrations(typeof(BecomeStrategyProviderTabViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IBecomeStrategyProviderTabViewModel), typeof(BecomeStrategyProviderTabViewModel));
             }
             return EmptyArray;
         }
@@ -155,39 +156,40 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Common.Domain.Account.ITradingAccountSwitchedEventSource")
             {
-                return CreateRegistrations(typeof(TradingAccountSwitchedEventSource), InstanceKind.Singleton, Owned.No, typeof(ITradingAccountSwitchedEventSource));
+                return CreateRegistrations(typeof(TradingAccountSwitchedEventSource), InstanceKind.Single, Owned.ByContainer, typeof(ITradingAccountSwitchedEventSource));
             }
             if (serviceType.FullName == "Common.Infrastructure.Server.Orders.IExecutionEventValidator")
             {
-                return CreateRegistrations(typeof(ExecutionEventValidator), InstanceKind.Singleton, Owned.No, typeof(IExecutionEventValidator));
+                return CreateRegistrations(typeof(ExecutionEventValidator), InstanceKind.Single, Owned.ByContainer, typeof(IExecutionEventValidator));
             }
             if (serviceType.FullName == "Common.Domain.Parameters.IServerParametersService")
             {
                 // Both the interface and the concrete ServerParametersService are listed. This
-                // singleton can therefore serve requests for either type.
-                return CreateRegistrations(typeof(ServerParametersService), InstanceKind.Singleton, Owned.No, typeof(IServerParametersService), typeof(ServerParametersService));
+                // Single registration can therefore serve requests for either
+                // type.
+                return CreateRegistrations(typeof(ServerParametersService), InstanceKind.Single, Owned.ByContainer, typeof(IServerParametersService), typeof(ServerParametersService));
             }
             if (serviceType.FullName == "Common.Domain.Connection.IServerCommunicator")
             {
-                // One ServerConnectionManager singleton serves all five listed interfaces, so the
+                // One Single ServerConnectionManager serves all five listed interfaces, so the
                 // connection manager, credential providers, communicator and status provider are
                 // the same object. This table matches only the IServerCommunicator name. Removing
                 // any type from the list stops this registration from serving that type.
-                return CreateRegistrations(typeof(ServerConnectionManager), InstanceKind.Singleton, Owned.No, typeof(IServerConnectionManager), typeof(ICurrentCredentialsProvider), typeof(IServerCommunicator), typeof(IServerConnectionStatusProvider), typeof(Common.Domain.Application.ICurrentFrontendCredentialsProvider));
+                return CreateRegistrations(typeof(ServerConnectionManager), InstanceKind.Single, Owned.ByContainer, typeof(IServerConnectionManager), typeof(ICurrentCredentialsProvider), typeof(IServerCommunicator), typeof(IServerConnectionStatusProvider), typeof(Common.Domain.Application.ICurrentFrontendCredentialsProvider));
             }
             if (serviceType.FullName == "Common.Domain.Promises.ICountryDetectingService")
             {
-                return CreateRegistrations(typeof(CountryDetectingService), InstanceKind.Singleton, Owned.No, typeof(ICountryDetectingService));
+                return CreateRegistrations(typeof(CountryDetectingService), InstanceKind.Single, Owned.ByContainer, typeof(ICountryDetectingService));
             }
             if (serviceType.FullName == "Common.Infrastructure.Server.ServerVersion.IGetServerVersionPromise")
             {
-                return CreateRegistrations(typeof(GetServerVersionPromise), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(IGetServerVersionPromise));
+                return CreateRegistrations(typeof(GetServerVersionPromise), InstanceKind.PerDependency, Owned.Externally, typeof(IGetServerVersionPromise));
             }
             if (serviceType.FullName == "Mobile.Infrastructure.Connection.AutoConnect.AutoConnectDelayReporter")
             {
                 // This entry is keyed by the concrete class, with no interface. Consumers must
                 // therefore depend on AutoConnectDelayReporter itself.
-                return CreateRegistrations(typeof(AutoConnectDelayReporter), InstanceKind.Singleton, Owned.No, typeof(AutoConnectDelayReporter));
+                return CreateRegistrations(typeof(AutoConnectDelayReporter), InstanceKind.Single, Owned.ByContainer, typeof(AutoConnectDelayReporter));
             }
             return EmptyArray;
         }
@@ -196,27 +198,27 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Common.ViewModels.Apps.TradeApp.SymbolQuickInfo.ISymbolAvailableForTradingValueSourceFactory")
             {
-                // Unlike the singleton factories in these tables, this factory is per request and
-                // owned. Each resolution gets a separate factory instance.
-                return CreateRegistrations(typeof(SymbolAvailableForTradingValueSourceFactory), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(ISymbolAvailableForTradingValueSourceFactory));
+                // Unlike the Single factories in these tables, this factory is PerDependency and
+                // externally owned. Each resolution gets a separate factory instance.
+                return CreateRegistrations(typeof(SymbolAvailableForTradingValueSourceFactory), InstanceKind.PerDependency, Owned.Externally, typeof(ISymbolAvailableForTradingValueSourceFactory));
             }
             if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.TutorialStates.ISellTradeButtonTutorialState")
             {
-                // Tutorial states are per request, so each resolution starts from a fresh
-                // SellTradeButtonTutorialState.
-                return CreateRegistrations(typeof(SellTradeButtonTutorialState), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(ISellTradeButtonTutorialState));
+                // Tutorial states are PerDependency, so each resolution starts from a
+                // fresh SellTradeButtonTutorialState.
+                return CreateRegistrations(typeof(SellTradeButtonTutorialState), InstanceKind.PerDependency, Owned.Externally, typeof(ISellTradeButtonTutorialState));
             }
             if (serviceType.FullName == "Mobile.Infrastructure.Connection.Trade.IConnectionTumblerSwitch")
             {
-                return CreateRegistrations(typeof(ConnectionTumblerSwitch), InstanceKind.Singleton, Owned.No, typeof(IConnectionTumblerSwitch));
+                return CreateRegistrations(typeof(ConnectionTumblerSwitch), InstanceKind.Single, Owned.ByContainer, typeof(IConnectionTumblerSwitch));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Watchlist.IWatchlistSymbolListViewModel")
             {
-                return CreateRegistrations(typeof(WatchlistSymbolListViewModel), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(IWatchlistSymbolListViewModel));
+                return CreateRegistrations(typeof(WatchlistSymbolListViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IWatchlistSymbolListViewModel));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.History.Offsets.IDealOffsetViewModel")
             {
-                return CreateRegistrations(typeof(DealOffsetViewModel), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(IDealOffsetViewModel));
+                return CreateRegistrations(typeof(DealOffsetViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IDealOffsetViewModel));
             }
             return EmptyArray;
         }
@@ -225,11 +227,11 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Common.Domain.Symbols.Quotes.IUnsubscribeTimerFactory")
             {
-                return CreateRegistrations(typeof(UnsubscribeTimerFactory), InstanceKind.Singleton, Owned.No, typeof(IUnsubscribeTimerFactory));
+                return CreateRegistrations(typeof(UnsubscribeTimerFactory), InstanceKind.Single, Owned.ByContainer, typeof(IUnsubscribeTimerFactory));
             }
             if (serviceType.FullName == "Common.Domain.CId.EmailAlerts.ICurrentLinkedAccountProvider")
             {
-                return CreateRegistrations(typeof(CurrentLinkedAccountProvider), InstanceKind.Singleton, Owned.No, typeof(ICurrentLinkedAccountProvider));
+                return CreateRegistrations(typeof(CurrentLinkedAccountProvider), InstanceKind.Single, Owned.ByContainer, typeof(ICurrentLinkedAccountProvider));
             }
             return EmptyArray;
         }
@@ -238,29 +240,29 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Common.ViewModels.Apps.TradeApp.Watchlist.AddSymbols.ISymbolViewModelsGroupService")
             {
-                return CreateRegistrations(typeof(SymbolViewModelsGroupService), InstanceKind.Singleton, Owned.No, typeof(ISymbolViewModelsGroupService));
+                return CreateRegistrations(typeof(SymbolViewModelsGroupService), InstanceKind.Single, Owned.ByContainer, typeof(ISymbolViewModelsGroupService));
             }
             if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.Positions.IPositionRepositoryWithProtoEvent")
             {
                 // Three service types, including the closed generic
-                // IFrontendRepository<IPosition>, share one PositionRepository singleton. The
+                // IFrontendRepository<IPosition>, share one Single PositionRepository. The
                 // generic and IPositionRepository are written fully qualified. This entry is keyed
                 // only by IPositionRepositoryWithProtoEvent.
-                return CreateRegistrations(typeof(PositionRepository), InstanceKind.Singleton, Owned.No, typeof(Common.Domain.Trading.Positions.IPositionRepository), typeof(Common.Domain.Repositories.IFrontendRepository<Common.Domain.Trading.Positions.IPosition>), typeof(IPositionRepositoryWithProtoEvent));
+                return CreateRegistrations(typeof(PositionRepository), InstanceKind.Single, Owned.ByContainer, typeof(Common.Domain.Trading.Positions.IPositionRepository), typeof(Common.Domain.Repositories.IFrontendRepository<Common.Domain.Trading.Positions.IPosition>), typeof(IPositionRepositoryWithProtoEvent));
             }
             if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.Positions.IProtoReadyTradesListProvider")
             {
-                return CreateRegistrations(typeof(ProtoReadyTradesListProvider), InstanceKind.Singleton, Owned.No, typeof(IProtoReadyTradesListProvider));
+                return CreateRegistrations(typeof(ProtoReadyTradesListProvider), InstanceKind.Single, Owned.ByContainer, typeof(IProtoReadyTradesListProvider));
             }
             if (serviceType.FullName == "Common.Infrastructure.Server.ProfileManagement.IKycGuiSettingsInfoTranslator")
             {
-                return CreateRegistrations(typeof(KycGuiSettingsInfoTranslator), InstanceKind.Singleton, Owned.No, typeof(IKycGuiSettingsInfoTranslator));
+                return CreateRegistrations(typeof(KycGuiSettingsInfoTranslator), InstanceKind.Single, Owned.ByContainer, typeof(IKycGuiSettingsInfoTranslator));
             }
             if (serviceType.FullName == "Common.Infrastructure.Server.Services.IBonusTransactionFolderPathService")
             {
                 // The interface comes from the Common namespaces, but the implementation is the
                 // mobile-specific MobileBonusTransactionFolderPathService.
-                return CreateRegistrations(typeof(MobileBonusTransactionFolderPathService), InstanceKind.Singleton, Owned.No, typeof(IBonusTransactionFolderPathService));
+                return CreateRegistrations(typeof(MobileBonusTransactionFolderPathService), InstanceKind.Single, Owned.ByContainer, typeof(IBonusTransactionFolderPathService));
             }
             return EmptyArray;
         }
@@ -269,31 +271,31 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Common.Domain.Trading.Positions.Modification.IModifyPositionCommandFactory")
             {
-                return CreateRegistrations(typeof(ModifyPositionCommandFactory), InstanceKind.Singleton, Owned.No, typeof(IModifyPositionCommandFactory));
+                return CreateRegistrations(typeof(ModifyPositionCommandFactory), InstanceKind.Single, Owned.ByContainer, typeof(IModifyPositionCommandFactory));
             }
             if (serviceType.FullName == "Mobile.Infrastructure.Application.IPersistenceErrorService")
             {
-                return CreateRegistrations(typeof(PersistenceErrorService), InstanceKind.Singleton, Owned.No, typeof(IPersistenceErrorService));
+                return CreateRegistrations(typeof(PersistenceErrorService), InstanceKind.Single, Owned.ByContainer, typeof(IPersistenceErrorService));
             }
             if (serviceType.FullName == "Mobile.AlgoModel.PluginSystem.Metadata.IMetadataLoader")
             {
-                return CreateRegistrations(typeof(MetadataLoader), InstanceKind.Singleton, Owned.No, typeof(IMetadataLoader));
+                return CreateRegistrations(typeof(MetadataLoader), InstanceKind.Single, Owned.ByContainer, typeof(IMetadataLoader));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Tutorial.ITutorialStepViewModelFactory")
             {
-                return CreateRegistrations(typeof(TutorialStepViewModelFactory), InstanceKind.Singleton, Owned.No, typeof(ITutorialStepViewModelFactory));
+                return CreateRegistrations(typeof(TutorialStepViewModelFactory), InstanceKind.Single, Owned.ByContainer, typeof(ITutorialStepViewModelFactory));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Panels.Drawings.Interaction.IUniversalDrawingInteractionStrategyFactory")
             {
-                return CreateRegistrations(typeof(UniversalDrawingInteractionStrategyFactory), InstanceKind.Singleton, Owned.No, typeof(IUniversalDrawingInteractionStrategyFactory));
+                return CreateRegistrations(typeof(UniversalDrawingInteractionStrategyFactory), InstanceKind.Single, Owned.ByContainer, typeof(IUniversalDrawingInteractionStrategyFactory));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.MarketDepth.Services.IMarketDepthCollectionSizeAdjustService")
             {
-                return CreateRegistrations(typeof(MarketDepthCollectionSizeAdjustService), InstanceKind.Singleton, Owned.No, typeof(IMarketDepthCollectionSizeAdjustService));
+                return CreateRegistrations(typeof(MarketDepthCollectionSizeAdjustService), InstanceKind.Single, Owned.ByContainer, typeof(IMarketDepthCollectionSizeAdjustService));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Accounts.Selector.ILinkedAccountsSelectorViewModelFactory")
             {
-                return CreateRegistrations(typeof(LinkedAccountsSelectorViewModelFactory), InstanceKind.Singleton, Owned.No, typeof(ILinkedAccountsSelectorViewModelFactory));
+                return CreateRegistrations(typeof(LinkedAccountsSelectorViewModelFactory), InstanceKind.Single, Owned.ByContainer, typeof(ILinkedAccountsSelectorViewModelFactory));
             }
             return EmptyArray;
         }
@@ -302,23 +304,23 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Common.Domain.Account.IEnvironmentNameProvider")
             {
-                return CreateRegistrations(typeof(EnvironmentNameProvider), InstanceKind.Singleton, Owned.No, typeof(IEnvironmentNameProvider));
+                return CreateRegistrations(typeof(EnvironmentNameProvider), InstanceKind.Single, Owned.ByContainer, typeof(IEnvironmentNameProvider));
             }
             if (serviceType.FullName == "Mobile.ViewModels.TestTools.UIThreadPolicyViolation.IUIThreadPolicyViolationSettingsService")
             {
-                return CreateRegistrations(typeof(UIThreadPolicyViolationSettingsService), InstanceKind.Singleton, Owned.No, typeof(IUIThreadPolicyViolationSettingsService));
+                return CreateRegistrations(typeof(UIThreadPolicyViolationSettingsService), InstanceKind.Single, Owned.ByContainer, typeof(IUIThreadPolicyViolationSettingsService));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Blotter.Items.Copy.ICopyStrategyContentViewModel")
             {
-                return CreateRegistrations(typeof(CopyStrategyContentViewModel), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(ICopyStrategyContentViewModel));
+                return CreateRegistrations(typeof(CopyStrategyContentViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(ICopyStrategyContentViewModel));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.IAggregatePositionsToolbarItemViewModel")
             {
-                return CreateRegistrations(typeof(AggregatePositionsToolbarItemViewModel), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(IAggregatePositionsToolbarItemViewModel));
+                return CreateRegistrations(typeof(AggregatePositionsToolbarItemViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IAggregatePositionsToolbarItemViewModel));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.RoiChartWithAxes.IAxisXViewModel")
             {
-                return CreateRegistrations(typeof(AxisXViewModel), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(IAxisXViewModel));
+                return CreateRegistrations(typeof(AxisXViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IAxisXViewModel));
             }
             return EmptyArray;
         }
@@ -327,30 +329,30 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Common.Infrastructure.Server.Statistic.ISymbolDayStatisticCalculator")
             {
-                return CreateRegistrations(typeof(SymbolDayStatisticCalculator), InstanceKind.Singleton, Owned.No, typeof(ISymbolDayStatisticCalculator));
+                return CreateRegistrations(typeof(SymbolDayStatisticCalculator), InstanceKind.Single, Owned.ByContainer, typeof(ISymbolDayStatisticCalculator));
             }
             if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Factories.IProtoCHPriceAlertFactory")
             {
-                return CreateRegistrations(typeof(ProtoCHPriceAlertFactory), InstanceKind.Singleton, Owned.No, typeof(IProtoCHPriceAlertFactory));
+                return CreateRegistrations(typeof(ProtoCHPriceAlertFactory), InstanceKind.Single, Owned.ByContainer, typeof(IProtoCHPriceAlertFactory));
             }
             if (serviceType.FullName == "Mobile.Domain.Copy.Followers.IFollowerAccountProvider")
             {
-                return CreateRegistrations(typeof(FollowerAccountProvider), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(IFollowerAccountProvider));
+                return CreateRegistrations(typeof(FollowerAccountProvider), InstanceKind.PerDependency, Owned.Externally, typeof(IFollowerAccountProvider));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Tutorial.StepViewModels.IOpenPositionTabForTutorialService")
             {
-                return CreateRegistrations(typeof(OpenPositionTabForTutorialService), InstanceKind.Singleton, Owned.No, typeof(IOpenPositionTabForTutorialService));
+                return CreateRegistrations(typeof(OpenPositionTabForTutorialService), InstanceKind.Single, Owned.ByContainer, typeof(IOpenPositionTabForTutorialService));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.MarketDepth.IMarketDepthPageViewModel")
             {
                 // Both the interface and the concrete class are listed, and the entry is per
                 // request. Within a single resolution, a request for either type gets the same
                 // MarketDepthPageViewModel.
-                return CreateRegistrations(typeof(MarketDepthPageViewModel), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(IMarketDepthPageViewModel), typeof(MarketDepthPageViewModel));
+                return CreateRegistrations(typeof(MarketDepthPageViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IMarketDepthPageViewModel), typeof(MarketDepthPageViewModel));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.RoiChartWithAxes.IAxisYViewModel")
             {
-                return CreateRegistrations(typeof(AxisYViewModel), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(IAxisYViewModel));
+                return CreateRegistrations(typeof(AxisYViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IAxisYViewModel));
             }
             return EmptyArray;
         }
@@ -360,9 +362,10 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Main.BalanceLine.IBalanceLineShowStatusPanelSettingReceiverService")
             {
                 // The key is the receiver interface, while the implementation is named after the
-                // reporter. Both interfaces are listed on one singleton, so whatever is written
+                // reporter. Both interfaces are listed on one Single entry, so whatever is
+                // written
                 // through the reporter side is held by the same object the receiver side reads.
-                return CreateRegistrations(typeof(BalanceLineShowStatusPanelSettingReporterService), InstanceKind.Singleton, Owned.No, typeof(IBalanceLineShowStatusPanelSettingReceiverService), typeof(IBalanceLineShowStatusPanelSettingReporterService));
+                return CreateRegistrations(typeof(BalanceLineShowStatusPanelSettingReporterService), InstanceKind.Single, Owned.ByContainer, typeof(IBalanceLineShowStatusPanelSettingReceiverService), typeof(IBalanceLineShowStatusPanelSettingReporterService));
             }
             return EmptyArray;
         }
@@ -371,31 +374,31 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Mobile.Domain.Watchlist.ICurrentWatchlistSymbolRepository")
             {
-                return CreateRegistrations(typeof(CurrentWatchlistSymbolRepository), InstanceKind.Singleton, Owned.No, typeof(ICurrentWatchlistSymbolRepository));
+                return CreateRegistrations(typeof(CurrentWatchlistSymbolRepository), InstanceKind.Single, Owned.ByContainer, typeof(ICurrentWatchlistSymbolRepository));
             }
             if (serviceType.FullName == "Mobile.Domain.Instrumentation.IStartupPerformanceLogService")
             {
-                return CreateRegistrations(typeof(StartupPerformanceLogService), InstanceKind.Singleton, Owned.No, typeof(IStartupPerformanceLogService));
+                return CreateRegistrations(typeof(StartupPerformanceLogService), InstanceKind.Single, Owned.ByContainer, typeof(IStartupPerformanceLogService));
             }
             if (serviceType.FullName == "Mobile.Domain.Chat.Attachments.IChatAttachmentStatusProvider")
             {
-                // A single ChatAttachmentStatusService singleton serves both
+                // One Single ChatAttachmentStatusService serves both
                 // IChatAttachmentStatusProvider and IChatAttachmentStatusUpdater. As a result,
                 // updates and reads go through the same instance. Only the provider name is
                 // matched here.
-                return CreateRegistrations(typeof(ChatAttachmentStatusService), InstanceKind.Singleton, Owned.No, typeof(IChatAttachmentStatusProvider), typeof(IChatAttachmentStatusUpdater));
+                return CreateRegistrations(typeof(ChatAttachmentStatusService), InstanceKind.Single, Owned.ByContainer, typeof(IChatAttachmentStatusProvider), typeof(IChatAttachmentStatusUpdater));
             }
             if (serviceType.FullName == "Common.Infrastructure.Connection.Managers.StateMachine.States.Authenticating.IAutoCreateAccountErrorHandleStrategyService")
             {
-                return CreateRegistrations(typeof(AutoCreateAccountErrorHandleStrategyService), InstanceKind.Singleton, Owned.No, typeof(IAutoCreateAccountErrorHandleStrategyService));
+                return CreateRegistrations(typeof(AutoCreateAccountErrorHandleStrategyService), InstanceKind.Single, Owned.ByContainer, typeof(IAutoCreateAccountErrorHandleStrategyService));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Navigation.IMultiAppBackStackService")
             {
-                return CreateRegistrations(typeof(MultiAppBackStackService), InstanceKind.Singleton, Owned.No, typeof(IMultiAppBackStackService));
+                return CreateRegistrations(typeof(MultiAppBackStackService), InstanceKind.Single, Owned.ByContainer, typeof(IMultiAppBackStackService));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices.IEntryPriceContextValueSource")
             {
-                return CreateRegistrations(typeof(EntryPriceContextValueSource), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(IEntryPriceContextValueSource));
+                return CreateRegistrations(typeof(EntryPriceContextValueSource), InstanceKind.PerDependency, Owned.Externally, typeof(IEntryPriceContextValueSource));
             }
             return EmptyArray;
         }
@@ -404,17 +407,17 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Mobile.AlgoModel.DataManager.IMainThreadDataManagerSynchronizationService")
             {
-                // Despite the Service suffix, this registration is per request and owned, not a
-                // singleton. Each resolution gets its own
+                // Despite the Service suffix, this registration is PerDependency and externally
+                // owned, not Single. Each resolution gets its own
                 // MainThreadDataManagerSynchronizationService.
-                return CreateRegistrations(typeof(MainThreadDataManagerSynchronizationService), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(IMainThreadDataManagerSynchronizationService));
+                return CreateRegistrations(typeof(MainThreadDataManagerSynchronizationService), InstanceKind.PerDependency, Owned.Externally, typeof(IMainThreadDataManagerSynchronizationService));
             }
             if (serviceType.FullName == "Common.Infrastructure.Server.ChartSource.RenkoBars.IOriginRestrictions")
             {
                 // The Renko origin restrictions interface lives in the Common chart source
                 // namespace. Here it is bound to the mobile-specific MobileOriginRestrictions as a
-                // singleton.
-                return CreateRegistrations(typeof(MobileOriginRestrictions), InstanceKind.Singleton, Owned.No, typeof(IOriginRestrictions));
+                // Single instance.
+                return CreateRegistrations(typeof(MobileOriginRestrictions), InstanceKind.Single, Owned.ByContainer, typeof(IOriginRestrictions));
             }
             return EmptyArray;
         }
@@ -425,13 +428,13 @@ namespace Mobile.Infrastructure.Container
             {
                 // This entry is keyed by the concrete LazyFeatureAssertService class and lists no
                 // interface. Only requests for the class itself reach it.
-                return CreateRegistrations(typeof(LazyFeatureAssertService), InstanceKind.Singleton, Owned.No, typeof(LazyFeatureAssertService));
+                return CreateRegistrations(typeof(LazyFeatureAssertService), InstanceKind.Single, Owned.ByContainer, typeof(LazyFeatureAssertService));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.IProtectionProvider")
             {
-                // ProtectionProvider is per request and owned. Each resolution gets its own
-                // instance instead of sharing state with other requests.
-                return CreateRegistrations(typeof(ProtectionProvider), InstanceKind.SingleInstancePerRequest, Owned.Yes, typeof(IProtectionProvider));
+                // ProtectionProvider is PerDependency and externally owned. Each resolution
+                // gets its own instance instead of sharing state with other requests.
+                return CreateRegistrations(typeof(ProtectionProvider), InstanceKind.PerDependency, Owned.Externally, typeof(IProtectionProvider));
             }
             return EmptyArray;
         }

@@ -26,8 +26,8 @@ namespace Mobile.Infrastructure.Container
                 // interface name.
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.Kyc.Dialogs.KycProfileStatusProvider),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.ViewModels.Kyc.Dialogs.IKycProfileStatusProvider)}
                 );
             }
@@ -49,13 +49,13 @@ namespace Mobile.Infrastructure.Container
             // A repeated name would leave the later branch unreachable.
             if (serviceType.FullName == "Mobile.ViewModels.PartnerProgram.PartnerCenter.Transactions.Filter.IPartnerTransactionFilter")
             {
-                // Across these methods, SingleInstance always comes with Owned.Yes, and PerResolve
-                // and PerScope always come with Owned.No. Changing one value of a pair alone
-                // breaks that pattern.
+                // Across these methods, PerDependency always comes with Owned.Externally, and
+                // Single and PerLifetimeScope always come with Owned.ByContainer. Changing one
+                // value of a pair alone breaks that pattern.
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.PartnerProgram.PartnerCenter.Transactions.Filter.PartnerTransactionFilter),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.ViewModels.PartnerProgram.PartnerCenter.Transactions.Filter.IPartnerTransactionFilter)}
                 );
             }
@@ -65,8 +65,8 @@ namespace Mobile.Infrastructure.Container
                 // Mobile.ViewModels.Chart. The match is on the AlgoModel name.
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.Panels.Indicators.UIThreadIndicatorInstance),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.AlgoModel.Indicators.IUIThreadIndicatorInstance)}
                 );
             }
@@ -74,8 +74,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.Panels.Drawings.SelectedDrawingUIThreadService),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.ViewModels.Chart.Panels.Drawings.ISelectedDrawingUIThreadService)}
                 );
             }
@@ -83,8 +83,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.StartCopyingWarningsViewModel),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.IStartCopyingWarningsViewModel)}
                 );
             }
@@ -105,8 +105,8 @@ namespace Mobile.Infrastructure.Container
                 // Common.Infrastructure.Connection. Keep the literal on the interface namespace.
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Connection.JsonSerialization.JsonSerializationService),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Common.Domain.JsonSerialization.IJsonSerializationService)}
                 );
             }
@@ -114,8 +114,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.AlgoModel.Controllers.MobileChartSeriesControllerFactory),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.AlgoModel.Controllers.IMobileChartSeriesControllerFactory)}
                 );
             }
@@ -123,8 +123,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial.SymbolNameForTutorialProvider),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial.ISymbolNameForTutorialProvider)}
                 );
             }
@@ -134,8 +134,8 @@ namespace Mobile.Infrastructure.Container
                 // Mobile.Infrastructure.Threading.
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.Threading.MainThreadIdProvider),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.ViewModels.Threading.IMainThreadIdProvider)}
                 );
             }
@@ -143,8 +143,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Services.Dialogs.ChangePositionConfirmationDialogService),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.ViewModels.Services.Dialogs.IChangePositionConfirmationDialogService)}
                 );
             }
@@ -164,8 +164,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.Validation.StartCopyingRulesFactory),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.Validation.IStartCopyingRulesFactory)}
                 );
             }
@@ -175,8 +175,8 @@ namespace Mobile.Infrastructure.Container
                 // string compared and the single typeof entry name the same class.
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.CId.GuiSettingsLoadingFailedNotificator),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.Infrastructure.CId.GuiSettingsLoadingFailedNotificator)}
                 );
             }
@@ -184,8 +184,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Notifications.Factories.NotificationViewModelsFactory),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.ViewModels.Notifications.Factories.INotificationViewModelsFactory)}
                 );
             }
@@ -204,14 +204,15 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.CIdAuthenticationTransitionFactory),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.ICIdAuthenticationTransitionFactory)}
                 );
             }
             else if (serviceType.FullName == "Mobile.ViewModels.Symbols.IMobileSymbolQuotesViewModelFactory")
             {
-                // This is the only PerScope registration in these methods. The service list names
+                // This is the only PerLifetimeScope registration in these methods. The service
+                // list names
                 // both IThreadSafeSymbolQuotesViewModelFactory and
                 // IMobileSymbolQuotesViewModelFactory, but only the second name selects this
                 // branch. Asking by the first name is not matched in this method. Keep both
@@ -219,8 +220,8 @@ namespace Mobile.Infrastructure.Container
                 // made for both interfaces.
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Symbols.ThreadSafeSymbolQuotesViewModelFactory),
-                    InstanceKind.PerScope,
-                    Owned.No,
+                    InstanceKind.PerLifetimeScope,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.ViewModels.Symbols.IThreadSafeSymbolQuotesViewModelFactory), typeof(Mobile.ViewModels.Symbols.IMobileSymbolQuotesViewModelFactory)}
                 );
             }
@@ -228,8 +229,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Main.FluidOnBoardingRibbon.FluidOnBoardingRibbonViewModel),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.ViewModels.Main.FluidOnBoardingRibbon.IFluidOnBoardingRibbonViewModel)}
                 );
             }
@@ -240,8 +241,8 @@ namespace Mobile.Infrastructure.Container
                 // the match.
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Login.Demo.CreateLiveAccountPropertiesStorage),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.ViewModels.Login.ICreateLiveAccountPropertiesStorage)}
                 );
             }
@@ -249,8 +250,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.CId.Solsato.SolsatoCIdCreateAccountViewModelValidator),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.ViewModels.CId.Solsato.ISolsatoCIdCreateAccountViewModelValidator)}
                 );
             }
@@ -270,8 +271,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Connection.Connections.CId.CIdConnectionNameProvider),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Common.Infrastructure.Connection.Connections.CId.ICIdConnectionNameProvider)}
                 );
             }
@@ -279,8 +280,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.Domain.Protection.PendingOrderProtectionFactory),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.Domain.Protection.IPendingOrderProtectionFactory)}
                 );
             }
@@ -292,8 +293,8 @@ namespace Mobile.Infrastructure.Container
                 // is made for.
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.Notifications.PopupNotificationService),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.ViewModels.Notifications.IMobileNotificationAggregator), typeof(Common.Domain.PopupNotifications.IPopupNotificationService)}
                 );
             }
@@ -301,8 +302,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.Drawings.FibonacciRetracement.LastEditedFibonacciLevels),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.Domain.Drawings.FibonacciRetracement.Levels.ILastEditedFibonacciLevels)}
                 );
             }
@@ -310,8 +311,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.Blotter.Translators.BlotterRoiListTranslator),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.Infrastructure.Blotter.Translators.IBlotterRoiListTranslator)}
                 );
             }
@@ -321,8 +322,8 @@ namespace Mobile.Infrastructure.Container
                 // interface name. Only IChartFramePeriodViewModel is looked up.
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.Settings.FavoriteChartFramePeriodViewModel),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.ViewModels.Chart.Settings.IChartFramePeriodViewModel)}
                 );
             }
@@ -333,8 +334,8 @@ namespace Mobile.Infrastructure.Container
                 // name is not matched in this method.
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.ChatApp.ChatAppViewModel),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.ViewModels.Apps.ChatApp.IChatAppViewModel), typeof(Mobile.ViewModels.Apps.ChatApp.ChatAppViewModel)}
                 );
             }
@@ -350,8 +351,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Common.Domain.Connection.CloudParametersMementoWrapper),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Common.Domain.Connection.ICloudParametersMementoWrapper)}
                 );
             }
@@ -359,8 +360,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.ProfileManagement.Translation.EmploymentAreaTranslator),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Common.Infrastructure.Server.ProfileManagement.Translation.IEmploymentAreaTranslator)}
                 );
             }
@@ -368,8 +369,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.Persistence.PersistenceService.MementoesLoadingPriority),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.Infrastructure.Persistence.PersistenceService.IMementoesLoadingPriority)}
                 );
             }
@@ -392,8 +393,8 @@ namespace Mobile.Infrastructure.Container
                 // does not reach this branch in this method.
                 return CreateRegistrations(
                     typeof(Common.ViewModels.PopupNotification.PendingOrderPartiallyFilledPopupNotification),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Common.ViewModels.PopupNotification.IPendingOrderPartiallyFilledNotification), typeof(Common.ViewModels.PopupNotification.PendingOrderPartiallyFilledPopupNotification)}
                 );
             }
@@ -403,8 +404,8 @@ namespace Mobile.Infrastructure.Container
                 // Services.Photo. The string follows the interface's namespace.
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.Services.Photo.MediaPermissionRequestFailedEventSource),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.ViewModels.Services.Files.IMediaPermissionRequestFailedEventSource)}
                 );
             }
@@ -415,8 +416,8 @@ namespace Mobile.Infrastructure.Container
                 // comparison here.
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.ServerParameters.ServerParametersViewModel),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.ViewModels.ServerParameters.IServerParametersViewModel), typeof(Mobile.ViewModels.ServerParameters.ServerParametersViewModel)}
                 );
             }
@@ -424,8 +425,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.Trades.TradeTapService),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.ViewModels.Chart.Trades.ITradeTapService)}
                 );
             }
@@ -433,8 +434,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions.ExtendedCloseFilteredPositionsViewModel),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions.IExtendedCloseFilteredPositionsViewModel)}
                 );
             }
@@ -442,8 +443,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.TradeApp.History.DealViewModelFactory),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.ViewModels.Apps.TradeApp.History.IDealViewModelFactory)}
                 );
             }
@@ -459,8 +460,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Common.ViewModels.Login.IsSwapFreeEnabledProvider),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Common.ViewModels.Login.IIsSwapFreeEnabledProvider)}
                 );
             }
@@ -468,8 +469,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers.LoggedInCidUserAnalyticEventPropertyProvider),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Common.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers.ILoggedInCidUserAnalyticEventPropertyProvider)}
                 );
             }
@@ -477,8 +478,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Kyc.Properties.Editable.DateTimeProperties.Validation.KycProfileMinAgeValidator),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.ViewModels.Kyc.Properties.Editable.DateTimeProperties.Validation.IKycProfileMinAgeValidator)}
                 );
             }
@@ -497,8 +498,8 @@ namespace Mobile.Infrastructure.Container
                 // class.
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.Symbol.ExpectedMarginRepository),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Common.ViewModels.Symbols.IExpectedMarginRepository)}
                 );
             }
@@ -506,8 +507,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.Targets.MainThreadTargetViewModel),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.ViewModels.Chart.Targets.IMainThreadTargetViewModel)}
                 );
             }
@@ -518,8 +519,8 @@ namespace Mobile.Infrastructure.Container
                 // interface and the class.
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ICreateOrderViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.CreateOrderViewModel)}
                 );
             }
@@ -535,8 +536,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Symbols.SymbolsForConversionCachedProvider),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Common.Domain.Symbols.Exchangers.ISymbolsForConversionCachedProvider)}
                 );
             }
@@ -544,8 +545,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.Colors.ColorConfigurationForCurrentThemeUIThreadProvider),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.ViewModels.Chart.Colors.IColorConfigurationForCurrentThemeUIThreadProvider)}
                 );
             }
@@ -565,8 +566,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Common.Domain.ProfileManagement.KycProfileManagementRiskScoringProvider),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Common.Domain.ProfileManagement.IKycProfileManagementRiskScoringProvider)}
                 );
             }
@@ -576,8 +577,8 @@ namespace Mobile.Infrastructure.Container
                 // Common.Infrastructure.Server.Connection.CId.Geo.
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.Connection.CId.Geo.UserCountryProvider),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Common.Domain.CId.Geo.IUserCountryProvider)}
                 );
             }
@@ -585,8 +586,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.PartnerProgram.PartnerCenter.History.PartnerDealViewModel),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.ViewModels.PartnerProgram.PartnerCenter.History.IPartnerDealViewModel)}
                 );
             }
@@ -594,8 +595,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Login.Demo.CreateDemoAccountFormViewModel),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.ViewModels.Login.Demo.ICreateDemoAccountFormViewModel)}
                 );
             }
@@ -605,8 +606,8 @@ namespace Mobile.Infrastructure.Container
                 // interface entry. The string must stay in step with the class's namespace.
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.CId.CIdLoginViewModelValidator),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.ViewModels.CId.CIdLoginViewModelValidator)}
                 );
             }
@@ -614,8 +615,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds.Notifications.AddFundsResultsNotificationFactory),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds.Notifications.IAddFundsResultsNotificationFactory)}
                 );
             }
@@ -635,8 +636,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.StrategyAlreadyCopiedValueSourceFactory),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.IStrategyAlreadyCopiedValueSourceFactory)}
                 );
             }
@@ -647,8 +648,8 @@ namespace Mobile.Infrastructure.Container
                 // lives elsewhere.
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.Application.ApplicationVersion.ApplicationVersionConsistencyPromiseFactory),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Common.Infrastructure.Server.Connection.CId.Promises.IApplicationVersionConsistencyPromiseFactory)}
                 );
             }
@@ -659,8 +660,8 @@ namespace Mobile.Infrastructure.Container
                 // namespace.
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.Analytic.Monitors.Identification.MobileAnalyticIdentificationMonitor),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Common.Infrastructure.Analytic.Monitors.Identification.IAnalyticIdentificationMonitor)}
                 );
             }
@@ -668,8 +669,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.LeverageChangeRequest.LeverageChangeRequestAvailabilityValueSource),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.ViewModels.LeverageChangeRequest.ILeverageChangeRequestAvailabilityValueSource)}
                 );
             }
@@ -677,8 +678,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Controls.SizeControl.FakeStakeControl.FakeStakeViewModelFactory),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.ViewModels.Controls.SizeControl.FakeStakeControl.IFakeStakeViewModelFactory)}
                 );
             }
@@ -694,8 +695,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Kyc.Sections.Questionnaire.QuestionnaireSectionViewModel),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.ViewModels.Kyc.Sections.Questionnaire.IQuestionnaireSectionViewModel)}
                 );
             }
@@ -703,8 +704,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.FundsManagementApp.Notification.FundsManagementNotificationFactory),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.ViewModels.Apps.FundsManagementApp.Notification.IFundsManagementNotificationFactory)}
                 );
             }
@@ -724,8 +725,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence.SizePersistenceServiceFactory),
-                    InstanceKind.PerResolve,
-                    Owned.No,
+                    InstanceKind.Single,
+                    Owned.ByContainer,
                     new [] { typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence.ISizePersistenceServiceFactory)}
                 );
             }
@@ -733,8 +734,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds.AddFundsToFollowerCommand),
-                    InstanceKind.SingleInstance,
-                    Owned.Yes,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new [] { typeof(Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds.IAddFundsToFollowerCommand)}
                 );
             }

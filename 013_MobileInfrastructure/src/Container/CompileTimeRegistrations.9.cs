@@ -17,35 +17,35 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Mobile.Infrastructure.Translators.IFollowerSingleTranslator") {
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.Translators.FollowerSingleTranslator),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.Infrastructure.Translators.IFollowerSingleTranslator) });
             }
 
-            // Reused and owned per key parameters. Throughout this file ReusedWithKeyParameters is
-            // always paired with Owned.Yes, and CreateNewInstanceForAll with Owned.No. A new
-            // branch should keep one of these two pairings.
+            // PerDependency and owned by the requester. Throughout this file PerDependency is
+            // always paired with Owned.Externally, and Single with Owned.ByContainer. A new branch
+            // should keep one of these two pairings.
             if(serviceType.FullName == "Mobile.ViewModels.Settings.QuickTrade.IQuickTradeMarketRangeViewModel") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Settings.QuickTrade.QuickTradeMarketRangeViewModel),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Settings.QuickTrade.IQuickTradeMarketRangeViewModel) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Chart.Trades.IPositionEntryPriceViewModelFactory") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.Trades.PositionEntryPriceViewModelFactory),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.ViewModels.Chart.Trades.IPositionEntryPriceViewModelFactory) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Chart.Trades.IProtectionViewModelStateCalculator") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.Trades.ProtectionViewModelStateCalculator),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.ViewModels.Chart.Trades.IProtectionViewModelStateCalculator) });
             }
 
@@ -67,8 +67,8 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Common.Infrastructure.Server.Repositories.IFrontendPumpSource`1[[Common.Domain.Deals.IFrontendClosingLightDeal, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]") {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.Repositories.Deals.DealPumpSource),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Common.Infrastructure.Server.Repositories.IFrontendPumpSource<Common.Domain.Deals.IFrontendClosingLightDeal>) });
             }
 
@@ -79,16 +79,16 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Common.Infrastructure.Server.Repositories.IFrontendPumpSource`1[[Common.Domain.Bonuses.IBonusTransaction, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]") {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.Repositories.Bonuses.BonusTransactionsPumpSource),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Common.Infrastructure.Server.Repositories.Bonuses.IBonusTransactionsPumpSource), typeof(Common.Infrastructure.Server.Repositories.IFrontendPumpSource<Common.Domain.Bonuses.IBonusTransaction>) });
             }
 
             if(serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.ProfileManagement.IKycStorage") {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.Connection.CId.ProfileManagement.KycStorage),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Common.Infrastructure.Server.Connection.CId.ProfileManagement.IKycStorage) });
             }
 
@@ -97,16 +97,16 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Common.Domain.Async.ISingularAsyncOperationFactory") {
                 return CreateRegistrations(
                     typeof(Mobile.Domain.Async.SingularAsyncOperationFactory),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Common.Domain.Async.ISingularAsyncOperationFactory) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Symbols.ISymbolStateDescriptionService") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Symbols.SymbolStateDescriptionService),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.ViewModels.Symbols.ISymbolStateDescriptionService) });
             }
 
@@ -121,35 +121,34 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Common.Connection.Connection.PipelineManagement.IPipelineManager") {
                 return CreateRegistrations(
                     typeof(Common.Connection.Connection.PipelineManagement.PipelineManager),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Common.Connection.Connection.PipelineManagement.IPipelineManager) });
             }
 
-            // The factory is reused and owned per key parameters, unlike the factories in this
-            // file created fresh per request. Its lifetime therefore follows the key parameters
-            // rather than each request.
+            // The factory is PerDependency and externally owned, unlike the Single factories in
+            // this file. Each requester therefore gets its own instance.
             if(serviceType.FullName == "Mobile.ViewModels.Chart.Trades.Positions.Protection.Details.IProtectionProfitFormattedWithPrefixValueSourceFactory") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.Trades.Positions.Protection.Details.ProtectionProfitFormattedWithPrefixValueSourceFactory),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Chart.Trades.Positions.Protection.Details.IProtectionProfitFormattedWithPrefixValueSourceFactory) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Chart.Panels.IMainPanelViewModelFactory") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.Panels.MainPanelViewModelFactory),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.ViewModels.Chart.Panels.IMainPanelViewModelFactory) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Chart.Colors.IMainThreadChartColorsViewModel") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.Colors.MainThreadChartColorsViewModel),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Chart.Colors.IMainThreadChartColorsViewModel) });
             }
 
@@ -159,8 +158,8 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Common.ViewModels.Apps.TradeApp.Watchlist.FindSymbols.ISymbolGroupsViewModelsFactory") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.Groups.SymbolGroupsViewModelsFactory),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Common.ViewModels.Apps.TradeApp.Watchlist.FindSymbols.ISymbolGroupsViewModelsFactory) });
             }
 
@@ -176,8 +175,8 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Mobile.AlgoModel.Indicators.IUIThreadIndicatorInstancePerChartStorage") {
                 return CreateRegistrations(
                     typeof(Mobile.AlgoModel.Indicators.UIThreadIndicatorInstancePerChartStorage),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.AlgoModel.Indicators.IUIThreadIndicatorInstancePerChartStorage) });
             }
 
@@ -186,8 +185,8 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Mobile.ViewModels.Collections.IUIThreadCollectionFactory") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Navigation.UIThreadCollectionFactory),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.ViewModels.Collections.IUIThreadCollectionFactory) });
             }
 
@@ -205,8 +204,8 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Mobile.ViewModels.Chart.Controllers.IScrollToTheRightestPositionService") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.Settings.ScrollToTheRightestPositionService),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Chart.Controllers.IScrollToTheRightestPositionService) });
             }
 
@@ -221,24 +220,24 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Common.ViewModels.Account.IAccountEnvironmentValueSource") {
                 return CreateRegistrations(
                     typeof(Common.ViewModels.Account.AccountEnvironmentValueSource),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Common.ViewModels.Account.IAccountEnvironmentValueSource) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Controls.ColorPicker.Custom.ColorArea.IColorAreaViewModelFactory") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Controls.ColorPicker.Custom.ColorArea.ColorAreaViewModelFactory),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.ViewModels.Controls.ColorPicker.Custom.ColorArea.IColorAreaViewModelFactory) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Bonuses.IBonusesPageViewModel") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.TradeApp.Bonuses.BonusesPageViewModel),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Apps.TradeApp.Bonuses.IBonusesPageViewModel) });
             }
 
@@ -254,26 +253,26 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Common.Infrastructure.Server.ChartSource.RangeBars.IRangeBarAggregatorFactory") {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.ChartSource.RangeBars.RangeBarAggregatorFactory),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Common.Infrastructure.Server.ChartSource.RangeBars.IRangeBarAggregatorFactory) });
             }
 
             // The interface comes from Common.Infrastructure.Persistence, while the scripts come
-            // from the Mobile assembly. A fresh instance is created for each request.
+            // from the Mobile assembly. One shared instance serves every request.
             if(serviceType.FullName == "Common.Infrastructure.Persistence.IMigrationScriptsProvider") {
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.Persistence.Migration.MigrationScripts),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Common.Infrastructure.Persistence.IMigrationScriptsProvider) });
             }
 
             if(serviceType.FullName == "Mobile.Infrastructure.Analytic.CustomInAppEvents.ILogEventService") {
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.Analytic.CustomInAppEvents.LogEventService),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.Infrastructure.Analytic.CustomInAppEvents.ILogEventService) });
             }
 
@@ -283,8 +282,8 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Mobile.ViewModels.PartnerProgram.SimpleShare.ISimpleShareViewModel") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.PartnerProgram.SimpleShare.SimpleShareViewModel),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.PartnerProgram.SimpleShare.ISimpleShareViewModel), typeof(Mobile.ViewModels.PartnerProgram.SimpleShare.SimpleShareViewModel) });
             }
 
@@ -293,8 +292,8 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Mobile.ViewModels.Login.Live.ICreateLiveAccountFormViewModel") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Login.Live.CreateLiveAccountFormViewModel),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Login.Live.ICreateLiveAccountFormViewModel), typeof(Mobile.ViewModels.Login.Live.CreateLiveAccountFormViewModel) });
             }
 
@@ -303,32 +302,32 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Mobile.ViewModels.Chart.IndicatorList.AddIndicator.AddIndicatorViewModel") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.IndicatorList.AddIndicator.AddIndicatorViewModel),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Chart.IndicatorList.AddIndicator.AddIndicatorViewModel) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Watchlist.SymbolInWatchlists.ISymbolInWatchlistsItemsViewModelFactory") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.SymbolInWatchlists.SymbolInWatchlistsItemsViewModelFactory),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.SymbolInWatchlists.ISymbolInWatchlistsItemsViewModelFactory) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.Deposit.IDepositDemoViewModel") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.FundsManagementApp.Deposit.DepositDemoViewModel),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Apps.FundsManagementApp.Deposit.IDepositDemoViewModel) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Accounts.ILimitedRiskAwareViewModel") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Accounts.LimitedRiskAwareViewModel),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Accounts.ILimitedRiskAwareViewModel) });
             }
 
@@ -343,8 +342,8 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Common.ViewModels.Login.ICreateDemoAccountMessages") {
                 return CreateRegistrations(
                     typeof(Common.ViewModels.Login.TradingAccountsWindow.Pages.CreateAccount.CreateDemoAccountMessages),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Common.ViewModels.Login.ICreateDemoAccountMessages) });
             }
 
@@ -356,24 +355,24 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Common.Infrastructure.Server.Translators.ISymbolCategoryTranslator") {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.Translators.SymbolCategoryTranslator),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Common.Infrastructure.Server.Translators.ISymbolCategoryTranslator), typeof(Common.Infrastructure.Server.Translators.IProtoDomainTranslator<Core.Connection.Protobuf.Server.Common.ProtoSymbolCategory, Common.Domain.Symbols.ISymbolCategory>), typeof(Common.Infrastructure.IDomainToProtoTranslator<Core.Connection.Protobuf.Server.Common.ProtoSymbolCategory, Common.Domain.Symbols.ISymbolCategory>), typeof(Common.Infrastructure.Server.Translators.IProtoDomainOneWayTranslator<Core.Connection.Protobuf.Server.Common.ProtoSymbolCategory, Common.Domain.Symbols.ISymbolCategory>), typeof(Common.Infrastructure.Server.Translators.ITranslator<Core.Connection.Protobuf.Server.Common.ProtoSymbolCategory, Common.Domain.Symbols.ISymbolCategory>) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Chart.Settings.Period.IPeriodSelectorTickTabViewModel") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.Settings.Period.PeriodSelectorTickTabViewModel),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Chart.Settings.Period.IPeriodSelectorTickTabViewModel) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Chart.Targets.ActionSheet.IChartTargetSheetViewModel") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.Targets.ActionSheet.ChartTargetSheetViewModel),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Chart.Targets.ActionSheet.IChartTargetSheetViewModel) });
             }
 
@@ -388,16 +387,16 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.ICIdProfileTranslator") {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.Connection.CId.Translators.CIdProfileTranslator),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Common.Infrastructure.Server.Connection.CId.Translators.ICIdProfileTranslator) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Chart.Trades.PendingOrders.Modify.IOrderActionSheetViewModel") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.Trades.PendingOrders.Modify.OrderActionSheetViewModel),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Chart.Trades.PendingOrders.Modify.IOrderActionSheetViewModel) });
             }
 
@@ -412,18 +411,18 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Common.Infrastructure.Server.ProfileManagement.Translation.IMarginQuestionTranslator") {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.ProfileManagement.Translation.MarginQuestionTranslator),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Common.Infrastructure.Server.ProfileManagement.Translation.IMarginQuestionTranslator) });
             }
 
-            // The latency-measuring connection is reused and owned per key parameters. Requests
-            // with different key parameters are not expected to share one connection.
+            // The latency-measuring connection is PerDependency and externally owned.
+            // Requesters are not expected to share one connection.
             if(serviceType.FullName == "Common.Infrastructure.Connection.Connections.BestProxy.Measure.IProxyLatencyMeasureConnection") {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Connection.Connections.BestProxy.Measure.ProxyLatencyMeasureConnection),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Common.Infrastructure.Connection.Connections.BestProxy.Measure.IProxyLatencyMeasureConnection) });
             }
 
@@ -439,16 +438,16 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Common.Infrastructure.Analytic.Segment.UserPropertiesHandlers.IUserPropertiesHandlersFactory") {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Analytic.Segment.UserPropertiesHandlers.UserPropertiesHandlersFactory),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Common.Infrastructure.Analytic.Segment.UserPropertiesHandlers.IUserPropertiesHandlersFactory) });
             }
 
             if(serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Authentication.AccountCreation.ICreateDefaultAccountParametersPromiseFactory") {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.Connection.CId.Authentication.AccountCreation.CreateDefaultAccountParametersPromiseFactory),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Common.Infrastructure.Server.Connection.CId.Authentication.AccountCreation.ICreateDefaultAccountParametersPromiseFactory) });
             }
 
@@ -457,16 +456,16 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Mobile.Infrastructure.Analytic.Monitors.CampaignData.IFirebaseDynamicLinkParser") {
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.Analytic.Monitors.CampaignData.FirebaseDynamicFirebaseDynamicLinkParser),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.Infrastructure.Analytic.Monitors.CampaignData.IFirebaseDynamicLinkParser) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Apps.ChatApp.Attachments.IChatAttachmentFileNameProvider") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.ChatApp.Attachments.ChatAttachmentFileNameProvider),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.ViewModels.Apps.ChatApp.Attachments.IChatAttachmentFileNameProvider) });
             }
 
@@ -481,24 +480,24 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Mobile.Infrastructure.Pushes.Messages.IPushFilter") {
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.Pushes.Messages.PushFilter),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.Infrastructure.Pushes.Messages.IPushFilter) });
             }
 
             if(serviceType.FullName == "Mobile.Infrastructure.Blotter.Items.IAddNewBlotterItemsService") {
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.Blotter.Items.AddNewBlotterItemsService),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.Infrastructure.Blotter.Items.IAddNewBlotterItemsService) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.AttachmentHandler.IKycAttachmentHandler") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.AttachmentHandler.KycAttachmentHandler),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.AttachmentHandler.IKycAttachmentHandler) });
             }
 
@@ -507,8 +506,8 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Mobile.ViewModels.Accounts.ElronexManageAccountsViewModel") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Accounts.ElronexManageAccountsViewModel),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Accounts.ElronexManageAccountsViewModel) });
             }
 
@@ -524,26 +523,27 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Authentication.AutoCreateAccount.ICreateDemoAndLiveAuthenticateDemoPromise") {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.Connection.CId.Authentication.AutoCreateAccount.CreateDemoAndLiveAuthenticateDemoPromise),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Common.Infrastructure.Server.Connection.CId.Authentication.AutoCreateAccount.ICreateDemoAndLiveAuthenticateDemoPromise) });
             }
 
             // The interface is IAssemblyManager, while the implementation is the Mobile-specific
-            // MobileAssemblyManager. A fresh instance is created per request.
+            // MobileAssemblyManager. One shared instance serves every
+            // request.
             if(serviceType.FullName == "Mobile.AlgoModel.PluginSystem.IAssemblyManager") {
                 return CreateRegistrations(
                     typeof(Mobile.AlgoModel.PluginSystem.MobileAssemblyManager),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.AlgoModel.PluginSystem.IAssemblyManager) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.IKycAttachmentCommand") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.KycAttachmentCommand),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.IKycAttachmentCommand) });
             }
 
@@ -552,8 +552,8 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.News.Details.INewsDetailsViewModel") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Apps.TradeApp.News.Details.NewsDetailsViewModel),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Apps.TradeApp.News.Details.INewsDetailsViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.News.Details.NewsDetailsViewModel) });
             }
 
@@ -566,37 +566,37 @@ namespace Mobile.Infrastructure.Container {
         /// </summary>
         private static Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations105(System.Type serviceType) {
             // The requested interface is in Common.Domain, but the implementation is
-            // OptimizedQuoteSubscriptionService from the server infrastructure. A fresh instance
-            // is created per request.
+            // OptimizedQuoteSubscriptionService from the server infrastructure. One shared
+            // instance serves every request.
             if(serviceType.FullName == "Common.Domain.Symbols.Quotes.IQuoteSubscriptionService") {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.Quotes.OptimizedQuoteSubscriptionService),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Common.Domain.Symbols.Quotes.IQuoteSubscriptionService) });
             }
 
             if(serviceType.FullName == "Mobile.Infrastructure.DeepLinks.IDeeplinkCreator") {
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.DeepLinks.DeeplinkCreator),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.Infrastructure.DeepLinks.IDeeplinkCreator) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Chart.Trades.IProtectionContextFactory") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.Trades.ProtectionContextFactory),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.ViewModels.Chart.Trades.IProtectionContextFactory) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Chart.Services.IMainPanelVisibleMinMaxProvider") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.Services.MainPanelVisibleMinMaxProvider),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Chart.Services.IMainPanelVisibleMinMaxProvider) });
             }
 
@@ -612,8 +612,8 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Common.Infrastructure.Connection.CreateAccount.ICreateDemoTraderAccountService") {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Connection.CreateAccount.CreateDemoTraderAccountService),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Common.Infrastructure.Connection.CreateAccount.ICreateDemoTraderAccountService) });
             }
 
@@ -623,8 +623,8 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Mobile.Domain.Copy.ICopyAvailableRequestsStatusService") {
                 return CreateRegistrations(
                     typeof(Mobile.Infrastructure.Copy.CopyAvailableRequestsStatusService),
-                    Core.Container.Attributes.InstanceKind.CreateNewInstanceForAll,
-                    Core.Container.Build.Owned.No,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.Domain.Copy.ICopyAvailableRequestsStatusReader), typeof(Mobile.Domain.Copy.ICopyAvailableRequestsStatusService) });
             }
 
@@ -633,16 +633,16 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Mobile.ViewModels.Main.INavigationHeaderViewModel") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Main.NavigationHeaderViewModel),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Main.INavigationHeaderViewModel), typeof(Mobile.ViewModels.Main.NavigationHeaderViewModel) });
             }
 
             if(serviceType.FullName == "Mobile.ViewModels.Chart.LazyLoading.IMobileExtraDataDownloader") {
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Chart.LazyLoading.MobileExtraDataDownloader),
-                    Core.Container.Attributes.InstanceKind.ReusedWithKeyParameters,
-                    Core.Container.Build.Owned.Yes,
+                    Core.Container.Attributes.InstanceKind.PerDependency,
+                    Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Chart.LazyLoading.IMobileExtraDataDownloader) });
             }
 

@@ -552,19 +552,19 @@ namespace Mobile.Infrastructure.Container
 		{
 			if (serviceType.FullName == "Common.Domain.Time.ServerDateTimeRepository")
 			{
-				return CreateRegistrations(typeof(global::Common.Domain.Time.ServerDateTimeRepository), InstanceKind.Singleton, Owned.Container, new Type[] { typeof(global::Common.Domain.Time.IServerDateTimeRepository), typeof(global::Common.Domain.Time.ServerDateTimeRepository) });
+				return CreateRegistrations(typeof(global::Common.Domain.Time.ServerDateTimeRepository), InstanceKind.Single, Owned.ByContainer, new Type[] { typeof(global::Common.Domain.Time.IServerDateTimeRepository), typeof(global::Common.Domain.Time.ServerDateTimeRepository) });
 			}
 			if (serviceType.FullName == "Common.Domain.Trading.ITradeCommandFactory")
 			{
-				return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Trading.TradeCommandFactory), InstanceKind.Singleton, Owned.Container, new Type[] { typeof(global::Common.Domain.Trading.ITradeCommandFactory) });
+				return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Trading.TradeCommandFactory), InstanceKind.Single, Owned.ByContainer, new Type[] { typeof(global::Common.Domain.Trading.ITradeCommandFactory) });
 			}
 			if (serviceType.FullName == "Common.Infrastructure.Server.ChartSource.TickBars.ITickBarAggregatorFactory")
 			{
-				return CreateRegistrations(typeof(global::Common.Infrastructure.Server.ChartSource.TickBars.TickBarAggregatorFactory), InstanceKind.Singleton, Owned.Container, new Type[] { typeof(global::Common.Infrastructure.Server.ChartSource.TickBars.ITickBarAggregatorFactory) });
+				return CreateRegistrations(typeof(global::Common.Infrastructure.Server.ChartSource.TickBars.TickBarAggregatorFactory), InstanceKind.Single, Owned.ByContainer, new Type[] { typeof(global::Common.Infrastructure.Server.ChartSource.TickBars.ITickBarAggregatorFactory) });
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Blotter.Items.Target.IBlotterTargetToolbarItemsProvider")
 			{
-				return CreateRegistrations(typeof(global::Mobile.ViewModels.Blotter.Items.Target.BlotterTargetToolbarToolbarItemsProvider), InstanceKind.Request, Owned.Lifestyle, new Type[] { typeof(global::Mobile.ViewModels.Blotter.Items.Target.IBlotterTargetToolbarItemsProvider) });
+				return CreateRegistrations(typeof(global::Mobile.ViewModels.Blotter.Items.Target.BlotterTargetToolbarToolbarItemsProvider), InstanceKind.PerDependency, Owned.Externally, new Type[] { typeof(global::Mobile.ViewModels.Blotter.Items.Target.IBlotterTargetToolbarItemsProvider) });
 			}
 			return EmptyArray;
 		}

@@ -8,7 +8,7 @@ namespace Mobile.Infrastructure.Copy
     /// <summary>
     /// One class backs both the reader and the changer interfaces under the "Copy" export.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Copy", typeof(ICopyActiveStatusReader), typeof(ICopyActiveStatusChanger))]
+    [Export(InstanceKind.Single, "Copy", typeof(ICopyActiveStatusReader), typeof(ICopyActiveStatusChanger))]
     public class CopyActiveStatusService : ICopyActiveStatusReader, ICopyActiveStatusChanger
     {
         private bool _isActive;

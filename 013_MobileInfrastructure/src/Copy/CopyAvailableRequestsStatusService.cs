@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.Copy
     /// then RequestFollowers, then AllRequested. It moves forward as the matching loads report
     /// completion.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Copy", typeof(ICopyAvailableRequestsStatusReader), typeof(ICopyAvailableRequestsStatusService))]
+    [Export(InstanceKind.Single, "Copy", typeof(ICopyAvailableRequestsStatusReader), typeof(ICopyAvailableRequestsStatusService))]
     public class CopyAvailableRequestsStatusService : ICopyAvailableRequestsStatusService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(CopyAvailableRequestsStatusService));

@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.DeepLinks
 {
-    [Export(typeof(IDeeplinkCreator), InstanceKind.SingleInstancePerApplication)]
+    [Export(InstanceKind.Single, typeof(IDeeplinkCreator))]
     public class DeeplinkCreator : IDeeplinkCreator
     {
         public const string WatchlistsLink = "watchlists";

@@ -14,7 +14,7 @@ using Mobile.ViewModels.Services;
 
 namespace Mobile.Infrastructure.DeepLinks
 {
-    [Export(InstanceKind.Singleton, typeof(IStartupDeeplinkAccountHandler))]
+    [Export(InstanceKind.Single, typeof(IStartupDeeplinkAccountHandler))]
     public class StartupDeeplinkAccountHandler : IStartupDeeplinkAccountHandler
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("StartupDeeplinkAccountHandler");

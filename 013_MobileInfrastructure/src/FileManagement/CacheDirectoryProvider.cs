@@ -2,7 +2,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.FileManagement
 {
-    [Export(typeof(ICacheDirectoryProvider))]
+    [Export(InstanceKind.Single, typeof(ICacheDirectoryProvider))]
     public class CacheDirectoryProvider : ICacheDirectoryProvider
     {
         /// <summary>

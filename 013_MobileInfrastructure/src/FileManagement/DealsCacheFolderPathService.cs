@@ -5,7 +5,7 @@ using Mobile.Domain.FileManagement;
 
 namespace Mobile.Infrastructure.FileManagement
 {
-    [Export(typeof(IDealsCacheFolderPathService))]
+    [Export(InstanceKind.Single, typeof(IDealsCacheFolderPathService))]
     public class DealsCacheFolderPathService : IDealsCacheFolderPathService
     {
         private readonly IAppDataFolderPathService _appDataFolderPathService;

@@ -5,7 +5,7 @@ using Mobile.Domain.FileManagement;
 
 namespace Mobile.Infrastructure.FileManagement
 {
-    [Export(typeof(IBonusTransactionFolderPathService))]
+    [Export(InstanceKind.Single, typeof(IBonusTransactionFolderPathService))]
     public class MobileBonusTransactionFolderPathService : IBonusTransactionFolderPathService
     {
         private readonly IAppDataFolderPathService _appDataFolderPathService;

@@ -5,7 +5,7 @@ using System;
 
 namespace Mobile.Infrastructure.FileManagement
 {
-    [Export(typeof(IMobileSettingsPathService))]
+    [Export(InstanceKind.Single, typeof(IMobileSettingsPathService))]
     public class MobileSettingsPathService : IMobileSettingsPathService
     {
         private const String SettingsDirectoryName = "Settings";

@@ -5,7 +5,7 @@ using Mobile.Domain.FileManagement;
 
 namespace Mobile.Infrastructure.FileManagement
 {
-    [Export(typeof(ITradeStatisticCacheFolderPathService))]
+    [Export(InstanceKind.Single, typeof(ITradeStatisticCacheFolderPathService))]
     public class TradeStatisticCacheFolderPathService : ITradeStatisticCacheFolderPathService
     {
         private readonly IAppDataFolderPathService _appDataFolderPathService;

@@ -5,7 +5,7 @@ using Mobile.Domain.FileManagement;
 
 namespace Mobile.Infrastructure.FileManagement
 {
-    [Export(typeof(ITrendBarsCachePathService))]
+    [Export(InstanceKind.Single, typeof(ITrendBarsCachePathService))]
     public class TrendBarsCachePathService : ITrendBarsCachePathService
     {
         private readonly IAppDataFolderPathService _appDataFolderPathService;

@@ -11,7 +11,7 @@ using Mobile.ViewModels.Apps.FundsManagementApp;
 
 namespace Mobile.Infrastructure.FundsManagement
 {
-    [Export(typeof(IFundsManagementRequestService))]
+    [Export(InstanceKind.Single, typeof(IFundsManagementRequestService))]
     public class FundsManagementRequestService : ReadyStatusWrapper, IFundsManagementRequestService
     {
         private readonly IDepositAssetProvider _depositAssetProvider;

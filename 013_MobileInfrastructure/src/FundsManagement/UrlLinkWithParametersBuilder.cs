@@ -6,7 +6,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Mobile.Infrastructure.FundsManagement
 {
-    [Export(typeof(IUrlLinkWithParametersBuilder))]
+    [Export(InstanceKind.Single, typeof(IUrlLinkWithParametersBuilder))]
     public class UrlLinkWithParametersBuilder : IUrlLinkWithParametersBuilder
     {
         /// <summary>

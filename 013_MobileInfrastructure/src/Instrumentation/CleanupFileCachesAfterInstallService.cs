@@ -9,7 +9,7 @@ namespace Mobile.Infrastructure.Instrumentation
     /// All work happens in the constructor, so the cleanup runs on the first resolve after install.
     /// The memento flag prevents it from running again.
     /// </summary>
-    [Export(null, typeof(ICleanupFileCachesAfterInstallService))]
+    [Export(InstanceKind.Single, typeof(ICleanupFileCachesAfterInstallService))]
     public class CleanupFileCachesAfterInstallService : ICleanupFileCachesAfterInstallService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(CleanupFileCachesAfterInstallService));

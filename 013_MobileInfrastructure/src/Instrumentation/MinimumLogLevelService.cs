@@ -10,7 +10,7 @@ namespace Mobile.Infrastructure.Instrumentation
     /// <summary>
     /// Exported under two interfaces, so both resolve to the same implementation.
     /// </summary>
-    [Export(null, typeof(IMinimumLogLevelService), typeof(IMinimumLogLevelInitializationService))]
+    [Export(InstanceKind.Single, typeof(IMinimumLogLevelService), typeof(IMinimumLogLevelInitializationService))]
     public class MinimumLogLevelService : IMinimumLogLevelService, IMinimumLogLevelInitializationService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(MinimumLogLevelService));

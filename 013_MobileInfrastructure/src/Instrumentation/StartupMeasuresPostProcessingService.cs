@@ -4,7 +4,7 @@ using Core.Framework.Extension.Application.Instrumentation.Performance;
 
 namespace Mobile.Infrastructure.Instrumentation
 {
-    [Export(typeof(IStartupMeasuresPostProcessingService))]
+    [Export(InstanceKind.Single, typeof(IStartupMeasuresPostProcessingService))]
     public class StartupMeasuresPostProcessingService : IStartupMeasuresPostProcessingService
     {
         /// <summary>

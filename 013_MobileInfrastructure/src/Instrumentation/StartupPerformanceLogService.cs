@@ -21,7 +21,7 @@ namespace Mobile.Infrastructure.Instrumentation
     /// shown. Results are exposed as properties, and IsReady is set only after all of them are
     /// filled.
     /// </summary>
-    [Export(typeof(IStartupPerformanceLogService), InstanceKind.SingleInstance)]
+    [Export(InstanceKind.Single, typeof(IStartupPerformanceLogService))]
     public class StartupPerformanceLogService : ReadyStatusProviderBase, IStartupPerformanceLogService, IDisposable
     {
         /// <summary>

@@ -15,7 +15,7 @@ namespace Mobile.Infrastructure.Instrumentation
     /// Shows testers one toast after the startup report is ready. The toast holds the measured time
     /// and, if there are any, the critical event count.
     /// </summary>
-    [Export(typeof(IStartupPerformanceNotificationService), InstanceKind.SingleInstance)]
+    [Export(InstanceKind.Single, typeof(IStartupPerformanceNotificationService))]
     public class StartupPerformanceNotificationService : IStartupPerformanceNotificationService, IDisposable
     {
         private readonly IPrivateCancellationTokenFactory _cancellationTokenFactory;

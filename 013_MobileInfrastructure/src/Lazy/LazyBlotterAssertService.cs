@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.Lazy
     /// Registered under "TestTools". Throws when the Blotter feature loads before the Blotter app
     /// has ever been activated.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, "TestTools", typeof(LazyBlotterAssertService))]
+    [Export(InstanceKind.Single, "TestTools", typeof(LazyBlotterAssertService))]
     public class LazyBlotterAssertService : LazyFeatureAssertServiceBase
     {
         private readonly IBlotterAppOnceActivatedValueSource _blotterAppOnceActivatedValueSource;

@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.Lazy
     /// Registered under "TestTools". Throws when the Copy feature loads before the Copy app has
     /// ever been activated.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, "TestTools", typeof(LazyCopyAssertService))]
+    [Export(InstanceKind.Single, "TestTools", typeof(LazyCopyAssertService))]
     public class LazyCopyAssertService : LazyFeatureAssertServiceBase
     {
         private readonly ICopyAppOnceActivatedValueSource _copyAppOnceActivatedValueSource;

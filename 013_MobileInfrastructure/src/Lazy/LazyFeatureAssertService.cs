@@ -9,7 +9,7 @@ namespace Mobile.Infrastructure.Lazy
     /// Starts the lazy-load checks only in builds that show test tools. Otherwise none of the check
     /// services is resolved.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(LazyFeatureAssertService))]
+    [Export(InstanceKind.Single, typeof(LazyFeatureAssertService))]
     public class LazyFeatureAssertService
     {
         private readonly IComponentContext _container;

@@ -8,7 +8,7 @@ namespace Mobile.Infrastructure.Lazy
     /// Exported under the "TestTools" contract, so it is resolved only where that contract is
     /// requested.
     /// </summary>
-    [Export("TestTools", typeof(LazyFundsManagementAssertService))]
+    [Export(InstanceKind.Single, "TestTools", typeof(LazyFundsManagementAssertService))]
     public class LazyFundsManagementAssertService : LazyFirstRequestedTypeAssertService
     {
         /// <summary>

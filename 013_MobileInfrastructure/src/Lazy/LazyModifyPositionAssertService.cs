@@ -8,7 +8,7 @@ namespace Mobile.Infrastructure.Lazy
     /// Exported under the "TestTools" contract, so it is resolved only where that contract is
     /// requested.
     /// </summary>
-    [Export("TestTools", typeof(LazyModifyPositionAssertService))]
+    [Export(InstanceKind.Single, "TestTools", typeof(LazyModifyPositionAssertService))]
     public class LazyModifyPositionAssertService : LazyFirstRequestedTypeAssertService
     {
         /// <summary>

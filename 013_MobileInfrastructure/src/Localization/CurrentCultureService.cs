@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Localization
     /// Stores the chosen culture name under "current.culture" and applies it to the app's string
     /// resources. Falls back to en-US when nothing is stored.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(ICurrentCultureService))]
+    [Export(InstanceKind.Single, typeof(ICurrentCultureService))]
     public class CurrentCultureService : ICurrentCultureService
     {
         public const string DefaultCulture = "en-US";

@@ -4,7 +4,7 @@ using Core.Framework.Extension.Localization;
 
 namespace Mobile.Infrastructure.Localization
 {
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(IMobileLocalizationService))]
+    [Export(InstanceKind.Single, typeof(IMobileLocalizationService))]
     public class MobileLocalizationService : IMobileLocalizationService
     {
         private readonly ICurrentCultureProvider _currentCultureProvider;

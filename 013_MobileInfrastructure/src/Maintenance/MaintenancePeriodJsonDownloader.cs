@@ -13,7 +13,7 @@ using Core.Container;
 
 namespace Mobile.Infrastructure.Maintenance
 {
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(IMaintenancePeriodJsonDownloader))]
+    [Export(InstanceKind.Single, typeof(IMaintenancePeriodJsonDownloader))]
     public class MaintenancePeriodJsonDownloader : IMaintenancePeriodJsonDownloader
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("MaintenancePeriodJsonDownloader");

@@ -17,7 +17,7 @@ namespace Mobile.Infrastructure.Maintenance
     /// Disconnects when maintenance starts and reconnects at the announced end time. Leaving
     /// maintenance mode before then drops the pending reconnect.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(IMaintenanceReconnectionService))]
+    [Export(InstanceKind.Single, typeof(IMaintenanceReconnectionService))]
     public class MaintenanceReconnectionService : IMaintenanceReconnectionService
     {
         private readonly IEventWithThrottlingFactory _eventWithThrottlingFactory;

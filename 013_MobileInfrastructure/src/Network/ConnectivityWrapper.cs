@@ -7,7 +7,7 @@ using InstanceKind = Core.Container.Attributes.InstanceKind;
 
 namespace Mobile.Infrastructure.Network
 {
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(IConnectivity))]
+    [Export(InstanceKind.Single, typeof(IConnectivity))]
     public sealed class ConnectivityWrapper : IConnectivity
     {
         public ConnectivityWrapper()

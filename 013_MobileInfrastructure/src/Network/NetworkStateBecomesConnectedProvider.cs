@@ -4,7 +4,7 @@ using InstanceKind = Core.Container.Attributes.InstanceKind;
 
 namespace Mobile.Infrastructure.Network
 {
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(INetworkStateBecomesConnectedProvider))]
+    [Export(InstanceKind.Single, typeof(INetworkStateBecomesConnectedProvider))]
     public class NetworkStateBecomesConnectedProvider : INetworkStateBecomesConnectedProvider
     {
         private readonly INetworkStateProvider _networkStateProvider;

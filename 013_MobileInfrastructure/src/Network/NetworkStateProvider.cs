@@ -8,7 +8,7 @@ using InstanceKind = Core.Container.Attributes.InstanceKind;
 
 namespace Mobile.Infrastructure.Network
 {
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(INetworkStateProvider))]
+    [Export(InstanceKind.Single, typeof(INetworkStateProvider))]
     public class NetworkStateProvider : INetworkStateProvider
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("NetworkStateProvider");

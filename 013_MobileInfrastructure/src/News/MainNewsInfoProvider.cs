@@ -14,7 +14,7 @@ using IReadyStatusProvider = Common.Domain.Application.Ready.IReadyStatusProvide
 
 namespace Mobile.Infrastructure.News
 {
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(IMainNewsInfoProvider))]
+    [Export(InstanceKind.Single, typeof(IMainNewsInfoProvider))]
     public class MainNewsInfoProvider : ReadyStatusWrapper, IMainNewsInfoProvider
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("MainNewsInfoProvider");

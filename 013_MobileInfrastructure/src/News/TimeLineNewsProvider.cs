@@ -12,7 +12,7 @@ using Mobile.Domain.EconomicCalendar;
 
 namespace Mobile.Infrastructure.News
 {
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(ITimeLineNewsProvider))]
+    [Export(InstanceKind.Single, typeof(ITimeLineNewsProvider))]
     public class TimeLineNewsProvider : ReadyStatusWrapper, ITimeLineNewsProvider
     {
         private readonly IUserTimeService _userTimeService;

@@ -9,7 +9,7 @@ using InstanceKind = Core.Container.Attributes.InstanceKind;
 
 namespace Mobile.Infrastructure.Notifications
 {
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(IMobileNotificationAggregator), typeof(IPopupNotificationService))]
+    [Export(InstanceKind.Single, typeof(IMobileNotificationAggregator), typeof(IPopupNotificationService))]
     public class PopupNotificationService : IPopupNotificationService, IMobileNotificationAggregator
     {
         private readonly IPowerConsumingMainThreadTimerFactory _timerFactory;

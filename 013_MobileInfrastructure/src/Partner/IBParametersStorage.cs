@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Partner
     /// A single shared instance holds the referral trader id and plant id, backed by the persisted
     /// memento.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IIBParametersStorage))]
+    [Export(InstanceKind.Single, typeof(IIBParametersStorage))]
     public class IBParametersStorage : IIBParametersStorage
     {
         private readonly ReferralParametersMemento _memento;

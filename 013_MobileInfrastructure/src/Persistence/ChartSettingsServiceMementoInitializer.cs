@@ -7,7 +7,7 @@ using Mobile.ViewModels.Persistence;
 
 namespace Mobile.Infrastructure.Persistence
 {
-    [Export(typeof(ChartSettingsServiceMementoInitializer))]
+    [Export(InstanceKind.Single, typeof(ChartSettingsServiceMementoInitializer))]
     public class ChartSettingsServiceMementoInitializer : IMementoInitializer
     {
         private readonly IBuildConfiguration _buildConfiguration;

@@ -11,7 +11,7 @@ using System.Linq;
 
 namespace Mobile.Infrastructure.Persistence
 {
-    [Export(typeof(ICurrentCultureServiceInitializer))]
+    [Export(InstanceKind.Single, typeof(ICurrentCultureServiceInitializer))]
     public class CurrentCultureServiceInitializer : ICurrentCultureServiceInitializer
     {
         private const string LanguageSwitcherMementoIdentity = "LanguageSwitcherMemento";

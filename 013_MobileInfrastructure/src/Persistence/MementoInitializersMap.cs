@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace Mobile.Infrastructure.Persistence
 {
-    [Export(typeof(IMementoInitializersPartialMap))]
+    [Export(InstanceKind.Single, typeof(IMementoInitializersPartialMap))]
     public class MementoInitializersMap : IMementoInitializersPartialMap
     {
         public MementoInitializersMap(

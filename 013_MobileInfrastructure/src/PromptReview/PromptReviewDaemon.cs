@@ -22,7 +22,7 @@ namespace Mobile.Infrastructure.PromptReview
     /// Listens for closed deals and, after a profitable one, shows the review dialog, subject to
     /// tutorial, 30-day and yearly store-visit limits.
     /// </summary>
-    [Export(typeof(IPromptReviewDaemon))]
+    [Export(InstanceKind.Single, typeof(IPromptReviewDaemon))]
     public class PromptReviewDaemon: IPromptReviewDaemon, IDisposable
     {
         private const int DelayBeforeShowingPromptReviewDialogInMilliseconds = 5000;

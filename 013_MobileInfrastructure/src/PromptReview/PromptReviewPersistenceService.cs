@@ -8,7 +8,7 @@ using Mobile.Domain.PromptReview;
 
 namespace Mobile.Infrastructure.PromptReview
 {
-    [Export(typeof(IPromptReviewPersistenceService))]
+    [Export(InstanceKind.Single, typeof(IPromptReviewPersistenceService))]
     public class PromptReviewPersistenceService : IPromptReviewPersistenceService
     {
         private readonly IPersistenceService _persistenceService;

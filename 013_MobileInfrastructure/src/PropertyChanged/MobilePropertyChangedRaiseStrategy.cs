@@ -9,7 +9,7 @@ namespace Mobile.Infrastructure.PropertyChanged
     /// <summary>
     /// Every PropertyChanged raise is marshalled to the UI thread.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(INotifyPropertyChangedRaiseStrategy))]
+    [Export(InstanceKind.Single, typeof(INotifyPropertyChangedRaiseStrategy))]
     public class MobilePropertyChangedRaiseStrategy : INotifyPropertyChangedRaiseStrategy
     {
         private readonly IUIThreadDispatcher _uiThreadDispatcher;

@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Pushes
     /// Starts push handling. Components are resolved only so that their constructors run and hook
     /// up their event handlers.
     /// </summary>
-    [Export(typeof(IPushSystemBootstrapper))]
+    [Export(InstanceKind.Single, typeof(IPushSystemBootstrapper))]
     public class PushSystemBootstrapper : IPushSystemBootstrapper
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(PushSystemBootstrapper));

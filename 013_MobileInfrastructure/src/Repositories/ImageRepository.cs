@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Repositories
     /// Caches downloaded images by URI through weak references. An image nobody else holds may be
     /// reclaimed by the garbage collector and is then downloaded again.
     /// </summary>
-    [Export(typeof(IImageRepository), InstanceKind.Private)]
+    [Export(InstanceKind.Single, typeof(IImageRepository))]
     public class ImageRepository : IImageRepository
     {
         private readonly IDownloadService _downloadService;

@@ -6,7 +6,7 @@ namespace Mobile.Infrastructure.Server
     /// <summary>
     /// Upper limits on the number of renko and range bars shown on one chart in the mobile app.
     /// </summary>
-    [Export(typeof(IOriginRestrictions), InstanceKind.Private)]
+    [Export(InstanceKind.Single, typeof(IOriginRestrictions))]
     public class MobileOriginRestrictions : IOriginRestrictions
     {
         public int MaxRenkoBarsOnChart { get; } = 50000;

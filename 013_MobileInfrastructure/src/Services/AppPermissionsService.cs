@@ -10,7 +10,7 @@ using Mobile.Domain.Services;
 
 namespace Mobile.Infrastructure.Services
 {
-    [Export(InstanceKind.Singleton, To = typeof(IAppPermissionsService))]
+    [Export(InstanceKind.Single, typeof(IAppPermissionsService))]
     public class AppPermissionsService : IAppPermissionsService
     {
         private static IUIThreadDispatcher _uiThreadDispatcher;

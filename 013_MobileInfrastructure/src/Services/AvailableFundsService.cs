@@ -15,7 +15,7 @@ using Mobile.ViewModels.Services.Copy;
 
 namespace Mobile.Infrastructure.Services
 {
-    [Export(InstanceKind.Singleton, To = typeof(IAvailableFundsService))]
+    [Export(InstanceKind.Single, typeof(IAvailableFundsService))]
     public class AvailableFundsService : IAvailableFundsService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("AvailableFundsService");

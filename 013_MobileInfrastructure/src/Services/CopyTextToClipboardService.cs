@@ -4,7 +4,7 @@ using Xamarin.Essentials;
 
 namespace Mobile.Infrastructure.Services
 {
-    [Export(InstanceKind.Singleton, To = typeof(ICopyTextToClipboardService))]
+    [Export(InstanceKind.Single, typeof(ICopyTextToClipboardService))]
     public sealed class CopyTextToClipboardService : ICopyTextToClipboardService
     {
         public void CopyToClipboard(string text)

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.Infrastructure.Services
 {
-    [Export(InstanceKind.Singleton, To = typeof(IDelayService))]
+    [Export(InstanceKind.Single, typeof(IDelayService))]
     public class DelayService : IDelayService
     {
         public async Task Delay(int milliseconds)

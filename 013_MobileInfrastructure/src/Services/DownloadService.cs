@@ -8,7 +8,7 @@ using Mobile.Infrastructure.Network;
 
 namespace Mobile.Infrastructure.Services
 {
-    [Export(InstanceKind.Singleton, To = typeof(IDownloadService))]
+    [Export(InstanceKind.Single, typeof(IDownloadService))]
     public class DownloadService : IDownloadService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("DownloadService");

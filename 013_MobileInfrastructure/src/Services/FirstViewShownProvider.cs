@@ -5,7 +5,7 @@ using System;
 
 namespace Mobile.Infrastructure.Services
 {
-    [Export(InstanceKind.Singleton, To = typeof(IFirstViewShownProvider))]
+    [Export(InstanceKind.Single, typeof(IFirstViewShownProvider))]
     public class FirstViewShownProvider : IFirstViewShownProvider
     {
         private readonly IUIThreadViewShownEventSource _viewShownEventSource;

@@ -3,7 +3,7 @@ using System;
 
 namespace Mobile.Infrastructure.Services
 {
-    [Export(InstanceKind.Singleton, To = typeof(IGarbageCollectionService))]
+    [Export(InstanceKind.Single, typeof(IGarbageCollectionService))]
     public class GarbageCollectionService : IGarbageCollectionService
     {
         public void CollectGarbage()

@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.Services
 {
-    [Export(InstanceKind.Singleton, To = typeof(IDeviceNameProvider))]
+    [Export(InstanceKind.Single, typeof(IDeviceNameProvider))]
     public class MobileDeviceNameProvider : IDeviceNameProvider
     {
         private readonly IDeviceInfoService _deviceInfoService;

@@ -12,7 +12,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.Infrastructure.Services
 {
-    [Export(InstanceKind.Singleton, To = typeof(INotEnoughMoneyDialogService))]
+    [Export(InstanceKind.Single, typeof(INotEnoughMoneyDialogService))]
     public class NotEnoughMoneyDialogService : INotEnoughMoneyDialogService
     {
         private readonly IBuildConfiguration _buildConfiguration;

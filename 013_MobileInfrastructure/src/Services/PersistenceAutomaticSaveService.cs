@@ -12,7 +12,7 @@ using Common.Domain.Symbols.Quotes;
 
 namespace Mobile.Infrastructure.Services
 {
-    [Export(InstanceKind.Singleton, To = typeof(PersistenceAutomaticSaveService))]
+    [Export(InstanceKind.Single, typeof(PersistenceAutomaticSaveService))]
     public class PersistenceAutomaticSaveService : IDisposable
     {
         private readonly IPersistenceService _persistenceService;

@@ -5,7 +5,7 @@ using Xamarin.Essentials;
 
 namespace Mobile.Infrastructure.Services
 {
-    [Export(InstanceKind.Singleton, To = typeof(IShareLinkService))]
+    [Export(InstanceKind.Single, typeof(IShareLinkService))]
     public class ShareLinkService : IShareLinkService
     {
         public async Task Share(string text)

@@ -8,7 +8,7 @@ using Mobile.ViewModels.Services;
 
 namespace Mobile.Infrastructure.Services
 {
-    [Export(InstanceKind.Singleton, To = typeof(IStrategyProviderShareLinkService))]
+    [Export(InstanceKind.Single, typeof(IStrategyProviderShareLinkService))]
     public class StrategyProviderShareLinkService : IStrategyProviderShareLinkService
     {
         private const string RelativeUri = "/copy/strategy/{0}";

@@ -5,7 +5,7 @@ using Mobile.ViewModels.Navigation;
 
 namespace Mobile.Infrastructure.Services
 {
-    [Export(InstanceKind.Singleton, To = typeof(IUIThreadViewShownEventSource))]
+    [Export(InstanceKind.Single, typeof(IUIThreadViewShownEventSource))]
     public class UIThreadViewShownEventSource : IUIThreadViewShownEventSource
     {
         public event Action ViewShown;

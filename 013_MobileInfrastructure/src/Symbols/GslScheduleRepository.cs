@@ -12,7 +12,7 @@ using Common.Infrastructure.Symbols;
 
 namespace Mobile.Infrastructure.Symbols
 {
-    [Export(InstanceKind.Singleton, To = typeof(IGslScheduleRepository))]
+    [Export(InstanceKind.Single, typeof(IGslScheduleRepository))]
     public class GslScheduleRepository : ReadyStatusWrapper, IGslScheduleRepository
     {
         private readonly Dictionary<long, Promise<GetScheduleResult>> _pendingPromises = new Dictionary<long, Promise<GetScheduleResult>>();

@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.Targets
 {
-	[Export(InstanceKind.SingleInstance, typeof(ITradingCentralAvailabilityService))]
+	[Export(InstanceKind.Single, typeof(ITradingCentralAvailabilityService))]
 	public class MobileTradingCentralAvailabilityService : ITradingCentralAvailabilityService
 	{
 		private readonly IBuildConfiguration _buildConfiguration;

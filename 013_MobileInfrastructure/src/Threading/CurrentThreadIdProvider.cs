@@ -4,7 +4,7 @@ using Mobile.ViewModels.Threading;
 
 namespace Mobile.Infrastructure.Threading
 {
-	[Export(InstanceKind.SingleInstance, typeof(ICurrentThreadIdProvider))]
+	[Export(InstanceKind.Single, typeof(ICurrentThreadIdProvider))]
 	public class CurrentThreadIdProvider : ICurrentThreadIdProvider
 	{
 		/// <summary>

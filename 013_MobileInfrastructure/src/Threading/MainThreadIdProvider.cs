@@ -3,7 +3,7 @@ using Mobile.ViewModels.Threading;
 
 namespace Mobile.Infrastructure.Threading
 {
-	[Export(InstanceKind.SingleInstance, typeof(IMainThreadIdProvider))]
+	[Export(InstanceKind.Single, typeof(IMainThreadIdProvider))]
 	public class MainThreadIdProvider : IMainThreadIdProvider
 	{
 		private readonly IMainThreadExecutor _mainThreadExecutor;

@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.Trading
 {
-	[Export( InstanceKind.Singleton, typeof ( ITradingPreconditionService ) )]
+	[Export( InstanceKind.Single, typeof ( ITradingPreconditionService ) )]
 	public class MobileTradingPreconditionService: ITradingPreconditionService
 	{
 		/// <summary>

@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Trading
     /// Single instance, so the server callback below is registered at most once per instance and
     /// removed in Dispose.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof (INotEnoughBalanceEventSource))]
+    [Export(InstanceKind.Single, typeof (INotEnoughBalanceEventSource))]
     public class NotEnoughBalanceEventSource : INotEnoughBalanceEventSource
     {
         private readonly IBuildConfiguration _buildConfiguration;

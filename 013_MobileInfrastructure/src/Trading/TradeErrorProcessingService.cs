@@ -7,7 +7,7 @@ namespace Mobile.Infrastructure.Trading
 	/// Registered as the single ITradeErrorProcessingService. Report keeps no state and raises
 	/// nothing for any code, null included.
 	/// </summary>
-	[Export(InstanceKind.SingleInstance, typeof(ITradeErrorProcessingService))]
+	[Export(InstanceKind.Single, typeof(ITradeErrorProcessingService))]
 	public class TradeErrorProcessingService : ITradeErrorProcessingService
 	{
 		public void Report(string errorCode)

@@ -6,7 +6,7 @@ using Mobile.Domain.Autochartist;
 
 namespace Mobile.Infrastructure.Translators
 {
-	[Export( InstanceKind.Singleton, typeof ( IAutochartistTranslator ) )]
+	[Export( InstanceKind.Single, typeof ( IAutochartistTranslator ) )]
 	public class AutochartistTranslator: IAutochartistTranslator
 	{
 		/// <summary>

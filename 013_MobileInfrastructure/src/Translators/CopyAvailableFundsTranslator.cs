@@ -5,7 +5,7 @@ using Mobile.Domain.Copy.Followers;
 
 namespace Mobile.Infrastructure.Translators
 {
-	[Export( InstanceKind.Singleton, "Copy", typeof ( ICopyAvailableFundsTranslator ) )]
+	[Export( InstanceKind.Single, "Copy", typeof ( ICopyAvailableFundsTranslator ) )]
 	public class CopyAvailableFundsTranslator: ICopyAvailableFundsTranslator
 	{
 		/// <summary>

@@ -12,7 +12,7 @@ using Mobile.Domain.Copy.StrategyProviders;
 
 namespace Mobile.Infrastructure.Translators
 {
-	[Export( InstanceKind.Singleton, "Copy", typeof ( IFollowerMultiTranslator ) )]
+	[Export( InstanceKind.Single, "Copy", typeof ( IFollowerMultiTranslator ) )]
 	public class FollowerMultiTranslator: ReadyStatusWrapper, IFollowerMultiTranslator
 	{
 		private readonly IFilteredStrategyProviderRepository _filteredStrategyProviderRepository;

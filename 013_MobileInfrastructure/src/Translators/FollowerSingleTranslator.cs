@@ -9,7 +9,7 @@ using Mobile.Infrastructure.Extensions;
 
 namespace Mobile.Infrastructure.Translators
 {
-	[Export( InstanceKind.Singleton, "Copy", typeof ( IFollowerSingleTranslator ) )]
+	[Export( InstanceKind.Single, "Copy", typeof ( IFollowerSingleTranslator ) )]
 	public class FollowerSingleTranslator: IFollowerSingleTranslator
 	{
 		private readonly IFollowerParentAccountParametersInitService _followerParentAccountParametersInitService;

@@ -6,7 +6,7 @@ using Mobile.Domain.Copy.Roi;
 
 namespace Mobile.Infrastructure.Translators
 {
-	[Export( InstanceKind.Singleton, "Copy", typeof ( IFollowerTimeWeightedRoiTranslator ) )]
+	[Export( InstanceKind.Single, "Copy", typeof ( IFollowerTimeWeightedRoiTranslator ) )]
 	public class FollowerTimeWeightedRoiTranslator: IFollowerTimeWeightedRoiTranslator
 	{
 		/// <summary>

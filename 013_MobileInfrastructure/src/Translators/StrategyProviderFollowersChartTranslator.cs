@@ -6,7 +6,7 @@ using Mobile.Domain.Copy.StrategyProviders;
 
 namespace Mobile.Infrastructure.Translators
 {
-	[Export( InstanceKind.Singleton, typeof ( IStrategyProviderFollowersChartTranslator ) )]
+	[Export( InstanceKind.Single, typeof ( IStrategyProviderFollowersChartTranslator ) )]
 	public class StrategyProviderFollowersChartTranslator: IStrategyProviderFollowersChartTranslator
 	{
 		public IStrategyProviderFollowersStatistic ToDomain( ProtoJMGetProviderFollowersStatsRes protoFollowersStatistic, ProtoJMGetFollowersChartRes protoFollowersChart )

@@ -6,7 +6,7 @@ using Mobile.Domain.Copy.Roi;
 
 namespace Mobile.Infrastructure.Translators
 {
-	[Export( InstanceKind.Singleton, "Copy", typeof ( IStrategyProviderTimeWeightedRoiTranslator ) )]
+	[Export( InstanceKind.Single, "Copy", typeof ( IStrategyProviderTimeWeightedRoiTranslator ) )]
 	public class StrategyProviderTimeWeightedRoiTranslator: IStrategyProviderTimeWeightedRoiTranslator
 	{
 		/// <summary>

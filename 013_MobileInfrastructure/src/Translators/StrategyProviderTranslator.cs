@@ -8,7 +8,7 @@ using Mobile.Infrastructure.Extensions;
 
 namespace Mobile.Infrastructure.Translators
 {
-	[Export( InstanceKind.Singleton, "Copy", typeof ( IStrategyProviderTranslator ) )]
+	[Export( InstanceKind.Single, "Copy", typeof ( IStrategyProviderTranslator ) )]
 	public class StrategyProviderTranslator: IStrategyProviderTranslator
 	{
 		public StrategyProvider ToDomain( ProtoJMStrategyProvider proto )

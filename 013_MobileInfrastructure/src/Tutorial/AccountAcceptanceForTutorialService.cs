@@ -16,7 +16,7 @@ namespace Mobile.Infrastructure.Tutorial
 	/// free margin strictly above the minimum for its deposit asset. The first check that fails
 	/// logs its reason and returns false.
 	/// </summary>
-	[Export(typeof (IAccountAcceptanceForTutorialService))]
+	[Export(InstanceKind.Single, typeof (IAccountAcceptanceForTutorialService))]
 	public class AccountAcceptanceForTutorialService : IAccountAcceptanceForTutorialService
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(AccountAcceptanceForTutorialService));

@@ -12,7 +12,7 @@ using Mobile.ViewModels.Main.FluidOnBoardingRibbon;
 
 namespace Mobile.Infrastructure.Tutorial
 {
-    [Export(InstanceKind.Shared, new[] { typeof(ICheckFluidOnBoardingStateService) })]
+    [Export(InstanceKind.Single, typeof(ICheckFluidOnBoardingStateService))]
     public class CheckFluidOnBoardingStateService : ICheckFluidOnBoardingStateService, IDisposable
     {
         private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;

@@ -9,7 +9,7 @@ using Mobile.Domain.Tutorial;
 
 namespace Mobile.Infrastructure.Tutorial
 {
-    [Export(InstanceKind.Shared, new[] { typeof(IDemoAccountForTutorialValueSource) })]
+    [Export(InstanceKind.Single, typeof(IDemoAccountForTutorialValueSource))]
     public class DemoAccountForTutorialValueSource : ValueSource<ICIdTraderAccount>, IDemoAccountForTutorialValueSource
     {
         private readonly Common.Domain.Account.ITradingAccountInfo _tradingAccountInfo;

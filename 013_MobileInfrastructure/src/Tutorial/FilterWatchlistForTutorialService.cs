@@ -8,7 +8,7 @@ using Mobile.Domain.Tutorial;
 
 namespace Mobile.Infrastructure.Tutorial
 {
-    [Export(InstanceKind.Shared, new[] { typeof(IFilterWatchlistForTutorialService) })]
+    [Export(InstanceKind.Single, typeof(IFilterWatchlistForTutorialService))]
     public class FilterWatchlistForTutorialService : IFilterWatchlistForTutorialService
     {
         private readonly ISymbolForTutorialFromConfigurationProvider _symbolForTutorialFromConfigurationProvider;

@@ -7,7 +7,7 @@ using Mobile.Domain.Tutorial;
 
 namespace Mobile.Infrastructure.Tutorial
 {
-    [Export(InstanceKind.Shared, new[] { typeof(IGetPositionOrMoveToFinishedStateService) })]
+    [Export(InstanceKind.Single, typeof(IGetPositionOrMoveToFinishedStateService))]
     public class GetPositionOrMoveToFinishedStateService : IGetPositionOrMoveToFinishedStateService
     {
         private readonly IPositionForTutorialProvider _positionForTutorialProvider;

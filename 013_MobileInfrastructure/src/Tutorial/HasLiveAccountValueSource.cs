@@ -8,7 +8,7 @@ using Mobile.Domain.Tutorial;
 
 namespace Mobile.Infrastructure.Tutorial
 {
-    [Export(InstanceKind.Shared, new[] { typeof(IHasLiveAccountValueSource) })]
+    [Export(InstanceKind.Single, typeof(IHasLiveAccountValueSource))]
     public class HasLiveAccountValueSource : ValueSource<bool?>, IHasLiveAccountValueSource
     {
         private readonly ILoginableLinkedAccountRepository _loginableLinkedAccountRepository;

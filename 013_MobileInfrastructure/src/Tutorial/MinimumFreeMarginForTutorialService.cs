@@ -5,7 +5,7 @@ using Mobile.Domain.Tutorial;
 
 namespace Mobile.Infrastructure.Tutorial
 {
-    [Export(InstanceKind.Shared, new[] { typeof(IMinimumFreeMarginForTutorialService) })]
+    [Export(InstanceKind.Single, typeof(IMinimumFreeMarginForTutorialService))]
     public class MinimumFreeMarginForTutorialService : IMinimumFreeMarginForTutorialService
     {
         private readonly IDevFailService _devFailService;

@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Tutorial
     /// position change or change of selected symbol, without checking whether the tutorial position
     /// itself changed.
     /// </summary>
-    [Export(InstanceKind.Shared, new[] { typeof(IPositionForTutorialProvider) })]
+    [Export(InstanceKind.Single, typeof(IPositionForTutorialProvider))]
     public class PositionForTutorialProvider : ReadyStatusWrapper, IPositionForTutorialProvider
     {
         private readonly IPositionRepository _positionRepository;

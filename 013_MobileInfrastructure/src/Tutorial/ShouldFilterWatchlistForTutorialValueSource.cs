@@ -7,7 +7,7 @@ using Mobile.Domain.Tutorial.StateMachine.TutorialStates.ListOfSymbols;
 
 namespace Mobile.Infrastructure.Tutorial
 {
-    [Export(InstanceKind.Shared, new[] { typeof(IShouldFilterWatchlistForTutorialValueSource) })]
+    [Export(InstanceKind.Single, typeof(IShouldFilterWatchlistForTutorialValueSource))]
     public class ShouldFilterWatchlistForTutorialValueSource : ValueSource<bool>, IShouldFilterWatchlistForTutorialValueSource
     {
         private readonly ITutorialCurrentStepValueSource _tutorialCurrentStepValueSource;

@@ -14,7 +14,7 @@ using Mobile.Domain.Tutorial;
 
 namespace Mobile.Infrastructure.Tutorial
 {
-    [Export(InstanceKind.Shared, new[] { typeof(ISymbolForTutorialFromConfigurationProvider) })]
+    [Export(InstanceKind.Single, typeof(ISymbolForTutorialFromConfigurationProvider))]
     public class SymbolForTutorialFromConfigurationProvider : ISymbolForTutorialFromConfigurationProvider
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(SymbolForTutorialFromConfigurationProvider));

@@ -8,7 +8,7 @@ using Mobile.Domain.Tutorial.StateMachine.TutorialStates;
 
 namespace Mobile.Infrastructure.Tutorial
 {
-    [Export(InstanceKind.Shared, new[] { typeof(ITutorialAvailabilityValueSource) })]
+    [Export(InstanceKind.Single, typeof(ITutorialAvailabilityValueSource))]
     public class TutorialAvailabilityValueSource : ValueSource<bool>, ITutorialAvailabilityValueSource
     {
         private readonly IEagerValueSource<ITutorialState> _tutorialCurrentStepValueSource;

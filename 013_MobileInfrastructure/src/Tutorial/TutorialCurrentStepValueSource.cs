@@ -13,7 +13,7 @@ using Mobile.ViewModels.Settings;
 
 namespace Mobile.Infrastructure.Tutorial
 {
-    [Export(InstanceKind.SharedInParentContainer, typeof(ITutorialCurrentStepValueSource))]
+    [Export(InstanceKind.Single, typeof(ITutorialCurrentStepValueSource))]
     public class TutorialCurrentStepValueSource : ValueSource<ITutorialState>, ITutorialCurrentStepValueSource
     {
         private readonly IBuildConfiguration _buildConfiguration;

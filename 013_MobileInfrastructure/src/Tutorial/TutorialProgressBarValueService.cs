@@ -6,7 +6,7 @@ using Mobile.Domain.Tutorial.StateMachine;
 
 namespace Mobile.Infrastructure.Tutorial
 {
-    [Export(InstanceKind.SharedInParentContainer, typeof(ITutorialProgressBarValueService))]
+    [Export(InstanceKind.Single, typeof(ITutorialProgressBarValueService))]
     public class TutorialProgressBarValueService : ITutorialProgressBarValueService
     {
         private readonly ITutorialPersistenceService _tutorialPersistenceService;

@@ -9,7 +9,7 @@ using Mobile.ViewModels.Services.Dialogs;
 
 namespace Mobile.Infrastructure.Tutorial
 {
-    [Export(InstanceKind.SharedInParentContainer, typeof(ITutorialUnexpectedStateService))]
+    [Export(InstanceKind.Single, typeof(ITutorialUnexpectedStateService))]
     public class TutorialUnexpectedStateService : ITutorialUnexpectedStateService
     {
         /// <summary>

@@ -9,7 +9,7 @@ using Mobile.ViewModels.ValueSources.Threading;
 
 namespace Mobile.Infrastructure.Tutorial
 {
-    [Export(InstanceKind.SharedInParentContainer, typeof(IUIThreadTutorialAvailabilityValueSource))]
+    [Export(InstanceKind.Single, typeof(IUIThreadTutorialAvailabilityValueSource))]
     public partial class UIThreadTutorialAvailabilityValueSource : UIThreadValueSourceBase<bool>, IUIThreadTutorialAvailabilityValueSource
     {
         [CanBeNull]

@@ -15,7 +15,7 @@ namespace Mobile.Infrastructure.ValueSources
 	/// Keyboard events arrive on the UI thread, but the value is only changed on the main thread
 	/// through the dispatcher. Readers and Invalidate therefore run in main-thread order.
 	/// </summary>
-	[Export(typeof (ISoftKeyboardIsVisibleValueSource))]
+	[Export(InstanceKind.Single, typeof (ISoftKeyboardIsVisibleValueSource))]
 	public class SoftKeyboardIsVisibleValueSource : AbstractValueSource<bool>, IDisposable, ISoftKeyboardIsVisibleValueSource
 	{
 		private readonly IMainThreadDispatcher _mainThreadDispatcher;

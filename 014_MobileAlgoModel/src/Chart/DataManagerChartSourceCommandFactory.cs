@@ -8,7 +8,7 @@ namespace Mobile.AlgoModel.Chart
 	/// <summary>
 	/// Stateless, so one shared instance serves every data source.
 	/// </summary>
-	[Export(InstanceKind.SingleInstance, typeof(IDataManagerChartSourceCommandFactory))]
+	[Export(InstanceKind.Single, typeof(IDataManagerChartSourceCommandFactory))]
 	public class DataManagerChartSourceCommandFactory : IDataManagerChartSourceCommandFactory
 	{
 		/// <summary>

@@ -9,7 +9,7 @@ namespace Mobile.AlgoModel.Chart
 	/// Both Create overloads and the constructor assert they run on the main thread, since the data
 	/// manager is main-thread only.
 	/// </summary>
-	[Export(InstanceKind.Transient, typeof(IMainThreadChartDataSourceFactory))]
+	[Export(InstanceKind.PerLifetimeScope, typeof(IMainThreadChartDataSourceFactory))]
 	public class MainThreadChartDataSourceFactory : IMainThreadChartDataSourceFactory
 	{
 		private readonly IMainThreadDataManagerFactory _mainThreadDataManagerFactory;

@@ -5,7 +5,7 @@ namespace Mobile.AlgoModel.Chart {
 	/// <summary>
 	/// Each call returns a new, empty manager; nothing is shared between chart sources.
 	/// </summary>
-	[Export(InstanceKind.SingleInstance, typeof(IMainThreadDataManagerFactory))]
+	[Export(InstanceKind.Single, typeof(IMainThreadDataManagerFactory))]
 	public class MainThreadDataManagerFactory : IMainThreadDataManagerFactory
 	{
 		public IMainThreadDataManager Create()

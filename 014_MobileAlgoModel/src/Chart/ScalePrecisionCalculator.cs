@@ -7,7 +7,7 @@ using Mobile.CrossDomain.Metadata;
 
 namespace Mobile.AlgoModel.Chart
 {
-	[Export(InstanceKind.SingleInstance, typeof(IScalePrecisionCalculator))]
+	[Export(InstanceKind.Single, typeof(IScalePrecisionCalculator))]
 	public class ScalePrecisionCalculator : IScalePrecisionCalculator
 	{
 		public int GetScalePrecision([NotNull] IEnumerable<IIndicatorMetadata> indicatorMetadata, DigitsInfo digitsInfo)

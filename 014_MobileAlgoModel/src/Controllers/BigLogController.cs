@@ -12,7 +12,7 @@ namespace Mobile.AlgoModel.Controllers
     /// <summary>
     /// Forwards robot log messages from the dispatcher as LogAdded and LogCleared events.
     /// </summary>
-    [Export(InstanceKind.InstancePerDependency, typeof(IBigLogController))]
+    [Export(InstanceKind.PerDependency, typeof(IBigLogController))]
     public class BigLogController : IBigLogController, IDisposable
     {
         private readonly IMessageDispatcher _messageDispatcher;

@@ -7,7 +7,7 @@ using Mobile.CrossDomain.Messages.ToSmallDomain.Symbol;
 
 namespace Mobile.AlgoModel.Controllers
 {
-    [Export(InstanceKind.InstancePerDependency, typeof(IBigMarketHoursService))]
+    [Export(InstanceKind.PerDependency, typeof(IBigMarketHoursService))]
     public class BigMarketHoursService : IBigMarketHoursService
     {
         private readonly IObsoleteUserTimeService _timeService;

@@ -10,7 +10,7 @@ namespace Mobile.AlgoModel.Controllers
 	/// <summary>
 	/// Stateless, so one shared instance can create controllers for every chart.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof (IMobileChartSeriesControllerFactory))]
+	[Export(InstanceKind.Single, typeof (IMobileChartSeriesControllerFactory))]
 	public class MobileChartSeriesControllerFactory : IMobileChartSeriesControllerFactory
 	{
 		/// <summary>

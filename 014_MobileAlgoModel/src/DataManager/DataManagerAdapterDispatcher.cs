@@ -5,7 +5,7 @@ using System;
 
 namespace Mobile.AlgoModel.DataManager
 {
-	[Export(InstanceKind.Singleton, typeof(IDataManagerAdapterDispatcher))]
+	[Export(InstanceKind.Single, typeof(IDataManagerAdapterDispatcher))]
 	public class DataManagerAdapterDispatcher : IDataManagerAdapterDispatcher
 	{
 		private readonly IMainThreadDispatcher _mainThreadDispatcher;

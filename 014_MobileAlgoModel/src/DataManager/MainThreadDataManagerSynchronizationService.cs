@@ -15,7 +15,7 @@ namespace Mobile.AlgoModel.DataManager
     /// Mirrors one main-thread data manager into one UI-thread data manager: events and series
     /// values are captured on the main thread and replayed on the UI thread through the dispatcher.
     /// </summary>
-    [Export(InstanceKind.InstancePerDependency, typeof(IMainThreadDataManagerSynchronizationService))]
+    [Export(InstanceKind.PerDependency, typeof(IMainThreadDataManagerSynchronizationService))]
     public class MainThreadDataManagerSynchronizationService : IMainThreadDataManagerSynchronizationService
     {
         private readonly ISingleDataSeriesSynchronizationService[] _dataSeriesSynchronizationServices;

@@ -9,7 +9,7 @@ namespace Mobile.AlgoModel.DataManager
     /// Shared per container; each Create call builds a new service that subscribes at once and
     /// schedules its initial copy.
     /// </summary>
-    [Export(InstanceKind.InstancePerContainer, typeof(ISingleDataSeriesSynchronizationServiceFactory))]
+    [Export(InstanceKind.Single, typeof(ISingleDataSeriesSynchronizationServiceFactory))]
     public class SingleDataSeriesSynchronizationServiceFactory : ISingleDataSeriesSynchronizationServiceFactory
     {
         private readonly IUIThreadDispatcher _uiThreadDispatcher;

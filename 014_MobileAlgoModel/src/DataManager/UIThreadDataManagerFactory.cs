@@ -2,7 +2,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.AlgoModel.DataManager
 {
-    [Export(InstanceKind.InstancePerContainer, typeof(IUIThreadDataManagerFactory))]
+    [Export(InstanceKind.Single, typeof(IUIThreadDataManagerFactory))]
     public class UIThreadDataManagerFactory : IUIThreadDataManagerFactory
     {
         public IUIThreadDataManager Create()

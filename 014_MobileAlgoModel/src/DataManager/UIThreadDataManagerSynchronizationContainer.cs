@@ -14,7 +14,7 @@ namespace Mobile.AlgoModel.DataManager
     /// Built on the UI thread; it creates the main-thread manager on the main thread and keeps it
     /// mirrored into this UI manager.
     /// </summary>
-    [Export(InstanceKind.InstancePerDependency, typeof(IUIThreadDataManagerSynchronizationContainer))]
+    [Export(InstanceKind.PerDependency, typeof(IUIThreadDataManagerSynchronizationContainer))]
     public class UIThreadDataManagerSynchronizationContainer : MemoryTrackingObject, IUIThreadDataManagerSynchronizationContainer
     {
         private readonly IPrivateCancellationToken _privateCancellationToken;

@@ -11,7 +11,7 @@ namespace Mobile.AlgoModel.Dispatchers
 	/// <summary>
 	/// Runs each message handler on the main thread instead of queueing messages itself.
 	/// </summary>
-	[Export(InstanceKind.Transient, typeof(IBigDispatcherInvokingStrategy))]
+	[Export(InstanceKind.PerDependency, typeof(IBigDispatcherInvokingStrategy))]
 	public class MobileBigDispatcherInvokingStrategy : IBigDispatcherInvokingStrategy
 	{
 		private readonly IMainThreadDispatcher _mainThreadDispatcher;

@@ -7,7 +7,7 @@ namespace Mobile.AlgoModel.Dispatchers
 	/// Each Create call asks the container factory for a new instance, because the strategy is
 	/// exported as transient.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(IBigDispatcherInvokingStrategyFactory))]
+	[Export(InstanceKind.Single, typeof(IBigDispatcherInvokingStrategyFactory))]
 	public class MobileBigDispatcherInvokingStrategyFactory : IBigDispatcherInvokingStrategyFactory
 	{
 		private readonly IFactory<IBigDispatcherInvokingStrategy> _mainDispatcherInvokingStrategyFactory;

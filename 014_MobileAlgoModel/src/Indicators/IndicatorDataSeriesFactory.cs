@@ -6,7 +6,7 @@ using Mobile.CrossDomain.Metadata;
 using Mobile.CrossDomain.Series;
 
 namespace Mobile.AlgoModel.Indicators {
-    [Export(InstanceKind.Any, typeof(IIndicatorDataSeriesFactory))]
+    [Export(InstanceKind.Single, typeof(IIndicatorDataSeriesFactory))]
     public class IndicatorDataSeriesFactory : IIndicatorDataSeriesFactory {
         private readonly IDataSeriesNameProvider _dataSeriesNameProvider;
 

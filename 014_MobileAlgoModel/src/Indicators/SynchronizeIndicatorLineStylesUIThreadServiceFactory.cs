@@ -4,7 +4,7 @@ using Mobile.AlgoModel.Indicators.Settings;
 using Mobile.AlgoModel.PluginSystem;
 
 namespace Mobile.AlgoModel.Indicators {
-    [Export(InstanceKind.Any, typeof(ISynchronizeIndicatorLineStylesUIThreadServiceFactory))]
+    [Export(InstanceKind.Single, typeof(ISynchronizeIndicatorLineStylesUIThreadServiceFactory))]
     public class SynchronizeIndicatorLineStylesUIThreadServiceFactory : ISynchronizeIndicatorLineStylesUIThreadServiceFactory {
         /// <summary>
         /// mainThreadIndicatorInstance is accepted to match the factory interface, but the

@@ -9,7 +9,7 @@ namespace Mobile.AlgoModel.Indicators {
     /// Supplies the shared main-thread dispatcher, so callers pass only the settings, the UI values
     /// and the instance.
     /// </summary>
-    [Export(InstanceKind.Any, typeof(ISynchronizeIndicatorParameterValuesUIThreadServiceFactory))]
+    [Export(InstanceKind.Single, typeof(ISynchronizeIndicatorParameterValuesUIThreadServiceFactory))]
     public class SynchronizeIndicatorParameterValuesUIThreadServiceFactory : ISynchronizeIndicatorParameterValuesUIThreadServiceFactory {
         private readonly IMainThreadDispatcher _mainThreadDispatcher;
 

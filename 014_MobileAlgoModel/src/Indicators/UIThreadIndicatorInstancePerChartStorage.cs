@@ -7,7 +7,7 @@ namespace Mobile.AlgoModel.Indicators {
     /// NonShared export: each chart gets its own storage, so indicator lists are not shared between
     /// charts.
     /// </summary>
-    [Export(InstanceKind.NonShared, typeof(IUIThreadIndicatorInstancePerChartStorage))]
+    [Export(InstanceKind.PerDependency, typeof(IUIThreadIndicatorInstancePerChartStorage))]
     public class UIThreadIndicatorInstancePerChartStorage : IUIThreadIndicatorInstancePerChartStorage {
         private readonly RepositoryItemsCollection<IUIThreadIndicatorInstance> _indicators;
 

@@ -12,7 +12,7 @@ namespace Mobile.AlgoModel.NewChartApi {
     /// Whatever arguments are passed, this factory always returns a SmallDummyChartProvider. None
     /// of the parameters are used.
     /// </summary>
-    [Export(InstanceKind.Any, typeof(ISmallChartProviderFactory))]
+    [Export(InstanceKind.Single, typeof(ISmallChartProviderFactory))]
     public class MobileSmallChartProviderFactory : ISmallChartProviderFactory {
         public ISmallChartProvider Create(ISmallChartSource chartSource, IMessageHandlingStrategy messageHandlingStrategy, ISmallFrameSource smallFrameSource, Mobile.CrossDomain.ISmallAlgoTimeService timeService, Mobile.CrossDomain.ISafeExecuteService safeExecuteService, ISmallSymbolsProvider symbolsProvider, RunningMode runningMode, ILog log) {
             return new SmallDummyChartProvider();

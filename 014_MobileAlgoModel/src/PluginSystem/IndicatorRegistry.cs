@@ -16,7 +16,7 @@ namespace Mobile.AlgoModel.PluginSystem
     /// Singleton that becomes ready on the main thread once LoadAsync has finished, whether or not
     /// loading failed.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IIndicatorRegistry))]
+    [Export(InstanceKind.Single, typeof(IIndicatorRegistry))]
     public class IndicatorRegistry : ReadyStatusProviderBase, IIndicatorRegistry
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(IndicatorRegistry));

@@ -22,7 +22,7 @@ namespace Mobile.AlgoModel.PluginSystem
     /// A new instance per resolve. It runs one indicator on the main thread and rebuilds its
     /// controller when parameters, the chart period or the data change.
     /// </summary>
-    [Export(InstanceKind.PerCall, typeof(IMainThreadIndicatorInstance))]
+    [Export(InstanceKind.PerDependency, typeof(IMainThreadIndicatorInstance))]
     public sealed class MainThreadIndicatorInstance : MemoryTrackingObject, IMainThreadIndicatorInstance
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(MainThreadIndicatorInstance));

@@ -14,7 +14,7 @@ namespace Mobile.AlgoModel.PluginSystem
     /// One factory per scope. It must be created on the main thread and shares its services with
     /// every instance it makes.
     /// </summary>
-    [Export(InstanceKind.PerScope, typeof(IMainThreadIndicatorInstanceFactory))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IMainThreadIndicatorInstanceFactory))]
     public class MainThreadIndicatorInstanceFactory : IMainThreadIndicatorInstanceFactory
     {
         private readonly IFactory<MobileBigIndicatorControllerParameters, IBigIndicatorController>

@@ -8,7 +8,7 @@ namespace Mobile.AlgoModel.PluginSystem
     /// Instances are resolved from the container rather than created in a separate domain, despite
     /// the method name.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IAssemblyManager))]
+    [Export(InstanceKind.Single, typeof(IAssemblyManager))]
     public class MobileAssemblyManager : IAssemblyManager
     {
         private readonly IComponentContext _componentContext;

@@ -3,7 +3,7 @@ using Core.Framework.Extension.Time;
 
 namespace Mobile.AlgoModel.PluginSystem
 {
-    [Export(InstanceKind.Singleton, typeof(ITimeZoneIdValidator))]
+    [Export(InstanceKind.Single, typeof(ITimeZoneIdValidator))]
     public class TimeZoneIdValidator : ITimeZoneIdValidator
     {
         /// <summary>

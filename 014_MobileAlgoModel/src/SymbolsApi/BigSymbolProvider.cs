@@ -10,7 +10,7 @@ namespace Mobile.AlgoModel.SymbolsApi
 	/// Registered as the IBigSymbolProvider export; all work is delegated to the injected promise
 	/// factory.
 	/// </summary>
-	[Export(default(InstanceKind), typeof(IBigSymbolProvider))]
+	[Export(InstanceKind.Single, typeof(IBigSymbolProvider))]
 	public class BigSymbolProvider : IBigSymbolProvider
 	{
 		private readonly IBigSymbolPromiseFactory _symbolPromiseFactory;

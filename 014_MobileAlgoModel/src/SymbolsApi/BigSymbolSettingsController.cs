@@ -11,7 +11,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.AlgoModel.SymbolsApi
 {
-    [Export(InstanceKind.MultipleInstances, typeof(IBigSymbolSettingsController))]
+    [Export(InstanceKind.PerDependency, typeof(IBigSymbolSettingsController))]
     public class BigSymbolSettingsController : IBigSymbolSettingsController
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("BigSymbolSettingsController");

@@ -11,7 +11,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.AlgoModel.SymbolsApi
 {
-    [Export(InstanceKind.MultipleInstances, typeof(IBigSymbolSubscription))]
+    [Export(InstanceKind.PerDependency, typeof(IBigSymbolSubscription))]
     public class BigSymbolSubscription : IBigSymbolSubscription, IIsReadyChangedListener
     {
         private readonly IPrivateCancellationToken _cancellationToken;

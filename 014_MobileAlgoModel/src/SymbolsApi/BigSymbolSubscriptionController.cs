@@ -15,7 +15,7 @@ namespace Mobile.AlgoModel.SymbolsApi
     /// A new controller is created per resolve, so each owner gets its own subscriptions and
     /// cancellation token.
     /// </summary>
-    [Export(InstanceKind.PerCall, typeof(IBigSymbolSubscriptionController))]
+    [Export(InstanceKind.PerDependency, typeof(IBigSymbolSubscriptionController))]
     public class BigSymbolSubscriptionController : IBigSymbolSubscriptionController
     {
         /// <summary>

@@ -8,7 +8,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.AlgoModel.SymbolsApi
 {
-    [Export(InstanceKind.MultipleInstances, typeof (IBigSymbolsController))]
+    [Export(InstanceKind.PerDependency, typeof (IBigSymbolsController))]
     public class BigSymbolsController : IBigSymbolsController
     {
         private readonly ILazyLightSymbolRepository _lightSymbolRepository;

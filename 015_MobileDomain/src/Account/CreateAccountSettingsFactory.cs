@@ -12,7 +12,7 @@ namespace Mobile.Domain.Account
 	/// Builds account-creation settings from server configuration sections. Readiness is delegated
 	/// to the base wrapper over all four settings sources.
 	/// </summary>
-	[Export(typeof(ICreateAccountSettingsFactory))]
+	[Export(InstanceKind.Single, typeof(ICreateAccountSettingsFactory))]
 	public class CreateAccountSettingsFactory : ReadyStatusWrapper, ICreateAccountSettingsFactory
 	{
 		/// <summary>

@@ -7,7 +7,7 @@ namespace Mobile.Domain.Async
 	/// Exported for the container, so consumers can create switchers for any IAsyncInitialization
 	/// type.
 	/// </summary>
-	[Export(typeof(IAsyncInitializationSwitcherFactory))]
+	[Export(InstanceKind.Single, typeof(IAsyncInitializationSwitcherFactory))]
 	public class AsyncInitializationSwitcherFactory : IAsyncInitializationSwitcherFactory
 	{
 		public IAsyncInitializationSwitcher<TAsyncInitialization> Create<TAsyncInitialization>(IPrivateCancellationTokenFactory privateCancellationTokenFactory) where TAsyncInitialization : class, IAsyncInitialization

@@ -10,7 +10,7 @@ namespace Mobile.Domain.Async
     /// Non-shared export, so each consumer gets its own operation with its own token and completion
     /// state.
     /// </summary>
-    [Export(InstanceKind.NonShared, typeof(ISingularAsyncOperation))]
+    [Export(InstanceKind.PerDependency, typeof(ISingularAsyncOperation))]
     public class SingularAsyncOperation : ISingularAsyncOperation
     {
         private readonly Func<object, IPublicCancellationToken, Task> _asyncCallback;

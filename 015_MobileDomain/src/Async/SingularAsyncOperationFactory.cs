@@ -10,7 +10,7 @@ namespace Mobile.Domain.Async
     /// <summary>
     /// One factory per domain; each Create call yields a separate operation.
     /// </summary>
-    [Export(InstanceKind.SharedInDomain, typeof(ISingularAsyncOperationFactory))]
+    [Export(InstanceKind.Single, typeof(ISingularAsyncOperationFactory))]
     public class SingularAsyncOperationFactory : ISingularAsyncOperationFactory
     {
         private readonly IFactory<Func<object, IPublicCancellationToken, Task>, ISingularAsyncOperation> _factory;

@@ -4,7 +4,7 @@ using Common.Domain.ValueSources;
 
 namespace Mobile.Domain.CId
 {
-    [Export(typeof(IIsEmailConfirmedValueSource), InstanceKind.PerTrader)]
+    [Export(InstanceKind.Single, typeof(IIsEmailConfirmedValueSource))]
     public class IsEmailConfirmedValueSource : ValueSource<bool>, IIsEmailConfirmedValueSource
     {
         private readonly ICIdMainConnectionStatusProvider _cIdMainConnectionStatusProvider;

@@ -5,7 +5,7 @@ namespace Mobile.Domain.Context
     /// <summary>
     /// A new instance is created per request, each holding its own comment text.
     /// </summary>
-    [Export(InstanceKind.Factory, typeof(ICommentContext))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(ICommentContext))]
     public class CommentContext : Context<string>, ICommentContext
     {
         public CommentContext(string value)

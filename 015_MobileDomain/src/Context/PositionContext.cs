@@ -8,7 +8,7 @@ namespace Mobile.Domain.Context
     /// <summary>
     /// Relays the Updated and Recalculated events of whichever position it currently holds.
     /// </summary>
-    [Export(InstanceKind.Factory, typeof(IPositionContext), typeof(IContext<IPosition>))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IPositionContext), typeof(IContext<IPosition>))]
     public class PositionContext : Context<IPosition>, IPositionContext, IDisposable
     {
         public PositionContext(IPosition value) 

@@ -13,7 +13,7 @@ namespace Mobile.Domain.Context
     /// Relays the readiness, quote, update and direction events of whichever symbol it currently
     /// holds.
     /// </summary>
-    [Export(InstanceKind.Factory, typeof(ISymbolContext), typeof(IContext<ISymbol>))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(ISymbolContext), typeof(IContext<ISymbol>))]
     public sealed class SymbolContext : Context<ISymbol>, ISymbolContext, IDisposable
     {
         public SymbolContext(ISymbol value) 

@@ -10,7 +10,7 @@ namespace Mobile.Domain.Context
     /// A single shared instance; contexts are built directly and so are not tied to any lifetime
     /// scope.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(ISymbolContextFactoryWithoutLifetimeScope))]
+    [Export(InstanceKind.Single, typeof(ISymbolContextFactoryWithoutLifetimeScope))]
     public class SymbolContextFactoryWithoutLifetimeScope : SymbolContextFactoryBase, ISymbolContextFactoryWithoutLifetimeScope
     {
         public SymbolContextFactoryWithoutLifetimeScope(ICurrentWatchlistSymbolRepository currentWatchlistSymbolRepository, ICurrentWatchlistRepository currentWatchlistRepository, ISymbolRepository symbolRepository, IHubCloudWatchlistRepository hubCloudWatchlistRepository, ILazyPopularLightSymbolRepository lazyPopularLightSymbolRepository)

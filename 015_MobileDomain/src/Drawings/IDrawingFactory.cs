@@ -14,7 +14,7 @@ namespace Mobile.Domain.Drawings
         IMainThreadDrawing Create(DrawingMemento memento);
     }
 
-    [Export(InstanceKind.Singleton, typeof(IDrawingFactory))]
+    [Export(InstanceKind.Single, typeof(IDrawingFactory))]
     public class DrawingFactory : IDrawingFactory
     {
         /// <summary>

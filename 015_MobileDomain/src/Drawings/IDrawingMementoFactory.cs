@@ -13,7 +13,7 @@ namespace Mobile.Domain.Drawings
         DrawingMemento Create(DrawingType drawingType);
     }
 
-    [Export(InstanceKind.Singleton, typeof(IDrawingMementoFactory))]
+    [Export(InstanceKind.Single, typeof(IDrawingMementoFactory))]
     public class DrawingMementoFactory : IDrawingMementoFactory
     {
         private readonly IFibonacciRetracementMementoFactory _fibonacciRetracementMementoFactory;

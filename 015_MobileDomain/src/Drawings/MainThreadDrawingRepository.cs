@@ -16,7 +16,7 @@ namespace Mobile.Domain.Drawings
         void Remove(IMainThreadDrawing drawing);
     }
 
-    [Export(InstanceKind.Singleton, typeof(IMainThreadDrawingRepository))]
+    [Export(InstanceKind.Single, typeof(IMainThreadDrawingRepository))]
     public class MainThreadDrawingRepository : IMainThreadDrawingRepository
     {
         /// <summary>

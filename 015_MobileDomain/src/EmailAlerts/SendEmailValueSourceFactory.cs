@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Domain.EmailAlerts
 {
-    [Export(typeof(ISendEmailValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof(ISendEmailValueSourceFactory))]
     public class SendEmailValueSourceFactory : ISendEmailValueSourceFactory
     {
         private readonly ICIdLoggedInUserService _loggedInUserService;

@@ -9,7 +9,7 @@ namespace Mobile.Domain.EmailAlerts
     {
     }
 
-    [Export(InstanceKind.Singleton, typeof(ISendStatementByEmailValueSource))]
+    [Export(InstanceKind.Single, typeof(ISendStatementByEmailValueSource))]
     public class SendStatementByEmailValueSource : ValueSource<bool>, ISendStatementByEmailValueSource
     {
         private readonly ITradingAccountInfo _tradingAccountInfo;

@@ -20,7 +20,7 @@ namespace Mobile.Domain.Kyc
     /// Details sections are fixed. Questionnaire and final sections are rebuilt from per-country
     /// settings each time the settings provider reports it is ready.
     /// </summary>
-    [Export(typeof(IKycPropertiesRepository))]
+    [Export(InstanceKind.Single, typeof(IKycPropertiesRepository))]
     public class KycPropertiesRepository : IKycPropertiesRepository
     {
         private readonly IPrivateCancellationTokenFactory _privateCancellationTokenFactory;

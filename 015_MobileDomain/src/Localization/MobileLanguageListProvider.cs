@@ -6,7 +6,7 @@ using static Core.Framework.Extension.Extensions.EnumerableExtensions;
 
 namespace Mobile.Domain.Localization
 {
-    [Export(typeof(ILanguageListProvider))]
+    [Export(InstanceKind.Single, typeof(ILanguageListProvider))]
     public class MobileLanguageListProvider : ILanguageListProvider
     {
         private readonly IShowDevelopmentFeatures _showDevelopmentFeatures;

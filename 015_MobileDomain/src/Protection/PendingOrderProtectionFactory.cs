@@ -13,7 +13,7 @@ namespace Mobile.Domain.Protection
     /// <summary>
     /// Builds stop-loss and take-profit protections for a pending order from shared services.
     /// </summary>
-    [Export(InstanceKind.MultiInstancePerContainer, typeof(IPendingOrderProtectionFactory))]
+    [Export(InstanceKind.Single, typeof(IPendingOrderProtectionFactory))]
     public class PendingOrderProtectionFactory : IPendingOrderProtectionFactory
     {
         private readonly IOrderProtectionFactory _orderProtectionFactory;

@@ -14,7 +14,7 @@ namespace Mobile.Domain.Protection
 	/// Builds stop-loss and take-profit protections for a position; only the stop-loss one needs
 	/// the state value source factory.
 	/// </summary>
-	[Export(typeof(IPositionProtectionFactory))]
+	[Export(InstanceKind.Single, typeof(IPositionProtectionFactory))]
 	public class PositionProtectionFactory : IPositionProtectionFactory
 	{
 		private readonly ITradeCommandFactory _tradeCommandFactory;

@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Domain.Repositories
 {
-    [Export(InstanceKind.MultiInstancePerContainer, typeof(IDealRequestStartTimeProvider))]
+    [Export(InstanceKind.Single, typeof(IDealRequestStartTimeProvider))]
     public class MobileDealRequestStartTimeProvider : IDealRequestStartTimeProvider
     {
         private readonly IObsoleteTimeService _timeService;

@@ -19,7 +19,7 @@ using Core.Framework.Extension.Cancellation;
 
 namespace Mobile.Domain.Targets
 {
-    [Export(InstanceKind.MultiInstancePerContainer, typeof(ITargetTradingService))]
+    [Export(InstanceKind.Single, typeof(ITargetTradingService))]
     public class TargetTradingService : ITargetTradingService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("TargetTradingService");

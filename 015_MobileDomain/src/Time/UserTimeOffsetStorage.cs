@@ -10,7 +10,7 @@ namespace Mobile.Domain.Time
 	/// <summary>
 	/// Wraps the persisted memento and notifies listeners when the offset changes.
 	/// </summary>
-	[Export(InstanceKind.Transient, typeof(IUserTimeOffsetStorage))]
+	[Export(InstanceKind.Single, typeof(IUserTimeOffsetStorage))]
 	public class UserTimeOffsetStorage : IUserTimeOffsetStorage, IDisposable
 	{
 		private readonly UserTimeOffsetMemento _memento;

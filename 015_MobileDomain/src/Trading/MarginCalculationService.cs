@@ -10,7 +10,7 @@ namespace Mobile.Domain.Trading
 	using Core.Container.Attributes;
 	using Core.Framework.Extension.Exceptions;
 
-	[Export(InstanceKind.Transient, typeof(IMarginCalculationService))]
+	[Export(InstanceKind.Single, typeof(IMarginCalculationService))]
 	public sealed class MarginCalculationService : IMarginCalculationService
 	{
 		private readonly IDepositAssetDigitsEagerValueSource _depositAssetDigitsEagerValueSource;

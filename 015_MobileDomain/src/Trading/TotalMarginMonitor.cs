@@ -17,7 +17,7 @@ namespace Mobile.Domain.Trading
 	/// Raises MarginChanged when the strategy, the position list or any single position changes.
 	/// Callers pull the values on demand.
 	/// </summary>
-	[Export(InstanceKind.Transient, typeof(IMarginMonitor))]
+	[Export(InstanceKind.Single, typeof(IMarginMonitor))]
 	public class TotalMarginMonitor : IMarginMonitor, IDisposable
 	{
 		private readonly IMarginCalculationService _marginCalculationService;

@@ -9,7 +9,7 @@ using Core.Framework.Extension.Application.Instrumentation.Log;
 
 namespace Mobile.Domain.Watchlist
 {
-	[Export(typeof(IAllWatchlistRepository))]
+	[Export(InstanceKind.Single, typeof(IAllWatchlistRepository))]
 	public class AllWatchlistRepository : IAllWatchlistRepository
 	{
 

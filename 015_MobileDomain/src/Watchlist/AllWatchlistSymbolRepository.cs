@@ -17,7 +17,7 @@ using Mobile.Domain.Async;
 
 namespace Mobile.Domain.Watchlist
 {
-	[Export(typeof(IAllWatchlistSymbolRepository))]
+	[Export(InstanceKind.Single, typeof(IAllWatchlistSymbolRepository))]
 	public class AllWatchlistSymbolRepository : IAllWatchlistSymbolRepository, ISymbolsChangedEventListener
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger("AllWatchlistSymbolRepository");

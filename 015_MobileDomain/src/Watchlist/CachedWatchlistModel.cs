@@ -6,7 +6,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Domain.Watchlist
 {
-	[Export(typeof(CachedWatchlistModel), InstanceKind.MultiInstancePerScope)]
+	[Export(InstanceKind.PerDependency, typeof(CachedWatchlistModel))]
 	public class CachedWatchlistModel : IWatchlistModel
 	{
 		private readonly WatchlistSymbolsRootMemento _watchlistSymbolMemento;

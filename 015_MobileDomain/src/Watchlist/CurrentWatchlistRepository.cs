@@ -13,7 +13,7 @@ namespace Mobile.Domain.Watchlist
     /// Single instance that tracks which watchlist is current and persists the choice in the
     /// memento.
     /// </summary>
-    [Export(InstanceKind.SingleInstance,
+    [Export(InstanceKind.Single,
         typeof(ICurrentWatchlistRepository))]
     public class CurrentWatchlistRepository : RepositoryBase, ICurrentWatchlistRepository, ISymbolsChangedEventListener
     {

@@ -20,7 +20,7 @@ namespace Mobile.Domain.Watchlist
     /// Single instance that keeps Items in step with the enabled symbols of the current watchlist,
     /// showing cached symbols first.
     /// </summary>
-    [Export(InstanceKind.SingleInstance,
+    [Export(InstanceKind.Single,
         typeof(ICurrentWatchlistSymbolRepository))]
     public class CurrentWatchlistSymbolRepository : ICurrentWatchlistSymbolRepository
     {

@@ -6,7 +6,7 @@ namespace Mobile.Domain.Watchlist
 	/// <summary>
 	/// Lets one part of the app announce a duplicated watchlist to any subscribers.
 	/// </summary>
-	[Core.Container.Attributes.Export(default(Core.Container.Attributes.InstanceKind), typeof(IWatchlistDuplicatedNotificationService))]
+	[Core.Container.Attributes.Export(Core.Container.Attributes.InstanceKind.Single, typeof(IWatchlistDuplicatedNotificationService))]
 	public class WatchlistDuplicatedNotificationService : IWatchlistDuplicatedNotificationService
 	{
 		public event Action Duplicated;

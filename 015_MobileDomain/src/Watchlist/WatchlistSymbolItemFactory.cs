@@ -5,7 +5,7 @@ namespace Mobile.Domain.Watchlist
 	using Common.Domain.Symbols.SymbolStatus.Factories;
 	using Core.Container.Attributes;
 
-	[Export(default(InstanceKind), typeof(IWatchlistSymbolItemFactory))]
+	[Export(InstanceKind.Single, typeof(IWatchlistSymbolItemFactory))]
 	public class WatchlistSymbolItemFactory : IWatchlistSymbolItemFactory
 	{
 		private readonly IWatchlistSymbolsCacheService _watchlistSymbolsCacheService;

@@ -129,7 +129,7 @@ namespace Mobile.Domain.Watchlist
 		}
 	}
 
-	[Export(InstanceKind.Transient, typeof(IWatchlistSymbolWrapperFactory))]
+	[Export(InstanceKind.Single, typeof(IWatchlistSymbolWrapperFactory))]
 	public class WatchlistSymbolWrapperFactory : IWatchlistSymbolWrapperFactory
 	{
 		private readonly ISymbolRepository _symbolRepository;

@@ -11,7 +11,7 @@ namespace Mobile.Domain.Watchlist
 	/// One instance serves both the write-side cache interface and the read-side repository
 	/// interface, so both see the same mementos.
 	/// </summary>
-	[Core.Container.Attributes.Export(default(Core.Container.Attributes.InstanceKind), typeof(IWatchlistSymbolsCacheService), typeof(IWatchlistSymbolsCacheRepository))]
+	[Core.Container.Attributes.Export(Core.Container.Attributes.InstanceKind.Single, typeof(IWatchlistSymbolsCacheService), typeof(IWatchlistSymbolsCacheRepository))]
 	public class WatchlistSymbolsCacheService : IWatchlistSymbolsCacheService, IWatchlistSymbolsCacheRepository
 	{
 		private readonly Dictionary<string, WatchlistSymbolMemento> _symbolNameToMementoMap;

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Accounts
     /// Manage-accounts screen variant with an OpenMyElronex command instead of the credential,
     /// pellaro and session commands.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(ElronexManageAccountsViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ElronexManageAccountsViewModel))]
     public class ElronexManageAccountsViewModel : TabOrScreenViewModel, IElronexManageAccountsViewModel, IFullScreenViewModel, INavigatableViewModel, IAnalyticIdProvider, ITitleProvider, IPageViewModelShownInCurrentApp, IDisposable
     {
         private readonly ICalculatedField<bool> _isCreateDemoAccountOpensWebPageField;

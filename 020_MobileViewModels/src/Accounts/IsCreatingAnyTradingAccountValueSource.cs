@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Accounts
     /// <summary>
     /// True while either a demo or a live account creation is in progress.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IIsCreatingAnyTradingAccountValueSource))]
+    [Export(InstanceKind.Single, typeof(IIsCreatingAnyTradingAccountValueSource))]
     public class IsCreatingAnyTradingAccountValueSource : ValueSource<bool>, IIsCreatingAnyTradingAccountValueSource, IDisposable
     {
         private readonly IIsCreatingDemoTradingAccountValueSource _isCreatingDemoTradingAccountValueSource;

@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Accounts
     /// <summary>
     /// Tracks demo account creation through the demo create controller.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IIsCreatingDemoTradingAccountValueSource))]
+    [Export(InstanceKind.Single, typeof(IIsCreatingDemoTradingAccountValueSource))]
     public class IsCreatingDemoTradingAccountValueSource : IsCreatingTradingAccountValueSourceBase, IIsCreatingDemoTradingAccountValueSource
     {
         public IsCreatingDemoTradingAccountValueSource(ICreateDemoTraderAccountController createAccountController)

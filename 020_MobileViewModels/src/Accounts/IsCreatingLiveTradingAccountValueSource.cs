@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Accounts
     /// <summary>
     /// Tracks live account creation through the live create controller.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IIsCreatingLiveTradingAccountValueSource))]
+    [Export(InstanceKind.Single, typeof(IIsCreatingLiveTradingAccountValueSource))]
     public class IsCreatingLiveTradingAccountValueSource : IsCreatingTradingAccountValueSourceBase, IIsCreatingLiveTradingAccountValueSource
     {
         public IsCreatingLiveTradingAccountValueSource(ICreateLiveTraderAccountController createAccountController)

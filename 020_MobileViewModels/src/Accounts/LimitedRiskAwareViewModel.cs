@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Accounts
     /// Exposes whether the current trading account is limited risk, refreshed on each account info
     /// update.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(ILimitedRiskAwareViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ILimitedRiskAwareViewModel))]
     public class LimitedRiskAwareViewModel : ViewModel, ILimitedRiskAwareViewModel, IDisposable
     {
         private readonly ICalculatedField<bool> _isCurrentAccountLimitedRisk;

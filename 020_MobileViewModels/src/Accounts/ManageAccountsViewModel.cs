@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Accounts
     /// Full manage-accounts screen. It owns the current-account details view model and the
     /// credentials, pellaro and sessions commands, and disposes them all.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(ManageAccountsViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ManageAccountsViewModel))]
     public class ManageAccountsViewModel : TabOrScreenViewModel, IFullScreenViewModel, INavigatableViewModel, IAnalyticIdProvider, ITitleProvider, IPageViewModelShownInCurrentApp, IDisposable
     {
         private readonly ICalculatedField<bool> _isCreateDemoAccountOpensWebPageField;

@@ -22,7 +22,7 @@ namespace Mobile.ViewModels.Accounts
 	/// One per trader account; mirrors its title, subtitle, hidden and swap-free state and edits
 	/// the name and visibility through the edit service.
 	/// </summary>
-	[Export(InstanceKind.Isolated, new[] { typeof(ITradingAccountViewModel) })]
+	[Export(InstanceKind.PerDependency, typeof(ITradingAccountViewModel))]
 	public class TradingAccountViewModel : ViewModelWithValidation, ITradingAccountViewModel
 	{
 		private readonly IMobileThreadSafeField<string> _accountNameField;

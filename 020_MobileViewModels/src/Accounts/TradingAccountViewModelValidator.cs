@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Accounts
 	/// <summary>
 	/// One shared instance validates every account view model, so it holds no per-account state.
 	/// </summary>
-	[Export(InstanceKind.Singleton, new[] { typeof(ITradingAccountViewModelValidator) })]
+	[Export(InstanceKind.Single, typeof(ITradingAccountViewModelValidator))]
 	public class TradingAccountViewModelValidator : MobileValidatorBase<ITradingAccountViewModel>, ITradingAccountViewModelValidator
 	{
 		public TradingAccountViewModelValidator()

@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Accounts
 	/// Lists the repository's loginable accounts as view models, kept sorted: current user first,
 	/// then visible, live, named, then by name or login.
 	/// </summary>
-	[Export(InstanceKind.Isolated, new[] { typeof(TradingAccountsViewModel) })]
+	[Export(InstanceKind.PerDependency, typeof(TradingAccountsViewModel))]
 	public class TradingAccountsViewModel : TabOrScreenViewModel, IFullScreenViewModel
 	{
 		private readonly ICurrentFrontendCredentialsProvider _currentFrontendCredentialsProvider;

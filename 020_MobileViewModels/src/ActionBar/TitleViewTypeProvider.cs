@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.ActionBar
     /// connecting or waiting-for-network status takes precedence over the pickers, and otherwise
     /// the top page's selector interfaces decide.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ITitleViewTypeProvider))]
+    [Export(InstanceKind.Single, typeof(ITitleViewTypeProvider))]
     public class TitleViewTypeProvider : ITitleViewTypeProvider, IDisposable
     {
         private readonly IConnectionStatusTypeValueSource _connectionStatusTypeValueSource;

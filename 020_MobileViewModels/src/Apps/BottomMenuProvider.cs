@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps
     /// Singleton kind. It holds no state of its own beyond the configuration, so one shared
     /// instance serves every menu.
     /// </summary>
-    [Export((Core.Container.Attributes.InstanceKind) 0, new Type[] {typeof(IBottomMenuProvider)})]
+    [Export(InstanceKind.Single, typeof(IBottomMenuProvider))]
     public class BottomMenuProvider : IBottomMenuProvider
     {
         private readonly Common.Domain.Application.Configuration.IBuildConfiguration _buildConfiguration;

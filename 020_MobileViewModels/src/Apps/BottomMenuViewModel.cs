@@ -23,7 +23,7 @@ namespace Mobile.ViewModels.Apps
     /// Instance kind 2 differs from the singletons in this group, and Dispose detaches the event
     /// handlers, so each instance must be disposed by its owner.
     /// </summary>
-    [Export((Core.Container.Attributes.InstanceKind) 2, new Type[] {typeof(IBottomMenuViewModel)})]
+    [Export(InstanceKind.PerDependency, typeof(IBottomMenuViewModel))]
     public class BottomMenuViewModel : ViewModel, IBottomMenuViewModel
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(BottomMenuViewModel));

@@ -38,7 +38,7 @@ namespace Mobile.ViewModels.Blotter
 	/// Screen view model for the event feed. It wires repository events to calculated visibility
 	/// fields and unsubscribes from all of them in Dispose.
 	/// </summary>
-	[Export(InstanceKind.UniquePerDependency, "Blotter", typeof(BlotterAppViewModel))]
+	[Export(InstanceKind.PerDependency, "Blotter", typeof(BlotterAppViewModel))]
 	public class BlotterAppViewModel : PageViewModel<BlotterAppViewModelParameters>, IRootViewModel,
 		IPageViewModelWithoutBackStack, IPageViewModelWithoutTradeTabsBelow, IMvxViewModel,
 		ICustomBackPressedHandlerViewModel, IFullScreenViewModel, INavigatableViewModel, IAnalyticIdProvider,

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Blotter
 	/// Turns the daemon's nullable error code into a localized message. A null code means there is
 	/// no error.
 	/// </summary>
-	[Export(InstanceKind.UniquePerDependency, typeof(IBlotterErrorViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IBlotterErrorViewModel))]
 	public class BlotterErrorViewModel : ViewModel, IBlotterErrorViewModel
 	{
 		private readonly ICalculatedField<String?> _errorMessageField;

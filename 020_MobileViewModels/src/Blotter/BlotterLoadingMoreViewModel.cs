@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Blotter
 	/// Decides whether the loading-more indicator shows at the bottom of the list. It shows only
 	/// when more history exists and the user has reached the last item.
 	/// </summary>
-	[Export(InstanceKind.UniquePerDependency, "Blotter", typeof(IBlotterLoadingMoreViewModel))]
+	[Export(InstanceKind.PerDependency, "Blotter", typeof(IBlotterLoadingMoreViewModel))]
 	public class BlotterLoadingMoreViewModel : ViewModel, IBlotterLoadingMoreViewModel
 	{
 		private readonly IBlotterItemRepository _blotterItemRepository;

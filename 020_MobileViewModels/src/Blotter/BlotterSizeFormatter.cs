@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Blotter
 	/// <summary>
 	/// Handles only the two size kinds below; any other IBlotterSize throws.
 	/// </summary>
-	[Export(InstanceKind.Shared, typeof(IBlotterSizeFormatter))]
+	[Export(InstanceKind.Single, typeof(IBlotterSizeFormatter))]
 	public class BlotterSizeFormatter : IBlotterSizeFormatter
 	{
 		public String FormatAsQuantityString(IBlotterSize blotterSize)

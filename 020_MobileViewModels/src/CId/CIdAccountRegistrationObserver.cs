@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.CId
     /// Sends one registration event to Facebook analytics on the first authentication of an
     /// account, and only when the build allows it.
     /// </summary>
-    [Export(typeof(ICIdAccountRegistrationObserver))]
+    [Export(InstanceKind.Single, typeof(ICIdAccountRegistrationObserver))]
     public class CIdAccountRegistrationObserver : ICIdAccountRegistrationObserver
     {
         private readonly ICurrentRegistrationMethodService _currentRegistrationMethodService;

@@ -11,7 +11,6 @@ using Common.ViewModels.Localization;
 using Common.ViewModels.Threading;
 using Core.Container;
 using Core.Container.Attributes;
-using Core.Container.Attributes.InstanceKinds;
 using Core.Framework.Extension.Exceptions;
 using Core.Framework.Extension.Extensions;
 using Core.Framework.Extension.Threading;
@@ -38,7 +37,7 @@ namespace Mobile.ViewModels.CId
     /// Created anew for each request, so every sign-up screen gets its own fields, commands and
     /// validator.
     /// </summary>
-    [Export(typeof(CIdCreateAccountViewModel), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(CIdCreateAccountViewModel))]
     public class CIdCreateAccountViewModel : CIdAuthenticationViewModelBase, IPageViewModelWithoutBackStack
     {
         private readonly CIdAuthenticationViewModelMemento _memento;

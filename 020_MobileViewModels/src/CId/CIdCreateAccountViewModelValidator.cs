@@ -1,6 +1,5 @@
 using System.Text.RegularExpressions;
 using Core.Container.Attributes;
-using Core.Container.Attributes.InstanceKinds;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Validation;
@@ -8,7 +7,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Mobile.ViewModels.CId
 {
-    [Export(typeof(ICIdCreateAccountViewModelValidator), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(ICIdCreateAccountViewModelValidator))]
     public class CIdCreateAccountViewModelValidator : MobileValidatorBase<CIdCreateAccountViewModel>, ICIdCreateAccountViewModelValidator
     {
         private static readonly Regex _emailRegex = new Regex(@"^[a-z0-9,!#\$%&'\*\+/=\?\^_`\{\|}~-]+(\.[a-z0-9,!#\$%&'\*\+/=\?\^_`\{\|}~-]+)*@[a-z0-9-]+(\.[a-z0-9-]+)*\.([a-z]{2,})$", RegexOptions.IgnoreCase);

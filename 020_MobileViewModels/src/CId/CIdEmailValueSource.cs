@@ -1,7 +1,6 @@
 using Common.Domain.Connection;
 using Common.Domain.ValueSources;
 using Core.Container.Attributes;
-using Core.Container.Attributes.InstanceKinds;
 using Core.Framework.Extension.Threading;
 
 namespace Mobile.ViewModels.CId
@@ -44,7 +43,7 @@ namespace Mobile.ViewModels.CId
     /// A singleton factory that still returns a fresh value source per call; each caller disposes
     /// its own.
     /// </summary>
-    [Export(typeof(ICIdEmailValueSourceFactory), InstanceKind.Singleton)]
+    [Export(InstanceKind.Single, typeof(ICIdEmailValueSourceFactory))]
     public class CIdEmailValueSourceFactory : ICIdEmailValueSourceFactory
     {
         private readonly ICIdMainConnectionStatusProvider _cIdMainConnectionStatusProvider;

@@ -13,7 +13,6 @@ using Common.ViewModels.Localization;
 using Common.ViewModels.Threading;
 using Core.Container;
 using Core.Container.Attributes;
-using Core.Container.Attributes.InstanceKinds;
 using Core.Framework.Extension.Ensure;
 using Core.Framework.Extension.Exceptions;
 using Core.Framework.Extension.Threading;
@@ -39,7 +38,7 @@ namespace Mobile.ViewModels.CId
     /// <summary>
     /// Created anew per request; the typed e-mail or id survives in the shared memento instead.
     /// </summary>
-    [Export(typeof(CIdLoginViewModel), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(CIdLoginViewModel))]
     public class CIdLoginViewModel : CIdAuthenticationViewModelBase, ILoginViewModel, IPageViewModelWithoutBackStack
     {
         private readonly IMobileThreadSafeField<string> _emailOrPellaro;

@@ -1,5 +1,4 @@
 using Core.Container.Attributes;
-using Core.Container.Attributes.InstanceKinds;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Validation;
 using Core.Framework.Extension.Extensions;
@@ -10,7 +9,7 @@ namespace Mobile.ViewModels.CId
     /// Here the first field may be an e-mail or an account id, so only emptiness is checked, not
     /// format.
     /// </summary>
-    [Export(typeof(CIdLoginViewModelValidator), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(CIdLoginViewModelValidator))]
     public class CIdLoginViewModelValidator : MobileValidatorBase<CIdLoginViewModel>
     {
         public CIdLoginViewModelValidator()

@@ -1,5 +1,4 @@
 using Core.Container.Attributes;
-using Core.Container.Attributes.InstanceKinds;
 using Mobile.Domain.CId;
 
 namespace Mobile.ViewModels.CId
@@ -8,7 +7,7 @@ namespace Mobile.ViewModels.CId
     /// One shared instance, so the method set during sign-up stays readable elsewhere until
     /// overwritten.
     /// </summary>
-    [Export(typeof(ICurrentRegistrationMethodService), InstanceKind.Singleton)]
+    [Export(InstanceKind.Single, typeof(ICurrentRegistrationMethodService))]
     public class CurrentRegistrationMethodService : ICurrentRegistrationMethodService
     {
         public CIdAccountRegistrationMethod RegistrationMethod { get; set; }

@@ -3,7 +3,6 @@ using Common.ViewModels.Localization;
 using Common.ViewModels.Threading;
 using Core.Container;
 using Core.Container.Attributes;
-using Core.Container.Attributes.InstanceKinds;
 using Core.Framework.Extension.Extensions;
 using Core.Framework.Extension.Threading.Asserts;
 using Mobile.ViewModels.Base;
@@ -12,7 +11,7 @@ using Mobile.ViewModels.Threading;
 
 namespace Mobile.ViewModels.CId
 {
-    [Export(typeof(ISelectLanguageControlViewModel), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(ISelectLanguageControlViewModel))]
     public class SelectLanguageControlViewModel : ViewModel, ISelectLanguageControlViewModel
     {
         private readonly ICurrentCultureService _currentCultureService;

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Cancellation
     /// Hands out one live token at a time; each new request cancels the previous one so only the
     /// latest operation keeps running.
     /// </summary>
-    [Export(InstanceKind.InstancePerLoad, typeof(ISingularCancellationTokenProvider))]
+    [Export(InstanceKind.PerDependency, typeof(ISingularCancellationTokenProvider))]
     public class SingularCancellationTokenProvider : MemoryTrackingObject, ISingularCancellationTokenProvider
     {
         private readonly IPrivateCancellationTokenFactory _privateCancellationTokenFactory;

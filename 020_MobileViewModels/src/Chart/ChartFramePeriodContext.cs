@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Chart
     /// otherwise it mirrors the user's persisted choice. Changes are announced on both the UI and
     /// main threads.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Chart", typeof(IChartFramePeriodContext))]
+    [Export(InstanceKind.Single, "Chart", typeof(IChartFramePeriodContext))]
     public sealed class ChartFramePeriodContext : IChartFramePeriodContext
     {
         private readonly IChartFramePeriodPersistenceService _chartFramePeriodPersistenceService;

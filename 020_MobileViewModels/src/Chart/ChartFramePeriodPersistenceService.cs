@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart
     /// Stores the chart period separately for each connected account; the value follows whichever
     /// account is current.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IChartFramePeriodPersistenceService))]
+    [Export(InstanceKind.Single, typeof(IChartFramePeriodPersistenceService))]
     public class ChartFramePeriodPersistenceService : PerPellaroPersistenceServiceBase<MobileChartFramePeriodMemento>,
         IChartFramePeriodPersistenceService
     {

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Chart
     /// Exposes whether chart history is still loading, as the inverse of the data manager's loaded
     /// flag.
     /// </summary>
-    [Export(InstanceKind.InstancePerLoad, "Chart", typeof(IChartLoadingStatusViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IChartLoadingStatusViewModel))]
     public class ChartLoadingStatusViewModel : ViewModel, IChartLoadingStatusViewModel
     {
         private readonly IUIThreadReadOnlyDataManager _dataManager;

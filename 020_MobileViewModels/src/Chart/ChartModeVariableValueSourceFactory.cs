@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Chart
     /// Every chart gets its own mode source, starting in drag-or-zoom, and it is bound to the UI
     /// thread.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Chart", typeof(IChartModeVariableValueSourceFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IChartModeVariableValueSourceFactory))]
     public class ChartModeVariableValueSourceFactory : IChartModeVariableValueSourceFactory
     {
         #region Implementation of IChartModeVariableValueSourceFactory

@@ -9,7 +9,7 @@ using Mobile.ViewModels.Chart.Settings;
 
 namespace Mobile.ViewModels.Chart
 {
-    [Export(InstanceKind.SingleInstancePerLifetimeScope, ExportToContainerOf.Chart)]
+    [Export(InstanceKind.Single, "Chart", typeof(Mobile.ViewModels.Chart.IPanelsCollectionViewModelFactory))]
     public class PanelsCollectionViewModelFactory : IPanelsCollectionViewModelFactory
     {
         private readonly IMainPanelViewModelFactory _mainPanelViewModelFactory;

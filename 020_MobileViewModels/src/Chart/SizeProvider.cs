@@ -8,7 +8,7 @@ using Mobile.ViewModels.Chart.Panels;
 
 namespace Mobile.ViewModels.Chart
 {
-    [Export(InstanceKind.TransientInstance, ExportToContainerOf.Chart)]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(ISizeProvider))]
     public class SizeProvider : ISizeProvider
     {
         /// <summary>

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart
     /// <summary>
     /// Each call returns a new controller; all of them share one coerce service.
     /// </summary>
-    [Export(InstanceKind.Lazy, ExportToContainerOf.Chart)]
+    [Export(InstanceKind.PerLifetimeScope, "Chart", typeof(global::Mobile.ViewModels.Chart.IViewPortControllerFactory))]
     public class ViewPortControllerFactory : IViewPortControllerFactory
     {
         private readonly IStartCoordinateCoerceService _startCoordinateCoerceService;

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Collections
     /// A single shared factory. Each call to Create returns a new adapter, and the caller disposes
     /// that adapter.
     /// </summary>
-    [ExportAttribute(InstanceKind.Singleton, typeof(IExpandableCollectionAdapterFactory))]
+    [Export(InstanceKind.Single, typeof(IExpandableCollectionAdapterFactory))]
     public class ExpandableCollectionAdapterFactory : IExpandableCollectionAdapterFactory
     {
         public IExpandableCollectionAdapter Create<T>(IEnumerable originalCollection)

@@ -2,7 +2,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Commands
 {
-    [Export(InstanceKind.Singleton, typeof(ICommandViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ICommandViewModelFactory))]
     public class CommandViewModelFactory : ICommandViewModelFactory
     {
         public ICommandViewModel Create(string title, IMobileCommand command)

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Commands
     /// This builds the position commands from shared services. The caller passes the execution
     /// context, and commands given the same context block each other.
     /// </summary>
-    [Export(typeof(IPositionTradingCommandsFactory))]
+    [Export(InstanceKind.Single, typeof(IPositionTradingCommandsFactory))]
     public class PositionTradingCommandsFactory : IPositionTradingCommandsFactory
     {
         private readonly ITradingCommandService _tradingCommandService;

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Commands
     /// <summary>
     /// Builds skip-quick-click wrappers that share one local time source.
     /// </summary>
-    [Export(typeof(ISkipQuickClickCommandFactory))]
+    [Export(InstanceKind.Single, typeof(ISkipQuickClickCommandFactory))]
     public class SkipQuickClickCommandFactory : ISkipQuickClickCommandFactory
     {
         private readonly ILocalTimeService _localTimeService;

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Kyc
 	/// Sends live accounts that still need verification to the activation screen, or shows the
 	/// submitted dialog.
 	/// </summary>
-	[Export(typeof(IActivateAccountService))]
+	[Export(InstanceKind.Single, typeof(IActivateAccountService))]
 	public class ActivateAccountService: IActivateAccountService
 	{
 		public ActivateAccountService([NotNull] INavigationService navigationService, [NotNull] IKycDialogService kycDialogService,

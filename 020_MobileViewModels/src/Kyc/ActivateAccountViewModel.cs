@@ -40,7 +40,7 @@ using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Kyc
 {
-	[Export(InstanceKind.Dependent, typeof(IActivateAccountViewModel), typeof(ActivateAccountViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IActivateAccountViewModel), typeof(ActivateAccountViewModel))]
 	public class ActivateAccountViewModel : PageViewModel<ActivateAccountViewModelParameters>, IActivateAccountViewModel
 	{
 		private readonly IAnalyticService _analyticService;

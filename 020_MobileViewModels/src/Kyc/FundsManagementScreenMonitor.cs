@@ -12,7 +12,7 @@ using Mobile.ViewModels.Navigation;
 
 namespace Mobile.ViewModels.Kyc
 {
-	[Export(InstanceKind.Dependent, "FundsManagement", typeof(IFundsManagementScreenMonitor))]
+	[Export(InstanceKind.PerDependency, "FundsManagement", typeof(IFundsManagementScreenMonitor))]
 	public class FundsManagementScreenMonitor : IFundsManagementScreenMonitor
 	{
 		public FundsManagementScreenMonitor(IFundsManagementActionCalculator fundsManagementActionCalculator, ITradingAccountInfoRepository tradingAccountInfoRepository,

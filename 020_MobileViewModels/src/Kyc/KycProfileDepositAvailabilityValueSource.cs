@@ -8,7 +8,7 @@ using Mobile.ViewModels.Kyc.Dialogs;
 
 namespace Mobile.ViewModels.Kyc
 {
-	[Export(InstanceKind.Singleton, typeof(IKycProfileDepositAvailabilityValueSource))]
+	[Export(InstanceKind.Single, typeof(IKycProfileDepositAvailabilityValueSource))]
 	public class KycProfileDepositAvailabilityValueSource : ValueSource<bool?>, IKycProfileDepositAvailabilityValueSource
 	{
 		private readonly IFluidOnBoardingAvailabilityValueSource _fluidOnBoardingAvailabilityValueSource;

@@ -6,7 +6,7 @@ using System;
 
 namespace Mobile.ViewModels.Kyc
 {
-	[Export(InstanceKind.Singleton, typeof(IKycProfilePostponedSaveService))]
+	[Export(InstanceKind.Single, typeof(IKycProfilePostponedSaveService))]
 	public class KycProfilePostponedSaveService : IKycProfilePostponedSaveService
 	{
 		public KycProfilePostponedSaveService(IKycProfileRepository kycProfileRepository, IDeferredEventsFactory deferredEventsFactory)

@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Lazy
 	/// Exported only under the TestTools contract, so it is resolved only where that contract is
 	/// requested.
 	/// </summary>
-	[Export("TestTools", typeof(IMainThreadLazyFeatureMonitor))]
+	[Export(InstanceKind.Single, "TestTools", typeof(IMainThreadLazyFeatureMonitor))]
 	public class MainThreadLazyFeatureMonitor: IMainThreadLazyFeatureMonitor
 	{
 		public event Action<IFeatureReportItem> FeatureRequested;

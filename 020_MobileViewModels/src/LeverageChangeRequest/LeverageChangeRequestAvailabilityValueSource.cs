@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.LeverageChangeRequest
     /// Reports whether leverage change requests are offered; values are computed on the main
     /// thread.
     /// </summary>
-    [Export(typeof(ILeverageChangeRequestAvailabilityValueSource))]
+    [Export(InstanceKind.Single, typeof(ILeverageChangeRequestAvailabilityValueSource))]
     public class LeverageChangeRequestAvailabilityValueSource : ValueSource<bool>, ILeverageChangeRequestAvailabilityValueSource
     {
         private readonly IProfileManagementAvailabilityValueSource _profileManagementAvailabilityValueSource;

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Localization
 	/// Decides which base symbol-info rows appear, from the broker flag of the build and the
 	/// current account type.
 	/// </summary>
-	[Export(typeof(IBasePropertiesConfiguration))]
+	[Export(InstanceKind.Single, typeof(IBasePropertiesConfiguration))]
 	public class MobileBasePropertiesConfiguration: IBasePropertiesConfiguration
 	{
 		private readonly ITradingAccountInfo _tradingAccountInfo;

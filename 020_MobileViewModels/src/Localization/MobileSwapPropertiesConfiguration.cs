@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Localization
 	/// Maps swap-related row titles to broker wording; the build configuration is stored but no
 	/// member reads it.
 	/// </summary>
-	[Export(typeof(ISwapPropertiesConfiguration))]
+	[Export(InstanceKind.Single, typeof(ISwapPropertiesConfiguration))]
 	public class MobileSwapPropertiesConfiguration: ISwapPropertiesConfiguration
 	{
 		private readonly IBrokerSpecificStringsProvider _brokerSpecificStringsProvider;

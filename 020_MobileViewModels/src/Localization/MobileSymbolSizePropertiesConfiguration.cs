@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Localization
 	/// <summary>
 	/// Chooses size-related titles and row visibility for the symbol details screen.
 	/// </summary>
-	[Export(typeof(ISymbolSizePropertiesConfiguration))]
+	[Export(InstanceKind.Single, typeof(ISymbolSizePropertiesConfiguration))]
 	public class MobileSymbolSizePropertiesConfiguration: ISymbolSizePropertiesConfiguration
 	{
 		private readonly ITradingAccountInfo _tradingAccountInfo;

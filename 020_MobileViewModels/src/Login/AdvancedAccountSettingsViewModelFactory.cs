@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Login
     /// Single shared factory; the swap-free provider comes from the container, while settings,
     /// leverage sources and storage vary per call.
     /// </summary>
-    [Export(InstanceKind.Singleton, new[] {typeof(IAdvancedAccountSettingsViewModelFactory)})]
+    [Export(InstanceKind.Single, typeof(IAdvancedAccountSettingsViewModelFactory))]
     public class AdvancedAccountSettingsViewModelFactory : IAdvancedAccountSettingsViewModelFactory
     {
         private readonly IIsSwapFreeEnabledProvider _swapFreeEnabledProvider;

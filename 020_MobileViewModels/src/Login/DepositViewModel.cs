@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Login
     /// <summary>
     /// Scoped, so one instance is shared within a container scope.
     /// </summary>
-    [Export(typeof(IDepositViewModel), InstanceKind.ScopedInstance)]
+    [Export(InstanceKind.PerDependency, typeof(IDepositViewModel))]
     public class DepositViewModel : ViewModelWithPropagatedValidation, IDepositViewModel
     {
         private readonly IMobileThreadSafeField<decimal> _value;

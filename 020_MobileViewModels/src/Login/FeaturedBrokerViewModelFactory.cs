@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Login
     /// <summary>
     /// Passes the shared services to each broker view model it builds.
     /// </summary>
-    [Export(typeof(IFeaturedBrokerViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IFeaturedBrokerViewModelFactory))]
     public class FeaturedBrokerViewModelFactory : IFeaturedBrokerViewModelFactory
     {
         private readonly IBrowserService _browserService;

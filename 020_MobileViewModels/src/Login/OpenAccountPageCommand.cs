@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Login
     /// <summary>
     /// Opens an action sheet listing only the sign-up paths that are available right now.
     /// </summary>
-    [Export(typeof(IOpenAccountPageCommand), InstanceKind.ScopedInstance)]
+    [Export(InstanceKind.PerDependency, typeof(IOpenAccountPageCommand))]
     public class OpenAccountPageCommand : MobileCommandBase, IOpenAccountPageCommand
     {
         private readonly ICommandViewModelFactory _commandViewModelFactory;

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Login
 	/// <summary>
 	/// A new instance is made on every request, so each holder gets its own command state.
 	/// </summary>
-	[Export(InstanceKind.EveryTimeOnDemand, typeof(IOpenFeaturedBrokerLiveAccountCommand))]
+	[Export(InstanceKind.PerDependency, typeof(IOpenFeaturedBrokerLiveAccountCommand))]
 	public class OpenFeaturedBrokerLiveAccountCommand : MobileCommandBase, IOpenFeaturedBrokerLiveAccountCommand
 	{
 		private readonly IOpenFeaturedBrokerLiveAccountPageService _openFeaturedBrokerLiveAccountPageService;

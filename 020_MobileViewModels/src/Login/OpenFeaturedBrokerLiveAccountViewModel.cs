@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Login
 	/// Each navigation gets a fresh view model, so the broker list reflects the repository contents
 	/// at the time the page is created.
 	/// </summary>
-	[Export(InstanceKind.EveryTimeOnDemand, typeof(OpenFeaturedBrokerLiveAccountViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(OpenFeaturedBrokerLiveAccountViewModel))]
 	public class OpenFeaturedBrokerLiveAccountViewModel : PageViewModel<OpenFeaturedBrokerLiveAccountViewModelParameters>,
 		IOpenFeaturedBrokerLiveAccountViewModel
 	{

@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Main
     /// Follows the top non-dialog view model and republishes the symbol context of whichever one
     /// provides a symbol selector; the context is null while the top screen provides none.
     /// </summary>
-    [Export(InstanceKind.Singleton, new[] { typeof(ICurrentSymbolContextService) })]
+    [Export(InstanceKind.Single, typeof(ICurrentSymbolContextService))]
     public class CurrentSymbolContextService : ICurrentSymbolContextService
     {
         private readonly ITopViewModelService _topViewModelService;

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Main
     /// One instance per lifetime scope, so screens in the same scope share the close-screen
     /// behaviour of the base class.
     /// </summary>
-    [Export(InstanceKind.PerLifetimeScope, new[] { typeof(ILifeTimeScopeCloseScreenService) })]
+    [Export(InstanceKind.PerLifetimeScope, typeof(ILifeTimeScopeCloseScreenService))]
     public class LifeTimeScopeCloseScreenService : CloseScreenServiceBase, ILifeTimeScopeCloseScreenService
     {
         public LifeTimeScopeCloseScreenService(INavigationService navigationService)

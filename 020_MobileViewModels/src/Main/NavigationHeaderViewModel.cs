@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Main
     /// A new header per dependent; its commands and child view models are owned by it and released
     /// in Dispose.
     /// </summary>
-    [Export(InstanceKind.PerDependency, new[] { typeof(INavigationHeaderViewModel), typeof(NavigationHeaderViewModel) })]
+    [Export(InstanceKind.PerDependency, typeof(INavigationHeaderViewModel), typeof(NavigationHeaderViewModel))]
     public class NavigationHeaderViewModel : ViewModel,
                                                   INavigationHeaderViewModel
     {

@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Main
     /// Shows the toolbar buttons of the top screen, or of the current tab when the top screen is a
     /// tabbed page.
     /// </summary>
-    [Export(InstanceKind.PerDependency, new[] { typeof(ITopRightButtonsViewModel) })]
+    [Export(InstanceKind.PerDependency, typeof(ITopRightButtonsViewModel))]
     public class TopRightButtonsViewModel : ViewModel,
                                             ITopRightButtonsViewModel
     {

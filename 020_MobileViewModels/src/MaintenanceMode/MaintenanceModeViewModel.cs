@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.MaintenanceMode
     /// Counts down to the end of a maintenance window and shows the end time in the user's chosen
     /// offset.
     /// </summary>
-    [Export(InstanceKind.ViewModel, new Type[] {typeof(IMaintenanceModeViewModel), typeof(MaintenanceModeViewModel)})]
+    [Export(InstanceKind.PerDependency, typeof(IMaintenanceModeViewModel), typeof(MaintenanceModeViewModel))]
     public class MaintenanceModeViewModel : TabOrScreenViewModel, IMaintenanceModeViewModel, IDisposable
     {
         private readonly Inf.Timers.IActiveStateMainThreadTimerFactory _activeStateMainThreadTimerFactory;

@@ -9,7 +9,7 @@ using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
 
 namespace Mobile.ViewModels.Navigation
 {
-	[Export(typeof(IAfterOrderPlaceNavigationService))]
+	[Export(InstanceKind.Single, typeof(IAfterOrderPlaceNavigationService))]
 	public class AfterOrderPlaceNavigationService : IAfterOrderPlaceNavigationService
 	{
 		private readonly IBackStackInformationService _backStackInformationService;

@@ -2,7 +2,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Navigation
 {
-    [Export(typeof(ICanGoBackOnWebViewService))]
+    [Export(InstanceKind.Single, typeof(ICanGoBackOnWebViewService))]
     public sealed class CanGoBackOnWebViewService : ICanGoBackOnWebViewService
     {
         /// <summary>

@@ -5,7 +5,7 @@ using Core.Framework.Extension.Application;
 
 namespace Mobile.ViewModels.Navigation
 {
-    [Export(typeof(ICloseTopViewModelService))]
+    [Export(InstanceKind.Single, typeof(ICloseTopViewModelService))]
     public class CloseTopViewModelService : ICloseTopViewModelService
     {
         private readonly IDevFailService _devFailService;

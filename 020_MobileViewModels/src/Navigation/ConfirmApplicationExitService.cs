@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Navigation
     /// <summary>
     /// Asks the user to confirm an exit; on yes it saves state, then ends the process.
     /// </summary>
-    [Export(typeof(IConfirmApplicationExitService))]
+    [Export(InstanceKind.Single, typeof(IConfirmApplicationExitService))]
     public sealed class ConfirmApplicationExitService : IConfirmApplicationExitService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(ConfirmApplicationExitService));

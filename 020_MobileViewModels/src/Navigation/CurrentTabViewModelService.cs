@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Navigation
 	/// Tracks the selected tab of the top tabbed page, ignoring dialogs, and raises Invalidated
 	/// when either the page or its tab changes.
 	/// </summary>
-	[Export(typeof(ICurrentTabViewModelService))]
+	[Export(InstanceKind.Single, typeof(ICurrentTabViewModelService))]
 	public class CurrentTabViewModelService : ICurrentTabViewModelService
 	{
 		private readonly ITopViewModelService _topViewModelService;

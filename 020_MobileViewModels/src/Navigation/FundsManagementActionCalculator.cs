@@ -15,7 +15,7 @@ using Status = Common.Domain.ProfileManagement.Enums.Status;
 
 namespace Mobile.ViewModels.Navigation
 {
-    [Export(typeof(IFundsManagementActionCalculator))]
+    [Export(InstanceKind.Single, typeof(IFundsManagementActionCalculator))]
     public sealed class FundsManagementActionCalculator : IFundsManagementActionCalculator
     {
         private readonly IBuildConfiguration _buildConfiguration;

@@ -10,7 +10,7 @@ using Mobile.ViewModels.Kyc;
 
 namespace Mobile.ViewModels.Navigation
 {
-    [Export(typeof(IFundsManagementBackStackService))]
+    [Export(InstanceKind.Single, typeof(IFundsManagementBackStackService))]
     public class FundsManagementBackStackService : IFundsManagementBackStackService
     {
         private readonly IBuildConfiguration _buildConfiguration;

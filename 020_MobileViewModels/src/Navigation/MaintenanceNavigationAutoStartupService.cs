@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Navigation
     /// Singleton that keeps the maintenance screen and the navigation lock in step with the
     /// maintenance mode for the app's lifetime.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IMaintenanceNavigationAutoStartupService))]
+    [Export(InstanceKind.Single, typeof(IMaintenanceNavigationAutoStartupService))]
     public class MaintenanceNavigationAutoStartupService : IMaintenanceNavigationAutoStartupService
     {
         private readonly IMaintenanceModeInfoService _maintenanceModeInfoService;

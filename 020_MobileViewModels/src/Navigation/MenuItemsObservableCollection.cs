@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Navigation
     /// Menu view that shows only the visible source items, without leading separators and without
     /// runs of adjacent separators.
     /// </summary>
-    [Export(InstanceKind.DependencyPerInstance, typeof(IMenuItemsObservableCollection))]
+    [Export(InstanceKind.PerDependency, typeof(IMenuItemsObservableCollection))]
     public class MenuItemsObservableCollection : IMenuItemsObservableCollection
     {
         private readonly IList<IMenuItemViewModelBase> _internalList = new List<IMenuItemViewModelBase>();

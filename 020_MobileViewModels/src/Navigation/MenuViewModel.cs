@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Navigation
     /// Side menu view model. Its children stay null until Initialize runs, and Dispose allows for
     /// that.
     /// </summary>
-    [Export(InstanceKind.DependencyPerInstance, typeof(IMenuViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IMenuViewModel))]
     public class MenuViewModel : ViewModel, IMenuViewModel
     {
         private readonly IMobileThreadSafeField<bool> _isVisible;

@@ -11,7 +11,7 @@ using Mobile.ViewModels.CId;
 
 namespace Mobile.ViewModels.Navigation
 {
-    [Export(InstanceKind.Singleton, typeof(IMultiAppBackStackService))]
+    [Export(InstanceKind.Single, typeof(IMultiAppBackStackService))]
     public class MultiAppBackStackService : IMultiAppBackStackService
     {
         private readonly IBuildConfiguration _buildConfiguration;

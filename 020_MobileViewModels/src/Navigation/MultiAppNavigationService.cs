@@ -6,7 +6,7 @@ using Mobile.Domain.Services.App;
 
 namespace Mobile.ViewModels.Navigation
 {
-    [Export(InstanceKind.Singleton, typeof(IMultiAppNavigationService))]
+    [Export(InstanceKind.Single, typeof(IMultiAppNavigationService))]
     public class MultiAppNavigationService : IMultiAppNavigationService
     {
         private readonly IMultiAppBackStackService _multiAppBackStackService;

@@ -2,7 +2,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Navigation
 {
-    [Export(InstanceKind.Singleton, typeof(INavigationState))]
+    [Export(InstanceKind.Single, typeof(INavigationState))]
     public class NavigationState : INavigationState
     {
         /// <summary>

@@ -4,7 +4,7 @@ using Mobile.ViewModels.Apps.TradeApp.News.Details;
 
 namespace Mobile.ViewModels.Navigation
 {
-    [Export(InstanceKind.Singleton, typeof(INewsNavigationService))]
+    [Export(InstanceKind.Single, typeof(INewsNavigationService))]
     public class NewsNavigationService : INewsNavigationService
     {
         private readonly INavigationService _navigationService;

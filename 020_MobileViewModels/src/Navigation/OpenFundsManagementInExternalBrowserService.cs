@@ -8,7 +8,7 @@ using Mobile.ViewModels.Services.Browser;
 
 namespace Mobile.ViewModels.Navigation
 {
-    [Export(InstanceKind.Singleton, typeof(IOpenFundsManagementInExternalBrowserService))]
+    [Export(InstanceKind.Single, typeof(IOpenFundsManagementInExternalBrowserService))]
     public sealed class OpenFundsManagementInExternalBrowserService : IOpenFundsManagementInExternalBrowserService
     {
         private readonly IBrowserService _browserService;

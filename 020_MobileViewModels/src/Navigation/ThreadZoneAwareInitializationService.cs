@@ -6,7 +6,7 @@ using Mobile.ViewModels.ThreadZone;
 
 namespace Mobile.ViewModels.Navigation
 {
-    [Export(InstanceKind.Singleton, typeof(IThreadZoneAwareInitializationService))]
+    [Export(InstanceKind.Single, typeof(IThreadZoneAwareInitializationService))]
     public class ThreadZoneAwareInitializationService : IThreadZoneAwareInitializationService
     {
         private readonly IBlockingUIThreadMarshaller _blockingUIThreadMarshaller;

@@ -7,7 +7,7 @@ using Mobile.ViewModels.Collections;
 
 namespace Mobile.ViewModels.Navigation
 {
-    [Export(InstanceKind.Singleton, typeof(IUIThreadCollectionFactory))]
+    [Export(InstanceKind.Single, typeof(IUIThreadCollectionFactory))]
     public class UIThreadCollectionFactory : IUIThreadCollectionFactory
     {
         private readonly IComponentContext _context;

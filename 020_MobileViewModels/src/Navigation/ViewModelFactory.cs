@@ -6,7 +6,7 @@ using Mobile.ViewModels.ThreadZone;
 
 namespace Mobile.ViewModels.Navigation
 {
-    [Export(InstanceKind.Singleton, typeof(IViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IViewModelFactory))]
     public class ViewModelFactory : IViewModelFactory
     {
         private readonly IComponentContext _componentContext;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Navigation
     /// Decides whether a view model opened by navigation receives its parameter, and whether an
     /// already shown one may take a new parameter.
     /// </summary>
-    [Export(typeof(IViewModelInitializationService))]
+    [Export(InstanceKind.Single, typeof(IViewModelInitializationService))]
     public class ViewModelInitializationService : IViewModelInitializationService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("ViewModelInitializationService");

@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Notifications
     /// share an aggregated entry, all others go through a queue entry. Every handler asserts the
     /// main thread, so the collection and sets are never touched concurrently.
     /// </summary>
-    [Export(InstanceKind.InstancePerDependency, typeof(INotificationPanelViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(INotificationPanelViewModel))]
     public class NotificationPanelViewModel : ViewModel, INotificationPanelViewModel
     {
         private readonly IAggregatedNotificationStateCalculator _aggregatedNotificationStateCalculator;

@@ -8,7 +8,7 @@ using System.ComponentModel;
 
 namespace Mobile.ViewModels.Notifications
 {
-    [Export(InstanceKind.InstancePerDependency, typeof(INotificationThreadSafeWrapperViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(INotificationThreadSafeWrapperViewModel))]
     public class NotificationThreadSafeWrapperViewModel : INotificationThreadSafeWrapperViewModel
     {
         private readonly ICalculatedField<string> _caption;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Persistence
     /// A singleton under both interfaces, so every reader and writer shares one memento and one
     /// Changed event.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IMobileAggregatedPositionModeService), typeof(IAggregatedPositionStateProvider))]
+    [Export(InstanceKind.Single, typeof(IMobileAggregatedPositionModeService), typeof(IAggregatedPositionStateProvider))]
     public class MobileAggregatedPositionModeService : IMobileAggregatedPositionModeService
     {
         private readonly PositionsTabViewModelMemento _positionsTabViewModelMemento;

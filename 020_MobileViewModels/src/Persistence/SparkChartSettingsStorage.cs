@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Persistence
     /// <summary>
     /// Singleton, so all consumers share one period and one Changed event.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ISparkChartSettingsStorage))]
+    [Export(InstanceKind.Single, typeof(ISparkChartSettingsStorage))]
     public class SparkChartSettingsStorage : ISparkChartSettingsStorage
     {
         private readonly SparkChartSettingsMemento _sparkChartSettingsMemento;

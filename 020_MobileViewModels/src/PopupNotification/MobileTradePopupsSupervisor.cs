@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.PopupNotification
     /// Exported as the single trade popup supervisor. All behaviour comes from the base class, and
     /// this type only supplies its dependencies from the container.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ITradePopupsSupervisor))]
+    [Export(InstanceKind.Single, typeof(ITradePopupsSupervisor))]
     public class MobileTradePopupsSupervisor : TradePopupsSupervisorBase
     {
         /// <summary>

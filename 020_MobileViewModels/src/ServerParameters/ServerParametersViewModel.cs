@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.ServerParameters
     /// <summary>
     /// Created fresh for each use; it is not shared between screens.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof (IServerParametersViewModel), typeof (ServerParametersViewModel))]
+    [Export(InstanceKind.PerDependency, typeof (IServerParametersViewModel), typeof (ServerParametersViewModel))]
     public class ServerParametersViewModel : TabOrScreenViewModel, IServerParametersViewModel, IAnalyticIdProvider
     {
         private readonly ICIdConnectionConfiguration _cidConnectionConfiguration;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Services
 
     using global::Mobile.ViewModels.Navigation;
 
-    [Export(InstanceKind.Transient, typeof(IActiveScreenTitleProvider))]
+    [Export(InstanceKind.Single, typeof(IActiveScreenTitleProvider))]
     public class ActiveScreenTitleProvider : IActiveScreenTitleProvider
     {
         private readonly IMainThreadDispatcher _mainThreadDispatcher;

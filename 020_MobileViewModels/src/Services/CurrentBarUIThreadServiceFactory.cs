@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Services
     /// A new, uninitialized service is returned on every call, and the caller must call Initialize
     /// and later Dispose.
     /// </summary>
-    [Export(InstanceKind.PerRequest, typeof(ICurrentBarUIThreadServiceFactory))]
+    [Export(InstanceKind.PerDependency, typeof(ICurrentBarUIThreadServiceFactory))]
     public class CurrentBarUIThreadServiceFactory : ICurrentBarUIThreadServiceFactory
     {
         public ICurrentBarUIThreadService Create()

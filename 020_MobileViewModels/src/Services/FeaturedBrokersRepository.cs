@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Services
     using Core.Container.Attributes;
     using Core.Framework.Extension.Random.Collection;
 
-    [Export(InstanceKind.Transient, typeof(IFeaturedBrokersRepository))]
+    [Export(InstanceKind.Single, typeof(IFeaturedBrokersRepository))]
     public class FeaturedBrokersRepository : IFeaturedBrokersRepository
     {
         public FeaturedBrokersRepository(

@@ -5,7 +5,7 @@ namespace Mobile.ViewModels.Services
 
     using Core.Container.Attributes;
 
-    [Export(InstanceKind.Transient, typeof(IInvertedRateAvailabilityService))]
+    [Export(InstanceKind.Single, typeof(IInvertedRateAvailabilityService))]
     public class InvertedRateAvailabilityService : IInvertedRateAvailabilityService
     {
         private readonly IBuildConfiguration _buildConfiguration;

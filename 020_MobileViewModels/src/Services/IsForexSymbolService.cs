@@ -4,7 +4,7 @@ namespace Mobile.ViewModels.Services
 
     using Core.Container.Attributes;
 
-    [Export(InstanceKind.Transient, typeof(IIsForexSymbolService))]
+    [Export(InstanceKind.Single, typeof(IIsForexSymbolService))]
     public class IsForexSymbolService : IIsForexSymbolService
     {
         public bool IsForexSymbol(ISymbol symbol)

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Services
 
     using global::Mobile.ViewModels.Persistence;
 
-    [Export(InstanceKind.Transient, typeof(ILastLoggedInUserInformationService))]
+    [Export(InstanceKind.Single, typeof(ILastLoggedInUserInformationService))]
     public class LastLoggedInUserInformationService : ILastLoggedInUserInformationService
     {
         private readonly ILocalCredentialsAutomaticUpdatingService _localCredentialsAutomaticUpdatingService;

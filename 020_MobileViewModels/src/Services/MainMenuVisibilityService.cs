@@ -3,7 +3,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Mobile.ViewModels.Services
 {
-    [Export(InstanceKind.Singleton, typeof(IMainMenuVisibilityService))]
+    [Export(InstanceKind.Single, typeof(IMainMenuVisibilityService))]
     public class MainMenuVisibilityService : IMainMenuVisibilityService
     {
         private bool _isOpened;

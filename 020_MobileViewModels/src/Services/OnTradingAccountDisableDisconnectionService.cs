@@ -8,7 +8,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Services
 {
-	[Export(InstanceKind.Singleton,
+	[Export(InstanceKind.Single,
 		typeof(IOnTradingAccountDisableDisconnectionService))]
 	public class OnTradingAccountDisableDisconnectionService : IOnTradingAccountDisableDisconnectionService
 	{

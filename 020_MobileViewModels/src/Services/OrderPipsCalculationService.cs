@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Services
 {
-	[Export(InstanceKind.Singleton, typeof(IOrderPipsCalculationService))]
+	[Export(InstanceKind.Single, typeof(IOrderPipsCalculationService))]
 	public class OrderPipsCalculationService : IOrderPipsCalculationService
 	{
 		private readonly IPipsCalculationService _pipsCalculationService;

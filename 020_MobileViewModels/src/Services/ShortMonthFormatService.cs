@@ -4,8 +4,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.Services
 {
-	[Export(
-		InstanceKind.Singleton,
+	[Export(InstanceKind.Single,
 		typeof (IShortMonthFormatService)
 		)]
 	public class ShortMonthFormatService : IShortMonthFormatService

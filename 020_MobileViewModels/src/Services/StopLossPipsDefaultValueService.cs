@@ -5,7 +5,7 @@ using Mobile.Domain.Context;
 
 namespace Mobile.ViewModels.Services
 {
-	[Export(InstanceKind.Singleton, typeof (IStopLossPipsDefaultValueService))]
+	[Export(InstanceKind.Single, typeof (IStopLossPipsDefaultValueService))]
 	public class StopLossPipsDefaultValueService : PipsDefaultValueServiceBase, IStopLossPipsDefaultValueService
 	{
 		public decimal GetDefaultValue(ISymbolContext symbolContext)

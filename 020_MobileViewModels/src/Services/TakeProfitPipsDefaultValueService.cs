@@ -5,7 +5,7 @@ using Mobile.Domain.Context;
 
 namespace Mobile.ViewModels.Services
 {
-	[Export(InstanceKind.Singleton, typeof(ITakeProfitPipsDefaultValueService))]
+	[Export(InstanceKind.Single, typeof(ITakeProfitPipsDefaultValueService))]
 	public class TakeProfitPipsDefaultValueService : PipsDefaultValueServiceBase, ITakeProfitPipsDefaultValueService
 	{
 		public decimal GetDefaultValue(ISymbolContext symbolContext)

@@ -11,7 +11,7 @@ using TradeSize = Common.Domain.Sizes.Size;
 
 namespace Mobile.ViewModels.Services
 {
-	[Export(InstanceKind.Singleton, typeof(ITapTradeConfirmationService))]
+	[Export(InstanceKind.Single, typeof(ITapTradeConfirmationService))]
 	public class TapTradeConfirmationService : ITapTradeConfirmationService
 	{
 		private readonly IDepositAssetProvider _depositAssetProvider;

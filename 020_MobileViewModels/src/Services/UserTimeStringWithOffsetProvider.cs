@@ -6,7 +6,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Services
 {
-	[Export(InstanceKind.Singleton, typeof(IUserTimeStringWithOffsetProvider))]
+	[Export(InstanceKind.Single, typeof(IUserTimeStringWithOffsetProvider))]
 	public class UserTimeStringWithOffsetProvider : ReadyStatusWrapper, IUserTimeStringWithOffsetProvider
 	{
 		private readonly IUserTimeService _userTimeService;

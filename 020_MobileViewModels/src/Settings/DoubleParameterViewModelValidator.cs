@@ -5,7 +5,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.Settings
 {
-    [Export(InstanceKind.Singleton, typeof(DoubleParameterViewModelValidator))]
+    [Export(InstanceKind.Single, typeof(DoubleParameterViewModelValidator))]
     public class DoubleParameterViewModelValidator : MobileValidatorBase<INumberParameterViewModel<double>>
     {
         public DoubleParameterViewModelValidator()

@@ -6,7 +6,7 @@ using Core.GuiSettings.Model;
 
 namespace Mobile.ViewModels.Settings
 {
-    [Export(InstanceKind.Singleton, typeof(IFluidOnBoardingAvailabilityValueSource))]
+    [Export(InstanceKind.Single, typeof(IFluidOnBoardingAvailabilityValueSource))]
     public class FluidOnBoardingAvailabilityValueSource : ValueSource<bool?>, IFluidOnBoardingAvailabilityValueSource
     {
         private readonly IGuiSettings<ProfileManagementSettingsSection> _settings;

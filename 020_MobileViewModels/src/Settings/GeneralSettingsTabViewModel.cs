@@ -16,7 +16,7 @@ using Common.ViewModels.Threading;
 
 namespace Mobile.ViewModels.Settings
 {
-    [Export(InstanceKind.InstancePerDependency, typeof(IGeneralSettingsTabViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IGeneralSettingsTabViewModel))]
     public class GeneralSettingsTabViewModel : TabOrScreenViewModel, IGeneralSettingsTabViewModel
     {
         private readonly IActiveStateClockService _activeStateClockService;

@@ -5,7 +5,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.Settings
 {
-    [Export(InstanceKind.Singleton, typeof(IntegerParameterViewModelValidator))]
+    [Export(InstanceKind.Single, typeof(IntegerParameterViewModelValidator))]
     public class IntegerParameterViewModelValidator : MobileValidatorBase<INumberParameterViewModel<int>>
     {
         public IntegerParameterViewModelValidator()

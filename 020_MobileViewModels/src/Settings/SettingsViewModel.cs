@@ -15,7 +15,7 @@ using Mobile.ViewModels.Tabs;
 
 namespace Mobile.ViewModels.Settings
 {
-    [Export(InstanceKind.InstancePerDependency, typeof(ISettingsViewModel), typeof(SettingsViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISettingsViewModel), typeof(SettingsViewModel))]
     public class SettingsViewModel : TabbedPageViewModel<SettingTabKind>, ISettingsViewModel
     {
         private readonly Lazy<ISettingsTabProvider> _lazySettingsTabProvider;

@@ -13,7 +13,7 @@ using Mobile.ViewModels.Threading;
 
 namespace Mobile.ViewModels.Settings
 {
-	[Export(InstanceKind.SingleInstancePerApplication, typeof(ISparkChartSettingsViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(ISparkChartSettingsViewModel))]
 	public class SparkChartSettingsViewModel : ViewModel, ISparkChartSettingsViewModel
 	{
 		private readonly IAnalyticService _analyticService;

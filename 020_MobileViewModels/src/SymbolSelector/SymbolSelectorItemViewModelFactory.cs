@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.SymbolSelector
     /// <summary>
     /// Creates picker rows; the caller owns each row and must dispose it exactly once.
     /// </summary>
-    [Export(typeof(ISymbolSelectorItemViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ISymbolSelectorItemViewModelFactory))]
     public sealed class SymbolSelectorItemViewModelFactory : ISymbolSelectorItemViewModelFactory
     {
         private readonly IDevFailService _devFailService;

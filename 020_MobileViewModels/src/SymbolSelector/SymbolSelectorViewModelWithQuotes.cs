@@ -9,7 +9,7 @@ using Mobile.ViewModels.Threading;
 
 namespace Mobile.ViewModels.SymbolSelector
 {
-    [Export(InstanceKind.InstancePerDependency, typeof(ISymbolSelectorViewModel),
+    [Export(InstanceKind.PerDependency, typeof(ISymbolSelectorViewModel),
         typeof(ISymbolSelectorViewModelWithQuotes))]
     public class SymbolSelectorViewModelWithQuotes : SymbolSelectorViewModel, ISymbolSelectorViewModelWithQuotes
     {

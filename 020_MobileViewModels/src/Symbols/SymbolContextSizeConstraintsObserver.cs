@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Symbols
     /// Raises a separate event for stakes, units and lots whenever that kind of size limit differs
     /// from the last seen values.
     /// </summary>
-    [Export(InstanceKind.PerLifetimeScope, typeof(ISymbolContextSizeConstraintsObserver))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolContextSizeConstraintsObserver))]
     public class SymbolContextSizeConstraintsObserver : ISymbolContextSizeConstraintsObserver
     {
         private readonly ISymbolContext _symbolContext;

@@ -5,7 +5,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.Symbols;
 
-[Export(InstanceKind.PerDependency, typeof(ISymbolStateDescriptionService))]
+[Export(InstanceKind.Single, typeof(ISymbolStateDescriptionService))]
 public class SymbolStateDescriptionService : ISymbolStateDescriptionService
 {
     private readonly ISingleStatePopupNotificationFactory _singleStatePopupNotificationFactory;

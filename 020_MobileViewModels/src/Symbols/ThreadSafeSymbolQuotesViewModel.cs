@@ -109,7 +109,7 @@ public class ThreadSafeSymbolQuotesViewModel : ViewModel, IMobileSymbolQuotesVie
     }
 }
 
-[Export(InstanceKind.Singleton, typeof(IThreadSafeSymbolQuotesViewModelFactory), typeof(IMobileSymbolQuotesViewModelFactory))]
+[Export(InstanceKind.PerLifetimeScope, typeof(IThreadSafeSymbolQuotesViewModelFactory), typeof(IMobileSymbolQuotesViewModelFactory))]
 public class ThreadSafeSymbolQuotesViewModelFactory : IThreadSafeSymbolQuotesViewModelFactory, IMobileSymbolQuotesViewModelFactory
 {
     public IMobileSymbolQuotesViewModel Create(ISymbol symbol)

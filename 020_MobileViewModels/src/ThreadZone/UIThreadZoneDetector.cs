@@ -5,7 +5,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Mobile.ViewModels.ThreadZone
 {
-	[Export(InstanceKind.Singleton, typeof(IUIThreadZoneDetector))]
+	[Export(InstanceKind.Single, typeof(IUIThreadZoneDetector))]
 	public class UIThreadZoneDetector : IUIThreadZoneDetector
 	{
 		/// <summary>

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Tutorial
 	/// Builds step view models with the shared services injected here. Each created instance is
 	/// owned, and disposed, by the caller.
 	/// </summary>
-	[Export(InstanceKind.PerContainer, typeof(ITutorialStepViewModelFactory))]
+	[Export(InstanceKind.Single, typeof(ITutorialStepViewModelFactory))]
 	public class TutorialStepViewModelFactory : ITutorialStepViewModelFactory
 	{
 		private readonly IAsyncMobileRelayCommandFactory _asyncMobileRelayCommandFactory;

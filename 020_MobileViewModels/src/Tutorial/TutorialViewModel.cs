@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Tutorial
 	/// Shows at most one tutorial overlay, either the start step or a regular step, and only when
 	/// the tutorial is available and the visible screen supports the current step.
 	/// </summary>
-	[Export(InstanceKind.Transient, typeof(ITutorialViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(ITutorialViewModel))]
 	public class TutorialViewModel : ViewModel, ITutorialViewModel
 	{
 		private readonly ICurrentTabViewModelService _currentTabViewModelService;

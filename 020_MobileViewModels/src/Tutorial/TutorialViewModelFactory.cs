@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Tutorial
 	/// Passes the shared services into each new TutorialViewModel. The persistence service is taken
 	/// but not stored, and each created instance must be disposed by its owner.
 	/// </summary>
-	[Export(InstanceKind.PerContainer, typeof(ITutorialViewModelFactory))]
+	[Export(InstanceKind.Single, typeof(ITutorialViewModelFactory))]
 	public class TutorialViewModelFactory : ITutorialViewModelFactory
 	{
 		private readonly ITutorialStepViewModelFactory _tutorialStepViewModelFactory;

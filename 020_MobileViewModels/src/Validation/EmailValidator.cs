@@ -5,7 +5,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.Validation
 {
-	[Export(typeof(IEmailValidator))]
+	[Export(InstanceKind.Single, typeof(IEmailValidator))]
 	public class EmailValidator : IEmailValidator
 	{
 		public string TryToGetErrorMessage(string email)

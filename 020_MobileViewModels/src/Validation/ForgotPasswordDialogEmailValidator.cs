@@ -2,7 +2,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Validation
 {
-	[Export(typeof(ForgotPasswordDialogEmailValidator))]
+	[Export(InstanceKind.Single, typeof(ForgotPasswordDialogEmailValidator))]
 	public class ForgotPasswordDialogEmailValidator : IDialogTextValidator
 	{
 		private readonly IEmailValidator _emailValidator;

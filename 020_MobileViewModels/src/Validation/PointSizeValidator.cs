@@ -5,7 +5,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.Validation
 {
-	[Export(typeof(IPointSizeValidator), InstanceKind.InstancePerLifetimeScope)]
+	[Export(InstanceKind.PerDependency, typeof(IPointSizeValidator))]
 	public class PointSizeValidator : IPointSizeValidator
 	{
 		private readonly ISymbolContext _symbolContext;

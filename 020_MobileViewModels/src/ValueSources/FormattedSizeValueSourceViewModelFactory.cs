@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.ValueSources
     /// <summary>
     /// Builds a formatted size source and wraps it for binding from any thread.
     /// </summary>
-    [Export(InstanceKind.MultipleInstances, typeof(IFormattedSizeValueSourceViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IFormattedSizeValueSourceViewModelFactory))]
     public class FormattedSizeValueSourceViewModelFactory : IFormattedSizeValueSourceViewModelFactory
     {
         private readonly IAssetClassSettingsService _assetClassSettingsService;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.ValueSources
     /// Builds time sources in the user's offset, either as a bare source or wrapped for thread-safe
     /// binding.
     /// </summary>
-    [Export(InstanceKind.MultipleInstances, typeof(IUserOffsetTimeValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof(IUserOffsetTimeValueSourceFactory))]
     public class UserOffsetTimeValueSourceFactory : IUserOffsetTimeValueSourceFactory
     {
         private readonly IUserTimeOffsetService _userTimeOffsetService;

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.ValueSources
     /// <summary>
     /// Creates formatted user time sources; the caller owns and disposes each one.
     /// </summary>
-    [Export(InstanceKind.MultipleInstances, typeof(IUserTimeFormattedValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof(IUserTimeFormattedValueSourceFactory))]
     public class UserTimeFormattedValueSourceFactory : IUserTimeFormattedValueSourceFactory
     {
         private readonly IUserOffsetTimeValueSourceFactory _userOffsetTimeValueSourceFactory;

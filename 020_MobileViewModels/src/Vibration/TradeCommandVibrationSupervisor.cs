@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Vibration
     /// <summary>
     /// Vibrates briefly each time a trade command starts executing.
     /// </summary>
-    [Export(InstanceKind.MultipleInstances, typeof(ITradeCommandVibrationSupervisor))]
+    [Export(InstanceKind.Single, typeof(ITradeCommandVibrationSupervisor))]
     public class TradeCommandVibrationSupervisor : ITradeCommandVibrationSupervisor, IDisposable
     {
         private readonly ITradingCommandService _tradingCommandService;

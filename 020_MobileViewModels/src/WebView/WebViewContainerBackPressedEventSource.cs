@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.WebView
     /// <summary>
     /// Relays back presses from an embedded web page to whoever subscribes to BackPressed.
     /// </summary>
-    [Export(InstanceKind.MultipleInstances, typeof(IWebViewContainerBackPressedEventSource))]
+    [Export(InstanceKind.Single, typeof(IWebViewContainerBackPressedEventSource))]
     public sealed class WebViewContainerBackPressedEventSource : IWebViewContainerBackPressedEventSource
     {
         public event Action BackPressed;

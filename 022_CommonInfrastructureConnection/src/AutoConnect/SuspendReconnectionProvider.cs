@@ -11,7 +11,7 @@ namespace Common.Infrastructure.Connection.AutoConnect
     /// Suspends reconnection while the proxy list is empty; it re-checks whenever a new list is
     /// downloaded.
     /// </summary>
-    [Export(typeof(ISuspendReconnectionProvider))]
+    [Export(InstanceKind.Single, typeof(ISuspendReconnectionProvider))]
     public class SuspendReconnectionProvider : ISuspendReconnectionProvider, IDisposable
     {
         private readonly IProxyListRepository _proxyListRepository;

@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Connection.Channel
     /// Builds a fresh NetworkChannel per pipeline and shares the SSL factory, exception handler and
     /// buffer pool.
     /// </summary>
-    [Export(typeof(INetworkChannelFactory))]
+    [Export(InstanceKind.Single, typeof(INetworkChannelFactory))]
     public class NetworkChannelFactory : INetworkChannelFactory
     {
         private readonly ISocketExceptionHandler _socketExceptionHandler;

@@ -4,7 +4,7 @@ using Core.Framework.Extension.Guid;
 
 namespace Common.Infrastructure.Connection.Connections
 {
-    [Export(typeof(ICommandIdGenerator))]
+    [Export(InstanceKind.Single, typeof(ICommandIdGenerator))]
     public class CommandIdGenerator : ICommandIdGenerator
     {
         private readonly IClientIdentifierProvider _clientIdentifierProvider;

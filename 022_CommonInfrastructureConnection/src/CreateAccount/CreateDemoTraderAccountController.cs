@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Connection.CreateAccount
     /// Demo account controller; it is ready only when both the demo settings and the demo service
     /// report ready.
     /// </summary>
-    [Export(typeof(ICreateDemoTraderAccountController))]
+    [Export(InstanceKind.Single, typeof(ICreateDemoTraderAccountController))]
     public class CreateDemoTraderAccountController : CreateTraderAccountController, ICreateDemoTraderAccountController
     {
         private readonly IGuiSettings<CreateDemoAccountSettingsSection> _createDemoAccountSettings;

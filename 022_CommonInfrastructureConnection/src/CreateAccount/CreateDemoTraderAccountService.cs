@@ -10,7 +10,7 @@ namespace Common.Infrastructure.Connection.CreateAccount
     /// Demo variant of the account service; its only difference is the demo request factory, which
     /// builds a request with IsLive false.
     /// </summary>
-    [Export(typeof(ICreateDemoTraderAccountService))]
+    [Export(InstanceKind.Single, typeof(ICreateDemoTraderAccountService))]
     public class CreateDemoTraderAccountService : CreateTraderAccountService, ICreateDemoTraderAccountService
     {
         public CreateDemoTraderAccountService

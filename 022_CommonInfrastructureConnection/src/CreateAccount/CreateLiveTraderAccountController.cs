@@ -16,7 +16,7 @@ namespace Common.Infrastructure.Connection.CreateAccount
     /// Live account controller; readiness needs the live settings, the access rights provider and
     /// the live service all ready.
     /// </summary>
-    [Export(typeof(ICreateLiveTraderAccountController))]
+    [Export(InstanceKind.Single, typeof(ICreateLiveTraderAccountController))]
     public class CreateLiveTraderAccountController : CreateTraderAccountController, ICreateLiveTraderAccountController
     {
         private readonly IGuiSettings<CreateLiveAccountSettingsSection> _createLiveAccountSettings;

@@ -10,7 +10,7 @@ namespace Common.Infrastructure.Connection.CreateAccount
     /// Live variant of the account service; it uses the live request factory, which sets IsLive,
     /// the limited risk flag and access rights.
     /// </summary>
-    [Export(typeof(ICreateLiveTraderAccountService))]
+    [Export(InstanceKind.Single, typeof(ICreateLiveTraderAccountService))]
     public class CreateLiveTraderAccountService : CreateTraderAccountService, ICreateLiveTraderAccountService
     {
         public

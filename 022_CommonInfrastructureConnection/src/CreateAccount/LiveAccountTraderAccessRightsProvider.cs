@@ -21,7 +21,7 @@ namespace Common.Infrastructure.Connection.CreateAccount
     /// Chooses access rights for new live accounts, from the verification status when profile
     /// management is available and from the settings otherwise.
     /// </summary>
-    [Export(typeof(ILiveAccountTraderAccessRightsProvider))]
+    [Export(InstanceKind.Single, typeof(ILiveAccountTraderAccessRightsProvider))]
     public class LiveAccountTraderAccessRightsProvider : ReadyStatusProviderBase, ILiveAccountTraderAccessRightsProvider, IDisposable
     {
         private static readonly ILogger _logger =

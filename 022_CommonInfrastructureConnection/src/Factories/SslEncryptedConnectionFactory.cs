@@ -4,7 +4,7 @@ using Core.Framework.Extension.Connection;
 
 namespace Common.Infrastructure.Connection.Factories
 {
-    [Export(typeof(ISslConnectionFactory))]
+    [Export(InstanceKind.Single, typeof(ISslConnectionFactory))]
     public class SslEncryptedConnectionFactory : ISslConnectionFactory
     {
         private readonly IConnectionFactory _connectionFactory;

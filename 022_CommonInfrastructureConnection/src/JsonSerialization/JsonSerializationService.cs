@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Connection.JsonSerialization
 	/// Serializes with indentation, writing enums as their names rather than numbers.
 	/// Deserialization uses the same settings, so enum names are read back as well.
 	/// </summary>
-	[Export(InstanceKind.Private, typeof(IJsonSerializationService))]
+	[Export(InstanceKind.Single, typeof(IJsonSerializationService))]
 	public class JsonSerializationService : IJsonSerializationService
 	{
 		public JsonSerializationService()

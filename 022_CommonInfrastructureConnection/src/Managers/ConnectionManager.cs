@@ -15,7 +15,7 @@ namespace Common.Infrastructure.Connection.Managers
     /// Single shared instance that fronts both the trading-server connection and the
     /// identity-service connection.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof (IConnectionManager))]
+    [Export(InstanceKind.Single, typeof (IConnectionManager))]
     public class ConnectionManager : IConnectionManager
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("ConnectionManager");

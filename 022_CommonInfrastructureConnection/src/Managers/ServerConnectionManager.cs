@@ -32,7 +32,7 @@ namespace Common.Infrastructure.Connection.Managers
     /// One shared instance serves every listed interface, so credentials, status and request
     /// sending all see the same connection state.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IServerConnectionManager), typeof(ICurrentCredentialsProvider), typeof(IServerCommunicator), typeof(IServerConnectionStatusProvider), typeof(ICurrentFrontendCredentialsProvider))]
+    [Export(InstanceKind.Single, typeof(IServerConnectionManager), typeof(ICurrentCredentialsProvider), typeof(IServerCommunicator), typeof(IServerConnectionStatusProvider), typeof(ICurrentFrontendCredentialsProvider))]
     public class ServerConnectionManager : ReadyStatusProviderBase, IServerConnectionManager
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("ServerConnectionManager");

@@ -10,7 +10,7 @@ namespace Common.Infrastructure.Connection.Ping
 	/// <summary>
 	/// Each consumer keeps its own pair of latencies.
 	/// </summary>
-	[Export(InstanceKind.OwnInstance, typeof(ILatencyAggregatorService))]
+	[Export(InstanceKind.PerDependency, typeof(ILatencyAggregatorService))]
 	public class LatencyAggregatorService :  ILatencyAggregatorService
 	{
 		public double? ProxyLatency { get; private set; }

@@ -8,7 +8,7 @@ using Core.Framework.Extension.Threading.Timers.PowerConsuming;
 
 namespace Common.Infrastructure.Connection.Ping
 {
-	[Export(InstanceKind.OwnInstance, typeof(IMarketDataConnectionPingTimeoutMonitor))]
+	[Export(InstanceKind.PerDependency, typeof(IMarketDataConnectionPingTimeoutMonitor))]
 	public class MarketDataConnectionPingTimeoutMonitor : IMarketDataConnectionPingTimeoutMonitor
 	{
 		public event Action PingTimeout;

@@ -11,7 +11,7 @@ namespace Common.Infrastructure.Connection.Ping
     /// Single shared instance exported under two interfaces, so the threshold manager and the speed
     /// monitor are the same object and threshold changes affect this monitor directly.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(IMarketDataConnectionSpeedMonitor), typeof (IConnectionSpeedPingThresholdManager))]
+    [Export(InstanceKind.Single, typeof(IMarketDataConnectionSpeedMonitor), typeof (IConnectionSpeedPingThresholdManager))]
     public class MarketDataConnectionSpeedMonitor : IMarketDataConnectionSpeedMonitor, IConnectionSpeedPingThresholdManager
     {
         /// <summary>

@@ -11,7 +11,7 @@ namespace Common.Infrastructure.Connection.Ping
     /// Market-data flavour of PingService; only the request and response types differ from the
     /// trading one.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(IMarketPingService))]
+    [Export(InstanceKind.Single, typeof(IMarketPingService))]
     public class MarketPingService : PingService, IMarketPingService
     {
         public MarketPingService(

@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Connection.Ping
 {
-    [Export(InstanceKind.SingleInstance, typeof(IPingSpeedCalculator))]
+    [Export(InstanceKind.Single, typeof(IPingSpeedCalculator))]
     public class PingSpeedCalculator : IPingSpeedCalculator
     {
         /// <summary>

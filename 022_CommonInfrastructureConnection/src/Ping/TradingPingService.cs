@@ -11,7 +11,7 @@ namespace Common.Infrastructure.Connection.Ping
     /// Trading-server flavour of PingService; differs from the market one only in request and
     /// response types.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(ITradingPingService))]
+    [Export(InstanceKind.Single, typeof(ITradingPingService))]
     public class TradingPingService : PingService, ITradingPingService
     {
         public TradingPingService(

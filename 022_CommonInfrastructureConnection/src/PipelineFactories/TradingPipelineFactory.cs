@@ -25,7 +25,7 @@ using Common.Connection;
 
 namespace Common.Infrastructure.Connection.PipelineFactories
 {
-	[Export(InstanceKind.SingleInstance, typeof(ITradingPipelineFactory))]
+	[Export(InstanceKind.Single, typeof(ITradingPipelineFactory))]
 	public class TradingPipelineFactory : ITradingPipelineFactory
 	{
 		private readonly INetworkChannelFactory _networkChannelFactory;

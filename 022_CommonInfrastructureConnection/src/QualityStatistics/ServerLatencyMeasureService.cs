@@ -10,7 +10,7 @@ namespace Common.Infrastructure.Connection.QualityStatistics
     /// <summary>
     /// Stores the latency of the first market ping received after an update was requested.
     /// </summary>
-    [Export(InstanceKind.OwnInstance, typeof(IServerLatencyMeasureService))]
+    [Export(InstanceKind.PerDependency, typeof(IServerLatencyMeasureService))]
     public class ServerLatencyMeasureService : IServerLatencyMeasureService
     {
         private readonly IMarketPingService _marketPingService;

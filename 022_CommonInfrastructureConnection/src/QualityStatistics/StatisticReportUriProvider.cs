@@ -8,7 +8,7 @@ using Core.Framework.Extension.Application.Instrumentation;
 
 namespace Common.Infrastructure.Connection.QualityStatistics
 {
-	[Export(InstanceKind.SingleInstance, typeof(IStatisticReportUriProvider))]
+	[Export(InstanceKind.Single, typeof(IStatisticReportUriProvider))]
 	public class StatisticReportUriProvider : IStatisticReportUriProvider
 	{
 		private readonly ITradingAccountInfo _tradingAccountInfo;

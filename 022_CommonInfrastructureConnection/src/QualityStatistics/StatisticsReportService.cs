@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Connection.QualityStatistics
     /// <summary>
     /// Its behaviour is the base behaviour, with the statistics URI provider filled in.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(IStatisticsReportService))]
+    [Export(InstanceKind.Single, typeof(IStatisticsReportService))]
     public class StatisticsReportService : StatisticsReportServiceBase, IStatisticsReportService
     {
         public StatisticsReportService(IHttpGetRequestService httpGetRequestService, ITaskSchedulersProvider taskSchedulersProvider, IStatisticReportUriProvider uriProvider) 

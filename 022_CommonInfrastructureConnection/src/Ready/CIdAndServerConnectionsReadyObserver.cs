@@ -10,7 +10,7 @@ namespace Common.Infrastructure.Connection.Ready
     /// One instance watches both connections, so the exit is raised once per readiness change
     /// rather than once per subscriber.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(ICIdAndServerConnectionsReadyObserver))]
+    [Export(InstanceKind.Single, typeof(ICIdAndServerConnectionsReadyObserver))]
     public class CIdAndServerConnectionsReadyObserver : ICIdAndServerConnectionsReadyObserver
     {
         private readonly IServerConnectionStatusProvider _serverConnectionStatusProvider;

@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Connection.Reconnect
     /// <summary>
     /// A single instance, so a region change triggers one reconnect rather than several.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(IUserRegionChangedReconnectionSupervisor))]
+    [Export(InstanceKind.Single, typeof(IUserRegionChangedReconnectionSupervisor))]
     public class UserRegionChangedReconnectionSupervisor : IUserRegionChangedReconnectionSupervisor
     {
         private readonly IReconnectionService _reconnectionService;

@@ -16,7 +16,7 @@ namespace Common.Infrastructure.Connection.Time
     /// <summary>
     /// Each consumer gets its own instance, and each one registers its own response callback.
     /// </summary>
-    [Export(InstanceKind.OwnInstance, typeof(ITimeSynchronizeStrategy))]
+    [Export(InstanceKind.PerDependency, typeof(ITimeSynchronizeStrategy))]
     public class TimeSynchronizeStrategy : ReadyStatusWrapper, ITimeSynchronizeStrategy
     {
         public event Action<DateTime> ServerTimeReceived;

@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Account
     /// True only when the identity profile repository is ready and the profile status is Complete
     /// or Approved. The value is calculated again whenever readiness or the profile changes.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IIsAccountActivatedValueSource))]
+    [Export(InstanceKind.PerDependency, typeof(IIsAccountActivatedValueSource))]
     public class IsAccountActivatedValueSource : ValueSourcePerDependency<bool>, IIsAccountActivatedValueSource
     {
         private readonly IKycProfileRepository _profileRepository;

@@ -14,7 +14,7 @@ namespace Common.Infrastructure.Server.Account
     /// Asks the server to resend the e-mail confirmation message. Readiness follows the status of
     /// the main identity connection.
     /// </summary>
-    [Export(InstanceKind.External, typeof(ISendEmailConfirmationRequestService))]
+    [Export(InstanceKind.Single, typeof(ISendEmailConfirmationRequestService))]
     public class SendEmailConfirmationRequestService : ReadyStatusWrapper, ISendEmailConfirmationRequestService
     {
         private readonly ICIdMainConnectionManager _cIdMainConnectionManager;

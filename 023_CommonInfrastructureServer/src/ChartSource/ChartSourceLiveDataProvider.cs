@@ -16,7 +16,7 @@ namespace Common.Infrastructure.Server.ChartSource
     /// <summary>
     /// Singleton, so the last-quote cache is shared by every chart of a symbol.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IChartSourceLiveDataProvider))]
+    [Export(InstanceKind.Single, typeof(IChartSourceLiveDataProvider))]
 	public class ChartSourceLiveDataProvider : IChartSourceLiveDataProvider
 	{
 		/// <summary>

@@ -11,7 +11,7 @@ namespace Common.Infrastructure.Server.ChartSource
 	using Common.Infrastructure.Server.ChartSource.Ticks;
 	using Core.Container.Attributes;
 
-	[Export(InstanceKind.Singleton, typeof(IChartSourceOriginFactory))]
+	[Export(InstanceKind.Single, typeof(IChartSourceOriginFactory))]
     public class ChartSourceOriginFactory : IChartSourceOriginFactory
 	{
 		private readonly Func<IChartSourceToken, ChartFramePeriod, CustomTimeBarsSourceOrigin> _customTimeBarsSourceOriginFactory;

@@ -14,7 +14,7 @@ namespace Common.Infrastructure.Server.ChartSource
 	/// Origins are unloaded between 18 and 20 seconds after scheduling, in batches on the
 	/// main-thread timer.
 	/// </summary>
-	[Export(InstanceKind.Transient, typeof(IChartSourceOriginUnloadScheduler))]
+	[Export(InstanceKind.PerDependency, typeof(IChartSourceOriginUnloadScheduler))]
     public class ChartSourceOriginUnloadScheduler : IChartSourceOriginUnloadScheduler, IDisposable
 	{
 		public const int MaxDelayInSeconds = 20;

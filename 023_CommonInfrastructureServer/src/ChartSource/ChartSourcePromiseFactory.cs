@@ -24,7 +24,7 @@ namespace Common.Infrastructure.Server.ChartSource
     /// Builds the server promises for each chart kind; range and renko history go through a retry
     /// wrapper with its own scheduler.
     /// </summary>
-    [Export(typeof (IChartSourcePromiseFactory))]
+    [Export(InstanceKind.Single, typeof (IChartSourcePromiseFactory))]
     public class ChartSourcePromiseFactory : IChartSourcePromiseFactory
     {
         private readonly IServerCommunicator _serverCommunicator;

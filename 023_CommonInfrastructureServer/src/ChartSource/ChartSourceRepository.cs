@@ -17,7 +17,7 @@ namespace Common.Infrastructure.Server.ChartSource
     /// Keeps one chart source per symbol and frame period, shared by all tokens, routes live data
     /// to them and disposes those left without tokens.
     /// </summary>
-    [Export(typeof(IChartSourceRepository))]
+    [Export(InstanceKind.Single, typeof(IChartSourceRepository))]
     public class ChartSourceRepository : IChartSourceRepository, IDisposable
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("ChartSourceRepository");

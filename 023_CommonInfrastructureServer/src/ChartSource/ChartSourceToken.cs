@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Server.ChartSource
 	/// A view over one chart source origin that hides bars already loaded from history until a
 	/// caller asks for them, so indices seen here are shifted by the hidden count.
 	/// </summary>
-	[Export(typeof(IChartSourceToken), InstanceKind = InstanceKind.PerApplication)]
+	[Export(InstanceKind.PerDependency, typeof(IChartSourceToken))]
 	public class ChartSourceToken : IChartSourceToken
 	{
 		private readonly IChartSourceOrigin _chartSourceOrigin;

@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.ChartSource
 {
-	[Export(typeof(IQuoteClosePriceProvider))]
+	[Export(InstanceKind.Single, typeof(IQuoteClosePriceProvider))]
 	public class QuoteClosePriceProvider : IQuoteClosePriceProvider
 	{
 		/// <summary>

@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.ChartSource
 	/// A switch that raises Updated only when the value really changes, so repeated sets stay
 	/// silent.
 	/// </summary>
-	[Export(typeof(ITestToolChartSourceOriginImmediateUnloadProvider))]
+	[Export(InstanceKind.Single, typeof(ITestToolChartSourceOriginImmediateUnloadProvider))]
 	public class TestToolChartSourceOriginImmediateUnloadProvider : ITestToolChartSourceOriginImmediateUnloadProvider
 	{
 		private bool _unloadImmediate;

@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.ChartSource
 {
-	[Export(typeof(ITimeBarMutator))]
+	[Export(InstanceKind.Single, typeof(ITimeBarMutator))]
 	public class TimeBarMutator : ITimeBarMutator
 	{
 		/// <summary>

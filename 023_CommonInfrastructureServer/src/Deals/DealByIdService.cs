@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Server.Deals
     /// Fetches a deal by id from the trading server; the base class handles requesting, caching and
     /// translating ProtoDeal into IDeal.
     /// </summary>
-    [Export]
+    [Export(InstanceKind.Single, typeof(Common.Domain.Deals.IDealByIdService<Common.Domain.Deals.IDeal>), typeof(Common.Domain.Trade.IDomainEntityByIdService<Common.Domain.Deals.IDeal>))]
     public class DealByIdService :
         EntityByIdServiceWithCashing<IDeal, ProtoTraderGetDealReq, ProtoTraderGetDealRes, ProtoDeal>,
         IDealByIdService<IDeal>, IDomainEntityByIdService<IDeal>

@@ -9,7 +9,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Server.Deals
 {
-    [Export]
+    [Export(InstanceKind.Single, typeof(global::Common.Domain.Deals.IDealOffsetsRequester))]
     public class DealOffsetsRequester : IDealOffsetsRequester
     {
         private readonly ICommunicator _communicator;

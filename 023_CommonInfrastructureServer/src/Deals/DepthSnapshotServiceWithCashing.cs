@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Server.Deals
     /// Fetches a price snapshot by id; the whole response message is the translator's input, since
     /// the response and entity types are the same.
     /// </summary>
-    [Export]
+    [Export(InstanceKind.Single, typeof(global::Common.Infrastructure.Server.Deals.IDepthSnapshotServiceWithCashing), typeof(global::Common.Domain.Trade.IDomainEntityByIdService<global::Common.Domain.Deals.IDepthSnapshot>))]
     public class
         DepthSnapshotServiceWithCashing : EntityByIdServiceWithCashing<IDepthSnapshot,
             ProtoTraderGetPriceSnapshotReq, ProtoTraderGetPriceSnapshotRes, ProtoTraderGetPriceSnapshotRes>,

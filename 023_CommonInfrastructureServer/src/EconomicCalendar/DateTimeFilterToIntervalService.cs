@@ -9,7 +9,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Server.EconomicCalendar 
 {
-    [Export(typeof(IDateTimeFilterToIntervalService))]
+    [Export(InstanceKind.Single, typeof(IDateTimeFilterToIntervalService))]
     public class DateTimeFilterToIntervalService : ReadyStatusWrapper, IDateTimeFilterToIntervalService
     {
         private readonly IUserTimeService _userTimeService;

@@ -5,7 +5,7 @@ using Common.Infrastructure.Server.EconomicCalendar.Repositories.Cache;
 
 namespace Common.Infrastructure.Server.EconomicCalendar
 {
-    [Export(typeof(IEconomicCalendarMemoryCacheFactory))]
+    [Export(InstanceKind.Single, typeof(IEconomicCalendarMemoryCacheFactory))]
     public class EconomicCalendarMemoryCacheFactory : IEconomicCalendarMemoryCacheFactory
     {
         private readonly ITimeService _timeService;

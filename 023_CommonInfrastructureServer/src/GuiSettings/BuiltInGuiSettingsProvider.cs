@@ -10,7 +10,7 @@ namespace Common.Infrastructure.Server.GuiSettings
 	/// <summary>
 	/// Supplies the interface settings that ship with the build, read from the embedded storage.
 	/// </summary>
-	[Export(InstanceKind.Factory, typeof(IBuiltInGuiSettingsProvider))]
+	[Export(InstanceKind.PerDependency, typeof(IBuiltInGuiSettingsProvider))]
 	public class BuiltInGuiSettingsProvider : IBuiltInGuiSettingsProvider
 	{
 		private readonly IGUISettingsBuildConfiguration _buildConfiguration;

@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.GuiSettings
     /// Turns raw settings bytes into GUISettings, filling empty demo and live deposit currency
     /// sections before validating them.
     /// </summary>
-    [Export(typeof(IGuiSettingsFormatterWithValidation))]
+    [Export(InstanceKind.Single, typeof(IGuiSettingsFormatterWithValidation))]
     public class GuiSettingsFormatterWithValidation : IGuiSettingsFormatterWithValidation
     {
         private readonly IGuiSettingsFormatter<GUISettings> _guiSettingsFormatter;

@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Server.GuiSettings
     /// Converts a server settings response into GUISettings, accepting both deflate-compressed and
     /// uncompressed payloads.
     /// </summary>
-    [Export(typeof(IGuiSettingsTranslator))]
+    [Export(InstanceKind.Single, typeof(IGuiSettingsTranslator))]
     public class GuiSettingsTranslator : IGuiSettingsTranslator
     {
         private readonly IGuiSettingsFormatterWithValidation _guiSettingsFormatter;

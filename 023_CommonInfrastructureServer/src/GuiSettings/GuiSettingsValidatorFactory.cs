@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Server.GuiSettings
     /// <summary>
     /// Builds validators bound to the broker name currently reported by the server parameters.
     /// </summary>
-    [Export(typeof(IGuiSettingsValidatorFactory))]
+    [Export(InstanceKind.Single, typeof(IGuiSettingsValidatorFactory))]
     public sealed class GuiSettingsValidatorFactory : IGuiSettingsValidatorFactory
     {
         private readonly IServerParametersService _serverParametersService;

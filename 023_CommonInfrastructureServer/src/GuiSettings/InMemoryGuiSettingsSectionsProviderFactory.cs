@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Server.GuiSettings
     /// Lets callers obtain an in-memory provider through the container without constructing it
     /// directly.
     /// </summary>
-    [Export(typeof(IInMemoryGuiSettingsSectionsProviderFactory))]
+    [Export(InstanceKind.Single, typeof(IInMemoryGuiSettingsSectionsProviderFactory))]
     public class InMemoryGuiSettingsSectionsProviderFactory : IInMemoryGuiSettingsSectionsProviderFactory
     {
         public IGuiSettingsSectionsProvider Create(GUISettings settings, string version)

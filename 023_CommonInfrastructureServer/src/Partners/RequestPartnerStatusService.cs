@@ -14,7 +14,7 @@ namespace Common.Infrastructure.Server.Partners
 	/// <summary>
 	/// Asks the server to make the current trader a partner.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(IRequestPartnerStatusService))]
+	[Export(InstanceKind.Single, typeof(IRequestPartnerStatusService))]
 	public class RequestPartnerStatusService : ReadyStatusWrapper, IRequestPartnerStatusService
 	{
 		private readonly IServerCommunicator _communicator;

@@ -8,10 +8,7 @@ using Core.GuiSettings.Kyc;
 
 namespace Common.Infrastructure.Server.ProfileManagement
 {
-	[Export(InstanceKind.SingleInstancePerApplication, new[]
-	{
-		typeof(IKycGuiSettingsInfoTranslator)
-	})]
+	[Export(InstanceKind.Single, typeof(IKycGuiSettingsInfoTranslator))]
 	public class KycGuiSettingsInfoTranslator : IKycGuiSettingsInfoTranslator
 	{
 		private readonly IGuiSettingsFormatter<KycGuiSettings> _guiSettingsFormatter;

@@ -15,10 +15,7 @@ using Core.Framework.Extension.Threading;
 
 namespace Common.Infrastructure.Server.ProfileManagement
 {
-	[Export(InstanceKind.SingleInstancePerApplication, new[]
-	{
-		typeof(IKycSettingsProvider)
-	})]
+	[Export(InstanceKind.Single, typeof(IKycSettingsProvider))]
 	public class KycSettingsProvider : ReadyStatusProviderBase, IKycSettingsProvider
 	{
 		private readonly ICIdMainConnectionManager _cIdMainConnectionManager;

@@ -8,10 +8,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Server.Quotes
 {
-	[Export(InstanceKind.SingleInstancePerApplication, new[]
-	{
-		typeof (IQuoteSubscriptionService)
-	})]
+	[Export(InstanceKind.Single, typeof (IQuoteSubscriptionService))]
 	public class OptimizedQuoteSubscriptionService : IQuoteSubscriptionService
 	{
 		// Milliseconds.

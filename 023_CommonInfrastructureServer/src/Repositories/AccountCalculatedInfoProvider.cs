@@ -11,7 +11,7 @@ using static Core.Container.Attributes.InstanceKind;
 
 namespace Common.Infrastructure.Server.Repositories
 {
-	[Export(SingleInstancePerApplication, typeof(IAccountCalculatedInfoProvider))]
+	[Export(InstanceKind.Single, typeof(IAccountCalculatedInfoProvider))]
 	public class AccountCalculatedInfoProvider : IAccountCalculatedInfoProvider, IDisposable, IUpdatedEventListener
 	{
 		private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;

@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Repositories
 	/// <summary>
 	/// One factory per application; every aggregated position it builds shares these services.
 	/// </summary>
-	[Export(SingleInstancePerApplication, typeof(IAggregatedPositionFactory))]
+	[Export(InstanceKind.Single, typeof(IAggregatedPositionFactory))]
 	public class AggregatedPositionFactory : IAggregatedPositionFactory
 	{
 		private readonly IAggregatedPositionStateProvider _aggregatedPositionStateProvider;

@@ -21,7 +21,7 @@ namespace Common.Infrastructure.Server.Repositories
     /// Keeps one aggregated position per trade side and symbol in step with the position
     /// repository, and forwards add and remove events from the aggregate collection.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(IAggregatedPositionRepository), typeof(IRepositoryItemsEventsListener<IPosition>))]
+    [Export(InstanceKind.Single, typeof(IAggregatedPositionRepository), typeof(IRepositoryItemsEventsListener<IPosition>))]
     public class AggregatedPositionRepository : ReadyStatusWrapper, IAggregatedPositionRepository, IRepositoryItemsEventsListener<IPosition>
     {
         readonly IAggregatedPositionsStorage _aggregatedPositionsStorage;

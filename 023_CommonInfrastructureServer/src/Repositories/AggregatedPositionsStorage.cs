@@ -11,7 +11,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Server.Repositories
 {
-    [Export(InstanceKind.SingleInstance, typeof(IAggregatedPositionsStorage))]
+    [Export(InstanceKind.Single, typeof(IAggregatedPositionsStorage))]
     public class AggregatedPositionsStorage : IAggregatedPositionsStorage
     {
         readonly Dictionary<ISymbol, IAggregatedPosition> _aggregatedBuyPositionsBySymbol;

@@ -7,7 +7,7 @@ using Core.Framework.Extension.Application.Instrumentation.Log;
 
 namespace Common.Infrastructure.Server.Repositories
 {
-    [Export(InstanceKind.SingleInstance, typeof(IEnvironmentTypeDetectionService))]
+    [Export(InstanceKind.Single, typeof(IEnvironmentTypeDetectionService))]
     public class EnvironmentTypeDetectionService : IEnvironmentTypeDetectionService
     {
         readonly IProxyListRepository _proxyListRepository;

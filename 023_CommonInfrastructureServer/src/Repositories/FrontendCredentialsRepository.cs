@@ -15,7 +15,7 @@ namespace Common.Infrastructure.Server.Repositories
     /// Merges cloud-saved logins with the phone-trading temporary user into one dictionary keyed by
     /// login, kept in step with the cloud repository's add, remove and clear events.
     /// </summary>
-    [Export(InstanceKind.Remote, typeof(IFrontendCredentialsRepository))]
+    [Export(InstanceKind.Single, typeof(IFrontendCredentialsRepository))]
     public class FrontendCredentialsRepository : ReadyStatusWrapper, IFrontendCredentialsRepository
     {
         private readonly ICloudCredentialsRepository _cloudCredentialsRepository;

@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Server.Repositories
     /// Collects logins seen trading by phone while this instance lives; logins are only ever added,
     /// never removed.
     /// </summary>
-    [Export(InstanceKind.Remote, typeof(IKnownPhoneTradingLoginsStorage))]
+    [Export(InstanceKind.Single, typeof(IKnownPhoneTradingLoginsStorage))]
     public class KnownPhoneTradingLoginsStorage : ReadyStatusProviderBase, IKnownPhoneTradingLoginsStorage, IDisposable
     {
         private readonly ITradingAccountInfo _tradingAccountInfo;

@@ -24,7 +24,7 @@ namespace Common.Infrastructure.Server.Repositories
     /// Loads deposit and withdrawal history only after LoadTransactionsIfNeeded is first called,
     /// then keeps it current from execution events; bonus transactions are always left out.
     /// </summary>
-    [Export(InstanceKind.Remote, typeof(ILazyTransactionRepository))]
+    [Export(InstanceKind.Single, typeof(ILazyTransactionRepository))]
     public class LazyTransactionRepository : ILazyTransactionRepository, IDisposable
     {
         private readonly ITranslator<ProtoDepositWithdraw, ITransaction> _protoDepositWithdrawToTransactionTranslator;

@@ -16,7 +16,7 @@ namespace Common.Infrastructure.Server.Repositories
     /// <summary>
     /// Registered as a singleton, so every consumer shares one Partner value and one ready state.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IPartnerRepository))]
+    [Export(InstanceKind.Single, typeof(IPartnerRepository))]
     public class PartnerRepository : ReadyStatusProviderBase, IPartnerRepository
     {
         private readonly IFactory<IPartnerRequestPromise> _partnerRequestActionFactory;

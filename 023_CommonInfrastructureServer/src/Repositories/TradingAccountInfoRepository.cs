@@ -25,7 +25,7 @@ namespace Common.Infrastructure.Server.Repositories
   /// RaiseUpdated. IsReady is set only after account, group and authentication replies have all
   /// arrived since the last ready.
   /// </summary>
-  [Export(typeof(ITradingAccountInfoRepository), typeof(TradingAccountInfoRepository))]
+  [Export(InstanceKind.Single, typeof(ITradingAccountInfoRepository), typeof(TradingAccountInfoRepository))]
   public class TradingAccountInfoRepository : RepositoryBase, ITradingAccountInfoRepository
   {
     private readonly BalanceVersion.IBalanceVersionProvider _balanceVersionProvider;

@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Server.ServerVersion
 	/// <summary>
 	/// Transient: each instance sends its own version request on construction.
 	/// </summary>
-	[Export(Transient, typeof(IGetServerVersionPromise))]
+	[Export(InstanceKind.PerDependency, typeof(IGetServerVersionPromise))]
 	public class GetServerVersionPromise : Promise<GetServerVersionResult>, IGetServerVersionPromise
 	{
 		[Obsolete("Use async await instead")]

@@ -9,7 +9,7 @@ using static Core.Container.Attributes.InstanceKind;
 
 namespace Common.Infrastructure.Server.ServerVersion
 {
-	[Export(SingleInstancePerApplication, typeof(IServerVersionRepository))]
+	[Export(InstanceKind.Single, typeof(IServerVersionRepository))]
 	public class ServerVersionRepository : ReadyStatusProviderBase, IServerVersionRepository, IDisposable
 	{
 		private readonly IServerCommunicator _serverCommunicator;

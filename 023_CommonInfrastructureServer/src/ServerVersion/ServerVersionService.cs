@@ -5,7 +5,7 @@ using static Core.Container.Attributes.InstanceKind;
 
 namespace Common.Infrastructure.Server.ServerVersion
 {
-	[Export(SingleInstancePerApplication, typeof(IServerVersionService))]
+	[Export(InstanceKind.Single, typeof(IServerVersionService))]
 	public class ServerVersionService : IServerVersionService
 	{
 		private readonly IFactory<IGetServerVersionPromise> _getServerVersionPromiseFactory;

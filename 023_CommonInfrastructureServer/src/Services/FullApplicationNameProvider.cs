@@ -6,7 +6,7 @@ namespace Common.Infrastructure.Server.Services
 	/// <summary>
 	/// Builds the window title from the build title and the platform's common name.
 	/// </summary>
-	[Export(typeof (IFullApplicationNameProvider))]
+	[Export(InstanceKind.Single, typeof (IFullApplicationNameProvider))]
 	public class FullApplicationNameProvider : IFullApplicationNameProvider
 	{
 		private readonly IPlatformNameProvider _platformNameProvider;

@@ -16,7 +16,7 @@ namespace Common.Infrastructure.Server.Services
 	/// Exported under both service and info-provider interfaces, so callers of either share one
 	/// tracker per application.
 	/// </summary>
-	[Export(SingleInstancePerApplication, typeof(IHangingTrendbarRequestsTrackingService), typeof(IHangingTrendbarRequestsInfoProvider))]
+	[Export(InstanceKind.Single, typeof(IHangingTrendbarRequestsTrackingService), typeof(IHangingTrendbarRequestsInfoProvider))]
 	public class HangingTrendbarRequestsTrackingService : ReadyStatusWrapper, IHangingTrendbarRequestsTrackingService
 	{
 		private readonly IActiveStateClockService _activeStateClockService;

@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Statistic
     /// Single instance per application; readiness starts from the communicator's and is then driven
     /// by the balance request.
     /// </summary>
-    [Export(InstanceKind.PerApp, typeof(IStartingBalanceProvider))]
+    [Export(InstanceKind.Single, typeof(IStartingBalanceProvider))]
     public class StartingBalanceProvider : ReadyStatusWrapper, IStartingBalanceProvider
     {
         private readonly IServerCommunicator _serverCommunicator;

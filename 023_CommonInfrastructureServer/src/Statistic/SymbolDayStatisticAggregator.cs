@@ -16,7 +16,7 @@ namespace Common.Infrastructure.Server.Statistic
     /// <summary>
     /// Single instance per application; combines stored day statistics with the starting balance.
     /// </summary>
-    [Export(InstanceKind.PerApp, typeof(ISymbolDayStatisticAggregator))]
+    [Export(InstanceKind.Single, typeof(ISymbolDayStatisticAggregator))]
     public class SymbolDayStatisticAggregator : ISymbolDayStatisticAggregator
     {
 	    private readonly ILightDealRepository _lightDealRepository;

@@ -8,7 +8,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Server.Statistic;
 
-[Export(InstanceKind.FactoryDelegate, typeof(ISymbolDayStatisticCalculator))]
+[Export(InstanceKind.Single, typeof(ISymbolDayStatisticCalculator))]
 public class SymbolDayStatisticCalculator : ISymbolDayStatisticCalculator
 {
     /// <summary>

@@ -25,7 +25,7 @@ namespace Common.Infrastructure.Server.Statistic
 	/// Repository of per-symbol daily trade statistics that keeps every symbol's days in one file
 	/// cache and only asks the server for days at or after the last cached one.
 	/// </summary>
-	[Export(typeof(ISymbolDayStatisticRepository))]
+	[Export(InstanceKind.Single, typeof(ISymbolDayStatisticRepository))]
 	public class SymbolDayStatisticRepository : ReadyStatusWrapper, ISymbolDayStatisticRepository
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger("SymbolDayStatisticRepository");

@@ -11,7 +11,7 @@ namespace Common.Infrastructure.Server.Statistic
 	/// Maps wire statistics to domain values. Most money fields go through the record's own
 	/// precision, but USD volumes and variances are converted from cents.
 	/// </summary>
-	[Export(typeof(ISymbolDayStatisticTranslator))]
+	[Export(InstanceKind.Single, typeof(ISymbolDayStatisticTranslator))]
 	public class SymbolDayStatisticTranslator : ISymbolDayStatisticTranslator
 	{
 		public IEnumerable<ISymbolDayStatistic> ToDomain(IEnumerable<ProtoCalculateTradeStatistics> protoCalculateTradeStatisticsList)

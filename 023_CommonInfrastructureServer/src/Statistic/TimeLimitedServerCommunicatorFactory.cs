@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Statistic
 	/// A new factory is created per resolve. Each communicator it creates has its own queue and
 	/// timer.
 	/// </summary>
-	[Export(typeof(ITimeLimitedServerCommunicatorFactory), InstanceKind.NewInstanceOnEachRequest)]
+	[Export(InstanceKind.PerDependency, typeof(ITimeLimitedServerCommunicatorFactory))]
 	public class TimeLimitedServerCommunicatorFactory : ITimeLimitedServerCommunicatorFactory
 	{
 		private readonly IActiveStateMainThreadTimerFactory _powerConsumingMainThreadTimerFactory;

@@ -15,7 +15,7 @@ namespace Common.Infrastructure.Server.Symbol
     /// <summary>
     /// Holds the asset class list, loaded once per connection and reloaded after a disconnect.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IAssetClassRepository))]
+    [Export(InstanceKind.Single, typeof(IAssetClassRepository))]
     public class AssetClassRepository : RepositoryBase, IAssetClassRepository
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(AssetClassRepository));

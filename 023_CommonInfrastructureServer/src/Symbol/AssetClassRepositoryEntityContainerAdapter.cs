@@ -11,8 +11,7 @@ namespace Common.Infrastructure.Server.Symbol
     /// <summary>
     /// Exposes the asset class repository as an entity container and id map.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IEntitiesContainer<IAssetClass>)), 
-     Export(InstanceKind.Singleton, typeof(IEntitiesMap<IAssetClass, long>))]
+    [Export(InstanceKind.Single, typeof(IEntitiesContainer<IAssetClass>), typeof(IEntitiesMap<IAssetClass, long>))]
     public class AssetClassRepositoryEntityContainerAdapter : IEntitiesContainer<IAssetClass>, IEntitiesMap<IAssetClass, long>
     {
         private readonly IAssetClassRepository _repository;

@@ -15,7 +15,7 @@ namespace Common.Infrastructure.Server.Symbol
     /// <summary>
     /// Batches asset lookups by id and by name and issues them together after a 100 ms throttle.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IAssetLoader))]
+    [Export(InstanceKind.Single, typeof(IAssetLoader))]
     public class AssetLoader : ReadyStatusWrapper, IAssetLoader
     {
         private const int DefaultIntervalUntilCall = 100;

@@ -18,7 +18,7 @@ namespace Common.Infrastructure.Server.Symbol
     /// id or by name. Entries are resolved when the loader reports loaded assets, and they fail
     /// when the repository stops being ready.
     /// </summary>
-    [Export(typeof(IAssetRepository))]
+    [Export(InstanceKind.Single, typeof(IAssetRepository))]
     public class CTraderAssetRepository : ReadyStatusWrapper, IAssetRepository
     {
         private readonly IAssetLoader _assetLoader;

@@ -20,7 +20,7 @@ namespace Common.Infrastructure.Server.Symbol
     /// Caches leverage tiers by id and fetches missing ones from the server. Concurrent requests
     /// for one id share a single in-flight promise.
     /// </summary>
-    [Export(typeof(IDynamicLeverageRepository))]
+    [Export(InstanceKind.Single, typeof(IDynamicLeverageRepository))]
     public class DynamicLeverageRepository : RepositoryBase, IDynamicLeverageRepository
     {
         private readonly IRepositoryDomainObjectsDictionary<IDynamicLeverage> _dynamicLeverages;

@@ -27,7 +27,7 @@ namespace Common.Infrastructure.Server.Symbol
     /// Caches one promise per symbol and size, so repeated requests for the same size share a
     /// single pending or finished result until the cache is cleared.
     /// </summary>
-    [Export(typeof(IExpectedMarginRepository))]
+    [Export(InstanceKind.Single, typeof(IExpectedMarginRepository))]
     public class ExpectedMarginRepository : ReadyStatusWrapper, IExpectedMarginRepository
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("ExpectedMarginRepository");

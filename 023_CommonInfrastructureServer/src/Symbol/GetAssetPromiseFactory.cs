@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.Symbol
     /// Creates asset promises; each call sends a new request, with no caching or merging of
     /// repeated ids or names.
     /// </summary>
-    [Export(typeof(IGetAssetPromiseFactory))]
+    [Export(InstanceKind.Single, typeof(IGetAssetPromiseFactory))]
     public class GetAssetPromiseFactory : ReadyStatusWrapper, IGetAssetPromiseFactory
     {
         private readonly IAssetTranslator _assetClassTranslator;

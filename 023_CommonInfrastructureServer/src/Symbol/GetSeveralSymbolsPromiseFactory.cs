@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Symbol
 	/// A singleton that builds the multi-symbol promises, either from existing single-symbol
 	/// promises or from one raw server response.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(IGetSeveralSymbolsPromiseFactory))]
+	[Export(InstanceKind.Single, typeof(IGetSeveralSymbolsPromiseFactory))]
 	public class GetSeveralSymbolsPromiseFactory : IGetSeveralSymbolsPromiseFactory
 	{
 		private readonly ISymbolModelAsyncTranslator _translator;

@@ -14,7 +14,7 @@ namespace Common.Infrastructure.Server.Symbol
 	/// A singleton that hands shared repositories and services to each lookup promise. Every call
 	/// returns a new promise bound to the given request.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(IGetSymbolPromiseFactory))]
+	[Export(InstanceKind.Single, typeof(IGetSymbolPromiseFactory))]
     public class GetSymbolPromiseFactory : IGetSymbolPromiseFactory
 	{
 		private readonly IAssetRepository _assetRepository;

@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Symbol
 	/// Tracks which symbol ids have live price subscriptions. The set is emptied on every
 	/// communicator readiness change, because subscriptions do not carry over.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(IIsSymbolSubscribedProvider), typeof(IIsSymbolSubscribedChanger))]
+	[Export(InstanceKind.Single, typeof(IIsSymbolSubscribedProvider), typeof(IIsSymbolSubscribedChanger))]
 	public class IsSymbolSubscribedService : IIsSymbolSubscribedProvider, IIsSymbolSubscribedChanger, IDisposable
 	{
 		private readonly ICommunicator _communicator;

@@ -24,7 +24,7 @@ namespace Common.Infrastructure.Server.Symbol
     /// Keeps the lightweight instrument list: the full list arrives once per connection through
     /// ProtoLightSymbolListRes, and later symbol updates are merged in one by one.
     /// </summary>
-    [Export(typeof(ILazyLightSymbolRepository))]
+    [Export(InstanceKind.Single, typeof(ILazyLightSymbolRepository))]
     public class LazyLightSymbolRepository : RepositoryBase, ILazyLightSymbolRepository
     {
         private readonly IServerCommunicator _serverCommunicator;

@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Symbol
 {
-    [Export(typeof(IStakeConstraintsTranslator))]
+    [Export(InstanceKind.Single, typeof(IStakeConstraintsTranslator))]
     public class StakeConstraintsTranslator : IStakeConstraintsTranslator
     {
         /// <summary>

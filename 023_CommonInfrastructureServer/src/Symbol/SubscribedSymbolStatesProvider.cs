@@ -22,8 +22,7 @@ namespace Common.Infrastructure.Server.Symbol
     /// Keeps session info for every symbol with a live quote subscription; all state is cleared
     /// whenever the symbol repository stops being ready.
     /// </summary>
-    [Export(typeof(ISubscribedSymbolStatesProvider))]
-    [Export(typeof(SubscribedSymbolStatesProvider))]
+    [Export(InstanceKind.Single, typeof(ISubscribedSymbolStatesProvider), typeof(SubscribedSymbolStatesProvider))]
     public sealed class SubscribedSymbolStatesProvider : ISubscribedSymbolStatesProvider, IDisposable
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(SubscribedSymbolStatesProvider));

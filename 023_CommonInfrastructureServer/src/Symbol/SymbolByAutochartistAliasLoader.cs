@@ -14,7 +14,7 @@ namespace Common.Infrastructure.Server.Symbol
     /// Loads symbols by chart-service alias; batching and sending are handled by SymbolLoader, and
     /// this class only builds the request and the per-key promise.
     /// </summary>
-    [Export(typeof(ISymbolByAutochartistAliasLoader))]
+    [Export(InstanceKind.Single, typeof(ISymbolByAutochartistAliasLoader))]
     public class SymbolByAutochartistAliasLoader : SymbolLoader<string>, ISymbolByAutochartistAliasLoader
     {
         private readonly IGetSymbolPromiseFactory _getSymbolPromiseFactory;

@@ -14,7 +14,7 @@ namespace Common.Infrastructure.Server.Symbol
     /// <summary>
     /// Loads full symbols by numeric id through the shared SymbolLoader batching.
     /// </summary>
-    [Export(typeof(ISymbolByIdLoader))]
+    [Export(InstanceKind.Single, typeof(ISymbolByIdLoader))]
     public class SymbolByIdLoader : SymbolLoader<long>, ISymbolByIdLoader
     {
         private readonly IGetSymbolPromiseFactory _getSymbolPromiseFactory;

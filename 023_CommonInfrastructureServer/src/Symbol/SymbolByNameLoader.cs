@@ -14,7 +14,7 @@ namespace Common.Infrastructure.Server.Symbol
     /// Loads full symbols by name through the shared SymbolLoader batching; each name gets its own
     /// promise tied to the one request.
     /// </summary>
-    [Export(typeof(ISymbolByNameLoader))]
+    [Export(InstanceKind.Single, typeof(ISymbolByNameLoader))]
     public class SymbolByNameLoader : SymbolLoader<string>, ISymbolByNameLoader
     {
         private readonly IGetSymbolPromiseFactory _getSymbolPromiseFactory;

@@ -16,7 +16,7 @@ namespace Common.Infrastructure.Server.Symbol
     /// Single shared loader keyed by partner alias; the pending-promise cache in the base class is
     /// shared by every caller for the life of the process.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, Exposes = typeof(ISymbolByTradingCentralAliasLoader))]
+    [Export(InstanceKind.Single, typeof(ISymbolByTradingCentralAliasLoader))]
     public class SymbolByTradingCentralAliasLoader : SymbolLoader<string>, ISymbolByTradingCentralAliasLoader
     {
         private readonly IGetSymbolPromiseFactory _getSymbolPromiseFactory;

@@ -17,7 +17,7 @@ namespace Common.Infrastructure.Server.Symbol
     /// Single shared instance holding the category list; it is filled only after the server answers
     /// and the translator can resolve every category.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, Exposes = typeof (ISymbolCategoryRepository))]
+    [Export(InstanceKind.Single, typeof (ISymbolCategoryRepository))]
     public class SymbolCategoryRepository : RepositoryBase, ISymbolCategoryRepository
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("SymbolCategoryRepository");

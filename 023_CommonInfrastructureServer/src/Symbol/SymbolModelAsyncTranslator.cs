@@ -9,7 +9,7 @@ using Core.Framework.Extension.Application.Instrumentation.Log;
 
 namespace Common.Infrastructure.Server.Symbol
 {
-    [Export(InstanceKind.SingleInstance, Exposes = typeof(ISymbolModelAsyncTranslator))]
+    [Export(InstanceKind.Single, typeof(ISymbolModelAsyncTranslator))]
     public class SymbolModelAsyncTranslator : ISymbolModelAsyncTranslator
     {
         /// <summary>

@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.Symbol
     /// Turns the swap fields of a proto symbol into a SymbolSwap. The raw swap values are cast to
     /// decimal without any scaling.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, Exposes = typeof(ISymbolSwapTranslator))]
+    [Export(InstanceKind.Single, typeof(ISymbolSwapTranslator))]
     public class SymbolSwapTranslator : ISymbolSwapTranslator
     {
         public SymbolSwap Translate(ProtoSymbol protoSymbol)

@@ -13,7 +13,7 @@ using Core.Connection.Protobuf.Common.Extensions;
 
 namespace Common.Infrastructure.Server.Symbol
 {
-    [Export(InstanceKind.SingleInstance, Exposes = typeof(ISymbolTranslator))]
+    [Export(InstanceKind.Single, typeof(ISymbolTranslator))]
     public class SymbolTranslator : ISymbolTranslator
     {
         /// <summary>

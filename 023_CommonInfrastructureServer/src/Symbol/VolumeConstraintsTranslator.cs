@@ -7,7 +7,7 @@ using Core.Framework.Extension.Application.Instrumentation.Log;
 
 namespace Common.Infrastructure.Server.Symbol
 {
-    [Export(typeof(IVolumeConstraintsTranslator))]
+    [Export(InstanceKind.Single, typeof(IVolumeConstraintsTranslator))]
     public class VolumeConstraintsTranslator : IVolumeConstraintsTranslator
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(VolumeConstraintsTranslator));

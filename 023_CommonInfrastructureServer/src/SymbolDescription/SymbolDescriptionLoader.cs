@@ -13,7 +13,7 @@ using Core.Framework.Extension.Exceptions;
 
 namespace Common.Infrastructure.Server.SymbolDescription
 {
-    [Export(typeof(ISymbolDescriptionLoader))]
+    [Export(InstanceKind.Single, typeof(ISymbolDescriptionLoader))]
     public class SymbolDescriptionLoader : ReadyStatusWrapper, ISymbolDescriptionLoader
     {
         private readonly IServerCommunicator _serverCommunicator;

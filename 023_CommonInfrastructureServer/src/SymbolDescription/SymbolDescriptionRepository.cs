@@ -14,7 +14,7 @@ namespace Common.Infrastructure.Server.SymbolDescription
     /// Single instance per application; its readiness follows the loader passed to the base
     /// wrapper.
     /// </summary>
-    [Export(InstanceKind.PerApp, typeof(ISymbolDescriptionRepository))]
+    [Export(InstanceKind.Single, typeof(ISymbolDescriptionRepository))]
     public class SymbolDescriptionRepository : ReadyStatusWrapper, ISymbolDescriptionRepository
     {
         private readonly ICache<long, ISymbolDescription> _cache;

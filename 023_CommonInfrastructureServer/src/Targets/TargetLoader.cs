@@ -24,7 +24,7 @@ namespace Common.Infrastructure.Server.Targets
     /// <summary>
     /// Loads analyst price targets for a set of symbols from the CID connection as a promise.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ITargetLoader))]
+    [Export(InstanceKind.Single, typeof(ITargetLoader))]
     public class TargetLoader : ReadyStatusWrapper, ITargetLoader
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(TargetLoader));

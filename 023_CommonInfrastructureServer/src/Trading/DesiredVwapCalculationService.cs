@@ -17,7 +17,7 @@ namespace Common.Infrastructure.Server.Trading
 	/// Calculates desired VWAP value by different sources and strategies.
 	/// Calculation mode of the VWAP is defined by the build configuration.
 	/// </summary>
-	[Export(typeof(IDesiredVwapCalculationService))]
+	[Export(InstanceKind.Single, typeof(IDesiredVwapCalculationService))]
 	public partial class DesiredVwapCalculationService : IDesiredVwapCalculationService
 	{
 		private readonly IElronexBuildConfiguration _elronexBuildConfiguration;

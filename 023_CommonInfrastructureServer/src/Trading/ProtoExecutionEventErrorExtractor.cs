@@ -3,7 +3,7 @@ namespace Common.Infrastructure.Server.Trading
     using Core.Connection.Protobuf.Server.Common;
     using Core.Container.Attributes;
 
-    [Export(typeof(IProtoExecutionEventErrorExtractor))]
+    [Export(InstanceKind.Single, typeof(IProtoExecutionEventErrorExtractor))]
     public class ProtoExecutionEventErrorExtractor : IProtoExecutionEventErrorExtractor
     {
         /// <summary>

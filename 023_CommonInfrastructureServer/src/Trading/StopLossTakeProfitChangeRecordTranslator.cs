@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.Trading
     using Core.Container.Attributes;
     using Core.Framework.Extension.Time;
 
-    [Export(typeof(IStopLossTakeProfitChangeRecordTranslator))]
+    [Export(InstanceKind.Single, typeof(IStopLossTakeProfitChangeRecordTranslator))]
     public class StopLossTakeProfitChangeRecordTranslator : IStopLossTakeProfitChangeRecordTranslator
     {
         /// <summary>

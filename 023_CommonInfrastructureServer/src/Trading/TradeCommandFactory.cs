@@ -32,7 +32,7 @@ namespace Common.Infrastructure.Server.Trading
     /// Registered as one shared instance per container, so every field here is shared by all
     /// callers and must not hold per-command state.
     /// </summary>
-    [Export(typeof(ITradeCommandFactory), Instance = InstanceKind.SingletonPerContainer)]
+    [Export(InstanceKind.Single, typeof(ITradeCommandFactory))]
     public class TradeCommandFactory : ReadyStatusWrapper, ITradeCommandFactory
     {
         /// <summary>

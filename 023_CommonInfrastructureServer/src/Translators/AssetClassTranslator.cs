@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.Translators
     /// <summary>
     /// Builds domain asset classes, stamping each with the current server session id.
     /// </summary>
-    [Export(new[] { typeof(IAssetClassTranslator) })]
+    [Export(InstanceKind.Single, typeof(IAssetClassTranslator))]
     public class AssetClassTranslator : IAssetClassTranslator
     {
         private readonly IServerSessionIdProvider _serverSessionIdProvider;

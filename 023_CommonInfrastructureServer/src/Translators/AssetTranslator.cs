@@ -5,7 +5,7 @@ using Core.Connection.Protobuf.Server.Common;
 
 namespace Common.Infrastructure.Server.Translators
 {
-    [Export(new[] { typeof (IAssetTranslator) })]
+    [Export(InstanceKind.Single, typeof (IAssetTranslator))]
     public sealed class AssetTranslator : IAssetTranslator
     {
         // The warning is suppressed around the deprecated Asset and AssetInfo constructors, which

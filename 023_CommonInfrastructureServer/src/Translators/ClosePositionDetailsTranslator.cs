@@ -16,7 +16,7 @@ namespace Common.Infrastructure.Server.Translators
     /// Converts a closed position's money details, closed size and offset deal time into
     /// ClosePositionDetails.
     /// </summary>
-    [Export(new[] { typeof (IClosePositionDetailsTranslator) })]
+    [Export(InstanceKind.Single, typeof (IClosePositionDetailsTranslator))]
     public class ClosePositionDetailsTranslator : IClosePositionDetailsTranslator
     {
         // Returns null for a null message rather than throwing.

@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Server.Translators
     /// Builds the domain offset of a closing deal from the server's light offset deal; volume comes
     /// from cents and time from Unix milliseconds.
     /// </summary>
-    [Export(new[] { typeof(IClosingDealOffsetTranslator) })]
+    [Export(InstanceKind.Single, typeof(IClosingDealOffsetTranslator))]
     public class ClosingDealOffsetTranslator : IClosingDealOffsetTranslator
     {
         public IClosingDealOffset ToDomain(ProtoLightOffsetDeal protoLightOffsetDeal)

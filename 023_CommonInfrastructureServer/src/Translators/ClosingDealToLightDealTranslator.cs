@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Translators
 {
-    [Export(new[] { typeof(IClosingDealToLightDealTranslator) })]
+    [Export(InstanceKind.Single, typeof(IClosingDealToLightDealTranslator))]
     public class ClosingDealToLightDealTranslator : IClosingDealToLightDealTranslator
     {
         private readonly IPipsCalculationService _pipsCalculationService;

@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Server.Translators
     /// Turns server deals into closing light deals: keeps only closing deals, fetches the
     /// opening-deal offsets for each one, then combines the per-deal results.
     /// </summary>
-    [Export(typeof(IAsyncMultiTranslator<ProtoDeal, IFrontendClosingLightDeal>))]
+    [Export(InstanceKind.Single, typeof(IAsyncMultiTranslator<ProtoDeal, IFrontendClosingLightDeal>))]
 	public class ClosingProtoDealToLightDealTranslator : IAsyncMultiTranslator<ProtoDeal, IFrontendClosingLightDeal>
 	{
 		private readonly IClosingDealToLightDealTranslator _closingDealToLightDealTranslator;

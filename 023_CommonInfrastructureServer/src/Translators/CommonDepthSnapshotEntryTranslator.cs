@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Translators
 {
-    [Export(typeof(ITranslator<ProtoDepthSnapshotEntry, DepthSnapshotEntry>))]
+    [Export(InstanceKind.Single, typeof(ITranslator<ProtoDepthSnapshotEntry, DepthSnapshotEntry>))]
     public class CommonDepthSnapshotEntryTranslator : ITranslator<ProtoDepthSnapshotEntry, DepthSnapshotEntry>
     {
         /// <summary>

@@ -15,7 +15,7 @@ using DealStatus = Core.Connection.Protobuf.Server.Common.DealStatus;
 using DealType = Core.Connection.Protobuf.Server.Common.DealType;
 
 namespace Common.Infrastructure.Server.Translators {
-	[Export(typeof(IAsyncMultiTranslator<ProtoDeal, IDeal>), typeof(IProtoDealToDealTranslator))]
+	[Export(InstanceKind.Single, typeof(IAsyncMultiTranslator<ProtoDeal, IDeal>), typeof(IProtoDealToDealTranslator))]
 	public class DealTranslator : SymbolDependentTranslator<ProtoDeal, IDeal>, IProtoDealToDealTranslator {
 		private readonly IClosePositionDetailsTranslator _closePositionDetailsTranslator;
 		private readonly IProfitCalculationService _profitCalculationService;

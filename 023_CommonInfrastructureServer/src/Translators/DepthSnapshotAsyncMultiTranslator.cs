@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Translators
     /// Converts a price snapshot response into a depth snapshot bound to the symbol named by its
     /// SymbolId.
     /// </summary>
-    [Export(typeof(IAsyncMultiTranslator<ProtoTraderGetPriceSnapshotRes, IDepthSnapshot>))]
+    [Export(InstanceKind.Single, typeof(IAsyncMultiTranslator<ProtoTraderGetPriceSnapshotRes, IDepthSnapshot>))]
     public class DepthSnapshotAsyncMultiTranslator :
         SymbolDependentTranslator<ProtoTraderGetPriceSnapshotRes, IDepthSnapshot>,
         IAsyncMultiTranslator<ProtoTraderGetPriceSnapshotRes, IDepthSnapshot>

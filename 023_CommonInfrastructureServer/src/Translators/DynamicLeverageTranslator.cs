@@ -6,7 +6,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Translators
 {
-    [Export(typeof(IDynamicLeverageTranslator))]
+    [Export(InstanceKind.Single, typeof(IDynamicLeverageTranslator))]
     public class DynamicLeverageTranslator : IDynamicLeverageTranslator
     {
         /// <summary>

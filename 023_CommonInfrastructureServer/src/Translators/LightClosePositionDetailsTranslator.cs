@@ -10,7 +10,7 @@ using Common.Domain.Sizes;
 
 namespace Common.Infrastructure.Server.Translators
 {
-    [Export(typeof(ILightClosePositionDetailsTranslator))]
+    [Export(InstanceKind.Single, typeof(ILightClosePositionDetailsTranslator))]
     public class LightClosePositionDetailsTranslator : ILightClosePositionDetailsTranslator
     {
         /// <summary>

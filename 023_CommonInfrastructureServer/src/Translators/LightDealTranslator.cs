@@ -23,7 +23,7 @@ namespace Common.Infrastructure.Server.Translators
     /// Translates a closed light deal into a frontend deal; the symbol lookup and the validity
     /// check are run by the base class before DoTranslate is reached.
     /// </summary>
-    [Export(typeof(IAsyncMultiTranslator<ProtoLightClosingDeal, IFrontendClosingLightDeal>))]
+    [Export(InstanceKind.Single, typeof(IAsyncMultiTranslator<ProtoLightClosingDeal, IFrontendClosingLightDeal>))]
     public class LightDealTranslator : SymbolDependentTranslator<ProtoLightClosingDeal, IFrontendClosingLightDeal>
     {
         private readonly IClosingDealOffsetTranslator _dealOffsetTranslator;

@@ -15,7 +15,7 @@ namespace Common.Infrastructure.Server.Translators
     /// Builds light symbol entries either from server messages or from already loaded full symbols;
     /// it is ready only while the category repository is ready.
     /// </summary>
-    [Export(typeof(ILightSymbolTranslator))]
+    [Export(InstanceKind.Single, typeof(ILightSymbolTranslator))]
     public class LightSymbolTranslator : ReadyStatusProviderBase, ILightSymbolTranslator
     {
         private readonly ISymbolCategoryRepository _symbolCategoryRepository;

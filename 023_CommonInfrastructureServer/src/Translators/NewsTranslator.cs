@@ -7,7 +7,7 @@ using Core.Framework.Extension.Time;
 
 namespace Common.Infrastructure.Server.Translators
 {
-    [Export(typeof(INewsTranslator))]
+    [Export(InstanceKind.Single, typeof(INewsTranslator))]
     public class NewsTranslator : INewsTranslator
     {
         /// <summary>

@@ -8,7 +8,7 @@ using Core.Framework.Extension.Time;
 
 namespace Common.Infrastructure.Server.Translators
 {
-    [Export(typeof(IProtoDomainOneWayTranslator<ProtoDealOffset, IOffset>), typeof(ITranslator<ProtoDealOffset, IOffset>))]
+    [Export(InstanceKind.Single, typeof(IProtoDomainOneWayTranslator<ProtoDealOffset, IOffset>), typeof(ITranslator<ProtoDealOffset, IOffset>))]
     public class OffsetTranslator : IProtoDomainOneWayTranslator<ProtoDealOffset, IOffset>, ITranslator<ProtoDealOffset, IOffset>
     {
         /// <summary>

@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Translators
     /// <summary>
     /// Holds a rank translator but has no translation methods of its own.
     /// </summary>
-    [Export(typeof(IPartnerTranslator))]
+    [Export(InstanceKind.Single, typeof(IPartnerTranslator))]
     public class PartnerTranslator : IPartnerTranslator
     {
         private readonly ITraderRankTranslator _traderRankTranslator; 

@@ -9,7 +9,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Translators
 {
-    [Export(typeof(IPositionDetailsTranslator<IPositionDetails>), typeof(IAsyncTranslator<ProtoPositionDetailsRes, IPositionDetails>))]
+    [Export(InstanceKind.Single, typeof(IPositionDetailsTranslator<IPositionDetails>), typeof(IAsyncTranslator<ProtoPositionDetailsRes, IPositionDetails>))]
     public class PositionDetailsTranslator : IPositionDetailsTranslator<IPositionDetails>, IAsyncTranslator<ProtoPositionDetailsRes, IPositionDetails>
     {
         private readonly IAsyncMultiTranslator<ProtoDeal, Common.Domain.Deals.IDeal> _dealTranslator;

@@ -28,7 +28,7 @@ namespace Common.Infrastructure.Server.Translators
 	/// Exported under both its own interface and the multi-translator interface, so either
 	/// resolution path gets this class.
 	/// </summary>
-	[Export(typeof(IProtoOrderToOrderTranslator), typeof (IAsyncMultiTranslator<ProtoOrder, IOrder>))]
+	[Export(InstanceKind.Single, typeof(IProtoOrderToOrderTranslator), typeof (IAsyncMultiTranslator<ProtoOrder, IOrder>))]
 	public class ProtoOrderToOrderTranslator : SymbolDependentTranslator<ProtoOrder, IOrder>, IProtoOrderToOrderTranslator
     {
         #region Fields

@@ -16,7 +16,7 @@ using Core.Framework.Extension.Time;
 
 namespace Common.Infrastructure.Server.Translators
 {
-    [Export(typeof(IProtoPositionToPositionTranslator))]
+    [Export(InstanceKind.Single, typeof(IProtoPositionToPositionTranslator))]
     public class ProtoPositionToPositionTranslator : SymbolDependentTranslator<ProtoPosition, IPosition>,
         IProtoPositionToPositionTranslator
     {

@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.Translators
 	/// Counts server sessions, so consumers can tell whether data belongs to the current
 	/// connection.
 	/// </summary>
-	[Export(typeof(IServerSessionIdProvider))]
+	[Export(InstanceKind.Single, typeof(IServerSessionIdProvider))]
 	public class ServerSessionIdProvider : IServerSessionIdProvider, IDisposable
 	{
 		public int SessionId { get; private set; }

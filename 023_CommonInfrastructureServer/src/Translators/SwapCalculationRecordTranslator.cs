@@ -7,7 +7,7 @@ using Core.Framework.Extension.Time;
 
 namespace Common.Infrastructure.Server.Translators
 {
-    [Export(typeof(ITranslator<ProtoSwapCalculationRecord, ISwapCalculationRecord>))]
+    [Export(InstanceKind.Single, typeof(ITranslator<ProtoSwapCalculationRecord, ISwapCalculationRecord>))]
     public class SwapCalculationRecordTranslator : ITranslator<ProtoSwapCalculationRecord, ISwapCalculationRecord>
     {
         /// <summary>

@@ -13,11 +13,7 @@ namespace Common.Infrastructure.Server.Translators
     /// One instance serves every translator interface listed, including the domain-to-proto
     /// direction.
     /// </summary>
-    [Export(typeof (ISymbolCategoryTranslator),
-        typeof (IProtoDomainTranslator<ProtoSymbolCategory, ISymbolCategory>),
-        typeof (Common.Infrastructure.IDomainToProtoTranslator<ProtoSymbolCategory, ISymbolCategory>),
-        typeof (IProtoDomainOneWayTranslator<ProtoSymbolCategory, ISymbolCategory>),
-        typeof (ITranslator<ProtoSymbolCategory, ISymbolCategory>))]
+    [Export(InstanceKind.Single, typeof (ISymbolCategoryTranslator), typeof (IProtoDomainTranslator<ProtoSymbolCategory, ISymbolCategory>), typeof (Common.Infrastructure.IDomainToProtoTranslator<ProtoSymbolCategory, ISymbolCategory>), typeof (IProtoDomainOneWayTranslator<ProtoSymbolCategory, ISymbolCategory>), typeof (ITranslator<ProtoSymbolCategory, ISymbolCategory>))]
     public class SymbolCategoryTranslator : ISymbolCategoryTranslator
     {
         #region Ctor

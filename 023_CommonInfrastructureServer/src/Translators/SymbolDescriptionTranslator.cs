@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Translators
 {
-    [Export(typeof(ISymbolDescriptionTranslator))]
+    [Export(InstanceKind.Single, typeof(ISymbolDescriptionTranslator))]
     public class SymbolDescriptionTranslator : ISymbolDescriptionTranslator
     {   
         public ISymbolDescription ToDomain(ProtoGetSymbolDescriptionRes protoGetSymbolDescriptionRes)

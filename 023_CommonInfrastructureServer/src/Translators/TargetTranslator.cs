@@ -7,7 +7,7 @@ using Core.Framework.Extension.Time;
 
 namespace Common.Infrastructure.Server.Translators
 {
-	[Export(typeof(ITargetTranslator))]
+	[Export(InstanceKind.Single, typeof(ITargetTranslator))]
 	public class TargetTranslator : ITargetTranslator
 	{   
 		public ITargetData ToDomain(ProtoCIDTradingCentral proto)

@@ -8,7 +8,7 @@ using Mobile.LocalizedStrings;
 
 namespace Common.Infrastructure.Server.Translators
 {
-    [Export(typeof(ITranslator<ProtoDepositWithdraw, ITransaction>))]
+    [Export(InstanceKind.Single, typeof(ITranslator<ProtoDepositWithdraw, ITransaction>))]
     public class TransactionTranslator : ITranslator<ProtoDepositWithdraw, ITransaction>
     {
         public ITransaction ToDomain(ProtoDepositWithdraw protoDepositWithdraw)

@@ -19,7 +19,7 @@ namespace Common.Infrastructure.Server.Trendbars
     /// <summary>
     /// Shares one server subscription per symbol, period and connection context among all callers.
     /// </summary>
-    [Export(typeof(ILiveTrendBarSubscriptionManager))]
+    [Export(InstanceKind.Single, typeof(ILiveTrendBarSubscriptionManager))]
     public class LiveTrendBarSubscriptionManager : ReadyStatusWrapper, ILiveTrendBarSubscriptionManager
     {
         private readonly IServerCommunicator _communicator;

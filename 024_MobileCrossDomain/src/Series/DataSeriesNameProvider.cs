@@ -3,7 +3,7 @@ using dorlaTor.API;
 
 namespace Mobile.CrossDomain.Series
 {
-    [Export(InstanceKind.Singleton, typeof (IDataSeriesNameProvider))]
+    [Export(InstanceKind.Single, typeof (IDataSeriesNameProvider))]
     public class DataSeriesNameProvider : IDataSeriesNameProvider
     {
         public string GetDataSeriesName(string lineType, string indicatorUniqueName, int linesCount)

@@ -7,7 +7,7 @@ namespace Common.Connection.Connection.Factories;
 /// <summary>
 /// Opens an unencrypted TCP stream socket.
 /// </summary>
-[Export(typeof(IConnectionFactory))]
+[Export(InstanceKind.Single, typeof(IConnectionFactory))]
 public class PlainConnectionFactory : IConnectionFactory
 {
     private readonly ISocketFactory _socketFactory;

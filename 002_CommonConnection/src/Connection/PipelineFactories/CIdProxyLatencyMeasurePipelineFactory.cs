@@ -17,7 +17,7 @@ namespace Common.Connection.Connection.PipelineFactories;
 /// Builds the client-side pipeline used to measure latency against a proxy. A single mapper is
 /// created once in the constructor and shared by every pipeline this factory builds.
 /// </summary>
-[Export(typeof(ICIdProxyLatencyMeasurePipelineFactory))]
+[Export(InstanceKind.Single, typeof(ICIdProxyLatencyMeasurePipelineFactory))]
 public class CIdProxyLatencyMeasurePipelineFactory : ICIdProxyLatencyMeasurePipelineFactory
 {
     private readonly INetworkChannelFactory _networkChannelFactory;

@@ -16,7 +16,7 @@ namespace Common.Connection.Connection.PipelineFactories;
 /// Server-side counterpart of the latency pipeline. It has no sent-message logging, and it uses the
 /// proto-to-object handler without the safe wrapper.
 /// </summary>
-[Export(typeof(IServerProxyLatencyMeasurePipelineFactory))]
+[Export(InstanceKind.Single, typeof(IServerProxyLatencyMeasurePipelineFactory))]
 public sealed class ServerProxyLatencyMeasurePipelineFactory : IServerProxyLatencyMeasurePipelineFactory
 {
     private readonly INetworkChannelFactory _networkChannelFactory;

@@ -12,7 +12,7 @@ public interface IPipelineManager
     /// Connect and Disconnect are requests; the outcome arrives through the events below.
     /// </summary>
     void Connect(ConnectToEndPointMessage endPoint);
-    void Disconnect(DisconnectReason disconnectReason);
+    void Disconnect(DisconnectReason disconnectReason = DisconnectReason.Manually);
     void SendMessage(IOutboundPipelineMessage message);
     IServerRequest SendRequest(object request);
     event Action Authenticated;

@@ -5,7 +5,7 @@ using Core.Framework.Extension.Validation;
 
 namespace Common.Connection.Handlers.Inbound
 {
-    [Export(typeof(IConnectionBufferFactory))]
+    [Export(InstanceKind.Single, typeof(IConnectionBufferFactory))]
     public class ConnectionBufferFactory : IConnectionBufferFactory
     {
         public ConnectionBufferFactory(IMemoryStreamService memoryStreamService)

@@ -8,7 +8,7 @@ using Core.Framework.Extension.Application.Instrumentation.Log;
 
 namespace Common.Connection.Handlers.Outbound
 {
-    [Export(typeof(IProtoToProtoMessageHandler), InstanceKind.InstancePerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IProtoToProtoMessageHandler))]
     public class ProtoToProtoMessageHandler : IProtoToProtoMessageHandler
     {
         private readonly ILogger _logger;

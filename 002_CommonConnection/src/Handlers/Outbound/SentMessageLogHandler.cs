@@ -13,8 +13,7 @@ namespace Common.Connection.Handlers.Outbound
     /// Logs each outgoing mapped request and always forwards the message, whether or not it was
     /// logged.
     /// </summary>
-    [Export(typeof(ISentMessageLogHandler), InstanceKind.InstancePerDependency)]
-    [Export(typeof(IOutboundHandler), InstanceKind.InstancePerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(ISentMessageLogHandler), typeof(IOutboundHandler))]
     public class SentMessageLogHandler : ISentMessageLogHandler
     {
         public SentMessageLogHandler(IProtoMessageMapper protoMessageMapper,

@@ -6,8 +6,7 @@ namespace Common.Connection.Handlers.Outbound
     /// Exported also as the general generator, so it is the one resolved when no specific generator
     /// is requested.
     /// </summary>
-    [Export(typeof(IServerUpgradeToProtobufHandshakeGenerator))]
-    [Export(typeof(IUpgradeToProtobufHandshakeGenerator))]
+    [Export(InstanceKind.Single, typeof(IServerUpgradeToProtobufHandshakeGenerator), typeof(IUpgradeToProtobufHandshakeGenerator))]
     public sealed class ServerUpgradeToProtobufHandshakeGenerator : UpgradeToProtobufHandshakeGenerator, IServerUpgradeToProtobufHandshakeGenerator
     {
         public ServerUpgradeToProtobufHandshakeGenerator() : base("cserver-proxy-v1")

@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Common.Connection.Handlers.Outbound
 {
-    [Export(typeof(IUpgradeToProtobufHandshakeSerializer))]
+    [Export(InstanceKind.Single, typeof(IUpgradeToProtobufHandshakeSerializer))]
     public sealed class UpgradeToProtobufHandshakeSerializer : IUpgradeToProtobufHandshakeSerializer
     {
         /// <summary>

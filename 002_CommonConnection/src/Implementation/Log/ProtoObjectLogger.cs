@@ -9,8 +9,7 @@ namespace Common.Connection.Implementation.Log
     /// Serves both exported interfaces from one class; it only forwards its two dependencies into
     /// each deferred log message.
     /// </summary>
-    [Export(typeof(IProtoObjectLogger))]
-    [Export(typeof(IProtoLogBuilderSettingsService))]
+    [Export(InstanceKind.Single, typeof(IProtoObjectLogger), typeof(IProtoLogBuilderSettingsService))]
     public class ProtoObjectLogger : IProtoObjectLogger, IProtoLogBuilderSettingsService
     {
         public ProtoObjectLogger(IShowDevelopmentFeatures showDevelopmentFeatures,

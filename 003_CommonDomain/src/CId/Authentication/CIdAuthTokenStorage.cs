@@ -8,7 +8,7 @@ namespace Common.Domain.CId.Authentication
     /// <summary>
     /// One shared instance, so every consumer sees the same per-login tokens.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ICIdAuthTokenStorage))]
+    [Export(InstanceKind.Single, typeof(ICIdAuthTokenStorage))]
     public class CIdAuthTokenStorage : ICIdAuthTokenStorage
     {
         /// <summary>

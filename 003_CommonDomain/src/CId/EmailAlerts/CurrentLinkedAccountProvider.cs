@@ -9,7 +9,7 @@ using Core.Framework.Extension.Threading;
 namespace Common.Domain.CId.EmailAlerts
 {
     /// <summary>Provides the current trader account linked to the cId</summary>
-    [Export(InstanceKind.Singleton, typeof(ICurrentLinkedAccountProvider))]
+    [Export(InstanceKind.Single, typeof(ICurrentLinkedAccountProvider))]
     public class CurrentLinkedAccountProvider : ICurrentLinkedAccountProvider
     {
         private readonly ILoginableLinkedAccountRepository _loginableLinkedAccountRepository;

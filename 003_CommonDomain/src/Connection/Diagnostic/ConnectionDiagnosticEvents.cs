@@ -6,7 +6,7 @@ using Core.Framework.Extension.Threading.Asserts;
 
 namespace Common.Domain.Connection.Diagnostic
 {
-    [Export(typeof(IConnectionDiagnosticEvents))]
+    [Export(InstanceKind.Single, typeof(IConnectionDiagnosticEvents))]
     public class ConnectionDiagnosticEvents : IConnectionDiagnosticEvents
     {
         /// <summary>
@@ -30,7 +30,7 @@ namespace Common.Domain.Connection.Diagnostic
     /// <summary>
     /// No-op implementation: events are dropped, and Raised is never invoked.
     /// </summary>
-    [Export(typeof(IConnectionDiagnosticFakeEvents))]
+    [Export(InstanceKind.Single, typeof(IConnectionDiagnosticFakeEvents))]
     public class ConnectionDiagnosticFakeEvents : IConnectionDiagnosticFakeEvents, IConnectionDiagnosticEvents
     {
         public void Raise(DiagnosticEvent @event)

@@ -10,7 +10,7 @@ namespace Common.Domain.Connection.Logging
     using Core.Framework.Extension.Application.Instrumentation.Log;
     using System.Net;
 
-    [Export(typeof(SslCertificateErrorLogger))]
+    [Export(InstanceKind.Single, typeof(SslCertificateErrorLogger))]
     public class SslCertificateErrorLogger : IDisposable
     {
         /// <summary>

@@ -6,7 +6,7 @@ namespace Common.Domain.Connection.Tasks
     /// <summary>
     /// Wraps any promise sender as a task sender; it creates a new adapter on each call.
     /// </summary>
-    [Export(typeof(IRequestAsTaskSenderAdapterFactory))]
+    [Export(InstanceKind.Single, typeof(IRequestAsTaskSenderAdapterFactory))]
     public class RequestAsTaskSenderAdapterFactory : IRequestAsTaskSenderAdapterFactory
     {
         public IRequestAsTaskSender Create(IRequestAsPromiseSender requestAsPromiseSender)

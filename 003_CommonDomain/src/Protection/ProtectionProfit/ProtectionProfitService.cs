@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Common.Domain.Protection.ProtectionProfit
 {
-    [Export(InstanceKind.MultiInstancePerDependency, typeof(IProtectionProfitService))]
+    [Export(InstanceKind.Single, typeof(IProtectionProfitService))]
     public class ProtectionProfitService : IProtectionProfitService
     {
         protected readonly IPipsCalculationService PipsCalculationService;

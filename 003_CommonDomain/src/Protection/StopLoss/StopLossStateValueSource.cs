@@ -8,7 +8,7 @@ namespace Common.Domain.Protection.StopLoss
     /// <summary>
     /// Stop-loss availability for one symbol, given whether the account has limited risk.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerScope, typeof(IStopLossStateValueSource))]
+    [Export(InstanceKind.PerDependency, typeof(IStopLossStateValueSource))]
     public class StopLossStateValueSource : ValueSourcePerDependency<StopLossState>, IStopLossStateValueSource
     {
         private readonly IIsLimitedRiskAccountEagerValueSource _isLimitedRiskAccountEagerValueSource;

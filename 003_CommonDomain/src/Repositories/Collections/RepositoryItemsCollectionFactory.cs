@@ -8,7 +8,7 @@ namespace Common.Domain.Repositories.Collections
     /// <summary>
     /// Every collection it creates is bound to the thread that calls Create.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IRepositoryItemsCollectionFactory))]
+    [Export(InstanceKind.Single, typeof(IRepositoryItemsCollectionFactory))]
     public class RepositoryItemsCollectionFactory : IRepositoryItemsCollectionFactory
     {
         public IRepositoryItemsCollection<T> Create<T>()

@@ -18,7 +18,7 @@ namespace Common.Domain.Repositories.FundsManagement
     /// Wire deposit details from the enabled bank slots in settings, filtered to the deposit
     /// currency when any requisite matches it.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IBankDetailsRepository))]
+    [Export(InstanceKind.Single, typeof(IBankDetailsRepository))]
     public class BankDetailsRepository : IBankDetailsRepository, IIsReadyChangedListener
     {
         /// <summary>

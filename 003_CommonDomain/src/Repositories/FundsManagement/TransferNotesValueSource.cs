@@ -11,7 +11,7 @@ namespace Common.Domain.Repositories.FundsManagement
     /// <summary>
     /// Transfer note text naming the current user's login, recomputed whenever credentials change.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(ITransferNotesValueSource))]
+    [Export(InstanceKind.Single, typeof(ITransferNotesValueSource))]
     public class TransferNotesValueSource : ValueSourcePerDependency<string>, ITransferNotesValueSource
     {
         private readonly ICurrentCredentialsProvider _currentCredentialsProvider;

@@ -8,7 +8,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Domain.Symbols.MarketDepth
 {
-    [Export(typeof(IVwapCalculationService))]
+    [Export(InstanceKind.Single, typeof(IVwapCalculationService))]
     public class VwapCalculationService : IVwapCalculationService
     {
         public Quote? CalculateVwap(decimal volume, DigitsInfo digitsInfo, IEnumerable<IMarketDepthItemModel> marketDepthItemModels)

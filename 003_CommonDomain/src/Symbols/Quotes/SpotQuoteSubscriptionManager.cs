@@ -14,7 +14,7 @@ namespace Common.Domain.Symbols.Quotes
   /// <summary>
   /// One shared instance, so the per-symbol counts cover every part of the app that subscribes.
   /// </summary>
-  [Export(InstanceKind.Singleton, typeof(ISpotQuoteSubscriptionManager))]
+  [Export(InstanceKind.Single, typeof(ISpotQuoteSubscriptionManager))]
   public class SpotQuoteSubscriptionManager : ISpotQuoteSubscriptionManager, IDisposable
   {
     private readonly IServerCommunicator _communicator;

@@ -12,7 +12,7 @@ namespace Common.Domain.Symbols.Quotes
   /// <summary>
   /// One instance per dependency, so each manager keeps its own promise bookkeeping.
   /// </summary>
-  [Export(InstanceKind.InstancePerDependency, typeof(ISpotQuoteSubscriptionPromiseManager))]
+  [Export(InstanceKind.PerDependency, typeof(ISpotQuoteSubscriptionPromiseManager))]
   public class SpotQuoteSubscriptionPromiseManager : ISpotQuoteSubscriptionPromiseManager
   {
     private readonly ICancellationTokenSourceFactory _cancellationTokenSourceFactory;

@@ -6,7 +6,7 @@ namespace Common.Domain.Symbols.Quotes
   /// 0 is the starting context, and -1 is reserved for subscriptions made while offline or
   /// disposed.
   /// </summary>
-  [Export(InstanceKind.InstancePerDependency, typeof(ISubscriptionContextIdProvider))]
+  [Export(InstanceKind.PerDependency, typeof(ISubscriptionContextIdProvider))]
   public class SubscriptionContextIdProvider : ISubscriptionContextIdProvider
   {
     private int _currentContextId = 0;

@@ -42,7 +42,7 @@ namespace Common.Domain.Symbols.Quotes
     }
   }
 
-  [Export(InstanceKind.Singleton, typeof(IUnsubscribeTimerFactory))]
+  [Export(InstanceKind.Single, typeof(IUnsubscribeTimerFactory))]
   public class UnsubscribeTimerFactory : IUnsubscribeTimerFactory
   {
     private readonly IUnsubscriptionDelayService _delayService;

@@ -4,7 +4,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Domain.Symbols.Quotes
 {
-  [Export(InstanceKind.Singleton, typeof(IUnsubscriptionDelayService))]
+  [Export(InstanceKind.Single, typeof(IUnsubscriptionDelayService))]
   public class UnsubscriptionDelayService : IUnsubscriptionDelayService
   {
     /// <summary>

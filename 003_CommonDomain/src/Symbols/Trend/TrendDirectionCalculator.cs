@@ -7,7 +7,7 @@ namespace Common.Domain.Symbols.Trend
 	/// Instance wrapper around the static calculator so it can be injected; either quote may be
 	/// null.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(ITrendDirectionCalculator))]
+	[Export(InstanceKind.Single, typeof(ITrendDirectionCalculator))]
 	public class TrendDirectionCalculator : ITrendDirectionCalculator
 	{
 		public TrendDirection CalculateTrendDirection(Quote? currentQuote, Quote? newQuote)

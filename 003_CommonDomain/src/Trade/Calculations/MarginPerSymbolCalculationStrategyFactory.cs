@@ -10,7 +10,7 @@ namespace Common.Domain.Trade.Calculations
     /// Maps the account's total margin mode to the strategy that combines the sell-side and
     /// buy-side margins of one symbol.
     /// </summary>
-    [Export(typeof(IMarginPerSymbolCalculationStrategyFactory))]
+    [Export(InstanceKind.Single, typeof(IMarginPerSymbolCalculationStrategyFactory))]
     public class MarginPerSymbolCalculationStrategyFactory : IMarginPerSymbolCalculationStrategyFactory
     {
         public IMarginPerSymbolCalculationStrategy Create(TotalMarginCalculationType totalMarginCalculationType)

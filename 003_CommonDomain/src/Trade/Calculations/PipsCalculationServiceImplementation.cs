@@ -8,7 +8,7 @@ namespace Common.Domain.Trade.Calculations
     /// Converts price differences into pips by dividing by pip size. A zero pip size throws
     /// DivideByZeroException.
     /// </summary>
-    [Export(typeof(IPipsCalculationService))]
+    [Export(InstanceKind.Single, typeof(IPipsCalculationService))]
     public class PipsCalculationServiceImplementation : IPipsCalculationService
     {
         public decimal CalculateProfitInPips(TradeSide tradeSide, decimal basePrice, decimal targetPrice, decimal pipSize)

@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Common.Domain.Trade.Calculations
 {
-    [Export(typeof(IPositionProfitsCalculationService))]
+    [Export(InstanceKind.Single, typeof(IPositionProfitsCalculationService))]
     public class PositionProfitsCalculationService : IPositionProfitsCalculationService
     {
         /// <summary>

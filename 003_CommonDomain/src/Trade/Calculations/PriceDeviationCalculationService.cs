@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Common.Domain.Trade.Calculations
 {
-    [Export(typeof(IPriceDeviationCalculationService))]
+    [Export(InstanceKind.Single, typeof(IPriceDeviationCalculationService))]
     public class PriceDeviationCalculationService : IPriceDeviationCalculationService
     {
         /// <summary>

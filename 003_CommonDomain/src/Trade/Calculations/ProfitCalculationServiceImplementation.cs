@@ -13,7 +13,7 @@ namespace Common.Domain.Trade.Calculations
     /// <summary>
     /// Instance facade over the static profit service for injection.
     /// </summary>
-    [Export(typeof(IProfitCalculationService))]
+    [Export(InstanceKind.Single, typeof(IProfitCalculationService))]
     public class ProfitCalculationServiceImplementation : IProfitCalculationService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("ProfitCalculationServiceImplementation");

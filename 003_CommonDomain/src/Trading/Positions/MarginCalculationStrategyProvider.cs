@@ -11,7 +11,7 @@ namespace Common.Domain.Trading.Positions
     /// Caches the margin strategy built from the account's margin calculation type, and rebuilds it
     /// after each account update.
     /// </summary>
-    [Export(typeof(IMarginCalculationStrategyProvider))]
+    [Export(InstanceKind.Single, typeof(IMarginCalculationStrategyProvider))]
     public class MarginCalculationStrategyProvider : IMarginCalculationStrategyProvider, IDisposable, IUpdatedEventListener
     {
         private readonly IMarginPerSymbolCalculationStrategyFactory _marginPerSymbolCalculationStrategyFactory;

@@ -12,7 +12,7 @@ namespace Common.Domain.Trading.TradingQueue
 	/// <summary>
 	/// Closes positions by sending each close command to the main thread at low priority.
 	/// </summary>
-	[Export(typeof(IClosePositionsService))]
+	[Export(InstanceKind.Single, typeof(IClosePositionsService))]
 	public class ClosePositionsService : IClosePositionsService
 	{
 	    private readonly IMainThreadDispatcher _mainThreadDispatcher;

@@ -12,7 +12,7 @@ using System.Linq;
 
 namespace Common.Infrastructure.Analytic.Segment
 {
-	[Export(new[] {typeof(ISegmentService)})]
+	[Export(InstanceKind.Single, typeof(ISegmentService))]
 	public class SegmentService : ISegmentService
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(SegmentService));

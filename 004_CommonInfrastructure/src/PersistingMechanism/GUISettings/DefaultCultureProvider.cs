@@ -11,7 +11,7 @@ namespace Common.Infrastructure.PersistingMechanism.GUISettings
     /// Chooses the UI culture: the OS language if auto-detection is on, then the saved culture,
     /// then the repository default.
     /// </summary>
-    [Export(typeof(IDefaultCultureProvider))]
+    [Export(InstanceKind.Single, typeof(IDefaultCultureProvider))]
     public class DefaultCultureProvider : IDefaultCultureProvider
     {
         private readonly IDetectOSLanguageService _detectOsLanguageService;

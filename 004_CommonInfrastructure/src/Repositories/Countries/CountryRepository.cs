@@ -10,7 +10,7 @@ namespace Common.Infrastructure.Repositories.Countries
     /// Exposes the country list and lookups, mapping a few legacy ids onto current ones before
     /// matching by id.
     /// </summary>
-    [Export(typeof(ICountryRepository))]
+    [Export(InstanceKind.Single, typeof(ICountryRepository))]
     public sealed class CountryRepository : ICountryRepository
     {
         private readonly ICountryService _countryService;

@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Repositories.Countries
     /// <summary>
     /// A country is allowed unless its alpha-2 code is in the restricted set.
     /// </summary>
-    [Export(typeof(IFundsManagementCountriesFilter))]
+    [Export(InstanceKind.Single, typeof(IFundsManagementCountriesFilter))]
     public class FundsManagementCountriesFilter : IFundsManagementCountriesFilter
     {
         private readonly HashSet<string> _restrictedCountriesAlpha2Codes;

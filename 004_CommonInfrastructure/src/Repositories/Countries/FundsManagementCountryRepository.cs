@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Repositories.Countries
 {
-    [Export(typeof(IFundsManagementCountryRepository))]
+    [Export(InstanceKind.Single, typeof(IFundsManagementCountryRepository))]
     public class FundsManagementCountryRepository : IFundsManagementCountryRepository
     {
         /// <summary>

@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Repositories.Countries
     /// Alpha-2 codes of countries hidden from fund transfers; entries must be uppercase to match
     /// the filter.
     /// </summary>
-    [Export(typeof(IFundsManagementRestrictedCountriesAlpha2CodesProvider))]
+    [Export(InstanceKind.Single, typeof(IFundsManagementRestrictedCountriesAlpha2CodesProvider))]
     public class FundsManagementRestrictedCountriesAlpha2CodesProvider : IFundsManagementRestrictedCountriesAlpha2CodesProvider
     {
         public IEnumerable<string> RestrictedAlpha2Codes { get; } = new[]

@@ -99,7 +99,7 @@ namespace Common.Infrastructure.Server.Symbol
         #endregion
     }
 
-    [Export(InstanceKind.Default, typeof(IQuoteTimeStampSubscriptionManager))]
+    [Export(InstanceKind.Single, typeof(IQuoteTimeStampSubscriptionManager))]
     public class QuoteTimeStampSubscriptionManager : IQuoteTimeStampSubscriptionManager, IIsReadyChangedListener, IDisposable
     {
         private readonly IServerCommunicator _communicator;

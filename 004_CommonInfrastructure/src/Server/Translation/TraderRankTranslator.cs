@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Translation
 {
-    [Export(InstanceKind.Default, new[] { typeof(ITraderRankTranslator), typeof(TraderRankTranslator) })]
+    [Export(InstanceKind.Single, typeof(ITraderRankTranslator), typeof(TraderRankTranslator))]
     public class TraderRankTranslator : ITraderRankTranslator
     {
         public ITraderRank ToDomain(ProtoTraderRank traderRank)

@@ -16,7 +16,7 @@ using Core.Framework.Extension.Threading;
 
 namespace Common.Infrastructure.Server.UProxy
 {
-    [Export(InstanceKind.Default, typeof(IUProxyHubV1PipelineFactory))]
+    [Export(InstanceKind.Single, typeof(IUProxyHubV1PipelineFactory))]
     public class UProxyHubV1PipelineFactory : IUProxyHubV1PipelineFactory
     {
         private readonly IMainThreadDispatcher _mainThreadDispatcher;

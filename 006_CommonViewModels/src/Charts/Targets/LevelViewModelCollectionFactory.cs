@@ -8,7 +8,7 @@ namespace Common.ViewModels.Charts.Targets
     /// <summary>
     /// Level view model factory.
     /// </summary>
-    [Export(typeof(ILevelViewModelCollectionFactory))]
+    [Export(InstanceKind.Single, typeof(ILevelViewModelCollectionFactory))]
     public class LevelViewModelCollectionFactory : ILevelViewModelCollectionFactory
     {
         /// <summary>

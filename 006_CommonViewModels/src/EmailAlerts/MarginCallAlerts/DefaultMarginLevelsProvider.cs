@@ -4,7 +4,7 @@ namespace Common.ViewModels.EmailAlerts.MarginCallAlerts
 
 	using Core.Container.Attributes;
 
-	[Export(typeof(IDefaultMarginLevelsProvider))]
+	[Export(InstanceKind.Single, typeof(IDefaultMarginLevelsProvider))]
 	public class DefaultMarginLevelsProvider : IDefaultMarginLevelsProvider
 	{
 		/// <summary>

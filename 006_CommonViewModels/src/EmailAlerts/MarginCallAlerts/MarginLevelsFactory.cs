@@ -11,7 +11,7 @@ namespace Common.ViewModels.EmailAlerts.MarginCallAlerts
 
 	using Mobile.LocalizedStrings;
 
-	[Export(typeof(IMarginLevelsFactory))]
+	[Export(InstanceKind.Single, typeof(IMarginLevelsFactory))]
 	public class MarginLevelsFactory : IMarginLevelsFactory
 	{
 		private readonly IDefaultMarginLevelsProvider _defaultMarginLevelsProvider;

@@ -7,7 +7,7 @@ using JetBrains.Annotations;
 
 namespace Common.ViewModels.FluidOnBoarding.Ribbon;
 
-[Export(InstanceKind.SingleInstance, typeof(IForceHideFluidOnboardingRibbonValueSource))]
+[Export(InstanceKind.Single, typeof(IForceHideFluidOnboardingRibbonValueSource))]
 public class ForceHideFluidOnboardingRibbonValueSource : ValueSource<bool>,
     IForceHideFluidOnboardingRibbonValueSource
 {

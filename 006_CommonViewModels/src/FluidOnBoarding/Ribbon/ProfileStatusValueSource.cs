@@ -6,7 +6,7 @@ using Core.Framework.Extension.Threading;
 
 namespace Common.ViewModels.FluidOnBoarding.Ribbon;
 
-[Export(InstanceKind.InstancePerDependency, typeof(IProfileStatusValueSource))]
+[Export(InstanceKind.PerDependency, typeof(IProfileStatusValueSource))]
 public partial class ProfileStatusValueSource : ValueSourcePerDependency<Status?>, IProfileStatusValueSource
 {
     private readonly IKycProfileRepository _kycProfileRepository;

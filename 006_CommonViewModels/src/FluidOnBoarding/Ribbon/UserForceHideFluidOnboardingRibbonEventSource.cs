@@ -7,7 +7,7 @@ namespace Common.ViewModels.FluidOnBoarding.Ribbon;
 /// <summary>
 /// One instance serves both as the event source and as the service that raises it.
 /// </summary>
-[Export(InstanceKind.SingleInstance, typeof(IUserForceHideFluidOnboardingEventSource), typeof(IUserForceHideFluidOnboardingRibbonService))]
+[Export(InstanceKind.Single, typeof(IUserForceHideFluidOnboardingEventSource), typeof(IUserForceHideFluidOnboardingRibbonService))]
 public class UserForceHideFluidOnboardingRibbonEventSource : IUserForceHideFluidOnboardingEventSource, IUserForceHideFluidOnboardingRibbonService
 {
     public event Action UserHideSwitchToLiveRibbon;

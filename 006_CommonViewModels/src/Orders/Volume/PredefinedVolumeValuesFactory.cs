@@ -9,7 +9,7 @@ namespace Common.ViewModels.Orders.Volume
     using Core.Container.Attributes;
     using Core.Framework.Extension.Extensions;
 
-    [Export(typeof(IPredefinedVolumeValuesFactory))]
+    [Export(InstanceKind.Single, typeof(IPredefinedVolumeValuesFactory))]
     public partial class PredefinedVolumeValuesFactory : IPredefinedVolumeValuesFactory
     {
         public virtual IPredefinedValue[] CreatePredefinedValues(ISymbol symbol, PredefinedSizeValues predefinedSizeValues, int? volumesLimit, AssetClassTradingMode tradingMode, IVolumeConstraints volumeConstraints)

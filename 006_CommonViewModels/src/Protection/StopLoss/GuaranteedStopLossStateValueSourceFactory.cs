@@ -7,7 +7,7 @@ namespace Common.ViewModels.Protection.StopLoss
 	/// <summary>
 	/// Creates stop-loss state sources that share the limited-risk account flag.
 	/// </summary>
-	[Export(InstanceKind.SingleInstance, typeof(IGuaranteedStopLossStateValueSourceFactory))]
+	[Export(InstanceKind.Single, typeof(IGuaranteedStopLossStateValueSourceFactory))]
 	public class GuaranteedStopLossStateValueSourceFactory : IGuaranteedStopLossStateValueSourceFactory
 	{
 		private readonly IIsLimitedRiskAccountEagerValueSource _isLimitedRiskAccountEagerValueSource;

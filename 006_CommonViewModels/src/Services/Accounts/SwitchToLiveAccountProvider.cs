@@ -9,7 +9,7 @@ namespace Common.ViewModels.Services.Accounts
 	/// <summary>
 	/// Picks the live account to switch to from the cloud credentials.
 	/// </summary>
-	[Export(InstanceKind.SingleInstance, typeof(ISwitchToLiveAccountProvider))]
+	[Export(InstanceKind.Single, typeof(ISwitchToLiveAccountProvider))]
 	public class SwitchToLiveAccountProvider : ReadyStatusWrapper, ISwitchToLiveAccountProvider
 	{
 		private readonly ICloudCredentialsRepository _cloudCredentialsRepository;

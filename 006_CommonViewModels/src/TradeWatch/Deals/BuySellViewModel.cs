@@ -4,7 +4,7 @@ using Common.Domain.Symbols;
 using Core.Container.Attributes;
 
 namespace Common.ViewModels.TradeWatch.Deals {
-    [Export(InstanceKind.Transient, typeof(BuySellViewModel), typeof(IBuySellViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(BuySellViewModel), typeof(IBuySellViewModel))]
     public class BuySellViewModel : IBuySellViewModel {
         /// <summary>
         /// For a buy, the deal volume is in the base asset and the cost in quote units is price

@@ -2,7 +2,7 @@ using Common.Domain.Deals;
 using Core.Container.Attributes;
 
 namespace Common.ViewModels.TradeWatch.Deals {
-    [Export(InstanceKind.Transient, typeof(BuySellViewModelFactory), typeof(IBuySellViewModelFactory))]
+    [Export(InstanceKind.PerDependency, typeof(BuySellViewModelFactory), typeof(IBuySellViewModelFactory))]
     public class BuySellViewModelFactory : IBuySellViewModelFactory {
         /// <summary>
         /// The execution price may be absent. It is passed through as null, and the quote-side

@@ -102,7 +102,7 @@ namespace Common.ViewModels.TradeWatch.Transactions
     /// <summary>
     /// All view models it creates share the same service instances.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(ITransactionViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ITransactionViewModelFactory))]
     public class TransactionViewModelFactory : ITransactionViewModelFactory
     {
         private readonly IDepositAssetNameEagerValueSource _depositAssetNameEagerValueSource;

@@ -15,7 +15,7 @@ namespace Common.ViewModels.ValueSources.Orders
     /// Exported once per scene rather than as a singleton. It builds order distance and expiry
     /// sources from shared services, and every call creates a new source.
     /// </summary>
-    [Export(InstanceKind.SceneInstance, typeof(IOrderValuesFactory))]
+    [Export(InstanceKind.PerDependency, typeof(IOrderValuesFactory))]
     public class OrderValuesFactory : IOrderValuesFactory
     {
         private readonly IActiveStateClockService _activeStateClockService;

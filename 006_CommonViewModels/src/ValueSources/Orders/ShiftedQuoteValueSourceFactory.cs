@@ -10,7 +10,7 @@ namespace Common.ViewModels.ValueSources.Orders
     /// Singleton. Each Create call returns a new source that stays subscribed to the symbol's
     /// QuotesChanged event until that source is disposed.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IShiftedQuoteValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof(IShiftedQuoteValueSourceFactory))]
     public class ShiftedQuoteValueSourceFactory : IShiftedQuoteValueSourceFactory
     {
         private readonly IShiftedQuotesProvider _shiftedQuotesProvider;

@@ -11,7 +11,7 @@ namespace Common.ViewModels.ValueSources.Orders
     /// Singleton that splits the span between two times into calendar years and months, with the
     /// rest as days, hours, minutes and seconds.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ITimeDistanceCalculator))]
+    [Export(InstanceKind.Single, typeof(ITimeDistanceCalculator))]
     public class TimeDistanceCalculator : ITimeDistanceCalculator
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(TimeDistanceCalculator));

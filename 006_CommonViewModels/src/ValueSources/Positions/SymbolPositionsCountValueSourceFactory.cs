@@ -7,7 +7,7 @@ namespace Common.ViewModels.ValueSources.Positions
     /// Singleton. Each Create call returns a new count source that listens to the repository until
     /// that source is disposed.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ISymbolPositionsCountValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof(ISymbolPositionsCountValueSourceFactory))]
     public class SymbolPositionsCountValueSourceFactory : ISymbolPositionsCountValueSourceFactory
     {
         private readonly IPositionRepository _positionRepository;

@@ -18,7 +18,7 @@ namespace Common.ViewModels.ValueSources.Profit
     /// Singleton that composes profit value sources. Each call builds a new chain of sources rather
     /// than sharing an existing one.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IProfitValuesFactory))]
+    [Export(InstanceKind.Single, typeof(IProfitValuesFactory))]
     public sealed class ProfitValuesFactory : IProfitValuesFactory
     {
         private readonly IDepositAssetProvider _depositAssetProvider;

@@ -3,7 +3,7 @@ using Core.Framework.Extension.Time;
 
 namespace Core.Framework.Extension.Implementation.Time
 {
-    [Export(typeof(IStopwatchFactory))]
+    [Export(InstanceKind.Single, typeof(IStopwatchFactory))]
     public sealed class StopwatchFactory : IStopwatchFactory
     {
         public IStopwatch Create()

@@ -4,7 +4,7 @@ using Core.Framework.Extension.Time;
 
 namespace Core.Framework.Extension.Implementation.Time
 {
-    [Export(typeof(ITimerFactory), typeof(TimerFactory))]
+    [Export(InstanceKind.Single, typeof(ITimerFactory), typeof(TimerFactory))]
     public class TimerFactory : ITimerFactory
     {
         public IThreadingTimer CreateThreadingTimer(Action callback, int delay)

@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Core.Framework.Extension.Random.Collection
 {
-    [Export(typeof(ICollectionRandomizationService))]
+    [Export(InstanceKind.Single, typeof(ICollectionRandomizationService))]
     public class CollectionRandomizationService : ICollectionRandomizationService
     {
         private readonly IIndexRandomizationService _indexRandomizationService;

@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Core.Framework.Extension.Random.Collection
 {
-    [Export(typeof(IIndexRandomizationService))]
+    [Export(InstanceKind.Single, typeof(IIndexRandomizationService))]
     public class IndexRandomizationService : IIndexRandomizationService
     {
         private readonly IRandomNumbersService _randomNumbersService;

@@ -4,7 +4,7 @@ using Core.Framework.Extension.Threading.Timers.PowerConsuming;
 
 namespace Core.Framework.Extension.Threading.Timers
 {
-    [Export(typeof(IMainThreadDelayedCallFactory))]
+    [Export(InstanceKind.Single, typeof(IMainThreadDelayedCallFactory))]
     public class MainThreadDelayedCallFactory : IMainThreadDelayedCallFactory
     {
         private readonly IPowerConsumingMainThreadTimerFactory _powerConsumingMainThreadTimerFactory;

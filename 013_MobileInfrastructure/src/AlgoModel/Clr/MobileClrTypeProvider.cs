@@ -6,7 +6,7 @@ using Common.Indicators;
 
 namespace Mobile.Infrastructure.AlgoModel.Clr
 {
-  [Export(typeof(IClrTypeProvider))]
+  [Export(InstanceKind.Single, typeof(IClrTypeProvider))]
   public class MobileClrTypeProvider : IClrTypeProvider
   {
     public Type GetClrType(AlgoMetadata metadata)

@@ -6,7 +6,7 @@ using Mobile.ViewModels.Services;
 
 namespace Mobile.Infrastructure.Analytic.CustomInAppEvents
 {
-  [Export(typeof(ILogEventService))]
+  [Export(InstanceKind.Single, typeof(ILogEventService))]
   public class LogEventService : ILogEventService
   {
     private readonly IBuildConfiguration _buildConfiguration;

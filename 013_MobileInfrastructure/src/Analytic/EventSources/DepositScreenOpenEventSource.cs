@@ -5,7 +5,7 @@ using Mobile.ViewModels.Analytic.Events;
 
 namespace Mobile.Infrastructure.Analytic.EventSources
 {
-  [Export(typeof(IDepositScreenOpenEventSource))]
+  [Export(InstanceKind.Single, typeof(IDepositScreenOpenEventSource))]
   public class DepositScreenOpenEventSource : IDepositScreenOpenEventSource
   {
     public event Action Raised;

@@ -5,7 +5,7 @@ using Mobile.ViewModels.Analytic.Events;
 
 namespace Mobile.Infrastructure.Analytic.EventSources
 {
-  [Export(typeof(IKycScreenOpenEventSource))]
+  [Export(InstanceKind.Single, typeof(IKycScreenOpenEventSource))]
   public class KycScreenOpenEventSource : IKycScreenOpenEventSource
   {
     public event Action Raised;

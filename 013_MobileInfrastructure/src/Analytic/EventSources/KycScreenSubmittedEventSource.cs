@@ -5,7 +5,7 @@ using Mobile.ViewModels.Analytic.Events;
 
 namespace Mobile.Infrastructure.Analytic.EventSources
 {
-  [Export(typeof(IKycScreenSubmittedEventSource))]
+  [Export(InstanceKind.Single, typeof(IKycScreenSubmittedEventSource))]
   public class KycScreenSubmittedEventSource : IKycScreenSubmittedEventSource
   {
     public event Action Raised;

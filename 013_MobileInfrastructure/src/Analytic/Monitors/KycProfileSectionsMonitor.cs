@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Analytic.Monitors
     /// On each filled KYC section, sends the user's name to analytics identity and may send a step
     /// event.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IKycProfileSectionsMonitor))]
+    [Export(InstanceKind.Single, typeof(IKycProfileSectionsMonitor))]
     public class KycProfileSectionsMonitor : IKycProfileSectionsMonitor
     {
         private readonly IAnalyticService _analyticService;

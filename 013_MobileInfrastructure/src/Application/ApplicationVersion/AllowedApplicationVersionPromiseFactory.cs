@@ -9,7 +9,7 @@ namespace Mobile.Infrastructure.Application.ApplicationVersion
 	/// Each call builds a new promise, and that promise sends its request as soon as it is
 	/// constructed.
 	/// </summary>
-	[Export(typeof(IAllowedApplicationVersionPromiseFactory))]
+	[Export(InstanceKind.Single, typeof(IAllowedApplicationVersionPromiseFactory))]
 	public class AllowedApplicationVersionPromiseFactory : IAllowedApplicationVersionPromiseFactory
 	{
 		private readonly IBuildConfiguration _buildConfiguration;

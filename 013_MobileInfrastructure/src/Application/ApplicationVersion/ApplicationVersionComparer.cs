@@ -4,7 +4,7 @@ using Core.Framework.Extension.Application.Instrumentation.Log;
 
 namespace Mobile.Infrastructure.Application.ApplicationVersion
 {
-	[Export(typeof(IApplicationVersionComparer))]
+	[Export(InstanceKind.Single, typeof(IApplicationVersionComparer))]
 	public class ApplicationVersionComparer : IApplicationVersionComparer
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(ApplicationVersionComparer));

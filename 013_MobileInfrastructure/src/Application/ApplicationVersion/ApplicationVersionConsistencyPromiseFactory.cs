@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Application.ApplicationVersion
 	/// Holds the shared dependencies and builds a new consistency promise per call. Each promise
 	/// starts its check in its constructor, so call Create only when the check should run now.
 	/// </summary>
-	[Export(typeof(IApplicationVersionConsistencyPromiseFactory))]
+	[Export(InstanceKind.Single, typeof(IApplicationVersionConsistencyPromiseFactory))]
 	public class ApplicationVersionConsistencyPromiseFactory : IApplicationVersionConsistencyPromiseFactory
 	{
 		private readonly IAllowedApplicationVersionPromiseFactory _allowedApplicationVersionPromiseFactory;

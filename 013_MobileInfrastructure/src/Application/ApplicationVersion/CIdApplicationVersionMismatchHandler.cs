@@ -19,7 +19,7 @@ namespace Mobile.Infrastructure.Application.ApplicationVersion
     /// Singleton that asks the user to update or close the app. Once InitializeAndStart has run,
     /// the prompt is shown again on every orientation change and every return to the foreground.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ICIdApplicationVersionMismatchHandler))]
+    [Export(InstanceKind.Single, typeof(ICIdApplicationVersionMismatchHandler))]
     public class CIdApplicationVersionMismatchHandler : ICIdApplicationVersionMismatchHandler
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("CIdApplicationVersionMismatchHandler");

@@ -4,7 +4,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.Infrastructure.Application.Startup
 {
-    [Export(typeof(IMainApplicationInitializedSignalService), typeof(MainApplicationInitializedSignalService))]
+    [Export(InstanceKind.Single, typeof(IMainApplicationInitializedSignalService), typeof(MainApplicationInitializedSignalService))]
     public class MainApplicationInitializedSignalService : IMainApplicationInitializedSignalService
     {
         private readonly TaskCompletionSource<object> _initializationTaskCompletionSource =

@@ -5,7 +5,7 @@ using System;
 
 namespace Mobile.Infrastructure.Application.States
 {
-    [Export(typeof(IPersistenceServiceSaveOnAppDeactivatedMonitor))]
+    [Export(InstanceKind.Single, typeof(IPersistenceServiceSaveOnAppDeactivatedMonitor))]
     public class PersistenceServiceSaveOnAppDeactivatedMonitor : IPersistenceServiceSaveOnAppDeactivatedMonitor, IDisposable
     {
         private readonly IForegroundApplicationState _foregroundApplicationState;

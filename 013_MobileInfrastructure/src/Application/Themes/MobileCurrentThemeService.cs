@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.Application.Themes
 {
-    [Export(typeof(ICurrentThemeService))]
+    [Export(InstanceKind.Single, typeof(ICurrentThemeService))]
     public class MobileCurrentThemeService : ICurrentThemeService
     {
         /// <summary>

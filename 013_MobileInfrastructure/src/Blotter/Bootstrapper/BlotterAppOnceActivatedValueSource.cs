@@ -9,7 +9,7 @@ namespace Mobile.Infrastructure.Blotter.Bootstrapper
     /// Binds the once-activated value source to AppKind.Blotter. All behaviour lives in the base
     /// class.
     /// </summary>
-    [Export(typeof(IBlotterAppOnceActivatedValueSource))]
+    [Export(InstanceKind.Single, typeof(IBlotterAppOnceActivatedValueSource))]
     public class BlotterAppOnceActivatedValueSource : AppOnceActivatedValueSourceBase, IBlotterAppOnceActivatedValueSource
     {
         public BlotterAppOnceActivatedValueSource(ICurrentAppService currentAppService) : base(AppKind.Blotter, currentAppService)

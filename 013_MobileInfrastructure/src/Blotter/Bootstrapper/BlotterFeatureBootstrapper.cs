@@ -6,7 +6,7 @@ using Mobile.ViewModels.Blotter;
 
 namespace Mobile.Infrastructure.Blotter.Bootstrapper
 {
-    [Export(typeof(IBlotterFeatureBootstrapper))]
+    [Export(InstanceKind.Single, typeof(IBlotterFeatureBootstrapper))]
     public class BlotterFeatureBootstrapper : IBlotterFeatureBootstrapper
     {
         private readonly IComponentContext _componentContext;

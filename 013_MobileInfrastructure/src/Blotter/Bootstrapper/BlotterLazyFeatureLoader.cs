@@ -7,7 +7,7 @@ namespace Mobile.Infrastructure.Blotter.Bootstrapper
     /// Connects the Blotter activation source to the Blotter bootstrapper. The loading logic is in
     /// LazyFeatureLoaderBase.
     /// </summary>
-    [Export(typeof(IBlotterLazyFeatureLoader))]
+    [Export(InstanceKind.Single, typeof(IBlotterLazyFeatureLoader))]
     public class BlotterLazyFeatureLoader : LazyFeatureLoaderBase, IBlotterLazyFeatureLoader
     {
         public BlotterLazyFeatureLoader(

@@ -24,7 +24,7 @@ namespace Mobile.Infrastructure.Blotter.Filter
     /// successful get request, and it reloads whenever the connection or the account changes
     /// readiness.
     /// </summary>
-    [Export(typeof(IBlotterFilterRepository))]
+    [Export(InstanceKind.Single, typeof(IBlotterFilterRepository))]
     public class BlotterFilterRepository : ReadyStatusProviderBase, IIsReadyChangedListener, IDisposable, IBlotterFilterRepository
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(BlotterFilterRepository));

@@ -5,7 +5,7 @@ using Mobile.ViewModels.Blotter;
 
 namespace Mobile.Infrastructure.Blotter.Initialize
 {
-    [Export(InstanceKind.Transient, "Blotter", typeof(IBlotterAppInitializationService))]
+    [Export(InstanceKind.Single, "Blotter", typeof(IBlotterAppInitializationService))]
     public class BlotterAppInitializationService : IBlotterAppInitializationService
     {
         private readonly IBlotterItemController _blotterItemController;

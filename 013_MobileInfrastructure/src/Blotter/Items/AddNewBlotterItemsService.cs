@@ -5,7 +5,7 @@ using Mobile.Domain.Blotter.Events;
 
 namespace Mobile.Infrastructure.Blotter.Items
 {
-    [Export(InstanceKind.Transient, typeof(IAddNewBlotterItemsService))]
+    [Export(InstanceKind.Single, typeof(IAddNewBlotterItemsService))]
     public class AddNewBlotterItemsService : IAddNewBlotterItemsService
     {
         private readonly IBlotterItemComparer _comparer;

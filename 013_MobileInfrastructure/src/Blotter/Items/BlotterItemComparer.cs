@@ -4,7 +4,7 @@ using Mobile.Domain.Blotter.Events;
 
 namespace Mobile.Infrastructure.Blotter.Items
 {
-    [Export(InstanceKind.Transient, typeof(IBlotterItemComparer))]
+    [Export(InstanceKind.Single, typeof(IBlotterItemComparer))]
     public class BlotterItemComparer : IBlotterItemComparer
     {
         /// <summary>

@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Blotter.Items
     /// Drives the repository: first page, refreshes on loader ready, account switch or user
     /// request, newest-page updates, older pages and live updates.
     /// </summary>
-    [Export(InstanceKind.Transient, "Blotter", typeof(IBlotterItemController))]
+    [Export(InstanceKind.Single, "Blotter", typeof(IBlotterItemController))]
     public class BlotterItemController : IBlotterItemController
     {
         private readonly IWritableBlotterItemRepository _repository;

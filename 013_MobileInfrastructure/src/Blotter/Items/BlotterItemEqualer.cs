@@ -3,7 +3,7 @@ using Mobile.Domain.Blotter.Events;
 
 namespace Mobile.Infrastructure.Blotter.Items
 {
-    [Export(InstanceKind.Transient, typeof(IBlotterItemEqualer))]
+    [Export(InstanceKind.Single, typeof(IBlotterItemEqualer))]
     public class BlotterItemEqualer : IBlotterItemEqualer
     {
         /// <summary>

@@ -21,7 +21,7 @@ namespace Mobile.Infrastructure.Blotter.Items
     /// <summary>
     /// Fetches pages of items from the server and raises AddedOrUpdated for live item events.
     /// </summary>
-    [Export(InstanceKind.Transient, "Blotter", typeof(IBlotterItemLoader))]
+    [Export(InstanceKind.Single, "Blotter", typeof(IBlotterItemLoader))]
     public class BlotterItemLoader : ReadyStatusWrapper, IBlotterItemLoader
     {
         private readonly IDisposable _blotterItemEventSubscription;

@@ -23,7 +23,7 @@ namespace Mobile.Infrastructure.Blotter.Items
     /// Holds the shown items plus a pending list of live updates. Pending items stay hidden, with
     /// HasUpdates true, until ApplyUpdates merges and sorts them in.
     /// </summary>
-    [Export(InstanceKind.Transient, "Blotter",
+    [Export(InstanceKind.Single, "Blotter",
         typeof(Domain.Blotter.IBlotterItemRepository), typeof(IWritableBlotterItemRepository))]
     public class BlotterItemRepository : ReadyStatusProviderBase, Domain.Blotter.IBlotterItemRepository, IWritableBlotterItemRepository
     {

@@ -5,7 +5,7 @@ using Mobile.Protobuf.Blotter;
 
 namespace Mobile.Infrastructure.Blotter.Items
 {
-    [Export(InstanceKind.Transient, typeof(IUnknownBlotterItemFactory))]
+    [Export(InstanceKind.Single, typeof(IUnknownBlotterItemFactory))]
     public class UnknownBlotterItemFactory : IUnknownBlotterItemFactory
     {
         /// <summary>

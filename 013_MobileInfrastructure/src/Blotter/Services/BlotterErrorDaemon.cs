@@ -16,7 +16,7 @@ namespace Mobile.Infrastructure.Blotter.Services
     /// Turns server error responses into a numeric code for the screen. The code is cleared to null
     /// whenever either repository starts loading or the main connection goes not ready.
     /// </summary>
-    [Export(InstanceKind.Transient, "Blotter", typeof (IBlotterErrorDaemon))]
+    [Export(InstanceKind.Single, "Blotter", typeof (IBlotterErrorDaemon))]
     public class BlotterErrorDaemon : IBlotterErrorDaemon
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("BlotterErrorDaemon");

@@ -14,7 +14,7 @@ using Common.Domain.Application.Configuration;
 
 namespace Mobile.Infrastructure.Blotter.Translators
 {
-	[Export(InstanceKind.Instance, typeof(IBlotterFilterTranslator))]
+	[Export(InstanceKind.Single, typeof(IBlotterFilterTranslator))]
 	public class BlotterFilterTranslator : IBlotterFilterTranslator
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(BlotterFilterTranslator));

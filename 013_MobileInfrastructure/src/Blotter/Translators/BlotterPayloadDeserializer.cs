@@ -3,7 +3,7 @@ using Mobile.Protobuf.Blotter;
 
 namespace Mobile.Infrastructure.Blotter.Translators
 {
-	[Export(InstanceKind.Instance, typeof(IBlotterPayloadDeserializer))]
+	[Export(InstanceKind.Single, typeof(IBlotterPayloadDeserializer))]
 	public class BlotterPayloadDeserializer : IBlotterPayloadDeserializer
 	{
 		private readonly IBlotterTranslatorsMap _blotterTranslatorsMap;

@@ -14,7 +14,7 @@ using Mobile.Protobuf.Blotter;
 
 namespace Mobile.Infrastructure.Blotter.Translators
 {
-    [Export(InstanceKind.Instance, typeof(IBlotterRoiListTranslator))]
+    [Export(InstanceKind.Single, typeof(IBlotterRoiListTranslator))]
     public class BlotterRoiListTranslator : IBlotterRoiListTranslator
 	{
 		private readonly ILocalTimeService _localTimeService;

@@ -10,7 +10,7 @@ using Mobile.Protobuf.Blotter;
 
 namespace Mobile.Infrastructure.Blotter.Translators
 {
-	[Export(InstanceKind.Instance, "Blotter", typeof(IBlotterTranslatorsMap))]
+	[Export(InstanceKind.Single, "Blotter", typeof(IBlotterTranslatorsMap))]
 	public class BlotterTranslatorsMap : IBlotterTranslatorsMap
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(BlotterTranslatorsMap));

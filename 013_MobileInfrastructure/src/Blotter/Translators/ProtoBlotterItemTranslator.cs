@@ -15,7 +15,7 @@ namespace Mobile.Infrastructure.Blotter.Translators
 	/// Entry point for a record: the item type picks both the payload type and the translator, and
 	/// the unknown item fallback applies when configured.
 	/// </summary>
-	[Export(typeof(IProtoBlotterItemTranslator))]
+	[Export(InstanceKind.Single, typeof(IProtoBlotterItemTranslator))]
 	public class ProtoBlotterItemTranslator : IProtoBlotterItemTranslator
 	{
 		private readonly IBlotterPayloadDeserializer _blotterPayloadDeserializer;

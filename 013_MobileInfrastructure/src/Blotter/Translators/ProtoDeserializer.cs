@@ -5,7 +5,7 @@ using Core.Connection.Protobuf.Common;
 
 namespace Mobile.Infrastructure.Blotter.Translators
 {
-	[Export(typeof(IProtoDeserializer))]
+	[Export(InstanceKind.Single, typeof(IProtoDeserializer))]
 	public class ProtoDeserializer : IProtoDeserializer
 	{
 		/// <summary>

@@ -5,7 +5,7 @@ using Core.Framework.Extension.Application.Configuration;
 
 namespace Mobile.Infrastructure.Blotter.Translators
 {
-	[Export(typeof(IProtoLogFormatter))]
+	[Export(InstanceKind.Single, typeof(IProtoLogFormatter))]
 	public class ProtoLogFormatter : IProtoLogFormatter
 	{
 		private readonly IShowDevelopmentFeatures _showDevelopmentFeatures;

@@ -9,7 +9,7 @@ using Common.Domain.Account;
 
 namespace Mobile.Infrastructure.Blotter.Translators
 {
-	[Export(typeof(IProtoProviderItemTranslator))]
+	[Export(InstanceKind.Single, typeof(IProtoProviderItemTranslator))]
 	public sealed class ProtoProviderItemTranslator : IProtoProviderItemTranslator
 	{
 		private readonly IBlotterRoiListTranslator _blotterRoiListTranslator;

@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.CId.Alerts
 {
-    [Export(typeof(IEmailAlertNotificationService))]
+    [Export(InstanceKind.Single, typeof(IEmailAlertNotificationService))]
     public class MobileEmailAlertNotificationService : IEmailAlertNotificationService
     {
         public void OnUpdateEmailAlert(IPromise<ServerResult> updatePromise)

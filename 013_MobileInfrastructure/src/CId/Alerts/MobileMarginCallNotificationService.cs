@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.CId.Alerts
 {
-    [Export(typeof (IMarginCallNotificationService))]
+    [Export(InstanceKind.Single, typeof (IMarginCallNotificationService))]
     public class MobileMarginCallNotificationService : IMarginCallNotificationService
     {
         public void OnUpdateMarginCall(IPromise<ServerResult> updatePromise)

@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.CId.Alerts
 {
-    [Export(typeof(IPriceAlertNotificationService))]
+    [Export(InstanceKind.Single, typeof(IPriceAlertNotificationService))]
     public class MobilePriceAlertNotificationService : IPriceAlertNotificationService
     {
         public void OnUpdatePriceAlert(IPromise<PriceAlertServerResult> priceAlertUpdatePromise)

@@ -18,7 +18,7 @@ namespace Mobile.Infrastructure.CId.Chat
     /// Single shared instance. It holds the chat history for the current loader session and is
     /// cleared whenever the loader becomes ready.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IAllChatMessageRepository))]
+    [Export(InstanceKind.Single, typeof(IAllChatMessageRepository))]
     public class AllChatMessageRepository : RepositoryBase, IAllChatMessageRepository
     {
         private readonly ISingularAsyncOperation _singularAsyncOperation;

@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.CId.Chat
     /// One instance serves as both provider and updater, so every status write is visible to
     /// readers and raises Changed.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IChatAttachmentStatusProvider), typeof(IChatAttachmentStatusUpdater))]
+    [Export(InstanceKind.Single, typeof(IChatAttachmentStatusProvider), typeof(IChatAttachmentStatusUpdater))]
     public class ChatAttachmentStatusService : IChatAttachmentStatusProvider, IChatAttachmentStatusUpdater
     {
         private readonly IChatAttachmentStorage _chatAttachmentStorage;

@@ -13,7 +13,7 @@ using Mobile.Domain.Chat;
 
 namespace Mobile.Infrastructure.CId.Chat
 {
-    [Export(typeof(IUnreadChatMessageRepository))]
+    [Export(InstanceKind.Single, typeof(IUnreadChatMessageRepository))]
     public class UnreadChatMessageRepository : RepositoryBase, IUnreadChatMessageRepository
     {
         private readonly IChatMessageLoader _chatMessageLoader;

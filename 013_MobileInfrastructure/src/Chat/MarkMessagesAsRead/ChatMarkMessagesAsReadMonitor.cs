@@ -8,7 +8,7 @@ using Mobile.ViewModels.Apps.ChatApp;
 
 namespace Mobile.Infrastructure.Chat.MarkMessagesAsRead
 {
-    [Export(typeof(IChatMarkMessagesAsReadMonitor), InstanceKind.SharedInAllApps)]
+    [Export(InstanceKind.PerDependency, typeof(IChatMarkMessagesAsReadMonitor))]
     public class ChatMarkMessagesAsReadMonitor : IChatMarkMessagesAsReadMonitor
     {
         private readonly IForegroundApplicationState _foregroundApplicationState;

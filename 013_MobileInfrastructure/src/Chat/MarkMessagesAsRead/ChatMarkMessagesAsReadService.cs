@@ -9,7 +9,7 @@ using Mobile.Domain.Chat;
 
 namespace Mobile.Infrastructure.Chat.MarkMessagesAsRead
 {
-    [Export(typeof(IChatMarkMessagesAsReadService))]
+    [Export(InstanceKind.Single, typeof(IChatMarkMessagesAsReadService))]
     public class ChatMarkMessagesAsReadService : ReadyStatusWrapper, IChatMarkMessagesAsReadService
     {
         private readonly ICIdMainConnectionManager _cIdMainConnectionManager;

@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Connection.AutoConnect
 	/// Shows the login screen after a failed automatic login, but only when no login or
 	/// create-account screen is already shown and the error calls for resetting the credentials.
 	/// </summary>
-	[Export(InstanceKind.SingleInstance, typeof(IAutoConnectDaemon))]
+	[Export(InstanceKind.Single, typeof(IAutoConnectDaemon))]
     public class AutoConnectDaemon : IAutoConnectDaemon
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("AutoConnectDaemon");

@@ -19,7 +19,7 @@ namespace Mobile.Infrastructure.Connection.AutoConnect
     /// Reports through the dev-fail service when reconnection takes longer than 120 s while the app
     /// must be connected, is in the foreground and is not in maintenance mode.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(AutoConnectDelayReporter))]
+    [Export(InstanceKind.Single, typeof(AutoConnectDelayReporter))]
     public class AutoConnectDelayReporter : IDisposable
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("AutoConnectDelayReporter");

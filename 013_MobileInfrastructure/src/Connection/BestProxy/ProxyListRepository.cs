@@ -26,7 +26,7 @@ namespace Mobile.Infrastructure.Connection.BestProxy
 	/// foreground activation and then at a fixed interval, and measures latency to every proxy
 	/// after each download.
 	/// </summary>
-	[Export(InstanceKind.SingleInstance, typeof(IProxyListRepository))]
+	[Export(InstanceKind.Single, typeof(IProxyListRepository))]
 	public class ProxyListRepository : IProxyListRepository
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger("ProxyListRepository");

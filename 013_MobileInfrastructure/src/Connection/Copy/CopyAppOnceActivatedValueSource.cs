@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.Connection.Copy
     /// All behaviour comes from AppOnceActivatedValueSourceBase. This type only fixes the app kind
     /// to AppKind.Copy for the copy interface.
     /// </summary>
-    [Export(typeof(ICopyAppOnceActivatedValueSource))]
+    [Export(InstanceKind.Single, typeof(ICopyAppOnceActivatedValueSource))]
     public class CopyAppOnceActivatedValueSource : AppOnceActivatedValueSourceBase, ICopyAppOnceActivatedValueSource
     {
         public CopyAppOnceActivatedValueSource(ICurrentAppService currentAppService) : base(AppKind.Copy, currentAppService) { }

@@ -6,7 +6,7 @@ using Common.Domain.CId.Authentication;
 
 namespace Mobile.Infrastructure.Connection.Copy
 {
-    [Export(typeof(ICopyAutoConnectDaemon), InstanceKey = "Copy")]
+    [Export(InstanceKind.Single, "Copy", typeof(ICopyAutoConnectDaemon))]
     public class CopyAutoConnectDaemon : ICopyAutoConnectDaemon
     {
         /// <summary>

@@ -14,7 +14,7 @@ using System;
 
 namespace Mobile.Infrastructure.Connection.Copy
 {
-    [Export(typeof(ICopyAutoLoginService), InstanceKey = "Copy")]
+    [Export(InstanceKind.Single, "Copy", typeof(ICopyAutoLoginService))]
     public class CopyAutoLoginService : ICopyAutoLoginService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(CopyAutoLoginService));

@@ -21,7 +21,7 @@ namespace Mobile.Infrastructure.Connection.Copy
     /// Behaves as a CIdConnection. What this type fixes is the connection name, through its own
     /// CopyConnectionNameProvider, and the ICopyConnection registration.
     /// </summary>
-    [Export(typeof(ICopyConnection))]
+    [Export(InstanceKind.Single, typeof(ICopyConnection))]
     public class CopyConnection : CIdConnection, ICopyConnection
     {
         /// <summary>

@@ -4,7 +4,7 @@ using Common.Domain.Application.Configuration.Elronex;
 
 namespace Mobile.Infrastructure.Connection.CreateAccount
 {
-    [Export(typeof(IAutoCreateTradingAccountAvailableService))]
+    [Export(InstanceKind.Single, typeof(IAutoCreateTradingAccountAvailableService))]
     public class AutoCreateTradingAccountAvailableService : IAutoCreateTradingAccountAvailableService
     {
         private readonly IElronexBuildConfiguration _elronexBuildConfiguration;

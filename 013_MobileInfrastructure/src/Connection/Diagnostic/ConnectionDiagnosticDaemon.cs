@@ -16,7 +16,7 @@ namespace Mobile.Infrastructure.Connection.Diagnostic
     /// Note: This daemon must not be run for production, it is only for diagnostics purpose.
     /// It needs in <see cref="IIsConnectionDiagnosticActiveValueSource"/> to be aware when diagnostic should start or end
     /// </summary>
-    [Export(typeof(ConnectionDiagnosticDaemon))]
+    [Export(InstanceKind.Single, typeof(ConnectionDiagnosticDaemon))]
     public class ConnectionDiagnosticDaemon : IDisposable
     {
         private readonly IConnectionDiagnosticEvents _events;
@@ -104,7 +104,7 @@ namespace Mobile.Infrastructure.Connection.Diagnostic
         }
     }
 
-    [Export(typeof(IConnectionDiagnosticSchedule))]
+    [Export(InstanceKind.Single, typeof(IConnectionDiagnosticSchedule))]
     public class ConnectionDiagnosticSchedule : IConnectionDiagnosticSchedule
     {
         /// <summary>
@@ -225,7 +225,7 @@ namespace Mobile.Infrastructure.Connection.Diagnostic
         }
     }
 
-    [Export(typeof(IConnectionDiagnosticStopwatchFactory))]
+    [Export(InstanceKind.Single, typeof(IConnectionDiagnosticStopwatchFactory))]
     public class ConnectionDiagnosticStopwatchFactory : IConnectionDiagnosticStopwatchFactory
     {
         private readonly IErrorReporter _errorReporter;
@@ -248,7 +248,7 @@ namespace Mobile.Infrastructure.Connection.Diagnostic
         public TimeSpan Timeout { get; set; }
     }
 
-    [Export(typeof(IIsConnectionDiagnosticActiveValueSource))]
+    [Export(InstanceKind.Single, typeof(IIsConnectionDiagnosticActiveValueSource))]
     public class IsConnectionDiagnosticActiveValueSource : ValueSource<bool>, IIsConnectionDiagnosticActiveValueSource
     {
         private readonly Common.Infrastructure.Connection.Connections.IConnectionAllowanceService _connectionAllowanceService;

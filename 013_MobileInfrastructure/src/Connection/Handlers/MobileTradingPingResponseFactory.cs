@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.Connection.Handlers
 {
-    [Export(typeof(Common.Connection.Handlers.InboundAndOutbound.PingHandlers.ITradingPingResponseFactory))]
+    [Export(InstanceKind.Single, typeof(Common.Connection.Handlers.InboundAndOutbound.PingHandlers.ITradingPingResponseFactory))]
     public class MobileTradingPingResponseFactory : Common.Connection.Handlers.InboundAndOutbound.PingHandlers.ITradingPingResponseFactory
     {
         /// <summary>

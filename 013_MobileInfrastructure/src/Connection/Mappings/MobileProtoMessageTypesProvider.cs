@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace Mobile.Infrastructure.Connection.Mappings
 {
-  [Export(exportTypes: typeof(IProtoMessageTypesProvider))]
+  [Export(InstanceKind.Single, typeof(IProtoMessageTypesProvider))]
   public class MobileProtoMessageTypesProvider : ProtoMessageTypesProviderBase
   {
     /// <summary>

@@ -9,7 +9,7 @@ using System;
 
 namespace Mobile.Infrastructure.Connection.Reconnect
 {
-  [Export(exportTypes: typeof(IReconnectionService))]
+  [Export(InstanceKind.Single, typeof(IReconnectionService))]
   public class MobileReconnectionService : IReconnectionService
   {
     private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(MobileReconnectionService));

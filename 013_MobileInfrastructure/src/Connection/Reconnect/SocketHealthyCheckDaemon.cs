@@ -11,7 +11,7 @@ using Mobile.Infrastructure.Application.States;
 
 namespace Mobile.Infrastructure.Connection.Reconnect
 {
-  [Export(exportTypes: typeof(ISocketHealthyCheckDaemon))]
+  [Export(InstanceKind.Single, typeof(ISocketHealthyCheckDaemon))]
   public class SocketHealthyCheckDaemon : ISocketHealthyCheckDaemon
   {
     private readonly IServerCommunicator _serverCommunicator;

@@ -7,7 +7,7 @@ using System;
 
 namespace Mobile.Infrastructure.Connection.Trade
 {
-  [Export(exportTypes: typeof(IConnectionTumblerSwitch))]
+  [Export(InstanceKind.Single, typeof(IConnectionTumblerSwitch))]
   public class ConnectionTumblerSwitch : IConnectionTumblerSwitch
   {
     private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(ConnectionTumblerSwitch));

@@ -4,7 +4,7 @@ using Mobile.Infrastructure.Connection.Copy;
 
 namespace Mobile.Infrastructure.Connection.Trade
 {
-  [Export("Copy", exportTypes: typeof(ICopyConnectionTumblerSwitch))]
+  [Export(InstanceKind.Single, "Copy", typeof(ICopyConnectionTumblerSwitch))]
   public class CopyConnectionTumblerSwitch : ICopyConnectionTumblerSwitch
   {
     private readonly ICopyAutoLoginService _copyAutoLoginService;

@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Connection.Troubleshooting
   /// Singleton, so every troubleshooting snapshot reads the same ThreadState objects that the timer
   /// updates.
   /// </summary>
-  [Export(exportTypes: typeof(ThreadsStateDaemon), instanceKind: InstanceKind.Singleton)]
+  [Export(InstanceKind.PerDependency, typeof(ThreadsStateDaemon))]
   public class ThreadsStateDaemon : IDisposable
   {
     private readonly IActiveStateMainThreadTimer _timer;

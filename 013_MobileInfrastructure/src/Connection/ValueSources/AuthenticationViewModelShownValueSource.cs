@@ -8,7 +8,7 @@ using System;
 
 namespace Mobile.Infrastructure.Connection.ValueSources
 {
-  [Export(exportTypes: typeof(IAuthenticationViewModelShownValueSource))]
+  [Export(InstanceKind.Single, typeof(IAuthenticationViewModelShownValueSource))]
   public class AuthenticationViewModelShownValueSource : ValueSource<bool>, IAuthenticationViewModelShownValueSource
   {
     private readonly ITopViewModelService _topViewModelService;

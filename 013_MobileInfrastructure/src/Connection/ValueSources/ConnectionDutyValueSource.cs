@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.Connection.ValueSources
 {
-  [Export(exportTypes: typeof(IConnectionDutyValueSource))]
+  [Export(InstanceKind.Single, typeof(IConnectionDutyValueSource))]
   public class ConnectionDutyValueSource : ValueSource<ConnectionDuty>, IConnectionDutyValueSource
   {
     private readonly IAuthenticationViewModelShownValueSource _authenticationViewModelShownValueSource;

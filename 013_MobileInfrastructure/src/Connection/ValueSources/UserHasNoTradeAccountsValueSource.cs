@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Mobile.Infrastructure.Connection.ValueSources
 {
-  [Export(exportTypes: typeof(IUserHasNoTradeAccountsValueSource))]
+  [Export(InstanceKind.Single, typeof(IUserHasNoTradeAccountsValueSource))]
   public class UserHasNoTradeAccountsValueSource : ValueSource<bool>, IUserHasNoTradeAccountsValueSource
   {
     private readonly ICloudCredentialsRepository _cloudCredentialsRepository;

@@ -8,7 +8,7 @@ using Mobile.Infrastructure.Features;
 
 namespace Mobile.Infrastructure.Copy.Bootstrapper
 {
-    [Export(typeof(ICopyFeatureBootstrapper))]
+    [Export(InstanceKind.Single, typeof(ICopyFeatureBootstrapper))]
     public class CopyFeatureBootstrapper : ICopyFeatureBootstrapper
     {
         private readonly IComponentContext _container;

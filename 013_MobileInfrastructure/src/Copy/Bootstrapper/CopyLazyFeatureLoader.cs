@@ -8,7 +8,7 @@ namespace Mobile.Infrastructure.Copy.Bootstrapper
     /// Only wires the copy once-activated value source and the copy bootstrapper into
     /// LazyFeatureLoaderBase. It adds no behaviour of its own.
     /// </summary>
-    [Export(typeof(ICopyFeatureLazyLoader))]
+    [Export(InstanceKind.Single, typeof(ICopyFeatureLazyLoader))]
     public class CopyLazyFeatureLoader : LazyFeatureLoaderBase, ICopyFeatureLazyLoader
     {
         public CopyLazyFeatureLoader(

@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Copy.Conversions
     /// Converts between deposit currencies through USD. The rate is the from-to-USD rate times the
     /// USD-to-target rate.
     /// </summary>
-    [Export(typeof(IConversionRateService))]
+    [Export(InstanceKind.Single, typeof(IConversionRateService))]
     public class ConversionRateService : IConversionRateService
     {
         #region Fields

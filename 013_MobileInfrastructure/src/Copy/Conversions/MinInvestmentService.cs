@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Copy.Conversions
     /// Converts a strategy's minimum investment into the follower account's deposit currency. Null
     /// means no value could be given.
     /// </summary>
-    [Export(typeof(IMinInvestmentService))]
+    [Export(InstanceKind.Single, typeof(IMinInvestmentService))]
     public class MinInvestmentService : IMinInvestmentService
     {
         private readonly IConversionRateService _conversionRateService;

@@ -16,7 +16,7 @@ namespace Mobile.Infrastructure.Copy.PlantStatuses
     /// Keeps a cache of statuses for the plants of all broker accounts. The cache is rebuilt
     /// whenever either dependency's readiness changes.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, "Copy", typeof(IPlantStatusProvider))]
+    [Export(InstanceKind.Single, "Copy", typeof(IPlantStatusProvider))]
     public class PlantStatusProvider : IPlantStatusProvider
     {
         #region Fields

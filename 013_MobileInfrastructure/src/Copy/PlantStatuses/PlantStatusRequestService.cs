@@ -21,7 +21,7 @@ namespace Mobile.Infrastructure.Copy.PlantStatuses
     /// Sends plant status requests. It becomes ready once the copy status reaches
     /// PlantStatusesLoaded or RoiLoaded.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, "Copy", typeof(IPlantStatusRequestService))]
+    [Export(InstanceKind.Single, "Copy", typeof(IPlantStatusRequestService))]
     public class PlantStatusRequestService : ReadyStatusProviderBase, IPlantStatusRequestService
     {
         #region Fields

@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Copy.PlantStatuses;
 /// Tracks the plant status of the currently selected account. The value is null while no account is
 /// selected, while the lookup yields nothing, or after disposal.
 /// </summary>
-[Export(InstanceKind.InstancePerDependency, "Copy", typeof(ISelectedAccountPlantStatusValueSource))]
+[Export(InstanceKind.PerDependency, "Copy", typeof(ISelectedAccountPlantStatusValueSource))]
 public class SelectedAccountPlantStatusValueSource : AbstractValueSource<PlantStatus?>, ISelectedAccountPlantStatusValueSource
 {
     private readonly IPrivateCancellationToken _instanceCancellationToken;

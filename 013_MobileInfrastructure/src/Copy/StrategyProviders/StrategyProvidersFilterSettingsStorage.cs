@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Copy.StrategyProviders
     /// Holds the current strategy-provider filter and mirrors each change into the persisted
     /// memento.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IStrategyProvidersFilterSettingsStorage))]
+    [Export(InstanceKind.Single, typeof(IStrategyProvidersFilterSettingsStorage))]
 	public class StrategyProvidersFilterSettingsStorage : IStrategyProvidersFilterSettingsStorage
     {
         private readonly StrategyProvidersFilterSettingsMemento _strategyProvidersFilterSettingsMemento;

@@ -17,7 +17,7 @@ namespace Mobile.Infrastructure.DeepLinks.DeepLinkParserFactories
     /// This is a singleton, so the parser instances below are built once and shared by every
     /// lookup.
     /// </summary>
-    [Export(InstanceKind.Singleton, new[] { typeof(IDeepLinkParserFactory) })]
+    [Export(InstanceKind.Single, typeof(IDeepLinkParserFactory))]
     public class DeepLinkParserFactory : IDeepLinkParserFactory
     {
         private readonly Dictionary<string, ISpecificPrefixDeepLinkParser> _parsers;

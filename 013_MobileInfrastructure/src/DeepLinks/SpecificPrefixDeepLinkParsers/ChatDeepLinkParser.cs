@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
     /// <summary>
     /// Every path routed here opens the chat-with-broker app; the rest of the path is ignored.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IChatDeepLinkParser))]
+    [Export(InstanceKind.Single, typeof(IChatDeepLinkParser))]
     public class ChatDeepLinkParser : SpecificPrefixDeepLinkParserBase, IChatDeepLinkParser
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("ChatDeepLinkParser");

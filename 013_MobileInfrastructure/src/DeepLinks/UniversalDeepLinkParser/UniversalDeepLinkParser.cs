@@ -9,7 +9,7 @@ using Mobile.ViewModels.Navigation;
 
 namespace Mobile.Infrastructure.DeepLinks.UniversalDeepLinkParser
 {
-    [Export(InstanceKind.Singleton, typeof(IUniversalDeepLinkParser))]
+    [Export(InstanceKind.Single, typeof(IUniversalDeepLinkParser))]
     public class UniversalDeepLinkParser : IUniversalDeepLinkParser
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("UniversalDeepLinkParser");

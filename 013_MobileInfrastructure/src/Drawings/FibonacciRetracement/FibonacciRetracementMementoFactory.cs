@@ -7,7 +7,7 @@ using Mobile.Domain.Drawings.FibonacciRetracement.Levels;
 
 namespace Mobile.Infrastructure.Drawings.FibonacciRetracement
 {
-    [Export(typeof(IFibonacciRetracementMementoFactory), InstanceKind.SingleInstancePerApplication)]
+    [Export(InstanceKind.Single, typeof(IFibonacciRetracementMementoFactory))]
     public class FibonacciRetracementMementoFactory : IFibonacciRetracementMementoFactory
     {
         /// <summary>

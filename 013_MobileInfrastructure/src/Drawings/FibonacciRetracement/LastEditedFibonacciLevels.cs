@@ -6,7 +6,7 @@ using Mobile.Domain.Drawings.FibonacciRetracement.Levels;
 
 namespace Mobile.Infrastructure.Drawings.FibonacciRetracement
 {
-    [Export(typeof(ILastEditedFibonacciLevels), InstanceKind.SingleInstancePerApplication)]
+    [Export(InstanceKind.Single, typeof(ILastEditedFibonacciLevels))]
     public class LastEditedFibonacciLevels : ILastEditedFibonacciLevels
     {
         private readonly Lazy<FibonacciLevelCollectionMemento> _memento;

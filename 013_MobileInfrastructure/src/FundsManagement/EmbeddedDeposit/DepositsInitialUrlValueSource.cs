@@ -20,7 +20,7 @@ using Mobile.ViewModels.Apps.FundsManagementApp.Deposit;
 
 namespace Mobile.Infrastructure.FundsManagement.EmbeddedDeposit
 {
-    [Export(typeof(IDepositsInitialUrlValueSource), InstanceKind.DependencyInjection)]
+    [Export(InstanceKind.PerDependency, typeof(IDepositsInitialUrlValueSource))]
     public class DepositsInitialUrlValueSource : ValueSourcePerDependency<string>, IDepositsInitialUrlValueSource
     {
         private readonly decimal? _amount;

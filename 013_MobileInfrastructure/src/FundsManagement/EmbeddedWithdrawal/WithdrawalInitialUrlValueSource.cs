@@ -17,7 +17,7 @@ using System.Collections.Generic;
 
 namespace Mobile.Infrastructure.FundsManagement.EmbeddedWithdrawal
 {
-    [Export(typeof(IWithdrawalInitialUrlValueSource), InstanceKind.DependencyInjection)]
+    [Export(InstanceKind.PerDependency, typeof(IWithdrawalInitialUrlValueSource))]
     public class WithdrawalInitialUrlValueSource : ValueSourcePerDependency<string>, IWithdrawalInitialUrlValueSource
     {
         private readonly IBuildConfiguration _buildConfiguration;

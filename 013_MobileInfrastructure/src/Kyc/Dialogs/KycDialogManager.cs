@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Kyc.Dialogs
     /// Shows one dialog per identity-check status and handles status changes both at construction
     /// and from later Changed events.
     /// </summary>
-    [Export(null, typeof(IKycDialogManager))]
+    [Export(InstanceKind.Single, typeof(IKycDialogManager))]
     public class KycDialogManager : IKycDialogManager, IDisposable
     {
         private readonly IKycProfileStatusProvider _kycProfileStatusProvider;

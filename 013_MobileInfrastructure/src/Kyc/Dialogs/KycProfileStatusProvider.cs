@@ -15,7 +15,7 @@ namespace Mobile.Infrastructure.Kyc.Dialogs
     /// Tracks the identity-check status against the last stored value for the logged-in user.
     /// Changed is raised only when a previously stored status is replaced.
     /// </summary>
-    [Export(null, typeof(IKycProfileStatusProvider))]
+    [Export(InstanceKind.Single, typeof(IKycProfileStatusProvider))]
     public class KycProfileStatusProvider : ReadyStatusWrapper, IKycProfileStatusProvider
     {
         private readonly IForegroundApplicationState _foregroundApplicationState;

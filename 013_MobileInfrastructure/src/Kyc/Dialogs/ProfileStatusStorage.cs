@@ -8,7 +8,7 @@ namespace Mobile.Infrastructure.Kyc.Dialogs
     /// <summary>
     /// Reads and writes statuses for the currently logged-in user only.
     /// </summary>
-    [Export(null, typeof(IProfileStatusStorage))]
+    [Export(InstanceKind.Single, typeof(IProfileStatusStorage))]
     public class ProfileStatusStorage : IProfileStatusStorage
     {
         private readonly ICIdMainConnectionStatusProvider _connectionStatusProvider;

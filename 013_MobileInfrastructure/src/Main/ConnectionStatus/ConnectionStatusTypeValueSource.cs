@@ -19,7 +19,7 @@ namespace Mobile.Infrastructure.Main.ConnectionStatus
     /// still up is published only after a 5-second grace period. Full recovery is published at
     /// once.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(IConnectionStatusTypeValueSource))]
+    [Export(InstanceKind.Single, typeof(IConnectionStatusTypeValueSource))]
     public class ConnectionStatusTypeValueSource : AbstractValueSource<ConnectionStatusType>,
         IConnectionStatusTypeValueSource
     {

@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.Persistence.Migration
 	/// Maps each storage format version to the script for it. A new entry needs a version not yet
 	/// listed, since Dictionary.Add throws on a duplicate key when this provider is constructed.
 	/// </summary>
-	[Export(InstanceKind.SingleInstancePerApplication, typeof(IMigrationScriptsProvider))]
+	[Export(InstanceKind.Single, typeof(IMigrationScriptsProvider))]
 	public class MigrationScripts : IMigrationScriptsProvider
 	{
 		private readonly Dictionary<ScriptVersion, Action<IStorageCollection>> _scripts = new Dictionary<ScriptVersion, Action<IStorageCollection>>();

@@ -9,7 +9,7 @@ namespace Mobile.Infrastructure.Persistence.Migration
 	/// <summary>
 	/// One instance per consumer. Its cache lives as long as that consumer.
 	/// </summary>
-	[Export(InstanceKind.SingleInstancePerConsumer, typeof(IStorageCollection))]
+	[Export(InstanceKind.PerDependency, typeof(IStorageCollection))]
 	public class MobileStorageCollection : IStorageCollection
 	{
 		private readonly IMementoFileStorage _mementoFileStorage;

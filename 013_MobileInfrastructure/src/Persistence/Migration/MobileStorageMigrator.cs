@@ -5,7 +5,7 @@ using Core.Mapper;
 
 namespace Mobile.Infrastructure.Persistence.Migration
 {
-	[Export(InstanceKind.SingleInstancePerConsumer, typeof(IMobileStorageMigrator))]
+	[Export(InstanceKind.PerDependency, typeof(IMobileStorageMigrator))]
 	public class MobileStorageMigrator : IMobileStorageMigrator
 	{
 		private readonly IStorageMigrator _storageMigrator;

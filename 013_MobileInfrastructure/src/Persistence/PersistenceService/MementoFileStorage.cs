@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Persistence.PersistenceService
 	/// Each identity is stored in its own file, named after the identity, in the settings
 	/// directory. The file holds a one-entry map keyed by that identity.
 	/// </summary>
-	[Export(InstanceKind.SingleInstancePerApplication, typeof(IMementoFileStorage))]
+	[Export(InstanceKind.Single, typeof(IMementoFileStorage))]
 	public class MementoFileStorage : IMementoFileStorage
 	{
 		private readonly IFileService _fileService;

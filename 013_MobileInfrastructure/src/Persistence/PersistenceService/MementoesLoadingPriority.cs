@@ -18,7 +18,7 @@ using System.Collections.Generic;
 
 namespace Mobile.Infrastructure.Persistence.PersistenceService
 {
-    [Export(typeof(IMementoesLoadingPriority))]
+    [Export(InstanceKind.Single, typeof(IMementoesLoadingPriority))]
     public class MementoesLoadingPriority : IMementoesLoadingPriority
     {
         private readonly HashSet<Type> _priorityMementoesHashSet;

@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.Persistence.PersistenceService
 {
-    [Export(typeof(IMementoesLoadingQueue), InstanceKind.HierarchicalLifetimeManager)]
+    [Export(InstanceKind.PerDependency, typeof(IMementoesLoadingQueue))]
     public class MementoesLoadingQueue : IMementoesLoadingQueue
     {
         private readonly IMementoesIdentityMap _mementoesIdentityMap;

@@ -26,7 +26,7 @@ namespace Mobile.Infrastructure.Persistence.PersistenceService
 	/// Keeps one memento instance per type and loads each identity at most once. Save writes every
 	/// kept memento. Loads and saves wait until migration has finished.
 	/// </summary>
-	[Export(InstanceKind.SingleInstancePerApplication, typeof(IPersistenceService))]
+	[Export(InstanceKind.Single, typeof(IPersistenceService))]
 	public sealed class PersistenceService : IPersistenceService
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(PersistenceService));

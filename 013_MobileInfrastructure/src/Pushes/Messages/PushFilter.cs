@@ -2,7 +2,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.Pushes.Messages
 {
-    [Export(typeof(IPushFilter))]
+    [Export(InstanceKind.Single, typeof(IPushFilter))]
     public class PushFilter : IPushFilter
     {
         /// <summary>

@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Pushes.Token
     /// <summary>
     /// Keeps the persisted push token in step with the token library.
     /// </summary>
-    [Export(typeof(IPushTokenReceiver))]
+    [Export(InstanceKind.Single, typeof(IPushTokenReceiver))]
     public class PushTokenReceiver : IPushTokenReceiver, IDisposable
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(PushTokenReceiver));

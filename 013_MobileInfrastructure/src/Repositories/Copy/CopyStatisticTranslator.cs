@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.Repositories.Copy
     /// Translates a protobuf daily trader statistics message into an ISymbolDayStatistic for copy
     /// trading.
     /// </summary>
-    [Export(typeof(ICopyStatisticTranslator), "Copy", InstanceKind.Private)]
+    [Export(InstanceKind.Single, "Copy", typeof(ICopyStatisticTranslator))]
     public class CopyStatisticTranslator : ICopyStatisticTranslator
     {
         public ISymbolDayStatistic Translate(ProtoJMTraderStatistics protoJMTraderStatistics)

@@ -6,7 +6,7 @@ using Xamarin.Essentials;
 
 namespace Mobile.Infrastructure.Services.Email
 {
-    [Export(typeof(ISendEmailService), InstanceKind.Private)]
+    [Export(InstanceKind.Single, typeof(ISendEmailService))]
     public class SendEmailService : ISendEmailService
     {
         /// <summary>

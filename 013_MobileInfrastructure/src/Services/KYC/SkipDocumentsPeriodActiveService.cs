@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.Services.KYC
 {
-    [Export(typeof(ISkipDocumentsPeriodActiveService), InstanceKind.Private)]
+    [Export(InstanceKind.Single, typeof(ISkipDocumentsPeriodActiveService))]
     public class SkipDocumentsPeriodActiveService : ISkipDocumentsPeriodActiveService
     {
         private readonly IKycProfile _kycProfile;

@@ -5,7 +5,7 @@ using Mobile.ViewModels.Services.Files;
 
 namespace Mobile.Infrastructure.Services.Photo
 {
-    [Export(InstanceKind.Singleton, To = typeof(IMediaPermissionRequestFailedEventSource))]
+    [Export(InstanceKind.Single, typeof(IMediaPermissionRequestFailedEventSource))]
     public class MediaPermissionRequestFailedEventSource : IMediaPermissionRequestFailedEventSource
     {
         public void RaiseForTakePhoto()

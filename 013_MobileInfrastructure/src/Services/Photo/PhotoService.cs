@@ -20,7 +20,7 @@ namespace Mobile.Infrastructure.Services.Photo
     /// Turns a taken or picked photo into an in-memory IFile. Every failure caught here ends in a
     /// null result after logging, raising an event or reporting through IDevFailService.
     /// </summary>
-    [Export(typeof(IPhotoService), InstanceKind.Private)]
+    [Export(InstanceKind.Single, typeof(IPhotoService))]
     public class PhotoService : AsyncInitializationObject, IPhotoService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(PhotoService));

@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Services.Photo
     /// Lets the user pick an image, PDF or Word document with the Xamarin.Essentials FilePicker.
     /// The contents are returned in memory.
     /// </summary>
-    [Export(typeof(IPickFileService), InstanceKind.Private)]
+    [Export(InstanceKind.Single, typeof(IPickFileService))]
     public class PickFileService : IPickFileService
     {
         /// <summary>

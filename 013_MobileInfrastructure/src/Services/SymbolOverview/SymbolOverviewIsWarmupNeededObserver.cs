@@ -3,7 +3,7 @@ using Mobile.ViewModels.Apps.TradeApp.SymbolOverview;
 
 namespace Mobile.Infrastructure.Services.SymbolOverview
 {
-    [Export(InstanceKind.Singleton, To = typeof(ISymbolOverviewIsWarmupNeededObserver))]
+    [Export(InstanceKind.Single, typeof(ISymbolOverviewIsWarmupNeededObserver))]
     public class SymbolOverviewIsWarmupNeededObserver : ISymbolOverviewIsWarmupNeededObserver
     {
         public bool IsWarmupNeeded { get; set; } = true;

@@ -7,7 +7,7 @@ using Mobile.ViewModels.TestTools.BugTemplate;
 
 namespace Mobile.Infrastructure.TestInstrumentation.BugTemplate
 {
-	[Export(InstanceKind.SingleInstance, typeof(IBugTemplateLinkService))]
+	[Export(InstanceKind.Single, typeof(IBugTemplateLinkService))]
     public class BugTemplateLinkService : IBugTemplateLinkService
     {
         private readonly IBuildConfiguration _buildConfiguration;

@@ -3,7 +3,7 @@ using Mobile.ViewModels.Services;
 
 namespace Mobile.Infrastructure.TestInstrumentation.GarbageCollection
 {
-	[Export(InstanceKind.SingleInstance, typeof(GCReportService))]
+	[Export(InstanceKind.Single, typeof(GCReportService))]
 	public class GCReportService
 	{
 		private readonly IToastService _toastService;

@@ -9,7 +9,7 @@ namespace Mobile.Infrastructure.Threading.Monitoring
 	/// Exported under its concrete type. Logs statistics for main-thread dispatcher events on the
 	/// base class's five-second timer.
 	/// </summary>
-	[Export(InstanceKind.SingleInstance, typeof(MainThreadDispatcherEventsLogCounter))]
+	[Export(InstanceKind.Single, typeof(MainThreadDispatcherEventsLogCounter))]
 	public class MainThreadDispatcherEventsLogCounter : ThreadDispatcherEventsLogCounter
 	{
 		public MainThreadDispatcherEventsLogCounter(IActiveStateMainThreadTimerFactory timerFactory, IMainThreadDispatcherEvents threadDispatcherEvents)

@@ -9,7 +9,7 @@ namespace Mobile.Infrastructure.Threading.Monitoring
 	/// Same as the main-thread counter but for UI dispatcher events. It still uses the main-thread
 	/// timer factory.
 	/// </summary>
-	[Export(InstanceKind.SingleInstance, typeof(UIThreadDispatcherEventsLogCounter))]
+	[Export(InstanceKind.Single, typeof(UIThreadDispatcherEventsLogCounter))]
 	public class UIThreadDispatcherEventsLogCounter : ThreadDispatcherEventsLogCounter
 	{
 		public UIThreadDispatcherEventsLogCounter(IActiveStateMainThreadTimerFactory timerFactory, IUIThreadDispatcherEvents threadDispatcherEvents)

@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Tutorial.Persistence
 	/// <summary>
 	/// One instance per app, so every tutorial state shares the same memento.
 	/// </summary>
-	[Export(InstanceKind.SingleInstancePerApp, typeof(ITutorialPersistenceService))]
+	[Export(InstanceKind.Single, typeof(ITutorialPersistenceService))]
 	public class TutorialPersistenceService : ITutorialPersistenceService
 	{
 		private readonly IPersistenceService _persistenceService;

@@ -10,7 +10,7 @@ using Mobile.Domain.Tutorial.StateMachine.TutorialStates.TradeButtons;
 
 namespace Mobile.Infrastructure.Tutorial.StateMachine
 {
-    [Export(InstanceKind.SharedInParentContainer, typeof(ITutorialStateFactory))]
+    [Export(InstanceKind.Single, typeof(ITutorialStateFactory))]
     public class TutorialStateFactory : ITutorialStateFactory
     {
         private readonly IComponentContext _componentContext;

@@ -15,7 +15,7 @@ using Mobile.Domain.Tutorial.StateMachine.TutorialStates.ListOfSymbols;
 
 namespace Mobile.Infrastructure.Tutorial.StateMachine
 {
-    [Export(InstanceKind.SharedInParentContainer, typeof(ITutorialStateMachine))]
+    [Export(InstanceKind.Single, typeof(ITutorialStateMachine))]
     public class TutorialStateMachine : ITutorialStateMachine
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("TutorialStateMachine");

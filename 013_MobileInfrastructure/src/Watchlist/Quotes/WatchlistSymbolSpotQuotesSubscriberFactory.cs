@@ -6,7 +6,7 @@ using Mobile.ViewModels.Apps.TradeApp.Watchlist.Quotes;
 
 namespace Mobile.Infrastructure.Watchlist.Quotes
 {
-	[Export(typeof (IWatchlistSymbolSpotQuotesSubscriberFactory))]
+	[Export(InstanceKind.Single, typeof (IWatchlistSymbolSpotQuotesSubscriberFactory))]
 	public class WatchlistSymbolSpotQuotesSubscriberFactory : IWatchlistSymbolSpotQuotesSubscriberFactory
 	{
 		private readonly IForegroundApplicationState _foregroundApplicationState;

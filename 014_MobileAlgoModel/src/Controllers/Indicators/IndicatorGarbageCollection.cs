@@ -8,7 +8,7 @@ namespace Mobile.AlgoModel.Controllers.Indicators
 	/// Shared across indicators so that disposals close together lead to one deferred collection
 	/// instead of one each.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof (IIndicatorGarbageCollection))]
+	[Export(InstanceKind.Single, typeof (IIndicatorGarbageCollection))]
 	public class IndicatorGarbageCollection : IIndicatorGarbageCollection
 	{
 		readonly IDeferredEvent _deferredEvent;

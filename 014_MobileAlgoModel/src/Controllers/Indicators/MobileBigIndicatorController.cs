@@ -21,7 +21,7 @@ namespace Mobile.AlgoModel.Controllers.Indicators
 	/// Transient: each indicator on a chart gets its own controller, dispatchers and sandbox
 	/// wrapper.
 	/// </summary>
-	[Export(InstanceKind.Transient, typeof (IBigIndicatorController))]
+	[Export(InstanceKind.PerDependency, typeof (IBigIndicatorController))]
 	public class MobileBigIndicatorController : IBigIndicatorController
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger("MobileBigIndicatorController");

@@ -8,7 +8,7 @@ namespace Mobile.Domain.Account.Events
 	/// <summary>
 	/// Shared event hub; publishers call Raise and subscribers listen to AccountCreated.
 	/// </summary>
-	[Export(typeof(IAccountCreatedEventSource))]
+	[Export(InstanceKind.Single, typeof(IAccountCreatedEventSource))]
 	public class AccountCreatedEventSource: IAccountCreatedEventSource
 	{	
 		public event Action<AccountCreatedEventArgs> AccountCreated;

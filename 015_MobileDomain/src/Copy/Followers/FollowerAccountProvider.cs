@@ -14,7 +14,7 @@ namespace Mobile.Domain.Copy.Followers
     /// <summary>
     /// Becomes ready only once the repository is ready and holds an account for this follower.
     /// </summary>
-    [Export(InstanceKind.InstancePerDependency, typeof(IFollowerAccountProvider))]
+    [Export(InstanceKind.PerDependency, typeof(IFollowerAccountProvider))]
     public class FollowerAccountProvider : ReadyStatusProviderBase, IFollowerAccountProvider
     {
         private readonly ICopyAccountsRepository _copyAccountsRepository;

@@ -9,7 +9,7 @@ namespace Mobile.Domain.Copy.Followers
     /// Yields the follower's deposit currency digits, following changes to the follower and to the
     /// parent accounts.
     /// </summary>
-    [Export(InstanceKind.InstancePerDependency, "Copy", typeof(IFollowerCurrencyDigitsValueSource))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IFollowerCurrencyDigitsValueSource))]
     public class FollowerCurrencyDigitsValueSource : AbstractValueSource<int>, IFollowerCurrencyDigitsValueSource
     {
         private readonly IFollower _follower;

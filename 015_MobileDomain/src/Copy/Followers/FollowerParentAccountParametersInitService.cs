@@ -5,7 +5,7 @@ using Mobile.Domain.Extensions;
 
 namespace Mobile.Domain.Copy.Followers
 {
-    [Export(InstanceKind.SingleInstancePerApp, typeof(IFollowerParentAccountParametersInitService))]
+    [Export(InstanceKind.Single, typeof(IFollowerParentAccountParametersInitService))]
     public class FollowerParentAccountParametersInitService : IFollowerParentAccountParametersInitService
     {
         private readonly ICopyAccountsRepository _copyAccountsRepository;

@@ -5,7 +5,7 @@ using Mobile.Domain.Extensions.Copy;
 
 namespace Mobile.Domain.Copy.Roi
 {
-    [Export(InstanceKind.SingleInstancePerApp, typeof(IRoiCalculator))]
+    [Export(InstanceKind.Single, typeof(IRoiCalculator))]
     public class RoiCalculator : IRoiCalculator
     {
         /// <summary>

@@ -9,7 +9,7 @@ namespace Mobile.Domain.Copy.StrategyProviders;
 /// <summary>
 /// One shared instance. Its ready status follows the communicator passed to the base.
 /// </summary>
-[Export(InstanceKind.Singleton, typeof(IFavoriteStrategyProvidersService))]
+[Export(InstanceKind.Single, typeof(IFavoriteStrategyProvidersService))]
 public sealed class FavoriteStrategyProvidersService : ReadyStatusWrapper, IFavoriteStrategyProvidersService
 {
 	private readonly ICopyCommunicator _copyCommunicator;

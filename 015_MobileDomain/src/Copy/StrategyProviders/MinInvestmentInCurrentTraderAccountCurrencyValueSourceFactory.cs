@@ -9,7 +9,7 @@ namespace Mobile.Domain.Copy.StrategyProviders;
 /// One shared factory. Each call to Create makes a new value source, which the caller owns and must
 /// dispose.
 /// </summary>
-[Export(InstanceKind.Singleton, typeof(IMinInvestmentInCurrentTraderAccountCurrencyValueSourceFactory))]
+[Export(InstanceKind.Single, typeof(IMinInvestmentInCurrentTraderAccountCurrencyValueSourceFactory))]
 public class MinInvestmentInCurrentTraderAccountCurrencyValueSourceFactory :
 	IMinInvestmentInCurrentTraderAccountCurrencyValueSourceFactory
 {

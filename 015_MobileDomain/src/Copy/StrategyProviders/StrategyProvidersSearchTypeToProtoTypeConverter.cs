@@ -8,7 +8,7 @@ namespace Mobile.Domain.Copy.StrategyProviders
     /// A new converter is created for each dependency; it holds no state, so sharing one would act
     /// the same.
     /// </summary>
-    [Export(InstanceKind.InstancePerDependency, "Copy", typeof(IStrategyProvidersSearchTypeToProtoTypeConverter))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IStrategyProvidersSearchTypeToProtoTypeConverter))]
     public class StrategyProvidersSearchTypeToProtoTypeConverter : IStrategyProvidersSearchTypeToProtoTypeConverter
     {
         /// <summary>

@@ -8,7 +8,7 @@ namespace Mobile.Domain.Symbols.AffectedSymbols
     /// Builds one repository per currency; the caller owns each result and must dispose it so its
     /// filtered collection stops listening.
     /// </summary>
-    [Export(InstanceKind.MultiInstancePerContainer, typeof(IAffectedSymbolRepositoryFactory))]
+    [Export(InstanceKind.Single, typeof(IAffectedSymbolRepositoryFactory))]
     public class AffectedSymbolRepositoryFactory : IAffectedSymbolRepositoryFactory
     {
         private readonly ILazyLightSymbolRepository _lightSymbolRepository;

@@ -9,7 +9,7 @@ using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.Accounts.Current;
 
-[Export(typeof(ICurrentCIdDetailsViewModel), InstanceKind.Transact)]
+[Export(InstanceKind.PerDependency, typeof(ICurrentCIdDetailsViewModel))]
 public class CurrentCIdDetailsViewModel : ViewModel, ICurrentCIdDetailsViewModel
 {
     private readonly ICIdMainConnectionStatusProvider _cIdMainConnectionStatusProvider;

@@ -15,7 +15,7 @@ using Mobile.ViewModels.Threading;
 
 namespace Mobile.ViewModels.Accounts.EmailConfirmation;
 
-[Export(typeof(IEmailConfirmationViewModel), InstanceKind.Transact)]
+[Export(InstanceKind.PerDependency, typeof(IEmailConfirmationViewModel))]
 public class EmailConfirmationViewModel : ViewModel, IEmailConfirmationViewModel
 {
     private readonly IAnalyticService _analyticService;

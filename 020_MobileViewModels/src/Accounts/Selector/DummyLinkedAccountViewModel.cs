@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Accounts.Selector
 	/// Stands in for the last logged-in account before real account data exists; it has no account
 	/// object and is never swap-free.
 	/// </summary>
-	[Export(InstanceKind.Isolated, new[] { typeof(IDummyLinkedAccountViewModel) })]
+	[Export(InstanceKind.PerDependency, typeof(IDummyLinkedAccountViewModel))]
 	public class DummyLinkedAccountViewModel : ViewModel, IDummyLinkedAccountViewModel
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(DummyLinkedAccountViewModel));

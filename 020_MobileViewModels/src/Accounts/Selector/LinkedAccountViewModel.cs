@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Accounts.Selector;
 /// account leaves the list.
 /// </summary>
 [System.Diagnostics.DebuggerDisplay("LinkedAccountViewModel: {Account.TraderLogin}, IsLive={Account.IsLive}")]
-[Export(typeof(ILinkedAccountViewModel), InstanceKind.Transact)]
+[Export(InstanceKind.PerDependency, typeof(ILinkedAccountViewModel))]
 public sealed class LinkedAccountViewModel : CheckBoxItemViewModelBase, ILinkedAccountViewModel
 {
     private readonly ICIdTraderAccountDisplayTextProvider _cIdTraderAccountDisplayTextProvider;

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Accounts.Selector;
 /// Holds the shared dependencies once, so each Create call only has to supply the filter. Every
 /// call returns a new selector, which its caller must Dispose.
 /// </summary>
-[Export(typeof(ILinkedAccountsSelectorViewModelFactory))]
+[Export(InstanceKind.Single, typeof(ILinkedAccountsSelectorViewModelFactory))]
 public class LinkedAccountsSelectorViewModelFactory : ILinkedAccountsSelectorViewModelFactory
 {
     private readonly IAnalyticService _analyticService;

@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Apps.CopyApp
     /// Builds the three copy-trading tabs once and registers them as active tabs; the instance owns
     /// them until Dispose.
     /// </summary>
-    [Export(InstanceKind.MultiInstance, "Copy", typeof(ICopyAppTabsProvider))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(ICopyAppTabsProvider))]
     public class CopyAppTabsProvider : ICopyAppTabsProvider
     {
         private readonly IActiveTabViewModelRegistry _activeTabViewModelRegistry;

@@ -23,7 +23,7 @@ namespace Mobile.ViewModels.Apps.CopyApp
     /// <summary>
     /// Tabbed copy-trading page; while it exists, copy is marked active.
     /// </summary>
-    [Export(InstanceKind.MultiInstance, "Copy", typeof(CopyAppViewModel))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(CopyAppViewModel))]
     public class CopyAppViewModel : TabbedPageViewModel<CopyAppTabKind>, ICopyAppViewModel
     {
         private readonly Core.Container.IFactory<ICopyAppTabsProvider> _copyAppTabsProviderFactory;

@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Apps.FundsManagementApp
 {
-	[Export(InstanceKind.Transient, "FundsManagement", typeof(IFundsManagementDefaultAmountProvider))]
+	[Export(InstanceKind.Single, "FundsManagement", typeof(IFundsManagementDefaultAmountProvider))]
 	public class FundsManagementDefaultAmountProvider : IFundsManagementDefaultAmountProvider
 	{
 		/// <summary>

@@ -26,7 +26,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp
 	/// The tab provider factory is resolved from this screen's own child lifetime scope, so the
 	/// registrations from the "FundsManagement" scope apply per screen instance.
 	/// </summary>
-	[Export(InstanceKind.Delegate, "FundsManagement", typeof(IFundsManagementViewModel), typeof(FundsManagementViewModel))]
+	[Export(InstanceKind.PerDependency, "FundsManagement", typeof(IFundsManagementViewModel), typeof(FundsManagementViewModel))]
 	public class FundsManagementViewModel : TabbedPageViewModel<FundsManagementViewModelParameters, FundsManagementTabKind>,
 		IFundsManagementViewModel
 	{

@@ -5,7 +5,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.Apps.FundsManagementApp
 {
-	[Export(InstanceKind.Transient, "FundsManagement", typeof(IStringLimitValidator))]
+	[Export(InstanceKind.Single, "FundsManagement", typeof(IStringLimitValidator))]
 	public class StringLimitValidator : IStringLimitValidator
 	{
 		/// <summary>

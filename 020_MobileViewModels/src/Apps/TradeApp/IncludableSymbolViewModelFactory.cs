@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.TradeApp
     /// Instance kind 2 is the non-singleton kind, because each created view model holds its own
     /// cancellation token and listener.
     /// </summary>
-    [Export((Core.Container.Attributes.InstanceKind) 2, typeof(IIncludableSymbolViewModelFactory))]
+    [Export(InstanceKind.PerDependency, typeof(IIncludableSymbolViewModelFactory))]
     public class IncludableSymbolViewModelFactory : IIncludableSymbolViewModelFactory
     {
         private readonly IAnalyticService _analyticService;

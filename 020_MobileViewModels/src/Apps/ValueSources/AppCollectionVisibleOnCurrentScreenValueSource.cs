@@ -6,9 +6,7 @@ using Mobile.ViewModels.ValueSources;
 
 namespace Mobile.ViewModels.Apps.ValueSources
 {
-    [Export(
-        (Core.Container.Attributes.InstanceKind) 0,
-        typeof(IAppCollectionVisibleOnCurrentScreenValueSource))
+    [Export(InstanceKind.Single, typeof(IAppCollectionVisibleOnCurrentScreenValueSource))
     ]
     public class AppCollectionVisibleOnCurrentScreenValueSource : ValueSource<bool>,
         IAppCollectionVisibleOnCurrentScreenValueSource

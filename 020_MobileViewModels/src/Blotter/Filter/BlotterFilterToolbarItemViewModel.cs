@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Blotter.Filter
 	/// <summary>
 	/// Transient, so each toolbar gets its own item that navigates to the filter screen.
 	/// </summary>
-	[Export(InstanceKind.Transient, typeof(IBlotterFilterToolbarItemViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IBlotterFilterToolbarItemViewModel))]
 	public class BlotterFilterToolbarItemViewModel : NavigationToolbarItemBase<FilterEventsViewModel>,
 		IBlotterFilterToolbarItemViewModel
 	{

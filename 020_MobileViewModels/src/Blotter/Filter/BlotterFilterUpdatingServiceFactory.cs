@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Blotter.Filter
 	/// Singleton that holds the shared services; each filter screen gets a new updating service
 	/// bound to its own mutable filter.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(IBlotterFilterUpdatingServiceFactory))]
+	[Export(InstanceKind.Single, typeof(IBlotterFilterUpdatingServiceFactory))]
 	public class BlotterFilterUpdatingServiceFactory : IBlotterFilterUpdatingServiceFactory
 	{
 		private readonly IAnalyticService _analyticService;

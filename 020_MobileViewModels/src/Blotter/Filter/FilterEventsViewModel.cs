@@ -21,7 +21,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.Blotter.Filter
 {
-	[Export(InstanceKind.Transient, typeof(FilterEventsViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(FilterEventsViewModel))]
 	public class FilterEventsViewModel : PageViewModel<EmptyViewModelParameter>, ITitleProvider,
 		INavigatableViewModel, IFullScreenViewModel, ICustomBackPressedHandlerViewModel, IAnalyticIdProvider
 	{

@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace Mobile.ViewModels.Blotter.Filter
 {
-	[Export(InstanceKind.Singleton, typeof(IFilterGroupViewModelCollectionFactory))]
+	[Export(InstanceKind.Single, typeof(IFilterGroupViewModelCollectionFactory))]
 	public partial class FilterGroupViewModelCollectionFactory : IFilterGroupViewModelCollectionFactory
 	{
 		private readonly IBuildConfiguration _buildConfiguration;

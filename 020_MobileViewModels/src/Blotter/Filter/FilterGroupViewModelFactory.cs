@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Blotter.Filter
 	/// <summary>
 	/// Singleton; every group it creates shares the same option view model factory.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(IFilterGroupViewModelFactory))]
+	[Export(InstanceKind.Single, typeof(IFilterGroupViewModelFactory))]
 	public class FilterGroupViewModelFactory : IFilterGroupViewModelFactory
 	{
 		private readonly IBlotterFilterOptionViewModelFactory _optionViewModelFactory;

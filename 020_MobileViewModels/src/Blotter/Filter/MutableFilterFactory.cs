@@ -4,7 +4,7 @@ using Mobile.Domain.Blotter.Filter.Update;
 
 namespace Mobile.ViewModels.Blotter.Filter
 {
-    [Export( InstanceKind.Any, typeof( IMutableFilterFactory ) )]
+    [Export( InstanceKind.Single, typeof( IMutableFilterFactory ) )]
     public class MutableFilterFactory : IMutableFilterFactory
     {
         /// <summary>

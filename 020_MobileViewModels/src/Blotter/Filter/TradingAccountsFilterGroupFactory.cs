@@ -7,7 +7,7 @@ using JetBrains.Annotations;
 
 namespace Mobile.ViewModels.Blotter.Filter
 {
-    [Export( InstanceKind.Any, typeof( ITradingAccountsFilterGroupFactory ) )]
+    [Export( InstanceKind.Single, typeof( ITradingAccountsFilterGroupFactory ) )]
     public class TradingAccountsFilterGroupFactory : ITradingAccountsFilterGroupFactory
     {
         private readonly IFilterGroupViewModelFactory _filterGroupViewModelFactory;

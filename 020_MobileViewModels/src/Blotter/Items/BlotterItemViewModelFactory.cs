@@ -38,7 +38,7 @@ namespace Mobile.ViewModels.Blotter.Items
     /// Registered with the container under IBlotterItemViewModelFactory, so callers receive this
     /// type through that interface and never construct it directly.
     /// </summary>
-    [Export(InstanceKind.Default, typeof(IBlotterItemViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IBlotterItemViewModelFactory))]
     public class BlotterItemViewModelFactory : IBlotterItemViewModelFactory
     {
         private readonly IAnalyticService _analyticService;

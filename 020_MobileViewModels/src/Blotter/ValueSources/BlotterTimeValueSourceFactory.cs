@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Blotter.ValueSources
 	/// Shared factory that gives each feed item its own time value source, built from the shared
 	/// time, month-format and timer services.
 	/// </summary>
-	[Export(InstanceKind.Shared, typeof(IBlotterTimeValueSourceFactory))]
+	[Export(InstanceKind.Single, typeof(IBlotterTimeValueSourceFactory))]
 	public class BlotterTimeValueSourceFactory : IBlotterTimeValueSourceFactory
 	{
 		private readonly IShortMonthFormatService _shortMonthFormatService;

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Browser.HtmlViewer
     /// <summary>
     /// Shows a title and raw HTML passed in as navigation parameters; one instance per load.
     /// </summary>
-    [Export(InstanceKind.InstancePerLoad, typeof(HtmlViewerViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(HtmlViewerViewModel))]
     public class HtmlViewerViewModel : PageViewModel<HtmlViewerViewModelParameters>
     {
         #region Fields

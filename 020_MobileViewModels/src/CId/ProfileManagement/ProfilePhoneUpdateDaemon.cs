@@ -5,7 +5,6 @@ using Common.Domain.CId.ProfileManagement;
 using Common.Domain.Extensions;
 using Common.Domain.Promises;
 using Core.Container.Attributes;
-using Core.Container.Attributes.InstanceKinds;
 using Core.Framework.Extension.Exceptions;
 using Core.Framework.Extension.Extensions;
 
@@ -15,7 +14,7 @@ namespace Mobile.ViewModels.CId.ProfileManagement
     /// Keeps a phone number in the memento until a logged-in user and a ready profile repository
     /// allow saving it.
     /// </summary>
-    [Export(typeof(IProfilePhoneUpdateDaemon), InstanceKind.Singleton)]
+    [Export(InstanceKind.Single, typeof(IProfilePhoneUpdateDaemon))]
     public class ProfilePhoneUpdateDaemon : IProfilePhoneUpdateDaemon
     {
         private readonly ICIdMainConnectionStatusProvider _cIdMainConnectionStatusProvider;

@@ -33,7 +33,7 @@ namespace Mobile.ViewModels.CId.Solsato
     /// Sign-up variant that also collects a phone number, with a default dialling code taken from
     /// the user's country.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerAppSession, new[] { typeof(ISolsatoCIdCreateAccountViewModel) })]
+    [Export(InstanceKind.PerDependency, typeof(ISolsatoCIdCreateAccountViewModel))]
     public class SolsatoCIdCreateAccountViewModel : CIdCreateAccountViewModel, ISolsatoCIdCreateAccountViewModel
     {
         private readonly ICalculatedField<string> _defaultPhoneCodeField;

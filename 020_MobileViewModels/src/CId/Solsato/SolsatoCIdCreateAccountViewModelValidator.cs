@@ -8,7 +8,7 @@ using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.CId.Solsato
 {
-    [Export(InstanceKind.SingleInstancePerAppSession, new[] { typeof(ISolsatoCIdCreateAccountViewModelValidator) })]
+    [Export(InstanceKind.PerDependency, typeof(ISolsatoCIdCreateAccountViewModelValidator))]
     public class SolsatoCIdCreateAccountViewModelValidator : MobileValidatorBase<ISolsatoCIdCreateAccountViewModel>, ISolsatoCIdCreateAccountViewModelValidator
     {
         // Same e-mail pattern as the reset validator, so both screens accept the same addresses.

@@ -34,7 +34,7 @@ namespace Mobile.ViewModels.CId.Solsato
     /// Login screen variant whose sign-up goes through its own navigation provider instead of the
     /// base flow; one instance is created per load.
     /// </summary>
-    [Export(InstanceKind.InstancePerLoad, typeof(ISolsatoCIdLoginViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISolsatoCIdLoginViewModel))]
     public class SolsatoCIdLoginViewModel : CIdLoginViewModel, ISolsatoCIdLoginViewModel
     {
         #region Fields

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.ChartDispatcher
     /// App-wide message bus. Subscribers are keyed by message type and called on the UI or main
     /// dispatcher, chosen by the message's marker interface.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApp, "Chart", typeof(IChartMessageDispatcher))]
+    [Export(InstanceKind.Single, "Chart", typeof(IChartMessageDispatcher))]
     public class ChartMessageDispatcher : IChartMessageDispatcher
     {
         private readonly Dictionary<Type, List<ICallbackWrapper>> _callbacks =

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Chart.Colors
     /// <summary>
     /// Chart colours for one chart size, refreshed when the theme provider reports a change.
     /// </summary>
-    [Export(InstanceKind.Instance, "Chart", typeof (IChartColorsForUIThreadViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof (IChartColorsForUIThreadViewModel))]
     public sealed class ChartColorsForUIThreadViewModel : MemoryTrackingObject,
         IChartColorsForUIThreadViewModel
     {

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.Colors
     /// Light chart palette, one instance per app. Fixed colours are set once, and the accent
     /// colours are read from the broker-specific configuration on every access.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApp, typeof(IChartLightThemeConfiguration))]
+    [Export(InstanceKind.Single, typeof(IChartLightThemeConfiguration))]
     public class ChartLightThemeConfiguration : IChartLightThemeConfiguration
     {
         private readonly IBrokerSpecificColorsConfiguration _brokerSpecificColors;

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.Colors
     /// UI-thread chart theme. It follows the app theme, except that full-screen charts on Android
     /// are always light.
     /// </summary>
-    [Export(InstanceKind.PerOwner, "Chart", typeof(IChartThemeForUIThreadProvider))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IChartThemeForUIThreadProvider))]
     public sealed class ChartThemeForUIThreadProvider : MemoryTrackingObject, IChartThemeForUIThreadProvider
     {
         private readonly IApplicationThemeForUIThreadProvider _applicationThemeForUIThreadProvider;

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.Colors
     /// Gives the palette for this chart's size. It must be built, read and disposed on the UI
     /// thread.
     /// </summary>
-    [Export(InstanceKind.PerOwner, typeof(IColorConfigurationForCurrentThemeUIThreadProvider))]
+    [Export(InstanceKind.PerDependency, typeof(IColorConfigurationForCurrentThemeUIThreadProvider))]
     public class ColorConfigurationForCurrentThemeUIThreadProvider : MemoryTrackingObject, IColorConfigurationForCurrentThemeUIThreadProvider
     {
         private readonly IChartThemeForUIThreadProvider _chartThemeForUIThreadProvider;

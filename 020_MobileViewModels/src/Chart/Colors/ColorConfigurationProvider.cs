@@ -2,7 +2,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Chart.Colors
 {
-    [Export(InstanceKind.SingleInstancePerApp, "Chart", typeof(IColorConfigurationProvider))]
+    [Export(InstanceKind.Single, "Chart", typeof(IColorConfigurationProvider))]
     public class ColorConfigurationProvider : IColorConfigurationProvider
     {
         private readonly IChartDarkThemeConfiguration _darkConfiguration;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.Colors
     /// only when the DarkThemeForFullScreenChart option flag is set. Other platforms follow the app
     /// theme.
     /// </summary>
-    [Export(InstanceKind.PerOwner, "Chart", typeof(IMainThreadChartColorsViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IMainThreadChartColorsViewModel))]
     public sealed class MainThreadChartColorsViewModel : ViewModel, IMainThreadChartColorsViewModel
     {
         private readonly IApplicationThemeForMainThreadProvider _applicationThemeForMainThreadProvider;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.Context
     /// Instance export: one view-model per chart scope, forwarding context changes as property
     /// notifications.
     /// </summary>
-    [Export(InstanceKind.Instance, "Chart", typeof (IChartContextViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof (IChartContextViewModel))]
     public class ChartContextViewModel : NotificationObject, IChartContextViewModel
     {
         public ChartContextViewModel(IChartContext chartContext, 

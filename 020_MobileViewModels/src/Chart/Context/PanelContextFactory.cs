@@ -5,7 +5,7 @@ using Mobile.ViewModels.Chart.Services;
 
 namespace Mobile.ViewModels.Chart.Context
 {
-    [Export(InstanceKind.Transient, "Chart", typeof (IPanelContextFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof (IPanelContextFactory))]
     public class PanelContextFactory : IPanelContextFactory
     {
         /// <summary>

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Chart.Controllers
     /// One instance per panel; it refits the price axis when the panel opens, animates it while a
     /// fling runs and snaps it to fit once the fling ends.
     /// </summary>
-    [Export(InstanceKind.Dependent, Scope.Chart, typeof (AutoScaleController))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof (AutoScaleController))]
     public class AutoScaleController : MemoryTrackingObject, IDisposable
     {
         private readonly IChartContext _chartContext;

@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Chart.Controllers
     /// Keeps the newest bars in view: after data, size or record-count changes it returns to the
     /// rightmost position if the view was there before.
     /// </summary>
-    [Export(InstanceKind.Dependent, Scope.Chart, typeof (IAutoScrollController))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof (IAutoScrollController))]
     public class AutoScrollController : IAutoScrollController
     {
         private readonly IPanelViewModel _panelViewModel;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.Controllers
     /// One factory per chart; it hands the shared gesture recognizer factories to every panel
     /// controller it creates.
     /// </summary>
-    [Export(InstanceKind.Singleton, Scope.Chart, typeof (ICrosshairPanelControllerFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof (ICrosshairPanelControllerFactory))]
     public class CrosshairPanelControllerFactory : ICrosshairPanelControllerFactory
     {
         private readonly ISingleTapGestureRecognizerFactory _singleTapGestureRecognizerFactory;

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart.Crosshair
 	/// Exported under the "Chart" scope; it holds the shared dependencies and builds one panel view
 	/// model per crosshair model and panel pair.
 	/// </summary>
-	[Export("Chart", typeof(ICrosshairPanelViewModelFactory))]
+	[Export(InstanceKind.Single, "Chart", typeof(ICrosshairPanelViewModelFactory))]
 	public class CrosshairPanelViewModelFactory : ICrosshairPanelViewModelFactory
 	{
 		private readonly IFactory<IPanelContext, IMagneticChartPriceCalculationService> _magneticChartPriceCalculationServiceFactory;

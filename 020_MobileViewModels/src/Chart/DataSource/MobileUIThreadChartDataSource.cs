@@ -16,10 +16,7 @@ using Mobile.AlgoModel.DataManager;
 
 namespace Mobile.ViewModels.Chart.DataSource
 {
-	[Export(
-		type: typeof(IMobileUIThreadChartDataSource),
-		instanceKind: InstanceKind.ViewModel,
-		context: Context.CHART)]
+	[Export(InstanceKind.PerDependency, "Chart", typeof(IMobileUIThreadChartDataSource))]
 	public class MobileUIThreadChartDataSource : IMobileUIThreadChartDataSource
 	{
 		private readonly Lazy<IMainThreadChartDataSourceFactory> _mainChartDataSourceFactory;

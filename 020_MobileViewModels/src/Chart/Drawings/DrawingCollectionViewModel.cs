@@ -27,7 +27,7 @@ using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Chart.Drawings
 {
-	[Export(InstanceKind.Factory, "Chart", typeof(DrawingCollectionViewModel))]
+	[Export(InstanceKind.PerDependency, "Chart", typeof(DrawingCollectionViewModel))]
 	public class DrawingCollectionViewModel : PageViewModel<DrawingCollectionViewModelParameter>, IDrawingCollectionViewModel
 	{
 		/// <summary>

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Chart.Drawings
     /// <summary>
     /// Registered for the chart context so each chart resolves its own filter factory.
     /// </summary>
-    [Export(InstanceKind.API, Context.CHART, typeof (IDrawingFilterFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof (IDrawingFilterFactory))]
     public class DrawingFilterFactory : IDrawingFilterFactory
     {
         /// <summary>

@@ -9,7 +9,7 @@ using Mobile.ViewModels.Commands;
 
 namespace Mobile.ViewModels.Chart.Drawings
 {
-    [Export(InstanceKind.ViewModel, Context.CHART, typeof(IDrawingViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IDrawingViewModel))]
     public class DrawingViewModel : ExpandableViewModelBase<IParameterViewModel>, IDrawingViewModel
     {
         private readonly IDevFailService _devFailService;

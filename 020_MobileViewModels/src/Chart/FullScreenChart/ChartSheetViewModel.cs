@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart {
   /// Exported as a unique "Chart" instance, so each full-screen chart gets its own sheet host and
   /// sheet view models.
   /// </summary>
-  [Export(InstanceKind.Unique, "Chart",
+  [Export(InstanceKind.PerDependency, "Chart",
     typeof (IChartSheetViewModel))]
   public sealed class ChartSheetViewModel : ViewModel, IChartSheetViewModel {
     private readonly IThreadSafeContext<SelectedSheet> _selectedSheetContext;

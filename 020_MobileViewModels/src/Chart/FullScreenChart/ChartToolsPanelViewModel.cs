@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart {
   /// One instance per chart, owning the tool panels and switching between them for that chart's
   /// context.
   /// </summary>
-  [Export(InstanceKind.Unique, "Chart",
+  [Export(InstanceKind.PerDependency, "Chart",
     typeof (IChartToolsPanelViewModel))]
   public sealed class ChartToolsPanelViewModel : ViewModel, IChartToolsPanelViewModel {
     private readonly ICalculatedField<SelectedToolsPanel> _selectedToolsPanelField;

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart {
   /// <summary>
   /// Takes the finish action from the caller, which closes the tutorial view.
   /// </summary>
-  [Export(InstanceKind.Unique, typeof (IChartTutorialViewModel))]
+  [Export(InstanceKind.PerDependency, typeof (IChartTutorialViewModel))]
   public sealed class ChartTutorialViewModel : ViewModel, IChartTutorialViewModel {
     private readonly IAnalyticService _analyticService;
     private readonly IChartTutorialPersistenceService _chartTutorialPersistenceService;

@@ -29,7 +29,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
     /// Transient export, so each full-screen chart screen gets its own chart context, behaviors and
     /// panels.
     /// </summary>
-    [Export(InstanceKind.Transient, "Chart",
+    [Export(InstanceKind.PerDependency, "Chart",
         typeof(IFullScreenChartViewModel),
         typeof(FullScreenChartViewModel))]
     public sealed class FullScreenChartViewModel : TabOrScreenViewModel, IFullScreenChartViewModel

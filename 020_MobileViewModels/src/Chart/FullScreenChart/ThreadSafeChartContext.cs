@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
     /// Transient, so each chart screen holds its own values. Each value can be read and changed
     /// from both the main and UI threads through the given dispatchers.
     /// </summary>
-    [Export(InstanceKind.Transient,
+    [Export(InstanceKind.PerDependency,
         typeof(IThreadSafeChartContext))]
     public sealed class ThreadSafeChartContext : IThreadSafeChartContext
     {

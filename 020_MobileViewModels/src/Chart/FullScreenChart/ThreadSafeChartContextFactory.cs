@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
     /// <summary>
     /// Keeps the two dispatchers so callers only pass the chart state.
     /// </summary>
-    [Export(InstanceKind.Factory,
+    [Export(InstanceKind.Single,
         typeof(IThreadSafeChartContextFactory))]
     public sealed class ThreadSafeChartContextFactory : IThreadSafeChartContextFactory
     {

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
     /// Changes made in the context are saved, and changes to settings are pushed back into the
     /// context.
     /// </summary>
-    [Export(InstanceKind.Transient,
+    [Export(InstanceKind.PerDependency,
         typeof(IThreadSafeChartContextPersistenceBehavior))]
     public class ThreadSafeChartContextPersistenceBehavior : IThreadSafeChartContextPersistenceBehavior
     {

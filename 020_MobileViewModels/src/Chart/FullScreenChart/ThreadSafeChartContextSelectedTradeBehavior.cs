@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
     /// <summary>
     /// Clears the chart's selected trade when the position or order it refers to stops being open.
     /// </summary>
-    [Export(InstanceKind.Transient, "Chart",
+    [Export(InstanceKind.PerDependency, "Chart",
         typeof(IThreadSafeChartContextSelectedTradeBehavior))]
     public sealed class ThreadSafeChartContextSelectedTradeBehavior : IThreadSafeChartContextSelectedTradeBehavior
     {

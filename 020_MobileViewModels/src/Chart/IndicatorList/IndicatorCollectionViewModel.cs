@@ -22,7 +22,7 @@ namespace Mobile.ViewModels.Chart.IndicatorList
     /// The indicator list page. The list mirrors the chart settings' indicators through a
     /// view-model collection.
     /// </summary>
-    [Export(InstanceKind.Dependency, "Chart", typeof(IndicatorCollectionViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IndicatorCollectionViewModel))]
     public sealed class IndicatorCollectionViewModel : PageViewModel<IndicatorCollectionViewModelParameters>, IIndicatorCollectionViewModel
     {
         private readonly IIndicatorLimitService _indicatorLimitService;

@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Chart.IndicatorList
     /// One view model per indicator instance, transient so each indicator row gets its own; it owns
     /// its parameter and line-style rows and disposes them.
     /// </summary>
-    [Export(InstanceKind.Transient, "Chart", typeof(IIndicatorItemViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IIndicatorItemViewModel))]
     public class IndicatorItemViewModel : ExpandableViewModelBase<INamedParameterViewModel>, IIndicatorItemViewModel
     {
         private readonly IDevFailService _devFailService;

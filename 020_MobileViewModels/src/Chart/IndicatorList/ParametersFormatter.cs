@@ -6,7 +6,7 @@ using Mobile.CrossDomain.Metadata;
 
 namespace Mobile.ViewModels.Chart.IndicatorList
 {
-    [Export(InstanceKind.Singleton, "Chart", typeof(IParametersFormatter))]
+    [Export(InstanceKind.Single, "Chart", typeof(IParametersFormatter))]
     public class ParametersFormatter : IParametersFormatter
     {
         /// <summary>

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.LazyLoading
     /// Ties the downloader to the lifetime of one chart. Dispose releases both the adapter and the
     /// downloader it was built with.
     /// </summary>
-    [Export(InstanceKind.Dependency, "Chart", typeof(IMobileExtraDataDownloader))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IMobileExtraDataDownloader))]
     public class MobileExtraDataDownloader : IMobileExtraDataDownloader
     {
         private readonly IExtraDataDownloader _extraDataDownloader;

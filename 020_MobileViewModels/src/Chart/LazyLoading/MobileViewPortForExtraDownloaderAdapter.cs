@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.LazyLoading
     /// Exposes the view port's leftmost index to the extra-data downloader. Subscribes in the
     /// constructor, so Dispose must be called to detach from the view port.
     /// </summary>
-    [Export(InstanceKind.Dependency, "Chart", typeof(IMobileViewPortForExtraDownloaderAdapter))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IMobileViewPortForExtraDownloaderAdapter))]
     public class MobileViewPortForExtraDownloaderAdapter : IMobileViewPortForExtraDownloaderAdapter
     {
         private readonly IViewPort _viewPort;

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings
     /// Keeps one rendering model per UI-thread drawing, matched by drawing id, and refreshes it
     /// when the drawing's settings change; the collection is bound to the UI thread.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerContext, typeof (IUIThreadRenderingModelRepository))]
+    [Export(InstanceKind.PerDependency, typeof (IUIThreadRenderingModelRepository))]
     public class UIThreadRenderingModelRepository : MemoryTrackingObject, IUIThreadRenderingModelRepository
     {
         private readonly IRepositoryItemsCollection<IRenderingModel> _items =

@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings
     /// Converts chart points to pixels and back, and raises TransformationsChanged only while
     /// history is loaded and holds at least one record.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerContext, "Chart", typeof (IUIThreadTransformationsProvider))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof (IUIThreadTransformationsProvider))]
     public class UIThreadTransformationsProvider : ReadyStatusProviderBase, IUIThreadTransformationsProvider
     {
         private readonly IPanelContext _panelContext;

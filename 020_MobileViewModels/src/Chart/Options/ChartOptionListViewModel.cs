@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.Options
 	/// Holds one view model per chart option; Initialize sets which of them the settings list shows
 	/// and in what order.
 	/// </summary>
-	[Export(typeof(IChartOptionListViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IChartOptionListViewModel))]
 	public class ChartOptionListViewModel : ViewModel, IChartOptionListViewModel
 	{
 		private readonly IBuildConfiguration _buildConfiguration;

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.Options
 	/// One toggle tied to a single flag in the persisted chart options; a change on either side is
 	/// passed to the other.
 	/// </summary>
-	[Export(typeof(IChartOptionViewModel), Scope.Chart)]
+	[Export(InstanceKind.PerDependency, "Chart", typeof(IChartOptionViewModel))]
 	public class ChartOptionViewModel : ViewModel, IChartOptionViewModel
 	{
 		private readonly ChartOption _chartOption;

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Chart.Options
 	/// Settings page for the chart with a single tutorial toolbar button. It owns the option list
 	/// and toolbar items and disposes both.
 	/// </summary>
-	[Export(typeof(IChartOptionsPageViewModel), typeof(ChartOptionsPageViewModel), Scope.Chart)]
+	[Export(InstanceKind.PerDependency, "Chart", typeof(IChartOptionsPageViewModel), typeof(ChartOptionsPageViewModel))]
 	public sealed class ChartOptionsPageViewModel : PageViewModel<ChartOptionListViewModelParameter>, IChartOptionsPageViewModel, IFullScreenViewModelWithParameter<ChartOptionListViewModelParameter>
 	{
 		public ChartOptionsPageViewModel(IMainThreadDispatcher mainThreadDispatcher, IPrivateCancellationTokenFactory privateCancellationTokenFactory, IFactory<IChartOptionListViewModel> chartOptionListServiceFactory, IFactory<IChartTutorialToolbarItemViewModel> chartTutorialToolbarItemViewModelFactory)

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Chart.Options
 	/// Exposes the current chart option flags and raises a change on the UI thread whenever the
 	/// shared option context changes.
 	/// </summary>
-	[Export(typeof(IChartOptionsViewModel), Scope.Chart)]
+	[Export(InstanceKind.PerDependency, "Chart", typeof(IChartOptionsViewModel))]
 	public class ChartOptionsViewModel : ViewModel, IChartOptionsViewModel
 	{
 		private readonly IChartContext _chartContext;

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Chart.Options
 	/// <summary>
 	/// Help toolbar button that records an analytics event and opens the chart tutorial.
 	/// </summary>
-	[Export(typeof(IChartTutorialToolbarItemViewModel), Scope.Chart)]
+	[Export(InstanceKind.PerDependency, "Chart", typeof(IChartTutorialToolbarItemViewModel))]
 	public sealed class ChartTutorialToolbarItemViewModel : ViewModel, IChartTutorialToolbarItemViewModel
 	{
 		private readonly IPrivateCancellationToken _privateCancellationToken;

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.Panels
     /// Exposes the four panel edges as segments and raises its own size change after they have been
     /// rebuilt.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, "Chart")]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(global::Mobile.ViewModels.Chart.Panels.IBoundaryProvider))]
     public class BoundaryProvider : SizeProvider, IBoundaryProvider
     {
         private readonly ISizeProvider _sizeProvider;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.Panels
     /// Wraps the container's delegate so callers get a fresh indicator panel view model for each
     /// context and settings pair.
     /// </summary>
-    [Export("Chart")]
+    [Export(InstanceKind.Single, "Chart", typeof(global::Mobile.ViewModels.Chart.Panels.IIndicatorPanelViewModelFactory))]
     public class IndicatorPanelViewModelFactory : IIndicatorPanelViewModelFactory
     {
         private readonly Func<IChartContext, IUIThreadChartSettingsService, IIndicatorPanelViewModel> _factory;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.Panels
     /// Separators show only when the option is on and the period is time-based; the value is
     /// recomputed whenever either input changes.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, "Chart")]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(Mobile.ViewModels.Chart.Panels.IIsPeriodSeparatorsVisibleViewModel))]
     public class IsPeriodSeparatorsVisibleViewModel : ViewModel, IIsPeriodSeparatorsVisibleViewModel
     {
         private readonly IChartContext _chartContext;

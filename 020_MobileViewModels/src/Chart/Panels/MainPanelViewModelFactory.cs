@@ -27,7 +27,7 @@ namespace Mobile.ViewModels.Chart.Panels
     /// Registered as a singleton, so one factory instance serves every chart; it holds only
     /// factories and shared services, and each call to Create builds a fresh main panel.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Chart", typeof(IMainPanelViewModelFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IMainPanelViewModelFactory))]
     public class MainPanelViewModelFactory : IMainPanelViewModelFactory
     {
         private readonly IFactory<IChartContext, IChartContextViewModel> _chartContextViewModelFactory;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.Panels
     /// Exposes the chart plot type to the UI and raises PropertyChanged whenever the shared plot
     /// type changes on the UI thread.
     /// </summary>
-    [Export(InstanceKind.Instantiated, "Chart", typeof(IPlotTypeViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IPlotTypeViewModel))]
     public class PlotTypeViewModel : IPlotTypeViewModel
     {
         private readonly IThreadSafeChartContext _threadSafeChartContext;

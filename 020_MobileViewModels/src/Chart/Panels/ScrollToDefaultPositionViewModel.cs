@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart.Panels
     /// Tells the view where the default start bar lies relative to the visible bars, with a
     /// theme-specific variant, so it can offer a jump back.
     /// </summary>
-    [Export(InstanceKind.Instantiated, typeof(IScrollToDefaultPositionViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IScrollToDefaultPositionViewModel))]
     public class ScrollToDefaultPositionViewModel : ViewModel, IScrollToDefaultPositionViewModel
     {
         private readonly IPanelViewModel _panelViewModel;

@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Chart.Services
     /// Enforces per-chart indicator caps: 15 indicators in total, of which at most 10 may be
     /// non-overlay.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IIndicatorLimitService))]
+    [Export(InstanceKind.Single, typeof(IIndicatorLimitService))]
     public class IndicatorLimitService : IIndicatorLimitService
     {
         private const int MaxIndicatorCount = 15;

@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Chart.Services
     /// <summary>
     /// Finds the value range of all lines in an indicator panel across the visible bars.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Chart", typeof(IIndicatorPanelMinMaxProvider))]
+    [Export(InstanceKind.Single, "Chart", typeof(IIndicatorPanelMinMaxProvider))]
     public class IndicatorPanelMinMaxProvider : IIndicatorPanelMinMaxProvider
     {
         public MinMax? TryToCalculate(IIndicatorPanelViewModel panelViewModel)

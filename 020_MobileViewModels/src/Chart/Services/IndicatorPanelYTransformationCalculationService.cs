@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Chart.Services
     /// <summary>
     /// Builds the vertical scaling of an indicator panel from its visible value range.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Chart", typeof(IIndicatorPanelYTransformationCalculationService))]
+    [Export(InstanceKind.Single, "Chart", typeof(IIndicatorPanelYTransformationCalculationService))]
     public class IndicatorPanelYTransformationCalculationService : IIndicatorPanelYTransformationCalculationService
     {
         private readonly IDimensions _dimensions;

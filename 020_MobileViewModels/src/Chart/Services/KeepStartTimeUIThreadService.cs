@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Chart.Services
     /// Keeps the chart anchored to the same start time across a data reload. Because it tracks time
     /// rather than index, the anchor survives bars being inserted or removed before it.
     /// </summary>
-    [Export(InstanceKind.FactoryDependency, "Chart", typeof(IKeepStartTimeUIThreadService))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IKeepStartTimeUIThreadService))]
     public class KeepStartTimeUIThreadService : IKeepStartTimeUIThreadService
     {
         private readonly IDateTimeCalculationService _dateTimeCalculationService;

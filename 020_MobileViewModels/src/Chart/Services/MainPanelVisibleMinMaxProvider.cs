@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Chart.Services
     /// Works out the main panel's price range so that visible bars, the open position levels and
     /// the spot price all stay in view.
     /// </summary>
-    [Export(InstanceKind.FactoryDependency, "Chart", typeof(IMainPanelVisibleMinMaxProvider))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IMainPanelVisibleMinMaxProvider))]
     public class MainPanelVisibleMinMaxProvider : IMainPanelVisibleMinMaxProvider, IDisposable
     {
         private readonly IUIThreadPositionMinMaxProvider _positionMinMaxProvider;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.Services
     /// Works out the main panel's vertical scaling and reserves room for the tick volume strip when
     /// that strip is shown.
     /// </summary>
-    [Export(InstanceKind.FactoryDependency, "Chart", typeof(IMainPanelYTransformationCalculationService))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IMainPanelYTransformationCalculationService))]
     public class MainPanelYTransformationCalculationService : IMainPanelYTransformationCalculationService, IDisposable
     {
         private readonly IChartContext _chartContext;

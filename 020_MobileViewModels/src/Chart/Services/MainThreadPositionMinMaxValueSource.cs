@@ -7,7 +7,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Chart.Services
 {
-    [Export(InstanceKind.FactoryDependency, "Chart", typeof(IMainThreadPositionMinMaxValueSource))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IMainThreadPositionMinMaxValueSource))]
     public partial class MainThreadPositionMinMaxValueSource : ValueSourcePerDependency<MinMax?>, IMainThreadPositionMinMaxValueSource
     {
         private readonly long? _positionId;

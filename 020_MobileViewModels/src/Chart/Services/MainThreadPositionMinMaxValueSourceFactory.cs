@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Chart.Services
 {
-    [Export(InstanceKind.Singleton, "Chart", typeof(IMainThreadPositionMinMaxValueSourceFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IMainThreadPositionMinMaxValueSourceFactory))]
     public class MainThreadPositionMinMaxValueSourceFactory : IMainThreadPositionMinMaxValueSourceFactory
     {
         private readonly IPositionRepository _positionRepository;

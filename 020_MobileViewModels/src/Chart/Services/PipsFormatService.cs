@@ -4,7 +4,7 @@ using Mobile.ViewModels.Localization;
 
 namespace Mobile.ViewModels.Chart.Services
 {
-    [Export(InstanceKind.Singleton, "Chart", typeof(IPipsFormatService))]
+    [Export(InstanceKind.Single, "Chart", typeof(IPipsFormatService))]
     public class PipsFormatService : IPipsFormatService
     {
         private readonly IBrokerSpecificStringsProvider _brokerSpecificStringsProvider;

@@ -7,7 +7,7 @@ using Mobile.ViewModels.Chart.FullScreenChart;
 
 namespace Mobile.ViewModels.Chart.Services
 {
-    [Export(InstanceKind.SingleInstance, "Chart")]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(Mobile.ViewModels.Chart.Services.IPriceGraphVisibleMinMaxProvider))]
     public class PriceGraphVisibleMinMaxProvider : IPriceGraphVisibleMinMaxProvider
     {
         private readonly IThreadSafeChartContext _threadSafeChartContext;

@@ -5,7 +5,7 @@ using Mobile.ViewModels.Chart.Context;
 
 namespace Mobile.ViewModels.Chart.Services
 {
-    [Export(InstanceKind.SingleInstance)]
+    [Export(InstanceKind.PerDependency, typeof(global::Mobile.ViewModels.Chart.Services.ISpotMinMaxProvider))]
     public class SpotMinMaxProvider : ISpotMinMaxProvider
     {
         private readonly IChartContext _chartContext;

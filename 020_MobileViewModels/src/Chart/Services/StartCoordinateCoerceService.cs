@@ -4,7 +4,7 @@ using Mobile.ViewModels.Chart.Panels;
 
 namespace Mobile.ViewModels.Chart.Services
 {
-    [Export]
+    [Export(InstanceKind.Single, typeof(Mobile.ViewModels.Chart.IStartCoordinateCoerceService))]
     public class StartCoordinateCoerceService : IStartCoordinateCoerceService
     {
         /// <summary>

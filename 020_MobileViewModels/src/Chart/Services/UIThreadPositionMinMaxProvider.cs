@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.Services
     /// Keeps a UI-readable copy of the position range, which the value source produces on the main
     /// thread.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, "Chart")]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(Mobile.ViewModels.Chart.Services.IUIThreadPositionMinMaxProvider))]
     public class UIThreadPositionMinMaxProvider : IUIThreadPositionMinMaxProvider
     {
         private readonly IChartContext _chartContext;

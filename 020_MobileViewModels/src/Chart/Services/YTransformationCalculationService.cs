@@ -6,7 +6,7 @@ using Mobile.ViewModels.Chart.Panels;
 
 namespace Mobile.ViewModels.Chart.Services
 {
-    [Export("Chart")]
+    [Export(InstanceKind.Single, "Chart", typeof(IYTransformationCalculationService))]
     public class YTransformationCalculationService : IYTransformationCalculationService
     {
         /// <summary>

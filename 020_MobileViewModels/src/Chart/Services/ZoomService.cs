@@ -4,7 +4,7 @@ using Mobile.ViewModels.Chart.Context;
 
 namespace Mobile.ViewModels.Chart.Services
 {
-    [Export("Chart")]
+    [Export(InstanceKind.Single, "Chart", typeof(Mobile.ViewModels.Chart.Services.IZoomService))]
     public class ZoomService : IZoomService
     {
         /// <summary>

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart.Settings
 	/// A single instance per application, so every subscriber of the three events shares the same
 	/// per-account memento.
 	/// </summary>
-	[Export(typeof(IChartSettingsPersistenceService), Kind = InstanceKind.SingleInstancePerApplication)]
+	[Export(InstanceKind.Single, typeof(IChartSettingsPersistenceService))]
 	public sealed class ChartSettingsPersistenceService : PerPellaroPersistenceServiceBase<ChartSettingsServiceMemento>, IChartSettingsPersistenceService
 	{
 		public ChartSettingsPersistenceService(ChartSettingsServicePerPellaroMemento memento, ICIdMainConnectionStatusProvider cIdMainConnectionStatusProvider, IMementoFactory mementoFactory)

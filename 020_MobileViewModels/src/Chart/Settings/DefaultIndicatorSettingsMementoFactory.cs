@@ -8,7 +8,7 @@ using Mobile.CrossDomain.Metadata;
 
 namespace Mobile.ViewModels.Chart.Settings
 {
-	[Export("Chart", typeof(IDefaultIndicatorSettingsMementoFactory), Kind = InstanceKind.SingleInstancePerApplication)]
+	[Export(InstanceKind.Single, "Chart", typeof(IDefaultIndicatorSettingsMementoFactory))]
 	public class DefaultIndicatorSettingsMementoFactory : IDefaultIndicatorSettingsMementoFactory
 	{
 		/// <summary>

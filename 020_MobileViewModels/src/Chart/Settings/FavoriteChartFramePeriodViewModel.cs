@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.Settings
 	/// A new instance is created per dependency, so each instance holds its own subscription and
 	/// must be disposed to release it.
 	/// </summary>
-	[Export("Chart", typeof(IChartFramePeriodViewModel), Kind = InstanceKind.InstancePerDependency)]
+	[Export(InstanceKind.PerDependency, "Chart", typeof(IChartFramePeriodViewModel))]
 	public class FavoriteChartFramePeriodViewModel : ViewModel, IChartFramePeriodViewModel, IDisposable
 	{
 		private readonly IChartFramePeriodContext _chartFramePeriodContext;

@@ -4,7 +4,7 @@ using Core.Framework.Extension.System;
 
 namespace Mobile.ViewModels.Chart.Settings
 {
-	[Export("Chart", typeof(ILineStyleMementoFactory), Kind = InstanceKind.SingleInstancePerApplication)]
+	[Export(InstanceKind.Single, "Chart", typeof(ILineStyleMementoFactory))]
 	public class LineStyleMementoFactory : ILineStyleMementoFactory
 	{
 		/// <summary>

@@ -31,7 +31,7 @@ namespace Mobile.ViewModels.Chart.Settings
 	/// Keeps the persisted indicator settings and the main-thread indicator collection in step, and
 	/// publishes each change to the UI side through the dispatcher.
 	/// </summary>
-	[Export("Chart", typeof(IMainThreadChartSettingsService), Kind = InstanceKind.SingleInstancePerApplication)]
+	[Export(InstanceKind.Single, "Chart", typeof(IMainThreadChartSettingsService))]
 	public class MainThreadChartSettingsService : ReadyStatusWrapper, IMainThreadChartSettingsService
 	{
 		private readonly IBuildConfiguration _buildConfiguration;
@@ -292,7 +292,7 @@ namespace Mobile.ViewModels.Chart.Settings
 		}
 	}
 
-	[Export("Chart", typeof(IMainThreadChartSettingsServiceFromUIThreadAccessor), Kind = InstanceKind.SingleInstancePerApplication)]
+	[Export(InstanceKind.Single, "Chart", typeof(IMainThreadChartSettingsServiceFromUIThreadAccessor))]
 	public class MainThreadChartSettingsServiceFromUIThreadAccessor : IMainThreadChartSettingsServiceFromUIThreadAccessor
 	{
 		private readonly IMainThreadDispatcher _mainThreadDispatcher;

@@ -5,7 +5,7 @@ using Mobile.ViewModels.Chart.Panels;
 
 namespace Mobile.ViewModels.Chart.Settings
 {
-	[Export("Chart", typeof(IScrollToTheRightestPositionService), Kind = InstanceKind.InstancePerDependency)]
+	[Export(InstanceKind.PerDependency, "Chart", typeof(IScrollToTheRightestPositionService))]
 	public class ScrollToTheRightestPositionService : IScrollToTheRightestPositionService
 	{
 		private readonly IPanelViewModel _panelViewModel;

@@ -22,7 +22,7 @@ namespace Mobile.ViewModels.Chart.Settings
 	/// Kept in step with the chart engine by dispatcher messages; all access to the indicator list
 	/// is asserted to run on the UI thread.
 	/// </summary>
-	[Export(InstanceKind.Instance, "Chart", typeof(IUIThreadChartSettingsService))]
+	[Export(InstanceKind.Single, "Chart", typeof(IUIThreadChartSettingsService))]
 	public class UIThreadChartSettingsService : ReadyStatusProviderBase, IUIThreadChartSettingsService
 	{
 		private readonly IDevFailService _devFailService;

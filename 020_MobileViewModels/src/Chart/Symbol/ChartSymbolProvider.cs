@@ -15,7 +15,7 @@ using Core.Framework.Extension.Exceptions;
 namespace Mobile.ViewModels.Chart.Symbol
 {
     [UIThreadZone]
-    [Export(InstanceKind.Scoped, "Chart")]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(Mobile.ViewModels.Chart.Symbol.IChartSymbolProvider))]
     public class ChartSymbolProvider : IChartSymbolProvider, IDisposable
     {
         private readonly IMainThreadDispatcher _mainThreadDispatcher;

@@ -18,7 +18,7 @@ using Mobile.ViewModels.Collections;
 
 namespace Mobile.ViewModels.Chart.Targets
 {
-    [Export(InstanceKind.MultipleWithKey, "Chart", typeof(IMainThreadTargetViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IMainThreadTargetViewModel))]
     public class MainThreadTargetViewModel : ViewModel, IMainThreadTargetViewModel
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(MainThreadTargetViewModel));

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.Targets
     /// This adapter builds the main-thread view model through its factory and dispatcher and
     /// exposes it to the UI thread. Each panel gets its own instance.
     /// </summary>
-    [Export(InstanceKind.MultipleWithKey, "Chart", typeof(IUIThreadTargetViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IUIThreadTargetViewModel))]
     public class UIThreadTargetViewModel :
         CrossThreadViewModelAdapterBase<IMainThreadTargetViewModel>,
         IUIThreadTargetViewModel

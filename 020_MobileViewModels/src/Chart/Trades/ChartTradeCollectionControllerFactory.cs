@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.Trades
     /// Builds one trade controller per chart panel, giving it gesture recognizers bound to that
     /// panel's grid area.
     /// </summary>
-    [Export(InstanceKind.Transient, "Chart", typeof(IChartTradeCollectionControllerFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IChartTradeCollectionControllerFactory))]
     public class ChartTradeCollectionControllerFactory : IChartTradeCollectionControllerFactory
     {
         private readonly ILongTapGestureRecognizerFactory _longTapGestureRecognizerFactory;

@@ -34,7 +34,7 @@ namespace Mobile.ViewModels.Chart.Trades
     /// Combines the positions and pending orders that the chart filters keep, caps them to the
     /// configured maximum, and shows a warning icon when some are left out.
     /// </summary>
-    [Export(InstanceKind.Factory, "Chart", typeof(IMainThreadTradeCollectionViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IMainThreadTradeCollectionViewModel))]
     public class MainThreadTradeCollectionViewModel: ViewModel, IMainThreadTradeCollectionViewModel
     {
         private readonly IBuildConfiguration _buildConfiguration;

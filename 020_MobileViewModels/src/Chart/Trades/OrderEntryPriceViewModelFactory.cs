@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Chart.Trades
     /// Builds entry line view models for pending orders. These can be dragged and use the shared
     /// value source and the trading commands.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Chart", typeof(IOrderEntryPriceViewModelFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IOrderEntryPriceViewModelFactory))]
     public class OrderEntryPriceViewModelFactory: IOrderEntryPriceViewModelFactory
     {
         private readonly IOrderCommandFactory _orderCommandFactory;

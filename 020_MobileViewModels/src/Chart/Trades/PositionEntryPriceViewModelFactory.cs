@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.Trades
     /// <summary>
     /// Builds entry line view models for positions. Position entry prices cannot be dragged.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Chart", typeof(IPositionEntryPriceViewModelFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IPositionEntryPriceViewModelFactory))]
     public class PositionEntryPriceViewModelFactory: IPositionEntryPriceViewModelFactory
     {
         private readonly IFactory<IPosition, IPanelContext, IPositionDetailsViewModel> _positionDetailsViewModelFactory;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.Trades
     /// Builds contexts tied to one protection. The entry price context subscribes to the
     /// protection, so callers must dispose it.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Chart", typeof(IProtectionContextFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IProtectionContextFactory))]
     public class ProtectionContextFactory: IProtectionContextFactory
     {
         public IEntryPriceContextDisposable CreateEntryPriceContext(IProtection protection)

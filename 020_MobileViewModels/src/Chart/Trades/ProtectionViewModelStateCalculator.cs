@@ -2,7 +2,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Chart.Trades
 {
-    [Export(InstanceKind.Singleton, "Chart", typeof(IProtectionViewModelStateCalculator))]
+    [Export(InstanceKind.Single, "Chart", typeof(IProtectionViewModelStateCalculator))]
     public class ProtectionViewModelStateCalculator: IProtectionViewModelStateCalculator
     {
          /// <summary>

@@ -4,7 +4,7 @@ using Mobile.ViewModels.Extensions;
 
 namespace Mobile.ViewModels.Chart.Trades
 {
-    [Export(nameof(Chart), typeof(ITradeTapService))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(ITradeTapService))]
     public class TradeTapService : ITradeTapService
     {
         /// <summary>

@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Chart.Trades
 	/// Lives on the UI thread but builds and disposes its main-thread view model through the
 	/// main-thread dispatcher.
 	/// </summary>
-	[Export(nameof(Chart), typeof(IUIThreadTradeCollectionViewModel))]
+	[Export(InstanceKind.PerDependency, "Chart", typeof(IUIThreadTradeCollectionViewModel))]
     public class UIThreadTradeCollectionViewModel : ViewModel, IUIThreadTradeCollectionViewModel
     {
         private readonly IPrivateCancellationToken _cancellationToken;

@@ -21,7 +21,7 @@ namespace Mobile.ViewModels.Chart.Warnings
     /// Warning view model for the chart's main-thread side: exposes whether the shown instrument
     /// has hanging trendbar requests and a command that offers to send troubleshooting info.
     /// </summary>
-    [Export(InstanceKind.TransientScope, "Chart", typeof(IMainThreadChartHangingRequestsWarningsViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IMainThreadChartHangingRequestsWarningsViewModel))]
     public sealed class MainThreadChartHangingRequestsWarningsViewModel
         : ViewModel, IMainThreadChartHangingRequestsWarningsViewModel
     {

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.Warnings
     /// UI-thread wrapper that creates and disposes the main-thread warning view model through the
     /// main-thread dispatcher, so that view model is only touched on that thread.
     /// </summary>
-    [Export(InstanceKind.TransientScope, typeof(IUIThreadChartHangingRequestsWarningsViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IUIThreadChartHangingRequestsWarningsViewModel))]
     public sealed class UIThreadChartHangingRequestsWarningsViewModel : IUIThreadChartHangingRequestsWarningsViewModel
     {
         #region Fields

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Controls.Base
     /// A new instance per dependency, so each one reads the digits info of the symbol context it
     /// was given.
     /// </summary>
-    [Export(typeof(IDigitsInfoValueSource))]
+    [Export(InstanceKind.PerDependency, typeof(IDigitsInfoValueSource))]
     [InstancePerDependency]
 	public class DigitsInfoValueSource : ValueSourcePerDependency<DigitsInfo>, IDigitsInfoValueSource
 	{

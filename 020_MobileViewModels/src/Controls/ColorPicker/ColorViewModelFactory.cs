@@ -3,7 +3,7 @@ using Core.Framework.Extension.System;
 
 namespace Mobile.ViewModels.Controls.ColorPicker
 {
-    [Export(InstanceKind.Transient, typeof(IColorViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IColorViewModelFactory))]
     public class ColorViewModelFactory : IColorViewModelFactory
     {
         /// <summary>

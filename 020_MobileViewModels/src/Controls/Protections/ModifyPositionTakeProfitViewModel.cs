@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Controls.Protections
     /// Behaviour lives in the protection base; this type only chooses the take-profit validator and
     /// default pips service.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(IModifyPositionTakeProfitViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IModifyPositionTakeProfitViewModel))]
     public class ModifyPositionTakeProfitViewModel : ModifyPositionProtectionViewModel, IModifyPositionTakeProfitViewModel
     {
         /// <summary>

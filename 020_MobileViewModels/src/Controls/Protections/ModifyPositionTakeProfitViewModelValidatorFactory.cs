@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Controls.Protections
         IModifyPositionTakeProfitViewModelValidator Create(ISymbolContext symbolContext, IPositionContext positionContext, IContext<Common.Domain.TradeSide> tradeSideContext);
     }
 
-    [Export(InstanceKind.SingleInstance, typeof(IModifyPositionTakeProfitViewModelValidatorFactory))]
+    [Export(InstanceKind.PerDependency, typeof(IModifyPositionTakeProfitViewModelValidatorFactory))]
     public class ModifyPositionTakeProfitViewModelValidatorFactory : IModifyPositionTakeProfitViewModelValidatorFactory
     {
         private readonly IDeferredEventsFactory _deferredEventsFactory;

@@ -23,7 +23,7 @@ namespace Mobile.ViewModels.Controls.RangeSlider
     /// Default implementation of specified range viewmodel factory.
     /// </summary>
     /// <seealso cref="IRangeViewModelFactory" />
-    [Export(typeof(IRangeViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IRangeViewModelFactory))]
     public class RangeViewModelFactory: IRangeViewModelFactory
     {
         /// <summary>

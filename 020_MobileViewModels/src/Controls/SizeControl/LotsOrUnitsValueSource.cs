@@ -5,7 +5,7 @@ using Mobile.Domain.Context;
 
 namespace Mobile.ViewModels.Controls.SizeControl
 {
-    [Export(InstanceKind.Transient, typeof(ILotsOrUnitsValueSource))]
+    [Export(InstanceKind.PerDependency, typeof(ILotsOrUnitsValueSource))]
     public sealed class LotsOrUnitsValueSource : ValueSourcePerDependency<AssetClassTradingMode>, ILotsOrUnitsValueSource
     {
         private readonly IAssetClassSettingsService _assetClassSettingsService;

@@ -21,7 +21,7 @@ namespace Mobile.ViewModels.Controls.SizeControl
     /// Estimates whether free margin remains positive after the order, counting both the spread
     /// cost to equity and the added margin.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IMarginEnoughService))]
+    [Export(InstanceKind.Single, typeof(IMarginEnoughService))]
     public class MarginEnoughService : ReadyStatusWrapper, IMarginEnoughService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(MarginEnoughService));

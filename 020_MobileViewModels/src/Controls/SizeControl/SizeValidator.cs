@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Controls.SizeControl
 {
-    [Export(InstanceKind.Transient, typeof(ISizeValidator))]
+    [Export(InstanceKind.PerDependency, typeof(ISizeValidator))]
     public class SizeValidator : ISizeValidator
     {
         private readonly ISizeConstraints _constraints;

@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Controls.SizeControl
     /// Registered as the container's ISizeViewModelFactory. It holds only shared factories and
     /// services, so one instance can build a size view model for any symbol and size context pair.
     /// </summary>
-    [Export(typeof(ISizeViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ISizeViewModelFactory))]
     public class SizeViewModelFactory : ISizeViewModelFactory
     {
         private readonly IFakeStakeViewModelFactory _fakeStakeViewModelFactory;

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Controls.SizeControl
     /// Registered as ISizeViewModelValidator and shared by the stake and units view models. Only
     /// the Value property has a rule.
     /// </summary>
-    [Export(typeof(ISizeViewModelValidator))]
+    [Export(InstanceKind.Single, typeof(ISizeViewModelValidator))]
     public class SizeViewModelValidator : MobileValidatorBase<ISizeValuesViewModel>, ISizeViewModelValidator
     {
         public SizeViewModelValidator()

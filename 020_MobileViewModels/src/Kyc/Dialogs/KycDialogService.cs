@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Kyc.Dialogs
     /// <summary>
     /// Wraps the three final onboarding outcomes as dialogs with fixed localized texts.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IKycDialogService))]
+    [Export(InstanceKind.Single, typeof(IKycDialogService))]
     public class KycDialogService : IKycDialogService
     {
         private readonly IDialogService _dialogService;

@@ -9,7 +9,7 @@ using Core.Framework.Extension.Threading.Asserts;
 
 namespace Mobile.ViewModels.Kyc.Properties
 {
-    [Export(InstanceKind.Singleton, typeof(IKycExplanationTextRepository))]
+    [Export(InstanceKind.Single, typeof(IKycExplanationTextRepository))]
     public class KycExplanationTextRepository : IKycExplanationTextRepository
     {
         private readonly ICurrentCultureService _currentCultureService;

@@ -20,7 +20,7 @@ namespace Mobile.ViewModels.Kyc.Properties
     /// This factory is a singleton, but each CreateUserAgreement call builds a new view model over
     /// its own value adapter.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IKycProfileAgreementPropertyViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IKycProfileAgreementPropertyViewModelFactory))]
     public class KycProfileAgreementPropertyViewModelFactory : EditablePropertiesFactory, IKycProfileAgreementPropertyViewModelFactory
     {
         private readonly IKycTermsDocumentRepository _kycTermsDocumentRepository;

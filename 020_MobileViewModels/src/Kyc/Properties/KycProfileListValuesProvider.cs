@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Kyc.Properties
     /// option view models on each call. Callers can therefore keep or change their own list without
     /// affecting another screen's list.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IKycProfileListValuesProvider))]
+    [Export(InstanceKind.Single, typeof(IKycProfileListValuesProvider))]
     public class KycProfileListValuesProvider : IKycProfileListValuesProvider
     {
         private readonly IFundsManagementCountryRepository _countryRepository;

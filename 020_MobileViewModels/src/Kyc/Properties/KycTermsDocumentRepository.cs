@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Kyc.Properties
 	/// Singleton that mirrors the terms documents from settings; the list stays empty until the
 	/// settings provider is ready.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(IKycTermsDocumentRepository))]
+	[Export(InstanceKind.Single, typeof(IKycTermsDocumentRepository))]
 	public class KycTermsDocumentRepository : IKycTermsDocumentRepository
 	{
 		private readonly IKycSettingsProvider _settingsProvider;

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Kyc.Sections
     /// One group of section properties shown together. Transient, so every factory call makes a new
     /// group.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IGroupedPropertiesViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IGroupedPropertiesViewModel))]
     public sealed class GroupedPropertiesViewModel : ViewModel, IGroupedPropertiesViewModel
     {
         private readonly ObservableCollection<IKycProfilePropertyViewModel> _propertiesInnerCollection;

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Kyc.Sections
     /// <summary>
     /// Relays a notice that a section was completed and saved, passing the section to subscribers.
     /// </summary>
-    [Export(InstanceKind.Default, typeof(ISectionFilledEventSource))]
+    [Export(InstanceKind.Single, typeof(ISectionFilledEventSource))]
     public class SectionFilledEventSource : ISectionFilledEventSource
     {
         public event Action<IKycProfileSectionViewModel> SectionFilled;

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Login.Demo
 	/// A single instance reads the shared demo storage, so the default follows the last leverage
 	/// kept there.
 	/// </summary>
-	[Export(typeof(ICreateDemoAccountDefaultLeverageProvider), InstanceKind.SingleInstance)]
+	[Export(InstanceKind.Single, typeof(ICreateDemoAccountDefaultLeverageProvider))]
 	public class CreateDemoAccountDefaultLeverageProvider : ICreateDemoAccountDefaultLeverageProvider
 	{
 		readonly ICreateDemoAccountPropertiesStorage _createAccountPropertiesStorage;

@@ -22,7 +22,7 @@ namespace Mobile.ViewModels.Login.Demo
 	/// A fresh form for each dependency, so the deposit editor and the summary are never shared
 	/// between pages.
 	/// </summary>
-	[Export(typeof(ICreateDemoAccountFormViewModel), InstanceKind.InstancePerDependency)]
+	[Export(InstanceKind.PerDependency, typeof(ICreateDemoAccountFormViewModel))]
 	public class CreateDemoAccountFormViewModel : CreateAccountFormViewModel, ICreateDemoAccountFormViewModel
 	{
 		readonly ICreateDemoTraderAccountController _createDemoTraderAccountController;

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Login.Demo
 	/// <summary>
 	/// Supplies the leverage choices for demo accounts from the allowed list in the GUI settings.
 	/// </summary>
-	[Export(typeof(ICreateDemoAccountLeveragesValueSource), InstanceKind.SingleInstance)]
+	[Export(InstanceKind.Single, typeof(ICreateDemoAccountLeveragesValueSource))]
 	public class CreateDemoAccountLeveragesValueSource : ValueSource<int[]>, ICreateDemoAccountLeveragesValueSource
 	{
 		readonly ICachedGuiSettings<LeveragesSettingsSection> _leveragesSettings;

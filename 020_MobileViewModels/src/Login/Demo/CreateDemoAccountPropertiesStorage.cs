@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Login.Demo
 	/// The single store for demo form values, backed by the demo memento and kept apart from live
 	/// account values.
 	/// </summary>
-	[Export(typeof(ICreateDemoAccountPropertiesStorage), InstanceKind.SingleInstance)]
+	[Export(InstanceKind.Single, typeof(ICreateDemoAccountPropertiesStorage))]
 	public class CreateDemoAccountPropertiesStorage : CreateAccountPropertiesStorage, ICreateDemoAccountPropertiesStorage
 	{
 		public CreateDemoAccountPropertiesStorage(CreateDemoAccountMemento memento)

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Login.Demo
 	/// A new page for each navigation. The form is built only after the settings are ready, in
 	/// InitializeAsync.
 	/// </summary>
-	[Export(typeof(CreateDemoAccountViewModel), InstanceKind.InstancePerDependency)]
+	[Export(InstanceKind.PerDependency, typeof(CreateDemoAccountViewModel))]
 	public class CreateDemoAccountViewModel : PageViewModel<CreateDemoAccountViewModelParameters>, ICreateDemoAccountViewModel
 	{
 		readonly ICreateAccountSettingsFactory _createAccountSettingsFactory;

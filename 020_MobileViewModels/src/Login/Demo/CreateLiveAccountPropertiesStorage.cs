@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Login.Demo
 	/// The single store for live form values, backed by its own memento so that live choices never
 	/// overwrite demo choices.
 	/// </summary>
-	[Export(typeof(ICreateLiveAccountPropertiesStorage), InstanceKind.SingleInstance)]
+	[Export(InstanceKind.Single, typeof(ICreateLiveAccountPropertiesStorage))]
 	public class CreateLiveAccountPropertiesStorage : CreateAccountPropertiesStorage, ICreateLiveAccountPropertiesStorage
 	{
 		public CreateLiveAccountPropertiesStorage(CreateLiveAccountMemento memento)

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Login.Live
 	/// <summary>
 	/// A single shared instance serves the whole application.
 	/// </summary>
-	[Export(InstanceKind.SingleInstancePerApplication, typeof(IAccountLeverageParser))]
+	[Export(InstanceKind.Single, typeof(IAccountLeverageParser))]
 	public class AccountLeverageParser : IAccountLeverageParser
 	{
 		/// <summary>

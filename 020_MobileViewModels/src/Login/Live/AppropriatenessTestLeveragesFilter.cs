@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Login.Live
 {
-	[Export(InstanceKind.SingleInstancePerApplication, typeof(IAppropriatenessTestLeveragesFilter))]
+	[Export(InstanceKind.Single, typeof(IAppropriatenessTestLeveragesFilter))]
 	public class AppropriatenessTestLeveragesFilter : IAppropriatenessTestLeveragesFilter
 	{
 		/// <summary>

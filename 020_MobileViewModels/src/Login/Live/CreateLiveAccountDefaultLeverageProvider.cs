@@ -4,7 +4,7 @@ using Common.Domain.ProfileManagement;
 
 namespace Mobile.ViewModels.Login.Live
 {
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(ICreateLiveAccountDefaultLeverageProvider))]
+    [Export(InstanceKind.Single, typeof(ICreateLiveAccountDefaultLeverageProvider))]
     public class CreateLiveAccountDefaultLeverageProvider : ICreateLiveAccountDefaultLeverageProvider
     {
         private readonly IKycProfileManagementAppropriatenessPassValueSource _appropriatenessPassValueSource;

@@ -26,7 +26,7 @@ namespace Mobile.ViewModels.Login.Live
 	/// The form is exported under both the interface and the concrete type, and a fresh instance is
 	/// made for each request.
 	/// </summary>
-	[Export(InstanceKind.EveryTimeOnDemand, typeof(ICreateLiveAccountFormViewModel), typeof(CreateLiveAccountFormViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(ICreateLiveAccountFormViewModel), typeof(CreateLiveAccountFormViewModel))]
 	public class CreateLiveAccountFormViewModel : CreateAccountFormViewModel, ICreateLiveAccountFormViewModel
 	{
 		private readonly ICreateLiveTraderAccountController _createLiveTraderAccountController;

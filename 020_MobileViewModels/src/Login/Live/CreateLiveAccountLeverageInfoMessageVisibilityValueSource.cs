@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Login.Live
     /// A fresh instance is made for every request, so each owner has its own subscription and must
     /// dispose it.
     /// </summary>
-    [Export(InstanceKind.EveryTimeOnDemand, typeof(ICreateLiveAccountLeverageInfoMessageVisibilityValueSource))]
+    [Export(InstanceKind.PerDependency, typeof(ICreateLiveAccountLeverageInfoMessageVisibilityValueSource))]
     public class CreateLiveAccountLeverageInfoMessageVisibilityValueSource : ValueSourcePerDependency<bool>,
         ICreateLiveAccountLeverageInfoMessageVisibilityValueSource
     {

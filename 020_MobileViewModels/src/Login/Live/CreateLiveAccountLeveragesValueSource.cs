@@ -6,7 +6,7 @@ using Common.Domain.ProfileManagement;
 
 namespace Mobile.ViewModels.Login.Live
 {
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(ICreateLiveAccountLeveragesValueSource))]
+    [Export(InstanceKind.Single, typeof(ICreateLiveAccountLeveragesValueSource))]
     public class CreateLiveAccountLeveragesValueSource : ValueSource<int[]>, ICreateLiveAccountLeveragesValueSource
     {
         private readonly IAppropriatenessTestLeveragesFilter _appropriatenessTestLeveragesFilter;

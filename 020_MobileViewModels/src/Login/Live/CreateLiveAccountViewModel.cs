@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Login.Live
 	/// <summary>
 	/// The page title and analytic id match the featured broker page.
 	/// </summary>
-	[Export(InstanceKind.EveryTimeOnDemand, typeof(CreateLiveAccountViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(CreateLiveAccountViewModel))]
 	public class CreateLiveAccountViewModel : PageViewModel<CreateLiveAccountViewModelParameters>,
 		ICreateLiveAccountViewModel
 	{

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Login.Live
     /// <summary>
     /// A single shared instance serves the whole application.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(IOpenFeaturedBrokerLiveAccountPageService))]
+    [Export(InstanceKind.Single, typeof(IOpenFeaturedBrokerLiveAccountPageService))]
     public class OpenFeaturedBrokerLiveAccountPageService : IOpenFeaturedBrokerLiveAccountPageService
     {
         private readonly INavigationService _navigationService;

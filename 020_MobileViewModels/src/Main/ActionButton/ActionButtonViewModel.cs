@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Main.ActionButton
     /// Mirrors the provider's current command into bindable properties; the button is visible
     /// exactly when the provider has a command.
     /// </summary>
-    [Export(InstanceKind.ViewModel, new[] {typeof(IActionButtonViewModel)})]
+    [Export(InstanceKind.PerDependency, typeof(IActionButtonViewModel))]
     public class ActionButtonViewModel : ViewModel, IActionButtonViewModel, IDisposable
     {
         private readonly IFloatingActionButtonCommandProvider _floatingActionButtonCommandProvider;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Main.ActionButton
     /// Shared relay: the single instance lets any part of the app raise a create-order click and
     /// any subscriber hear it without referencing each other.
     /// </summary>
-    [Export(InstanceKind.Singleton, new[] {typeof(ICreateOrderClickedFromActionButtonEventSource)})]
+    [Export(InstanceKind.Single, typeof(ICreateOrderClickedFromActionButtonEventSource))]
     public class CreateOrderClickedFromActionButtonEventSource : ICreateOrderClickedFromActionButtonEventSource
     {
         public event Action CreateOrderClicked;

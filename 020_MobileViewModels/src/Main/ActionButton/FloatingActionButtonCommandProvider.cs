@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Main.ActionButton
     /// Picks the floating button command from the current tab first, falling back to the top
     /// non-dialog screen, and hides it while a tutorial is available.
     /// </summary>
-    [Export(InstanceKind.Singleton, new[] {typeof(IFloatingActionButtonCommandProvider)})]
+    [Export(InstanceKind.Single, typeof(IFloatingActionButtonCommandProvider))]
     public class FloatingActionButtonCommandProvider : IFloatingActionButtonCommandProvider, IDisposable
     {
         private readonly ICurrentTabViewModelService _currentTabViewModelService;

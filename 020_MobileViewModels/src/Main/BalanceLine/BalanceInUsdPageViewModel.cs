@@ -22,10 +22,7 @@ namespace Mobile.ViewModels.Main.BalanceLine;
 /// currency into US dollars; every deposit-related value stays empty until the system, both assets
 /// and the exchanger are ready.
 /// </summary>
-[Export(InstanceKind.Transient, new Type[]
-{
-    typeof (IBalanceInUsdPageViewModel)
-})]
+[Export(InstanceKind.PerDependency, typeof (IBalanceInUsdPageViewModel))]
 public class BalanceInUsdPageViewModel : ViewModel, IBalanceInUsdPageViewModel, IBalancePageViewModel, IBalanceLinePageViewModel, IUpdatedEventListener, IDeferExchangerChangedListener
 {
     private readonly IAccountCalculatedInfoProvider _accountCalculatedInfoProvider;

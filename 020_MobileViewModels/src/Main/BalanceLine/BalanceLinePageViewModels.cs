@@ -21,7 +21,7 @@ namespace Mobile.ViewModels.Main.BalanceLine
     /// The strip page with balance, equity, gross and net profit, plus profit signs for colouring.
     /// Values stay empty until the system is ready.
     /// </summary>
-    [Export(InstanceKind = InstanceKind.State, BaseTypes = new[] { typeof(IBalancePageViewModel) })]
+    [Export(InstanceKind.PerDependency, typeof(IBalancePageViewModel))]
     public class BalancePageViewModel : ViewModel, IBalancePageViewModel, IUpdatedEventListener
     {
         private readonly IAccountCalculatedInfoProvider _accountCalculatedInfoProvider;
@@ -155,7 +155,7 @@ namespace Mobile.ViewModels.Main.BalanceLine
     /// <summary>
     /// The strip page with free margin, margin used, margin level and stop-out level.
     /// </summary>
-    [Export(InstanceKind = InstanceKind.State, BaseTypes = new[] { typeof(IFreeMarginPageViewModel) })]
+    [Export(InstanceKind.PerDependency, typeof(IFreeMarginPageViewModel))]
     public class FreeMarginPageViewModel : ViewModel, IFreeMarginPageViewModel, IUpdatedEventListener
     {
         private readonly IAccountCalculatedInfoProvider _accountCalculatedInfoProvider;
@@ -285,7 +285,7 @@ namespace Mobile.ViewModels.Main.BalanceLine
     /// The strip page with the current market session or a countdown to the next one, and the local
     /// time.
     /// </summary>
-    [Export(InstanceKind = InstanceKind.State, BaseTypes = new[] { typeof(ITradingSessionsPageViewModel) })]
+    [Export(InstanceKind.PerDependency, typeof(ITradingSessionsPageViewModel))]
     public class TradingSessionsPageViewModel : ViewModel, ITradingSessionsPageViewModel
     {
         private readonly IActiveStateClockService _activeStateClockService;

@@ -10,11 +10,7 @@ namespace Mobile.ViewModels.Main.BalanceLine;
 /// Single per-application instance behind both the reporter and receiver interfaces, so a change
 /// written through one is seen by listeners of the other.
 /// </summary>
-[Export(InstanceKind.PerApplication, new Type[]
-{
-    typeof (IBalanceLineShowStatusPanelSettingReceiverService),
-    typeof (IBalanceLineShowStatusPanelSettingReporterService)
-})]
+[Export(InstanceKind.Single, typeof (IBalanceLineShowStatusPanelSettingReceiverService), typeof (IBalanceLineShowStatusPanelSettingReporterService))]
 public class BalanceLineShowStatusPanelSettingReporterService(StatusPanelMemento statusPanelMemento) : IBalanceLineShowStatusPanelSettingReporterService, IBalanceLineShowStatusPanelSettingReceiverService
 {
     private readonly StatusPanelMemento _statusPanelMemento = statusPanelMemento;

@@ -14,10 +14,7 @@ namespace Mobile.ViewModels.Main.BalanceLine;
 /// Keeps the list of balance strip pages that apply now and the selected page, persisting the
 /// selection in the memento.
 /// </summary>
-[Export(InstanceKind.PerApplication, new Type[]
-{
-    typeof (IBalanceLineStateManager)
-})]
+[Export(InstanceKind.Single, typeof (IBalanceLineStateManager))]
 public class BalanceLineStateManager : IBalanceLineStateManager, IDisposable
 {
     private readonly IBonusesExistValueSource _bonusesExistValueSource;

@@ -13,10 +13,7 @@ namespace Mobile.ViewModels.Main.BalanceLine;
 /// Root view model of the balance strip: owns the page view models, paging commands and the
 /// combined visibility.
 /// </summary>
-[Export(InstanceKind.Transient, new Type[]
-{
-    typeof (IBalanceLineViewModel)
-})]
+[Export(InstanceKind.PerDependency, typeof (IBalanceLineViewModel))]
 public class BalanceLineViewModel : Base.ViewModel, IBalanceLineViewModel, IViewModelWithRaisePropertyChanged, System.ComponentModel.INotifyPropertyChanged, IDisposable
 {
     private readonly IBalanceLineShowStatusPanelSettingReporterService _balanceLineShowStatusPanelSettingReporterService;

@@ -11,10 +11,7 @@ namespace Mobile.ViewModels.Main.BalanceLine;
 /// skrýt nebo zobrazit podle aktuální potřeby nebo uživatelských preferencí.
 /// Servise udržuje stav viditelnosti a vyvolá událost při změně.
 /// </summary>
-[Export(InstanceKind.PerApplication, new Type[]
-{
-    typeof (IBalanceLineVisibilityService)
-})]
+[Export(InstanceKind.Single, typeof (IBalanceLineVisibilityService))]
 public class BalanceLineVisibilityService : IBalanceLineVisibilityService
 {
     // Visibility is kept in the shared status panel memento, so it is remembered with the other

@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Main.BalanceLine
     /// Stateless export: the container may hand one instance to every consumer, so nothing here may
     /// hold per-screen state beyond the subscription to the top view model service.
     /// </summary>
-    [Export(InstanceKind = InstanceKind.NoState, BaseTypes = new[] { typeof(IBalanceLineVisibleOnCurrentScreenService) })]
+    [Export(InstanceKind.Single, typeof(IBalanceLineVisibleOnCurrentScreenService))]
     public class BalanceLineVisibleOnCurrentScreenService : IBalanceLineVisibleOnCurrentScreenService
     {
         private readonly ITopViewModelService _topViewModelService;

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Main.BalanceLine
     /// Stateful export: each consumer gets its own instance, which owns the command, the unread
     /// count view model and the cancellation token created below.
     /// </summary>
-    [Export(InstanceKind = InstanceKind.State, BaseTypes = new[] {typeof(IBalanceLineWithChatViewModel)})]
+    [Export(InstanceKind.PerDependency, typeof(IBalanceLineWithChatViewModel))]
     public class BalanceLineWithChatViewModel : BalanceLineViewModel, IBalanceLineWithChatViewModel
     {
         private readonly IBuildConfiguration _buildConfiguration;

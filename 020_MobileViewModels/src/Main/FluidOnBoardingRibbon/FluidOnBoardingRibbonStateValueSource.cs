@@ -20,7 +20,7 @@ namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon
     /// Decides which onboarding ribbon to show; OnUpdated invalidates the cached value so it is
     /// recalculated.
     /// </summary>
-    [Export(InstanceKind.PerDependency, new[] { typeof(IFluidOnBoardingRibbonStateValueSource) })]
+    [Export(InstanceKind.PerDependency, typeof(IFluidOnBoardingRibbonStateValueSource))]
     public class FluidOnBoardingRibbonStateValueSource : ValueSourcePerDependency<FluidOnboardingRibbonState>,
                                                          IFluidOnBoardingRibbonStateValueSource,
                                                          IUpdatedEventListener

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon
   /// <summary>
   /// Adds tutorial gating on top of the plain ribbon state.
   /// </summary>
-  [Export(InstanceKind.InstancePerDependency, typeof(IFluidOnBoardingRibbonStateWithTutorialSupportValueSource))]
+  [Export(InstanceKind.PerDependency, typeof(IFluidOnBoardingRibbonStateWithTutorialSupportValueSource))]
   public class FluidOnBoardingRibbonStateWithTutorialSupportValueSource : ValueSourcePerDependency<FluidOnboardingRibbonState>,
     IFluidOnBoardingRibbonStateWithTutorialSupportValueSource
   {

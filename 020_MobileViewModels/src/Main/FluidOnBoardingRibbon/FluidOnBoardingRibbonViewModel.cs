@@ -13,7 +13,7 @@ using Mobile.ViewModels.Main.FluidOnBoardingRibbon.FluidOnBoardingItems;
 
 namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon
 {
-  [Export(InstanceKind.InstancePerDependency, typeof(IFluidOnBoardingRibbonViewModel))]
+  [Export(InstanceKind.PerDependency, typeof(IFluidOnBoardingRibbonViewModel))]
   public class FluidOnBoardingRibbonViewModel : ViewModel, IFluidOnBoardingRibbonViewModel
   {
     private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(FluidOnBoardingRibbonViewModel));

@@ -24,7 +24,7 @@ namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon
   /// A single shared instance. It is true only when the current tab view model implements one of
   /// the listed interfaces.
   /// </summary>
-  [Export(InstanceKind.SingleInstance, typeof(IFluidOnboardingShowOnCurrentScreenValueSource))]
+  [Export(InstanceKind.Single, typeof(IFluidOnboardingShowOnCurrentScreenValueSource))]
   public class FluidOnboardingShowOnCurrentScreenValueSource : ValueSource<bool>, IFluidOnboardingShowOnCurrentScreenValueSource
   {
     /// <summary>

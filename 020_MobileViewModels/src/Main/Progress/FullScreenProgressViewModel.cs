@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Main.Progress
     /// <summary>
     /// Relays the progress service's loader and shade flags as bindable properties.
     /// </summary>
-    [Export(InstanceKind.PerDependency, new[] { typeof(IFullScreenProgressViewModel) })]
+    [Export(InstanceKind.PerDependency, typeof(IFullScreenProgressViewModel))]
     public class FullScreenProgressViewModel : ViewModel,
                                                IFullScreenProgressViewModel
     {

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Navigation.Builder
 	/// Stateless apart from its two dependencies; every Create hands out a separate context over
 	/// the same factory and strategy.
 	/// </summary>
-	[Export(typeof(IMenuItemsCollectionBuilder))]
+	[Export(InstanceKind.Single, typeof(IMenuItemsCollectionBuilder))]
 	public class MenuItemsCollectionBuilder : IMenuItemsCollectionBuilder
 	{
 		private readonly IMenuItemViewModelFactory _menuItemViewModelFactory;

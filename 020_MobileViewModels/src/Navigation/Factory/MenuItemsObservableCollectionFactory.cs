@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Navigation.Factory
 	/// <summary>
 	/// Registered under the interface; callers receive a menu already wrapped for UI-thread access.
 	/// </summary>
-	[Export(typeof (IMenuItemsObservableCollectionFactory))]
+	[Export(InstanceKind.Single, typeof (IMenuItemsObservableCollectionFactory))]
 	public class MenuItemsObservableCollectionFactory : IMenuItemsObservableCollectionFactory
 	{
 		private readonly IMenuItemsCollectionFactory _menuItemsCollectionFactory;

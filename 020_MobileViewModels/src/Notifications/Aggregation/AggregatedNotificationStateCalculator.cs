@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace Mobile.ViewModels.Notifications.Aggregation
 {
-    [Export(InstanceKind.SingleInstancePerApp, typeof(IAggregatedNotificationStateCalculator))]
+    [Export(InstanceKind.Single, typeof(IAggregatedNotificationStateCalculator))]
     public class AggregatedNotificationStateCalculator : IAggregatedNotificationStateCalculator
     {
         /// <summary>

@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Notifications.Factories
     /// Single shared factory; each call builds a new entry around the first notification, so
     /// entries are never shared between panels.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApp, typeof(INotificationViewModelsFactory))]
+    [Export(InstanceKind.Single, typeof(INotificationViewModelsFactory))]
     public class NotificationViewModelsFactory : INotificationViewModelsFactory
     {
         private readonly IAggregatedNotificationStateCalculator _aggregatedNotificationStateCalculator;

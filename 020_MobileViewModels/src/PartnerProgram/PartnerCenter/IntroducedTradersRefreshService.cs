@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter
     /// Requests introduced traders as soon as the repository is ready, whether that is at
     /// construction or later.
     /// </summary>
-    [Export(InstanceKind.Factory, typeof(IIntroducedTradersRefreshService))]
+    [Export(InstanceKind.PerDependency, typeof(IIntroducedTradersRefreshService))]
     public class IntroducedTradersRefreshService : IIntroducedTradersRefreshService, IDisposable
     {
         private readonly IIntroducedTradersRepository _repository;

@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter
     /// Builds the partner referral link and recomputes it on the main thread whenever the account
     /// info or the linked account changes.
     /// </summary>
-    [Export(InstanceKind.Factory, typeof(IPartnerCenterLinkGenerationValueSource))]
+    [Export(InstanceKind.PerDependency, typeof(IPartnerCenterLinkGenerationValueSource))]
     public class PartnerCenterLinkGenerationValueSource : ValueSourcePerDependency<string>, IPartnerCenterLinkGenerationValueSource
     {
         private readonly ITradingAccountInfo _tradingAccountInfo;

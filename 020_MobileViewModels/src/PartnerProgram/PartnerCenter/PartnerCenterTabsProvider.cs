@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter
     /// Creates the partner center tabs and registers them as active tab view models for this
     /// provider's lifetime.
     /// </summary>
-    [Export(InstanceKind.Factory, typeof(IPartnerCenterTabsProvider))]
+    [Export(InstanceKind.PerDependency, typeof(IPartnerCenterTabsProvider))]
     public class PartnerCenterTabsProvider : IPartnerCenterTabsProvider
     {
         private readonly IActiveTabViewModelRegistry _activeTabViewModelRegistry;

@@ -20,7 +20,7 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter
     /// Tab host for the partner centre. Tabs come from the tabs provider, and each tab kind is
     /// resolved to a view model through the dictionary below.
     /// </summary>
-    [Export(InstanceKind.SharedByContainer, typeof(PartnerCenterViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(PartnerCenterViewModel))]
     public class PartnerCenterViewModel : TabbedPageViewModel<PartnerCenterTabsKind>, IPartnerCenterViewModel
     {
         private readonly IIntroducedTradersRefreshService _introducedTradersRefreshService;

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter
     /// Requests partner data whenever the connection and account info are ready and the account is
     /// a partner, re-checking on each change.
     /// </summary>
-    [Export(InstanceKind.SharedByContainer, typeof(IPartnerRepositoryRefreshService))]
+    [Export(InstanceKind.PerDependency, typeof(IPartnerRepositoryRefreshService))]
     public class PartnerRepositoryRefreshService : IPartnerRepositoryRefreshService
     {
         private readonly IPartnerRepository _partnerRepository;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.PartnerProgram.SimpleShare
     /// Factory export, so each resolve builds a new instance and computes the link once at that
     /// moment.
     /// </summary>
-    [Export(InstanceKind.Factory, typeof(ISimpleShareLinkGenerationService))]
+    [Export(InstanceKind.PerDependency, typeof(ISimpleShareLinkGenerationService))]
     public class SimpleShareLinkGenerationService : ISimpleShareLinkGenerationService
     {
         private readonly IBuildConfiguration _buildConfiguration;

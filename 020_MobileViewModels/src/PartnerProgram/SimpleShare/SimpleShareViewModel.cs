@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.PartnerProgram.SimpleShare
     /// <summary>
     /// Exported under both the interface and the concrete type so either can be resolved.
     /// </summary>
-    [Export(InstanceKind.Factory, typeof(ISimpleShareViewModel), typeof(SimpleShareViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISimpleShareViewModel), typeof(SimpleShareViewModel))]
     public class SimpleShareViewModel : TabOrScreenViewModel, ISimpleShareViewModel
     {
         private readonly IBuildConfiguration _buildConfiguration;

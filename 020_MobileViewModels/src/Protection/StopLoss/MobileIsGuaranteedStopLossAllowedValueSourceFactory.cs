@@ -4,7 +4,7 @@ using Mobile.Domain.Context;
 
 namespace Mobile.ViewModels.Protection.StopLoss
 {
-    [Export(InstanceKind.Singleton, typeof(IMobileIsGuaranteedStopLossAllowedValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof(IMobileIsGuaranteedStopLossAllowedValueSourceFactory))]
     public class MobileIsGuaranteedStopLossAllowedValueSourceFactory : IMobileIsGuaranteedStopLossAllowedValueSourceFactory
     {
         /// <summary>

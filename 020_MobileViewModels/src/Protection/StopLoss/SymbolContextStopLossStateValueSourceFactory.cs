@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Protection.StopLoss
     /// A single shared factory. The limited-risk source and the per-symbol factory it holds are
     /// passed to every value source it creates.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof (ISymbolContextStopLossStateValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof (ISymbolContextStopLossStateValueSourceFactory))]
     public class SymbolContextStopLossStateValueSourceFactory : ISymbolContextStopLossStateValueSourceFactory
     {
         private readonly IIsLimitedRiskAccountEagerValueSource _isLimitedRiskAccountEagerValueSource;

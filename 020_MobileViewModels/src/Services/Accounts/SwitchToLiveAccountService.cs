@@ -12,7 +12,7 @@ using Mobile.ViewModels.Login.Live;
 
 namespace Mobile.ViewModels.Services.Accounts
 {
-    [Export(typeof(ISwitchToLiveAccountService))]
+    [Export(InstanceKind.Single, typeof(ISwitchToLiveAccountService))]
     public class SwitchToLiveAccountService : SwitchToLiveAccountServiceBase
     {
         private readonly IAnalyticService _analyticService;

@@ -9,8 +9,7 @@ using Mobile.ViewModels.Persistence;
 
 namespace Mobile.ViewModels.Services.AssetClasses
 {
-    [Export(typeof(IAssetClassSettings))]
-	[Export(typeof(IMobileAssetClassSettings))]
+    [Export(InstanceKind.Single, typeof(IAssetClassSettings), typeof(IMobileAssetClassSettings))]
     public class MobileAssetClassSettings : IMobileAssetClassSettings
     {
         private readonly IAssetClass _assetClass;

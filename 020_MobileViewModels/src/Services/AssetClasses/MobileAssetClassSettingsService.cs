@@ -11,8 +11,7 @@ using Mobile.ViewModels.Persistence;
 
 namespace Mobile.ViewModels.Services.AssetClasses
 {
-    [Export(typeof(IAssetClassSettingsService))]
-	[Export(typeof(IMobileAssetClassSettingsService))]
+    [Export(InstanceKind.Single, typeof(IAssetClassSettingsService), typeof(IMobileAssetClassSettingsService))]
     public class MobileAssetClassSettingsService : IAssetClassSettingsService, IMobileAssetClassSettingsService
     {
         private readonly IAssetClassRepository _assetClassRepository;

@@ -10,7 +10,7 @@ using Mobile.LocalizedStrings.Symbols;
 
 namespace Mobile.ViewModels.Services.Dialogs
 {
-    [Export(InstanceKind.PerDependency, typeof(IChangePositionConfirmationDialogService))]
+    [Export(InstanceKind.Single, typeof(IChangePositionConfirmationDialogService))]
     public class ChangePositionConfirmationDialogService : IChangePositionConfirmationDialogService
     {
         private readonly IDialogService _dialogService;

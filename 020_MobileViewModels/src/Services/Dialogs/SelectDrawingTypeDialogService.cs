@@ -8,7 +8,7 @@ using Mobile.ViewModels.Chart.Drawings;
 
 namespace Mobile.ViewModels.Services.Dialogs
 {
-    [Export(InstanceKind.PerDependency, typeof(ISelectDrawingTypeDialogService))]
+    [Export(InstanceKind.Single, typeof(ISelectDrawingTypeDialogService))]
     public class SelectDrawingTypeDialogService : ISelectDrawingTypeDialogService
     {
         private readonly IDialogService _dialogService;

@@ -6,7 +6,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.ViewModels.Services.Dialogs
 {
-    [Export(typeof(ISelectTimeFrameDialogService))]
+    [Export(InstanceKind.Single, typeof(ISelectTimeFrameDialogService))]
     public class SelectTimeFrameDialogService : ISelectTimeFrameDialogService
     {
         private readonly IDialogService _dialogService;

@@ -8,7 +8,7 @@ using Mobile.ViewModels.Navigation;
 
 namespace Mobile.ViewModels.Services.Leverage
 {
-    [Export(InstanceKind.PerDependency, typeof(ILeverageChangeRequestService))]
+    [Export(InstanceKind.Single, typeof(ILeverageChangeRequestService))]
     public class LeverageChangeRequestService : ILeverageChangeRequestService
     {
         private readonly IMultiAppNavigationService _multiAppNavigationService;

@@ -6,7 +6,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Mobile.ViewModels.Services.Progress
 {
-    [Export(InstanceKind.Singleton, typeof(IFullScreenProgressService))]
+    [Export(InstanceKind.Single, typeof(IFullScreenProgressService))]
     // ReSharper disable once SuggestBaseTypeForParameter
     public class FullScreenProgressService : IFullScreenProgressService
     {

@@ -9,7 +9,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Mobile.ViewModels.Services.QuickTrade
 {
-	[Export(InstanceKind.Singleton,
+	[Export(InstanceKind.Single,
 		typeof(IQuickTradeService))]
 	public class QuickTradeService : IQuickTradeService, IUpdatedEventListener
 	{

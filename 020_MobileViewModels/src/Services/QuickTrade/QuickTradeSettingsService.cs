@@ -2,7 +2,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Services.QuickTrade
 {
-	[Export(InstanceKind.LifetimeScoped, typeof(IQuickTradeSettingsService))]
+	[Export(InstanceKind.PerDependency, typeof(IQuickTradeSettingsService))]
 	public class QuickTradeSettingsService : IQuickTradeSettingsService
 	{
 		/// <summary>

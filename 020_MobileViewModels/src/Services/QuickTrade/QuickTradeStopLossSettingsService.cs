@@ -4,7 +4,7 @@ using Mobile.ViewModels.Persistence;
 
 namespace Mobile.ViewModels.Services.QuickTrade
 {
-	[Export(InstanceKind.Singleton, typeof(IQuickTradeStopLossSettingsService))]
+	[Export(InstanceKind.Single, typeof(IQuickTradeStopLossSettingsService))]
 	public class QuickTradeStopLossSettingsService : IQuickTradeStopLossSettingsService
 	{
 		private readonly IQuickTradeService _quickTradeService;

@@ -3,7 +3,7 @@ using Mobile.ViewModels.Persistence;
 
 namespace Mobile.ViewModels.Services.QuickTrade
 {
-	[Export(InstanceKind.Singleton, typeof(IQuickTradeTakeProfitSettingsService))]
+	[Export(InstanceKind.Single, typeof(IQuickTradeTakeProfitSettingsService))]
 	public class QuickTradeTakeProfitSettingsService : IQuickTradeTakeProfitSettingsService
 	{
 		private readonly IQuickTradeService _quickTradeService;

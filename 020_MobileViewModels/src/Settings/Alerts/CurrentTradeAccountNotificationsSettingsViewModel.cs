@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Settings.Alerts
     using global::Mobile.ViewModels.Accounts.Selector;
     using global::Mobile.ViewModels.Base;
 
-    [Export(InstanceKind.PerRequest, typeof(ICurrentTradeAccountNotificationsSettingsViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ICurrentTradeAccountNotificationsSettingsViewModel))]
     public class CurrentTradeAccountNotificationsSettingsViewModel : ViewModel, ICurrentTradeAccountNotificationsSettingsViewModel
     {
         private readonly IAlertViewModelsFactory _alertViewModelsFactory;

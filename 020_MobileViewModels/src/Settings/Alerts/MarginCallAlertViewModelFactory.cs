@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Settings.Alerts
 
     using Core.Container.Attributes;
 
-    [Export(InstanceKind.Transient, typeof(IMarginCallAlertViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IMarginCallAlertViewModelFactory))]
     public class MarginCallAlertViewModelFactory : IMarginCallAlertViewModelFactory
     {
         /// <summary>

@@ -11,7 +11,7 @@ using Mobile.ViewModels.Threading;
 
 namespace Mobile.ViewModels.Settings.AssetsSettings
 {
-    [Export(typeof(IAssetClassSettingsViewModel), InstanceKind.OwnedByLocalContainer)]
+    [Export(InstanceKind.PerDependency, typeof(IAssetClassSettingsViewModel))]
     public class AssetClassSettingsViewModel : ViewModel, IAssetClassSettingsViewModel
     {
         /// <summary>

@@ -6,7 +6,7 @@ using Mobile.ViewModels.Services.AssetClasses;
 
 namespace Mobile.ViewModels.Settings.AssetsSettings
 {
-    [Export(typeof(IAssetClassSettingsViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IAssetClassSettingsViewModelFactory))]
     public class AssetClassSettingsViewModelFactory : IAssetClassSettingsViewModelFactory
     {
         private readonly IMobileAssetClassSettingsService _assetClassSettingsService;

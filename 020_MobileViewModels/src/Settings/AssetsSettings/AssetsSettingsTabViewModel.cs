@@ -11,7 +11,7 @@ using Mobile.ViewModels.TabToolbarItems;
 
 namespace Mobile.ViewModels.Settings.AssetsSettings
 {
-    [Export(typeof(IAssetsSettingsTabViewModel), InstanceKind.OwnedByLocalContainer)]
+    [Export(InstanceKind.PerDependency, typeof(IAssetsSettingsTabViewModel))]
     public class AssetsSettingsTabViewModel : TabOrScreenViewModel, IAssetsSettingsTabViewModel
     {
         private readonly IFilteredRepositoryItemsCollection<IAssetClass> _filteredAssets;

@@ -6,7 +6,7 @@ using Mobile.ViewModels.Settings.QuickTrade.Validation;
 
 namespace Mobile.ViewModels.Settings.QuickTrade
 {
-	[Export(InstanceKind.SingleInstancePerApplication, typeof(IQuickTradeMarketRangeViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IQuickTradeMarketRangeViewModel))]
     public class QuickTradeMarketRangeViewModel : MarketRangeViewModelBase, IQuickTradeMarketRangeViewModel
     {
 	    public QuickTradeMarketRangeViewModel(QuickTradeMarketRangeMemento memento)

@@ -12,7 +12,7 @@ using Mobile.ViewModels.Threading;
 
 namespace Mobile.ViewModels.Settings.QuickTrade
 {
-	[Export(InstanceKind.SingleInstancePerApplication, typeof(IQuickTradeStopLossViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IQuickTradeStopLossViewModel))]
     public class QuickTradeStopLossViewModel : QuickTradeProtectionViewModel, IQuickTradeStopLossViewModel
     {
 	    private readonly IMobileThreadSafeField<bool> _isTrailingStopLoss;

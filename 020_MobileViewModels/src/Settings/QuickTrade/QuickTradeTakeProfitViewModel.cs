@@ -5,7 +5,7 @@ using Mobile.ViewModels.Settings.QuickTrade.Validation;
 
 namespace Mobile.ViewModels.Settings.QuickTrade
 {
-	[Export(InstanceKind.SingleInstancePerApplication, typeof(IQuickTradeTakeProfitViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IQuickTradeTakeProfitViewModel))]
     public class QuickTradeTakeProfitViewModel : QuickTradeProtectionViewModel, IQuickTradeTakeProfitViewModel
     {
 	    private readonly IQuickTradeTakeProfitSettingsService _quickTradeTakeProfitSettingsService;

@@ -19,7 +19,7 @@ using Mobile.ViewModels.Tabs;
 
 namespace Mobile.ViewModels.Settings.Tabs
 {
-	[Export(InstanceKind.SingleInstancePerApplication, typeof(ISettingsTabProvider))]
+	[Export(InstanceKind.PerDependency, typeof(ISettingsTabProvider))]
 	public class SettingsTabProvider : ReadyStatusProviderBase, ISettingsTabProvider
 	{
 		private readonly ITradingAccountSwitchedEventSource _accountSwitchedEventSource;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Symbols.AffectedSymbols
     /// Shares the navigation and failure services across all rows; each call makes a new row that
     /// the caller must dispose.
     /// </summary>
-    [Export(typeof(IAffectedSymbolItemViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IAffectedSymbolItemViewModelFactory))]
     public class AffectedSymbolItemViewModelFactory : IAffectedSymbolItemViewModelFactory
     {
         private readonly IDevFailService _devFailService;

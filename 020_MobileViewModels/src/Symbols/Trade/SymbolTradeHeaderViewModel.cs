@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Symbols.Trade
     /// Header of the trade screen: instrument info, favourite and status buttons, and quotes that
     /// exist only while the screen is active.
     /// </summary>
-    [Export(InstanceKind.SingletonPerDependency, typeof(ISymbolTradeHeaderViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolTradeHeaderViewModel))]
     public class SymbolTradeHeaderViewModel : ViewModel, ISymbolTradeHeaderViewModel
     {
         private readonly ISizeContext _sizeContext;

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Symbols.Trade
     /// Singleton; it holds only factories, and the per-screen contexts and button states are passed
     /// to Create.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ISymbolTradeHeaderViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ISymbolTradeHeaderViewModelFactory))]
     public class SymbolTradeHeaderViewModelFactory : ISymbolTradeHeaderViewModelFactory
     {
         private readonly IFactory<ISymbolContext, ISymbolInfoViewModelPerDependency> _symbolInfoViewModelFactory;

@@ -10,7 +10,7 @@ using InstanceKind = Core.Container.Attributes.InstanceKind;
 
 namespace Mobile.ViewModels.Symbols.Trade
 {
-    [Export(InstanceKind.SingletonPerDependency, typeof(ISymbolTradeViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolTradeViewModel))]
     public class SymbolTradeViewModel : ViewModel, ISymbolTradeViewModel
     {
         /// <summary>

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Symbols.Trade
     /// <summary>
     /// Singleton; it holds only shared services, and per-screen values go through Create.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ISymbolTradeViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ISymbolTradeViewModelFactory))]
     public class SymbolTradeViewModelFactory : ISymbolTradeViewModelFactory
     {
         private readonly IFactory<ISymbolContext, ISymbolRegularTradeViewModel> _symbolRegularTradeViewModelFactory;

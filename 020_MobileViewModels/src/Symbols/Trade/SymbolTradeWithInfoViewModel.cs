@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Symbols.Trade
     /// Trade screen root: owns the size context and wires one shared symbol and size pair into the
     /// header and trade panels.
     /// </summary>
-    [Export(InstanceKind.SingletonPerDependency, typeof(ISymbolTradeWithInfoViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolTradeWithInfoViewModel))]
     public class SymbolTradeWithInfoViewModel : ViewModel, ISymbolTradeWithInfoViewModel
     {
         private readonly ISizePersistenceService _sizePersistenceService;

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Symbols.Trade
     /// Registered as a singleton, so every screen shares one factory; per-call state goes into the
     /// view model built by Create, never into fields here.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ISymbolTradeWithInfoViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ISymbolTradeWithInfoViewModelFactory))]
     public class SymbolTradeWithInfoViewModelFactory:ISymbolTradeWithInfoViewModelFactory
     {
         private readonly INavigationCommandFactory _navigationCommandFactory;

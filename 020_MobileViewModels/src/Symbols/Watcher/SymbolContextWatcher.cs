@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Symbols.Watcher
     /// <summary>
     /// A new watcher per resolution, each with its own subscription and cancellation token.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IRepositoryContextWatcher<ISymbol>))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IRepositoryContextWatcher<ISymbol>))]
     public class SymbolContextWatcher : ISymbolContextWatcher
     {
         private readonly ISymbolRepository _symbolRepository;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Symbols.Watcher
     /// Singleton factory; each Create returns a separate watcher that the caller owns and must
     /// dispose.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ISymbolContextWatcherFactory))]
+    [Export(InstanceKind.Single, typeof(ISymbolContextWatcherFactory))]
     public class SymbolContextWatcherFactory : ISymbolContextWatcherFactory
     {
         private readonly ISymbolRepository _symbolRepository;

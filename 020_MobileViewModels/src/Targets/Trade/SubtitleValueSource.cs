@@ -14,7 +14,7 @@ using Mobile.ViewModels.Chart.Targets;
 
 namespace Mobile.ViewModels.Targets.Trade
 {
-	[Export(InstanceKind.InstancePerResolveContext, "Chart", typeof(ISubtitleValueSource))]
+	[Export(InstanceKind.PerDependency, "Chart", typeof(ISubtitleValueSource))]
 	public partial class SubtitleValueSource :
 		ValueSourcePerDependency<string>,
 		ISubtitleValueSource,

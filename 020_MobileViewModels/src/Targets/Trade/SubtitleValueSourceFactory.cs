@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Targets.Trade
 	/// Singleton that holds only shared services; everything per target is passed to Create, so
 	/// each call yields an independent source.
 	/// </summary>
-	[Export(InstanceKind.Singleton, "Chart", typeof(ISubtitleValueSourceFactory))]
+	[Export(InstanceKind.Single, "Chart", typeof(ISubtitleValueSourceFactory))]
 	public class SubtitleValueSourceFactory : ISubtitleValueSourceFactory
 	{
 		private readonly IDepositDeferExchangerWrapperFactory _deferExchangerFactory;

@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Targets.Trade
 {
-	[Export(InstanceKind.InstancePerResolveContext, typeof(ITargetConstantContext))]
+	[Export(InstanceKind.PerDependency, typeof(ITargetConstantContext))]
 	public class TargetConstantContext : ITargetConstantContext
 	{
 		/// <summary>

@@ -5,7 +5,7 @@ using Core.Framework.Extension.Cancellation;
 
 namespace Mobile.ViewModels.Targets.Trade
 {
-	[Export(InstanceKind.Singleton, "Chart", typeof(ITargetProtectionPopupService))]
+	[Export(InstanceKind.Single, "Chart", typeof(ITargetProtectionPopupService))]
 	public class TargetProtectionPopupService : ITargetProtectionPopupService
 	{
 		private readonly IDialogService _dialogService;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Targets.Trade;
 /// <summary>
 /// Tagged "Chart", so this implementation is resolved only where that tag is requested.
 /// </summary>
-[Export<ITargetProtectionValueSourceFactory>(Tag = "Chart")]
+[Export(InstanceKind.Single, "Chart", typeof(ITargetProtectionValueSourceFactory))]
 public class TargetProtectionValueSourceFactory(
 	ITakeProfitPriceLimitValueSourceFactory takeProfitPriceLimitValueSourceFactory,
 	IGslPriceLimitValueSourceFactory gslPriceLimitValueSourceFactory,

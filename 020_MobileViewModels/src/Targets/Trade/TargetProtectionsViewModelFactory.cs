@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Targets.Trade;
 /// Builds a view model per symbol, size and target. Shared dependencies are injected once and
 /// passed through to each instance.
 /// </summary>
-[Export<ITargetProtectionsViewModelFactory>]
+[Export(InstanceKind.Single, typeof(ITargetProtectionsViewModelFactory))]
 public class TargetProtectionsViewModelFactory(
 	IIsLimitedRiskAccountEagerValueSource isLimitedRiskAccountEagerValueSource,
 	IMobileRelayCommandFactory mobileRelayCommandFactory,

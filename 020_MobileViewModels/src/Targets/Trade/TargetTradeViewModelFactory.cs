@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Targets.Trade
     /// One factory per container holds the shared services; every screen it creates gets its own
     /// size context, commands and cancellation token through the factories it passes on.
     /// </summary>
-    [Export(InstanceKind.PerContainer, typeof(ITargetTradeViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ITargetTradeViewModelFactory))]
     public class TargetTradeViewModelFactory : ITargetTradeViewModelFactory
     {
         private readonly IActivateAccountService _activateAccountService;

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.TestTools.BugTemplate
     /// <summary>
     /// Shares a freshly created bug template link through the share service.
     /// </summary>
-    [Export(InstanceKind.Normal, typeof(IShareBugTemplateLinkCommand))]
+    [Export(InstanceKind.PerDependency, typeof(IShareBugTemplateLinkCommand))]
     public class ShareBugTemplateLinkCommand : MobileCommandBase, IShareBugTemplateLinkCommand
     {
         private readonly IShareLinkService _shareLinkService;

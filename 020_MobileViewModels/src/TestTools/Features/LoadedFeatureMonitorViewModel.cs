@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.TestTools.Features
     /// <summary>
     /// Read-only list of loaded features.
     /// </summary>
-    [Export(InstanceKind.Normal, typeof(LoadedFeatureMonitorViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(LoadedFeatureMonitorViewModel))]
     public class LoadedFeatureMonitorViewModel : PageViewModel<EmptyViewModelParameter>,
                                                        ILoadedFeatureMonitorViewModel
     {

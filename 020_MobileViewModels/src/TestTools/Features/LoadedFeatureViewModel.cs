@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.TestTools.Features
     /// <summary>
     /// Flattens a report item into type names and keys for display.
     /// </summary>
-    [Export(InstanceKind.Normal, typeof(ILoadedFeatureViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ILoadedFeatureViewModel))]
     public class LoadedFeatureViewModel : ILoadedFeatureViewModel
     {
         public LoadedFeatureViewModel(IFeatureReportItem item)

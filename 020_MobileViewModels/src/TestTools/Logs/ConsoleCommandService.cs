@@ -7,7 +7,7 @@ using Mobile.ViewModels.Services.Dialogs;
 
 namespace Mobile.ViewModels.TestTools.Logs
 {
-    [Export(InstanceKind.Singleton, typeof(IConsoleCommandService))]
+    [Export(InstanceKind.Single, typeof(IConsoleCommandService))]
     public class ConsoleCommandService : IConsoleCommandService
     {
         private readonly IDialogService _dialogService;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.TestTools.Memory
     /// <summary>
     /// Multiple execution is allowed, so each tap collects garbage and marks memory again.
     /// </summary>
-    [Export(InstanceKind.Transient, As = typeof(IMarkMemoryCommand))]
+    [Export(InstanceKind.PerDependency, typeof(IMarkMemoryCommand))]
     public class MarkMemoryCommand : MobileCommandBase, IMarkMemoryCommand
     {
         #region Fields

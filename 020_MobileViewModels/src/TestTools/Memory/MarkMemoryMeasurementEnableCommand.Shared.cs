@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.TestTools.Memory
     /// Enables memory measurement through the shared configuration instance. Running it again keeps
     /// measurement enabled.
     /// </summary>
-    [Export(InstanceKind.Transient, As = typeof(IMarkMemoryMeasurementEnableCommand))]
+    [Export(InstanceKind.PerDependency, typeof(IMarkMemoryMeasurementEnableCommand))]
     public class MarkMemoryMeasurementEnableCommand : MobileCommandBase, IMarkMemoryMeasurementEnableCommand
     {
         private readonly IToastService _toastService;

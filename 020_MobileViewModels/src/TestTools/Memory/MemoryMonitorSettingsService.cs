@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.TestTools.Memory
     /// <summary>
     /// Singleton, so every consumer shares one flag and one Changed event.
     /// </summary>
-    [Export(InstanceKind.Singleton, As = typeof(IMemoryMonitorSettingsService))]
+    [Export(InstanceKind.Single, typeof(IMemoryMonitorSettingsService))]
     public class MemoryMonitorSettingsService : IMemoryMonitorSettingsService
     {
         #region Fields

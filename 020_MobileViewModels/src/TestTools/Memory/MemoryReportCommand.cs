@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.TestTools.Memory
     /// <summary>
     /// Transient, so every execution gets its own instance.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IMemoryReportCommand))]
+    [Export(InstanceKind.PerDependency, typeof(IMemoryReportCommand))]
     public class MemoryReportCommand : MobileCommandBase, IMemoryReportCommand
     {
         private readonly ICollectGarbageTestToolService _collectGarbageTestToolService;

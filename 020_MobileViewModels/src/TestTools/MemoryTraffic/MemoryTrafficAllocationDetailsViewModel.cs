@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.TestTools.MemoryTraffic
     /// Lists one type's allocations grouped by stack trace, with a filter toggle, a sorting switch
     /// and clipboard export.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IMemoryTrafficAllocationDetailsViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IMemoryTrafficAllocationDetailsViewModel))]
     public class MemoryTrafficAllocationDetailsViewModel : TabOrScreenViewModel, IMemoryTrafficAllocationDetailsViewModel
     {
         private readonly MemoryTrafficService.AllocationInfo _allocationInfo;

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.TestTools.MemoryTraffic
     /// <summary>
     /// Singleton: it holds only shared services and keeps no state per row.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IMemoryTrafficAllocationViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IMemoryTrafficAllocationViewModelFactory))]
     public class MemoryTrafficAllocationViewModelFactory : IMemoryTrafficAllocationViewModelFactory
     {
         private readonly IFactory<MemoryTrafficService.AllocationInfo, IMemoryTrafficAllocationDetailsViewModel> _detailsViewModelFactory;

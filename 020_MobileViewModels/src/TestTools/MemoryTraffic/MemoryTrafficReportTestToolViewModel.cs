@@ -21,7 +21,7 @@ namespace Mobile.ViewModels.TestTools.MemoryTraffic
     /// Tab page hosting the memory traffic tabs; the tab view models are created on initialize and
     /// live until this page is disposed.
     /// </summary>
-    [Export(InstanceKind.Normal, typeof(MemoryTrafficReportTestToolViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(MemoryTrafficReportTestToolViewModel))]
     public class MemoryTrafficReportTestToolViewModel : TabbedPageViewModel<TabbedViewModelInitParameters<MemoryTrafficReportTabs>, MemoryTrafficReportTabs>,
                                                               IMemoryTrafficReportTestToolViewModel
     {

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.TestTools.PerformanceMonitor
     /// <summary>
     /// Singleton, so every consumer shares one flag and one Changed event.
     /// </summary>
-    [Export(InstanceKind.Singleton, As = typeof(IPerformanceMonitorSettingsService))]
+    [Export(InstanceKind.Single, typeof(IPerformanceMonitorSettingsService))]
     public class PerformanceMonitorSettingsService : IPerformanceMonitorSettingsService
     {
         #region Fields

@@ -10,7 +10,7 @@ using Mobile.ViewModels.Navigation;
 
 namespace Mobile.ViewModels.TestTools.StartupPerformance
 {
-	[Export(InstanceKind.InstancePerResolve, typeof(IPerformanceMeasureDetailsViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IPerformanceMeasureDetailsViewModel))]
 	public class PerformanceMeasureDetailsViewModel : TabOrScreenViewModel, IPerformanceMeasureDetailsViewModel
 	{
 	    public PerformanceMeasureDetailsViewModel(

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.TestTools.StartupPerformance
 	/// A singleton that holds only shared services, so one instance can create rows for any
 	/// measure.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(IPerformanceMeasureViewModelFactory))]
+	[Export(InstanceKind.Single, typeof(IPerformanceMeasureViewModelFactory))]
 	public class PerformanceMeasureViewModelFactory : IPerformanceMeasureViewModelFactory
 	{
 		private readonly IFactory<IPerformanceMeasure, IPerformanceMeasureDetailsViewModel> _detailsViewModelFactory;

@@ -28,7 +28,7 @@ namespace Mobile.ViewModels.TestTools.StartupPerformance
     /// Transient, so each opening of the screen builds its own set of tab view models and disposes
     /// them with itself.
     /// </summary>
-    [Export(InstanceKind.Transient, As = typeof(StartupPerformanceTestToolViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(StartupPerformanceTestToolViewModel))]
     public class StartupPerformanceTestToolViewModel : TabbedPageViewModel<
         TabbedViewModelInitParameters<StartupPerformanceTabs>,
         StartupPerformanceTabs>, IStartupPerformanceTestToolViewModel

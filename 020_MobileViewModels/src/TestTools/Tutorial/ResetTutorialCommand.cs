@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.TestTools.Tutorial
 	/// <summary>
 	/// Restarts the tutorial from the test menu.
 	/// </summary>
-	[Export(InstanceKind.InstancePerResolve, typeof(IResetTutorialCommand))]
+	[Export(InstanceKind.PerDependency, typeof(IResetTutorialCommand))]
 	public class ResetTutorialCommand : MobileCommandBase, IResetTutorialCommand
 	{
 		private readonly ITutorialStateMachine _tutorialStateMachine;

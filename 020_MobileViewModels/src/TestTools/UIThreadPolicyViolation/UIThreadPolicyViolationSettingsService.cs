@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.TestTools.UIThreadPolicyViolation
 	/// Singleton, so the flag and its Changed event are shared by every command and listener in the
 	/// app.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(IUIThreadPolicyViolationSettingsService))]
+	[Export(InstanceKind.Single, typeof(IUIThreadPolicyViolationSettingsService))]
 	public class UIThreadPolicyViolationSettingsService : IUIThreadPolicyViolationSettingsService
 	{
 		private bool _isEnabled;

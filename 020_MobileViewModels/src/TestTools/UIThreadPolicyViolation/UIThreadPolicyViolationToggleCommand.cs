@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.TestTools.UIThreadPolicyViolation
 	/// <summary>
 	/// Flips the shared setting; created with async set to true in the base command.
 	/// </summary>
-	[Export(InstanceKind.InstancePerResolve, typeof(IUIThreadPolicyViolationToggleCommand))]
+	[Export(InstanceKind.PerDependency, typeof(IUIThreadPolicyViolationToggleCommand))]
 	public class UIThreadPolicyViolationToggleCommand : MobileCommandBase, IUIThreadPolicyViolationToggleCommand
 	{
 		private readonly IUIThreadPolicyViolationSettingsService _uiThreadPolicyViolationSettingsService;

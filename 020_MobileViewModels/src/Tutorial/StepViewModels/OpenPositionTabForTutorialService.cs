@@ -5,7 +5,7 @@ using Mobile.ViewModels.Navigation;
 
 namespace Mobile.ViewModels.Tutorial.StepViewModels
 {
-	[Export(InstanceKind.PerContainer, typeof(IOpenPositionTabForTutorialService))]
+	[Export(InstanceKind.Single, typeof(IOpenPositionTabForTutorialService))]
 	public class OpenPositionTabForTutorialService : IOpenPositionTabForTutorialService
 	{
 		private readonly ITopViewModelService _topViewModelService;

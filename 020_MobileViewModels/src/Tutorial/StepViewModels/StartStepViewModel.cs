@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Tutorial.StepViewModels
     /// A new instance is made for each resolve, so the once-only flag below starts fresh every time
     /// this step is shown.
     /// </summary>
-    [Export(InstanceKind.InstancePerResolve, typeof(IStartStepViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IStartStepViewModel))]
     public class StartStepViewModel : TutorialStepViewModel, IStartStepViewModel
     {
         private readonly ITutorialStateMachine _tutorialStateMachine;

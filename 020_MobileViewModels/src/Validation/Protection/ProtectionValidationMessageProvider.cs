@@ -5,7 +5,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.Validation.Protection
 {
-	[Export(InstanceKind.PerContainer, typeof(IProtectionValidationMessageProvider))]
+	[Export(InstanceKind.Single, typeof(IProtectionValidationMessageProvider))]
 	public class ProtectionValidationMessageProvider : IProtectionValidationMessageProvider
 	{
 		private readonly IBuildConfiguration _buildConfiguration;

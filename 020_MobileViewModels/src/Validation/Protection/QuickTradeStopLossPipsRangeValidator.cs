@@ -4,7 +4,7 @@ using Mobile.ViewModels.Controls.Base;
 
 namespace Mobile.ViewModels.Validation.Protection
 {
-	[Export(InstanceKind.PerContainer, typeof(IQuickTradeStopLossPipsRangeValidator))]
+	[Export(InstanceKind.Single, typeof(IQuickTradeStopLossPipsRangeValidator))]
 	public class QuickTradeStopLossPipsRangeValidator : IQuickTradeStopLossPipsRangeValidator
 	{
 		/// <summary>

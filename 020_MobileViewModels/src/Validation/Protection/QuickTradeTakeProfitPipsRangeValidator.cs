@@ -4,7 +4,7 @@ using Mobile.ViewModels.Controls.Base;
 
 namespace Mobile.ViewModels.Validation.Protection
 {
-	[Export(InstanceKind.PerContainer, typeof(IQuickTradeTakeProfitPipsRangeValidator))]
+	[Export(InstanceKind.Single, typeof(IQuickTradeTakeProfitPipsRangeValidator))]
 	public class QuickTradeTakeProfitPipsRangeValidator : IQuickTradeTakeProfitPipsRangeValidator
 	{
 		/// <summary>

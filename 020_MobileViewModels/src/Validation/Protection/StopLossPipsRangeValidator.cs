@@ -6,7 +6,7 @@ using Mobile.ViewModels.Controls.Base;
 
 namespace Mobile.ViewModels.Validation.Protection
 {
-	[Export(InstanceKind.Transient, typeof(IStopLossPipsRangeValidator))]
+	[Export(InstanceKind.PerDependency, typeof(IStopLossPipsRangeValidator))]
 	public class StopLossPipsRangeValidator : IStopLossPipsRangeValidator
 	{
 		private readonly IContext<TradeSide> _tradeSideContext;

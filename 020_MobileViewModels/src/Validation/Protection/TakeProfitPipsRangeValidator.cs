@@ -6,7 +6,7 @@ using Mobile.ViewModels.Controls.Base;
 
 namespace Mobile.ViewModels.Validation.Protection
 {
-	[Export(InstanceKind.Transient, typeof(ITakeProfitPipsRangeValidator))]
+	[Export(InstanceKind.PerDependency, typeof(ITakeProfitPipsRangeValidator))]
 	public class TakeProfitPipsRangeValidator : ITakeProfitPipsRangeValidator
 	{
 		private readonly IContext<TradeSide> _tradeSideContext;

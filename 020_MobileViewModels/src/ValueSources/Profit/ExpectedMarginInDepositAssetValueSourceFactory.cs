@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.ValueSources.Profit
 	/// Creates a margin source per screen. The repository and the factories are shared, while the
 	/// symbol, size, stop loss and account come from the caller.
 	/// </summary>
-	[Export(typeof(IExpectedMarginInDepositAssetValueSourceFactory))]
+	[Export(InstanceKind.Single, typeof(IExpectedMarginInDepositAssetValueSourceFactory))]
 	public class ExpectedMarginInDepositAssetValueSourceFactory : IExpectedMarginInDepositAssetValueSourceFactory
 	{
 		private readonly IDeferredEventsFactory _deferredEventFactory;

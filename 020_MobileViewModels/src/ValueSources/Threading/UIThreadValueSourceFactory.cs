@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.ValueSources.Threading
     /// <summary>
     /// Creates UI thread mirrors of main thread sources using the shared dispatchers.
     /// </summary>
-    [Export(InstanceKind.MultipleInstances, typeof(IUIThreadValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof(IUIThreadValueSourceFactory))]
     public class UIThreadValueSourceFactory : IUIThreadValueSourceFactory
     {
         private readonly IMainThreadDispatcher _mainThreadDispatcher;

@@ -10,7 +10,7 @@ using Core.Framework.Extension.Tasks;
 
 namespace Common.Infrastructure.Connection.Connections.BestProxy
 {
-    [Export(InstanceKind.SingleInstance, typeof(IProxyListDownloader))]
+    [Export(InstanceKind.PerDependency, typeof(IProxyListDownloader))]
     public class ProxyListDownloader : IProxyListDownloader
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger($"ProxyListDownloader");

@@ -31,7 +31,7 @@ using Core.Framework.Extension.Threading.Asserts;
 
 namespace Common.Infrastructure.Connection.Connections.CId
 {
-    [Export(InstanceKind.SingleInstance, typeof(ICIdConnection))]
+    [Export(InstanceKind.PerDependency, typeof(ICIdConnection))]
     public class CIdConnection : ReadyStatusProviderBase, ICIdConnection
     {
         /// <summary>

@@ -2,7 +2,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Connection.Connections.CId
 {
-    [Export(InstanceKind.Singleton, typeof(ICIdConnectionNameProvider))]
+    [Export(InstanceKind.Single, typeof(ICIdConnectionNameProvider))]
     public class CIdConnectionNameProvider : ICIdConnectionNameProvider
     {
         public string GetName()

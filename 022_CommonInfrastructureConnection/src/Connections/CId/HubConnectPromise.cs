@@ -46,7 +46,7 @@ namespace Common.Infrastructure.Connection.Connections.CId
         }
     }
 
-    [Export(InstanceKind.Singleton, typeof(IHubConnectPromiseFactory))]
+    [Export(InstanceKind.Single, typeof(IHubConnectPromiseFactory))]
     public class HubConnectPromiseFactory : IHubConnectPromiseFactory
     {
         public IPromise<PromiseResult> Create(ICIdConnection connection, IPublicCancellationToken publicCancellationToken)

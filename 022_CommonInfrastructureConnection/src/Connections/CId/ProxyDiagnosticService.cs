@@ -7,7 +7,7 @@ using Core.Framework.Extension.Threading.Timers.PowerConsuming;
 
 namespace Common.Infrastructure.Connection.Connections.CId
 {
-    [Export(InstanceKind.Singleton, typeof(IProxyDiagnosticService))]
+    [Export(InstanceKind.Single, typeof(IProxyDiagnosticService))]
     public class ProxyDiagnosticService : IProxyDiagnosticService
     {
         private readonly IGuidService _guidService;

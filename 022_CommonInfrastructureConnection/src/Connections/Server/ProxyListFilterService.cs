@@ -7,7 +7,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Connection.Connections.Server
 {
-    [Export(InstanceKind.Singleton, typeof(IProxyListFilterService))]
+    [Export(InstanceKind.Single, typeof(IProxyListFilterService))]
     public class ProxyListFilterService : IProxyListFilterService
     {
         /// <summary>

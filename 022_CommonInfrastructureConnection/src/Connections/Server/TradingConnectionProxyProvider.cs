@@ -10,7 +10,7 @@ using Core.Framework.Extension.Connection;
 
 namespace Common.Infrastructure.Connection.Connections.Server
 {
-    [Export(InstanceKind.Singleton, typeof(ITradingConnectionProxyProvider))]
+    [Export(InstanceKind.Single, typeof(ITradingConnectionProxyProvider))]
     public class TradingConnectionProxyProvider : ITradingConnectionProxyProvider
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("TradingConnectionProxyProvider");

@@ -9,7 +9,7 @@ using JetBrains.Annotations;
 
 namespace Common.Infrastructure.Connection.CreateAccount.Factories
 {
-    [Export(typeof(IProtoCreateDemoTraderAccountReqFactory))]
+    [Export(InstanceKind.Single, typeof(IProtoCreateDemoTraderAccountReqFactory))]
     public sealed class ProtoCreateDemoTraderAccountReqFactory : IProtoCreateDemoTraderAccountReqFactory
     {
         private readonly IServerParametersService _serverParametersService;

@@ -7,7 +7,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Connection.CreateAccount.Factories
 {
-    [Export(typeof(IProtoCreateLiveTraderAccountReqFactory))]
+    [Export(InstanceKind.Single, typeof(IProtoCreateLiveTraderAccountReqFactory))]
     public sealed class ProtoCreateLiveTraderAccountReqFactory : IProtoCreateLiveTraderAccountReqFactory
     {
         private readonly IServerParametersService _serverParametersService;

@@ -15,7 +15,7 @@ namespace Common.Infrastructure.Connection.Managers.ServerStateMachine
 	/// Holds the state shared by all server connection states: the trading connection, the current
 	/// user, the connect timeout timer and the outward events.
 	/// </summary>
-	[Export(InstanceKind.Private, typeof(IServerConnectionStateContext))]
+	[Export(InstanceKind.Single, typeof(IServerConnectionStateContext))]
 	public class ServerConnectionStateContext : IServerConnectionStateContext
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(ServerConnectionStateContext));

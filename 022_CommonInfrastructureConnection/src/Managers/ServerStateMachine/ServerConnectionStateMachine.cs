@@ -14,7 +14,7 @@ namespace Common.Infrastructure.Connection.Managers.ServerStateMachine
 	/// Owns the current server connection state and turns transition requests into exit, initialize
 	/// and enter calls. Everything runs on the main thread.
 	/// </summary>
-	[Export(InstanceKind.PrivateSingleton, typeof(IServerConnectionStateMachine))]
+	[Export(InstanceKind.PerDependency, typeof(IServerConnectionStateMachine))]
 	public class ServerConnectionStateMachine : IServerConnectionStateMachine
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(ServerConnectionStateMachine));

@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Connection.Managers.StateMachine
     /// Transient, so each state machine gets its own context, though the managers inside it may be
     /// shared.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IConnectionStateContext))]
+    [Export(InstanceKind.PerDependency, typeof(IConnectionStateContext))]
     public class ConnectionStateContext : IConnectionStateContext
     {
         /// <summary>

@@ -12,7 +12,7 @@ using Core.Framework.Extension.Threading.Asserts;
 
 namespace Common.Infrastructure.Connection.Managers.StateMachine
 {
-    [Export(InstanceKind.Transient, typeof(IConnectionStateMachine))]
+    [Export(InstanceKind.PerDependency, typeof(IConnectionStateMachine))]
     public class ConnectionStateMachine : IConnectionStateMachine
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("ConnectionStateMachine");

@@ -19,7 +19,7 @@ namespace Common.Infrastructure.Connection.Managers.StateMachine
     /// Transient: one instance is created per state entry, and it only builds the next state and
     /// raises MovedToState.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IConnectionStateTransition))]
+    [Export(InstanceKind.PerDependency, typeof(IConnectionStateTransition))]
     public class ConnectionStateTransition : IConnectionStateTransition
     {
         /// <summary>

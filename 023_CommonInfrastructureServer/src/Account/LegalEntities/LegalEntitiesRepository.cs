@@ -11,7 +11,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Server.Account.LegalEntities;
 
-[Export(InstanceKind.SingleInstance, typeof(ILegalEntitiesRepository))]
+[Export(InstanceKind.Single, typeof(ILegalEntitiesRepository))]
 public class LegalEntitiesRepository : ReadyStatusWrapper, ILegalEntitiesRepository
 {
     private readonly ILegalEntityTranslator _legalEntityTranslator;

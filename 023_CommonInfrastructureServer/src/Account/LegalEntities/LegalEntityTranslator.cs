@@ -12,7 +12,7 @@ public interface ILegalEntityTranslator
     ILegalEntity Translate(ProtoLegalEntity protoLegalEntity);
 }
 
-[Export(InstanceKind.SingleInstance, typeof(ILegalEntityTranslator))]
+[Export(InstanceKind.Single, typeof(ILegalEntityTranslator))]
 public class LegalEntityTranslator : ILegalEntityTranslator
 {
     public ILegalEntity Translate(ProtoLegalEntity protoLegalEntity)

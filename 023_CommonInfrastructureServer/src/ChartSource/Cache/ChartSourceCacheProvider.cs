@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.ChartSource.Cache
     /// Loads chart data from the file cache and saves it there, cut down to the most recent
     /// MaxBarCacheSize bars.
     /// </summary>
-    [Export(InstanceKind.External, typeof(IChartSourceCacheProvider))]
+    [Export(InstanceKind.Single, typeof(IChartSourceCacheProvider))]
     public class ChartSourceCacheProvider : IChartSourceCacheProvider
     {
         public const int MaxBarCacheSize = 2000;

@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.ChartSource.Cache
     /// last known account values are kept in a memento, so the same folder can be found before the
     /// account is ready.
     /// </summary>
-    [Export(InstanceKind.External, typeof(IChartSourceFileCachePathProvider))]
+    [Export(InstanceKind.Single, typeof(IChartSourceFileCachePathProvider))]
     public class ChartSourceFileCachePathProvider : IChartSourceFileCachePathProvider, IIsReadyChangedListener, IDisposable
     {
         private const string FallbackEnvironmentFolderName = "default";

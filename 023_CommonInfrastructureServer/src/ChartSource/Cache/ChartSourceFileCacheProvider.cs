@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.ChartSource.Cache
     /// Reads and writes gzip-compressed, serialized chart data files, one file per symbol and frame
     /// period. Saves go through a queue and are written one at a time on a thread-pool worker.
     /// </summary>
-    [Export(InstanceKind.External, typeof(IChartSourceFileCacheProvider))]
+    [Export(InstanceKind.Single, typeof(IChartSourceFileCacheProvider))]
     public class ChartSourceFileCacheProvider : IChartSourceFileCacheProvider
     {
         private const string FileExtension = ".tdc37";

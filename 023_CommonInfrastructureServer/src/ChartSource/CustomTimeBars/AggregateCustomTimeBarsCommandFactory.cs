@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Server.ChartSource.CustomTimeBars
 	/// The overload with earlier rejected bars always builds a non-new-bar command; the other
 	/// passes no earlier bars.
 	/// </summary>
-	[Export(InstanceKind.Transient, typeof(IAggregateCustomTimeBarsCommandFactory))]
+	[Export(InstanceKind.Single, typeof(IAggregateCustomTimeBarsCommandFactory))]
 	public class AggregateCustomTimeBarsCommandFactory: IAggregateCustomTimeBarsCommandFactory
 	{
 		public IAggregateCustomTimeBarsCommand Create(ICustomTimeBarAggregator aggregator, int startIndex, int count, bool isNewBar)

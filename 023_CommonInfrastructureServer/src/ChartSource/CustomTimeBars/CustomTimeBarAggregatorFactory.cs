@@ -5,7 +5,7 @@ namespace Common.Infrastructure.Server.ChartSource.CustomTimeBars
     /// <summary>
     /// Each Create call returns a new aggregator, so state is never shared between callers.
     /// </summary>
-    [Export(InstanceKind.External, typeof(ICustomTimeBarAggregatorFactory))]
+    [Export(InstanceKind.Single, typeof(ICustomTimeBarAggregatorFactory))]
     public class CustomTimeBarAggregatorFactory : ICustomTimeBarAggregatorFactory
     {
         public ICustomTimeBarAggregator Create(Domain.ChartFrames.TimeFramePeriod timeFramePeriod)

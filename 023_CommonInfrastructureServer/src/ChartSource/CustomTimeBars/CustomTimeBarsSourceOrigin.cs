@@ -15,7 +15,7 @@ namespace Common.Infrastructure.Server.ChartSource.CustomTimeBars
     /// A chart source that builds custom-frame bars from a parent source. It subscribes to the
     /// parent's events and keeps the aggregated bars in its own data.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(CustomTimeBarsSourceOrigin))]
+    [Export(InstanceKind.PerDependency, typeof(CustomTimeBarsSourceOrigin))]
     public class CustomTimeBarsSourceOrigin : ChartSourceOriginBase, IChartSourceOrigin, IDisposable
     {
         private readonly IAggregateCustomTimeBarsCommandFactory _aggregateCustomTimeBarsCommandFactory;

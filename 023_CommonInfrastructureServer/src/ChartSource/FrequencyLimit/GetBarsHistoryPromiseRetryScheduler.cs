@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.ChartSource.FrequencyLimit
 	/// Runs queued history retries one at a time on a main-thread timer, growing the delay while
 	/// the server reports FrequencyLimit.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(IGetBarsHistoryPromiseRetryScheduler))]
+	[Export(InstanceKind.PerDependency, typeof(IGetBarsHistoryPromiseRetryScheduler))]
 	public class GetBarsHistoryPromiseRetryScheduler : IGetBarsHistoryPromiseRetryScheduler, IDisposable
 	{
 		private readonly IGetRangeBarsRetryIntervalProvider _getRangeBarsRetryIntervalProvider;

@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.ChartSource.FrequencyLimit
 	/// Delay steps: 1 s at first, then 3 s, 5 s, then 10 s for every further FrequencyLimit
 	/// failure.
 	/// </summary>
-	[Export(InstanceKind.Transient, typeof(IGetRangeBarsRetryIntervalProvider))]
+	[Export(InstanceKind.Single, typeof(IGetRangeBarsRetryIntervalProvider))]
 	public class GetRangeBarsRetryIntervalProvider: IGetRangeBarsRetryIntervalProvider
 	{
 		public TimeSpan GetInitialInterval()

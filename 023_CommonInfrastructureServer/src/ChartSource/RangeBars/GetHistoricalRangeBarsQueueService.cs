@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Server.ChartSource.RangeBars
     /// <summary>
     /// One shared instance for the app, so the limit applies across all range bar history requests.
     /// </summary>
-    [Export(typeof(IGetHistoricalDataQueueService<ChartSourceWithLiveDataPromiseResult<TrendBar>>), InstanceKind.Singleton)]
+    [Export(InstanceKind.Single, typeof(IGetHistoricalDataQueueService<ChartSourceWithLiveDataPromiseResult<TrendBar>>))]
     public class GetHistoricalRangeBarsQueueService : GetHistoricalDataQueueService<ChartSourceWithLiveDataPromiseResult<TrendBar>>
     {
         /// <summary>

@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.ChartSource.RangeBars
     /// <summary>
     /// Shared across sources; each call returns a new aggregator with its own state.
     /// </summary>
-    [Export(typeof(IRangeBarAggregatorFactory), InstanceKind.Singleton)]
+    [Export(InstanceKind.Single, typeof(IRangeBarAggregatorFactory))]
     public class RangeBarAggregatorFactory : IRangeBarAggregatorFactory
     {
         public IRangeBarAggregator Create(ISymbol symbolModel, RangeFramePeriod rangeFramePeriod, TrendBar initialLiveRangeBar)

@@ -22,7 +22,7 @@ namespace Common.Infrastructure.Server.ChartSource.RangeBars
 	/// Range-bar chart source: subscribes to spot quotes and timestamps, loads history in batches
 	/// of LoadBarsCountPerRequest, then feeds live quotes through a range-bar aggregator.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(RangeBarsSourceOrigin))]
+	[Export(InstanceKind.PerDependency, typeof(RangeBarsSourceOrigin))]
 	public sealed class RangeBarsSourceOrigin
 		: ChartSourceOriginWithSymbolModelBase<TrendBarsSourceData>, ILiveQuoteListener
 	{

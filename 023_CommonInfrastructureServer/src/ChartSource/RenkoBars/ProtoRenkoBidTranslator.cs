@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.ChartSource.RenkoBars
     /// <summary>
     /// Has no state, so one shared instance serves all requests.
     /// </summary>
-    [ExportAttribute(InstanceKind.SingleInstance, typeof(IProtoRenkoBidTranslator))]
+    [Export(InstanceKind.Single, typeof(IProtoRenkoBidTranslator))]
     public class ProtoRenkoBidTranslator : IProtoRenkoBidTranslator
     {
         /// <summary>

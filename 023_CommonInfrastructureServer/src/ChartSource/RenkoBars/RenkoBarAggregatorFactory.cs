@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.ChartSource.RenkoBars
     /// Has no state; each call builds a new aggregator, because an aggregator keeps per-series
     /// state.
     /// </summary>
-    [ExportAttribute(InstanceKind.SingleInstance, typeof(IRenkoBarAggregatorFactory))]
+    [Export(InstanceKind.Single, typeof(IRenkoBarAggregatorFactory))]
     public class RenkoBarAggregatorFactory : IRenkoBarAggregatorFactory
     {
         public IRenkoBarAggregator Create(ISymbol symbolModel, RenkoFramePeriod renkoFramePeriod, ChartQuote? initialQuote)

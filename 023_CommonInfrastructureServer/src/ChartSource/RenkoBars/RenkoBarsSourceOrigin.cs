@@ -20,7 +20,7 @@ namespace Common.Infrastructure.Server.ChartSource.RenkoBars
     /// Builds Renko bars for one symbol from server history plus live spot quotes; a new instance
     /// is created per request.
     /// </summary>
-    [Export(typeof(RenkoBarsSourceOrigin), InstanceKind.Request)]
+    [Export(InstanceKind.PerDependency, typeof(RenkoBarsSourceOrigin))]
     public sealed class RenkoBarsSourceOrigin : ChartSourceOriginWithSymbolModelBase<TrendBarsSourceData>, ILiveQuoteListener
     {
         /// <summary>

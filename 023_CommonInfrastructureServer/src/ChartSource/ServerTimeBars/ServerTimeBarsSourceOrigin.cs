@@ -31,7 +31,7 @@ namespace Common.Infrastructure.Server.ChartSource.ServerTimeBars
     /// A new instance per dependency, so each symbol and frame period gets its own live
     /// subscription and pending buffer.
     /// </summary>
-    [ExportAttribute(InstanceKind.InstancePerDependency, typeof (ServerTimeBarsSourceOrigin))]
+    [Export(InstanceKind.PerDependency, typeof (ServerTimeBarsSourceOrigin))]
     public sealed class ServerTimeBarsSourceOrigin : ChartSourceOriginWithSymbolModelBase<TrendBarsSourceData>, ILiveTimeBarListener, ILiveQuoteListener
     {
 

@@ -8,7 +8,7 @@ using JetBrains.Annotations;
 
 namespace Common.Infrastructure.Server.ChartSource.TickBars
 {
-    [Export(InstanceKind.Singleton, typeof(ITickBarAggregatorFactory))]
+    [Export(InstanceKind.Single, typeof(ITickBarAggregatorFactory))]
     public class TickBarAggregatorFactory : ITickBarAggregatorFactory
     {
         public ITickBarAggregator Create(TickFramePeriod tickFramePeriod, TrendBar initialLiveTickBar)

@@ -19,7 +19,7 @@ using static Common.Domain.Chart.ChartSource.ChartSourceErrorType;
 
 namespace Common.Infrastructure.Server.ChartSource.TickBars
 {
-    [Export(InstanceKind.Transient, typeof(TickBarsSourceOrigin))]
+    [Export(InstanceKind.PerDependency, typeof(TickBarsSourceOrigin))]
     public sealed class TickBarsSourceOrigin : ChartSourceOriginWithSymbolModelBase<TrendBarsSourceData>, ILiveQuoteListener
     {
         /// <summary>

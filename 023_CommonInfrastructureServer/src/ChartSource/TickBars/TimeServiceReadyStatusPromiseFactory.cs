@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.ChartSource.TickBars
     /// Each call to Create builds a new promise tied to the caller's cancellation token; the
     /// factory itself holds only the shared time service.
     /// </summary>
-    [ExportAttribute(InstanceKind.SingleInstance, typeof(ITimeServiceReadyStatusPromiseFactory))]
+    [Export(InstanceKind.Single, typeof(ITimeServiceReadyStatusPromiseFactory))]
     public class TimeServiceReadyStatusPromiseFactory: ITimeServiceReadyStatusPromiseFactory
     {
         private readonly ITimeService _timeService;

@@ -23,7 +23,7 @@ namespace Common.Infrastructure.Server.ChartSource.Ticks
 	/// <summary>
 	/// One instance per application: a new request cancels whichever load is still running.
 	/// </summary>
-	[Export(typeof(IGetTickDataViaTcpProvider), InstanceKind = InstanceKind.PerApplication)]
+	[Export(InstanceKind.PerDependency, typeof(IGetTickDataViaTcpProvider))]
 	public class GetTickDataViaTcpProvider : IGetTickDataViaTcpProvider
 	{
 		private readonly IBackgroundPromiseExecutor _backgroundPromiseExecutor;

@@ -8,7 +8,7 @@ using Core.Framework.Extension.Time;
 
 namespace Common.Infrastructure.Server.ChartSource.Ticks
 {
-	[Export(typeof(IProtoDomainOneWayTranslator<ITickDataInServerFormat, ITickData>))]
+	[Export(InstanceKind.Single, typeof(IProtoDomainOneWayTranslator<ITickDataInServerFormat, ITickData>))]
 	public class TickDataTranslator : IProtoDomainOneWayTranslator<ITickDataInServerFormat, ITickData>
 	{
 		/// <summary>

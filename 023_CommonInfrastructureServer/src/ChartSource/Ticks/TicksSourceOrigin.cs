@@ -20,7 +20,7 @@ using static Common.Domain.Chart.ChartSource.ChartSourceErrorType;
 
 namespace Common.Infrastructure.Server.ChartSource.Ticks
 {
-    [Export(InstanceKind.Transient, typeof(TicksSourceOrigin))]
+    [Export(InstanceKind.PerDependency, typeof(TicksSourceOrigin))]
     public sealed class TicksSourceOrigin : ChartSourceOriginWithSymbolModelBase<TicksSourceData>, ILiveQuoteListener
     {
         /// <summary>

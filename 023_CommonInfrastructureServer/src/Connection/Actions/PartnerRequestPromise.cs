@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Connection.Actions
     /// Transient, so each request gets its own promise; Begin sends one introducing-broker request
     /// and completes this promise with the converted result.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IPartnerRequestPromise))]
+    [Export(InstanceKind.PerDependency, typeof(IPartnerRequestPromise))]
 	public class PartnerRequestPromise
 		: ExecutablePromiseBase<PartnerResponse>,
 		  IPartnerRequestPromise

@@ -19,7 +19,7 @@ using Common.Infrastructure.Server.Connection.CId.BridgeMigration.ProtocolBridge
 
 namespace Common.Infrastructure.Server.Connection.CId
 {
-	[Export(typeof(IAccountsFromAllBrokersRepository))]
+	[Export(InstanceKind.Single, typeof(IAccountsFromAllBrokersRepository))]
 	public class AccountsFromAllBrokersRepository : ReadyStatusProviderBase, IAccountsFromAllBrokersRepository
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger("AccountsFromAllBrokersRepository");

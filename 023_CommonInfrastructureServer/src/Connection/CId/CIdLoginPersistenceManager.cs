@@ -8,7 +8,7 @@ using Common.Infrastructure.Server.Connection.CId.Authentication;
 
 namespace Common.Infrastructure.Server.Connection.CId
 {
-	[Export(typeof(ICIdLoginPersistenceManager), typeof(ICIdLoginPersistenceService))]
+	[Export(InstanceKind.Single, typeof(ICIdLoginPersistenceManager), typeof(ICIdLoginPersistenceService))]
 	public class CIdLoginPersistenceManager : ICIdLoginPersistenceManager, ICIdLoginPersistenceService
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger("CIdLoginPersistenceManager");

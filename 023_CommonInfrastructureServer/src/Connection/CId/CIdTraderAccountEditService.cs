@@ -14,7 +14,7 @@ namespace Common.Infrastructure.Server.Connection.CId
     /// Edits linked trader accounts by sending requests over the main CId connection; readiness is
     /// taken from that connection.
     /// </summary>
-    [Export(typeof(ICIdTraderAccountEditService))]
+    [Export(InstanceKind.Single, typeof(ICIdTraderAccountEditService))]
     public class CIdTraderAccountEditService : ReadyStatusWrapper, ICIdTraderAccountEditService
     {
         private readonly ICIdMainConnectionManager _cIdMainConnectionManager;

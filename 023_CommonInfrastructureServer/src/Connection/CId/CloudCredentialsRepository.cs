@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Connection.CId
     /// Exposes stored trader credentials for the selected linked accounts and logs each readiness
     /// change.
     /// </summary>
-    [Export(typeof(ICloudCredentialsRepository))]
+    [Export(InstanceKind.Single, typeof(ICloudCredentialsRepository))]
     public class CloudCredentialsRepository : ReadyStatusWrapper, ICloudCredentialsRepository
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(typeof(CloudCredentialsRepository).Name);

@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Connection.CId
     /// Exposes linked accounts through a filtered collection and forwards updates only for accounts
     /// that pass the filter.
     /// </summary>
-    [Export(typeof(ILoginableLinkedAccountRepository))]
+    [Export(InstanceKind.Single, typeof(ILoginableLinkedAccountRepository))]
     public class LoginableLinkedAccountRepository : ReadyStatusWrapper, ILoginableLinkedAccountRepository
     {
         private readonly IFilteredRepositoryItemsCollection<ICIdTraderAccount> _filteredAccounts;

@@ -3,7 +3,7 @@ using Common.Connection.Maintenance;
 
 namespace Common.Infrastructure.Server.Connection.Maintenance
 {
-	[Export(typeof(IMaintenanceErrorCodeService))]
+	[Export(InstanceKind.Single, typeof(IMaintenanceErrorCodeService))]
 	public class MaintenanceErrorCodeService : IMaintenanceErrorCodeService
 	{
 		public bool IsMaintenanceErrorCode(string errorCode)

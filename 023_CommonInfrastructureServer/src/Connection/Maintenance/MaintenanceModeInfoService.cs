@@ -9,7 +9,7 @@ using Common.Domain.Time;
 
 namespace Common.Infrastructure.Server.Connection.Maintenance
 {
-	[Export(typeof(IMaintenanceModeInfoService))]
+	[Export(InstanceKind.Single, typeof(IMaintenanceModeInfoService))]
 	public class MaintenanceModeInfoService : IMaintenanceModeInfoService, IDisposable
 	{
 		private readonly ILocalTimeService _localTimeService;

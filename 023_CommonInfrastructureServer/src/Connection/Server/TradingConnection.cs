@@ -31,7 +31,7 @@ using IResponsePublisher = Common.Connection.Connection.IResponsePublisher;
 
 namespace Common.Infrastructure.Server.Connection.Server
 {
-	[Export(typeof(ITradingConnection))]
+	[Export(InstanceKind.Single, typeof(ITradingConnection))]
 	public sealed class TradingConnection : ITradingConnection, IDisposable
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger("TradingConnection");

@@ -18,7 +18,7 @@ namespace Common.Infrastructure.Server.EconomicCalendar.Loader
     /// Fetches calendar events for the given currencies over a time window from the CId connection
     /// and translates them to domain events.
     /// </summary>
-    [ExportAttribute]
+    [Export(InstanceKind.Single, typeof(Common.Infrastructure.Server.EconomicCalendar.Loader.IEconomicCalendarEventsLoader))]
     public class EconomicCalendarEventsLoader : ReadyStatusWrapper, IEconomicCalendarEventsLoader
     {
         private readonly ICIdMainConnectionManager _cIdMainConnectionManager;

@@ -14,7 +14,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Server.EconomicCalendar.Repositories
 {
-    [Export(typeof(IEconomicCalendarRepository))]
+    [Export(InstanceKind.Single, typeof(IEconomicCalendarRepository))]
     public class EconomicCalendarRepository : ReadyStatusWrapper, IEconomicCalendarRepository
     {
         private readonly IDateTimeFilterToIntervalService _dateTimeFilterToIntervalService;

@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.GuiSettings.Kyc
     /// <summary>
     /// Kyc Gui settings storage based on file system.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IKycGuiSettingsStorage))]
+    [Export(InstanceKind.Single, typeof(IKycGuiSettingsStorage))]
     public class KycGuiSettingsStorage : IKycGuiSettingsStorage
     {
         private const string KycGuiSettingsFolder = "Kyc";

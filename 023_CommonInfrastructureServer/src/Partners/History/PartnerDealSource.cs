@@ -10,7 +10,7 @@ namespace Common.Infrastructure.Server.Partners.History
 	/// <summary>
 	/// Factory export, so each deals repository gets its own source and cancellation token.
 	/// </summary>
-	[Export(InstanceKind.Factory, typeof(IChunkyItemsSourceSource<PartnerDeal>))]
+	[Export(InstanceKind.PerDependency, typeof(IChunkyItemsSourceSource<PartnerDeal>))]
 	public class PartnerDealSource : ChunkyItemsSourceBase<PartnerDeal, ProtoIntroducingBrokerDeal, ProtoIntroducingBrokerDealListReq, ProtoIntroducingBrokerDealListRes>
 	{
 		public PartnerDealSource(IChunkyRequester<ProtoIntroducingBrokerDeal, ProtoIntroducingBrokerDealListReq, ProtoIntroducingBrokerDealListRes, DateTime> chunkRequester, IPartnerDealTranslator translator, ICancellationTokenSourceFactory cancellationTokenSourceFactory) : base(chunkRequester, translator, cancellationTokenSourceFactory)

@@ -10,7 +10,7 @@ namespace Common.Infrastructure.Server.Partners.History
 	/// <summary>
 	/// Turns server deal records into partner deals and resolves symbol names.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(IPartnerDealTranslator))]
+	[Export(InstanceKind.Single, typeof(IPartnerDealTranslator))]
 	public class PartnerDealTranslator : IPartnerDealTranslator
 	{
 		private readonly ILazyLightSymbolRepository _symbolRepository;

@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Partners.History
 	/// <summary>
 	/// Holds partner deals for a caller-chosen date range.
 	/// </summary>
-	[Core.Container.Attributes.Export(Core.Container.Attributes.InstanceKind.Singleton, typeof(IPartnerDealsRepository))]
+	[Core.Container.Attributes.Export(Core.Container.Attributes.InstanceKind.Single, typeof(IPartnerDealsRepository))]
 	public class PartnerDealsRepository : CustomRangeRepositoryBase<PartnerDeal>, IPartnerDealsRepository
 	{
 		public PartnerDealsRepository(ISystemReadyMonitor systemReadyMonitor, IChunkyItemsSourceSource<PartnerDeal> chunkyItemsSourceSource, IRepositoryItemsCollectionFactory repositoryItemsCollectionFactory)

@@ -6,7 +6,7 @@ using System;
 
 namespace Common.Infrastructure.Server.Partners.IntroducedTraders
 {
-	[Export(InstanceKind.Singleton, typeof(IIntroducedTraderTranslator))]
+	[Export(InstanceKind.Single, typeof(IIntroducedTraderTranslator))]
 	public class IntroducedTraderTranslator : IIntroducedTraderTranslator
 	{
 		public Domain.Partner.IntroducedTrader ToDomain(ProtoIntroducedTrader protoObject)

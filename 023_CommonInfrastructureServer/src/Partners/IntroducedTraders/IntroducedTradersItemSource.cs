@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.Partners.IntroducedTraders
 	/// <summary>
 	/// Factory export, so each repository gets its own source with its own cancellation token.
 	/// </summary>
-	[Export(InstanceKind.Factory, typeof(IChunkyItemsSourceSource<Domain.Partner.IntroducedTrader>))]
+	[Export(InstanceKind.PerDependency, typeof(IChunkyItemsSourceSource<Domain.Partner.IntroducedTrader>))]
 	public class IntroducedTradersItemSource : ChunkyItemsSourceBase<Domain.Partner.IntroducedTrader, ProtoIntroducedTrader, ProtoIntroducedTraderListReq, ProtoIntroducedTraderListRes>
 	{
 		public IntroducedTradersItemSource(IChunkyRequester<ProtoIntroducedTrader, ProtoIntroducedTraderListReq, ProtoIntroducedTraderListRes, DateTime> chunkRequester, IIntroducedTraderTranslator translator, ICancellationTokenSourceFactory cancellationTokenSourceFactory) : base(chunkRequester, translator, cancellationTokenSourceFactory)

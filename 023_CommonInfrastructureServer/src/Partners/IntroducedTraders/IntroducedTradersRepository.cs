@@ -15,7 +15,7 @@ namespace Common.Infrastructure.Server.Partners.IntroducedTraders
 	/// <summary>
 	/// Holds the partner's introduced traders and keeps their rebate in step with server events.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(IIntroducedTradersRepository))]
+	[Export(InstanceKind.Single, typeof(IIntroducedTradersRepository))]
 	public class IntroducedTradersRepository : CustomRangeRepositoryBase<IntroducedTrader>, IIntroducedTradersRepository
 	{
 		private readonly IServerCommunicator _serverCommunicator;

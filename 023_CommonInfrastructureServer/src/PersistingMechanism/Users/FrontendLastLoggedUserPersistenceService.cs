@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Server.PersistingMechanism.Users
 
 	using Core.Container.Attributes;
 
-	[Export(typeof(ILastLoggedUserPersistenceService))]
+	[Export(InstanceKind.Single, typeof(ILastLoggedUserPersistenceService))]
 	public class FrontendLastLoggedUserPersistenceService : ILastLoggedUserPersistenceService
 	{
 		private readonly ICIdMainConnectionStatusProvider _cIdConnectionManager;

@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Server.PersistingMechanism.Version
     /// Exported so settings file names are built from the running product version, giving each
     /// two-component version its own files.
     /// </summary>
-    [Export(typeof(IVersionRelatedFileNameProvider))]
+    [Export(InstanceKind.Single, typeof(IVersionRelatedFileNameProvider))]
 	public class VersionRelatedFileNameProvider : IVersionRelatedFileNameProvider
     {
         private readonly string _suffix;

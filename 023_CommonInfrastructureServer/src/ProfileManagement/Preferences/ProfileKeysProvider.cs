@@ -6,10 +6,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.ProfileManagement.Preferences
 {
-	[Export(InstanceKind.SingleInstancePerApplication, new[]
-	{
-		typeof (IProfileKeysProvider)
-	})]
+	[Export(InstanceKind.Single, typeof (IProfileKeysProvider))]
 	public class ProfileKeysProvider : IProfileKeysProvider
 	{
 		private readonly Dictionary<Type, string> _documentKeys = new Dictionary<Type, string>

@@ -12,11 +12,7 @@ using Core.Framework.Extension.Threading.Asserts;
 
 namespace Common.Infrastructure.Server.Repositories.Assets
 {
-	[Export(InstanceKind.SingleInstancePerApplication, new[]
-	{
-		typeof (IDepositAssetProvider),
-		typeof (IManagedDepositAssetProvider)
-	})]
+	[Export(InstanceKind.Single, typeof (IDepositAssetProvider), typeof (IManagedDepositAssetProvider))]
 	public class DepositAssetProvider : ReadyStatusProviderBase, IManagedDepositAssetProvider
 	{
 		private readonly IAssetRepository _assetRepository;

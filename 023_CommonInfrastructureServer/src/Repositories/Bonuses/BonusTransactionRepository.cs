@@ -8,8 +8,7 @@ namespace Common.Infrastructure.Server.Repositories.Bonuses
     /// <summary>
     /// Exported under both contracts so either one resolves to this repository.
     /// </summary>
-    [Export(typeof(IBonusTransactionRepository))]
-    [Export(typeof(IFrontendRepository<IBonusTransaction>))]
+    [Export(InstanceKind.Single, typeof(IBonusTransactionRepository), typeof(IFrontendRepository<IBonusTransaction>))]
     public class BonusTransactionRepository : ServerRepository<IBonusTransaction>, IBonusTransactionRepository
     {
         public BonusTransactionRepository(IRepositoryItemsContainer<IBonusTransaction> itemsContainer) : base(itemsContainer)

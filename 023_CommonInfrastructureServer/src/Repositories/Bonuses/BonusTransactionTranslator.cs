@@ -9,10 +9,7 @@ using Mobile.LocalizedStrings;
 
 namespace Common.Infrastructure.Server.Repositories.Bonuses
 {
-	[Export(InstanceKind.SingleInstancePerContainer, new[]
-	{
-		typeof (ITranslator<ProtoBonusDepositWithdraw, IBonusTransaction>)
-	})]
+	[Export(InstanceKind.PerDependency, typeof (ITranslator<ProtoBonusDepositWithdraw, IBonusTransaction>))]
 	public class BonusTransactionTranslator : ITranslator<ProtoBonusDepositWithdraw, IBonusTransaction>
 	{
 		// Maps one server bonus record onto the domain type.

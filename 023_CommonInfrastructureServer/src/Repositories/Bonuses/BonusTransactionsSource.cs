@@ -13,10 +13,7 @@ using Core.Framework.Extension.Tasks;
 
 namespace Common.Infrastructure.Server.Repositories.Bonuses
 {
-	[Export(InstanceKind.SingleInstancePerContainer, new[]
-	{
-		typeof (IFrontendItemSource<IBonusTransaction>)
-	})]
+	[Export(InstanceKind.PerDependency, typeof (IFrontendItemSource<IBonusTransaction>))]
 	public class BonusTransactionsSource : FrontendItemSourceBase<IBonusTransaction, ProtoBonusDepositWithdraw, ProtoBonusHistoryListReq, ProtoBonusHistoryListRes>
 	{
 		private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;

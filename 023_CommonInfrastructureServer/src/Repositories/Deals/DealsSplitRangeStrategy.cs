@@ -7,8 +7,7 @@ namespace Common.Infrastructure.Server.Repositories.Deals
     /// Exported under both interfaces, so deal history requests are split into ranges of seven
     /// days.
     /// </summary>
-    [Export(typeof(IDealsSplitRangeStrategy))]
-    [Export(typeof(SplitRangeRequester.ISplitRangeStrategy))]
+    [Export(InstanceKind.Single, typeof(IDealsSplitRangeStrategy), typeof(SplitRangeRequester.ISplitRangeStrategy))]
     public class DealsSplitRangeStrategy : IDealsSplitRangeStrategy, SplitRangeRequester.ISplitRangeStrategy
     {
         public TimeSpan RangeToSplit => TimeSpan.FromDays(7);

@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Repositories.Deals
 {
-    [Export(typeof(IDepthSnapshotService))]
+    [Export(InstanceKind.Single, typeof(IDepthSnapshotService))]
     public class DepthSnapshotService : IDepthSnapshotService
     {
         private readonly IDepthSnapshotServiceWithCashing _depthSnapshotServiceWithCashing;

@@ -10,7 +10,7 @@ using Core.Framework.Extension.Connection;
 
 namespace Common.Infrastructure.Server.Repositories.Deals
 {
-    [Export(typeof(IHistoricalTradeFactory))]
+    [Export(InstanceKind.Single, typeof(IHistoricalTradeFactory))]
     public class HistoricalTradeFactory : IHistoricalTradeFactory
     {
         private readonly IPipsCalculationService _pipsCalculationService;

@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Repositories.Lazy
 {
-    [Export(typeof(ILazyRepositoryRequestSenderFactory))]
+    [Export(InstanceKind.Single, typeof(ILazyRepositoryRequestSenderFactory))]
     public class LazyRepositoryRequestSenderFactory : ILazyRepositoryRequestSenderFactory
     {
         private readonly IServerCommunicator _serverCommunicator;

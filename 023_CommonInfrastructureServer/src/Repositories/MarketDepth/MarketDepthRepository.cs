@@ -16,7 +16,7 @@ using Core.Framework.Extension.Threading;
 
 namespace Common.Infrastructure.Server.Repositories.MarketDepth
 {
-    [Export(InstanceKind.PerDependency, typeof(IMarketDepthRepository))]
+    [Export(InstanceKind.Single, typeof(IMarketDepthRepository))]
     [UsedImplicitly]
     public class MarketDepthRepository : ReadyStatusProviderBase, IMarketDepthRepository
     {

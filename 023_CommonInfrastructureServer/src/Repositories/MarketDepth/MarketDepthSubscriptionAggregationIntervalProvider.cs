@@ -5,7 +5,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Server.Repositories.MarketDepth
 {
-    [Export(InstanceKind.PerDependency, typeof(IMarketDepthSubscriptionAggregationIntervalProvider))]
+    [Export(InstanceKind.Single, typeof(IMarketDepthSubscriptionAggregationIntervalProvider))]
     public class MarketDepthSubscriptionAggregationIntervalProvider : IMarketDepthSubscriptionAggregationIntervalProvider
     {
         /// <summary>

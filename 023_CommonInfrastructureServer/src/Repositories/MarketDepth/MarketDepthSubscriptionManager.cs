@@ -16,7 +16,7 @@ using JetBrains.Annotations;
 
 namespace Common.Infrastructure.Server.Repositories.MarketDepth
 {
-    [Export(InstanceKind.PerDependency, typeof(IMarketDepthSubscriptionManager))]
+    [Export(InstanceKind.Single, typeof(IMarketDepthSubscriptionManager))]
     [UsedImplicitly]
     public class MarketDepthSubscriptionManager : ReadyStatusWrapper, IMarketDepthSubscriptionManager
     {

@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Repositories.Orders
 {
-	[Export(typeof(IOrderSpecificationService))]
+	[Export(InstanceKind.Single, typeof(IOrderSpecificationService))]
 	public class OrderSpecificationService : IOrderSpecificationService
 	{
 		/// <summary>

@@ -11,7 +11,7 @@ namespace Common.Infrastructure.Server.Repositories.Positions
     /// Waits up to TimeoutSeconds (1 s) for protection confirmation. Without it, the timer reports
     /// failure. Transient: each command gets its own instance.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IAlgoPositionProtectionWrapper))]
+    [Export(InstanceKind.PerDependency, typeof(IAlgoPositionProtectionWrapper))]
     public class AlgoPositionProtectionWrapper : IAlgoPositionProtectionWrapper
     {
         private const int TimeoutSeconds = 1;

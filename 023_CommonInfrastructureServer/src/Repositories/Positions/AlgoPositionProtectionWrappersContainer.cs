@@ -17,7 +17,7 @@ namespace Common.Infrastructure.Server.Repositories.Positions
     /// Tracks one protection wrapper per command id and reports when its stop-loss or take-profit
     /// protections are confirmed or fail.
     /// </summary>
-    [Export(typeof(IAlgoPositionProtectionWrappersContainer))]
+    [Export(InstanceKind.Single, typeof(IAlgoPositionProtectionWrappersContainer))]
     public class AlgoPositionProtectionWrappersContainer : IAlgoPositionProtectionWrappersContainer
     {
         private readonly IFactory<string, IPosition, IAlgoPositionProtectionWrapper> _positionProtectionWrapperFactory;

@@ -18,7 +18,7 @@ namespace Common.Infrastructure.Server.Repositories.Positions
     /// Mirrors the positions of the underlying repository, delaying the report of a new protected
     /// position until its protections settle.
     /// </summary>
-    [Export(typeof(IAlgoPositionRepository))]
+    [Export(InstanceKind.Single, typeof(IAlgoPositionRepository))]
     public class AlgoPositionRepository : RepositoryBase, IAlgoPositionRepository
     {
         private readonly IAlgoPositionProtectionWrappersContainer _algoPositionProtectionWrappersContainer;

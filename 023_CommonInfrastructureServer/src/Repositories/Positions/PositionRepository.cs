@@ -28,12 +28,7 @@ using Core.Framework.Extension.Time;
 
 namespace Common.Infrastructure.Server.Repositories.Positions
 {
-    [Export(
-        InstanceKind.SharedInstancePerInjection,
-        new[]
-        {
-            typeof(IPositionRepository), typeof(IFrontendRepository<IPosition>), typeof(IPositionRepositoryWithProtoEvent)
-        })]
+    [Export(InstanceKind.Single, typeof(IPositionRepository), typeof(IFrontendRepository<IPosition>), typeof(IPositionRepositoryWithProtoEvent))]
     public class PositionRepository : ReadyStatusProviderBase, IPositionRepositoryWithProtoEvent
     {
         #region Fields

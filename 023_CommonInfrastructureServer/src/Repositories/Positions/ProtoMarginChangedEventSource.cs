@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Repositories.Positions;
 /// Exported under the margin-changed event source interface, so consumers resolve it through the
 /// container.
 /// </summary>
-[Export(typeof(IProtoMarginChangedEventSource))]
+[Export(InstanceKind.Single, typeof(IProtoMarginChangedEventSource))]
 public sealed class ProtoMarginChangedEventSource : PositionChangedEventSource<ProtoMarginChangedEvent>
 {
     /// <summary>

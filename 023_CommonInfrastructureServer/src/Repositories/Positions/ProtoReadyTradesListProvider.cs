@@ -10,7 +10,7 @@ namespace Common.Infrastructure.Server.Repositories.Positions
     /// <summary>
     /// Holds the last trade list from the server until a consumer takes it.
     /// </summary>
-    [Export(typeof(IProtoReadyTradesListProvider))]
+    [Export(InstanceKind.Single, typeof(IProtoReadyTradesListProvider))]
     public class ProtoReadyTradesListProvider : IProtoReadyTradesListProvider
     {
         private readonly IServerCommunicator _serverCommunicator;

@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Repositories.Positions;
 /// Exported under the trailing stop changed event source interface, so consumers resolve it through
 /// the container.
 /// </summary>
-[Export(typeof(IProtoTrailingSLChangedEventSource))]
+[Export(InstanceKind.Single, typeof(IProtoTrailingSLChangedEventSource))]
 public sealed class ProtoTrailingSLChangedEventSource : PositionChangedEventSource<ProtoTrailingSLChangedEvent>
 {
     /// <summary>

@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Repositories.SymbolAliases
     /// Alias list requested on first need. Items stays empty and IsReady false until a response
     /// arrives.
     /// </summary>
-    [Export(typeof(ILazySymbolAliasesRepository))]
+    [Export(InstanceKind.Single, typeof(ILazySymbolAliasesRepository))]
     public class LazySymbolAliasesRepository : RepositoryBase, ILazySymbolAliasesRepository
     {
         #region Fields

@@ -15,7 +15,7 @@ using Core.Framework.Extension.Threading.Asserts;
 
 namespace Common.Infrastructure.Server.Repositories.Symbols
 {
-    [Export(typeof(ISymbolRepository), typeof(ISymbolNameChangedProvider))]
+    [Export(InstanceKind.Single, typeof(ISymbolRepository), typeof(ISymbolNameChangedProvider))]
     public partial class SymbolRepository : RepositoryBase, ISymbolRepository
     {
         #region Fields

@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Repositories.TrendBars
   /// Creates one wrapper per queued promise; each wrapper subscribes to its promise in its
   /// constructor.
   /// </summary>
-  [Export(typeof(IGetHistoricalDataPromiseWrapperFactory))]
+  [Export(InstanceKind.Single, typeof(IGetHistoricalDataPromiseWrapperFactory))]
   public class GetHistoricalDataPromiseWrapperFactory : IGetHistoricalDataPromiseWrapperFactory
   {
     public IGetHistoricalDataPromiseWrapper Create(IGetHistoricalDataFromServerPromise<PromiseResult> promise, CancellationToken cancellationToken)

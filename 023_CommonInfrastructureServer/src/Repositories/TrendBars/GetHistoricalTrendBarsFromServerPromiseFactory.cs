@@ -14,7 +14,7 @@ namespace Common.Infrastructure.Server.Repositories.TrendBars
     /// Exported as the container's implementation of the factory interface, so consumers receive it
     /// through the interface.
     /// </summary>
-    [Export(typeof(IGetHistoricalTrendBarsFromServerPromiseFactory))]
+    [Export(InstanceKind.Single, typeof(IGetHistoricalTrendBarsFromServerPromiseFactory))]
     public class GetHistoricalTrendBarsFromServerPromiseFactory : IGetHistoricalTrendBarsFromServerPromiseFactory
     {
         /// <summary>

@@ -3,7 +3,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Repositories.TrendBars
 {
-    [Export(typeof(IGetHistoricalDataQueueService<HistoricalTrendBarsPromiseResult>))]
+    [Export(InstanceKind.Single, typeof(IGetHistoricalDataQueueService<HistoricalTrendBarsPromiseResult>))]
     public class GetHistoricalTrendBarsQueueService : GetHistoricalDataQueueService<HistoricalTrendBarsPromiseResult>
     {
         /// <summary>

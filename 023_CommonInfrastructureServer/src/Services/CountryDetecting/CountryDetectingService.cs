@@ -13,7 +13,7 @@ using static Core.Container.Attributes.InstanceKind;
 
 namespace Common.Infrastructure.Server.Services.CountryDetecting
 {
-	[Export(SingleInstancePerApplication, typeof(ICountryDetectingService))]
+	[Export(InstanceKind.Single, typeof(ICountryDetectingService))]
 	public class CountryDetectingService : ICountryDetectingService, IDisposable
 	{
 		private readonly IGuiSettings<CreateDemoAccountSettingsSection> _createDemoAccountSettings;

@@ -7,7 +7,7 @@ using static Core.Container.Attributes.InstanceKind;
 
 namespace Common.Infrastructure.Server.Services.CountryDetecting
 {
-	[Export(Transient, typeof(IDefaultCountryPromise))]
+	[Export(InstanceKind.PerDependency, typeof(IDefaultCountryPromise))]
 	public class DefaultCountryPromise : Promise<ValuePromiseResult<ICountry>>, IDefaultCountryPromise
 	{
 		[Obsolete("Use async await instead")]

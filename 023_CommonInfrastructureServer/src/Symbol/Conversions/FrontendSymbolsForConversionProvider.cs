@@ -23,7 +23,7 @@ namespace Common.Infrastructure.Server.Symbol.Conversions
     /// Provides the symbols needed to convert one asset into another, using the server request and
     /// the symbol repository.
     /// </summary>
-    [Export(typeof(ISymbolsForConversionProvider))]
+    [Export(InstanceKind.Single, typeof(ISymbolsForConversionProvider))]
     public class FrontendSymbolsForConversionProvider : ReadyStatusWrapper, ISymbolsForConversionProvider
     {
         private readonly IServerCommunicator _communicator;

@@ -17,7 +17,7 @@ namespace Common.Infrastructure.Server.Symbol.LightSymbols
     /// Holds the popular-markets view over the shared light symbol storage and fills the storage
     /// from the favourite light symbols response.
     /// </summary>
-    [Export(typeof(ILazyPopularLightSymbolRepository))]
+    [Export(InstanceKind.Single, typeof(ILazyPopularLightSymbolRepository))]
     public sealed class LazyPopularLightSymbolRepository : RepositoryBase, ILazyPopularLightSymbolRepository
     {
         private readonly ILazyRepositoryRequestSender _lazyRepositoryRequestSender;

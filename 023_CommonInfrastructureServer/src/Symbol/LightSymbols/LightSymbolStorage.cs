@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Server.Symbol.LightSymbols
     /// Main-thread store of light symbols keyed by Id; existing entries are updated in place
     /// instead of being replaced.
     /// </summary>
-    [Export(typeof(ILightSymbolStorage))]
+    [Export(InstanceKind.Single, typeof(ILightSymbolStorage))]
     public sealed class LightSymbolStorage : IDisposable, ILightSymbolStorage
     {
         private readonly IServerConnectionStatusProvider _serverConnectionStatusProvider;

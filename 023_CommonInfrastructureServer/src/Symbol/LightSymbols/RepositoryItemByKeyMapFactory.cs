@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Symbol.LightSymbols
     /// Creates key maps that subscribe to the given collection; callers must dispose them to
     /// unsubscribe.
     /// </summary>
-    [Export(typeof(IRepositoryItemByKeyMapFactory))]
+    [Export(InstanceKind.Single, typeof(IRepositoryItemByKeyMapFactory))]
     public class RepositoryItemByKeyMapFactory : IRepositoryItemByKeyMapFactory
     {
         public IRepositoryItemByKeyMap<TItem, TKey> CreateMap<TItem, TKey>(IRepositoryItems<TItem> repositoryItems, Func<TItem, TKey> keyGetter)

@@ -21,7 +21,7 @@ namespace Common.Infrastructure.Server.Symbol.Promises
     /// Transient promise that turns one ProtoSymbol into a symbol model once both the asset and the
     /// category repositories are ready, failing if the server connection is or becomes not ready.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof (ITranslateSymbolModelPromise))]
+    [Export(InstanceKind.PerDependency, typeof (ITranslateSymbolModelPromise))]
     public class TranslateSymbolPromise : Promise<SymbolModelPromiseResult>, ITranslateSymbolModelPromise
     {
         private readonly IAssetRepository _assetRepository;

@@ -9,7 +9,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Server.Symbol.Quotes
 {
-    [Export(typeof(IProtoSpotEventToSpotQuoteTimeBarsTranslator))]
+    [Export(InstanceKind.Single, typeof(IProtoSpotEventToSpotQuoteTimeBarsTranslator))]
     public class ProtoSpotEventToSpotQuoteTimeBarsTranslator : IProtoSpotEventToSpotQuoteTimeBarsTranslator
     {
         public IReadOnlyCollection<ISpotQuoteTimeBar> Translate(IReadOnlyCollection<ProtoTrendbar> protoTrendbars)

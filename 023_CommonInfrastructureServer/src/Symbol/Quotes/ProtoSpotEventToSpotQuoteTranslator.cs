@@ -5,7 +5,7 @@ using Core.Connection.Protobuf.Server.Common;
 
 namespace Common.Infrastructure.Server.Symbol.Quotes
 {
-    [Export(typeof(IProtoSpotEventToSpotQuoteTranslator))]
+    [Export(InstanceKind.Single, typeof(IProtoSpotEventToSpotQuoteTranslator))]
     public class ProtoSpotEventToSpotQuoteTranslator : IProtoSpotEventToSpotQuoteTranslator
     {
         /// <summary>

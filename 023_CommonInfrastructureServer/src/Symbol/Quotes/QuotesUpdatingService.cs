@@ -7,7 +7,7 @@ using JetBrains.Annotations;
 
 namespace Common.Infrastructure.Server.Symbol.Quotes
 {
-    [Export(typeof(IQuotesUpdatingService))]
+    [Export(InstanceKind.Single, typeof(IQuotesUpdatingService))]
     public sealed class QuotesUpdatingService : IQuotesUpdatingService
     {
         private readonly ILoadedSymbolStorage _loadedSymbolStorage;

@@ -18,8 +18,7 @@ namespace Common.Infrastructure.Server.Symbol.Quotes
     /// One instance serves both the subscribe side and the quote-receiving side over the same
     /// communicator.
     /// </summary>
-    [Export(typeof(ISpotQuoteSubscriptionClient))]
-    [Export(typeof(ISpotQuoteReceiveClient))]
+    [Export(InstanceKind.Single, typeof(ISpotQuoteSubscriptionClient), typeof(ISpotQuoteReceiveClient))]
     public class SpotQuoteClient : ISpotQuoteSubscriptionClient, ISpotQuoteReceiveClient
     {
         private readonly IBuildConfiguration _commonBuildConfiguration;

@@ -6,7 +6,7 @@ using JetBrains.Annotations;
 
 namespace Common.Infrastructure.Server.Symbol.Quotes
 {
-    [Export(typeof(ISymbolQuotesUpdater))]
+    [Export(InstanceKind.Single, typeof(ISymbolQuotesUpdater))]
     public class SymbolQuotesUpdater : ISymbolQuotesUpdater
     {
         private readonly ITrendDirectionCalculator _trendDirectionCalculator;

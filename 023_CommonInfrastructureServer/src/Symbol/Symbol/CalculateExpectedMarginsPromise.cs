@@ -14,7 +14,7 @@ using JetBrains.Annotations;
 
 namespace Common.Infrastructure.Server.Symbol.Symbol
 {
-    [Export(typeof(ICalculateExpectedMarginsPromise), InstanceKind.InstancePerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(ICalculateExpectedMarginsPromise))]
     public partial class CalculateExpectedMarginsPromise : Promise<CalculateExpectedMarginsResult>, ICalculateExpectedMarginsPromise
     {
         private readonly IServerCommunicator _communicator;

@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Trading.Protection
 {
-    [Export(typeof(ICompareProtectionService), Instance = InstanceKind.SingletonPerContainer)]
+    [Export(InstanceKind.Single, typeof(ICompareProtectionService))]
     public class CompareProtectionService : ICompareProtectionService
     {
         private readonly IOrderProtectionFactory _orderProtectionFactory;

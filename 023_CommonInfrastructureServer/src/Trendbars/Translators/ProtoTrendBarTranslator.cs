@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Trendbars.Translators
     /// Builds domain trend bars from server bars or from spot quote bars, rounding prices to the
     /// symbol's digits.
     /// </summary>
-    [Export(new[] { typeof(ProtoTrendBarTranslator), typeof(IProtoTrendBarTranslator) })]
+    [Export(InstanceKind.Single, typeof(ProtoTrendBarTranslator), typeof(IProtoTrendBarTranslator))]
     public sealed class ProtoTrendBarTranslator: IProtoTrendBarTranslator
     {
         // The server bar stores open and high as deltas from low, so low is decoded first and the

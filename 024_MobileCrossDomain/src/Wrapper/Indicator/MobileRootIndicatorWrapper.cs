@@ -12,7 +12,7 @@ namespace Mobile.CrossDomain.Wrapper.Indicator
     /// <summary>
     /// NonShared export, so each indicator gets its own wrapper instance.
     /// </summary>
-    [Export(InstanceKind.NonShared, typeof(MobileRootIndicatorWrapper))]
+    [Export(InstanceKind.PerDependency, typeof(MobileRootIndicatorWrapper))]
     public class MobileRootIndicatorWrapper : IRootIndicatorWrapper, IDisposable
     {
         private readonly IAlgoActivator _algoActivator;

@@ -9,7 +9,7 @@ namespace Common.Connection.Connection.CId.Translators;
 /// <summary>
 /// Turns hub error codes into localized text.
 /// </summary>
-[Export(typeof(IHubErrorMessageTranslator))]
+[Export(InstanceKind.Single, typeof(IHubErrorMessageTranslator))]
 public class HubErrorMessageTranslator : IHubErrorMessageTranslator
 {
     private Dictionary<string, string> _errorMappings;

@@ -9,7 +9,7 @@ namespace Common.Connection.Connection.CId.Translators;
 /// <summary>
 /// Uses a HubConnectionError as the default when no error response is present.
 /// </summary>
-[Export(typeof(IHubErrorTranslator))]
+[Export(InstanceKind.Single, typeof(IHubErrorTranslator))]
 public class HubErrorTranslator : ErrorTranslatorBase<Error>, IHubErrorTranslator
 {
     public HubErrorTranslator(IHubErrorMessageTranslator hubErrorMessageTranslator)

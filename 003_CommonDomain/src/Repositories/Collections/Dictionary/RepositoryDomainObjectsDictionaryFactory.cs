@@ -8,7 +8,7 @@ namespace Common.Domain.Repositories.Collections.Dictionary
     /// Exported factory for Id-keyed dictionaries. The Sorted variants enumerate Keys in ascending
     /// Id order.
     /// </summary>
-    [Export(typeof(IRepositoryDomainObjectsDictionaryFactory))]
+    [Export(InstanceKind.Single, typeof(IRepositoryDomainObjectsDictionaryFactory))]
     public class RepositoryDomainObjectsDictionaryFactory : IRepositoryDomainObjectsDictionaryFactory
     {
         public IRepositoryDomainObjectsDictionary<T> Create<T>(IEnumerable<T> items) 

@@ -9,7 +9,7 @@ namespace Common.Domain.Repositories.Collections.Dictionary
     /// Exported factory for dictionaries with a caller-chosen key. Instances use the default
     /// Application thread kind.
     /// </summary>
-    [Export(typeof(IRepositoryItemsDictionaryFactory))]
+    [Export(InstanceKind.Single, typeof(IRepositoryItemsDictionaryFactory))]
     public class RepositoryItemsDictionaryFactory : IRepositoryItemsDictionaryFactory
     {
         public IRepositoryItemsDictionary<TKey, TItem> Create<TKey, TItem>(IEnumerable<TItem> items, Func<TItem, TKey> keyGetter)

@@ -5,7 +5,7 @@ namespace Common.Domain.Repositories.Collections.Filtering
     /// <summary>
     /// Exported factory for filtered views. Both kinds share the injected collection factory.
     /// </summary>
-    [Export(typeof(IFilteredRepositoryItemsCollectionFactory))]
+    [Export(InstanceKind.Single, typeof(IFilteredRepositoryItemsCollectionFactory))]
     public class FilteredRepositoryItemsCollectionFactory : IFilteredRepositoryItemsCollectionFactory
     {
         private readonly IRepositoryItemsCollectionFactory _repositoryItemsCollectionFactory;

@@ -6,7 +6,7 @@ namespace Common.Domain.Repositories.Collections.Joint
     /// The exported factory that builds joint views over any number of sources. All of them share
     /// the injected collection factory for their internal storage.
     /// </summary>
-    [Export(typeof(IJointRepositoryItemsCollectionFactory))]
+    [Export(InstanceKind.Single, typeof(IJointRepositoryItemsCollectionFactory))]
     public class JointRepositoryItemsCollectionFactory : IJointRepositoryItemsCollectionFactory
     {
         private readonly IRepositoryItemsCollectionFactory _repositoryItemsCollectionFactory;

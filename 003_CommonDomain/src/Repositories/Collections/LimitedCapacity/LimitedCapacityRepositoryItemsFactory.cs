@@ -7,7 +7,7 @@ namespace Common.Domain.Repositories.Collections.LimitedCapacity
     /// Stateless singleton; each call returns a new view that subscribes to the source and should
     /// be disposed to unsubscribe.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ILimitedCapacityRepositoryItemsFactory))]
+    [Export(InstanceKind.Single, typeof(ILimitedCapacityRepositoryItemsFactory))]
     public class LimitedCapacityRepositoryItemsFactory : ILimitedCapacityRepositoryItemsFactory
     {
         public ILimitedCapacityRepositoryItems<T> Create<T>(IRepositoryItems<T> sourceCollection, int capacity, IComparer<T> orderComparer)

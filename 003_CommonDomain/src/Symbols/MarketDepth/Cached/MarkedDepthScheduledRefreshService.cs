@@ -11,7 +11,7 @@ namespace Common.Domain.Symbols.MarketDepth.Cached
     /// Refreshes a symbol's depth once, then hands it to the loop, which refreshes each watched
     /// symbol in turn.
     /// </summary>
-    [Export(typeof(IMarkedDepthScheduledRefreshService))]
+    [Export(InstanceKind.Single, typeof(IMarkedDepthScheduledRefreshService))]
     public class MarkedDepthScheduledRefreshService : ReadyStatusWrapper, IMarkedDepthScheduledRefreshService
     {
         private readonly IMarketDepthRefreshService _marketDepthRefreshService;

@@ -11,7 +11,7 @@ namespace Common.Domain.Symbols.MarketDepth.Cached
     /// <summary>
     /// Wraps one side of the book and keeps its levels anchored to the latest bid or ask.
     /// </summary>
-    [Export(typeof(IMarketDepthCachedModel), typeof(IMarketDepthItemsSource), InstanceKind.Factory)]
+    [Export(InstanceKind.PerDependency, typeof(IMarketDepthCachedModel), typeof(IMarketDepthItemsSource))]
     public class MarketDepthCachedModel : IMarketDepthCachedModel
     {
         private readonly IMarketDepthModel _originalMarketDepthModel;

@@ -8,7 +8,7 @@ namespace Common.Domain.Symbols.MarketDepth.Cached
     /// <summary>
     /// Caches one depth model per symbol id and side, shared by every caller.
     /// </summary>
-    [Export(typeof(IMarketDepthCachedRepository))]
+    [Export(InstanceKind.Single, typeof(IMarketDepthCachedRepository))]
     public class MarketDepthCachedRepository : IMarketDepthCachedRepository
     {
         private readonly IMarketDepthRepository _marketDepthRepository;

@@ -11,7 +11,7 @@ namespace Common.Domain.Symbols.MarketDepth.Cached
     /// Counts subscribers per symbol so the refresh loop watches a symbol only while someone uses
     /// it.
     /// </summary>
-    [Export(typeof(IMarketDepthCachedSubscriptionManager))]
+    [Export(InstanceKind.Single, typeof(IMarketDepthCachedSubscriptionManager))]
     public class
         MarketDepthCachedSubscriptionManager : ReadyStatusWrapper,
             IMarketDepthCachedSubscriptionManager

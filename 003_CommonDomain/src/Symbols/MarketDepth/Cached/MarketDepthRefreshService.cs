@@ -8,7 +8,7 @@ namespace Common.Domain.Symbols.MarketDepth.Cached
     /// <summary>
     /// Ready only when both the depth subscription manager and the repository are ready.
     /// </summary>
-    [Export(typeof(IMarketDepthRefreshService))]
+    [Export(InstanceKind.Single, typeof(IMarketDepthRefreshService))]
     public class MarketDepthRefreshService : ReadyStatusWrapper, IMarketDepthRefreshService
     {
         private readonly IFactory<ISymbol, IRefreshSymbolMarketDepthPromise> _refreshMarketDepthPromiseFactory;

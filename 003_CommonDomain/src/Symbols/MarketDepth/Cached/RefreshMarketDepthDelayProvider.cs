@@ -8,7 +8,7 @@ namespace Common.Domain.Symbols.MarketDepth.Cached
     /// Both delays are five seconds: the pause between passes and the wait while the connection is
     /// slow.
     /// </summary>
-    [Export(typeof(IRefreshMarketDepthDelayProvider))]
+    [Export(InstanceKind.Single, typeof(IRefreshMarketDepthDelayProvider))]
     public class RefreshMarketDepthDelayProvider : IRefreshMarketDepthDelayProvider
     {
         public TimeSpan RestartDelay => 5.Seconds();

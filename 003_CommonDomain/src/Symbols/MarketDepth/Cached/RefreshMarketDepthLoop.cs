@@ -10,7 +10,7 @@ namespace Common.Domain.Symbols.MarketDepth.Cached
     /// <summary>
     /// Refreshes watched symbols one at a time; each refresh completion must call TryMoveNext.
     /// </summary>
-    [Export(typeof(IRefreshMarketDepthLoop), InstanceKind.Factory)]
+    [Export(InstanceKind.PerDependency, typeof(IRefreshMarketDepthLoop))]
     public class RefreshMarketDepthLoop : IRefreshMarketDepthLoop
     {
         private readonly IActiveStateMainThreadTimer _loopRestartTimer;

@@ -4,7 +4,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Domain.Symbols.MarketDepth.Cached
 {
-    [Export(typeof(IRefreshMarketDepthTimeoutProvider))]
+    [Export(InstanceKind.Single, typeof(IRefreshMarketDepthTimeoutProvider))]
     public class RefreshMarketDepthTimeoutProvider : IRefreshMarketDepthTimeoutProvider
     {
         /// <summary>

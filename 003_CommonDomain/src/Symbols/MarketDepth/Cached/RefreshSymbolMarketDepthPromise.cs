@@ -9,7 +9,7 @@ namespace Common.Domain.Symbols.MarketDepth.Cached
     /// Completes with success once both the ask and bid depth update after subscribing, and with
     /// failure on timeout or any ready change.
     /// </summary>
-    [Export(typeof(IRefreshSymbolMarketDepthPromise), InstanceKind.Factory)]
+    [Export(InstanceKind.PerDependency, typeof(IRefreshSymbolMarketDepthPromise))]
     public class RefreshSymbolMarketDepthPromise : Promise<PromiseResult>, IRefreshSymbolMarketDepthPromise
     {
         private readonly IMarketDepthRepository _marketDepthRepository;

@@ -8,7 +8,7 @@ namespace Common.Domain.Symbols.Quotes.ValueSources
   /// Each call returns a new value source that registers a quote listener, and the caller must
   /// dispose it.
   /// </summary>
-  [Export(typeof(IPriceDeviationValueSourceFactory))]
+  [Export(InstanceKind.Single, typeof(IPriceDeviationValueSourceFactory))]
   public class PriceDeviationValueSourceFactory : IPriceDeviationValueSourceFactory
   {
     public PriceDeviationValueSourceFactory(IPriceDeviationCalculationService priceDeviationCalculationService)

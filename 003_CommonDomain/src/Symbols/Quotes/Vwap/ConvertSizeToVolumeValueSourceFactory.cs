@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Common.Domain.Symbols.Quotes.Vwap
 {
-  [Export(InstanceKind.Singleton, typeof(IConvertSizeToVolumeValueSourceFactory))]
+  [Export(InstanceKind.Single, typeof(IConvertSizeToVolumeValueSourceFactory))]
   public class ConvertSizeToVolumeValueSourceFactory : IConvertSizeToVolumeValueSourceFactory
   {
     private readonly Core.Container.IFactory<Decimal, ISymbol, IConvertStakesToVolumeValueSource> _convertStakesToVolumeValueSourceFactory;

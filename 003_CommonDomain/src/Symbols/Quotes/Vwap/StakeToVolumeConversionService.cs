@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Common.Domain.Symbols.Quotes.Vwap
 {
-  [Export(typeof(IStakeToVolumeConversionService))]
+  [Export(InstanceKind.Single, typeof(IStakeToVolumeConversionService))]
   public class StakeToVolumeConversionService : IStakeToVolumeConversionService
   {
     /// <summary>

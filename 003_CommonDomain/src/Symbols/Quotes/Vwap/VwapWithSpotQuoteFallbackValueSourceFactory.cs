@@ -10,7 +10,7 @@ namespace Common.Domain.Symbols.Quotes.Vwap
   /// Builds the chain of depth items, size-to-volume conversion, VWAP and spot fallback for a
   /// symbol.
   /// </summary>
-  [Export(typeof(IVwapWithSpotQuoteFallbackValueSourceFactory))]
+  [Export(InstanceKind.Single, typeof(IVwapWithSpotQuoteFallbackValueSourceFactory))]
   public class VwapWithSpotQuoteFallbackValueSourceFactory : IVwapWithSpotQuoteFallbackValueSourceFactory
   {
     public VwapWithSpotQuoteFallbackValueSourceFactory(

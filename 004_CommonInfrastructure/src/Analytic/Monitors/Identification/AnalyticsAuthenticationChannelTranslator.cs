@@ -6,7 +6,7 @@ using InstanceKind = Core.Container.Attributes.InstanceKind;
 
 namespace Common.Infrastructure.Analytic.Monitors.Identification
 {
-    [Export(InstanceKind.SingleInstancePerContainer, typeof(IAnalyticsAuthenticationChannelTranslator))]
+    [Export(InstanceKind.Single, typeof(IAnalyticsAuthenticationChannelTranslator))]
     public class AnalyticsAuthenticationChannelTranslator : IAnalyticsAuthenticationChannelTranslator
     {
         /// <summary>

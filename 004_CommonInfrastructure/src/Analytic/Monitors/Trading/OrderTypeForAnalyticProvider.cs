@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Analytic.Monitors.Trading
 	/// <summary>
 	/// Supplies order type names for trading analytics in protocol enum form.
 	/// </summary>
-	[Export(new[] {typeof(IOrderTypeForAnalyticProvider)})]
+	[Export(InstanceKind.Single, typeof(IOrderTypeForAnalyticProvider))]
 	public class OrderTypeForAnalyticProvider : IOrderTypeForAnalyticProvider
 	{
 		public string GetOrderType(ICreateOrderCommand command)

@@ -17,7 +17,7 @@ namespace Common.Infrastructure.Analytic.Monitors.Trading
     /// Single instance per container, it subscribes to every trade command from construction until
     /// Dispose and tracks submitted and accepted orders.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerContainer, typeof(ITradingAnalyticMonitor))]
+    [Export(InstanceKind.Single, typeof(ITradingAnalyticMonitor))]
     public class TradingAnalyticMonitor : ITradingAnalyticMonitor
     {
         private readonly ITradingCommandService _tradingCommandService;

@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Analytic.Monitors.TradingAccount
     /// <summary>
     /// Reports both demo and live account creation through the same handler.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerContainer, typeof(ITradingAccountCreatedAnalyticMonitor))]
+    [Export(InstanceKind.Single, typeof(ITradingAccountCreatedAnalyticMonitor))]
     public class TradingAccountCreatedAnalyticMonitor : ITradingAccountCreatedAnalyticMonitor
     {
         private readonly IAnalyticService _analyticService;

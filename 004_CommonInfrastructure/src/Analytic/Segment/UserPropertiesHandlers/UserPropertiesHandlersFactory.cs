@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Common.Infrastructure.Analytic.Segment.UserPropertiesHandlers
 {
-	[Export(new []{typeof(IUserPropertiesHandlersFactory)})]
+	[Export(InstanceKind.Single, typeof(IUserPropertiesHandlersFactory))]
 	public class UserPropertiesHandlersFactory : IUserPropertiesHandlersFactory
 	{
 		private readonly IDevFailService _devFailService;

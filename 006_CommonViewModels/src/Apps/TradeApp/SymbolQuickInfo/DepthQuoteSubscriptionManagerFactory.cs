@@ -9,7 +9,7 @@ namespace Common.ViewModels.Apps.TradeApp.SymbolQuickInfo
     /// Builds depth-quote subscribers that all share the one injected market-depth subscription
     /// manager.
     /// </summary>
-    [Export(typeof(IDepthQuoteSubscriptionManagerFactory))]
+    [Export(InstanceKind.Single, typeof(IDepthQuoteSubscriptionManagerFactory))]
     public class DepthQuoteSubscriptionManagerFactory : IDepthQuoteSubscriptionManagerFactory
     {
         private readonly IMarketDepthSubscriptionManager _marketDepthSubscriptionManager;

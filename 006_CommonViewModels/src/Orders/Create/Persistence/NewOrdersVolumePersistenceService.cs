@@ -8,8 +8,7 @@ namespace Common.ViewModels.Orders.Create.Persistence
     /// Keeps the default order volume for each instrument, keyed by symbol name. Symbols that share
     /// a name share one value.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(INewOrdersPersistenceService))]
-    [Export(InstanceKind.Transient, typeof(INewOrdersVolumePersistenceService))]
+    [Export(InstanceKind.Single, typeof(INewOrdersPersistenceService), typeof(INewOrdersVolumePersistenceService))]
     public class NewOrdersVolumePersistenceService : INewOrdersVolumePersistenceService
     {
         private readonly NewOrdersVolumePersistenceServiceMemento _memento;

@@ -16,7 +16,7 @@ namespace Common.ViewModels.Orders.Modify.Position
     /// Builds the texts and button states for the screen that changes an open position from its
     /// current size to a desired size.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IModifyPositionStateProvider))]
+    [Export(InstanceKind.Single, typeof(IModifyPositionStateProvider))]
     public class ModifyPositionStateProvider : IModifyPositionStateProvider
     {
         private readonly ISizeFormatter _sizeFormatter;

@@ -12,7 +12,7 @@ namespace Common.ViewModels.SymbolInfo.Providers.Base
 	/// Builds the instrument property rows for the symbol info screen; maximum leverage is added
 	/// once the leverage lookup has completed.
 	/// </summary>
-	[Export(InstanceKind.Multiple, typeof(IBasePropertiesProvider))]
+	[Export(InstanceKind.PerDependency, typeof(IBasePropertiesProvider))]
 	public class BasePropertiesProvider : SymbolPropertiesProviderBase, IBasePropertiesProvider
 	{
 		private readonly IDynamicLeverageRepository _dynamicLeverageRepository;

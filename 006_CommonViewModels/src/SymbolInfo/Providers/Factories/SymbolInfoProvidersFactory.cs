@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Common.ViewModels.SymbolInfo.Providers.Factories
 {
-    [Export(InstanceKind.Singleton, typeof(ISymbolInfoProvidersFactory))]
+    [Export(InstanceKind.Single, typeof(ISymbolInfoProvidersFactory))]
     public class SymbolInfoProvidersFactory : ISymbolInfoProvidersFactory
     {
         private readonly ISymbolInfoProvidersFactoryConfiguration _configuration;

@@ -10,7 +10,7 @@ using Core.Container.Attributes;
 
 namespace Common.ViewModels.SymbolInfo.Providers.Factories
 {
-    [Export(InstanceKind.Singleton, typeof(ISymbolInfoProvidersFactoryConfiguration))]
+    [Export(InstanceKind.Single, typeof(ISymbolInfoProvidersFactoryConfiguration))]
     public class SymbolInfoProvidersFactoryConfiguration : ISymbolInfoProvidersFactoryConfiguration
     {
         private readonly IFactory<ISymbol, IBasePropertiesProvider> _basePropertiesProviderFactory;

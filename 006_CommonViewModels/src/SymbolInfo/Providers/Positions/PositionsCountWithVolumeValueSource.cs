@@ -71,7 +71,7 @@ namespace Common.ViewModels.SymbolInfo.Providers.Positions
         }
     }
 
-    [Export(InstanceKind.Singleton, typeof(IPositionsCountWithVolumeValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof(IPositionsCountWithVolumeValueSourceFactory))]
     public class PositionsCountWithVolumeValueSourceFactory : IPositionsCountWithVolumeValueSourceFactory
     {
         private readonly IAssetClassSettingsService _assetClassSettingsService;

@@ -26,7 +26,7 @@ namespace Common.ViewModels.TradeWatch.Performance.ServerTradeStatistics
         public string ToolTip { get; }
     }
 
-    [Export(InstanceKind.SingleInstance, typeof(IServerTradeStatisticItemFactory))]
+    [Export(InstanceKind.Single, typeof(IServerTradeStatisticItemFactory))]
     public class ServerTradeStatisticItemFactory : IServerTradeStatisticItemFactory
     {
         public IServerTradeStatisticItem Create(string name, decimal? all, decimal? @long, decimal? @short,

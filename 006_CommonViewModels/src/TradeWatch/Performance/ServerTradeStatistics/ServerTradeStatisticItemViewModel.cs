@@ -92,7 +92,7 @@ namespace Common.ViewModels.TradeWatch.Performance.ServerTradeStatistics
         }
     }
 
-    [Export(InstanceKind.SingleInstance, typeof(IServerTradeStatisticItemViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IServerTradeStatisticItemViewModelFactory))]
     public sealed class ServerTradeStatisticItemViewModelFactory : IServerTradeStatisticItemViewModelFactory
     {
         private readonly IDepositAssetDigitsEagerValueSource _depositAssetDigitsEagerValueSource;

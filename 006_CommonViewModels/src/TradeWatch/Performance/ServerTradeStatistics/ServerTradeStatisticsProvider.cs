@@ -145,7 +145,7 @@ namespace Common.ViewModels.TradeWatch.Performance.ServerTradeStatistics
     /// <summary>
     /// Each Create returns a new provider that shares the same item factory.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(IServerTradeStatisticsProviderFactory))]
+    [Export(InstanceKind.Single, typeof(IServerTradeStatisticsProviderFactory))]
     public class ServerTradeStatisticsProviderFactory : IServerTradeStatisticsProviderFactory
     {
         private readonly IServerTradeStatisticItemFactory _serverTradeStatisticItemFactory;

@@ -24,7 +24,7 @@ namespace Common.ViewModels.TradeWatch.Performance.ServerTradeStatistics
         public IEnumerable<IServerTradeStatisticItemViewModel> Items { get; }
     }
 
-    [Export(InstanceKind.SingleInstance, typeof(IServerTradeStatisticsViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IServerTradeStatisticsViewModelFactory))]
     public class ServerTradeStatisticsViewModelFactory : IServerTradeStatisticsViewModelFactory
     {
         private readonly IServerTradeStatisticItemViewModelFactory _tradeStatisticItemViewModelFactory;

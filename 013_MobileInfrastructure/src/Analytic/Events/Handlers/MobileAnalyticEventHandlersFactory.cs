@@ -31,7 +31,7 @@ namespace Mobile.Infrastructure.Analytic.Events.Handlers
     /// name with its properties. Events without a registration fall back to a do-nothing handler
     /// after a warning.
     /// </summary>
-    [Export(InstanceKind.Reusable, typeof(IAnalyticEventHandlersFactory))]
+    [Export(InstanceKind.Single, typeof(IAnalyticEventHandlersFactory))]
     public class MobileAnalyticEventHandlersFactory : IAnalyticEventHandlersFactory, IDisposable
     {
         #region Fields

@@ -7,7 +7,7 @@ namespace Mobile.Infrastructure.Analytic.Monitors.CampaignData
     /// <summary>
     /// Pushes campaign data from attribution providers into the analytics user profile.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IAttributionSystemsAnalyticMonitor))]
+    [Export(InstanceKind.Single, typeof(IAttributionSystemsAnalyticMonitor))]
     public class AttributionSystemsAnalyticMonitor : IAttributionSystemsAnalyticMonitor
     {
         private readonly IAnalyticService _analyticService;

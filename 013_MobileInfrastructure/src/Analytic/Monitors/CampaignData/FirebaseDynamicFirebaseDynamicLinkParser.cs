@@ -9,7 +9,7 @@ namespace Mobile.Infrastructure.Analytic.Monitors.CampaignData
     /// <summary>
     /// Copies the five UTM parameters from a dynamic link's query into analytics keys.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IFirebaseDynamicLinkParser))]
+    [Export(InstanceKind.Single, typeof(IFirebaseDynamicLinkParser))]
     public class FirebaseDynamicFirebaseDynamicLinkParser : IFirebaseDynamicLinkParser
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("FirebaseDynamicFirebaseDynamicLinkParser");

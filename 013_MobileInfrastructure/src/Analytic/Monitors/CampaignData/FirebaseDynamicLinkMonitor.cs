@@ -6,7 +6,7 @@ using Mobile.Infrastructure.Analytic.CustomInAppEvents;
 
 namespace Mobile.Infrastructure.Analytic.Monitors.CampaignData
 {
-    [Export(InstanceKind.Singleton, typeof(IFirebaseDynamicLinkMonitor))]
+    [Export(InstanceKind.Single, typeof(IFirebaseDynamicLinkMonitor))]
     public class FirebaseDynamicLinkMonitor : IFirebaseDynamicLinkMonitor, IDisposable
     {
         private static readonly ILogger _logger =

@@ -5,7 +5,7 @@ using Common.Domain.Persistence;
 
 namespace Mobile.Infrastructure.Analytic.Monitors.CampaignData
 {
-    [Export(InstanceKind.Singleton, typeof(IFirebaseUTMDataAlreadySentService))]
+    [Export(InstanceKind.Single, typeof(IFirebaseUTMDataAlreadySentService))]
     public class FirebaseUTMDataAlreadySentService : IFirebaseUTMDataAlreadySentService
     {
         private readonly FirebaseUTMDataAlreadySentMemento _memento;

@@ -17,7 +17,7 @@ namespace Mobile.Infrastructure.Analytic.Monitors.Copy
     /// Turns copy start, stop and restart into analytics events that carry the strategy provider's
     /// details.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Copy", typeof(ICopyingManagementMonitor))]
+    [Export(InstanceKind.Single, "Copy", typeof(ICopyingManagementMonitor))]
     public class CopyingManagementMonitor : ICopyingManagementMonitor
     {
         private readonly IAnalyticService _analyticService;

@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.Analytic.Monitors.Identification
     /// Mobile identification monitor. Its only addition is the AppsFlyer id on the
     /// PellaroCreatedAnalyticEvent.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IAnalyticIdentificationMonitor))]
+    [Export(InstanceKind.Single, typeof(IAnalyticIdentificationMonitor))]
     public class MobileAnalyticIdentificationMonitor : AnalyticIdentificationMonitorBase
     {
         private readonly IAppsFlyerIdProvider _appsFlyerIdProvider;

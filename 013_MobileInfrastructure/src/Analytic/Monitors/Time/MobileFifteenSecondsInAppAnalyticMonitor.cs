@@ -15,7 +15,7 @@ namespace Mobile.Infrastructure.Analytic.Monitors.Time
     /// Tracks one event once the user has been logged in, with the app in the foreground, for
     /// fifteen seconds.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(Common.Infrastructure.Analytic.Monitors.Time.IFifteenSecondsInAppAnalyticMonitor))]
+    [Export(InstanceKind.Single, typeof(Common.Infrastructure.Analytic.Monitors.Time.IFifteenSecondsInAppAnalyticMonitor))]
     public class MobileFifteenSecondsInAppAnalyticMonitor : Common.Infrastructure.Analytic.Monitors.Time.IFifteenSecondsInAppAnalyticMonitor
     {
         private readonly IAnalyticService _analyticService;

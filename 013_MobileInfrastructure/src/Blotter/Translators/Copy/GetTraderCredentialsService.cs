@@ -9,8 +9,7 @@ using Mobile.Domain.Extensions;
 
 namespace Mobile.Infrastructure.Blotter.Translators.Copy
 {
-    [Export(
-        typeof(IGetTraderCredentialsService) /*important to export service interface if you want to resolve implementation by this interface*/)]
+    [Export(InstanceKind.Single, typeof(IGetTraderCredentialsService) /*important to export service interface if you want to resolve implementation by this interface*/)]
     public class GetTraderCredentialsService : IGetTraderCredentialsService
     {
         private readonly IAccountsFromAllBrokersRepository _copyAccountsRepository;

@@ -13,7 +13,7 @@ using Common.Domain.Promises;
 
 namespace Mobile.Infrastructure.Connection.BestProxy.Measure
 {
-	[Export(InstanceKind.SingleInstance, typeof(ILatencyMeasurementStrategy))]
+	[Export(InstanceKind.Single, typeof(ILatencyMeasurementStrategy))]
 	public sealed class SerialServerLatencyMeasurementStrategy : ILatencyMeasurementStrategy
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger("SerialServerLatencyMeasurementStrategy");

@@ -15,8 +15,7 @@ namespace Mobile.Infrastructure.Copy.Followers.Account
     /// broker name gets one BrokerAccountSelectorItem, tied to the first account seen for that
     /// broker.
     /// </summary>
-    [Export(Context.Copy, typeof(ICopyAccountSelectorItemsRepository),
-        InstanceKind.FixedExplicit)]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(ICopyAccountSelectorItemsRepository))]
     public sealed class CopyAccountSelectorItemsRepository : ICopyAccountSelectorItemsRepository
     {
         private readonly IFilteredRepositoryItemsCollection<ICIdTraderAccount> _filteredCIdTraderAccounts;

@@ -22,7 +22,7 @@ namespace Mobile.Infrastructure.Copy.Followers.CopyingManagement {
     /// Ready status comes from the communicator passed to the base class, and CheckIsReady relies
     /// on it.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Copy", typeof(ICopyingManagementRequestService))]
+    [Export(InstanceKind.Single, "Copy", typeof(ICopyingManagementRequestService))]
     public class CopyingManagementRequestService
         : ReadyStatusWrapper,
           ICopyingManagementRequestService {

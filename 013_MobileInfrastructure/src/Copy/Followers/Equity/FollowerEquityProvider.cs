@@ -14,7 +14,7 @@ using Mobile.Domain.Copy.Followers.Equity;
 
 namespace Mobile.Infrastructure.Copy.Followers.Equity;
 
-[Export(Core.Container.Attributes.InstanceKind.SinglePerContainer, Containers.Copy, typeof(IFollowerEquityProvider))]
+[Export(Core.Container.Attributes.InstanceKind.Single, "Copy", typeof(IFollowerEquityProvider))]
 public class FollowerEquityProvider : IFollowerEquityProvider
 {
     private readonly ICopyCommunicator _copyCommunicator;

@@ -10,7 +10,7 @@ namespace Mobile.Infrastructure.Copy.Followers.Equity;
 /// One equity source per follower. Callers get FollowerEquityPerFollowerValueSource handles over
 /// it.
 /// </summary>
-[Export(Core.Container.Attributes.InstanceKind.SinglePerContainer, Containers.Copy, typeof(IFollowerEquityValueSourceFactory))]
+[Export(Core.Container.Attributes.InstanceKind.Single, "Copy", typeof(IFollowerEquityValueSourceFactory))]
 public class FollowerEquityValueSourceFactory : ServicePerEntityFactory<IFollower, long, IFollowerEquityValueSource, FollowerEquityPerFollowerValueSource>,
     IFollowerEquityValueSourceFactory
 {

@@ -10,7 +10,7 @@ namespace Mobile.Infrastructure.Copy.Followers.Equity {
     /// Registered once under "Copy". The dependencies are injected here and shared by every value
     /// source this factory builds.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Copy", typeof(IFollowerFormattedEquityValueSourceFactory))]
+    [Export(InstanceKind.Single, "Copy", typeof(IFollowerFormattedEquityValueSourceFactory))]
     [SuppressMessage("ReSharper", "SA1649")]
     [SuppressMessage("ReSharper", "StyleCop.SA1649")]
     [SuppressMessage("ReSharper", "SA1402")]

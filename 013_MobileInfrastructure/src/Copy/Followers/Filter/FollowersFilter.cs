@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.Copy.Followers.Filter;
 /// The filter preference lives in IFollowersFilterStorage. This class only applies it and relays
 /// its Changed event.
 /// </summary>
-[Export(InstanceKind.SinglePerContainer, Containers.Copy, typeof(IFollowersFilter))]
+[Export(InstanceKind.Single, "Copy", typeof(IFollowersFilter))]
 public class FollowersFilter : IFollowersFilter
 {
     private readonly IFollowersFilterStorage _followersFilterStorage;

@@ -5,7 +5,7 @@ using Mobile.Domain.Copy.Followers.Filter;
 
 namespace Mobile.Infrastructure.Copy.Followers.Filter;
 
-[Export(InstanceKind.SinglePerContainer, Containers.Copy, typeof(IFollowersFilterStorage))]
+[Export(InstanceKind.Single, "Copy", typeof(IFollowersFilterStorage))]
 public class FollowersFilterStorage : IFollowersFilterStorage
 {
     private readonly FollowersFilterMemento _followersFilterMemento;

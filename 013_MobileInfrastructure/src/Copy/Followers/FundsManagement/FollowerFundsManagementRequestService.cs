@@ -20,7 +20,7 @@ namespace Mobile.Infrastructure.Copy.Followers.FundsManagement;
 /// Sends requests to add and withdraw follower investments. Both calls must run on the main thread
 /// and throw if the communicator is not ready.
 /// </summary>
-[Export(InstanceKind.SingleInstancePerApplication, "Copy", typeof(IFollowerFundsManagementRequestService))]
+[Export(InstanceKind.Single, "Copy", typeof(IFollowerFundsManagementRequestService))]
 public class FollowerFundsManagementRequestService : ReadyStatusWrapper, IFollowerFundsManagementRequestService
 {
     private readonly ICopyCommunicator _communicator;

@@ -115,7 +115,7 @@ public class FollowerAllTimeRoiValueSource : AbstractValueSource<decimal?>, IFol
 /// Shares sources per follower: GetEntityKey uses the follower Id as the key. CreateService builds
 /// the underlying source, and CreateServiceProxy wraps it for each caller.
 /// </summary>
-[Export(InstanceKind.SingleInstancePerApplication, "Copy", typeof(IFollowerAllTimeRoiValueSourceFactory))]
+[Export(InstanceKind.Single, "Copy", typeof(IFollowerAllTimeRoiValueSourceFactory))]
 public class FollowerAllTimeRoiValueSourceFactory : 
         ServicePerEntityFactory<IFollower, long, IFollowerAllTimeRoiValueSource, FollowerAllTimeRoiPerFollowerValueSource>,
     IFollowerAllTimeRoiValueSourceFactory

@@ -23,7 +23,7 @@ namespace Mobile.Infrastructure.Copy.Followers.Roi;
 /// Sends the time-weighted ROI requests for a follower. Both methods must be called on the main
 /// thread, and both return null on cancellation or on an unsuccessful response.
 /// </summary>
-[Export(InstanceKind.SingleInstancePerApplication, "Copy", typeof(IFollowerTimeWeightedRoiRequestService))]
+[Export(InstanceKind.Single, "Copy", typeof(IFollowerTimeWeightedRoiRequestService))]
 public class FollowerTimeWeightedRoiRequestService : ReadyStatusWrapper, IFollowerTimeWeightedRoiRequestService
 {
     private readonly ICopyCommunicator _communicator;

@@ -28,7 +28,7 @@ namespace Mobile.Infrastructure.Copy.StrategyProviders.Rois
     /// Batches time-weighted ROI requests on the main thread. All pending requests with the same
     /// period go to the server as one request, and one batch runs at a time.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, "Copy", typeof(IStrategyProviderTimeWeightedRoiRequestService))]
+    [Export(InstanceKind.Single, "Copy", typeof(IStrategyProviderTimeWeightedRoiRequestService))]
     public class StrategyProviderTimeWeightedRoiRequestService : ReadyStatusProviderBase,
                                                                  IStrategyProviderTimeWeightedRoiRequestService
     {

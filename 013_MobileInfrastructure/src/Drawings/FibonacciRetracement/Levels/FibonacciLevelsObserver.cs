@@ -9,7 +9,7 @@ using Mobile.Domain.Drawings.FibonacciRetracement.Levels;
 
 namespace Mobile.Infrastructure.Drawings.FibonacciRetracement.Levels
 {
-    [Export(typeof(IFibonacciLevelsObserver), InstanceKind.SingleInstancePerApplication)]
+    [Export(InstanceKind.Single, typeof(IFibonacciLevelsObserver))]
     public class FibonacciLevelsObserver : IFibonacciLevelsObserver, IDisposable
     {
         private readonly IMainThreadDrawingRepository _drawingRepository;

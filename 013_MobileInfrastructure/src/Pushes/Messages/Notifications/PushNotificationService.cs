@@ -16,7 +16,7 @@ namespace Mobile.Infrastructure.Pushes.Messages.Notifications
     /// A single instance serves both contracts, so push handling and notification display share one
     /// object.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(IPushNotificationService), typeof(IPushListener))]
+    [Export(InstanceKind.Single, typeof(IPushNotificationService), typeof(IPushListener))]
     public class PushNotificationService : IPushNotificationService, IPushListener
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(PushNotificationService));

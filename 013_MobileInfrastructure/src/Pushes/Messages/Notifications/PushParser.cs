@@ -10,7 +10,7 @@ namespace Mobile.Infrastructure.Pushes.Messages.Notifications
     /// <summary>
     /// Factory kind gives each push payload its own parser over its own data.
     /// </summary>
-    [Export(InstanceKind.Factory, typeof(IPushParser))]
+    [Export(InstanceKind.PerDependency, typeof(IPushParser))]
     public class PushParser : IPushParser
     {
         /// <summary>

@@ -8,7 +8,7 @@ namespace Mobile.Infrastructure.Pushes.Messages.Notifications
     /// <summary>
     /// One translator holds every registered creator and picks one per payload.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(IPushTranslator))]
+    [Export(InstanceKind.Single, typeof(IPushTranslator))]
     public class PushTranslator : IPushTranslator
     {
         public const string NotificationTypeNamePrefix = "NOTIFICATION_";

@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Pushes.Token.Holder
     /// <summary>
     /// Holds the push token in the memento and saves it on change.
     /// </summary>
-    [Export(typeof(IPushTokenPersistenceService))]
+    [Export(InstanceKind.Single, typeof(IPushTokenPersistenceService))]
     public class PushTokenPersistenceService : IPushTokenPersistenceService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(PushTokenPersistenceService));

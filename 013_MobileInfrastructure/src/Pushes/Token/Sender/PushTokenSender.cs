@@ -24,7 +24,7 @@ namespace Mobile.Infrastructure.Pushes.Token.Sender
     /// Registers the push token with each distinct broker of the linked accounts once the
     /// connection and the accounts are ready.
     /// </summary>
-    [Export(typeof(IPushTokenSender))]
+    [Export(InstanceKind.Single, typeof(IPushTokenSender))]
     public sealed class PushTokenSender : IPushTokenSender, IDisposable
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(PushTokenSender));

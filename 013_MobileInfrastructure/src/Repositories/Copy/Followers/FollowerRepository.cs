@@ -15,7 +15,7 @@ using Mobile.Domain.Copy.Followers.Account;
 
 namespace Mobile.Infrastructure.Repositories.Copy.Followers
 {
-    [Export(InstanceKind.Gui, "Copy", typeof (IFollowerRepository))]
+    [Export(InstanceKind.Single, "Copy", typeof (IFollowerRepository))]
     public partial class FollowerRepository : ReadyStatusProviderBase, IFollowerRepository, IRepositoryItemsChangedEventListener
     {
         /// <summary>

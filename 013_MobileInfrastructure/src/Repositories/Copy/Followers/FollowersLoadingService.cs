@@ -23,7 +23,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.Followers
     /// Loads the follower list from the server and turns server follower events into created,
     /// deleted and updated events. Events are processed only while ready.
     /// </summary>
-    [Export(InstanceKind.Gui, "Copy", typeof (IFollowersLoadingService))]
+    [Export(InstanceKind.Single, "Copy", typeof (IFollowersLoadingService))]
     public class FollowersLoadingService : ReadyStatusProviderBase, IFollowersLoadingService
     {
         private readonly ICopyAvailableRequestsStatusReader _availableRequestsStatusReader;

@@ -15,7 +15,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.Followers
     /// A filtered view over the follower repository. Its readiness is passed through from that
     /// repository by the wrapper base.
     /// </summary>
-    [Export(InstanceKind.Gui, "Copy", typeof (IVisibleFollowerRepository))]
+    [Export(InstanceKind.Single, "Copy", typeof (IVisibleFollowerRepository))]
     public class VisibleFollowerRepository : ReadyStatusWrapper, IVisibleFollowerRepository
     {
         private readonly IFilteredRepositoryItemsCollection<IFollower> _filteredFollowers;

@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
     /// This loader is ready only while copy requests report Available. Readiness follows every
     /// StatusChanged event of the status reader.
     /// </summary>
-    [Export(typeof(IFavoriteStrategyProviderLoader), "Copy", InstanceKind.Private)]
+    [Export(InstanceKind.Single, "Copy", typeof(IFavoriteStrategyProviderLoader))]
     public class FavoriteStrategyProviderLoader : StrategyProviderLoader, IFavoriteStrategyProviderLoader
     {
         private readonly ICopyAvailableRequestsStatusReader _availableRequestsStatusReader;

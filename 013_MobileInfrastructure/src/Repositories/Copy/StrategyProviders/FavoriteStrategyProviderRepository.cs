@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
     /// Holds the user's favourite strategy providers. They are loaded once from the loader and then
     /// kept current by mark and unmark events without a reload.
     /// </summary>
-    [Export(typeof(IFavoriteStrategyProviderRepository), "Copy", InstanceKind.Private)]
+    [Export(InstanceKind.Single, "Copy", typeof(IFavoriteStrategyProviderRepository))]
     public sealed class FavoriteStrategyProviderRepository :
         StrategyProviderRepositoryBase,
         IFavoriteStrategyProviderRepository

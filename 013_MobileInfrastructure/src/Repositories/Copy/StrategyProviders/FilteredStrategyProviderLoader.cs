@@ -23,7 +23,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
     /// Loader for the filtered strategy search. Its ready state follows the copy available-requests
     /// status.
     /// </summary>
-    [Export(InstanceKind.MultipleInstances, "Copy", typeof(IFilteredStrategyProviderLoader))]
+    [Export(InstanceKind.Single, "Copy", typeof(IFilteredStrategyProviderLoader))]
     public class FilteredStrategyProviderLoader : StrategyProviderLoader, IFilteredStrategyProviderLoader
     {
         private readonly ICopyAvailableRequestsStatusReader _availableRequestsStatusReader;

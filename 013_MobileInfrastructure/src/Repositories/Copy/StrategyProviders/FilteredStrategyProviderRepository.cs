@@ -12,7 +12,7 @@ using Mobile.Domain.Copy.StrategyProviders.Filter;
 
 namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
 {
-    [Export(InstanceKind.MultipleInstances, "Copy", typeof(IFilteredStrategyProviderRepository))]
+    [Export(InstanceKind.Single, "Copy", typeof(IFilteredStrategyProviderRepository))]
     public sealed class FilteredStrategyProviderRepository : StrategyProviderRepositoryBase, IFilteredStrategyProviderRepository
     {
         /// <summary>

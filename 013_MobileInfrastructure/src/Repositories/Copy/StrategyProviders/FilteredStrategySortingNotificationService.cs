@@ -8,7 +8,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
 {
-    [Export(InstanceKind.MultipleInstances, "Copy", typeof(IFilteredStrategySortingNotificationService))]
+    [Export(InstanceKind.Single, "Copy", typeof(IFilteredStrategySortingNotificationService))]
     public class FilteredStrategySortingNotificationService: IFilteredStrategySortingNotificationService
     {
         private readonly IPopupNotificationService _popupNotificationService;

@@ -16,7 +16,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
     /// Keeps IsFavorite in step with server favourite events and re-raises them with the affected
     /// strategy.
     /// </summary>
-    [Export(InstanceKind.MultipleInstances, "Copy", typeof(IStrategyProviderMarkedFavoriteEventsObserver))]
+    [Export(InstanceKind.Single, "Copy", typeof(IStrategyProviderMarkedFavoriteEventsObserver))]
     public class StrategyProviderMarkedFavoriteEventsObserver : IStrategyProviderMarkedFavoriteEventsObserver
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(StrategyProviderMarkedFavoriteEventsObserver));

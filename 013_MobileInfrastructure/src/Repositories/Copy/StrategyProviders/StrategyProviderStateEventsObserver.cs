@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
   /// Turns server provider events into domain Created, Updated and Deleted events; one instance per
   /// tab, used by the cache and the repositories.
   /// </summary>
-  [Export(InstanceKind.SingleInstPerTab, "Copy", new[] { typeof(IStrategyProviderStateEventsObserver) })]
+  [Export(InstanceKind.Single, "Copy", typeof(IStrategyProviderStateEventsObserver))]
   public class StrategyProviderStateEventsObserver : IStrategyProviderStateEventsObserver, IDisposable
   {
     private readonly IDisposable _strategyProviderEventSubscription;

@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.Tutorial.Daemons.Analytic
     /// <summary>
     /// Turns the KYC profile status into the string sent with tutorial analytics.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(IKycStatusAnalyticStringProvider))]
+    [Export(InstanceKind.Single, typeof(IKycStatusAnalyticStringProvider))]
     public class KycStatusAnalyticStringProvider : IKycStatusAnalyticStringProvider
     {
         private readonly IKycProfileRepository _kycProfileRepository;

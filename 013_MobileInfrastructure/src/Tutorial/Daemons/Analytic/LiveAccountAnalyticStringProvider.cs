@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.Tutorial.Daemons.Analytic
     /// Reports live-account funding for analytics: "noLive" when there is no live account,
     /// "0balance" when the balance is exactly zero, and "hasFunds" otherwise.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(ILiveAccountAnalyticStringProvider))]
+    [Export(InstanceKind.Single, typeof(ILiveAccountAnalyticStringProvider))]
     public class LiveAccountAnalyticStringProvider : ILiveAccountAnalyticStringProvider
     {
         private readonly ISwitchToLiveAccountProvider _switchToLiveAccountProvider;

@@ -16,7 +16,7 @@ namespace Mobile.Infrastructure.Tutorial.Daemons.Analytic
     /// Sends tutorial analytics events for shown, started, step passed, postponed and finished.
     /// They are driven by state machine changes and by the current step value.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(ITutorialAnalyticDaemon))]
+    [Export(InstanceKind.Single, typeof(ITutorialAnalyticDaemon))]
     public class TutorialAnalyticDaemon : ITutorialAnalyticDaemon, IDisposable
     {
         private readonly IAnalyticService _analyticService;

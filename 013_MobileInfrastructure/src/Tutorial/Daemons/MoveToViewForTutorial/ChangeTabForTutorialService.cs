@@ -9,7 +9,7 @@ using Mobile.ViewModels.Navigation;
 
 namespace Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial
 {
-    [Export(InstanceKind.SingleInstancePerApp, typeof(IChangeTabForTutorialService))]
+    [Export(InstanceKind.Single, typeof(IChangeTabForTutorialService))]
     public class ChangeTabForTutorialService : IChangeTabForTutorialService
     {
         private readonly ITopViewModelService _topViewModelService;

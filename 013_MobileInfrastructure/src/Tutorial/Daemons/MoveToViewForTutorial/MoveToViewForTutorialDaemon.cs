@@ -17,7 +17,7 @@ namespace Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial
     /// Single instance per application. It listens to tutorial step changes, top view model changes
     /// and tab changes, and moves the user to the screen the current step runs on.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(IMoveToViewForTutorialDaemon))]
+    [Export(InstanceKind.Single, typeof(IMoveToViewForTutorialDaemon))]
     public class MoveToViewForTutorialDaemon : IMoveToViewForTutorialDaemon, IDisposable
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(MoveToViewForTutorialDaemon));

@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial
     /// Gives the symbol the symbol overview opens with for the current step. It returns null when
     /// the step needs no symbol.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(ISymbolNameForTutorialProvider))]
+    [Export(InstanceKind.Single, typeof(ISymbolNameForTutorialProvider))]
     public class SymbolNameForTutorialProvider : ISymbolNameForTutorialProvider
     {
         private readonly ITutorialUnexpectedStateService _tutorialUnexpectedStateService;

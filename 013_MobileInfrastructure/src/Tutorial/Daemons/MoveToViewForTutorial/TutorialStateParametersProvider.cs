@@ -15,7 +15,7 @@ namespace Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial
     /// Maps each tutorial step to the screen it runs on. A step missing from the map gets null, and
     /// the daemon then leaves navigation alone for it.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(ITutorialStateParametersProvider))]
+    [Export(InstanceKind.Single, typeof(ITutorialStateParametersProvider))]
     public class TutorialStateParametersProvider : ITutorialStateParametersProvider
     {
         /// <summary>

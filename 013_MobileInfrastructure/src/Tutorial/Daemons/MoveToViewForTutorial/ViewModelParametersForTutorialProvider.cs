@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial
     /// The symbol overview opens on the quick trade tab or the positions tab, with the tutorial's
     /// symbol.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(IViewModelParametersForTutorialProvider))]
+    [Export(InstanceKind.Single, typeof(IViewModelParametersForTutorialProvider))]
     public class ViewModelParametersForTutorialProvider : IViewModelParametersForTutorialProvider
     {
         private readonly ISymbolNameForTutorialProvider _symbolNameForTutorialProvider;

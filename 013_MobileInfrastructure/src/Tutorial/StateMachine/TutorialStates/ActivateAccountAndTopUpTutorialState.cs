@@ -9,7 +9,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
-    [Export(InstanceKind.NotShared, typeof(IActivateAccountAndTopUpTutorialState))]
+    [Export(InstanceKind.PerDependency, typeof(IActivateAccountAndTopUpTutorialState))]
     public class ActivateAccountAndTopUpTutorialState : TutorialStateBase, IActivateAccountAndTopUpTutorialState
     {
         private readonly ITutorialStateFactory _tutorialStateFactory;

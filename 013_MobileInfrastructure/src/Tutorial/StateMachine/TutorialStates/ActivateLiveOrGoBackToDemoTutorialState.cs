@@ -15,7 +15,7 @@ using Mobile.ViewModels.Navigation;
 
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
-    [Export(InstanceKind.NotShared, typeof(IActivateLiveOrGoBackToDemoTutorialState))]
+    [Export(InstanceKind.PerDependency, typeof(IActivateLiveOrGoBackToDemoTutorialState))]
     public class ActivateLiveOrGoBackToDemoTutorialState : TutorialStateBase, IActivateLiveOrGoBackToDemoTutorialState
     {
         private readonly ITradingAccountInfo _tradingAccountInfo;

@@ -20,7 +20,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     /// that position's closing step. A new instance is created per dependency, so each one starts
     /// its own check.
     /// </summary>
-    [Export(typeof(IFinancialMarketIsNowClosedTutorialState), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IFinancialMarketIsNowClosedTutorialState))]
     public class FinancialMarketIsNowClosedTutorialState : TutorialStateBase, IFinancialMarketIsNowClosedTutorialState
     {
         private readonly Lazy<ITutorialStateMachine> _tutorialStateMachineLazy;

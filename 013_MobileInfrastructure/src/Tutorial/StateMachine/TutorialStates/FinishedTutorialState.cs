@@ -8,7 +8,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     /// The Finished step has no button or next step here. Its text and Id come from
     /// TutorialStateBase, and it adds no progress.
     /// </summary>
-    [Export(typeof(IFinishedTutorialState), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IFinishedTutorialState))]
     public class FinishedTutorialState : TutorialStateBase, IFinishedTutorialState
     {
         public FinishedTutorialState()

@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     /// <summary>
     /// Shown once the user is on a live account with funds. The Finish button ends the tutorial.
     /// </summary>
-    [Export(typeof(IFreeToStartTradingTutorialState), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IFreeToStartTradingTutorialState))]
     public class FreeToStartTradingTutorialState : TutorialStateBase, IFreeToStartTradingTutorialState
     {
         private readonly ITutorialStateFactory _tutorialStateFactory;

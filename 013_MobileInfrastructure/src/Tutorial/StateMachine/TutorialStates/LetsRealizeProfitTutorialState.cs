@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     /// The profitable-position variant of the close-position step. Closing and market-status
     /// handling live in BeforeClosePositionPopupTutorialState.
     /// </summary>
-    [Export(typeof(ILetsRealizeProfitTutorialState), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(ILetsRealizeProfitTutorialState))]
     public class LetsRealizeProfitTutorialState : BeforeClosePositionPopupTutorialState, ILetsRealizeProfitTutorialState
     {
         public LetsRealizeProfitTutorialState(

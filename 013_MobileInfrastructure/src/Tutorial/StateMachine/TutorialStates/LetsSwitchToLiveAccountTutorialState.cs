@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     /// <summary>
     /// Waits for the user to log into a live account, then moves to FreeToStartTrading.
     /// </summary>
-    [Export(typeof(ILetsSwitchToLiveAccountTutorialState), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(ILetsSwitchToLiveAccountTutorialState))]
     public class LetsSwitchToLiveAccountTutorialState : TutorialStateBase, ILetsSwitchToLiveAccountTutorialState
     {
         private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;

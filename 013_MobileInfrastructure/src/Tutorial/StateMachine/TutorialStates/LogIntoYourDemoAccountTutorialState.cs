@@ -18,7 +18,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     /// Logs the user into the tutorial demo account when OK is tapped, and chooses the next step
     /// from the result.
     /// </summary>
-    [Export(typeof(ILogIntoYourDemoAccountTutorialState), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(ILogIntoYourDemoAccountTutorialState))]
     public class LogIntoYourDemoAccountTutorialState : TutorialStateBase, ILogIntoYourDemoAccountTutorialState
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(LogIntoYourDemoAccountTutorialState));

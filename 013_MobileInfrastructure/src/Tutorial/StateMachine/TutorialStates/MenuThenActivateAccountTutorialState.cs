@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     /// Points the user to Menu &gt; Activate Account, then continues to RealTimeTime when the
     /// button is tapped.
     /// </summary>
-    [Export(typeof(IMenuThenActivateAccountTutorialState), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IMenuThenActivateAccountTutorialState))]
     public class MenuThenActivateAccountTutorialState : TutorialStateBase, IMenuThenActivateAccountTutorialState
     {
         private readonly ITutorialStateFactory _tutorialStateFactory;

@@ -16,7 +16,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     /// Registers as the FluidOnboardingRibbon step, and TutorialStep below passes that value. It
     /// advances when the create-live-account screen comes to the top.
     /// </summary>
-    [Export(typeof(INeedOpenLiveAccountTutorialState), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(INeedOpenLiveAccountTutorialState))]
     public class NeedOpenLiveAccountTutorialState : TutorialStateBase, INeedOpenLiveAccountTutorialState
     {
         private readonly ITopViewModelService _topViewModelService;

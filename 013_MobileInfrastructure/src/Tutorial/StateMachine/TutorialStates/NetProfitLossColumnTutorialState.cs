@@ -11,7 +11,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
-    [Export(typeof(INetProfitLossColumnTutorialState), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(INetProfitLossColumnTutorialState))]
     public class NetProfitLossColumnTutorialState : TutorialStateBase, INetProfitLossColumnTutorialState
     {
         private readonly ITutorialStateFactory _tutorialStateFactory;

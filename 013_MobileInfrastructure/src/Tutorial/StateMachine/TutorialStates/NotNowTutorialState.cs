@@ -8,7 +8,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     /// <summary>
     /// The state used when the user declines the tutorial. It shows no progress bar.
     /// </summary>
-    [Export(typeof(INotNowTutorialState), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(INotNowTutorialState))]
     public class NotNowTutorialState : TutorialStateBase, INotNowTutorialState
     {
         public NotNowTutorialState(ITutorialPersistenceService tutorialPersistenceService)

@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     /// <summary>
     /// Tells the user only a top-up remains, then continues to LetsSwitchToLiveAccount.
     /// </summary>
-    [Export(typeof(IOneStepAwayFromTradingLiveTutorialState), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IOneStepAwayFromTradingLiveTutorialState))]
     public class OneStepAwayFromTradingLiveTutorialState : TutorialStateBase, IOneStepAwayFromTradingLiveTutorialState
     {
         private readonly ITutorialStateFactory _tutorialStateFactory;

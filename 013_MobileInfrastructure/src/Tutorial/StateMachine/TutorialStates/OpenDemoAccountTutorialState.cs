@@ -19,7 +19,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 	/// Step shown before the walkthrough proper. It has no progress bar and adds nothing to
 	/// progress; its button creates a demo account and logs into it.
 	/// </summary>
-	[Export(typeof(IOpenDemoAccountTutorialState), InstanceKind.Volatile)]
+	[Export(InstanceKind.PerDependency, typeof(IOpenDemoAccountTutorialState))]
 	public class OpenDemoAccountTutorialState : TutorialStateBase, IOpenDemoAccountTutorialState
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(OpenDemoAccountTutorialState));

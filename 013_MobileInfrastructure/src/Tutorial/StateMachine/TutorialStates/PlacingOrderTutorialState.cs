@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 	/// Waits for the user's first order and reports no text or button of its own. It advances on
 	/// trade-command results, not on a button press.
 	/// </summary>
-	[Export(typeof(IPlacingOrderTutorialState), InstanceKind.Volatile)]
+	[Export(InstanceKind.PerDependency, typeof(IPlacingOrderTutorialState))]
 	public class PlacingOrderTutorialState : TutorialStateBase, IPlacingOrderTutorialState
 	{
 		private readonly ITutorialPersistenceService _tutorialPersistenceService;

@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 	/// Button-driven step between RealizeProfitOrLoss and CloseYourPosition. It ignores events and
 	/// adds 3 to progress.
 	/// </summary>
-	[Export(typeof(IPositionBecomesProfitableTutorialState), InstanceKind.Volatile)]
+	[Export(InstanceKind.PerDependency, typeof(IPositionBecomesProfitableTutorialState))]
 	public class PositionBecomesProfitableTutorialState : TutorialStateBase, IPositionBecomesProfitableTutorialState
 	{
 		private readonly ITutorialStateFactory _tutorialStateFactory;

@@ -20,7 +20,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 	/// Moves on when the positions tab becomes current. This happens either because the user
 	/// switches tabs or because the timer switches after 8 seconds.
 	/// </summary>
-	[Export(typeof(IPositionIsNowOpenTutorialState), InstanceKind.Volatile)]
+	[Export(InstanceKind.PerDependency, typeof(IPositionIsNowOpenTutorialState))]
 	public class PositionIsNowOpenTutorialState : TutorialStateBase, IPositionIsNowOpenTutorialState
 	{
 		private readonly ICurrentTabViewModelService _currentTabViewModelService;

@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 	/// Button-driven step that explains the price chart, then goes to ChooseTradeDirection. It adds
 	/// 3 to progress.
 	/// </summary>
-	[Export(typeof(IPriceChangeChartTutorialState), InstanceKind.Volatile)]
+	[Export(InstanceKind.PerDependency, typeof(IPriceChangeChartTutorialState))]
 	public class PriceChangeChartTutorialState : TutorialStateBase, IPriceChangeChartTutorialState
 	{
 		private readonly ITutorialStateFactory _tutorialStateFactory;

@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 	/// Final explanatory step for both outcomes; it is the only state here that shows the balance
 	/// line. Its button always leads to EndOfProfitTutorial, whatever the trade result was.
 	/// </summary>
-	[Export(typeof(IProfitLossAddedToBalanceTutorialState), InstanceKind.Volatile)]
+	[Export(InstanceKind.PerDependency, typeof(IProfitLossAddedToBalanceTutorialState))]
 	public class ProfitLossAddedToBalanceTutorialState : TutorialStateBase, IProfitLossAddedToBalanceTutorialState
 	{
 		private readonly ITutorialStateFactory _tutorialStateFactory;

@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 	/// Loss branch: asks the user to close the losing position, then goes to
 	/// RealizingLossErrorInfo.
 	/// </summary>
-	[Export(typeof(IRealizeOurLossTutorialState), InstanceKind.Volatile)]
+	[Export(InstanceKind.PerDependency, typeof(IRealizeOurLossTutorialState))]
 	public class RealizeOurLossTutorialState : TutorialStateBase, IRealizeOurLossTutorialState
 	{
 		private readonly ITutorialStateFactory _tutorialStateFactory;

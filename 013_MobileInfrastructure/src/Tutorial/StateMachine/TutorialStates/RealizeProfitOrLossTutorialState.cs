@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 	/// <summary>
 	/// Button-driven step leading to PositionBecomesProfitable. It adds 3 to progress.
 	/// </summary>
-	[Export(typeof(IRealizeProfitOrLossTutorialState), InstanceKind.Volatile)]
+	[Export(InstanceKind.PerDependency, typeof(IRealizeProfitOrLossTutorialState))]
 	public class RealizeProfitOrLossTutorialState : TutorialStateBase, IRealizeProfitOrLossTutorialState
 	{
 		private readonly ITutorialStateFactory _tutorialStateFactory;

@@ -15,7 +15,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 	/// The base class handles the trade-button event and the transition, so this class only
 	/// supplies the id, animation and text for the sell direction.
 	/// </summary>
-	[Export(typeof(ISellTradeButtonTutorialState), InstanceKind.Volatile)]
+	[Export(InstanceKind.PerDependency, typeof(ISellTradeButtonTutorialState))]
 	public class SellTradeButtonTutorialState : TradeButtonTutorialState, ISellTradeButtonTutorialState
 	{
 		public SellTradeButtonTutorialState(ITradeButtonEventSource tradeButtonEventSource, Lazy<ITutorialStateMachine> tutorialStateMachineLazy)

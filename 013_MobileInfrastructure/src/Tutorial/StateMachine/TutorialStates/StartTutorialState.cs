@@ -15,7 +15,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 	/// Entry step. It has no progress bar yet still adds 3 to progress, and its button picks which
 	/// account setup step follows.
 	/// </summary>
-	[Export(typeof(IStartTutorialState), InstanceKind.Volatile)]
+	[Export(InstanceKind.PerDependency, typeof(IStartTutorialState))]
 	public class StartTutorialState : TutorialStateBase, IStartTutorialState
 	{
 		private readonly IDemoAccountForTutorialValueSource _demoAccountForTutorialValueSource;

@@ -18,7 +18,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     /// Reached after asking the user to switch to the live account. The step advances only once the
     /// active account is live, and the target step depends on the KYC status.
     /// </summary>
-    [Export(typeof(ISwitchToLiveByTappingHighlightedAreaTutorialState))]
+    [Export(InstanceKind.PerDependency, typeof(ISwitchToLiveByTappingHighlightedAreaTutorialState))]
     public class SwitchToLiveByTappingHighlightedAreaTutorialState : TutorialStateBase,
         ISwitchToLiveByTappingHighlightedAreaTutorialState
     {

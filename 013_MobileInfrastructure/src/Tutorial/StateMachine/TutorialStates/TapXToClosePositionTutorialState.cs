@@ -15,7 +15,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     /// The close flow is shared with BeforeClosePositionPopupTutorialState. This class supplies
     /// only its step, its Id and its prompt text.
     /// </summary>
-    [Export(typeof(ITapXToClosePositionTutorialState))]
+    [Export(InstanceKind.PerDependency, typeof(ITapXToClosePositionTutorialState))]
     public class TapXToClosePositionTutorialState : BeforeClosePositionPopupTutorialState,
         ITapXToClosePositionTutorialState
     {

@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     /// Shown for the Rejected and Pending KYC statuses. It sets the progress bar to 100 percent and
     /// offers a button to move on.
     /// </summary>
-    [Export(typeof(IThankYouForFillingKycTutorialState))]
+    [Export(InstanceKind.PerDependency, typeof(IThankYouForFillingKycTutorialState))]
     public class ThankYouForFillingKycTutorialState : TutorialStateBase,
         IThankYouForFillingKycTutorialState
     {

@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     /// Explains that the live balance must be topped up. Its TutorialStep is LiveAccountChosen, not
     /// TopUpTheBalance.
     /// </summary>
-    [Export(typeof(ITopUpTheBalanceTutorialState))]
+    [Export(InstanceKind.PerDependency, typeof(ITopUpTheBalanceTutorialState))]
     public class TopUpTheBalanceTutorialState : TutorialStateBase, ITopUpTheBalanceTutorialState
     {
         private readonly ITutorialStateFactory _tutorialStateFactory;

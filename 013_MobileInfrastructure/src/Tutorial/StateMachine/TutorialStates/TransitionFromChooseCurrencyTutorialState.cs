@@ -16,7 +16,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     /// Waits for a live account, then routes by KYC status. It checks once at creation and again on
     /// every login change.
     /// </summary>
-    [Export(typeof(ITransitionFromChooseCurrencyTutorialState))]
+    [Export(InstanceKind.PerDependency, typeof(ITransitionFromChooseCurrencyTutorialState))]
     public class TransitionFromChooseCurrencyTutorialState :
         TutorialStateBase, ITransitionFromChooseCurrencyTutorialState
     {

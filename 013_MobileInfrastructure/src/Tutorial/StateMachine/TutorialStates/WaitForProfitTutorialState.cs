@@ -25,7 +25,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     /// positive net profit goes to AfterFirstPositionProfit. Otherwise it waits TutorialCommonTimer
     /// more seconds and goes to the step given by the position.
     /// </summary>
-    [Export(typeof(IWaitForProfitTutorialState))]
+    [Export(InstanceKind.PerDependency, typeof(IWaitForProfitTutorialState))]
     public class WaitForProfitTutorialState : TutorialStateBase, IWaitForProfitTutorialState
     {
         private readonly IGetPositionOrMoveToFinishedStateService _getPositionOrMoveToFinishedStateService;

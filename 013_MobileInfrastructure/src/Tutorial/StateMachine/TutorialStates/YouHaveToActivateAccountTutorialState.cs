@@ -10,7 +10,7 @@ using Mobile.ViewModels.Main.FluidOnBoardingRibbon;
 
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
-    [Export(typeof(IYouHaveToActivateAccountTutorialState))]
+    [Export(InstanceKind.PerDependency, typeof(IYouHaveToActivateAccountTutorialState))]
     public class YouHaveToActivateAccountTutorialState : TutorialStateBase,
         IYouHaveToActivateAccountTutorialState
     {

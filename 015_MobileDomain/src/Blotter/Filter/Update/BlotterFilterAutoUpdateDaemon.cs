@@ -13,7 +13,7 @@ namespace Mobile.Domain.Blotter.Filter.Update
     /// Keeps the filter's account lists in step with the linked accounts, and reports ready only
     /// after the last sync succeeded.
     /// </summary>
-    [Export(typeof(IBlotterFilterAutoUpdateDaemon), InstanceKind.PerTrader)]
+    [Export(InstanceKind.Single, typeof(IBlotterFilterAutoUpdateDaemon))]
     public class BlotterFilterAutoUpdateDaemon : ReadyStatusProviderBase, IBlotterFilterAutoUpdateDaemon
     {
         private readonly ILoginableLinkedAccountRepository _accountRepository;

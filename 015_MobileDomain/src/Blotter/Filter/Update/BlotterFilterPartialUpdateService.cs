@@ -11,7 +11,7 @@ namespace Mobile.Domain.Blotter.Filter.Update
     /// Serialises partial filter updates so that each one merges onto the filter saved by the
     /// previous one.
     /// </summary>
-    [Export(typeof(IBlotterFilterPartialUpdateService), InstanceKind.PerTrader)]
+    [Export(InstanceKind.Single, typeof(IBlotterFilterPartialUpdateService))]
     public class BlotterFilterPartialUpdateService : ReadyStatusWrapper, IBlotterFilterPartialUpdateService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("BlotterFilterPartialUpdateService");

@@ -2,7 +2,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Domain.Blotter.Filter.Update
 {
-    [Export(typeof(IPartialUpdateRequestToBlotterFilterTranslator), InstanceKind.PerTrader)]
+    [Export(InstanceKind.Single, typeof(IPartialUpdateRequestToBlotterFilterTranslator))]
     public class PartialUpdateRequestToBlotterFilterTranslator : IPartialUpdateRequestToBlotterFilterTranslator
     {
         /// <summary>

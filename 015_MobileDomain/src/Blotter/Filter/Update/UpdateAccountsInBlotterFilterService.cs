@@ -11,7 +11,7 @@ using Core.Framework.Extension.Cancellation;
 
 namespace Mobile.Domain.Blotter.Filter.Update
 {
-    [Export(typeof(IUpdateAccountsInBlotterFilterService), InstanceKind.PerTrader)]
+    [Export(InstanceKind.Single, typeof(IUpdateAccountsInBlotterFilterService))]
     public class UpdateAccountsInBlotterFilterService : IUpdateAccountsInBlotterFilterService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("UpdateAccountsInBlotterFilterService");

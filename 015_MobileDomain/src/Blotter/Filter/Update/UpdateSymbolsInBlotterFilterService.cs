@@ -14,7 +14,7 @@ using Mobile.Domain.Watchlist;
 
 namespace Mobile.Domain.Blotter.Filter.Update
 {
-    [Export(typeof (IUpdateSymbolsInBlotterFilterService))]
+    [Export(InstanceKind.Single, typeof (IUpdateSymbolsInBlotterFilterService))]
     public class UpdateSymbolsInBlotterFilterService : IUpdateSymbolsInBlotterFilterService
     {
         private readonly IAllWatchlistSymbolRepository _allWatchlistSymbolRepository;

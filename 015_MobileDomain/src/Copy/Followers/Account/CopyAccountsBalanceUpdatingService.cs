@@ -15,7 +15,7 @@ namespace Mobile.Domain.Copy.Followers.Account
     /// event subscription for each copy account. When copying becomes inactive, it cancels the
     /// update and drops all subscriptions.
     /// </summary>
-    [Export(Scope = "Copy")]
+    [Export(InstanceKind.Single, "Copy", typeof(Mobile.Domain.Copy.Followers.Account.ICopyAccountsBalanceUpdatingService))]
     public class CopyAccountsBalanceUpdatingService : ICopyAccountsBalanceUpdatingService
     {
         private readonly ICopyAvailableRequestsStatusReader _availableRequestsStatusReader;

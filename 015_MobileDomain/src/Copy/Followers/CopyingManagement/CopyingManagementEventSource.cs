@@ -8,7 +8,7 @@ namespace Mobile.Domain.Copy.Followers.CopyingManagement
     /// Central place for copying lifecycle events, keyed by strategy follower id; Raise is called
     /// only after the server reports success.
     /// </summary>
-    [Export(Tag = "Copy", Types = new[] { typeof (ICopyingManagementEventSource) })]
+    [Export(InstanceKind.Single, "Copy", typeof (ICopyingManagementEventSource))]
     public class CopyingManagementEventSource : ICopyingManagementEventSource
     {
         public event Action<long, decimal> CopyingStarted;

@@ -13,7 +13,7 @@ namespace Mobile.Domain.Copy.Followers.CopyingManagement
     /// <summary>
     /// Sends copying requests and raises the matching event only when the server reports success.
     /// </summary>
-    [Export(typeof (ICopyingManagementService))]
+    [Export(InstanceKind.Single, typeof (ICopyingManagementService))]
     public class CopyingManagementService : ICopyingManagementService
     {
         private readonly ICopyingManagementEventSource _copyingManagementEventSource;

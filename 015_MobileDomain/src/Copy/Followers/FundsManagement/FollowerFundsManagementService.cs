@@ -12,7 +12,7 @@ namespace Mobile.Domain.Copy.Followers.FundsManagement
     /// Ready status follows the funds request service, so callers wait on that service before
     /// sending requests.
     /// </summary>
-    [Export(typeof (IFollowerFundsManagementService))]
+    [Export(InstanceKind.Single, typeof (IFollowerFundsManagementService))]
     public class FollowerFundsManagementService : ReadyStatusWrapper, IFollowerFundsManagementService
     {
         private readonly IFollowerEquityProvider _followerEquityProvider;

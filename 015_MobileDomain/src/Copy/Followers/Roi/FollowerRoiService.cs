@@ -13,7 +13,7 @@ namespace Mobile.Domain.Copy.Followers.Roi
     /// Loads time-weighted ROI for a follower and turns it into ROI points; every public entry
     /// point asserts it runs on the main thread.
     /// </summary>
-    [Export(typeof (IFollowerRoiService))]
+    [Export(InstanceKind.Single, typeof (IFollowerRoiService))]
     public sealed class FollowerRoiService : ReadyStatusWrapper, IFollowerRoiService
     {
         private readonly IFollowerTimeWeightedRoiRequestService _followerTimeWeightedRoiRequestService;

@@ -13,7 +13,7 @@ namespace Mobile.Domain.Copy.StrategyProviders.Roi
     /// One shared instance per app. It carries the readiness of the request service it wraps
     /// through the base class.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApp, typeof(IStrategyProviderRoiService))]
+    [Export(InstanceKind.Single, typeof(IStrategyProviderRoiService))]
     public class StrategyProviderRoiService : ReadyStatusWrapper, IStrategyProviderRoiService
     {
         private readonly IStrategyProviderTimeWeightedRoiRequestService _providerTimeWeightedRoiRequestService;

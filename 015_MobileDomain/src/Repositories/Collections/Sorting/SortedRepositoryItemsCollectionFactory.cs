@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Domain.Repositories.Collections.Sorting
 {
-    [Export(InstanceKind.MultiInstancePerContainer, typeof(ISortedRepositoryItemsCollectionFactory))]
+    [Export(InstanceKind.Single, typeof(ISortedRepositoryItemsCollectionFactory))]
     public class SortedRepositoryItemsCollectionFactory : ISortedRepositoryItemsCollectionFactory
     {
         /// <summary>

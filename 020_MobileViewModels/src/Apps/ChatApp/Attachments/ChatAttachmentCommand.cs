@@ -8,7 +8,7 @@ using Mobile.ViewModels.Services.Files.Compressors;
 
 namespace Mobile.ViewModels.Apps.ChatApp.Attachments
 {
-    [Export(InstanceKind.SingleInstancePerDependency, typeof(IChatAttachmentCommand))]
+    [Export(InstanceKind.PerDependency, typeof(IChatAttachmentCommand))]
     public class ChatAttachmentCommand : AttachmentCommandBase, IChatAttachmentCommand
     {
         /// <summary>

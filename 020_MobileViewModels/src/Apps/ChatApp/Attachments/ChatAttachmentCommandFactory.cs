@@ -8,7 +8,7 @@ using Mobile.ViewModels.Services.Files.Compressors;
 
 namespace Mobile.ViewModels.Apps.ChatApp.Attachments
 {
-	[Export(InstanceKind.OneInstancePerDependency, typeof(IChatAttachmentCommandFactory))]
+	[Export(InstanceKind.Single, typeof(IChatAttachmentCommandFactory))]
 	public class ChatAttachmentCommandFactory : IChatAttachmentCommandFactory
 	{
 		private readonly IFactory<IFileAdapter, IFileCompressor, IChatAttachmentHandler> _chatAttachmentHandlerFactory;

@@ -4,7 +4,7 @@ using Mobile.ViewModels.Extensions;
 
 namespace Mobile.ViewModels.Apps.ChatApp.Attachments
 {
-    [Export(InstanceKind.OneInstancePerDependency, typeof(IChatAttachmentFileNameProvider))]
+    [Export(InstanceKind.Single, typeof(IChatAttachmentFileNameProvider))]
     public class ChatAttachmentFileNameProvider : IChatAttachmentFileNameProvider
     {
         /// <summary>

@@ -6,7 +6,7 @@ using System;
 
 namespace Mobile.ViewModels.Apps.ChatApp.Attachments
 {
-    [Export(InstanceKind.OneInstancePerDependency, typeof(IChatAttachmentInfoFormatter))]
+    [Export(InstanceKind.Single, typeof(IChatAttachmentInfoFormatter))]
     public class ChatAttachmentInfoFormatter : IChatAttachmentInfoFormatter
     {
         #region Constants

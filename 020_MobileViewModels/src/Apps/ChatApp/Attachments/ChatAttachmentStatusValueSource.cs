@@ -7,7 +7,7 @@ using Mobile.Domain.Chat.Attachments;
 
 namespace Mobile.ViewModels.Apps.ChatApp.Attachments
 {
-	[Export(InstanceKind.SingleInstancePerDependency, typeof(IChatAttachmentStatusValueSource))]
+	[Export(InstanceKind.PerDependency, typeof(IChatAttachmentStatusValueSource))]
 	public class ChatAttachmentStatusValueSource : ValueSourcePerDependency<AttachmentStatus?>, IChatAttachmentStatusValueSource
 	{
 		private readonly long _fileId;

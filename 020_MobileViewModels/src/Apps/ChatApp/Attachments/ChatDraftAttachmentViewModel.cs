@@ -3,7 +3,7 @@ using Mobile.Domain.Services.Files;
 
 namespace Mobile.ViewModels.Apps.ChatApp.Attachments
 {
-    [Export(InstanceKind.SingleInstancePerDependency, typeof(IChatDraftAttachmentViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IChatDraftAttachmentViewModel))]
     public class ChatDraftAttachmentViewModel : IChatDraftAttachmentViewModel
     {
         /// <summary>

@@ -9,7 +9,7 @@ using IExportLogger = Core.Framework.Extension.Application.Instrumentation.Log.I
 
 namespace Mobile.ViewModels.Apps.ChatApp.Attachments
 {
-    [Export(InstanceKind.SingleInstancePerDependency, typeof(IChatMessageAttachmentImagePreviewViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IChatMessageAttachmentImagePreviewViewModel))]
     public class ChatMessageAttachmentImagePreviewViewModel : ViewModel, IChatMessageAttachmentImagePreviewViewModel
     {
         private static readonly IExportLogger _logger = LoggerFactory.GetClassLogger(nameof(ChatMessageAttachmentImagePreviewViewModel));

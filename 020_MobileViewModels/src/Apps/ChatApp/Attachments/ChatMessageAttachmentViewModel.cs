@@ -20,7 +20,7 @@ namespace Mobile.ViewModels.Apps.ChatApp.Attachments
     /// One attachment bubble: its label, status, progress, optional image preview and the tap
     /// action that opens or downloads the file.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerDependency, typeof(IChatMessageAttachmentViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IChatMessageAttachmentViewModel))]
     public sealed class ChatMessageAttachmentViewModel : ViewModel, IChatMessageAttachmentViewModel
     {
         private static readonly IExportLogger _logger = LoggerFactory.GetClassLogger(nameof(ChatMessageAttachmentViewModel));

@@ -6,7 +6,7 @@ using Mobile.ViewModels.Services.Files.Compressors;
 
 namespace Mobile.ViewModels.Apps.ChatApp.Attachments
 {
-	[Export(InstanceKind.OneInstancePerDependency, typeof(ILastChatAttachmentService))]
+	[Export(InstanceKind.Single, typeof(ILastChatAttachmentService))]
 	public class LastChatAttachmentService : ILastChatAttachmentService
 	{
 		private bool _isProcessing;

@@ -7,7 +7,7 @@ using Mobile.ViewModels.Extensions;
 
 namespace Mobile.ViewModels.Apps.ChatApp.Attachments
 {
-	[Export(InstanceKind.OneInstancePerDependency, typeof(IUploadedCompressedImageRepository))]
+	[Export(InstanceKind.Single, typeof(IUploadedCompressedImageRepository))]
 	public class UploadedCompressedImageRepository : IUploadedCompressedImageRepository
 	{
 		private readonly ICompressImageService _compressImageService;

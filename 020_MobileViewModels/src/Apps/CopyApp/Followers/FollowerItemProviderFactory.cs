@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers
     /// <summary>
     /// One shared factory. Each call creates a new provider for the given follower id.
     /// </summary>
-    [Export(InstanceKind.GlobalSingleInstance, typeof(IFollowerItemProviderFactory))]
+    [Export(InstanceKind.Single, typeof(IFollowerItemProviderFactory))]
     public class FollowerItemProviderFactory : IFollowerItemProviderFactory
     {
         #region Fields

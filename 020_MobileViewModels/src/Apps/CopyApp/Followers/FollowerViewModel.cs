@@ -27,7 +27,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers
     /// Gives each row the shared services together with the deposit currency and its digit count,
     /// which apply to the row's equity text.
     /// </summary>
-    [Export(InstanceKind.DefaultInstancePerApplication, AppName.Copy, typeof(IFollowerViewModelFactory))]
+    [Export(InstanceKind.Single, "Copy", typeof(IFollowerViewModelFactory))]
     public class FollowerViewModelFactory : IFollowerViewModelFactory
     {
         private readonly Core.Container.IFactory<IFollower, ActionMenuLocation, IFollowerActionMenuItemsProvider> _followerActionMenuItemsProviderFactory;
@@ -77,7 +77,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers
     /// One row of the followers list: status, equity, return and the action menu for a single
     /// follower.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, AppName.Copy, typeof(IFollowerViewModel))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IFollowerViewModel))]
     public sealed class FollowerViewModel : ViewModel, IFollowerViewModel
     {
         private readonly IFollowerActionMenuItemsProvider _actionMenuItemsProvider;

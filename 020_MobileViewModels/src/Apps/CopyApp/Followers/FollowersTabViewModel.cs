@@ -23,7 +23,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers
     using Tabs;
     using TabToolbarItems;
 
-    [Export(InstanceKind.SingleInstancePerApplication, AppName.Copy, typeof(IFollowersTabViewModel))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IFollowersTabViewModel))]
     public partial class FollowersTabViewModel : TabOrScreenViewModel, IFollowersTabViewModel
     {
         /// <summary>

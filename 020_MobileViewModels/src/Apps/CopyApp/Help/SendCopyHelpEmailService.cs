@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Help
     /// <summary>
     /// A single shared instance for the whole app. It keeps no state between calls.
     /// </summary>
-    [Export(InstanceKind.GlobalSingleInstance, typeof(ISendCopyHelpEmailService))]
+    [Export(InstanceKind.Single, typeof(ISendCopyHelpEmailService))]
     public class SendCopyHelpEmailService : ISendCopyHelpEmailService
     {
         #region Fields

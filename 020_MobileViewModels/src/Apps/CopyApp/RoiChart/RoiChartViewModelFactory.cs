@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChart
     /// All four creators share the services and the extremum factory; each chart gets its own data
     /// source.
     /// </summary>
-    [Export(typeof(IRoiChartViewModelFactory), Context.Copy)]
+    [Export(InstanceKind.Single, "Copy", typeof(IRoiChartViewModelFactory))]
     public class RoiChartViewModelFactory : IRoiChartViewModelFactory
     {
         private readonly IFactory<IAxisXViewModel> _axisXViewModelFactory;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChart
     /// <summary>
     /// Transient: each chart gets its own extremum instance.
     /// </summary>
-    [Export(typeof(IRoiExtremumViewModel), Context.Copy, InstanceKind.Transient)]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IRoiExtremumViewModel))]
     public class RoiExtremumViewModel : NotificationObject, IRoiExtremumViewModel
     {
         private readonly ICalculatedField<string> _formattedPeriodField;

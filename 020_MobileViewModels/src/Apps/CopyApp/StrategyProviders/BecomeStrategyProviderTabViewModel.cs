@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders
 	/// <summary>
 	/// Exported as an instance under both the interface and the concrete type.
 	/// </summary>
-	[Export(InstanceKind.Instance, typeof(IBecomeStrategyProviderTabViewModel), typeof(BecomeStrategyProviderTabViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IBecomeStrategyProviderTabViewModel), typeof(BecomeStrategyProviderTabViewModel))]
 	public class BecomeStrategyProviderTabViewModel : StrategyProviderTabViewModelBase, IBecomeStrategyProviderTabViewModel
 	{
 		private readonly IBuildConfiguration _buildConfiguration;

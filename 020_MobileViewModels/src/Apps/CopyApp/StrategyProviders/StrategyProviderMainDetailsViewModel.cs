@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders
     /// Presents one strategy provider's summary; every displayed value is a calculated field that
     /// is recomputed only when the provider raises Updated.
     /// </summary>
-    [Export(InstanceKind.PerResolve, "Copy", typeof(IStrategyProviderMainDetailsViewModel))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IStrategyProviderMainDetailsViewModel))]
     public class StrategyProviderMainDetailsViewModel : ViewModel, IStrategyProviderMainDetailsViewModel
     {
         private readonly ICalculatedField<string> _commissionRateFormattedField;

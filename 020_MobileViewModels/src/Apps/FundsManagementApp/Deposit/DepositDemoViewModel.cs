@@ -28,7 +28,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp.Deposit
     /// Demo deposit form: amount and comment are validated as they change, and a successful or
     /// failed send shows a notification and then resets the form.
     /// </summary>
-    [Export(InstanceKind.MultiInstance, typeof(IDepositDemoViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IDepositDemoViewModel))]
     public class DepositDemoViewModel : ViewModelWithPropagatedValidation, IDepositDemoViewModel
     {
         private readonly ICalculatedField<string> _accountField;

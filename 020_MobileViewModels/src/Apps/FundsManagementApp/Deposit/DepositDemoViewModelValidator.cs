@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp.Deposit
     /// Single shared instance, so rules must read state only from the view model passed in, never
     /// from fields of their own.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, "FundsManagement", typeof(IDepositDemoViewModelValidator))]
+    [Export(InstanceKind.Single, "FundsManagement", typeof(IDepositDemoViewModelValidator))]
     public class DepositDemoViewModelValidator : MobileValidatorBase<IDepositDemoViewModel>, IDepositDemoViewModelValidator
     {
         private readonly IStringLimitValidator _stringLimitValidator;

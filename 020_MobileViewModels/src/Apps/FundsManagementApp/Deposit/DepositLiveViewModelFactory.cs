@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp.Deposit
     /// Shared factory; each Create call builds a new live view model that the caller owns and must
     /// dispose.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, "FundsManagement", typeof(IDepositLiveViewModelFactory))]
+    [Export(InstanceKind.Single, "FundsManagement", typeof(IDepositLiveViewModelFactory))]
     public class DepositLiveViewModelFactory : IDepositLiveViewModelFactory
     {
         private readonly IFactory<decimal?, IDepositsInitialUrlValueSource> _depositsInitialUrlValueSourceFactory;

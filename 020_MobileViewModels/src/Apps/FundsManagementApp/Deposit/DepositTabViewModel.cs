@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp.Deposit
     /// Deposit tab that holds both the live and the demo view and exposes the account's environment
     /// type so the view can choose between them.
     /// </summary>
-    [Export(InstanceKind.MultiInstance, "FundsManagement", typeof(IDepositTabViewModel), typeof(DepositTabViewModel))]
+    [Export(InstanceKind.PerDependency, "FundsManagement", typeof(IDepositTabViewModel), typeof(DepositTabViewModel))]
     public class DepositTabViewModel: ViewModelWithPropagatedValidation, IDepositTabViewModel
     {
         private readonly ICalculatedField<EnvironmentType> _environmentTypeField;

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp.Notification
     /// Builds the result popups for demo requests. It only creates them, and the caller decides
     /// when to call Show.
     /// </summary>
-    [Export(InstanceKind.Region, typeof(IFundsManagementNotificationFactory))]
+    [Export(InstanceKind.Single, typeof(IFundsManagementNotificationFactory))]
     public sealed class FundsManagementNotificationFactory: IFundsManagementNotificationFactory
     {
         private readonly IPopupNotificationService _popupNotificationService;

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp.Notification
     /// Shows withdrawal outcomes as blocking message boxes, unlike the popup notifications used for
     /// demo results.
     /// </summary>
-    [Export(InstanceKind.Region, "FundsManagement", typeof(IFundsManagementWithdrawalNotificationService))]
+    [Export(InstanceKind.Single, "FundsManagement", typeof(IFundsManagementWithdrawalNotificationService))]
     public class FundsManagementWithdrawalNotificationService : IFundsManagementWithdrawalNotificationService
     {
         private readonly IDialogService _dialogService;

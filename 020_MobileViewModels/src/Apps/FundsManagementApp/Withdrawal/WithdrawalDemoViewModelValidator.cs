@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal
     /// Region-scoped validator holding one rule per validated property, and each rule returns null
     /// when that property is valid.
     /// </summary>
-    [Export(InstanceKind.Region, "FundsManagement", typeof(IWithdrawalDemoViewModelValidator))]
+    [Export(InstanceKind.Single, "FundsManagement", typeof(IWithdrawalDemoViewModelValidator))]
     public class WithdrawalDemoViewModelValidator : MobileValidatorBase<IWithdrawalDemoViewModel>, IWithdrawalDemoViewModelValidator
     {
         private readonly IAccountCalculatedInfoProvider _accountCalculatedInfoProvider;

@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal
     /// Live accounts withdraw through an embedded web page whose starting URL comes from a value
     /// source created per instance.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IWithdrawalLiveViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IWithdrawalLiveViewModel))]
     public class WithdrawalLiveViewModel : TabOrScreenViewModel, IWithdrawalLiveViewModel
     {
         private readonly IKycProfileStatusProvider _kycProfileStatusProvider;

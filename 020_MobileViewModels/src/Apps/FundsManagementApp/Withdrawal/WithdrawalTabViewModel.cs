@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal
     /// Tab that holds both the demo and the live withdrawal views; EnvironmentType decides which
     /// one the view shows.
     /// </summary>
-    [Export(InstanceKind.Singleton, "FundsManagement", typeof(IWithdrawalTabViewModel))]
+    [Export(InstanceKind.PerDependency, "FundsManagement", typeof(IWithdrawalTabViewModel))]
     public class WithdrawalTabViewModel : ViewModelWithPropagatedValidation, IWithdrawalTabViewModel
     {
         private readonly ICalculatedField<EnvironmentType> _environmentTypeField;

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Autochartists
     /// Pattern-analysis item. Every field is converted to display text once, at construction.
     /// Missing numbers show EmptyValue, and a missing pattern shows NA.
     /// </summary>
-    [Export(InstanceKind.MultipleInstance, typeof (IAutochartistViewModel))]
+    [Export(InstanceKind.PerDependency, typeof (IAutochartistViewModel))]
     public class AutochartistViewModel : ViewModel,IAutochartistViewModel
     {
         /// <summary>

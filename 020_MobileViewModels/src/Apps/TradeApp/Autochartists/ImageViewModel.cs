@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Autochartists
     /// Loads one image by URL as soon as it is constructed. The task is exposed as Initialization,
     /// and disposing the view model cancels the download.
     /// </summary>
-    [Export(InstanceKind.MultipleInstance, typeof (IImageViewModel))]
+    [Export(InstanceKind.PerDependency, typeof (IImageViewModel))]
     public class ImageViewModel : ViewModel,IImageViewModel
     {
         #region Constructors

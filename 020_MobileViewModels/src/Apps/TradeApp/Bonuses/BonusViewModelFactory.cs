@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Bonuses
     /// Singleton factory that creates one row per transaction from shared services. The caller owns
     /// and disposes each row.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof (IBonusViewModelFactory))]
+    [Export(InstanceKind.Single, typeof (IBonusViewModelFactory))]
     public class BonusViewModelFactory : IBonusViewModelFactory
     {
         #region Fields

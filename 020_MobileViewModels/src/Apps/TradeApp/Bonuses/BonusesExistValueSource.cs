@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Bonuses
     /// True only while the bonus repository is ready and holds at least one transaction. It is
     /// recalculated whenever readiness, loading state or the item set changes.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof (IBonusesExistValueSource))]
+    [Export(InstanceKind.Single, typeof (IBonusesExistValueSource))]
     public class BonusesExistValueSource : AbstractValueSource<bool>,
         IBonusesExistValueSource, IRepositoryItemsChangedEventListener
     {

@@ -24,7 +24,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Bonuses
     /// ratio. Each figure is a calculated field that is refreshed only by the event that feeds it.
     /// Must be created on the main thread.
     /// </summary>
-    [Export(InstanceKind.MultipleInstance, typeof (IBonusesPageViewModel))]
+    [Export(InstanceKind.PerDependency, typeof (IBonusesPageViewModel))]
     public class BonusesPageViewModel : ViewModel, IBonusesPageViewModel
     {
         /// <summary>

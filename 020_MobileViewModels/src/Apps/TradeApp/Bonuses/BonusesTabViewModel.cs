@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Bonuses
     /// Bonuses tab. It lists the repository's bonus transactions sorted by date, marshalled to the
     /// UI thread, and owns the page summary, the loading status and the toolbar provider.
     /// </summary>
-    [Export(InstanceKind.MultipleInstance,
+    [Export(InstanceKind.PerDependency,
         typeof (IMainBonusesTabViewModel), typeof (BonusesTabViewModel))]
     public class BonusesTabViewModel : TabOrScreenViewModel, IMainBonusesTabViewModel
     {

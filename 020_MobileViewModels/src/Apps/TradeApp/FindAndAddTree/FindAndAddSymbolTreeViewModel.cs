@@ -32,7 +32,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.FindAndAddTree
     /// Transient, so each navigation to the screen gets its own instance with its own filter and
     /// subscriptions.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IFindAndAddSymbolTreeViewModel), typeof(FindAndAddSymbolTreeViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IFindAndAddSymbolTreeViewModel), typeof(FindAndAddSymbolTreeViewModel))]
     public class FindAndAddSymbolTreeViewModel : PageViewModel<FindAndAddSymbolTreeViewModelParameters>,
         IFindAndAddSymbolTreeViewModel
     {

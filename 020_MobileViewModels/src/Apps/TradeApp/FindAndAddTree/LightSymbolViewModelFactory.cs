@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.FindAndAddTree
     /// Singleton that only holds shared services; each row gets its own selection mode and parent
     /// screen through Create.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ILightSymbolViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ILightSymbolViewModelFactory))]
     public class LightSymbolViewModelFactory : ILightSymbolViewModelFactory
     {
         private readonly IIncludableSymbolViewModelFactory _includableSymbolViewModelFactory;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.FindAndAddTree
     /// Exported under both interfaces, so it can be used as this screen's filter and as a generic
     /// repository item filter.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(ILightSymbolsFilter), typeof(IRepositoryItemsFilter<ILightSymbol>))]
+    [Export(InstanceKind.PerDependency, typeof(ILightSymbolsFilter), typeof(IRepositoryItemsFilter<ILightSymbol>))]
     public class LightSymbolsFilter : ILightSymbolsFilter
     {
         private string _text;

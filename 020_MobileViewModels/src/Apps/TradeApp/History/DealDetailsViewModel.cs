@@ -35,7 +35,7 @@ using Common.Domain.Symbols;
 namespace Mobile.ViewModels.Apps.TradeApp.History
 {
 #if !MONOANDROID
-	[Export(InstanceKind.Transient, typeof(IDealDetailsViewModel), typeof(DealDetailsViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IDealDetailsViewModel), typeof(DealDetailsViewModel))]
 #endif
 	public class DealDetailsViewModel : PageViewModel<DealDetailsViewModelParameters>, IDealDetailsViewModel
 	{

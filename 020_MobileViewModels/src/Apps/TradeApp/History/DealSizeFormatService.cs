@@ -6,7 +6,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.Apps.TradeApp.History
 {
-	[Export(InstanceKind.Singleton, typeof(IDealSizeFormatService))]
+	[Export(InstanceKind.Single, typeof(IDealSizeFormatService))]
 	public class DealSizeFormatService : IDealSizeFormatService
 	{
 		private readonly ISizeFormatter _sizeFormatter;

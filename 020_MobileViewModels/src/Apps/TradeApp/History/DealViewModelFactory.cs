@@ -9,7 +9,7 @@ using Core.Container;
 
 namespace Mobile.ViewModels.Apps.TradeApp.History
 {
-	[Export(InstanceKind.Singleton, typeof(IDealViewModelFactory))]
+	[Export(InstanceKind.Single, typeof(IDealViewModelFactory))]
 	public class DealViewModelFactory : IDealViewModelFactory
 	{
 		private readonly IFormattedSizeValueSourceViewModelFactory _formattedSizeValueSourceViewModelFactory;

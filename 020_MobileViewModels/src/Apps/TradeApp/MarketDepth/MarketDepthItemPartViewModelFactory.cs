@@ -6,7 +6,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
 {
-	[Export(InstanceKind.Singleton, typeof(IMarketDepthItemPartViewModelFactory))]
+	[Export(InstanceKind.PerLifetimeScope, typeof(IMarketDepthItemPartViewModelFactory))]
 	public class MarketDepthItemPartViewModelFactory : IMarketDepthItemPartViewModelFactory
 	{
 		private readonly IAssetClassSettingsService _assetClassSettingsService;

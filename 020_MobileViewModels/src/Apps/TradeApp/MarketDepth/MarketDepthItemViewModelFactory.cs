@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
     /// Creates empty rows for the size adjust service, which fills them later through the update
     /// service.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(IMarketDepthItemViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IMarketDepthItemViewModelFactory))]
     public class MarketDepthItemViewModelFactory : IMarketDepthItemViewModelFactory
     {
         private readonly IMarketDepthItemPartViewModelFactory _marketDepthItemPartViewModelFactory;

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
     /// <summary>
     /// One instance per screen; owns its row view models and its subscriptions until Dispose.
     /// </summary>
-    [Export(InstanceKind.Instance, typeof(IMarketDepthItemsCollectionViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IMarketDepthItemsCollectionViewModel))]
     public class MarketDepthItemsCollectionViewModel : ViewModel, IMarketDepthItemsCollectionViewModel
     {
         /// <summary>

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
     /// Shared factory; every collection it creates gets the same repository and services but its
     /// own symbol and row policy.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(IMarketDepthItemsCollectionViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IMarketDepthItemsCollectionViewModelFactory))]
     public class MarketDepthItemsCollectionViewModelFactory : IMarketDepthItemsCollectionViewModelFactory
     {
         private readonly IMarketDepthCollectionSizeAdjustService _marketDepthCollectionSizeAdjustService;

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
     /// Standard depth page: a growing depth list for one symbol plus a button that opens the order
     /// form.
     /// </summary>
-    [Export(InstanceKind.Instance, typeof(IMarketDepthPageViewModel), typeof(MarketDepthPageViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IMarketDepthPageViewModel), typeof(MarketDepthPageViewModel))]
     public class MarketDepthPageViewModel : PageViewModel<MarketDepthViewModelParameter>, IMarketDepthPageViewModel
     {
         private readonly IMarketDepthItemsCollectionViewModelFactory _marketDepthItemsCollectionViewModelFactory;

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
     /// Reports whether trading is open, polled every second, and when the next session starts in
     /// user time.
     /// </summary>
-    [Export(InstanceKind.Instance, typeof(IMarketDepthTradingAvailabilityViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IMarketDepthTradingAvailabilityViewModel))]
     public class MarketDepthTradingAvailabilityViewModel : ViewModel, IMarketDepthTradingAvailabilityViewModel, ISecondPassedEventListener
     {
         private readonly IActiveStateClockService _clockService;

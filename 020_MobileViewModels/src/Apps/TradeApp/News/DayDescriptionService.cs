@@ -8,7 +8,7 @@ using System;
 
 namespace Mobile.ViewModels.Apps.TradeApp.News
 {
-    [Export(InstanceKind.Singleton, typeof(IDayDescriptionService))]
+    [Export(InstanceKind.Single, typeof(IDayDescriptionService))]
     public class DayDescriptionService : ReadyStatusWrapper, IDayDescriptionService
     {
         private readonly IUserTimeService _userTimeService;

@@ -6,7 +6,7 @@ using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.Apps.TradeApp.News
 {
-    [Export(InstanceKind.AppInternal, typeof(IHeaderNewsInfoViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IHeaderNewsInfoViewModel))]
     public class HeaderNewsInfoViewModel : ViewModel, IHeaderNewsInfoViewModel
     {
         private readonly IDevFailService _devFailService;

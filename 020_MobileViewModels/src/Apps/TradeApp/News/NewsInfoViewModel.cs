@@ -12,7 +12,7 @@ using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.Apps.TradeApp.News
 {
-    [Export(InstanceKind.AppInternal, typeof(INewsInfoViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(INewsInfoViewModel))]
     public class NewsInfoViewModel : ViewModel, INewsInfoViewModel
     {
         /// <summary>

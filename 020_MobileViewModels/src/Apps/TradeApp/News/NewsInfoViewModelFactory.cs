@@ -7,7 +7,7 @@ using Core.Framework.Extension.Application;
 
 namespace Mobile.ViewModels.Apps.TradeApp.News
 {
-    [Export(InstanceKind.Singleton, typeof(INewsInfoViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(INewsInfoViewModelFactory))]
     public class NewsInfoViewModelFactory : INewsInfoViewModelFactory
     {
         private readonly ICancellationTokenSourceFactory _cancellationTokenSourceFactory;

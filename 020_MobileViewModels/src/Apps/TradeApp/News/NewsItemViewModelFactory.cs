@@ -5,7 +5,7 @@ using System;
 
 namespace Mobile.ViewModels.Apps.TradeApp.News
 {
-	[Export(InstanceKind.Transient, typeof(INewsItemViewModelFactory))]
+	[Export(InstanceKind.Single, typeof(INewsItemViewModelFactory))]
 	public class NewsItemViewModelFactory : INewsItemViewModelFactory
 	{
 		private readonly INewsInfoViewModelFactory _newsInfoViewModelFactory;

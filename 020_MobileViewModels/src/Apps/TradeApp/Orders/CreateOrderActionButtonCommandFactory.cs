@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders
     /// Singleton: it holds no per-call state, and every button it builds resolves its parameters
     /// only when tapped.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ICreateOrderActionButtonCommandFactory))]
+    [Export(InstanceKind.Single, typeof(ICreateOrderActionButtonCommandFactory))]
     public class CreateOrderActionButtonCommandFactory : ICreateOrderActionButtonCommandFactory
     {
         private readonly INavigationCommandFactory _navigationCommandFactory;

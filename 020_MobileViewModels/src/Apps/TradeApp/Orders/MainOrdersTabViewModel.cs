@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders
     /// Pending orders tab that lists every order except limit orders, whose create action opens
     /// order entry with no symbol chosen.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IMainOrdersTabViewModel), typeof(MainOrdersTabViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IMainOrdersTabViewModel), typeof(MainOrdersTabViewModel))]
     public class MainOrdersTabViewModel : OrdersTabViewModelBase, IMainOrdersTabViewModel
     {
         public MainOrdersTabViewModel(IPendingOrderRepository pendingOrderRepository,

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders
     /// Holds the size chosen for an order and raises ValueChanged only when the value actually
     /// changes.
     /// </summary>
-    [Export(InstanceKind.External, typeof(ISizeContext))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(ISizeContext))]
     public class SizeContext : ISizeContext
     {
         private Size _size;

@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions
     /// <summary>
     /// View Interface represents callable screen.
     /// </summary>
-    [Export]
+    [Export(InstanceKind.PerDependency, typeof(Mobile.ViewModels.Apps.TradeApp.Positions.IMainPositionsTabViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.Positions.MainPositionsTabViewModel))]
     public class MainPositionsTabViewModel : PositionsTabViewModelBase, IMainPositionsTabViewModel
     {
         /// <summary>

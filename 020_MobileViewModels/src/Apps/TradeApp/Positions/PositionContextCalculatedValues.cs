@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions
     /// Keeps stop-loss and take-profit distances for the current position and raises Recalculated
     /// when either one changes.
     /// </summary>
-    [Export(typeof(IPositionContextCalculatedValues), InstanceKind.ViewModel)]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IPositionContextCalculatedValues))]
     public class PositionContextCalculatedValues : IPositionContextCalculatedValues
     {
         private readonly IPositionContext _positionContext;

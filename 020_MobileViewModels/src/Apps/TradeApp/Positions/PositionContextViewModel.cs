@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions;
 /// Built per registration rather than shared, so each instance follows the one position context it
 /// is given.
 /// </summary>
-[Export(InstanceKind.RegisteredType, typeof(IPositionContextViewModel))]
+[Export(InstanceKind.PerLifetimeScope, typeof(IPositionContextViewModel))]
 public sealed class PositionContextViewModel : Base.ViewModel, IPositionContextViewModel, IDisposable
 {
     private readonly IPositionContextCalculatedValues _calculatedValues;

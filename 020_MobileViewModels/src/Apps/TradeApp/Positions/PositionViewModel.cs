@@ -24,7 +24,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions
     /// One row of the positions list for a single position; it subscribes to the position's events
     /// and must be disposed to release them.
     /// </summary>
-    [Export(InstanceKind.Instance, typeof(IPositionViewModel), typeof(PositionViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IPositionViewModel), typeof(PositionViewModel))]
     public class PositionViewModel : ViewModel, IPositionViewModel
     {
         private readonly IFormattedSizeValueSourceViewModelFactory _formattedSizeValueSourceViewModelFactory;

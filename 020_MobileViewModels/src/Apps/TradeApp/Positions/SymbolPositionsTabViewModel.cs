@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions
     /// Positions tab bound to the current symbol context; a symbol change refreshes both the flat
     /// and the aggregated lists.
     /// </summary>
-    [Export(InstanceKind.Instance, typeof(ISymbolPositionsTabViewModel), typeof(SymbolPositionsTabViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolPositionsTabViewModel), typeof(SymbolPositionsTabViewModel))]
     public class SymbolPositionsTabViewModel : PositionsTabViewModelBase, ISymbolPositionsTabViewModel
     {
         private readonly ISymbolContext _symbolContext;

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
     /// Builds the text for a price alert condition from the quote type, a comparison character and
     /// the localized price word, caching each combination.
     /// </summary>
-    [Export(typeof(IConditionStringCalculator))]
+    [Export(InstanceKind.Single, typeof(IConditionStringCalculator))]
     public class ConditionStringCalculator : IConditionStringCalculator
     {
         /// <summary>

@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
     /// <summary>
     /// Price alerts tab that lists every alert, not only those of one symbol.
     /// </summary>
-    [Export(InstanceKind.Progressive, typeof(IMainPriceAlertsTabViewModel), typeof(MainPriceAlertsTabViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IMainPriceAlertsTabViewModel), typeof(MainPriceAlertsTabViewModel))]
     public class MainPriceAlertsTabViewModel : PriceAlertsTabViewModelBase, IMainPriceAlertsTabViewModel
     {
         public MainPriceAlertsTabViewModel(ICIdPriceAlertsRepository alertsRepository,

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
     /// <summary>
     /// Stateless, so a single shared instance serves every scope.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ISymbolPropertyViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ISymbolPropertyViewModelFactory))]
     public class MobileSymbolPropertyViewModelFactory : ISymbolPropertyViewModelFactory
     {
         public ISymbolPropertyViewModel Create(IValueSourcePerDependency<string> headerSource, IValueSourcePerDependency<string> valueSource) => new MobileSymbolPropertyViewModel(headerSource, valueSource);

@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
     /// <summary>
     /// Maps each tab kind to the interface type whose view model fills it.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ISymbolOverviewTabKindToViewModelTypeDictionary))]
+    [Export(InstanceKind.Single, typeof(ISymbolOverviewTabKindToViewModelTypeDictionary))]
     public sealed class SymbolOverviewTabKindToViewModelTypeDictionary : ISymbolOverviewTabKindToViewModelTypeDictionary
     {
         private readonly IQuickTradeService _quickTradeService;

@@ -30,7 +30,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
     /// Per-instrument overview screen. It owns a child lifetime scope, so each open screen gets its
     /// own symbol context and tab instances.
     /// </summary>
-    [Export(InstanceKind.LifetimeScope, typeof(ISymbolOverviewViewModel), typeof(SymbolOverviewViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolOverviewViewModel), typeof(SymbolOverviewViewModel))]
     public class SymbolOverviewViewModel : TabbedPageViewModel<SymbolOverviewViewModelParameters, SymbolOverviewTabs>, ISymbolOverviewViewModel
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("SymbolOverviewViewModel");

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
     /// Variant for the overview screen: the notice is shown whenever the symbol is not in plain
     /// trading state.
     /// </summary>
-    [Export(InstanceKind.LifetimeScope, typeof(ISymbolStatusMessageForSymbolOverviewViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolStatusMessageForSymbolOverviewViewModel))]
     public class SymbolStatusMessageForSymbolOverviewViewModel : SymbolStatusMessageViewModel, ISymbolStatusMessageForSymbolOverviewViewModel
     {
         public SymbolStatusMessageForSymbolOverviewViewModel(ISymbolStatusContextValueSource symbolStatusContextValueSource, ITutorialStateMachine tutorialStateMachine)

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Transactions
     /// Builds transaction rows with the shared formatter, digits source and time source factory, so
     /// every row formats money and time the same way as the tab totals.
     /// </summary>
-    [Export(typeof(ITransactionViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ITransactionViewModelFactory))]
     public class TransactionViewModelFactory : ITransactionViewModelFactory
     {
         private readonly IDepositAssetDigitsEagerValueSource _depositAssetDigitsEagerValueSource;

@@ -6,7 +6,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
 {
-    [Export((Core.Container.Attributes.InstanceKind) 0, typeof(IBuySellClickedFromWatchlistEventSource))]
+    [Export(InstanceKind.Single, typeof(IBuySellClickedFromWatchlistEventSource))]
     public class BuySellClickedFromWatchlistEventSource : IBuySellClickedFromWatchlistEventSource
     {
         /// <summary>

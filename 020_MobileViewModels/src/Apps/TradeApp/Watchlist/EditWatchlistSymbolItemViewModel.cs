@@ -8,7 +8,7 @@ using Mobile.ViewModels.Symbols;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
 {
-    [Export((Core.Container.Attributes.InstanceKind) 2, typeof(IEditWatchlistSymbolItemViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IEditWatchlistSymbolItemViewModel))]
     public sealed class EditWatchlistSymbolItemViewModel : WatchlistSymbolItemViewModelBase, IEditWatchlistSymbolItemViewModel
     {
         private readonly ICurrentWatchlistRepository _currentWatchlistRepository;

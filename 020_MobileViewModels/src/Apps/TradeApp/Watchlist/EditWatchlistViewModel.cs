@@ -12,7 +12,7 @@ using Common.ViewModels.Collections;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
 {
-    [Export((Core.Container.Attributes.InstanceKind) 2, typeof(IEditWatchlistViewModel), typeof(EditWatchlistViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IEditWatchlistViewModel), typeof(EditWatchlistViewModel))]
     public class EditWatchlistViewModel : TabOrScreenViewModel, IEditWatchlistViewModel
     {
         private readonly ICurrentWatchlistSymbolRepository _currentWatchlistSymbolRepository;

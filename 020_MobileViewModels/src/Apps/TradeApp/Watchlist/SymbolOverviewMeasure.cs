@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
 	/// Times how long a symbol overview takes to appear, and reports it only when test tools are
 	/// on.
 	/// </summary>
-	[Export(typeof(ISymbolOverviewMeasure))]
+	[Export(InstanceKind.Single, typeof(ISymbolOverviewMeasure))]
 	public class SymbolOverviewMeasure : ISymbolOverviewMeasure
 	{
 		private readonly IMainThreadDispatcher _mainThreadDispatcher;

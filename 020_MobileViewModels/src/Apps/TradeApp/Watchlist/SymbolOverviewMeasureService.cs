@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
 	/// <summary>
 	/// Holds one stopwatch per measurement; a new Start discards any running one.
 	/// </summary>
-	[Export(typeof(ISymbolOverviewMeasureService))]
+	[Export(InstanceKind.Single, typeof(ISymbolOverviewMeasureService))]
 	public class SymbolOverviewMeasureService : ISymbolOverviewMeasureService
 	{
 		private readonly IMainThreadDispatcher _mainThreadDispatcher;

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
 	/// <summary>
 	/// Every watchlist item is built as the spark-chart variant.
 	/// </summary>
-	[Export(typeof(IWatchlistItemViewModelFactory))]
+	[Export(InstanceKind.Single, typeof(IWatchlistItemViewModelFactory))]
 	public class WatchlistItemViewModelFactory : IWatchlistItemViewModelFactory
 	{
 		private readonly IFactory<IWatchlistSymbolWrapper, IWatchlistSymbolItemWithSparkChartViewModel> _watchlistSymbolItemWithSparkChartViewModelFactory;

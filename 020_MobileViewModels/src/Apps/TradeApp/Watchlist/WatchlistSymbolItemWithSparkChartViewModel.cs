@@ -36,7 +36,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
     /// position count and a spark chart. A new instance is created per dependency, and each one
     /// must be disposed so that its event handlers are released.
     /// </summary>
-    [Export(typeof(IWatchlistSymbolItemWithSparkChartViewModel), InstanceKind.InstancePerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IWatchlistSymbolItemWithSparkChartViewModel))]
     public class WatchlistSymbolItemWithSparkChartViewModel : WatchlistSymbolItemViewModelBase, IWatchlistSymbolItemWithSparkChartViewModel
     {
         private readonly ICalculatedField<Quote?> _ask;

@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
     /// A sorted list of row view models built from the current watchlist repository and kept in
     /// SortOrder order.
     /// </summary>
-    [Export(typeof(IWatchlistSymbolListViewModel), InstanceKind.InstancePerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IWatchlistSymbolListViewModel))]
     public class WatchlistSymbolListViewModel : TabOrScreenViewModel, IWatchlistSymbolListViewModel
     {
         private readonly ICurrentWatchlistSymbolRepository _currentWatchlistSymbolRepository;

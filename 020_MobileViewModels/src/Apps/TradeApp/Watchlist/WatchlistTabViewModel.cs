@@ -37,8 +37,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
     /// The watchlist tab is exported both by its interface and by its concrete type, and a new
     /// instance is created per dependency.
     /// </summary>
-    [Export(typeof(IWatchlistTabViewModel), InstanceKind.InstancePerDependency)]
-    [Export(typeof(WatchlistTabViewModel), InstanceKind.InstancePerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IWatchlistTabViewModel), typeof(WatchlistTabViewModel))]
     public sealed class WatchlistTabViewModel : TabOrScreenViewModel, IWatchlistTabViewModel
     {
         private readonly IDevFailService _devFailService;

@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
     /// A single watchlist entry with rename and delete commands. Only editable watchlists can be
     /// renamed or removed.
     /// </summary>
-    [Export(typeof(IWatchlistViewModel), InstanceKind.InstancePerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IWatchlistViewModel))]
     public class WatchlistViewModel : ViewModel, IWatchlistViewModel
     {
         private readonly IAllWatchlistRepository _allWatchlistRepository;

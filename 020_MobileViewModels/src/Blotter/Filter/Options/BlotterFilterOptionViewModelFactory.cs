@@ -6,7 +6,7 @@ using Mobile.ViewModels.Controls.CheckBoxTree;
 
 namespace Mobile.ViewModels.Blotter.Filter.Options
 {
-    [Export( InstanceKind.Any, typeof( IBlotterFilterOptionViewModelFactory ) )]
+    [Export( InstanceKind.Single, typeof( IBlotterFilterOptionViewModelFactory ) )]
     public class BlotterFilterOptionViewModelFactory : IBlotterFilterOptionViewModelFactory
     {
         private readonly INavigationCommandFactory _navigationCommandFactory;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Blotter.Filter.Options
 	/// Registered in the container under IFilterOptionFactory, so callers get options through the
 	/// interface rather than constructing them directly.
 	/// </summary>
-	[Export(typeof(IFilterOptionFactory))]
+	[Export(InstanceKind.Single, typeof(IFilterOptionFactory))]
 	public class FilterOptionFactory : IFilterOptionFactory
 	{
 		/// <summary>

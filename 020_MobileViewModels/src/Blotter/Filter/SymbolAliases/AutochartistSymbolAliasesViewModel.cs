@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Blotter.Filter.SymbolAliases
     /// NonShared export gives each navigation its own instance. Each instance has its own mutable
     /// filter copy and its own updating service.
     /// </summary>
-    [Export( InstanceKind.NonShared, typeof( AutochartistSymbolAliasesViewModel ) )]
+    [Export( InstanceKind.PerDependency, typeof( AutochartistSymbolAliasesViewModel ) )]
     public class AutochartistSymbolAliasesViewModel : SymbolAliasesViewModelBase
     {
         [UsedImplicitly]

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Blotter.Filter.SymbolAliases
     /// NonShared export gives each navigation its own instance. Each instance has its own mutable
     /// filter copy and its own updating service.
     /// </summary>
-    [Export( InstanceKind.NonShared, typeof( TradingCentralSymbolAliasesViewModel ) )]
+    [Export( InstanceKind.PerDependency, typeof( TradingCentralSymbolAliasesViewModel ) )]
     public class TradingCentralSymbolAliasesViewModel : SymbolAliasesViewModelBase
     {
         [UsedImplicitly]

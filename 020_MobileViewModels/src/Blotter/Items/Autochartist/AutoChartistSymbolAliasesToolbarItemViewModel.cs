@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Blotter.Items.Autochartist
     /// Toolbar entry that opens the symbol-alias settings screen. It is registered with the
     /// Settings toolbar kind.
     /// </summary>
-    [Export(InstanceKind.MultiInstancePerLifetimeScope, typeof(IAutoChartistSymbolAliasesToolbarItemViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IAutoChartistSymbolAliasesToolbarItemViewModel))]
     public class AutoChartistSymbolAliasesToolbarItemViewModel : NavigationToolbarItemBase<AutochartistSymbolAliasesViewModel>, IAutoChartistSymbolAliasesToolbarItemViewModel
     {
         public AutoChartistSymbolAliasesToolbarItemViewModel(

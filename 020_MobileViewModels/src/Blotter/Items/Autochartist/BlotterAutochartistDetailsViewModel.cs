@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Blotter.Items.Autochartist
     /// Details screen for a blotter signal. It adds the settings toolbar to the shared details view
     /// model and leaves all other behaviour to the base class.
     /// </summary>
-    [Export(InstanceKind.MultiInstancePerLifetimeScope, typeof(IBlotterAutochartistDetailsViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IBlotterAutochartistDetailsViewModel))]
     public class BlotterAutochartistDetailsViewModel : AutochartistDetailsViewModel, IBlotterAutochartistDetailsViewModel
     {
         private readonly IBlotterAutochartistDetailsToolbarItemsProvider _toolbarItemsProvider;

@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Blotter.Items.Autochartist
     /// A single factory instance is shared. Every dependency it passes on is resolved once, in this
     /// constructor, and reused by every details screen it creates.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IBlotterAutochartistDetailsViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IBlotterAutochartistDetailsViewModelFactory))]
     public class BlotterAutochartistDetailsViewModelFactory : IBlotterAutochartistDetailsViewModelFactory
     {
         private readonly IAutochartistTradeViewModelFactory _autochartistTradeViewModelFactory;

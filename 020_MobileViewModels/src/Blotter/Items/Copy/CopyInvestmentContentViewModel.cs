@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Blotter.Items.Copy
     /// <summary>
     /// Registered as transient, so every feed entry gets its own instance.
     /// </summary>
-    [Export(Transient, typeof(ICopyInvestmentContentViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ICopyInvestmentContentViewModel))]
     public class CopyInvestmentContentViewModel : Base.ViewModel,
         ICopyInvestmentContentViewModel
     {

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Blotter.Items.Copy
   /// Exported with session lifetime for the container. Each instance formats a strategy's terms
   /// from a single event info.
   /// </summary>
-  [Export(typeof(ICopyStrategyContentViewModel), InstanceKind.Session)]
+  [Export(InstanceKind.PerDependency, typeof(ICopyStrategyContentViewModel))]
   public class CopyStrategyContentViewModel : ViewModel, ICopyStrategyContentViewModel
   {
     public CopyStrategyContentViewModel(ICopyStrategyEventInfo info, IMoneyFormatter moneyFormatter)

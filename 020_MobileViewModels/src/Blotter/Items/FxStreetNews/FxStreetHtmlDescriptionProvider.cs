@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Blotter.Items.FxStreetNews
         string GetHtml(IFxStreetNewsItem fxStreetNewsItem);
     }
 
-    [Export(typeof(IFxStreetHtmlDescriptionProvider), InstanceKind.SingleInstancePerLifetimeScope)]
+    [Export(InstanceKind.Single, typeof(IFxStreetHtmlDescriptionProvider))]
     public class FxStreetHtmlDescriptionProvider : IFxStreetHtmlDescriptionProvider
     {
         public string GetHtml(IFxStreetNewsItem fxStreetNewsItem)

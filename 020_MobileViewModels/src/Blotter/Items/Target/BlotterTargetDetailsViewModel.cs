@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Blotter.Items.Target
     /// Details screen for a target opened from a feed card; it reuses the chart target details but
     /// swaps in the feed's own toolbar.
     /// </summary>
-    [Export(typeof(IBlotterTargetDetailsViewModel), InstanceKind.MultipleInstancePerLifetime)]
+    [Export(InstanceKind.PerDependency, typeof(IBlotterTargetDetailsViewModel))]
     public class BlotterTargetDetailsViewModel : TargetDetailsViewModel, IBlotterTargetDetailsViewModel
     {
         private readonly IBlotterTargetToolbarItemsProvider _toolbarItemsProvider;

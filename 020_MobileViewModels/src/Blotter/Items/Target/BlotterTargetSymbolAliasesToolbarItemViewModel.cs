@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Blotter.Items.Target
     /// <summary>
     /// Toolbar button of kind Settings that navigates to the symbol alias settings screen.
     /// </summary>
-    [Export(typeof(IBlotterTargetSymbolAliasesToolbarItemViewModel), InstanceKind.MultipleInstancePerLifetime)]
+    [Export(InstanceKind.PerDependency, typeof(IBlotterTargetSymbolAliasesToolbarItemViewModel))]
     public class BlotterTargetSymbolAliasesToolbarItemViewModel : NavigationToolbarItemBase<TradingCentralSymbolAliasesViewModel>,IBlotterTargetSymbolAliasesToolbarItemViewModel
     {
         public BlotterTargetSymbolAliasesToolbarItemViewModel(INavigationService navigationService, INavigationCommandFactory navigationCommandFactory) : base(TabToolbarItemKind.Settings, navigationService, navigationCommandFactory)

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 
 namespace Mobile.ViewModels.Blotter.Items.Target
 {
-    [Export(typeof(IBlotterTargetToolbarItemsProvider), InstanceKind.MultipleInstancePerLifetime)]
+    [Export(InstanceKind.PerDependency, typeof(IBlotterTargetToolbarItemsProvider))]
     public class BlotterTargetToolbarToolbarItemsProvider : IBlotterTargetToolbarItemsProvider
     {
         /// <summary>

@@ -24,7 +24,7 @@ namespace Mobile.ViewModels.Blotter.Items.Target
     /// Content of a target card. Quote streaming runs only while the card is on screen, and the
     /// trade panel exists only when the item resolves to a known symbol.
     /// </summary>
-    [Export(typeof(ITargetCardContentViewModel), InstanceKind.MultipleInstancePerLifetime)]
+    [Export(InstanceKind.PerDependency, typeof(ITargetCardContentViewModel))]
     public class TargetCardContentViewModel : ViewModel, ITargetCardContentViewModel
     {
         private readonly IMobileThreadSafeField<bool> _isInVisibleAreaField;

@@ -180,7 +180,7 @@ namespace Mobile.ViewModels.Blotter.Items.Trade
     /// A new action view model is built for each item, combining item data with the shared
     /// services.
     /// </summary>
-    [Core.Container.Attributes.Export(typeof(IPositionActionViewModelFactory))]
+    [Core.Container.Attributes.Export(Core.Container.Attributes.InstanceKind.Single, typeof(IPositionActionViewModelFactory))]
     public class PositionActionViewModelFactory : IPositionActionViewModelFactory
     {
         private readonly IConnectionManager _connectionManager;

@@ -7,7 +7,7 @@ using Mobile.ViewModels.Services.Performance;
 
 namespace Mobile.ViewModels.Chart.Context.ViewPort
 {
-    [Export(InstanceKind.Instance, "Chart", typeof (IViewPortController))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof (IViewPortController))]
     public class ViewPortController : MemoryTrackingObject, IViewPortController
     {
         /// <summary>

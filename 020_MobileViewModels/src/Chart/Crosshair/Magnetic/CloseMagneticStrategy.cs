@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Chart.Crosshair.Magnetic
     /// <summary>
     /// Snaps to the bar close only. It is used for plot types that draw a single value per bar.
     /// </summary>
-    [Export("Chart", typeof(ICloseMagneticStrategy), InstanceKind.Transient)]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(ICloseMagneticStrategy))]
     public class CloseMagneticStrategy : ICloseMagneticStrategy
     {
         private readonly IDateTimeCalculationService _dateTimeCalculationService;

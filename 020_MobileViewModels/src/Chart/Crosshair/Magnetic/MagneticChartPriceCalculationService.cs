@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart.Crosshair.Magnetic
     /// Transient, one per panel context: it snaps to bar prices within a pixel radius, then rounds
     /// to the panel's scale precision.
     /// </summary>
-    [Export("Chart", typeof(IMagneticChartPriceCalculationService), InstanceKind.Transient)]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IMagneticChartPriceCalculationService))]
     public class MagneticChartPriceCalculationService : IMagneticChartPriceCalculationService
     {
         private readonly IPriceMagneticAreaCalculationService _areaCalculationService;

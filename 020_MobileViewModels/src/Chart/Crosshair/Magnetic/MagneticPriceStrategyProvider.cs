@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.Crosshair.Magnetic
     /// Maps each plot type to a snapping strategy. Bar-shaped plots snap to any of OHLC; HeikinAshi
     /// and line plots snap to close only.
     /// </summary>
-    [Export("Chart", typeof(IMagneticPriceStrategyProvider), InstanceKind.Transient)]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IMagneticPriceStrategyProvider))]
     public class MagneticPriceStrategyProvider : IMagneticPriceStrategyProvider
     {
         private readonly Dictionary<ChartPlotType, IMagneticPriceStrategy> _strategies = new Dictionary<ChartPlotType, IMagneticPriceStrategy>();

@@ -6,7 +6,7 @@ using Mobile.AlgoModel.DataManager;
 
 namespace Mobile.ViewModels.Chart.Crosshair.Magnetic
 {
-    [Export("Chart", typeof(IOhlcMagneticStrategy), InstanceKind.Transient)]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IOhlcMagneticStrategy))]
     public class OhlcMagneticStrategy : IOhlcMagneticStrategy
     {
         private readonly IUIThreadReadOnlyDataManager _uiThreadDataManager;

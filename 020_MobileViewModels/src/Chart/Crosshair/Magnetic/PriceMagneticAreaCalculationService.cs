@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Chart.Crosshair.Magnetic
     /// The snap radius is a fixed number of screen pixels turned into a price distance on the
     /// current scale.
     /// </summary>
-    [Export("Chart", typeof(IPriceMagneticAreaCalculationService))]
+    [Export(InstanceKind.Single, "Chart", typeof(IPriceMagneticAreaCalculationService))]
     public class PriceMagneticAreaCalculationService : IPriceMagneticAreaCalculationService
     {
         /// <summary>

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.Crosshair.Tool
     /// Exported once per "Chart" scope, so tool panels created by the same factory share the last
     /// measured distance strings.
     /// </summary>
-    [Export("Chart", typeof(ICrosshairDistanceMeasureService))]
+    [Export(InstanceKind.Single, "Chart", typeof(ICrosshairDistanceMeasureService))]
     public class CrosshairDistanceMeasureService : ICrosshairDistanceMeasureService
     {
         public string PriceDistance { get; private set; }

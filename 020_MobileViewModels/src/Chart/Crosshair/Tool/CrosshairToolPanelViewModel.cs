@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Chart.Crosshair.Tool
 	/// Transient: one per panel. It pairs a primary and a measuring crosshair on that panel and
 	/// reports the distance between them.
 	/// </summary>
-	[Export("Chart", typeof(ICrosshairToolPanelViewModel), InstanceKind.Transient)]
+	[Export(InstanceKind.PerDependency, "Chart", typeof(ICrosshairToolPanelViewModel))]
 	public class CrosshairToolPanelViewModel : ViewModel, ICrosshairToolPanelViewModel
 	{
 		private readonly ICrosshairDistanceMeasureService _distanceMeasureService;

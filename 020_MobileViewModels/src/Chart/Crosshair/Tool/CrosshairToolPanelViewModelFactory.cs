@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Chart.Crosshair.Tool
 	/// Shares one distance service across every tool panel it creates; the formatter is supplied
 	/// per call.
 	/// </summary>
-	[Export("Chart", typeof(ICrosshairToolPanelViewModelFactory))]
+	[Export(InstanceKind.Single, "Chart", typeof(ICrosshairToolPanelViewModelFactory))]
 	public class CrosshairToolPanelViewModelFactory : ICrosshairToolPanelViewModelFactory
 	{
 		private readonly ICrosshairDistanceMeasureService _crosshairDistanceMeasureService;

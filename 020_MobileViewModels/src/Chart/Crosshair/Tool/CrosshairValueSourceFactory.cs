@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.Crosshair.Tool
     /// Exported without the "Chart" scope, unlike the other factories here; it is stateless and
     /// builds new sources on every call.
     /// </summary>
-    [Export(typeof(ICrosshairValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof(ICrosshairValueSourceFactory))]
     public class CrosshairValueSourceFactory : ICrosshairValueSourceFactory
     {
         public IDisposableValueSource<double?> CreatePriceValueSource(ICrosshairModel crosshairModel, IPanelContext panelContext) =>

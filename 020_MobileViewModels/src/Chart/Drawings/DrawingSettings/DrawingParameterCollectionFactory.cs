@@ -9,7 +9,7 @@ using Mobile.ViewModels.Chart.Settings.Parameters;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
 {
-	[Export(InstanceKind.API, Context.CHART, typeof(IDrawingParameterCollectionFactory))]
+	[Export(InstanceKind.Single, "Chart", typeof(IDrawingParameterCollectionFactory))]
 	public class DrawingParameterCollectionFactory : IDrawingParameterCollectionFactory
 	{
 		private readonly IFibonacciRetracementParametersFactory _fibonacciRetracementParametersFactory;

@@ -11,7 +11,7 @@ using Mobile.ViewModels.Settings;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
 {
-    [Export(InstanceKind.API, Context.CHART, typeof (IDrawingParameterViewModelFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof (IDrawingParameterViewModelFactory))]
     public class DrawingParameterViewModelFactory : IDrawingParameterViewModelFactory
     {
         private readonly IntegerParameterViewModelValidator _integerParameterViewModelValidator;

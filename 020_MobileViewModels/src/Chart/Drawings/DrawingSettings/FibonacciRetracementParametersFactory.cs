@@ -7,7 +7,7 @@ using Mobile.ViewModels.Chart.Settings.Parameters;
 
 namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
 {
-	[Export(InstanceKind.API, Context.CHART, typeof(IFibonacciRetracementParametersFactory))]
+	[Export(InstanceKind.Single, "Chart", typeof(IFibonacciRetracementParametersFactory))]
 	public class FibonacciRetracementParametersFactory : IFibonacciRetracementParametersFactory
 	{
 		private readonly IDrawingParameterViewModelFactory _drawingParameterViewModelFactory;

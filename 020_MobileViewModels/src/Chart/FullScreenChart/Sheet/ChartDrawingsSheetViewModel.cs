@@ -25,7 +25,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
     /// before any add or edit command runs, since every count, add and analytic event uses that
     /// symbol name.
     /// </summary>
-    [Export(InstanceKind.ViewModel, typeof(IChartDrawingsSheetViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IChartDrawingsSheetViewModel))]
     public class ChartDrawingsSheetViewModel : Base.ViewModel, IChartDrawingsSheetViewModel
     {
         /// <summary>

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
     /// <summary>
     /// Footer row of the period sheet that opens the full period picker.
     /// </summary>
-    [Export(InstanceKind.ViewModel, typeof(IChartFramePeriodFooterViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IChartFramePeriodFooterViewModel))]
     public sealed class ChartFramePeriodFooterViewModel : Base.ViewModel, IChartFramePeriodFooterViewModel
     {
         public IMainThreadChartColorsViewModel MainThreadChartColorsViewModel { get; }

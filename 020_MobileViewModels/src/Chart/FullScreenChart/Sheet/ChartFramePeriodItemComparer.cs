@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
     /// Orders period sheet rows. Rows that do not carry a period, such as the footer, sort after
     /// every period row.
     /// </summary>
-    [Export(InstanceKind.ContainerInstance, typeof(IChartFramePeriodItemComparer))]
+    [Export(InstanceKind.Single, typeof(IChartFramePeriodItemComparer))]
     public sealed class ChartFramePeriodItemComparer : IChartFramePeriodItemComparer
     {
         #region Implementation of IComparer<in IChartFramePeriodViewModelBase>

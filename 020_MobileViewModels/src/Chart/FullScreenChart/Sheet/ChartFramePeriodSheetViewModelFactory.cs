@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
     /// and passed on, so each sheet gets a new sheet instance with its own colors view model, tied
     /// to the context passed to Create.
     /// </summary>
-    [Export(InstanceKind.ContainerInstance, typeof(IChartFramePeriodSheetViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IChartFramePeriodSheetViewModelFactory))]
     public sealed class ChartFramePeriodSheetViewModelFactory : IChartFramePeriodSheetViewModelFactory
     {
         private readonly IChartFramePeriodItemComparer _chartFramePeriodItemComparer;

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
     /// Transient, so every opened options sheet builds its own option items and colour view model,
     /// and disposing one sheet leaves the others untouched.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IChartOptionsSheetViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IChartOptionsSheetViewModel))]
     public sealed class ChartOptionsSheetViewModel : ViewModel, IChartOptionsSheetViewModel
     {
         private readonly IBuildConfiguration _buildConfiguration;

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
     /// Transient, so each plot type sheet subscribes to the shared chart context on its own and
     /// must unsubscribe in Dispose.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IChartPlotTypeSheetViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IChartPlotTypeSheetViewModel))]
     public sealed class ChartPlotTypeSheetViewModel : ViewModel, IChartPlotTypeSheetViewModel
     {
         private readonly IAnalyticService _analyticService;

@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
     /// Exported under the "Chart" key, so this implementation is resolved only where that key is
     /// requested.
     /// </summary>
-    [Export(InstanceKind.Transient, "Chart", typeof(IChartSymbolTradeSheetViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IChartSymbolTradeSheetViewModel))]
     public class ChartSymbolTradeSheetViewModel : ViewModel, IChartSymbolTradeSheetViewModel
     {
         private readonly ICloseScreenService _closeScreenService;

@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
     /// Singleton that holds the shared services and builds a new sheet per call; only the chart
     /// context and close service differ per screen.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IChartSymbolTradeSheetViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IChartSymbolTradeSheetViewModelFactory))]
     public class ChartSymbolTradeSheetViewModelFactory : IChartSymbolTradeSheetViewModelFactory
     {
         private readonly IHideKeyboardUIThreadService _hideKeyboardUIThreadService;

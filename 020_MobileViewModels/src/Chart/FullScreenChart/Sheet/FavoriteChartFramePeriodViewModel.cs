@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
     /// One instance per favourite timeframe button; several share the period context, so each
     /// listens for updates to refresh its own highlight.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IFavoriteChartFramePeriodViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IFavoriteChartFramePeriodViewModel))]
     public sealed class FavoriteChartFramePeriodViewModel : ViewModel, IFavoriteChartFramePeriodViewModel
     {
         private readonly IChartFramePeriodContext _chartFramePeriodContext;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
     /// Singleton; the period context is shared by all created buttons while colours and chart
     /// context come per call.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IFavoriteChartFramePeriodViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IFavoriteChartFramePeriodViewModelFactory))]
     public sealed class FavoriteChartFramePeriodViewModelFactory : IFavoriteChartFramePeriodViewModelFactory
     {
         private readonly IChartFramePeriodContext _chartFramePeriodContext;

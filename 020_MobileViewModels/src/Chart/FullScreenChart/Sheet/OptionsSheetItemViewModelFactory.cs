@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
     /// <summary>
     /// Stateless singleton; each call returns a new item the caller must dispose.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IOptionsSheetItemViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IOptionsSheetItemViewModelFactory))]
     public sealed class OptionsSheetItemViewModelFactory : IOptionsSheetItemViewModelFactory
     {
         public IChartOptionSheetItemViewModel Create(ChartOption chartOption,

@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
     /// Crosshair tools panel. It switches distance measurement on and off and shows the measured
     /// price and period distances.
     /// </summary>
-    [Export(InstanceKind.Transient,
+    [Export(InstanceKind.PerDependency,
         typeof(IChartCrosshairToolsPanelViewModel))]
     public sealed class ChartCrosshairToolsPanelViewModel : ViewModel, IChartCrosshairToolsPanelViewModel
     {

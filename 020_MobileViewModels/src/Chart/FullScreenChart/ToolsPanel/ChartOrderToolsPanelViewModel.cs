@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
     /// Tools for the selected pending order; commands exist only while the selected trade is an
     /// order.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(IChartOrderToolsPanelViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IChartOrderToolsPanelViewModel))]
     public sealed class ChartOrderToolsPanelViewModel : ViewModel, IChartOrderToolsPanelViewModel
     {
         private readonly IFactory<IOrder, ICancelPendingOrderCommand> _cancelPendingOrderCommandFactory;

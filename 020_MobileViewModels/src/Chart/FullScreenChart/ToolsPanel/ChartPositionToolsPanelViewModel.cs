@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
     /// Tools for the selected position: edit, double, reverse and close, rebuilt each time the
     /// selection changes.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(IChartPositionToolsPanelViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IChartPositionToolsPanelViewModel))]
     public sealed class ChartPositionToolsPanelViewModel : ViewModel, IChartPositionToolsPanelViewModel
     {
         /// <summary>

@@ -24,7 +24,7 @@ namespace Mobile.ViewModels.Chart.IndicatorList.AddIndicator
     /// <summary>
     /// Created per request, so every navigation gets fresh collections and a new filter.
     /// </summary>
-    [Export(InstanceKind.PerRequest, typeof(AddIndicatorViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(AddIndicatorViewModel))]
     public class AddIndicatorViewModel : PageViewModel<AddIndicatorViewModelParameters>, IAddIndicatorViewModel
     {
         readonly IExpandableCollectionAdapterFactory _expandableCollectionAdapterFactory;

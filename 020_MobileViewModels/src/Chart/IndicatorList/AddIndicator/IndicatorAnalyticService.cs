@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart.IndicatorList.AddIndicator
     /// Reads timeframe and plot type when the event is tracked, not when it is created, so each
     /// event records the chart's state at the moment the indicator is added.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof (IIndicatorAnalyticService))]
+    [Export(InstanceKind.Single, typeof (IIndicatorAnalyticService))]
     public class IndicatorAnalyticService : IIndicatorAnalyticService
     {
         readonly IAnalyticService _analyticService;

@@ -7,7 +7,7 @@ using Mobile.CrossDomain.Metadata;
 
 namespace Mobile.ViewModels.Chart.IndicatorList.AddIndicator
 {
-    [Export(InstanceKind.InterfaceInstancePerUse, typeof(IIndicatorFilter))]
+    [Export(InstanceKind.PerDependency, typeof(IIndicatorFilter))]
     public class IndicatorFilter : IIndicatorFilter
     {
         private readonly IAlgoNameFilter _algoNameFilter;

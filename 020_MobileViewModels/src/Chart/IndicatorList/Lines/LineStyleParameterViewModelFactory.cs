@@ -9,7 +9,7 @@ using static Mobile.LocalizedStrings.MobileStrings;
 
 namespace Mobile.ViewModels.Chart.IndicatorList.Lines
 {
-    [Export(InstanceKind.Singleton, "Chart", typeof (ILineStyleParameterViewModelFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof (ILineStyleParameterViewModelFactory))]
     public class LineStyleParameterViewModelFactory : ILineStyleParameterViewModelFactory
     {
         readonly IntegerParameterViewModelValidator _integerParameterViewModelValidator;

@@ -7,7 +7,7 @@ using Mobile.ViewModels.Chart.Settings.Parameters;
 
 namespace Mobile.ViewModels.Chart.IndicatorList.Lines
 {
-    [Export(InstanceKind.Singleton, "Chart", typeof (ILineStyleParametersFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof (ILineStyleParametersFactory))]
     public class LineStyleParametersFactory : ILineStyleParametersFactory
     {
         readonly ILineStyleParameterViewModelFactory _parameterFactory;

@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Chart.IndicatorList.Menu
     /// <summary>
     /// Sheet with recently used indicators plus entry points to search and edit.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IChartIndicatorSheetViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IChartIndicatorSheetViewModel))]
     public sealed class ChartIndicatorSheetViewModel : ViewModel, IChartIndicatorSheetViewModel
     {
         private readonly ICalculatedField<bool> _isRecentlyUsedIndicatorsVisible;

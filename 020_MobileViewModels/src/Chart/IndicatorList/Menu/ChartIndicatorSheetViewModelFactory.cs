@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart.IndicatorList.Menu
     /// Registered as a singleton, so every sheet view model built here shares these injected
     /// services; only the chart context differs per call.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof (IChartIndicatorSheetViewModelFactory))]
+    [Export(InstanceKind.Single, typeof (IChartIndicatorSheetViewModelFactory))]
     public class ChartIndicatorSheetViewModelFactory : IChartIndicatorSheetViewModelFactory
     {
         readonly IFactory<ChartSize, IThreadSafeChartContext, Colors.IMainThreadChartColorsViewModel>

@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Chart.IndicatorList.Menu
     /// and colours view model come in with each call rather than being injected, so one factory can
     /// serve several charts.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof (IIndicatorSheetItemViewModelFactory))]
+    [Export(InstanceKind.Single, typeof (IIndicatorSheetItemViewModelFactory))]
     public class IndicatorSheetItemViewModelFactory : IIndicatorSheetItemViewModelFactory
     {
         readonly IMainThreadChartSettingsService _chartSettingsService;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.IndicatorList.Parameters
     /// Chooses a row type from the parameter's value type; the order of the checks matters only in
     /// that the data-series check comes last.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Chart", typeof(IParameterViewModelByValueTypeFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IParameterViewModelByValueTypeFactory))]
     public class ParameterViewModelByValueTypeFactory : IParameterViewModelByValueTypeFactory
     {
         private readonly IParameterViewModelFactory _parameterViewModelFactory;

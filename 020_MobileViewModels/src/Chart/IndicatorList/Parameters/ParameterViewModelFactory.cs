@@ -7,7 +7,7 @@ using Mobile.ViewModels.Settings;
 
 namespace Mobile.ViewModels.Chart.IndicatorList.Parameters
 {
-    [Export(InstanceKind.Singleton, "Chart", typeof(IParameterViewModelFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IParameterViewModelFactory))]
     public class ParameterViewModelFactory : IParameterViewModelFactory
     {
         private readonly DoubleParameterViewModelValidator _doubleParameterViewModelValidator;

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.Shapes
     /// <summary>
     /// Limits where a dragged shape may go according to its MovingInteractionKind.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Chart", typeof(IShapeMovingStrategy))]
+    [Export(InstanceKind.Single, "Chart", typeof(IShapeMovingStrategy))]
 	public class ShapeMovingStrategy : IShapeMovingStrategy
 	{
         #region Interface Implementations

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings
     /// <summary>
     /// Lets through only drawings for the current symbol whose type is not in the excluded list.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerContext, typeof(IDrawingForUIThreadFilter))]
+    [Export(InstanceKind.PerDependency, typeof(IDrawingForUIThreadFilter))]
     public class DrawingForUIThreadFilter : IDrawingForUIThreadFilter
     {
         private readonly Func<string> _symbolName;

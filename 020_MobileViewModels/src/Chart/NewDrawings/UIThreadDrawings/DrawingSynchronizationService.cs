@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings
     /// Mirrors matching drawings from the main thread to the UI thread, and sends point edits made
     /// on the UI thread back to the main thread.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerContext, typeof(IDrawingSynchronizationService))]
+    [Export(InstanceKind.PerDependency, typeof(IDrawingSynchronizationService))]
     public class DrawingSynchronizationService : IDrawingSynchronizationService
     {
         /// <summary>

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings
     /// Each service built here gets its own filter and UI repository but shares the dispatchers,
     /// message factory and lazy main-thread services held by this factory.
     /// </summary>
-    [Export(InstanceKind.NewInstancePerContainer, typeof(IDrawingSynchronizationServiceFactory))]
+    [Export(InstanceKind.Single, typeof(IDrawingSynchronizationServiceFactory))]
     public class DrawingSynchronizationServiceFactory : IDrawingSynchronizationServiceFactory
     {
         private readonly IDrawingMessageFactory _drawingMessageFactory;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings
     /// Applies point changes coming from the UI thread to the main-thread drawing whose InstanceId
     /// matches.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IUpdateMainThreadDrawingService))]
+    [Export(InstanceKind.Single, typeof(IUpdateMainThreadDrawingService))]
     public class UpdateMainThreadDrawingService : IUpdateMainThreadDrawingService
     {
         private readonly IMainThreadDrawingRepository _drawingRepository;

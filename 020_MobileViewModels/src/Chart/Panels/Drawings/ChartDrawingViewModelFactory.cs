@@ -16,7 +16,7 @@ using Mobile.ViewModels.Chart.Panels.Drawings.VerticalLine;
 
 namespace Mobile.ViewModels.Chart.Panels.Drawings
 {
-    [Export(InstanceKind.Transient, "Chart", typeof(IChartDrawingViewModelFactory))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IChartDrawingViewModelFactory))]
     public class ChartDrawingViewModelFactory : IChartDrawingViewModelFactory
     {
         private readonly IFactory<ISizeProvider, IBoundaryProvider> _boundaryProviderFactory;

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings
     /// Lists drawings for the panel's current symbol, split by type into screen-thread collections
     /// of view models.
     /// </summary>
-    [Export(InstanceKind.Transient, "Chart", typeof(IMainThreadDrawingViewModelCollection))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IMainThreadDrawingViewModelCollection))]
     public class MainThreadDrawingViewModelCollection : IMainThreadDrawingViewModelCollection
     {
         private readonly IPanelContext _panelContext;

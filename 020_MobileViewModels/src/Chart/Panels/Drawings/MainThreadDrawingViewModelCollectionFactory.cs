@@ -7,7 +7,7 @@ using Mobile.ViewModels.Chart.Context;
 
 namespace Mobile.ViewModels.Chart.Panels.Drawings
 {
-    [Export(InstanceKind.Singleton, "Chart", typeof(IMainThreadDrawingViewModelCollectionFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IMainThreadDrawingViewModelCollectionFactory))]
     public class MainThreadDrawingViewModelCollectionFactory : IMainThreadDrawingViewModelCollectionFactory
     {
         private readonly IMainThreadDrawingRepository _drawingRepository;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings
     /// <summary>
     /// Builds line parameters for drawing view models.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Chart", typeof(IOldLineParametersFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IOldLineParametersFactory))]
     public class OldLineParametersFactory : IOldLineParametersFactory
     {
         public LineParameters CreateFromDrawing(IMainThreadDrawing drawing)

@@ -9,7 +9,7 @@ using Mobile.ViewModels.Threading;
 namespace Mobile.ViewModels.Chart.Panels.Drawings
 {
     [DebuggerDisplay("Price: {Price} DateTime: {DateTime}")]
-    [Export(InstanceKind.FactoryForHostContext, "Chart", typeof(IPointViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IPointViewModel))]
     public class PointViewModel : ViewModel, IPointViewModel
     {
         /// <summary>

@@ -6,7 +6,7 @@ using Mobile.Domain.Drawings;
 
 namespace Mobile.ViewModels.Chart.Panels.Drawings
 {
-    [Export(InstanceKind.HostContextSingleton, "Chart", typeof(ISelectedDrawingMainThreadService))]
+    [Export(InstanceKind.Single, "Chart", typeof(ISelectedDrawingMainThreadService))]
     public class SelectedDrawingMainThreadService : ISelectedDrawingMainThreadService
     {
         /// <summary>

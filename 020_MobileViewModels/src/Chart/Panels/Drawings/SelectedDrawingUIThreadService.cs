@@ -4,7 +4,7 @@ using Mobile.Domain.Drawings;
 
 namespace Mobile.ViewModels.Chart.Panels.Drawings
 {
-    [Export(InstanceKind.HostContextSingleton, "Chart", typeof(ISelectedDrawingUIThreadService))]
+    [Export(InstanceKind.Single, "Chart", typeof(ISelectedDrawingUIThreadService))]
     public class SelectedDrawingUIThreadService : ISelectedDrawingUIThreadService
     {
         /// <summary>

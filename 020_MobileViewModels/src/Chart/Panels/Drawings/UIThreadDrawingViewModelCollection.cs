@@ -7,7 +7,7 @@ using Mobile.ViewModels.Chart.Context;
 
 namespace Mobile.ViewModels.Chart.Panels.Drawings
 {
-    [Export(InstanceKind.FactoryForHostContext, "Chart", typeof(IUIThreadDrawingViewModelCollection))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IUIThreadDrawingViewModelCollection))]
     public class UIThreadDrawingViewModelCollection : ViewModel, IUIThreadDrawingViewModelCollection
     {
         private readonly IMainThreadDispatcher _mainThreadDispatcher;

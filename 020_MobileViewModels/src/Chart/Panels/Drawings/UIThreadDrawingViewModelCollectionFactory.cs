@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings
     /// A single instance per host context; each Create call returns a new collection with its own
     /// cancellation token.
     /// </summary>
-    [Export(InstanceKind.HostContextSingleton, "Chart", typeof(IUIThreadDrawingViewModelCollectionFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IUIThreadDrawingViewModelCollectionFactory))]
     public class UIThreadDrawingViewModelCollectionFactory : IUIThreadDrawingViewModelCollectionFactory
     {
         private readonly IMainThreadDispatcher _mainThreadDispatcher;

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Chart.Panels.Indicators
     /// Keeps IndicatorLines in step with the repository's indicator instances, holding one line
     /// view model per data series of each instance.
     /// </summary>
-    [Export(InstanceKind.Factory, "Chart", typeof(IIndicatorLineCollectionViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IIndicatorLineCollectionViewModel))]
     public class IndicatorLineCollectionViewModel : IIndicatorLineCollectionViewModel
     {
         private readonly IUIThreadIndicatorInstanceRepository _indicatorInstanceRepository;

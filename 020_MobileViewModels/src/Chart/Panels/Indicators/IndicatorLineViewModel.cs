@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.Panels.Indicators
     /// An immutable holder tying one numeric data series to the line that styles it and the panel
     /// it is drawn in.
     /// </summary>
-    [Export(InstanceKind.Factory, "Chart", typeof(IIndicatorLineViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IIndicatorLineViewModel))]
     public class IndicatorLineViewModel : IIndicatorLineViewModel
     {
         public NumericDataSeries DataSeries { get; }

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.Panels.Indicators
     /// A stateless factory, registered as a single instance. Every call returns a new
     /// IndicatorLineViewModel.
     /// </summary>
-    [Export(InstanceKind.Instance, "Chart", typeof(IIndicatorLineViewModelFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IIndicatorLineViewModelFactory))]
     public class IndicatorLineViewModelFactory : IIndicatorLineViewModelFactory
     {
         public IIndicatorLineViewModel Create([NotNull] NumericDataSeries dataSeries ,[NotNull] UIThreadLine line, [NotNull] IPanelContext panelContext)

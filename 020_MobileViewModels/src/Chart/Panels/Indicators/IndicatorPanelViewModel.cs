@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Chart.Panels.Indicators
     /// The panel for indicators. It reuses the PanelViewModel wiring and replaces only the
     /// scale-to-fit Y transformation with the indicator-specific calculation.
     /// </summary>
-    [Export(InstanceKind.Factory, "Chart", typeof(IIndicatorPanelViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IIndicatorPanelViewModel))]
     public class IndicatorPanelViewModel : PanelViewModel, IIndicatorPanelViewModel
     {
         private readonly IIndicatorPanelYTransformationCalculationService _indicatorPanelYTransformationCalculationService;

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Chart.Panels.Indicators
     /// A single shared factory that captures the dependencies every UI-thread indicator instance
     /// needs, so callers pass only the settings and the chart context.
     /// </summary>
-    [Export(InstanceKind.Instance, "Chart", typeof(IUIIndicatorInstanceFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IUIIndicatorInstanceFactory))]
     public class UIIndicatorInstanceFactory : IUIIndicatorInstanceFactory
     {
         private readonly IIndicatorDataSeriesFactory _indicatorDataSeriesFactory;

@@ -27,7 +27,7 @@ namespace Mobile.ViewModels.Chart.Panels.Indicators
     /// main-thread twin through the dispatcher once the chart data source is ready, and keeps the
     /// two in sync.
     /// </summary>
-    [Export(InstanceKind.FactoryInstancePerDependency, ViewModelRegionNames.Chart, typeof(IUIThreadIndicatorInstance))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IUIThreadIndicatorInstance))]
     public class UIThreadIndicatorInstance : IUIThreadIndicatorInstance
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(UIThreadIndicatorInstance));

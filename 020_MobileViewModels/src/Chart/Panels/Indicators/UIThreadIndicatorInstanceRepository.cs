@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Chart.Panels.Indicators
     /// Holds the indicator instances for one chart, mirrors them into the per-chart storage, and
     /// raises one aggregate event when any series of any instance has all its values changed.
     /// </summary>
-    [Export(InstanceKind.FactoryInstancePerDependency, ViewModelRegionNames.Chart, typeof(IUIThreadIndicatorInstanceRepository))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IUIThreadIndicatorInstanceRepository))]
     public class UIThreadIndicatorInstanceRepository : IUIThreadIndicatorInstanceRepository
     {
         private readonly IChartContext _chartContext;

@@ -8,7 +8,7 @@ using Mobile.ViewModels.Extensions;
 
 namespace Mobile.ViewModels.Chart.Panels.ScalePrecision
 {
-    [ExportAttribute(InstanceKind.ExternallyOwned, "Chart", typeof(IScalePrecisionValueSource))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IScalePrecisionValueSource))]
     public class ScalePrecisionValueSource : UIThreadValueSourceBase<int>, IScalePrecisionValueSource
     {
         private readonly IChartContext _chartContext;

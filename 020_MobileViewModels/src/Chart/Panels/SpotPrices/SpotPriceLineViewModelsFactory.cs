@@ -6,7 +6,7 @@ using Common.Domain.Symbols;
 
 namespace Mobile.ViewModels.Chart.Panels.SpotPrices
 {
-    [ExportAttribute("Chart", typeof(ISpotPriceLineViewModelsFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(ISpotPriceLineViewModelsFactory))]
     public class SpotPriceLineViewModelsFactory : ISpotPriceLineViewModelsFactory
     {
         private readonly IUIThreadPriceLineViewModelFactory _priceLineViewModelFactory;

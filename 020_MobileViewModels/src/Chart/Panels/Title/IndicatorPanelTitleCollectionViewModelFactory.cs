@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Chart.Panels.Title
     /// The short factory form: it always builds the title collection with the long factory's flag
     /// set to false.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Chart", typeof(IIndicatorPanelTitleCollectionViewModelFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IIndicatorPanelTitleCollectionViewModelFactory))]
     public class IndicatorPanelTitleCollectionViewModelFactory : IIndicatorPanelTitleCollectionViewModelFactory, IPanelTitleCollectionViewModelShortFactory
     {
         private readonly IPanelTitleCollectionViewModelLongFactory _panelTitleCollectionViewModelLongFactory;

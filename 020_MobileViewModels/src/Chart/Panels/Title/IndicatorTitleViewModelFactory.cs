@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.Panels.Title
     /// Singleton that holds the shared formatter and value factory, and builds a new title view for
     /// each panel and indicator pair.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Chart", typeof(IIndicatorTitleViewModelFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IIndicatorTitleViewModelFactory))]
     public class IndicatorTitleViewModelFactory : IIndicatorTitleViewModelFactory
     {
         private readonly IIndicatorValueUIThreadViewModelFactory _indicatorValueUIThreadViewModelFactory;

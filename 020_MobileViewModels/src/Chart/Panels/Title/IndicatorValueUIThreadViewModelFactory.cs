@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.Panels.Title
     /// Each call builds a new indicator value view model that reads precision from the panel's
     /// scale precision source and follows the chart's current bar service.
     /// </summary>
-    [Export(typeof(IIndicatorValueUIThreadViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IIndicatorValueUIThreadViewModelFactory))]
     public class IndicatorValueUIThreadViewModelFactory : IIndicatorValueUIThreadViewModelFactory
     {
         public IIndicatorValueUIThreadViewModel Create(IUIThreadLine line, IndicatorDataSeries dataSeries,

@@ -4,7 +4,7 @@ using Mobile.ViewModels.Chart.Panels.Indicators;
 
 namespace Mobile.ViewModels.Chart.Panels.Title
 {
-    [ExportAttribute("Chart", typeof(IMainPanelTitleCollectionViewModelFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IMainPanelTitleCollectionViewModelFactory))]
     public class MainPanelTitleCollectionViewModelFactory : IMainPanelTitleCollectionViewModelFactory,
         IPanelTitleCollectionViewModelShortFactory
     {

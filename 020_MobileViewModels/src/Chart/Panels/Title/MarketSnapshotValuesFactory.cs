@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Chart.Panels.Title
 {
-    [Export(typeof(IMarketSnapshotValuesFactory))]
+    [Export(InstanceKind.Single, typeof(IMarketSnapshotValuesFactory))]
     public class MarketSnapshotValuesFactory : IMarketSnapshotValuesFactory
     {
         private readonly IMarketSnapshotColorUIThreadValueSourceFactory _marketSnapshotColorValueSourceFactory;

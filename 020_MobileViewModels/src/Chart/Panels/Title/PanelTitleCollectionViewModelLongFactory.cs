@@ -5,7 +5,7 @@ using Mobile.ViewModels.Chart.Panels.Indicators;
 
 namespace Mobile.ViewModels.Chart.Panels.Title
 {
-    [ExportAttribute("Chart", typeof(IPanelTitleCollectionViewModelLongFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IPanelTitleCollectionViewModelLongFactory))]
     public class PanelTitleCollectionViewModelLongFactory : IPanelTitleCollectionViewModelLongFactory
     {
         private readonly IIndicatorTitleViewModelFactory _indicatorTitleViewModelFactory;

@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Chart.Panels.Title
     /// creation on the UI thread.
     /// </summary>
     [UIThreadZone]
-    [ExportAttribute(InstanceKind.ExternallyOwned, "Chart", typeof(ISpotPricesTitleViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(ISpotPricesTitleViewModel))]
     public class SpotPricesTitleViewModel : ISpotPricesTitleViewModel
     {
         private readonly IChartContext _chartContext;

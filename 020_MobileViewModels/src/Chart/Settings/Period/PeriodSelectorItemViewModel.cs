@@ -20,7 +20,7 @@ namespace Mobile.ViewModels.Chart.Settings.Period;
 /// Supplies the shared services so tab view models only pass per-item text, period, selection and
 /// the shared applied flag.
 /// </summary>
-[Export(InstanceKind.Instance, typeof(IPeriodSelectorItemViewModelFactory))]
+[Export(InstanceKind.Single, typeof(IPeriodSelectorItemViewModelFactory))]
 public class PeriodSelectorItemViewModelFactory : IPeriodSelectorItemViewModelFactory
 {
 	private readonly IChartFramePeriodContext _chartFramePeriodContext;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.Settings.Period;
 /// <summary>
 /// Tab listing range periods; all behaviour is in the base class, keyed by the period type below.
 /// </summary>
-[Export(InstanceKind.ImmutableFactory, typeof(IPeriodSelectorRangeTabViewModel))]
+[Export(InstanceKind.PerDependency, typeof(IPeriodSelectorRangeTabViewModel))]
 public class PeriodSelectorRangeTabViewModel : PeriodSelectorTabViewModelBase, IPeriodSelectorRangeTabViewModel
 {
 	public PeriodSelectorRangeTabViewModel(

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.Settings.Period;
 /// <summary>
 /// Tab listing Renko periods; all behaviour is in the base class, keyed by the period type below.
 /// </summary>
-[Export(InstanceKind.ImmutableFactory, typeof(IPeriodSelectorRenkoTabViewModel))]
+[Export(InstanceKind.PerDependency, typeof(IPeriodSelectorRenkoTabViewModel))]
 public class PeriodSelectorRenkoTabViewModel : PeriodSelectorTabViewModelBase, IPeriodSelectorRenkoTabViewModel
 {
 	public PeriodSelectorRenkoTabViewModel(

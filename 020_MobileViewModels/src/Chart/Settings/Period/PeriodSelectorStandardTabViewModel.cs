@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.Settings.Period;
 /// Tab listing standard time periods; all behaviour is in the base class, keyed by the period type
 /// below.
 /// </summary>
-[Export(InstanceKind.ImmutableFactory, typeof(IPeriodSelectorStandardTabViewModel))]
+[Export(InstanceKind.PerDependency, typeof(IPeriodSelectorStandardTabViewModel))]
 public class PeriodSelectorStandardTabViewModel : PeriodSelectorTabViewModelBase, IPeriodSelectorStandardTabViewModel
 {
 	public PeriodSelectorStandardTabViewModel(

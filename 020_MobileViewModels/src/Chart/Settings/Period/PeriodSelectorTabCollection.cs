@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.Settings.Period;
 /// <summary>
 /// Owns the four period tabs for one picker and keeps them registered as active while it lives.
 /// </summary>
-[Export(InstanceKind.ImmutableFactory, typeof(IPeriodSelectorTabCollection))]
+[Export(InstanceKind.PerDependency, typeof(IPeriodSelectorTabCollection))]
 public class PeriodSelectorTabCollection : IPeriodSelectorTabCollection
 {
 	private readonly IActiveTabViewModelRegistry _activeTabViewModelRegistry;

@@ -14,7 +14,7 @@ using Mobile.ViewModels.Tabs;
 
 namespace Mobile.ViewModels.Chart.Settings.Period;
 
-[Export(InstanceKind.ImmutableFactory, typeof(IPeriodSelectorTabbedViewModel), typeof(PeriodSelectorTabbedViewModel))]
+[Export(InstanceKind.PerDependency, typeof(IPeriodSelectorTabbedViewModel), typeof(PeriodSelectorTabbedViewModel))]
 public class PeriodSelectorTabbedViewModel : TabbedPageViewModel<PeriodSelectorTabKind>, IPeriodSelectorTabbedViewModel
 {
 	private readonly IFactory<IPeriodSelectorTabCollection> _periodSelectorTabCollectionFactory;

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Chart.Settings.Period
     /// <summary>
     /// FactoryDependency export: each resolution through the factory gets its own tab instance.
     /// </summary>
-    [Export(InstanceKind.FactoryDependency, typeof(IPeriodSelectorTickTabViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IPeriodSelectorTickTabViewModel))]
     public class PeriodSelectorTickTabViewModel : PeriodSelectorTabViewModelBase, IPeriodSelectorTickTabViewModel
     {
         public PeriodSelectorTickTabViewModel(

@@ -16,7 +16,7 @@ using Mobile.ViewModels.Targets.Trade;
 
 namespace Mobile.ViewModels.Chart.Targets.ActionSheet
 {
-    [Export(InstanceKind.InstancePerDependency, "Chart", typeof(IChartTargetSheetViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IChartTargetSheetViewModel))]
     public sealed class ChartTargetSheetViewModel : ViewModel, IChartTargetSheetViewModel
     {
         private readonly IPrivateCancellationToken _cancellationToken;

@@ -6,7 +6,7 @@ using Mobile.ViewModels.Targets.Trade;
 
 namespace Mobile.ViewModels.Chart.Targets.ActionSheet
 {
-    [Export(InstanceKind.InstancePerLifetimeScope, "Chart", typeof(ISelectedTargetService))]
+    [Export(InstanceKind.Single, "Chart", typeof(ISelectedTargetService))]
     public class SelectedTargetService : ISelectedTargetService
     {
         private ITarget _selectedTarget;

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Chart.Targets.ActionSheet
     /// sheet, while navigation, time formatting and child factories are shared from this lifetime
     /// scope.
     /// </summary>
-    [Export(InstanceKind.InstancePerLifetimeScope, typeof(ITargetActionSheetContentViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ITargetActionSheetContentViewModelFactory))]
     public class TargetActionSheetContentViewModelFactory : ITargetActionSheetContentViewModelFactory
     {
         private readonly INavigationCommandFactory _navigationCommandFactory;

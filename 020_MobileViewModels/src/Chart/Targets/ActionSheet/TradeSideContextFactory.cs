@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Chart.Targets.ActionSheet
     /// <summary>
     /// Gives every new trade side context a Buy starting value.
     /// </summary>
-    [Export(InstanceKind.InstancePerDependency, "Chart", typeof(ITradeSideContextFactory))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(ITradeSideContextFactory))]
     public class TradeSideContextFactory : ITradeSideContextFactory
     {
         public IContext<TradeSide> CreateDefault()

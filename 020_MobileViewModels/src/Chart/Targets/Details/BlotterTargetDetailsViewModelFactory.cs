@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart.Targets.Details
     /// Supplies the blotter variant of the details screen, which also takes toolbar items; the
     /// symbol and target contexts come from the caller.
     /// </summary>
-    [Export(InstanceKind.InstancePerLifetimeScope, typeof(IBlotterTargetDetailsViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IBlotterTargetDetailsViewModelFactory))]
     public class BlotterTargetDetailsViewModelFactory : IBlotterTargetDetailsViewModelFactory
     {
         private readonly IFactory<string, IImageViewModel> _imageViewModelFactory;

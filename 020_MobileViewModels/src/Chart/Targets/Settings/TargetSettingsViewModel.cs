@@ -6,7 +6,7 @@ using Mobile.ViewModels.Threading;
 
 namespace Mobile.ViewModels.Chart.Targets.Settings
 {
-    [Export(InstanceKind.MultipleWithKey, "Chart", typeof(ITargetSettingsViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(ITargetSettingsViewModel))]
     public class TargetSettingsViewModel : TabOrScreenViewModel,
         ITargetSettingsViewModel
     {

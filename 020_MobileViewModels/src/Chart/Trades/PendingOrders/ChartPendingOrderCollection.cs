@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders
     /// One filtered view of the pending order repository per chart, refreshed when chart options
     /// change.
     /// </summary>
-    [Export(InstanceKind.NotShared, "Chart", new[] { typeof(IChartPendingOrderCollection) })]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IChartPendingOrderCollection))]
     public class ChartPendingOrderCollection : IChartPendingOrderCollection
     {
         private readonly IFilteredRepositoryItemsCollection<IOrder> _filteredCollection;

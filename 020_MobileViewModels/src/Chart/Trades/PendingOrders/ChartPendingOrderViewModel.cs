@@ -11,7 +11,7 @@ using Mobile.ViewModels.Navigation;
 
 namespace Mobile.ViewModels.Chart.Trades.PendingOrders
 {
-    [Export(InstanceKind.NotShared, "Chart", new[] { typeof(IChartPendingOrderViewModel) })]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IChartPendingOrderViewModel))]
     public class ChartPendingOrderViewModel :
         ChartTradeViewModelBase<IPendingOrderEntryPriceViewModel, IOrder, IPendingOrderProtection>,
         IChartPendingOrderViewModel

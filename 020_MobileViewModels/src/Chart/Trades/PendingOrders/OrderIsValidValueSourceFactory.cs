@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders
     /// <summary>
     /// Shared and stateless; every call returns a new source that the caller must dispose.
     /// </summary>
-    [Export(InstanceKind.Shared, "Chart", new[] { typeof(IOrderIsValidValueSourceFactory) })]
+    [Export(InstanceKind.Single, "Chart", typeof(IOrderIsValidValueSourceFactory))]
     public class OrderIsValidValueSourceFactory : IOrderIsValidValueSourceFactory
     {
         public IOrderIsValidValueSource Create(IOrder order, IEntryPriceValidatableValueSource entryPriceValidatableValueSource)

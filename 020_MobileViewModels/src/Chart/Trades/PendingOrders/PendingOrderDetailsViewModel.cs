@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders
     /// <summary>
     /// A new instance per order; it owns the size view model and disposes it.
     /// </summary>
-    [Export(InstanceKind.NotShared, "Chart", new[] { typeof(IPendingOrderDetailsViewModel) })]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IPendingOrderDetailsViewModel))]
     public class PendingOrderDetailsViewModel : ViewModel, IPendingOrderDetailsViewModel
     {
         private readonly IChartContext _chartContext;

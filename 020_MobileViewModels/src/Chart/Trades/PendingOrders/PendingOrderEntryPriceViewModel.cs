@@ -25,7 +25,7 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders
 	/// the shared entry-price source until a modify command completes or the drag is cancelled or
 	/// rejected.
 	/// </summary>
-	[Export(InstanceKind.BaseClass, "Chart", typeof(IPendingOrderEntryPriceViewModel))]
+	[Export(InstanceKind.PerDependency, "Chart", typeof(IPendingOrderEntryPriceViewModel))]
 	public class PendingOrderEntryPriceViewModel
 		: ViewModel,
 			IPendingOrderEntryPriceViewModel

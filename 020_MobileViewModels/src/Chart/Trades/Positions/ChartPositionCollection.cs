@@ -12,7 +12,7 @@ using Mobile.ViewModels.Chart.FullScreenChart;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions
 {
-    [Export(nameof(Chart), typeof(IChartPositionCollection))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IChartPositionCollection))]
     public class ChartPositionCollection : IChartPositionCollection
     {
         private readonly IFilteredRepositoryItemsCollection<IPosition> _filteredItems;

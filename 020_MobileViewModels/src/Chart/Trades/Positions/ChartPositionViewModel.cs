@@ -11,7 +11,7 @@ using Mobile.ViewModels.Navigation;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions
 {
-    [Export(nameof(Chart), typeof(IChartPositionViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IChartPositionViewModel))]
     public class ChartPositionViewModel : ChartTradeViewModelBase<IPositionEntryPriceViewModel, IPosition, IPositionProtection>, IChartPositionViewModel
     {
         /// <summary>

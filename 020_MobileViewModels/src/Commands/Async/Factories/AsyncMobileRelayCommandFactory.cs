@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Commands.Async.Factories
     /// Creates relay commands. Without canExecute, the command bypasses the dispatcher for
     /// CanExecute.
     /// </summary>
-    [Export(typeof(IAsyncMobileRelayCommandFactory))]
+    [Export(InstanceKind.Single, typeof(IAsyncMobileRelayCommandFactory))]
     public class AsyncMobileRelayCommandFactory : IAsyncMobileRelayCommandFactory
     {
         public IAsyncMobileRelayCommand Create(Func<Task> executeAction)

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Commands.Async.Factories
     /// busy-operation factory.
     /// </summary>
     [UsedImplicitly]
-    [Export(InstanceKind.Singleton, typeof (IAsyncMobileRelayCommandWithBusyFactory))]
+    [Export(InstanceKind.Single, typeof (IAsyncMobileRelayCommandWithBusyFactory))]
     public class AsyncMobileRelayCommandWithBusyFactory : IAsyncMobileRelayCommandWithBusyFactory
     {
         private readonly IBusyAsyncOperationFactory _busyAsyncOperationFactory;

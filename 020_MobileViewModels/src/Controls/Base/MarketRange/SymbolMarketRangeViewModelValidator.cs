@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Controls.Base.MarketRange
     /// <summary>
     /// One instance per scope.
     /// </summary>
-    [Export(InstanceKind.PerScope, typeof(ISymbolMarketRangeViewModelValidator))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(ISymbolMarketRangeViewModelValidator))]
     public class SymbolMarketRangeViewModelValidator : SlippageInPipsValidatorBase<ICreateOrderMarketRangeViewModel>, ISymbolMarketRangeViewModelValidator
     {
         public SymbolMarketRangeViewModelValidator(IPointSizeValidator pointSizeValidator)

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Controls.ColorPicker.Custom
     /// <summary>
     /// Transient, so each picker gets its own colour area and recent colours.
     /// </summary>
-    [Export(typeof(ICustomColorPickerViewModel), InstanceKind.Transient)]
+    [Export(InstanceKind.PerDependency, typeof(ICustomColorPickerViewModel))]
     public class CustomColorPickerViewModel : ViewModel, ICustomColorPickerViewModel
     {
         private readonly ICustomColorsPaletteService _customColorsPaletteService;

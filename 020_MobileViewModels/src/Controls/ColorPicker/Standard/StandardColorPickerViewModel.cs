@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Controls.ColorPicker.Standard
     /// Keeps at most one selected swatch across five palette rows by clearing the other rows
     /// whenever one reports a selection.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(IStandardColorPickerViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IStandardColorPickerViewModel))]
     public class StandardColorPickerViewModel : ViewModel, IStandardColorPickerViewModel
     {
         private readonly IStandardColorPickerRowViewModel[] _rowViewModels;

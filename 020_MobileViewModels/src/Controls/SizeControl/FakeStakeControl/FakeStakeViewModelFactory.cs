@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Controls.SizeControl.FakeStakeControl
         IFakeStakeViewModel Create(ISizeContext sizeContext, ISymbolContext symbolContext);
     }
     
-    [Export(typeof(IFakeStakeViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IFakeStakeViewModelFactory))]
     public class FakeStakeViewModelFactory : IFakeStakeViewModelFactory
     {
         private readonly IPredefinedSizesSourceFactory _predefinedSizesSourceFactory;

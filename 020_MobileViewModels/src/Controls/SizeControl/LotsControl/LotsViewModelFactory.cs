@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Controls.SizeControl.LotsControl
         ILotsViewModel Create(ISizeContext sizeContext, ISymbolContext symbolContext);
     }
     
-    [Export(typeof(ILotsViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ILotsViewModelFactory))]
     public class LotsViewModelFactory : ILotsViewModelFactory
     {
         private readonly IPredefinedSizesSourceFactory _predefinedSizesSourceFactory;

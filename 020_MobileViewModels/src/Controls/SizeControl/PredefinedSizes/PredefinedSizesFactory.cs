@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Controls.SizeControl.PredefinedSizes
     /// A new instance is made per dependency, because each one is bound to a single strategy:
     /// stake, units or lots.
     /// </summary>
-    [Export(typeof(IPredefinedSizesFactory), InstanceKind.SingleInstancePerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IPredefinedSizesFactory))]
     public class PredefinedSizesFactory : IPredefinedSizesFactory
     {
         private readonly IPredefinedSizeFactoryStrategy _predefinedSizeFactoryStrategy;

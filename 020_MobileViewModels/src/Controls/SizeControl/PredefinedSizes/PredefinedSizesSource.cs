@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Controls.SizeControl.PredefinedSizes
     /// One source per dependency, holding the preset list for one symbol context. Items are cached
     /// until the symbol changes or its data updates.
     /// </summary>
-    [Export(typeof(IPredefinedSizesSource), InstanceKind.SingleInstancePerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IPredefinedSizesSource))]
     public class PredefinedSizesSource : ValueSourcePerDependency<IEnumerable<SizeControlItem>>, IPredefinedSizesSource
     {
         private readonly IAccountCalculatedInfoProvider _accountCalculatedInfoProvider;

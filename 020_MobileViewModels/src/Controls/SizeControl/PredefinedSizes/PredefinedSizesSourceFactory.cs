@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Controls.SizeControl.PredefinedSizes
     /// <summary>
     /// One instance per owner. Each Create call still builds a fresh strategy, factory and source.
     /// </summary>
-    [Export(typeof(IPredefinedSizesSourceFactory), InstanceKind.SingleInstancePerOwner)]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IPredefinedSizesSourceFactory))]
     public class PredefinedSizesSourceFactory : IPredefinedSizesSourceFactory
     {
         private readonly IFactory<IPredefinedSizeFactoryStrategy, IPredefinedSizesFactory> _predefinedSizesFactoryFactory;

@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Controls.SizeControl.StakeControl
     /// Registered as IStakeViewModelFactory. It keeps the account info and translator services to
     /// hand them to every StakeViewModel it creates.
     /// </summary>
-    [Export(typeof(IStakeViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IStakeViewModelFactory))]
     public class StakeViewModelFactory : IStakeViewModelFactory
     {
         private readonly IPredefinedSizesSourceFactory _predefinedSizesSourceFactory;

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Controls.SizeControl.UnitsControl
     /// Registered as IUnitsViewModelFactory. It stores shared services only to forward them to each
     /// new UnitsViewModel.
     /// </summary>
-    [Export(typeof(IUnitsViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IUnitsViewModelFactory))]
     public class UnitsViewModelFactory : IUnitsViewModelFactory
     {
         private readonly IPredefinedSizesSourceFactory _predefinedSizesSourceFactory;

@@ -7,7 +7,7 @@ using Mobile.ViewModels.Kyc.Properties.Selectable;
 
 namespace Mobile.ViewModels.Kyc.Properties.State
 {
-    [Export(InstanceKind.Singleton, typeof(IStateProvidersFactory))]
+    [Export(InstanceKind.Single, typeof(IStateProvidersFactory))]
     public class StateProvidersFactory : IStateProvidersFactory
     {
 		/// <summary>

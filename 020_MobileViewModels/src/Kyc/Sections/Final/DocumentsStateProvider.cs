@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Kyc.Sections.Final
 	/// warning when the newest one is marked invalid. HasError is never set here, so it stays
 	/// false.
 	/// </summary>
-	[Export(InstanceKind = InstanceKind.SharedWithinContainer, ServiceTypes = new[] { typeof(IDocumentsStateProvider) })]
+	[Export(InstanceKind.PerDependency, typeof(IDocumentsStateProvider))]
 	public class DocumentsStateProvider : IDocumentsStateProvider
 	{
 		private readonly DocumentType _documentType;

@@ -26,7 +26,7 @@ namespace Mobile.ViewModels.Kyc.Sections.Final
 	/// Final profile section: builds a state provider per agreement or document upload property and
 	/// shows an appropriateness warning the user must accept or decline.
 	/// </summary>
-	[Export(InstanceKind = InstanceKind.SharedWithinContainer, ServiceTypes = new[] { typeof(IFinalSectionViewModel) })]
+	[Export(InstanceKind.PerDependency, typeof(IFinalSectionViewModel))]
 	public class FinalSectionViewModel : KycProfileSectionViewModelBase, IFinalSectionViewModel
 	{
 		// Leverage figure formatted into the passed-test warning text.
@@ -322,7 +322,7 @@ namespace Mobile.ViewModels.Kyc.Sections.Final
 	/// Matches document infos by a single DocumentType; Changed is never raised here, since the
 	/// filter cannot change after construction.
 	/// </summary>
-	[Export(InstanceKind = InstanceKind.SharedWithinContainer, ServiceTypes = new[] { typeof(IKycProfileDocumentByTypeFilter) })]
+	[Export(InstanceKind.PerDependency, typeof(IKycProfileDocumentByTypeFilter))]
 	public class KycProfileDocumentByTypeFilter : IKycProfileDocumentByTypeFilter
 	{
 		private readonly DocumentType _documentType;

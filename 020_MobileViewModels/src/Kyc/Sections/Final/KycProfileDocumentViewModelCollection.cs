@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Kyc.Sections.Final
     /// Keeps one view model per document name, built from the repository's items and kept in step
     /// with its add, remove and clear events.
     /// </summary>
-    [Export(InstanceKind.ImplementingType, typeof(IKycProfileDocumentViewModelCollection))]
+    [Export(InstanceKind.PerDependency, typeof(IKycProfileDocumentViewModelCollection))]
     public class KycProfileDocumentViewModelCollection : IKycProfileDocumentViewModelCollection
     {
         private readonly ObservableCollection<IKycProfileSingleDocumentViewModel> _collection;

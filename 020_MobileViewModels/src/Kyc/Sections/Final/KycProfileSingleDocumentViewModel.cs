@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Kyc.Sections.Final
     /// <summary>
     /// State of a single listed document, keyed by its fixed name.
     /// </summary>
-    [Export(InstanceKind.ImplementingType, typeof(IKycProfileSingleDocumentViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IKycProfileSingleDocumentViewModel))]
     public class KycProfileSingleDocumentViewModel : ViewModel, IKycProfileSingleDocumentViewModel
     {
         private readonly IMobileThreadSafeField<KycProfileDocumentState> _state;

@@ -13,7 +13,7 @@ using MvvmCross.Core.ViewModels;
 
 namespace Mobile.ViewModels.Kyc.Sections.Questionnaire
 {
-	[Export(InstanceKind = InstanceKind.SharedWithinContainer, ServiceTypes = new[] { typeof(IQuestionnaireSectionViewModel) })]
+	[Export(InstanceKind.PerDependency, typeof(IQuestionnaireSectionViewModel))]
 	public class QuestionnaireSectionViewModel : EditableKycSectionViewModelBase, IQuestionnaireSectionViewModel
 	{
 		// The property list comes from the questionnaire section properties of the repository,

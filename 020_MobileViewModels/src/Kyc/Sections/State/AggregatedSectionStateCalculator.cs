@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Kyc.Sections.State
     /// <summary>
     /// Reduces the section's completion, error and warning flags to one SectionState.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IAggregatedSectionStateCalculator))]
+    [Export(InstanceKind.PerDependency, typeof(IAggregatedSectionStateCalculator))]
     public class AggregatedSectionStateCalculator : IAggregatedSectionStateCalculator
     {
         private readonly ISectionStateCalculator _sectionStateCalculator;

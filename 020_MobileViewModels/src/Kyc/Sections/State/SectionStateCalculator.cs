@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Kyc.Sections.State
 	/// Aggregates property state providers into one section state: completed only when no provider
 	/// is blank, and flagged when any provider has an error or warning.
 	/// </summary>
-	[Export(InstanceKind = InstanceKind.SharedWithinContainer, ServiceTypes = new[] { typeof(ISectionStateCalculator) })]
+	[Export(InstanceKind.PerDependency, typeof(ISectionStateCalculator))]
 	public class SectionStateCalculator : ISectionStateCalculator
 	{
 		private readonly LinkedList<IPropertyStateProvider> _providers = new LinkedList<IPropertyStateProvider>();

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon.FluidOnBoardingItems
   /// <summary>
   /// The same title, state and actions as the plain activate item; only the color differs.
   /// </summary>
-  [Export(InstanceKind.InstancePerDependency, typeof(IFluidOnBoardingActivateAccountKycAttentionViewModel))]
+  [Export(InstanceKind.PerDependency, typeof(IFluidOnBoardingActivateAccountKycAttentionViewModel))]
   public class FluidOnBoardingActivateAccountKycAttentionViewModel :
     FluidOnBoardingActivateAccountViewModelBase,
     IFluidOnBoardingActivateAccountKycAttentionViewModel

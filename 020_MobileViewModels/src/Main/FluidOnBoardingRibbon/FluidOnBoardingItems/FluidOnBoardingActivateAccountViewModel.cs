@@ -5,7 +5,7 @@ using Common.ViewModels.FluidOnBoarding.Ribbon;
 
 namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon.FluidOnBoardingItems
 {
-  [Export(InstanceKind.InstancePerDependency, typeof(IFluidOnBoardingActivateAccountViewModel))]
+  [Export(InstanceKind.PerDependency, typeof(IFluidOnBoardingActivateAccountViewModel))]
   public class FluidOnBoardingActivateAccountViewModel :
     FluidOnBoardingActivateAccountViewModelBase,
     IFluidOnBoardingActivateAccountViewModel

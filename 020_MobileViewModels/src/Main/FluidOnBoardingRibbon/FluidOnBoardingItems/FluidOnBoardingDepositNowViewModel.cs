@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon.FluidOnBoardingItems
   /// <summary>
   /// The item shown for the DepositNow state.
   /// </summary>
-  [Export(InstanceKind.InstancePerDependency, typeof(IFluidOnBoardingDepositNowViewModel))]
+  [Export(InstanceKind.PerDependency, typeof(IFluidOnBoardingDepositNowViewModel))]
   public class FluidOnBoardingDepositNowViewModel : IFluidOnBoardingDepositNowViewModel
   {
     private readonly IBuildConfiguration _buildConfiguration;

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon.FluidOnBoardingItems
   /// <summary>
   /// The item shown for the OpenFeaturedBrokerLiveAccount state.
   /// </summary>
-  [Export(InstanceKind.InstancePerDependency, typeof(IFluidOnBoardingOpenFeaturedBrokersViewModel))]
+  [Export(InstanceKind.PerDependency, typeof(IFluidOnBoardingOpenFeaturedBrokersViewModel))]
   public class FluidOnBoardingOpenFeaturedBrokersViewModel : IFluidOnBoardingOpenFeaturedBrokersViewModel
   {
     private readonly IOpenFeaturedBrokerLiveAccountCommand _openFeaturedBrokerLiveAccountCommand;

@@ -10,7 +10,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon.FluidOnBoardingItems
 {
-  [Export(InstanceKind.InstancePerDependency, typeof(IFluidOnBoardingSwitchToLiveAccountViewModel))]
+  [Export(InstanceKind.PerDependency, typeof(IFluidOnBoardingSwitchToLiveAccountViewModel))]
   public class FluidOnBoardingSwitchToLiveAccountViewModel : IFluidOnBoardingSwitchToLiveAccountViewModel
   {
     private readonly ISwitchToLiveAccountService _switchToLiveAccountService;

@@ -20,7 +20,7 @@ namespace Mobile.ViewModels.Navigation.Items.Commands
     /// Signs the user out: it drops the server connection, logs out of CId and then shows the login
     /// screen.
     /// </summary>
-    [Export(InstanceKind.OwnedByContainer, typeof(ILogoutCommand))]
+    [Export(InstanceKind.PerDependency, typeof(ILogoutCommand))]
     public class LogoutCommand : AsyncMobileCommandBase, ILogoutCommand
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("LogoutCommand");

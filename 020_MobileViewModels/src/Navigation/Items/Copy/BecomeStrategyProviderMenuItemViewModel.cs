@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Navigation.Items.Copy
     /// <summary>
     /// Visible only when copy trading is enabled in the build; the flag is never refreshed here.
     /// </summary>
-    [Export(InstanceKind.OwnedByContainer, typeof(IBecomeStrategyProviderMenuItemViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IBecomeStrategyProviderMenuItemViewModel))]
     public class BecomeStrategyProviderMenuItemViewModel : MenuItemViewModelBase, IBecomeStrategyProviderMenuItemViewModel
     {
         private readonly ICalculatedField<bool> _isVisibleField;

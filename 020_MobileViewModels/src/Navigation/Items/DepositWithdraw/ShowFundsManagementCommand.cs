@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Navigation.Items.DepositWithdraw
     /// <summary>
     /// Opens the funds-management app on one tab and closes the side menu first.
     /// </summary>
-    [Export(InstanceKind.OwnedByContainer, typeof(IShowFundsManagementCommand))]
+    [Export(InstanceKind.PerDependency, typeof(IShowFundsManagementCommand))]
     public class ShowFundsManagementCommand : MobileCommandBase, IShowFundsManagementCommand
     {
         private readonly IBuildConfiguration _buildConfiguration;

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Navigation.Items.DepositWithdraw
     /// <summary>
     /// Same as the deposit item, but it opens the Withdrawal tab.
     /// </summary>
-    [Export(InstanceKind.OwnedByContainer, typeof(IWithdrawalMenuItemViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IWithdrawalMenuItemViewModel))]
     public sealed class WithdrawalMenuItemViewModel : FundsManagementMenuItemViewModelBase, IWithdrawalMenuItemViewModel
     {
         /// <summary>

@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Navigation.Items.Factory
     /// Registered as a singleton, so every item it builds shares the same navigation and culture
     /// services.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IMenuItemViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IMenuItemViewModelFactory))]
     public class MenuItemViewModelFactory : IMenuItemViewModelFactory
     {
         private readonly ICurrentCultureService _currentCultureService;

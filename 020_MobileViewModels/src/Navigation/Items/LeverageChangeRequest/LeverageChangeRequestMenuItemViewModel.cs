@@ -14,7 +14,7 @@ using Mobile.ViewModels.Services.Leverage;
 
 namespace Mobile.ViewModels.Navigation.Items.LeverageChangeRequest
 {
-    [Export(typeof(ILeverageChangeRequestMenuItemViewModel), InstanceKind.SingleInstancePerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(ILeverageChangeRequestMenuItemViewModel))]
     public class LeverageChangeRequestMenuItemViewModel : MenuItemViewModelBase, ILeverageChangeRequestMenuItemViewModel
     {
         private readonly ICalculatedField<bool> _isVisibleField;

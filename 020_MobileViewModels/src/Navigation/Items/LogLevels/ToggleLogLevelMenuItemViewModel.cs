@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Navigation.Items.LogLevels
     /// A developer entry that is always shown and switches between Trace and Info logging. The
     /// titles are fixed English strings, so a culture change does not alter them.
     /// </summary>
-    [Export(typeof(IToggleLogLevelMenuItemViewModel), InstanceKind.SingleInstancePerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IToggleLogLevelMenuItemViewModel))]
     public class ToggleLogLevelMenuItemViewModel : MenuItemViewModelBase, IToggleLogLevelMenuItemViewModel
     {
         private readonly IMinimumLogLevelService _minimumLogLevelService;

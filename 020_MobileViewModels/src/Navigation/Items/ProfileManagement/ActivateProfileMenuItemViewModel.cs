@@ -14,7 +14,7 @@ using Mobile.ViewModels.Kyc;
 
 namespace Mobile.ViewModels.Navigation.Items.ProfileManagement
 {
-    [Export(typeof(IActivateProfileMenuItemViewModel), InstanceKind.SingleInstancePerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IActivateProfileMenuItemViewModel))]
     public partial class ActivateProfileMenuItemViewModel : MenuItemViewModelBase, IActivateProfileMenuItemViewModel
     {
         private readonly IActivateAccountService _activateAccountService;

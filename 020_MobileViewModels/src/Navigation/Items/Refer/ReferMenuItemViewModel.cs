@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Navigation.Items.Refer
     /// Shows either a plain share entry or the partner centre, depending on ReferMenuType, and
     /// hides itself when neither applies.
     /// </summary>
-    [Export(typeof(IReferMenuItemViewModel), InstanceKind.SingleInstancePerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IReferMenuItemViewModel))]
     public class ReferMenuItemViewModel : MenuItemViewModelBase, IReferMenuItemViewModel
     {
         private readonly IConnectionStatusTypeValueSource _connectionStatusTypeValueSource;

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Navigation.Items.Refer
     /// The partner centre setting takes precedence over the build flag. For example, with
     /// EnablePartnerCenter set and ShowRefer false, the result is still ReferralProgram.
     /// </summary>
-    [Export(typeof(IReferMenuTypeValueSource), InstanceKind.SingleInstancePerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IReferMenuTypeValueSource))]
     public class ReferMenuTypeValueSource : ValueSourcePerDependency<ReferMenuType>, IReferMenuTypeValueSource
     {
         private readonly IBuildConfiguration _buildConfiguration;

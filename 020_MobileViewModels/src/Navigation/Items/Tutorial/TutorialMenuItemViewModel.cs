@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Navigation.Items.Tutorial
     /// A new instance is made for each dependency, so each one owns its own reset command and
     /// subscriptions.
     /// </summary>
-    [Export(typeof(ITutorialMenuItemViewModel), InstanceKind.SingleInstancePerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(ITutorialMenuItemViewModel))]
     public class TutorialMenuItemViewModel : MenuItemViewModelBase, ITutorialMenuItemViewModel
     {
         private readonly ICalculatedField<bool> _isVisible;

@@ -8,7 +8,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Notifications.Aggregation.Trading
 {
-    [Export(InstanceKind.SingleInstancePerApp, typeof(IAggregatedTradingNotificationsFilter))]
+    [Export(InstanceKind.Single, typeof(IAggregatedTradingNotificationsFilter))]
     public class AggregatedTradingNotificationsFilter : IAggregatedTradingNotificationsFilter
     {
         /// <summary>

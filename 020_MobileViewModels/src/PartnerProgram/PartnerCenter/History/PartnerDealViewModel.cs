@@ -7,7 +7,7 @@ using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.History
 {
-    [Export(typeof(IPartnerDealViewModel)), InstancePerOwner]
+    [Export(InstanceKind.PerDependency, typeof(IPartnerDealViewModel))]
     public class PartnerDealViewModel : ViewModel, IPartnerDealViewModel
     {
         private readonly ICalculatedField<long> _accountField;

@@ -13,7 +13,7 @@ using Mobile.ViewModels.TabToolbarItems;
 
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.History
 {
-    [Export(typeof(IPartnerHistoryTabViewModel)), Export, InstancePerOwner]
+    [Export(InstanceKind.PerDependency, typeof(IPartnerHistoryTabViewModel), typeof(PartnerHistoryTabViewModel))]
     public class PartnerHistoryTabViewModel : TabOrScreenViewModel, IPartnerHistoryTabViewModel
     {
         private readonly IDealRequestStartTimeProvider _dealRequestStartTimeProvider;

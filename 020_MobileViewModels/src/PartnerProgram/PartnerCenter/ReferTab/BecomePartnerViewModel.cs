@@ -22,7 +22,7 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab
     /// Offers a request for partner status. It is visible only while the account is not a partner
     /// and can only be sent from live (Real) accounts.
     /// </summary>
-    [Core.Container.Attributes.Export(SharedByContainer, typeof(IBecomePartnerViewModel))]
+    [Core.Container.Attributes.Export(Core.Container.Attributes.InstanceKind.PerDependency, typeof(IBecomePartnerViewModel))]
     public class BecomePartnerViewModel : ViewModel, IBecomePartnerViewModel
     {
         private readonly ICalculatedField<string> _descriptionField;

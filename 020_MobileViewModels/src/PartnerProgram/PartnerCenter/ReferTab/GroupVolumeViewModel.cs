@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab
     /// Four-row volume table: the client's own volume, direct referrals, second-level referrals,
     /// and the group total.
     /// </summary>
-    [Export(SharedByContainer, typeof(IGroupVolumeViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IGroupVolumeViewModel))]
     public class GroupVolumeViewModel : ViewModel, IGroupVolumeViewModel
     {   
         public UIThreadCollection<IReferralVolumeViewModel> Items { get; }

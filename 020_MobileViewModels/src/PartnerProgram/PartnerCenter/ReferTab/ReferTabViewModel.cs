@@ -9,7 +9,7 @@ using Mobile.ViewModels.TabToolbarItems;
 
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab
 {
-    [Export(typeof(IReferTabViewModel)), Export, InstancePerOwner]
+    [Export(InstanceKind.PerDependency, typeof(IReferTabViewModel), typeof(ReferTabViewModel))]
     public class ReferTabViewModel : TabOrScreenViewModel, IReferTabViewModel
     {
         public List<IToolbarItemViewModel> TabToolbarItemViewModelCollection { get; } =

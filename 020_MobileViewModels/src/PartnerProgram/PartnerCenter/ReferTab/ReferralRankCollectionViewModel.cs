@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab
     /// <summary>
     /// Lists every partner rank and marks the account's current rank.
     /// </summary>
-    [Export(SharedByContainer, typeof(IReferralRankCollectionViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IReferralRankCollectionViewModel))]
     public class ReferralRankCollectionViewModel : IReferralRankCollectionViewModel
     {
         private readonly IPartnerRepository _partnerRepository;

@@ -21,7 +21,7 @@ using Mobile.ViewModels.Services;
 
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab
 {
-    [Export(typeof(IReferralShareLinkViewModel)), Export, InstancePerOwner]
+    [Export(InstanceKind.PerDependency, typeof(IReferralShareLinkViewModel), typeof(ReferralShareLinkViewModel))]
     public class ReferralShareLinkViewModel : ViewModel, IReferralShareLinkViewModel
     {
         private readonly IAnalyticService _analyticService;

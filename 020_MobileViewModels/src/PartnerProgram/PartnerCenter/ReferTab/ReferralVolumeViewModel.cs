@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab
     /// <summary>
     /// Immutable pair of a caption and a volume; nothing here raises change notifications.
     /// </summary>
-    [Export(typeof(IReferralVolumeViewModel)), InstancePerOwner]
+    [Export(InstanceKind.PerDependency, typeof(IReferralVolumeViewModel))]
     public class ReferralVolumeViewModel : ViewModel, IReferralVolumeViewModel
     {
         public ReferralVolumeViewModel(string title, decimal volume)

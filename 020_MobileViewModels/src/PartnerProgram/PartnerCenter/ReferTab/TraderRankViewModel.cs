@@ -5,7 +5,7 @@ using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab
 {
-    [Export(typeof(ITraderRankViewModel)), InstancePerOwner]
+    [Export(InstanceKind.PerDependency, typeof(ITraderRankViewModel))]
     public class TraderRankViewModel : ViewModel, ITraderRankViewModel
     {
         private readonly ICalculatedField<string> _commissionField;

@@ -15,7 +15,7 @@ using Mobile.ViewModels.TabToolbarItems;
 
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals
 {
-    [Export(typeof(IReferralCollectionViewModel)), InstancePerOwner]
+    [Export(InstanceKind.PerDependency, typeof(IReferralCollectionViewModel))]
     public sealed class ReferralCollectionViewModel : TabOrScreenViewModel, IReferralCollectionViewModel
     {
         private readonly IRepositoryItems<IntroducedTrader> _referrals;

@@ -6,7 +6,7 @@ using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals
 {
-    [Export(typeof(IReferralViewModel)), Export, InstancePerOwner]
+    [Export(InstanceKind.PerDependency, typeof(IReferralViewModel), typeof(ReferralViewModel))]
     public class ReferralViewModel : ViewModel, IReferralViewModel
     {
         private readonly IDevFailService _devFailService;

@@ -20,7 +20,7 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.Transactions
     /// Transactions tab showing only partner-related transactions, filtered from the shared
     /// transaction repository.
     /// </summary>
-    [Export(InstanceKind.SharedByContainer, typeof(IPartnerTransactionCollectionViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IPartnerTransactionCollectionViewModel))]
     public class PartnerTransactionCollectionViewModel : TabOrScreenViewModel, IPartnerTransactionCollectionViewModel
     {
         private readonly IFilteredRepositoryItemsCollection<ITransaction> _filteredTransactions;

@@ -6,7 +6,7 @@ using Core.Framework.Extension.System;
 
 namespace Mobile.ViewModels.Services.Dialogs.ColorPicker
 {
-    [Export(typeof(IColorSelectionService))]
+    [Export(InstanceKind.Single, typeof(IColorSelectionService))]
 	public class ColorSelectionService : IColorSelectionService
     {
         private readonly ICustomColorSelectionService _customColorSelectionService ;

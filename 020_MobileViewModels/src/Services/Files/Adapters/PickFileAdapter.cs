@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Services.Files.Adapters
     /// <summary>
     /// Always available; file picking needs no prior setup beyond base initialization.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IPickFileAdapter))]
+    [Export(InstanceKind.PerDependency, typeof(IPickFileAdapter))]
     public sealed class PickFileAdapter : AsyncInitializationObject, IPickFileAdapter
     {
         private readonly IPickFileService _pickFileService;

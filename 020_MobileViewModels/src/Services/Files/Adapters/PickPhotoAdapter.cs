@@ -7,7 +7,7 @@ using Mobile.Domain.Services.Files;
 
 namespace Mobile.ViewModels.Services.Files.Adapters
 {
-    [Export(InstanceKind.Singleton, typeof(IPickPhotoAdapter))]
+    [Export(InstanceKind.PerDependency, typeof(IPickPhotoAdapter))]
     public sealed class PickPhotoAdapter : AsyncInitializationObject, IPickPhotoAdapter
     {
         private readonly IPhotoService _photoService;

@@ -7,7 +7,7 @@ using Mobile.Domain.Services.Files;
 
 namespace Mobile.ViewModels.Services.Files.Adapters
 {
-    [Export(InstanceKind.Singleton, typeof(ITakePhotoAdapter))]
+    [Export(InstanceKind.PerDependency, typeof(ITakePhotoAdapter))]
     public sealed class TakePhotoAdapter : AsyncInitializationObject, ITakePhotoAdapter
     {
         private readonly IPhotoService _photoService;

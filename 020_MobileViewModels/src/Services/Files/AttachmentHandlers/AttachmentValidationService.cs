@@ -7,7 +7,7 @@ using Mobile.ViewModels.Services.Dialogs;
 
 namespace Mobile.ViewModels.Services.Files.AttachmentHandlers
 {
-    [Export(InstanceKind.PerDependency, typeof(IAttachmentValidationService))]
+    [Export(InstanceKind.Single, typeof(IAttachmentValidationService))]
     public class AttachmentValidationService : IAttachmentValidationService
     {
         public const int MaxNameLength = 100;

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Services.Files.Compressors
     /// <summary>
     /// Pass-through compressor: returns the same file unchanged, including null.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IDummyFileCompressor))]
+    [Export(InstanceKind.Single, typeof(IDummyFileCompressor))]
     public class DummyFileCompressor : IDummyFileCompressor
     {
         public Task<IFile> CompressAsync(IFile file)

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Services.Files.Compressors
     /// Shrinks images to half size at quality 92 and flags the shared status provider while
     /// working.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IMediaFileCompressor))]
+    [Export(InstanceKind.PerDependency, typeof(IMediaFileCompressor))]
     public class MediaFileCompressor : IMediaFileCompressor
     {
         private const float CompressionRatio = 0.5f;

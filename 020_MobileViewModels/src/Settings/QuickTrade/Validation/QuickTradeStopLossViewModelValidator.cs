@@ -7,7 +7,7 @@ using Mobile.ViewModels.Validation.Protection;
 
 namespace Mobile.ViewModels.Settings.QuickTrade.Validation
 {
-    [Export(InstanceKind.NotShared, typeof(IQuickTradeStopLossViewModelValidator))]
+    [Export(InstanceKind.Single, typeof(IQuickTradeStopLossViewModelValidator))]
     public class QuickTradeStopLossViewModelValidator : MobileValidatorBase<IProtectionViewModel>, IQuickTradeStopLossViewModelValidator
     {
         private readonly IQuickTradeStopLossPipsRangeValidator _pipRangeValidator;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Settings.QuickTrade.Validation
     /// Validates only the take-profit pips field. The control is passed in as a protection view
     /// model, and the pips range check is delegated to the injected range validator.
     /// </summary>
-    [Export(typeof(IQuickTradeTakeProfitViewModelValidator))]
+    [Export(InstanceKind.Single, typeof(IQuickTradeTakeProfitViewModelValidator))]
     public class QuickTradeTakeProfitViewModelValidator : MobileValidatorBase<IProtectionViewModel>,
         IQuickTradeTakeProfitViewModelValidator
     {

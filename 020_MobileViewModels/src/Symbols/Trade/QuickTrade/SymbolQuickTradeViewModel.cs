@@ -33,7 +33,7 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
     /// resolve yields a separate instance, and the owner must call Dispose to drop the event
     /// subscriptions made in the constructor.
     /// </summary>
-    [Export(typeof(ISymbolQuickTradeViewModel), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolQuickTradeViewModel))]
     public class SymbolQuickTradeViewModel : ViewModel, ISymbolQuickTradeViewModel
     {
         #region Fields

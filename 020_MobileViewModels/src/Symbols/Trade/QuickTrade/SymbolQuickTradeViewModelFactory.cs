@@ -20,7 +20,7 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
     /// Single factory holding the shared services, so callers only supply the per-screen symbol
     /// context, size context and method name.
     /// </summary>
-    [Export(typeof(ISymbolQuickTradeViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ISymbolQuickTradeViewModelFactory))]
     public class SymbolQuickTradeViewModelFactory : ISymbolQuickTradeViewModelFactory
     {
         #region Fields

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Symbols.Trade.TradeButtons
     /// <summary>
     /// Singleton, so every subscriber hears clicks from every trade button in the app.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ITradeButtonEventSource))]
+    [Export(InstanceKind.Single, typeof(ITradeButtonEventSource))]
     public class TradeButtonEventSource : ITradeButtonEventSource
     {
         public event Action TradeButtonClicked;

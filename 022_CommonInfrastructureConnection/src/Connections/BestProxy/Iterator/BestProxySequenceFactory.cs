@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Connection.Connections.BestProxy.Iterator
     /// Each Create call wraps the given array without copying it; the same filter service is shared
     /// by every sequence created.
     /// </summary>
-    [Export(InstanceKind.None, typeof(IBestProxySequenceFactory))]
+    [Export(InstanceKind.Single, typeof(IBestProxySequenceFactory))]
     public class BestProxySequenceFactory : IBestProxySequenceFactory
     {
         private readonly IProxyListFilterService _filterService;

@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Connection.Connections.BestProxy.Json
     /// Thin wrapper over the JSON service. Its result may be null or incomplete, so callers
     /// validate it before use.
     /// </summary>
-    [Export(InstanceKind.None, typeof(IJsonProxyCloudConfigurationParser))]
+    [Export(InstanceKind.Single, typeof(IJsonProxyCloudConfigurationParser))]
     public class JsonProxyCloudConfigurationParser : IJsonProxyCloudConfigurationParser
     {
         private readonly IJsonSerializationService _jsonSerializationService;

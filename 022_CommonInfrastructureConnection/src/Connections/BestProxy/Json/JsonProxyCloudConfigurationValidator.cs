@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Connection.Connections.BestProxy.Json
     /// <summary>
     /// Throws on the first problem found, so a configuration is either used whole or not at all.
     /// </summary>
-    [Export(InstanceKind.None, typeof(IJsonProxyCloudConfigurationValidator))]
+    [Export(InstanceKind.Single, typeof(IJsonProxyCloudConfigurationValidator))]
     public class JsonProxyCloudConfigurationValidator : IJsonProxyCloudConfigurationValidator
     {
         public void Validate(JsonProxyCloudConfiguration proxyCloudConfiguration)

@@ -9,7 +9,7 @@ using Core.Framework.Extension.Time;
 
 namespace Common.Infrastructure.Connection.Connections.BestProxy.Json
 {
-    [Export(InstanceKind.None, typeof(IProxyCloudConfigurationParser))]
+    [Export(InstanceKind.Single, typeof(IProxyCloudConfigurationParser))]
     public class ProxyCloudConfigurationParser : IProxyCloudConfigurationParser
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(ProxyCloudConfigurationParser));

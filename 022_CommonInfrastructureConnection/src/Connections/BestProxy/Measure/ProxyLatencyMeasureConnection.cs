@@ -20,7 +20,7 @@ namespace Common.Infrastructure.Connection.Connections.BestProxy.Measure
     /// its response arrives. Created per use and must be disposed to disconnect.
     /// </summary>
     [SuppressMessage("Reliability", "CA2000:Dispose objects before losing scope", Justification = "It is a transient export.")]
-    [Export(InstanceKind.Transient, typeof(IProxyLatencyMeasureConnection))]
+    [Export(InstanceKind.PerDependency, typeof(IProxyLatencyMeasureConnection))]
     public class ProxyLatencyMeasureConnection : IProxyLatencyMeasureConnection
     {
         /// <summary>

@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Connection.Managers.ServerStateMachine.States
 	/// One authentication attempt against the trading server, bounded by the timeout timer.
 	/// Authenticated, failure, disconnect and timeout each lead to a single transition.
 	/// </summary>
-	[Export(InstanceKind.PrivateSingleton, typeof(ITradingConnectionAuthenticatingState))]
+	[Export(InstanceKind.PerDependency, typeof(ITradingConnectionAuthenticatingState))]
 	public class TradingConnectionAuthenticatingState : ServerConnectionStateBase, ITradingConnectionAuthenticatingState
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(TradingConnectionAuthenticatingState));

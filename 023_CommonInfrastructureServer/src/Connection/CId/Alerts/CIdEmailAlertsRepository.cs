@@ -25,7 +25,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Alerts
     /// notification list each time that list becomes ready, and patched in place by server update
     /// events.
     /// </summary>
-    [Export(typeof(ICIdEmailAlertRepository))]
+    [Export(InstanceKind.Single, typeof(ICIdEmailAlertRepository))]
     public class CIdEmailAlertsRepository : RepositoryBase, ICIdEmailAlertRepository
     {
         #region Fields

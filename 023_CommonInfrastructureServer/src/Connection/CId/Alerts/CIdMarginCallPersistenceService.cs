@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Alerts
     /// <summary>
     /// Remembers the last margin level threshold chosen per margin call type in a stored memento.
     /// </summary>
-    [Export(typeof(ICIdMarginCallPersistenceService))]
+    [Export(InstanceKind.Single, typeof(ICIdMarginCallPersistenceService))]
     public class CIdMarginCallPersistenceService : ICIdMarginCallPersistenceService
     {
         private readonly CIdMarginCallValuesMemento _memento;

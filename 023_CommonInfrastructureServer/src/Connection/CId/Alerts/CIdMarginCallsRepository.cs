@@ -24,7 +24,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Alerts
     /// Holds margin level alerts, built from the server list plus defaults for any type the server
     /// did not return, each paired with a persister.
     /// </summary>
-    [Export(typeof(ICIdMarginCallRepository))]
+    [Export(InstanceKind.Single, typeof(ICIdMarginCallRepository))]
     public class CIdMarginCallsRepository : RepositoryBase, ICIdMarginCallRepository
     {
         #region Fields

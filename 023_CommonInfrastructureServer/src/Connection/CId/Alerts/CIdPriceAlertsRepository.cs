@@ -1,6 +1,8 @@
+using Core.Container.Attributes;
+
 namespace Common.Infrastructure.Server.Connection.CId.Alerts;
 
-[Export(typeof(ICIdPriceAlertsRepository))]
+[Export(InstanceKind.Single, typeof(ICIdPriceAlertsRepository))]
 public class CIdPriceAlertsRepository : ICIdPriceAlertsRepository
 {
     private readonly ICIdMainConnectionManager _cIdMainConnectionManager;

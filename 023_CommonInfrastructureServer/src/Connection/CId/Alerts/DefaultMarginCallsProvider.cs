@@ -1,6 +1,8 @@
+using Core.Container.Attributes;
+
 namespace Common.Infrastructure.Server.Connection.CId.Alerts;
 
-[Export(typeof(IDefaultMarginCallsProvider))]
+[Export(InstanceKind.Single, typeof(IDefaultMarginCallsProvider))]
 public class DefaultMarginCallsProvider : ReadyStatusWrapper, IDefaultMarginCallsProvider
 {
     private readonly ITradingAccountInfo _tradingAccountInfo;

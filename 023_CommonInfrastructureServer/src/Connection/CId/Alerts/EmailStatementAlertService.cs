@@ -1,6 +1,8 @@
+using Core.Container.Attributes;
+
 namespace Common.Infrastructure.Server.Connection.CId.Alerts;
 
-[Export(typeof(IEmailStatementAlertService))]
+[Export(InstanceKind.Single, typeof(IEmailStatementAlertService))]
 public class EmailStatementAlertService : ReadyStatusWrapper, IEmailStatementAlertService
 {
     private readonly IServerCommunicator _serverCommunicator;

@@ -1,6 +1,8 @@
+using Core.Container.Attributes;
+
 namespace Common.Infrastructure.Server.Connection.CId.Alerts;
 
-[Export(typeof(IMarginCallAlertLevelsProvider))]
+[Export(InstanceKind.Single, typeof(IMarginCallAlertLevelsProvider))]
 
 public class MarginCallAlertLevelsProvider : IMarginCallAlertLevelsProvider
 {

@@ -1,6 +1,8 @@
+using Core.Container.Attributes;
+
 namespace Common.Infrastructure.Server.Connection.CId.Alerts;
 
-[Export(typeof(IMarginCallPersister), InstanceKind.Transient)]
+[Export(InstanceKind.PerDependency, typeof(IMarginCallPersister))]
 public class MarginCallPersister : IMarginCallPersister
 {
     private readonly CIdMarginCall _marginCall;

@@ -1,6 +1,8 @@
+using Core.Container.Attributes;
+
 namespace Common.Infrastructure.Server.Connection.CId.Alerts;
 
-[Export(typeof(IProtoCHNotificationListProvider))]
+[Export(InstanceKind.Single, typeof(IProtoCHNotificationListProvider))]
 public class ProtoCHNotificationListProvider : ReadyStatusProviderBase, IProtoCHNotificationListProvider
 {
     private readonly ICIdMainConnectionManager _cIdMainConnectionManager;

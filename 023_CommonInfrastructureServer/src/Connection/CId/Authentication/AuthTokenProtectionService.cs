@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Connection.CId.Authentication
 {
-    [Export(InstanceKind.Factory, new[] {typeof(IAuthTokenProtectionService)})]
+    [Export(InstanceKind.Single, typeof(IAuthTokenProtectionService))]
     public class AuthTokenProtectionService : IAuthTokenProtectionService
     {
         public string Protect(string authToken)

@@ -33,7 +33,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication
 	/// One instance per container serves all three interfaces, so status, logged-in user and
 	/// connection are shared by every consumer resolving any of them.
 	/// </summary>
-	[Export(InstanceKind.PerContainer, typeof(ICIdMainConnectionManager),
+	[Export(InstanceKind.Single, typeof(ICIdMainConnectionManager),
 		typeof(ICIdMainConnectionStatusProvider), typeof(ICIdLoggedInUserService))]
 	public class CIdMainConnectionManager : ReadyStatusProviderBase, ICIdMainConnectionManager
 	{

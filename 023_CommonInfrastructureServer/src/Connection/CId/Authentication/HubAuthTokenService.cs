@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication
 	/// One instance per container; each token request is its own promise built from the shared main
 	/// connection manager.
 	/// </summary>
-	[Export(InstanceKind.PerContainer, typeof(IHubAuthTokenService))]
+	[Export(InstanceKind.Single, typeof(IHubAuthTokenService))]
 	public class HubAuthTokenService : IHubAuthTokenService
 	{
 		private readonly ICIdMainConnectionManager _cIdMainCommunicator;

@@ -9,7 +9,7 @@ using Core.Framework.Extension.Time;
 
 namespace Common.Infrastructure.Server.Connection.CId.Factories
 {
-    [Export(InstanceKind.Factory, new[] { typeof(IProtoCHPriceAlertFactory) })]
+    [Export(InstanceKind.Single, typeof(IProtoCHPriceAlertFactory))]
     public class ProtoCHPriceAlertFactory : IProtoCHPriceAlertFactory
     {
         public ProtoCHPriceAlert Create(

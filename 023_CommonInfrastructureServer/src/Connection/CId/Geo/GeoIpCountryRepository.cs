@@ -11,7 +11,7 @@ using Core.Framework.Extension.Cancellation;
 
 namespace Common.Infrastructure.Server.Connection.CId.Geo
 {
-    [Export(InstanceKind.Factory, new[] {typeof(IGeoIpCountryRepository)})]
+    [Export(InstanceKind.Single, typeof(IGeoIpCountryRepository))]
     public class GeoIpCountryRepository : RepositoryBase, IGeoIpCountryRepository
     {
         private readonly IGeoIpCountryRequestPromiseFactory _geoIpCountryRequestPromiseFactory;

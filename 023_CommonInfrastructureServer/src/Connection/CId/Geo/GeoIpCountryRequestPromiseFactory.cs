@@ -10,9 +10,7 @@ using Core.Framework.Extension.Threading;
 
 namespace Common.Infrastructure.Server.Connection.CId.Geo
 {
-    [Export(
-        InstanceKind.Factory,
-        new[] {typeof(IGeoIpCountryRequestPromiseFactory)})
+    [Export(InstanceKind.Single, typeof(IGeoIpCountryRequestPromiseFactory))
     ]
     public class GeoIpCountryRequestPromiseFactory : IGeoIpCountryRequestPromiseFactory
     {

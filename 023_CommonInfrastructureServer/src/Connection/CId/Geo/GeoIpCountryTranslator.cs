@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Connection.CId.Geo
 {
-    [Export(InstanceKind.Factory, new[] {typeof(IGeoIpCountryTranslator)})]
+    [Export(InstanceKind.Single, typeof(IGeoIpCountryTranslator))]
     public class GeoIpCountryTranslator : IGeoIpCountryTranslator
     {
         public GeoIpCountry ToDomain(ProtoCHGeoIpCountryRes protoObject)

@@ -8,7 +8,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Server.Connection.CId.Geo
 {
-    [Export(InstanceKind.Factory, new[] {typeof(IUserCountryProvider)})]
+    [Export(InstanceKind.Single, typeof(IUserCountryProvider))]
     public class UserCountryProvider : ReadyStatusWrapper, IUserCountryProvider
     {
         private readonly ICountryRepository _countryRepository;

@@ -16,7 +16,7 @@ namespace Common.Infrastructure.Server.Connection.CId.GuiSettings
     /// <summary>
     /// Holds the active settings sections provider and caches each section by type until reset.
     /// </summary>
-    [Export(typeof(ICIdGuiSettingsStorage))]
+    [Export(InstanceKind.Single, typeof(ICIdGuiSettingsStorage))]
     public class CIdGuiSettingsStorage : ReadyStatusProviderBase, ICIdGuiSettingsStorage, System.IDisposable
     {
         private readonly IBuiltInGuiSettingsProvider _builtInGuiSettingsProvider;

@@ -16,7 +16,7 @@ using Core.GuiSettings.Model;
 
 namespace Common.Infrastructure.Server.Connection.CId.GuiSettings
 {
-    [Export(typeof(IGuiSettingsLoader))]
+    [Export(InstanceKind.Single, typeof(IGuiSettingsLoader))]
     public class GuiSettingsLoader : IGuiSettingsLoader
     {
         private readonly IBuiltInGuiSettingsProvider _builtInGuiSettingsProvider;

@@ -15,7 +15,7 @@ using Core.Framework.Extension.Threading.Asserts;
 
 namespace Common.Infrastructure.Server.Connection.CId.GuiSettings
 {
-    [Export(InstanceKind.Singleton, new[] {typeof(IRemoteGuiSettingsLoader)})]
+    [Export(InstanceKind.PerDependency, typeof(IRemoteGuiSettingsLoader))]
     public class RemoteGuiSettingsLoader : IRemoteGuiSettingsLoader
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("RemoteGuiSettingsLoader");

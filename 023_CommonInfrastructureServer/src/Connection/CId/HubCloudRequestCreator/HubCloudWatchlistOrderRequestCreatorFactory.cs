@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Connection.CId.HubCloudRequestCreator
     /// <summary>
     /// Exported for the container under the watchlist order interface.
     /// </summary>
-    [Export(typeof(IHubCloudRequestCreatorFactory<HubCloudWatchlistOrder>))]
+    [Export(InstanceKind.Single, typeof(IHubCloudRequestCreatorFactory<HubCloudWatchlistOrder>))]
     public class HubCloudWatchlistOrderRequestCreatorFactory : IHubCloudRequestCreatorFactory<HubCloudWatchlistOrder>
     {
         private readonly IHubCloudDomainToProtoTranslator<HubCloudWatchlistOrder> _translator;

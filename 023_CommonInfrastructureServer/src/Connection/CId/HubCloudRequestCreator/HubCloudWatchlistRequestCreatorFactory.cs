@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Connection.CId.HubCloudRequestCreator
     /// <summary>
     /// Exported for the container under the watchlist interface.
     /// </summary>
-    [Export(typeof(IHubCloudRequestCreatorFactory<HubCloudWatchlist>))]
+    [Export(InstanceKind.Single, typeof(IHubCloudRequestCreatorFactory<HubCloudWatchlist>))]
     public class HubCloudWatchlistRequestCreatorFactory : IHubCloudRequestCreatorFactory<HubCloudWatchlist>
     {
         private readonly IHubCloudDomainToProtoTranslator<HubCloudWatchlist> _translator;

@@ -15,7 +15,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Linking
     /// Exported as the account linking service; readiness follows the main connection manager
     /// passed to the base.
     /// </summary>
-    [Export(typeof(ICIdAccountLinkingService))]
+    [Export(InstanceKind.Single, typeof(ICIdAccountLinkingService))]
     public class CIdAccountLinkingService : ReadyStatusWrapper, ICIdAccountLinkingService
     {
         private readonly ICIdTraderAccountTranslator _accountTranslator;

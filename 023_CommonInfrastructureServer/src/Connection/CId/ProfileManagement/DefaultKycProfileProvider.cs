@@ -6,7 +6,7 @@ namespace Common.Infrastructure.Server.Connection.CId.ProfileManagement
     /// Supplies the empty profile and validity objects that the repository keeps and later fills in
     /// place.
     /// </summary>
-    [Export(typeof(IDefaultKycProfileProvider), "ProfileManagement")]
+    [Export(InstanceKind.Single, "ProfileManagement", typeof(IDefaultKycProfileProvider))]
     public class DefaultKycProfileProvider : IDefaultKycProfileProvider
     {
         public KycProfile GetDefaultProfile()

@@ -4,7 +4,7 @@ using Core.Framework.Extension.Application.Instrumentation.Log;
 
 namespace Common.Infrastructure.Server.Connection.CId.ProfileManagement
 {
-	[Export(typeof(IDocumentContentTranslator), "ProfileManagement")]
+	[Export(InstanceKind.Single, "ProfileManagement", typeof(IDocumentContentTranslator))]
 	public sealed class DocumentContentTranslator : IDocumentContentTranslator
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger("DocumentContentTranslator");

@@ -29,7 +29,7 @@ namespace Common.Infrastructure.Server.Connection.CId.ProfileManagement
     /// ready only when data has arrived while profile management was available and the
     /// appropriateness test service is ready too.
     /// </summary>
-    [Export(typeof(IKycProfileRepository), "ProfileManagement")]
+    [Export(InstanceKind.Single, "ProfileManagement", typeof(IKycProfileRepository))]
     public class KycProfileRepository : ReadyStatusProviderBase, IKycProfileRepository
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("KycProfileRepository");

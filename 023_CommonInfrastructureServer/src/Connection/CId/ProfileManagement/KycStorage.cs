@@ -19,7 +19,7 @@ namespace Common.Infrastructure.Server.Connection.CId.ProfileManagement
     /// Registered under the "ProfileManagement" key, so consumers must ask for IKycStorage with
     /// that key to get this class.
     /// </summary>
-    [Export(InstanceKind.Regular, "ProfileManagement", typeof(IKycStorage))]
+    [Export(InstanceKind.Single, "ProfileManagement", typeof(IKycStorage))]
     public class KycStorage : ReadyStatusWrapper, IKycStorage
     {
         private readonly ICIdMainConnectionManager _cIdMainConnectionManager;

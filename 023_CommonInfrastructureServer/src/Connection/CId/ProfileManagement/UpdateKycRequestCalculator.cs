@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Server.Connection.CId.ProfileManagement
     /// <summary>
     /// Exported without a key, unlike the storage and translator classes.
     /// </summary>
-    [Export(InstanceKind.Regular, typeof(IUpdateKycRequestCalculator))]
+    [Export(InstanceKind.Single, typeof(IUpdateKycRequestCalculator))]
     public class UpdateKycRequestCalculator : IUpdateKycRequestCalculator
     {
         private readonly IServerParametersService _serverParametersService;

@@ -13,7 +13,7 @@ using Core.Framework.Extension.Cancellation;
 
 namespace Common.Infrastructure.Server.Connection.CId.Promises
 {
-    [Export(typeof(ICIdAuthenticationPromisesFactory))]
+    [Export(InstanceKind.Single, typeof(ICIdAuthenticationPromisesFactory))]
     public class CIdAuthenticationPromisesFactory : ICIdAuthenticationPromisesFactory
     {
         private readonly ICIdProtoAuthRequestsFactory _icIdProtoAuthRequestsFactory;

@@ -14,7 +14,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Sentiment
     /// server at once but waits for a timer, so a quick resubscribe reuses the live server
     /// subscription.
     /// </summary>
-    [Export(typeof(ILiveSentimentRepository))]
+    [Export(InstanceKind.Single, typeof(ILiveSentimentRepository))]
     public class LiveSentimentRepository : ILiveSentimentRepository
     {
         private readonly Dictionary<string, SymbolSentiment> _allSentiments = new Dictionary<string, SymbolSentiment>();

@@ -7,7 +7,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Connection.CId.Translators
 {
-    [Export(typeof(ICIdAuthEventTranslator))]
+    [Export(InstanceKind.Single, typeof(ICIdAuthEventTranslator))]
     public class CIdAuthEventTranslator : ICIdAuthEventTranslator
     {
         /// <summary>

@@ -11,8 +11,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Translators
     /// Converts notification protos to e-mail alerts and back. The timestamp is read only on the
     /// way in and is not set on the outgoing proto.
     /// </summary>
-    [Export(typeof(ICIdEmailAlertTranslator))]
-    [Export(typeof(ICIdNotificationTranslatorBase<ProtoCHNotification, ICIdEmailAlert>))]
+    [Export(InstanceKind.Single, typeof(ICIdEmailAlertTranslator), typeof(ICIdNotificationTranslatorBase<ProtoCHNotification, ICIdEmailAlert>))]
     public class CIdEmailAlertTranslator : ICIdEmailAlertTranslator, ICIdNotificationTranslatorBase<ProtoCHNotification, ICIdEmailAlert>
     {
         public ICIdEmailAlert ToDomain(ProtoCHNotification proto)

@@ -11,8 +11,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Translators
     /// Converts margin call protos both ways. The outgoing proto sets only the threshold and type.
     /// The last-update timestamp is read on the way in and not written back.
     /// </summary>
-    [Export(typeof(ICIdMarginCallNotificationTranslator))]
-    [Export(typeof(ICIdNotificationTranslatorBase<ProtoCHMarginCall, CIdMarginCall>))]
+    [Export(InstanceKind.Single, typeof(ICIdMarginCallNotificationTranslator), typeof(ICIdNotificationTranslatorBase<ProtoCHMarginCall, CIdMarginCall>))]
     public class CIdMarginCallNotificationTranslator : ICIdMarginCallNotificationTranslator, ICIdNotificationTranslatorBase<ProtoCHMarginCall, CIdMarginCall>
     {
         public CIdMarginCall ToDomain(ProtoCHMarginCall proto)

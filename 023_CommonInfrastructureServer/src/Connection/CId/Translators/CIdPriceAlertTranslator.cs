@@ -10,7 +10,7 @@ using Core.Framework.Extension.Time;
 
 namespace Common.Infrastructure.Server.Connection.CId.Translators
 {
-    [Export(typeof(ICIdPriceAlertTranslator))]
+    [Export(InstanceKind.Single, typeof(ICIdPriceAlertTranslator))]
     public class CIdPriceAlertTranslator : ICIdPriceAlertTranslator
     {
         private readonly IProtoCHPriceAlertFactory _protoCHPriceAlertFactory;

@@ -5,7 +5,7 @@ using Core.Framework.Extension.Time;
 
 namespace Common.Infrastructure.Server.Connection.CId.Translators
 {
-    [Export(typeof(ICIdProfileTranslator))]
+    [Export(InstanceKind.Single, typeof(ICIdProfileTranslator))]
     public class CIdProfileTranslator : ICIdProfileTranslator
     {
         public CIdUserProfile ToDomain(ProtoCHPellaroProfile protoObject)

@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Connection.CId.Translators
 {
-    [Export(typeof(ICIdTraderAccountToTraderCredentialsTranslator))]
+    [Export(InstanceKind.Single, typeof(ICIdTraderAccountToTraderCredentialsTranslator))]
     public class CIdTraderAccountToTraderCredentialsTranslator : ICIdTraderAccountToTraderCredentialsTranslator
     {
         public ITraderCredentials Translate(ICIdTraderAccount account)

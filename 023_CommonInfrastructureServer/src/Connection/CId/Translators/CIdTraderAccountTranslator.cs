@@ -8,7 +8,7 @@ using Core.Framework.Extension.Time;
 
 namespace Common.Infrastructure.Server.Connection.CId.Translators
 {
-    [Export(typeof(ICIdTraderAccountTranslator))]
+    [Export(InstanceKind.Single, typeof(ICIdTraderAccountTranslator))]
     public class CIdTraderAccountTranslator : ICIdTraderAccountTranslator
     {
         public ICIdTraderAccount ToDomain(ProtoCHPellaroTraderAccount protoObject)

@@ -9,9 +9,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Translators
     /// Create and update responses both carry only the new version, so one class handles both
     /// translator contracts.
     /// </summary>
-    [Export(typeof(IHubCloudCrudTranslator))]
-    [Export(typeof(ITranslator<ProtoHubCloudCreateRes, HubCloudObjectVersion>))]
-    [Export(typeof(ITranslator<ProtoHubCloudUpdateRes, HubCloudObjectVersion>))]
+    [Export(InstanceKind.Single, typeof(IHubCloudCrudTranslator), typeof(ITranslator<ProtoHubCloudCreateRes, HubCloudObjectVersion>), typeof(ITranslator<ProtoHubCloudUpdateRes, HubCloudObjectVersion>))]
     public class HubCloudCrudTranslator : IHubCloudCrudTranslator, ITranslator<ProtoHubCloudCreateRes, HubCloudObjectVersion>, ITranslator<ProtoHubCloudUpdateRes, HubCloudObjectVersion>
     {
         public HubCloudObjectVersion ToDomain(ProtoHubCloudCreateRes response)

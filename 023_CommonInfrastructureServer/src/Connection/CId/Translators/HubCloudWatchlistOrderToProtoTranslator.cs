@@ -4,7 +4,7 @@ using Common.Domain.CId.Watchlist;
 
 namespace Common.Infrastructure.Server.Connection.CId.Translators
 {
-    [Export(typeof(IHubCloudDomainToProtoTranslator<HubCloudWatchlistOrder>))]
+    [Export(InstanceKind.Single, typeof(IHubCloudDomainToProtoTranslator<HubCloudWatchlistOrder>))]
     public class HubCloudWatchlistOrderToProtoTranslator : IHubCloudDomainToProtoTranslator<HubCloudWatchlistOrder>
     {
         public object ToProto(HubCloudWatchlistOrder domainObject)

@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Translators
     /// Registered as the domain-to-proto translator for watchlists, so a watchlist is written to
     /// the cloud in the same message shape that the binary translators read back.
     /// </summary>
-    [Export(typeof(IHubCloudDomainToProtoTranslator<HubCloudWatchlist>))]
+    [Export(InstanceKind.Single, typeof(IHubCloudDomainToProtoTranslator<HubCloudWatchlist>))]
     public class HubCloudWatchlistToProtoTranslator : IHubCloudDomainToProtoTranslator<HubCloudWatchlist>
     {
         public object ToProto(HubCloudWatchlist domainObject)

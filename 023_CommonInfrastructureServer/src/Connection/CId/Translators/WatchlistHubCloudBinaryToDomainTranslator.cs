@@ -7,8 +7,7 @@ using Core.Framework.Extension.Application.Instrumentation.Log;
 
 namespace Common.Infrastructure.Server.Connection.CId.Translators
 {
-    [Export(typeof(IWatchlistHubCloudBinaryToDomainTranslator))]
-    [Export(typeof(IHubCloudBinaryToDomainTranslator<HubCloudWatchlist>))]
+    [Export(InstanceKind.Single, typeof(IWatchlistHubCloudBinaryToDomainTranslator), typeof(IHubCloudBinaryToDomainTranslator<HubCloudWatchlist>))]
     public class WatchlistHubCloudBinaryToDomainTranslator : IWatchlistHubCloudBinaryToDomainTranslator
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("WatchlistHubCloudBinaryToDomainTranslator");

@@ -11,8 +11,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Translators
     /// An order object is never null: missing or corrupt data falls back to an empty order that
     /// uses the current server broker name.
     /// </summary>
-    [Export(typeof(IWatchlistOrderHubCloudBinaryToDomainTranslator))]
-    [Export(typeof(IHubCloudBinaryToDomainTranslator<HubCloudWatchlistOrder>))]
+    [Export(InstanceKind.Single, typeof(IWatchlistOrderHubCloudBinaryToDomainTranslator), typeof(IHubCloudBinaryToDomainTranslator<HubCloudWatchlistOrder>))]
     public class WatchlistOrderHubCloudBinaryToDomainTranslator : IWatchlistOrderHubCloudBinaryToDomainTranslator
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("WatchlistOrderHubCloudBinaryToDomainTranslator");

@@ -6,8 +6,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Connection.CId.Translators
 {
-    [Export(typeof(IWatchlistResponseToDomainTranslator))]
-    [Export(typeof(ITranslator<ProtoHubCloudGetAllRes, IList<HubCloudWatchlist>>))]
+    [Export(InstanceKind.Single, typeof(IWatchlistResponseToDomainTranslator), typeof(ITranslator<ProtoHubCloudGetAllRes, IList<HubCloudWatchlist>>))]
     public class WatchlistResponseToDomainTranslator : IWatchlistResponseToDomainTranslator
     {
         private readonly IWatchlistHubCloudBinaryToDomainTranslator _binaryToDomainTranslator;

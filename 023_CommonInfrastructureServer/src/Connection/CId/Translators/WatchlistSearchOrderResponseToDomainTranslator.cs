@@ -9,8 +9,7 @@ using Core.Framework.Extension.Application.Instrumentation.Log;
 
 namespace Common.Infrastructure.Server.Connection.CId.Translators
 {
-    [Export(typeof(IWatchlistSearchOrderResponseToDomainTranslator))]
-    [Export(typeof(ITranslator<ProtoHubCloudSearchRes, IList<HubCloudWatchlistOrder>>))]
+    [Export(InstanceKind.Single, typeof(IWatchlistSearchOrderResponseToDomainTranslator), typeof(ITranslator<ProtoHubCloudSearchRes, IList<HubCloudWatchlistOrder>>))]
     public class WatchlistSearchOrderResponseToDomainTranslator : IWatchlistSearchOrderResponseToDomainTranslator
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("WatchlistSearchOrderResponseToDomainTranslator");

@@ -6,8 +6,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Connection.CId.Translators
 {
-    [Export(typeof(IWatchlistSearchResponseToDomainTranslator))]
-    [Export(typeof(ITranslator<ProtoHubCloudSearchRes, IList<HubCloudWatchlist>>))]
+    [Export(InstanceKind.Single, typeof(IWatchlistSearchResponseToDomainTranslator), typeof(ITranslator<ProtoHubCloudSearchRes, IList<HubCloudWatchlist>>))]
     public class WatchlistSearchResponseToDomainTranslator : IWatchlistSearchResponseToDomainTranslator
     {
         private readonly IWatchlistHubCloudBinaryToDomainTranslator _binaryToDomainTranslator;

@@ -6,7 +6,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Server.Connection.CId.Watchlist
 {
-    [Export(typeof(IHubCloudWatchlistOrderCleaner))]
+    [Export(InstanceKind.Single, typeof(IHubCloudWatchlistOrderCleaner))]
     public class HubCloudWatchlistOrderCleaner : IHubCloudWatchlistOrderCleaner
     {
         private readonly IHubCloudWatchlistService _hubCloudWatchlistService;

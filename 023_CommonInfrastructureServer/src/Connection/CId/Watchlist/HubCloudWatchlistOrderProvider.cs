@@ -19,7 +19,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Watchlist
     /// Holds the single display order for the current broker, stored under a key derived from the
     /// broker name, and keeps it in step with server update events.
     /// </summary>
-    [Export(typeof (IHubCloudWatchlistOrderProvider))]
+    [Export(InstanceKind.Single, typeof (IHubCloudWatchlistOrderProvider))]
     public class HubCloudWatchlistOrderProvider : IHubCloudWatchlistOrderProvider
     {
         private const string WatchlistOrderKeyTemplate = "WATCHLIST_ORDER_{0}";

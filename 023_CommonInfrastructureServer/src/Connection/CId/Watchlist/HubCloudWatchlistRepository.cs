@@ -22,7 +22,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Watchlist
     /// them whenever the connection becomes ready and applies create, update and remove events. The
     /// dictionary and the item collection must hold the same models.
     /// </summary>
-    [Export(typeof(IHubCloudWatchlistRepository))]
+    [Export(InstanceKind.Single, typeof(IHubCloudWatchlistRepository))]
     public class HubCloudWatchlistRepository : RepositoryBase, IHubCloudWatchlistRepository
     {
         private readonly ICIdMainConnectionManager _cIdMainConnectionManager;

@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Watchlist
     /// <summary>
     /// Supplies the search criteria that limit cloud watchlist queries to the current broker.
     /// </summary>
-    [Export(typeof(IHubCloudWatchlistSearchFiltersProvider))]
+    [Export(InstanceKind.Single, typeof(IHubCloudWatchlistSearchFiltersProvider))]
     public class HubCloudWatchlistSearchFiltersProvider : IHubCloudWatchlistSearchFiltersProvider
     {
         private const string BrokerNameKey = "brokerName";

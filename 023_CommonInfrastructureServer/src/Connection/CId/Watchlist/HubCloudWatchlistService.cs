@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Watchlist
     /// Runs each cloud watchlist operation as a one-shot action and returns its promise. Watchlists
     /// and their order are stored as separate objects with separate request creators.
     /// </summary>
-    [Export(typeof(IHubCloudWatchlistService))]
+    [Export(InstanceKind.Single, typeof(IHubCloudWatchlistService))]
     public class HubCloudWatchlistService : IHubCloudWatchlistService
     {
         private readonly ICIdMainConnectionManager _cIdMainConnectionManager;

@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Watchlist
     /// <summary>
     /// Compares local watchlists with the ones read from the cloud store, matching them by key.
     /// </summary>
-    [Export(typeof(IHubCloudWatchlistsEqualer))]
+    [Export(InstanceKind.Single, typeof(IHubCloudWatchlistsEqualer))]
     public class HubCloudWatchlistsEqualer : IHubCloudWatchlistsEqualer
     {
         public bool AreEqualTo(IEnumerable<IDynamicWatchlistModel> source, IEnumerable<HubCloudWatchlist> target)

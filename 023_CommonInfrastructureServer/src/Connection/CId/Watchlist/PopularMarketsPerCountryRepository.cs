@@ -15,7 +15,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Watchlist
     /// Gives the symbol names for the popular markets in the user's country. It is ready only once
     /// the settings and the geo-IP country are both ready.
     /// </summary>
-    [Export(typeof(IPopularMarketsPerCountryRepository))]
+    [Export(InstanceKind.Single, typeof(IPopularMarketsPerCountryRepository))]
     public class PopularMarketsPerCountryRepository : ReadyStatusProviderBase, IPopularMarketsPerCountryRepository, IDisposable {
         private readonly IGeoIpCountryRepository _geoIpCountryRepository;
         /// <summary>

@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Watchlist
     /// Holds one popular-markets watchlist model that is updated in place, so holders of the model
     /// see the changes.
     /// </summary>
-    [Export(typeof(IPopularMarketsWatchlistRepository))]
+    [Export(InstanceKind.Single, typeof(IPopularMarketsWatchlistRepository))]
     public class PopularMarketsWatchlistRepository : ReadyStatusProviderBase, IPopularMarketsWatchlistRepository, IDisposable {
         private readonly ILazyPopularLightSymbolRepository _lazyPopularLightSymbolRepository;
         private readonly IPopularMarketsPerCountryRepository _popularMarketsPerCountryRepository;

@@ -6,7 +6,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Watchlist
     /// Exposes whether the user removed the popular-markets watchlist, backed by a persisted
     /// memento.
     /// </summary>
-    [Export(typeof(IWatchlistCollectionStateProvider))]
+    [Export(InstanceKind.Single, typeof(IWatchlistCollectionStateProvider))]
     public class WatchlistCollectionStateProvider : IWatchlistCollectionStateProvider
     {
         private readonly WatchlistCollectionStateRootMemento _watchlistCollectionStateRootMemento;

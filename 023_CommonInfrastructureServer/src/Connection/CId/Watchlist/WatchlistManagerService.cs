@@ -18,7 +18,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Watchlist
     /// from the model and sends it through the cloud service, and list order changes are applied to
     /// the shared order keys before the order is sent.
     /// </summary>
-    [Export(typeof(IWatchlistManagerService))]
+    [Export(InstanceKind.Single, typeof(IWatchlistManagerService))]
     public class WatchlistManagerService : ReadyStatusWrapper, IWatchlistManagerService
     {
         private readonly IHubCloudWatchlistOrderProvider _deprecatedHubCloudWatchlistOrderProvider;

@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.EconomicCalendar.Repositories.Cache
     /// Hands out per-asset caching repositories that share one loader and one cache factory. Its
     /// readiness follows the loader.
     /// </summary>
-    [Export(typeof(IAssetEconomicCalendarCachingRepositoryFactory))]
+    [Export(InstanceKind.Single, typeof(IAssetEconomicCalendarCachingRepositoryFactory))]
     public class AssetEconomicCalendarCachingRepositoryFactory : ReadyStatusWrapper, IAssetEconomicCalendarCachingRepositoryFactory
     {
         private readonly IEconomicCalendarEventsLoader _economicCalendarEventsLoader;

@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Server.Repositories.Deals.Caching
     using Core.Connection.Protobuf.Server.Common;
     using Core.Container.Attributes;
 
-    [Export(typeof(IBackgroundProtoObjectConverter<ProtoDeal, ProtoLightClosingDeal>))]
+    [Export(InstanceKind.Single, typeof(IBackgroundProtoObjectConverter<ProtoDeal, ProtoLightClosingDeal>))]
     public class BackgroundProtoDealToLightDealConverter : BackgroundProtoObjectConverter<ProtoDeal, ProtoLightClosingDeal>
     {
         private readonly IProtoDealOffsetAggregator _dealOffsetAggregator;

@@ -6,7 +6,7 @@ namespace Common.Infrastructure.Server.Repositories.Deals.Caching
     using Core.Container.Attributes;
     using Core.Connection.Protobuf.Server.Common;
 
-    [Export(typeof(ILightDealCacheServiceFactory))]
+    [Export(InstanceKind.Single, typeof(ILightDealCacheServiceFactory))]
     public class LightDealCacheServiceFactory : ILightDealCacheServiceFactory
     {
         private readonly IDealsCacheFolderPathService _dealsCacheFolderPathService;

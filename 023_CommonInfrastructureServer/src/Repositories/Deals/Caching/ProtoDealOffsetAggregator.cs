@@ -6,7 +6,7 @@ namespace Common.Infrastructure.Server.Repositories.Deals.Caching
     using Core.Connection.Protobuf.Server.Common;
     using Core.Container.Attributes;
 
-    [Export(typeof(IProtoDealOffsetAggregator))]
+    [Export(InstanceKind.Single, typeof(IProtoDealOffsetAggregator))]
     public class ProtoDealOffsetAggregator : IProtoDealOffsetAggregator
     {
         private readonly IProtoDealOffsetCalculator _dealOffsetCalculator;

@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.Repositories.Deals.Caching
     /// Matches deals FIFO by execution time: each deal on the side opposite to the queued deals
     /// consumes queued volume from the oldest forward.
     /// </summary>
-    [Export(typeof(IProtoDealOffsetCalculator))]
+    [Export(InstanceKind.Single, typeof(IProtoDealOffsetCalculator))]
     public class ProtoDealOffsetCalculator : IProtoDealOffsetCalculator
     {
         public IEnumerable<AggregatedProtoDeals> GetOffsets(IEnumerable<ProtoDeal> deals)

@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Repositories.Deals.Caching
     /// Builds the compact closing-deal record, with one light offset entry per matched opening
     /// deal.
     /// </summary>
-    [Export(typeof(IProtoDealToLightDealTranslator))]
+    [Export(InstanceKind.Single, typeof(IProtoDealToLightDealTranslator))]
     public class ProtoDealToLightDealTranslator : IProtoDealToLightDealTranslator
     {
         public ProtoLightClosingDeal ConvertTo(AggregatedProtoDeals source)

@@ -18,7 +18,7 @@ namespace Common.Infrastructure.Server.Repositories.Deals.Offsets
     /// Maps each closing deal to the earlier deals it offset, fed by the light deal repository and
     /// computed by the offsets storage.
     /// </summary>
-    [Export(typeof(IDealOffsetRepository))]
+    [Export(InstanceKind.Single, typeof(IDealOffsetRepository))]
     public class DealOffsetRepository : ReadyStatusProviderBase, IDealOffsetRepository
     {
         private readonly IDealOffsetsStorage _dealOffsetsStorage;

@@ -7,7 +7,7 @@ using JetBrains.Annotations;
 
 namespace Common.Infrastructure.Server.Repositories.MarketDepth.Storage
 {
-    [Export(InstanceKind.PerDependency, typeof(IDepthEventTranslator))]
+    [Export(InstanceKind.Single, typeof(IDepthEventTranslator))]
     [UsedImplicitly]
     public class DepthEventTranslator : IDepthEventTranslator
     {

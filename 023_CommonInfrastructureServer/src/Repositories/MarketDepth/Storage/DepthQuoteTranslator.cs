@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Repositories.MarketDepth.Storage
 {
-    [Export(typeof(IDepthQuoteTranslator))]
+    [Export(InstanceKind.Single, typeof(IDepthQuoteTranslator))]
     public class DepthQuoteTranslator : IDepthQuoteTranslator
     {
         private readonly IDepthQuoteTypeProvider _depthQuoteTypeProvider;

@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Repositories.MarketDepth.Storage
     /// Classifies a server quote by which price field it carries, and treats any quote without an
     /// ask as a bid.
     /// </summary>
-    [Export(typeof(IDepthQuoteTypeProvider))]
+    [Export(InstanceKind.Single, typeof(IDepthQuoteTypeProvider))]
     public class DepthQuoteTypeProvider : IDepthQuoteTypeProvider
     {
         public MarketDepthQuoteType GetQuoteType(ProtoDepthQuote protoDepthQuote)

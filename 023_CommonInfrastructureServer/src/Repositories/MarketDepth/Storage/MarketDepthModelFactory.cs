@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Repositories.MarketDepth.Storage
     /// <summary>
     /// Builds one depth model for one symbol, ordering its price levels with the given comparer.
     /// </summary>
-    [Export(typeof(IMarketDepthModelFactory))]
+    [Export(InstanceKind.Single, typeof(IMarketDepthModelFactory))]
     public class MarketDepthModelFactory : IMarketDepthModelFactory
     {
         public IUpdateableMarketDepthModel Create(ISymbol symbolModel, IComparer<decimal> pricesComparer)

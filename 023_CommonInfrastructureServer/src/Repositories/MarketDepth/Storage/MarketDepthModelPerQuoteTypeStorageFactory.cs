@@ -6,7 +6,7 @@ namespace Common.Infrastructure.Server.Repositories.MarketDepth.Storage
     /// <summary>
     /// Lets the ask and bid sides each get their own storage, each with its own price comparer.
     /// </summary>
-    [Export(typeof(IMarketDepthModelPerQuoteTypeStorageFactory))]
+    [Export(InstanceKind.Single, typeof(IMarketDepthModelPerQuoteTypeStorageFactory))]
     public class MarketDepthModelPerQuoteTypeStorageFactory : IMarketDepthModelPerQuoteTypeStorageFactory
     {
         private readonly IMarketDepthModelFactory _marketDepthModelFactory;

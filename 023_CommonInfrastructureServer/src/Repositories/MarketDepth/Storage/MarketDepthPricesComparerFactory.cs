@@ -5,7 +5,7 @@ using Core.Framework.Extension.Collections;
 
 namespace Common.Infrastructure.Server.Repositories.MarketDepth.Storage
 {
-    [Export(typeof(IMarketDepthPricesComparerFactory))]
+    [Export(InstanceKind.Single, typeof(IMarketDepthPricesComparerFactory))]
     public class MarketDepthPricesComparerFactory : IMarketDepthPricesComparerFactory
     {
         /// <summary>

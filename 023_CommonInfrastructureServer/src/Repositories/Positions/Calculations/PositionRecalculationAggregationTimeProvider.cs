@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Server.Repositories.Positions.Calculations
     /// <summary>
     /// Batching settings for position recalculation.
     /// </summary>
-    [Export(typeof(IPositionRecalculationAggregationTimeProvider))]
+    [Export(InstanceKind.Single, typeof(IPositionRecalculationAggregationTimeProvider))]
     public class PositionRecalculationAggregationTimeProvider : IPositionRecalculationAggregationTimeProvider
     {
         /// <summary>

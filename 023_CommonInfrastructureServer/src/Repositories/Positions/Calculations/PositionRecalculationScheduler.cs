@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Server.Repositories.Positions.Calculations
     /// <summary>
     /// One instance per lifetime scope, so each scope has its own pending set.
     /// </summary>
-    [Export(typeof(IPositionRecalculationScheduler), InstanceKind.OneInstancePerLifetimeScope)]
+    [Export(InstanceKind.PerDependency, typeof(IPositionRecalculationScheduler))]
     public class PositionRecalculationScheduler : IPositionRecalculationScheduler
     {
         /// <summary>

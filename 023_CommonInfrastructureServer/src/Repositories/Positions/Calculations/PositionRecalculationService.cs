@@ -15,7 +15,7 @@ namespace Common.Infrastructure.Server.Repositories.Positions.Calculations
     /// Keeps position close price, trend and profit current, recalculating in batches when quotes
     /// or positions change.
     /// </summary>
-    [Export(typeof(IPositionRecalculationService))]
+    [Export(InstanceKind.Single, typeof(IPositionRecalculationService))]
     public class PositionRecalculationService : IPositionRecalculationService
     {
         private readonly Lazy<IDepositAssetDigitsEagerValueSource> _depositAssetDigitsEagerValueSource;

@@ -10,7 +10,7 @@ using Core.Container.Attributes;
 
 namespace Common.ViewModels.Apps.TradeApp.Watchlist.AddSymbols
 {
-    [Export(typeof(ISymbolViewModelsGroupService))]
+    [Export(InstanceKind.Single, typeof(ISymbolViewModelsGroupService))]
     public class SymbolViewModelsGroupService : ISymbolViewModelsGroupService
     {
         private readonly ISymbolGroupsViewModelsFactory _symbolGroupsViewModelsFactory;

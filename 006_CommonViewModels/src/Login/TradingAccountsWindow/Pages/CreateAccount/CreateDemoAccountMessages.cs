@@ -3,7 +3,7 @@ using Mobile.LocalizedStrings;
 
 namespace Common.ViewModels.Login.TradingAccountsWindow.Pages.CreateAccount;
 
-[Export(InstanceKind.SingleInstance, typeof(ICreateDemoAccountMessages))]
+[Export(InstanceKind.Single, typeof(ICreateDemoAccountMessages))]
 public class CreateDemoAccountMessages : ICreateDemoAccountMessages
 {
     /// <summary>

@@ -4,7 +4,7 @@ using ICreateLiveAccountMessages = Common.ViewModels.Login.TradingAccountsWindow
 
 namespace Common.ViewModels.Login.TradingAccountsWindow.Pages.CreateAccount;
 
-[Export(InstanceKind.SingleInstance, typeof(ICreateLiveAccountMessages))]
+[Export(InstanceKind.Single, typeof(ICreateLiveAccountMessages))]
 public class CreateLiveAccountMessages : ICreateLiveAccountMessages
 {
     /// <summary>

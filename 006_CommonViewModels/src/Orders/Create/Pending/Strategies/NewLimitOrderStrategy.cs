@@ -9,7 +9,7 @@ namespace Common.ViewModels.Orders.Create.Pending.Strategies
     /// A sell limit is checked against the current Bid and a buy limit against the Ask. The price
     /// rules themselves live in TradeOperationHelper.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(INewLimitOrderStrategy))]
+    [Export(InstanceKind.Single, typeof(INewLimitOrderStrategy))]
     public class NewLimitOrderStrategy : NewOrderStrategyBase, INewLimitOrderStrategy
     {
         public override bool CanSell(ISymbol symbol, decimal sellPrice)

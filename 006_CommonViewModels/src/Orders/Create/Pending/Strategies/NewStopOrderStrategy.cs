@@ -9,7 +9,7 @@ namespace Common.ViewModels.Orders.Create.Pending.Strategies
     /// A sell stop is checked against the current Bid and a buy stop against the Ask. The direction
     /// rules live in TradeOperationHelper.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(INewStopOrderStrategy))]
+    [Export(InstanceKind.Single, typeof(INewStopOrderStrategy))]
     public class NewStopOrderStrategy : NewOrderStrategyBase, INewStopOrderStrategy
     {
         public override bool CanSell(ISymbol symbol, decimal sellPrice)

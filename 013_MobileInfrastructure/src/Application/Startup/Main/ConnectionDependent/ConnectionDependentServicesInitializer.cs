@@ -25,7 +25,7 @@ namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 	/// Each hook resolves its services only on its first call; later calls return immediately for
 	/// the life of this object.
 	/// </summary>
-	[Export(typeof(IConnectionDependentServicesInitializer))]
+	[Export(InstanceKind.Single, typeof(IConnectionDependentServicesInitializer))]
 	public class ConnectionDependentServicesInitializer : IConnectionDependentServicesInitializer
 	{
 		private readonly IComponentContext _componentContext;

@@ -9,7 +9,7 @@ using System.Threading;
 
 namespace Mobile.Infrastructure.Connection.CId.Authentication.AutoCreateAccount
 {
-	[Export(InstanceKind.InstancePerDependency, typeof(IAutoCreateDemoAccountService))]
+	[Export(InstanceKind.PerDependency, typeof(IAutoCreateDemoAccountService))]
 	public class AutoCreateDemoAccountService : IAutoCreateDemoAccountService
 	{
         private readonly IConnectionManager _connectionManager;

@@ -6,7 +6,7 @@ using Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying;
 using Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.AccountSelector;
 
 namespace Mobile.Infrastructure.Copy.Followers.CopyingManagement.StartCopying {
-    [Export(InstanceKind.Factory, "Copy", typeof(ISelectedAccountCopyingEnabledValueSource))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(ISelectedAccountCopyingEnabledValueSource))]
     public partial class SelectedAccountCopyingEnabledValueSource
         : ValueSourcePerDependency<bool?>, ISelectedAccountCopyingEnabledValueSource {
         private readonly ICopyAccountsRepository _copyAccountsRepository;

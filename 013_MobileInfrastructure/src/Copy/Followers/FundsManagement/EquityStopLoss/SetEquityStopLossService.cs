@@ -19,7 +19,7 @@ namespace Mobile.Infrastructure.Copy.Followers.FundsManagement.EquityStopLoss;
 /// <summary>
 /// Single instance per Copy container. Readiness follows the communicator passed to the base.
 /// </summary>
-[Export(InstanceKind.SinglePerContainer, Containers.Copy, typeof(ISetEquityStopLossService))]
+[Export(InstanceKind.Single, "Copy", typeof(ISetEquityStopLossService))]
 public class SetEquityStopLossService : ReadyStatusWrapper, ISetEquityStopLossService
 {
     private readonly ICopyCommunicator _communicator;

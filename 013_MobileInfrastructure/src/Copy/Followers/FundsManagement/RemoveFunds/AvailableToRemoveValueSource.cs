@@ -107,7 +107,7 @@ public sealed class AvailableToRemoveValueSource : ValueSource<decimal?>, IAvail
 /// Each call builds a new source for the given follower provider. Sources are not shared between
 /// callers.
 /// </summary>
-[Export(InstanceKind.SingleInstancePerApplication, "Copy", typeof(IAvailableToRemoveValueSourceFactory))]
+[Export(InstanceKind.Single, "Copy", typeof(IAvailableToRemoveValueSourceFactory))]
 public sealed class AvailableToRemoveValueSourceFactory : IAvailableToRemoveValueSourceFactory
 {
     private readonly IAvailableFundsService _availableFundsService;

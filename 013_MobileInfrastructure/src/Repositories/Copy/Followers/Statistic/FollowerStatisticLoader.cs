@@ -18,7 +18,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.Followers.Statistic
     /// Loads a copied trader's trade statistics and starting balance over the copy connection,
     /// waiting for that connection to be ready before each request.
     /// </summary>
-    [Export("Copy", typeof(IFollowerStatisticLoader))]
+    [Export(InstanceKind.Single, "Copy", typeof(IFollowerStatisticLoader))]
     public class FollowerStatisticLoader : IFollowerStatisticLoader
     {
         private readonly ICopyCommunicator _copyCommunicator;

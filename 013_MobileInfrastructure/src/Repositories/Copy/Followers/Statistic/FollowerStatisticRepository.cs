@@ -27,7 +27,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.Followers.Statistic
 	/// Builds aggregated statistics for a copied trader and tells subscribers, keyed by plant and
 	/// trader login, when that trader's trades execute.
 	/// </summary>
-	[Export("Copy", typeof(IFollowerStatisticRepository))]
+	[Export(InstanceKind.Single, "Copy", typeof(IFollowerStatisticRepository))]
 	public class FollowerStatisticRepository : IFollowerStatisticRepository, IDisposable
 	{
 	    private readonly IDictionary<PlantTraderLoginKey, List<Action>> _updatesCallbacks = new Dictionary<PlantTraderLoginKey, List<Action>>();

@@ -17,7 +17,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders.Statistic
   /// <summary>
   /// Fetches follower statistics and the follower chart for one provider.
   /// </summary>
-  [Export(InstanceKind.SingleInstPerTab, new[] { typeof(IStrategyProviderFollowersStatisticService) })]
+  [Export(InstanceKind.Single, typeof(IStrategyProviderFollowersStatisticService))]
   public class StrategyProviderFollowersStatisticService : IStrategyProviderFollowersStatisticService
   {
     private readonly ICopyCommunicator _copyCommunicator;
@@ -104,7 +104,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders.Statistic
   /// Loads a provider's trade statistics and initial balance, and manages its execution-event
   /// subscription.
   /// </summary>
-  [Export(InstanceKind.SingleInstPerTab, "Copy", new[] { typeof(IStrategyProviderStatisticLoader) })]
+  [Export(InstanceKind.Single, "Copy", typeof(IStrategyProviderStatisticLoader))]
   public class StrategyProviderStatisticLoader : IStrategyProviderStatisticLoader
   {
     // Shared empty result, so a failed request yields an empty sequence, never null.

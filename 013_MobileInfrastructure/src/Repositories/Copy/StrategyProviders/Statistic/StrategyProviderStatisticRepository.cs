@@ -25,7 +25,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders.Statistic
     /// only while a provider has at least one subscriber, and that request is sent again on each
     /// reconnect.
     /// </summary>
-    [Export(InstanceKind.Gui, "Copy", typeof (IStrategyProviderStatisticRepository))]
+    [Export(InstanceKind.Single, "Copy", typeof (IStrategyProviderStatisticRepository))]
     public class StrategyProviderStatisticRepository : IStrategyProviderStatisticRepository, IDisposable
     {
         private readonly ICopyCommunicator _copyCommunicator;

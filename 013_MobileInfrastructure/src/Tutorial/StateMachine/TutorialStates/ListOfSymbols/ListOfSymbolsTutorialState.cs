@@ -14,7 +14,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.ListOfSymbols
 {
-    [Export(InstanceKind.NewFactoryInstance, typeof(IListOfSymbolsTutorialState))]
+    [Export(InstanceKind.PerDependency, typeof(IListOfSymbolsTutorialState))]
     public class ListOfSymbolsTutorialState : TutorialStateBase, IListOfSymbolsTutorialState
     {
         private readonly ITutorialStateFactory _tutorialStateFactory;

@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.ListOfSymbo
     /// One-shot: each instance completes its task at most once, so a fresh one is created for every
     /// wait.
     /// </summary>
-    [Export(InstanceKind.NewFactoryInstance, typeof(IWaitingForFirstSymbolService))]
+    [Export(InstanceKind.PerDependency, typeof(IWaitingForFirstSymbolService))]
     public class WaitingForFirstSymbolService : IWaitingForFirstSymbolService
     {
         private readonly ICurrentWatchlistSymbolRepository _currentWatchlistSymbolRepository;

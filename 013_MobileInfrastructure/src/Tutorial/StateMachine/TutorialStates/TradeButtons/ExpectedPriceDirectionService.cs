@@ -17,7 +17,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.TradeButton
     /// <summary>
     /// Guesses a trade side by comparing the open of the latest chart bar with the current bid.
     /// </summary>
-    [Export(typeof(IExpectedPriceDirectionService))]
+    [Export(InstanceKind.Single, typeof(IExpectedPriceDirectionService))]
     public class ExpectedPriceDirectionService : IExpectedPriceDirectionService
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("ExpectedPriceDirectionService");

@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.TradeButton
     /// One instance per app, so it reads whichever overview and tab are on screen when Get is
     /// called.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApp, typeof(ITextForTradeButtonsTutorialStateProvider))]
+    [Export(InstanceKind.Single, typeof(ITextForTradeButtonsTutorialStateProvider))]
     public class TextForTradeButtonsTutorialStateProvider : ITextForTradeButtonsTutorialStateProvider
     {
         private readonly ICurrentTabViewModelService _currentTabViewModelService;

@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.TradeButton
     /// <summary>
     /// A new instance per factory call.
     /// </summary>
-    [Export(InstanceKind.NewFactoryInstance, typeof(ITradeButtonsTutorialState))]
+    [Export(InstanceKind.PerDependency, typeof(ITradeButtonsTutorialState))]
     public class TradeButtonsTutorialState : TutorialStateBase, ITradeButtonsTutorialState
     {
         private readonly ITutorialPersistenceService _tutorialPersistenceService;

@@ -9,7 +9,7 @@ namespace Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying
     /// The factory supplies the shared repository and detection service; each created source is
     /// bound to one strategy and one account selection.
     /// </summary>
-    [Export(Tag = "Copy", Types = new[] { typeof (IStrategyAlreadyCopiedValueSourceFactory) })]
+    [Export(InstanceKind.Single, "Copy", typeof (IStrategyAlreadyCopiedValueSourceFactory))]
     public class StrategyAlreadyCopiedValueSourceFactory : IStrategyAlreadyCopiedValueSourceFactory
     {
         private readonly IFollowerRepository _followerRepository;

@@ -9,7 +9,7 @@ namespace Mobile.Domain.Copy.Followers.FundsManagement.EquityStopLoss
     /// Each value source is tied to a single follower provider, so this factory only hands the
     /// shared factories over to a new instance.
     /// </summary>
-    [Export(typeof (IMaxEquityStopLossValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof (IMaxEquityStopLossValueSourceFactory))]
     public class MaxEquityStopLossValueSourceFactory : IMaxEquityStopLossValueSourceFactory
     {
         private readonly IFollowerEquityValueSourceFactory _followerEquityValueSourceFactory;

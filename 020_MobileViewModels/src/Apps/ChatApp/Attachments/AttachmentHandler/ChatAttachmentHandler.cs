@@ -7,7 +7,7 @@ using Mobile.ViewModels.Services.Files.Compressors;
 
 namespace Mobile.ViewModels.Apps.ChatApp.Attachments.AttachmentHandler
 {
-	[Export(InstanceKind.SingleInstancePerDependency, typeof(IChatAttachmentHandler))]
+	[Export(InstanceKind.PerDependency, typeof(IChatAttachmentHandler))]
 	public class ChatAttachmentHandler : AttachmentHandlerBase, IChatAttachmentHandler
 	{
 		private readonly ILastChatAttachmentService _lastChatAttachmentService;

@@ -6,7 +6,7 @@ using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds
 {
-	[Export("Copy", typeof(IAddFundsAmountValidator))]
+	[Export(InstanceKind.Single, "Copy", typeof(IAddFundsAmountValidator))]
 	public class AddFundsAmountValidator : MobileValidatorBase<IAddFundsViewModel>, IAddFundsAmountValidator
 	{
 		private readonly IMoneyFormatter _moneyFormatter;

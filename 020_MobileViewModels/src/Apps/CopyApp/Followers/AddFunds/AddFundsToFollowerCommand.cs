@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds
 	/// <summary>
 	/// Transient, so each follower gets its own instance and event subscriptions.
 	/// </summary>
-	[Export("Copy", typeof(IAddFundsToFollowerCommand), InstanceKind.TransientInstance)]
+	[Export(InstanceKind.PerDependency, "Copy", typeof(IAddFundsToFollowerCommand))]
 	public class AddFundsToFollowerCommand : NavigationCommand, IAddFundsToFollowerCommand
 	{
 		private readonly IFollower _follower;

@@ -47,7 +47,7 @@ using MvvmCross.Core.ViewModels;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds {
     // Add funds to follower.
-    [Export(InstanceKind.Transient, "Copy", new Type[] { typeof(IAddFundsViewModel), typeof(AddFundsViewModel) })]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IAddFundsViewModel), typeof(AddFundsViewModel))]
     public class AddFundsViewModel : PageViewModel<AddFundsViewModelParameter>, IAddFundsViewModel, IFullScreenViewModel, INavigatableViewModel, IAnalyticIdProvider, IMvxViewModel, INotifyPropertyChanged, ITitleProvider, IViewModelWithValidation, IDisposable {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(AddFundsViewModel));
 
@@ -431,7 +431,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds {
 }
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds.Notifications {
     // Creates add funds results notifications.
-    [Export(InstanceKind.Singleton, "Copy", new Type[] { typeof(IAddFundsResultsNotificationFactory) })]
+    [Export(InstanceKind.Single, "Copy", typeof(IAddFundsResultsNotificationFactory))]
     public class AddFundsResultsNotificationFactory : IAddFundsResultsNotificationFactory {
         private readonly ICurrentFrontendCredentialsProvider _currentFrontendCredentialsProvider;
         private readonly ISingleStatePopupNotificationFactory _popupNotificationFactory;
@@ -493,7 +493,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds.Notifications {
 }
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.ActionMenu {
     // Creates ActionMenuItemsProvider for Follower.
-    [Export(InstanceKind.Transient, "Copy", new Type[] { typeof(IFollowerActionMenuItemsProvider) })]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IFollowerActionMenuItemsProvider))]
     public class FollowerActionMenuItemsProvider : IFollowerActionMenuItemsProvider, IDisposable {
         // Constructor that initializes the FollowerActionMenuItemsProvider with required parameters.
         public FollowerActionMenuItemsProvider (IFollower follower, ActionMenuLocation actionMenuLocation, IFactory<IFollower, ActionMenuLocation, IAddFundsMenuItemViewModel> addFundsToFollowerCommandFactory, IFactory<IFollower, ActionMenuLocation, IRemoveFundsMenuItemViewModel> removeFundsFromFollowerCommandFactory, IFactory<IFollower, ActionMenuLocation, ISetEquityStopLossMenuItemViewModel> setEquityStopLossCommandFactory, IFactory<IFollower, IStopCopyingMenuItemViewModel> stopCopyingCommandFactory, IFactory<IFollower, IRestartCopyingMenuItemViewModel> restartCopyingCommandFactory) {

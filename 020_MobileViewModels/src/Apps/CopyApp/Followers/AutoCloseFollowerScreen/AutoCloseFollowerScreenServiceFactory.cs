@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.AutoCloseFollowerScreen
 	/// Exported in the Copy container; supplies the shared navigation service and account switch
 	/// source so callers pass only per-screen values.
 	/// </summary>
-	[Export("Copy", typeof(IAutoCloseFollowerScreenServiceFactory))]
+	[Export(InstanceKind.Single, "Copy", typeof(IAutoCloseFollowerScreenServiceFactory))]
 	public class AutoCloseFollowerScreenServiceFactory : IAutoCloseFollowerScreenServiceFactory
 	{
 		private readonly ITradingAccountSwitchedEventSource _accountSwitchedEventSource;

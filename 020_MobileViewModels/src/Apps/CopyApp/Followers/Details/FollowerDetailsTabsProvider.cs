@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details
     /// Builds the tabs for the follower details screen and registers them as active tabs for as
     /// long as the provider lives.
     /// </summary>
-    [Export("Copy", typeof(IFollowerDetailsTabsProvider))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IFollowerDetailsTabsProvider))]
     public class FollowerDetailsTabsProvider : IFollowerDetailsTabsProvider
     {
         private readonly IActiveTabViewModelRegistry _activeTabViewModelRegistry;

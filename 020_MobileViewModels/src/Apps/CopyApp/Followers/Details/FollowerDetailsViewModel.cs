@@ -42,7 +42,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details
     /// id, picks a main action from the follower status, lists the other actions in a menu, and
     /// hosts the tabs. It closes itself if no follower context can be created.
     /// </summary>
-    [Export(InstanceKind.Connected, "Copy", 
+    [Export(InstanceKind.PerDependency, "Copy", 
         typeof(IFollowerDetailsViewModel), typeof(FollowerDetailsViewModel))]
     public class FollowerDetailsViewModel :
         TabbedPageViewModel<FollowerDetailsViewModelParameters, FollowerDetailsTabKind>,

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements
     /// Container-exported; each Create call builds a new item view model over shared services, and
     /// the caller disposes it.
     /// </summary>
-    [Export(typeof(IEmailStatementItemViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IEmailStatementItemViewModelFactory))]
     public class EmailStatementItemViewModelFactory : IEmailStatementItemViewModelFactory
     {
         private readonly IAsyncMobileRelayCommandFactory _asyncMobileRelayCommandFactory;

@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements
     /// <summary>
     /// Sends the follower's own-statement choice to the copy server.
     /// </summary>
-    [Export(typeof(IEmailStatementService))]
+    [Export(InstanceKind.Single, typeof(IEmailStatementService))]
     public class EmailStatementService : IEmailStatementService
     {
         private readonly ICopyCommunicator  _copyCommunicator;

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements
     /// Container-exported factory for email statement groups. Each group gets a title and the
     /// follower collection it watches.
     /// </summary>
-    [Export(typeof(IEmailStatementsGroupViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IEmailStatementsGroupViewModelFactory))]
     public class EmailStatementsGroupViewModelFactory : IEmailStatementsGroupViewModelFactory
     {
         private readonly IAsyncMobileRelayCommandFactory _asyncMobileRelayCommandFactory;

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements
     /// Screen listing followers in two checkbox groups, active and stopped, built once the
     /// started-follower repository is ready.
     /// </summary>
-    [Export(typeof(EmailStatementsViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(EmailStatementsViewModel))]
     public class EmailStatementsViewModel : PageViewModel<EmptyViewModelParameter>, IEmailStatementsViewModel
     {
         private readonly IEmailStatementsGroupViewModelFactory _emailStatementsGroupViewModelFactory;

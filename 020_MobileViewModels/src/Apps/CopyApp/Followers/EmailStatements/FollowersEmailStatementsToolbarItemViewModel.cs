@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements
     /// <summary>
     /// Menu entry that navigates to the email statements page; the title matches that page's title.
     /// </summary>
-    [Export("Copy", typeof(IFollowersEmailStatementsToolbarItemViewModel))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IFollowersEmailStatementsToolbarItemViewModel))]
     public class FollowersEmailStatementsToolbarItemViewModel
         : NavigationToolbarItemBase<EmailStatementsViewModel>, IFollowersEmailStatementsToolbarItemViewModel
     {

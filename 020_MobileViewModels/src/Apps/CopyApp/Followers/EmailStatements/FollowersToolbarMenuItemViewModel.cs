@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements
     /// Menu toolbar item holding the email statements entry; it has no command or title of its own
     /// and is always visible.
     /// </summary>
-    [Export("Copy", typeof(IFollowersToolbarMenuItemViewModel))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IFollowersToolbarMenuItemViewModel))]
     public class FollowersToolbarMenuItemViewModel : ViewModel, IFollowersToolbarMenuItemViewModel
     {
         public TabToolbarItemKind Kind { get; } = TabToolbarItemKind.Menu;

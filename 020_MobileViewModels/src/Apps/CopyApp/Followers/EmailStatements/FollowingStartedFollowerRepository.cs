@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements
     /// Singleton filtered view of the follower repository that keeps only followers whose status is
     /// Started.
     /// </summary>
-    [Export("Copy", typeof(IFollowingStartedFollowerRepository), InstanceKind.Singleton)]
+    [Export(InstanceKind.Single, "Copy", typeof(IFollowingStartedFollowerRepository))]
     public class FollowingStartedFollowerRepository : ReadyStatusWrapper, IFollowingStartedFollowerRepository
     {
         private readonly IFilteredRepositoryItemsCollection<IFollower> _filteredFollowers;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements
     /// Singleton filtered view holding every follower that is not Started, so any status other than
     /// Started counts as stopped.
     /// </summary>
-    [Export("Copy", typeof(IFollowingStoppedFollowerRepository), InstanceKind.Singleton)]
+    [Export(InstanceKind.Single, "Copy", typeof(IFollowingStoppedFollowerRepository))]
     public class FollowingStoppedFollowerRepository : ReadyStatusWrapper, IFollowingStoppedFollowerRepository
     {
         private readonly IFilteredRepositoryItemsCollection<IFollower> _filteredFollowers;

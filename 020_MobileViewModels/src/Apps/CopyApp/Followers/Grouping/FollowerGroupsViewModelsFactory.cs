@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Grouping
     /// Container-exported factory that hands the same shared services to every parent-account and
     /// broker view model it builds, so all groups read the same repositories.
     /// </summary>
-    [Export(typeof(IFollowerGroupsViewModelsFactory))]
+    [Export(InstanceKind.Single, typeof(IFollowerGroupsViewModelsFactory))]
     public class FollowerGroupsViewModelsFactory : IFollowerGroupsViewModelsFactory
     {
         private readonly IBrokerViewModelItemsComparer _brokerViewModelItemsComparer;

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.PlantStatuses
     /// Created per request with the status as a constructor argument, so each broker gets its own
     /// popup instance.
     /// </summary>
-    [Export(InstanceKind.Create, typeof(IPlantStatusTooltipNotification))]
+    [Export(InstanceKind.PerDependency, typeof(IPlantStatusTooltipNotification))]
     public class PlantStatusTooltipNotification : SingleStatePopupNotificationBase, IPlantStatusTooltipNotification
     {
         /// <summary>

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds
     /// Checks the amount to remove from a copied strategy. An amount of 0 passes every rule except
     /// the maximum check, so an empty field does not show errors.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IRemoveFundsAmountValidator), ExportRegion.Copy)]
+    [Export(InstanceKind.Single, "Copy", typeof(IRemoveFundsAmountValidator))]
     public class RemoveFundsAmountValidator : MobileValidatorBase<IRemoveFundsViewModel>, IRemoveFundsAmountValidator
     {
         /// <summary>

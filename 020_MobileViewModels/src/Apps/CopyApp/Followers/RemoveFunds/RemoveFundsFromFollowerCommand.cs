@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds
     /// Opens the remove-funds screen for the follower. It is unavailable only while the follower is
     /// stopping.
     /// </summary>
-    [Export(InstanceKind.VmScope, typeof(IRemoveFundsFromFollowerCommand), ExportRegion.Copy)]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IRemoveFundsFromFollowerCommand))]
     public class RemoveFundsFromFollowerCommand : NavigationCommand, IRemoveFundsFromFollowerCommand
     {
         private readonly IFollower _follower;

@@ -47,7 +47,7 @@ using IAvailableFundsService = Mobile.ViewModels.Services.Copy.IAvailableFundsSe
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds
 {
-	[Export(InstanceKind.Transient, "Copy", typeof(IRemoveFundsViewModel), typeof(RemoveFundsViewModel))]
+	[Export(InstanceKind.PerDependency, "Copy", typeof(IRemoveFundsViewModel), typeof(RemoveFundsViewModel))]
 	public class RemoveFundsViewModel : PageViewModel<RemoveFundsViewModelParameter>, IRemoveFundsViewModel
 	{
 		// Constructors

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Repositories
     /// <summary>
     /// Singleton; its only state is the repository reference.
     /// </summary>
-    [Export(typeof(IStrategyProviderItemProviderFactory), instanceKind: Core.Container.Attributes.InstanceKind.Singleton)]
+    [Export(Core.Container.Attributes.InstanceKind.Single, typeof(IStrategyProviderItemProviderFactory))]
     public class StrategyProviderItemProviderFactory : IStrategyProviderItemProviderFactory
     {
         #region Constructors

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RestartCopying
     /// <summary>
     /// Transient so each user gets an independent amount starting at 0, readable from any thread.
     /// </summary>
-    [Export(InstanceKind.Transient, App.Copy, typeof(IAmountVariableValueSource))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IAmountVariableValueSource))]
     public class AmountVariableValueSource : VariableValueSource<decimal>, IAmountVariableValueSource
     {
         public AmountVariableValueSource() : base(0m, ThreadKind.Any)

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RestartCopying
     /// Subscribes to the follower and its provider in the constructor; both must be unsubscribed in
     /// Dispose to release this command.
     /// </summary>
-    [Export(InstanceKind.Transient, App.Copy, typeof(IRestartCopyingCommand))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IRestartCopyingCommand))]
     public class RestartCopyingCommand : MobileCommandBase, IRestartCopyingCommand
     {
         private readonly IFollower _follower;

@@ -17,7 +17,7 @@ using Common.Infrastructure;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.RestartCopying
 {
-    [Export(InstanceKind.VmScope, typeof(IRestartCopyingService), ExportRegion.Copy)]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IRestartCopyingService))]
     public class RestartCopyingService : IRestartCopyingService
     {
         private readonly ICopyingManagementService _copyingManagementService;

@@ -7,7 +7,7 @@ using Mobile.ViewModels.Navigation;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.SetEquityStopLoss
 {
-	[Export(InstanceKind.Transient, "Copy", typeof(ISetEquityStopLossCommand))]
+	[Export(InstanceKind.PerDependency, "Copy", typeof(ISetEquityStopLossCommand))]
 	public class SetEquityStopLossCommand : MobileCommandBase, ISetEquityStopLossCommand
 	{
 		private readonly ActionMenuLocation _actionMenuLocation;

@@ -34,7 +34,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.SetEquityStopLoss
     /// Transient, so each opened screen gets its own field state, subscriptions and cancellation
     /// token; all of them are released in Dispose.
     /// </summary>
-    [Export(InstanceKind.Transient, App.Copy, typeof(SetEquityStopLossViewModel))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(SetEquityStopLossViewModel))]
     public class SetEquityStopLossViewModel : PageViewModel<SetEquityStopLossViewModelParameter>, ISetEquityStopLossViewModel
     {
         public override string AnalyticScreenId { get; } = "SetEquityStopLoss";

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.SetEquityStopLoss
     /// <summary>
     /// Owns its own max-value source and disposes it; the view model disposes the validator.
     /// </summary>
-    [Export(InstanceKind.Transient, App.Copy, typeof(ISetEquityStopLossViewModelValidator))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(ISetEquityStopLossViewModelValidator))]
     public class SetEquityStopLossViewModelValidator : MobileValidatorBase<ISetEquityStopLossViewModel>, ISetEquityStopLossViewModelValidator
     {
         private readonly IMaxEquityStopLossValueSource _maxEquityStopLossValueSource;

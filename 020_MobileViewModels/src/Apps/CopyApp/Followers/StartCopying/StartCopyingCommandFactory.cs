@@ -12,8 +12,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
     /// One factory per container holds the shared services; each screen supplies its own strategy,
     /// amount, validator and view model through Create.
     /// </summary>
-    [Export(
-        InstanceKind.SingleInstancePerContainer,
+    [Export(InstanceKind.Single,
         "Copy",
         typeof(IStartCopyingCommandFactory))]
     public sealed class StartCopyingCommandFactory : IStartCopyingCommandFactory

@@ -9,8 +9,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
     /// Registered as an instance because it only holds the shared money formatter; each screen
     /// passes in its own strategy and currency sources.
     /// </summary>
-    [Export(
-        InstanceKind.RegisteredInstance,
+    [Export(InstanceKind.PerDependency,
         "Copy",
         typeof(IStartCopyingFeesViewModelFactory))]
     public class StartCopyingFeesViewModelFactory : IStartCopyingFeesViewModelFactory

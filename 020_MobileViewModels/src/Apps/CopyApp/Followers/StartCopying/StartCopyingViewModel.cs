@@ -37,7 +37,7 @@ using IStrategyProviderTitleViewModel = Mobile.ViewModels.Apps.CopyApp.RoiChart.
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
 {
-    [Export(InstanceKind.NewPerScope, "Copy", new[] { typeof(IStartCopyingViewModel), typeof(StartCopyingViewModel) })]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IStartCopyingViewModel), typeof(StartCopyingViewModel))]
     public class StartCopyingViewModel : PageViewModel<StartCopyingViewModelParameters>, IStartCopyingViewModel
     {
         #region CONSTANTS

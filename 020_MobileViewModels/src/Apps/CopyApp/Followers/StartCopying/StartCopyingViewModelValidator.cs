@@ -7,7 +7,7 @@ using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
 {
-    [Export(InstanceKind.NewPerScope, "Copy", new[] { typeof(IStartCopyingViewModelValidator) })]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IStartCopyingViewModelValidator))]
     public class StartCopyingViewModelValidator : MobileValidatorBase<IStartCopyingViewModel>, IStartCopyingViewModelValidator
     {
         private readonly IMoneyFormatter _moneyFormatter;

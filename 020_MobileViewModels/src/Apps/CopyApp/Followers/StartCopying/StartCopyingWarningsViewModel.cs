@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
     using Warnings;
     using Collections;
 
-    [Export(typeof(IStartCopyingWarningsViewModel), instanceKind: Core.Container.Attributes.InstanceKind.SingleInstance, viewGroup: "Copy")]
+    [Export(Core.Container.Attributes.InstanceKind.PerDependency, "Copy", typeof(IStartCopyingWarningsViewModel))]
     public class StartCopyingWarningsViewModel : ViewModelWithValidation, IStartCopyingWarningsViewModel
     {
         #region Fields

@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
     using Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.Validation.Rules;
     using Validation;
 
-    [Export(typeof(IStartCopyingWarningsViewModelValidator), instanceKind: Core.Container.Attributes.InstanceKind.SingleInstance)]
+    [Export(Core.Container.Attributes.InstanceKind.PerDependency, typeof(IStartCopyingWarningsViewModelValidator))]
     public class StartCopyingWarningsViewModelValidator : MobileValidatorBase<IStartCopyingWarningsViewModel>,
         IStartCopyingWarningsViewModelValidator
     {

@@ -2,7 +2,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
 {
     using Core.Container.Attributes;
 
-    [Export(typeof(IStrategyContextFactory), instanceKind: Core.Container.Attributes.InstanceKind.Singleton)]
+    [Export(Core.Container.Attributes.InstanceKind.Single, typeof(IStrategyContextFactory))]
     public class StrategyContextFactory : IStrategyContextFactory
     {
         #region Methods

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StopCopying
     /// <summary>
     /// Opens the stop-copying screen for a single follower.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, AppName.Copy, typeof(IStopCopyingCommand))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IStopCopyingCommand))]
     public class StopCopyingCommand : Mobile.ViewModels.Commands.NavigationCommand, IStopCopyingCommand
     {
         private readonly IFollower _follower;

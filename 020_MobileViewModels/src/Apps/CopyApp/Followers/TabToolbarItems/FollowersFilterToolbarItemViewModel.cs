@@ -41,7 +41,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.TabToolbarItems
     /// <summary>
     /// One check box in the filter dialog; its starting state is read from storage once.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, AppName.Copy, typeof(IFollowersFilterTypeItemViewModel))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IFollowersFilterTypeItemViewModel))]
     public class FollowersFilterTypeItemViewModel: ViewModel, IFollowersFilterTypeItemViewModel
     {
         private bool _isChecked;
@@ -73,7 +73,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.TabToolbarItems
         }
     }
 
-    [Export(InstanceKind.SingleInstancePerApplication, AppName.Copy, typeof(IFollowersFilterToolbarItemViewModel))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IFollowersFilterToolbarItemViewModel))]
     public class FollowersFilterToolbarItemViewModel : ViewModel, IFollowersFilterToolbarItemViewModel
     {
         private readonly IDialogService _dialogService;

@@ -45,7 +45,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details
     /// provider's status and on the user's follower for that provider. The follower is looked up
     /// only once the follower repository is ready.
     /// </summary>
-    [Export(InstanceKind.Own, ExportGroup.Copy, new[] { typeof(IStrategyProviderDetailsTabbedViewModel), typeof(StrategyProviderDetailsTabbedViewModel) })]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IStrategyProviderDetailsTabbedViewModel), typeof(StrategyProviderDetailsTabbedViewModel))]
     public class StrategyProviderDetailsTabbedViewModel
         : TabbedPageViewModel<StrategyProviderDetailsTabbedViewModelParameters, StrategyProviderDetailsTabKind>,
             IStrategyProviderDetailsTabbedViewModel

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details
     /// Builds and owns the tab view models for one provider context. The tabs are registered as
     /// active when created, and unregistered and disposed together on Dispose.
     /// </summary>
-    [Export(InstanceKind.Own, ExportGroup.Copy, new[] { typeof(IStrategyProviderDetailsTabsProvider) })]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IStrategyProviderDetailsTabsProvider))]
     public class StrategyProviderDetailsTabsProvider : IStrategyProviderDetailsTabsProvider
     {
         private readonly IActiveTabViewModelRegistry _activeTabViewModelRegistry;

@@ -27,7 +27,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs
     /// Favourites tab: the repository's providers, filtered by the search text, shown as a sorted
     /// list with a count badge, a loading state and an empty-result message.
     /// </summary>
-    [Export(InstanceKind.PerResolve, "Copy", typeof(IFavoriteStrategyProvidersTabViewModel))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IFavoriteStrategyProvidersTabViewModel))]
     public sealed class
         FavoriteStrategyProvidersTabViewModel : TabOrScreenViewModel, IFavoriteStrategyProvidersTabViewModel
     {

@@ -26,7 +26,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs
     /// Tab that lists strategy providers from the filtered repository. Search text typed here is
     /// written into the filter settings. A footer exists only while the list has items.
     /// </summary>
-    [Export(InstanceKind.Transient, "Copy", new[] { typeof(IFilteredStrategyProvidersTabViewModel) })]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IFilteredStrategyProvidersTabViewModel))]
     public sealed class FilteredStrategyProvidersTabViewModel : TabOrScreenViewModel, IFilteredStrategyProvidersTabViewModel
     {
         readonly IFilteredStrategyProviderRepository _filteredStrategyProviderRepository;

@@ -7,7 +7,7 @@ using Mobile.Domain.Copy.StrategyProviders;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs
 {
-    [Export(InstanceKind.Transient, new []{ typeof(IStrategiesFilter) })]
+    [Export(InstanceKind.PerDependency, typeof(IStrategiesFilter))]
     public class StrategiesFilter : IStrategiesFilter
     {
         readonly Func<string> _getSearchText;

@@ -25,7 +25,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs
     /// Row for one strategy provider. It shows the favourite state and an ROI chart for the period
     /// taken from the filter settings, and offers share, favourite toggle and details navigation.
     /// </summary>
-    [Export(InstanceKind.Transient, "Copy", new[] { typeof(IStrategyProviderListItemViewModel) })]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IStrategyProviderListItemViewModel))]
     public class StrategyProviderListItemViewModel : ViewModel, IStrategyProviderListItemViewModel
     {
         readonly IPrivateCancellationToken _cancellationToken;

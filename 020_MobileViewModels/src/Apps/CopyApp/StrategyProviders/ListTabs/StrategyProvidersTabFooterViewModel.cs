@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs
     /// Footer of the list that exposes whether another page can be loaded. It mirrors the
     /// repository's CanLoadMore and re-reads it on every CanLoadMoreChanged.
     /// </summary>
-    [Export(InstanceKind.Transient, "Copy", new[] { typeof(IStrategyProvidersTabFooterViewModel) })]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IStrategyProvidersTabFooterViewModel))]
     public class StrategyProvidersTabFooterViewModel : ViewModel, IStrategyProvidersTabFooterViewModel
     {
         readonly ICalculatedField<bool> _canLoadMoreField;

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs
     /// Search bar state for the tab. The filter reads the search text through a delegate, so it
     /// sees the latest value without being rebuilt.
     /// </summary>
-    [Export(InstanceKind.Transient, "Copy", new[] { typeof(IStrategyProvidersTabSearchViewModel) })]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IStrategyProvidersTabSearchViewModel))]
     public class StrategyProvidersTabSearchViewModel : ViewModel, IStrategyProvidersTabSearchViewModel
     {
         readonly ICalculatedField<bool> _isSearchVisible;

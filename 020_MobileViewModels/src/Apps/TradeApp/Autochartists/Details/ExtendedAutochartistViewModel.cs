@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Autochartists.Details
 	/// Adds pattern metrics, price targets and the identified time to the base pattern view model.
 	/// Every missing value is shown as the localized NA string.
 	/// </summary>
-	[Export(InstanceKind.Delegate, typeof(IExtendedAutochartistViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IExtendedAutochartistViewModel))]
 	public class ExtendedAutochartistViewModel : AutochartistViewModel, IExtendedAutochartistViewModel
 	{
 		[NotNull] private readonly ISymbolContext _symbolContext;

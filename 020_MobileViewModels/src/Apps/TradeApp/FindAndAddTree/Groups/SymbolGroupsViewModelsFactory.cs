@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.Groups
     /// Singleton factory that passes the shared command factory into every group it creates. The
     /// item collections are handed over, so each new group takes ownership and disposes them.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof (ISymbolGroupsViewModelsFactory))]
+    [Export(InstanceKind.Single, typeof (ISymbolGroupsViewModelsFactory))]
     public class SymbolGroupsViewModelsFactory : ISymbolGroupsViewModelsFactory
     {
         #region Fields

@@ -5,7 +5,7 @@ using Core.Container;
 
 namespace Mobile.ViewModels.Apps.TradeApp.History.Offsets
 {
-	[Export(InstanceKind.Singleton, typeof(IDealOffsetViewModelsFactory))]
+	[Export(InstanceKind.Single, typeof(IDealOffsetViewModelsFactory))]
 	public class DealOffsetViewModelsFactory : IDealOffsetViewModelsFactory
 	{
 		private readonly INavigationService _navigationService;

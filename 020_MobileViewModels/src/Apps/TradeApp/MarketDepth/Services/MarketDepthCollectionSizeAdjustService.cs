@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth.Services
     /// Grows or shrinks the row list in place, keeping existing rows so that bound cells are
     /// reused.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(IMarketDepthCollectionSizeAdjustService))]
+    [Export(InstanceKind.Single, typeof(IMarketDepthCollectionSizeAdjustService))]
     public class MarketDepthCollectionSizeAdjustService : IMarketDepthCollectionSizeAdjustService
     {
         private readonly IMarketDepthItemViewModelFactory _marketDepthItemViewModelFactory;

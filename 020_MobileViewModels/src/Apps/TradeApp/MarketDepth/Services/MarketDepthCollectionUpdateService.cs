@@ -6,7 +6,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth.Services
 {
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(IMarketDepthCollectionUpdateService))]
+    [Export(InstanceKind.Single, typeof(IMarketDepthCollectionUpdateService))]
     public class MarketDepthCollectionUpdateService : IMarketDepthCollectionUpdateService
     {
         /// <summary>

@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.News.Details
 	/// Details page for one event, fetched by id, date and asset and shown with the detailed item
 	/// variant (true).
 	/// </summary>
-	[Export(InstanceKind.SemiSingleton, typeof(INewsDetailsViewModel), typeof(NewsDetailsViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(INewsDetailsViewModel), typeof(NewsDetailsViewModel))]
 	public class NewsDetailsViewModel : PageViewModel<NewsDetailsViewModelParameters>, INewsDetailsViewModel
 	{
 		private readonly IPrivateCancellationToken _cancellationToken;

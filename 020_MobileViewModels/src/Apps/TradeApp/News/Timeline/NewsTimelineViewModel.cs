@@ -34,7 +34,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.News.Timeline
 	/// the filter changes or the repository becomes ready, and pushes a details screen when an
 	/// event row is selected.
 	/// </summary>
-	[Export(InstanceKind.SemiSingleton, typeof(INewsTimelineViewModel), typeof(NewsTimelineViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(INewsTimelineViewModel), typeof(NewsTimelineViewModel))]
 	public class NewsTimelineViewModel : PageViewModel<NewsTimelineViewModelParameters>, INewsTimelineViewModel
 	{
 		private readonly IPrivateCancellationToken _cancellationToken;

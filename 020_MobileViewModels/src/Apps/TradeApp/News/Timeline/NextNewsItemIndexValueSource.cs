@@ -11,7 +11,7 @@ using System.Linq;
 
 namespace Mobile.ViewModels.Apps.TradeApp.News.Timeline
 {
-	[Export(InstanceKind.SemiSingleton, typeof(INextNewsItemIndexValueSource))]
+	[Export(InstanceKind.PerDependency, typeof(INextNewsItemIndexValueSource))]
 	public class NextNewsItemIndexValueSource : ValueSourcePerDependency<int?>, INextNewsItemIndexValueSource
 	{
 		private readonly IRepositoryItemsCollection<IEconomicCalendarItemInfo> _news;

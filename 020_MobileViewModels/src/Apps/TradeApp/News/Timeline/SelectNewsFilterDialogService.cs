@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.ViewModels.Apps.TradeApp.News.Timeline
 {
-	[Export(InstanceKind.Transient, typeof(ISelectNewsFilterDialogService))]
+	[Export(InstanceKind.Single, typeof(ISelectNewsFilterDialogService))]
 	public class SelectNewsFilterDialogService : ISelectNewsFilterDialogService
 	{
 		private readonly IDialogService _dialogService;

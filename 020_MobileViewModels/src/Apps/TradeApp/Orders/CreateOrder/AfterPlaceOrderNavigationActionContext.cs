@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
     /// Per-scope holder for the navigation to run after an order is placed. Null means none has
     /// been chosen.
     /// </summary>
-    [Export(InstanceKind.OnlyOnePerScope, typeof(IAfterPlaceOrderNavigationActionContext))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IAfterPlaceOrderNavigationActionContext))]
     public class AfterPlaceOrderNavigationActionContext : IAfterPlaceOrderNavigationActionContext
     {
         public AfterPlaceOrderNavigationAction? Action { get; set; }

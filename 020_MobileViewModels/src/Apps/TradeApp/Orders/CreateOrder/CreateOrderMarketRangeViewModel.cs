@@ -15,7 +15,7 @@ using Mobile.ViewModels.ValueSources.Threading;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
 {
-    [Export(InstanceKind.PerBroker, typeof(ICreateOrderMarketRangeViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ICreateOrderMarketRangeViewModel))]
     public class CreateOrderMarketRangeViewModel : MarketRangeViewModelBase, ICreateOrderMarketRangeViewModel
     {
         private readonly ISymbolContext _symbolContext;

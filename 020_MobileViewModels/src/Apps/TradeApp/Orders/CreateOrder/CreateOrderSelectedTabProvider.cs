@@ -3,7 +3,7 @@ using Mobile.ViewModels.Symbols.Status;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
 {
-    [Export(typeof(ICreateOrderSelectedTabProvider))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(ICreateOrderSelectedTabProvider))]
     public class CreateOrderSelectedTabProvider : ICreateOrderSelectedTabProvider
     {
         private readonly ISymbolStatusContextValueSource _symbolStatusContextValueSource;

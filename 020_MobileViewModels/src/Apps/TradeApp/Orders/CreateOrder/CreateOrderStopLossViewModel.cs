@@ -14,7 +14,7 @@ using Mobile.ViewModels.Protection.StopLoss;
 using Mobile.ViewModels.Services;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder {
-[Export(InstanceKind.PerBroker, typeof(ICreateOrderStopLossViewModel))]
+[Export(InstanceKind.PerDependency, typeof(ICreateOrderStopLossViewModel))]
     public class CreateOrderStopLossViewModel : SymbolStopLossViewModel, ICreateOrderStopLossViewModel
     {
         public CreateOrderStopLossViewModel(

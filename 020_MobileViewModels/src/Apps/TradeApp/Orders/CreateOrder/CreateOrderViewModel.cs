@@ -35,7 +35,7 @@ using Mobile.ViewModels.Tabs;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
 {
-    [Export(InstanceKind.PerBroker, typeof(ICreateOrderViewModel), typeof(CreateOrderViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ICreateOrderViewModel), typeof(CreateOrderViewModel))]
     public class CreateOrderViewModel
         : TabbedPageViewModel<CreateOrderViewModelParameters, CreateOrderTabKind>
         , ICreateOrderViewModel

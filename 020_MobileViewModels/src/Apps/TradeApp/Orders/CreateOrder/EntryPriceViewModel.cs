@@ -25,7 +25,7 @@ using Mobile.ViewModels.ValueSources.Threading;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
 {
-    [Export(InstanceKind.PerResolve, typeof(IEntryPriceViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IEntryPriceViewModel))]
     public class EntryPriceViewModel : ViewModelWithValidation, IEntryPriceViewModel
     {
         private readonly ITradingAccountInfo _trader;
@@ -281,7 +281,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
         }
     }
     
-    [Export(InstanceKind.Singleton, typeof(IEntryPriceViewModelDefaultPriceService))]
+    [Export(InstanceKind.Single, typeof(IEntryPriceViewModelDefaultPriceService))]
     public class EntryPriceViewModelDefaultPriceService : IEntryPriceViewModelDefaultPriceService
     {
         public decimal? GetDefaultPrice(ISymbol symbolModel)

@@ -468,7 +468,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
 	/// The status message stays hidden for execution errors and for disabled trading. It is shown
 	/// for every other icon.
 	/// </summary>
-	[Export(InstanceKind.InstancePerDependency, typeof(ISymbolStatusMessageForCreateOrderViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(ISymbolStatusMessageForCreateOrderViewModel))]
 	public class SymbolStatusMessageForCreateOrderViewModel : SymbolStatusMessageViewModel, ISymbolStatusMessageForCreateOrderViewModel
 	{
 		public SymbolStatusMessageForCreateOrderViewModel(ISymbolStatusContextValueSource symbolStatusContextValueSource,

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
     /// <summary>
     /// One per scope, so all order editors in a scope share the same entry price.
     /// </summary>
-    [Export(InstanceKind.OnlyOnePerScope, typeof(IEntryPriceContext))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IEntryPriceContext))]
     public class EntryPriceContext : IEntryPriceContext
     {
         private EntryPrice _entryPrice;

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
     /// <summary>
     /// Entry price value source which provides direct value from <see cref="IEntryPriceContext"/>.
     /// </summary>
-    [Export(InstanceKind.NewInFullScope, typeof(IEntryPriceContextValueSource))]
+    [Export(InstanceKind.PerDependency, typeof(IEntryPriceContextValueSource))]
     public class EntryPriceContextValueSource : ValueSourcePerDependency<decimal?>, IEntryPriceContextValueSource
     {
         private readonly IEntryPriceContext _entryPriceContext;

@@ -13,8 +13,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify
     /// <seealso cref="Mobile.ViewModels.Apps.TradeApp.Orders.Modify.IModifyPendingOrderViewModel" />
     /// <seealso cref="Mobile.ViewModels.IFullScreenViewModel" />
     /// <seealso cref="Mobile.ViewModels.Analytic.IAnalyticIdProvider" />
-    [Core.Container.Attributes.Export(
-        Core.Container.Attributes.InstanceKind.PerDependency,
+    [Core.Container.Attributes.Export(Core.Container.Attributes.InstanceKind.PerDependency,
         typeof(Mobile.ViewModels.Apps.TradeApp.Orders.Modify.IModifyPendingOrderViewModel),
         typeof(Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ModifyPendingOrderViewModel))]
     public class ModifyPendingOrderViewModel :

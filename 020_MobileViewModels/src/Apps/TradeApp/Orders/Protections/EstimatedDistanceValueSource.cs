@@ -125,7 +125,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Protections
     /// Scoped, so every distance source created in one scope shares the same trader, symbol and
     /// trade side contexts.
     /// </summary>
-    [Export(InstanceKind.Scoped, typeof(IEstimatedDistanceValueSourceFactory))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IEstimatedDistanceValueSourceFactory))]
     public class EstimatedDistanceValueSourceFactory : IEstimatedDistanceValueSourceFactory
     {
         private readonly IOrderValuesFactory _orderValuesFactory;

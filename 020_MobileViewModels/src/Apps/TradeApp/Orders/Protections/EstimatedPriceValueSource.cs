@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Protections
     /// Estimated protection price, derived from the entry price, a pips distance, the trade side
     /// and the symbol's digits.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IEstimatedPriceValueSource))]
+    [Export(InstanceKind.PerDependency, typeof(IEstimatedPriceValueSource))]
     public class EstimatedPriceValueSource : ValueSource<decimal?>, IEstimatedPriceValueSource
     {
         private readonly IPipsValueProvider _pipsValueProvider;

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Sizes
     /// <summary>
     /// Each new context starts from the symbol's default size.
     /// </summary>
-    [Export(typeof(ISizeContextFactory))]
+    [Export(InstanceKind.Single, typeof(ISizeContextFactory))]
     public class SizeContextFactory : ISizeContextFactory
     {
         private readonly ISymbolDefaultSizeService _symbolDefaultSizeService;

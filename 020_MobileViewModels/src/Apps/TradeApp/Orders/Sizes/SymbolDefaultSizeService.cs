@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Sizes
     /// Picks the default size service that matches the size kind shown for a symbol, so reading and
     /// storing a default always use the same kind.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ISymbolDefaultSizeService))]
+    [Export(InstanceKind.Single, typeof(ISymbolDefaultSizeService))]
     public class SymbolDefaultSizeService : ISymbolDefaultSizeService
     {
         private readonly ILotDefaultSizeService _lotDefaultSizeService;
@@ -75,7 +75,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Sizes
     /// <summary>
     /// Decides whether sizes for a symbol are entered as units, lots or stakes.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IUISizeKindProvider))]
+    [Export(InstanceKind.Single, typeof(IUISizeKindProvider))]
     public class UISizeKindProvider : IUISizeKindProvider
     {
         private readonly ITradingAccountInfo _tradingAccountInfo;

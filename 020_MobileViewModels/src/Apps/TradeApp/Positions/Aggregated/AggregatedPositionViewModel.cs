@@ -26,7 +26,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Aggregated
     /// One row per instrument and trade side, expandable into the positions it aggregates, with a
     /// Close action that needs confirmation.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IAggregatedPositionViewModel), typeof(AggregatedPositionViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IAggregatedPositionViewModel), typeof(AggregatedPositionViewModel))]
     public class AggregatedPositionViewModel : ExpandableViewModelBase<IPositionViewModel>, IAggregatedPositionViewModel
     {
         private readonly ICloseAggregatedPositionsParametersFactory _closeAggregatedPositionsParametersFactory;

@@ -25,7 +25,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
     /// filters, created with the caller's base filter so the count reads as "matching/all" within
     /// that scope.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(ICloseFilteredPositionsViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ICloseFilteredPositionsViewModel))]
     public class CloseFilteredPositionsViewModel : TabOrScreenViewModel, ICloseFilteredPositionsViewModel, IRepositoryItemsChangedEventListener
     {
         private readonly IQuickTradeCheckToleranceSettingsService _checkToleranceSettingsService;

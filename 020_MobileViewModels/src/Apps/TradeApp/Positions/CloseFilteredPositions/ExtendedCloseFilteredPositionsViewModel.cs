@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
     /// <summary>
     /// Adds symbol search on top of the base screen, driving the same PositionsFilter.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IExtendedCloseFilteredPositionsViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IExtendedCloseFilteredPositionsViewModel))]
     public class ExtendedCloseFilteredPositionsViewModel : CloseFilteredPositionsViewModel, IExtendedCloseFilteredPositionsViewModel
     {
         public ExtendedCloseFilteredPositionsViewModel(

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
     /// Opens the close-positions screen, passing its base filter so only positions within that
     /// scope are listed and counted.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(INavigateToCloseFilteredPositionsCommand))]
+    [Export(InstanceKind.PerDependency, typeof(INavigateToCloseFilteredPositionsCommand))]
     public class NavigateToCloseFilteredPositionsCommand : NavigationCommand, INavigateToCloseFilteredPositionsCommand
     {
         public NavigateToCloseFilteredPositionsCommand(

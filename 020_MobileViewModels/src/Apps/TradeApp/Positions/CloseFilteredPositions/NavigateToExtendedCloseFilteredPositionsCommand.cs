@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
     /// Same as the plain navigation command but opens the variant with symbol search; the given
     /// filter still fixes which positions are in scope.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(INavigateToExtendedCloseFilteredPositionsCommand))]
+    [Export(InstanceKind.PerDependency, typeof(INavigateToExtendedCloseFilteredPositionsCommand))]
     public class NavigateToExtendedCloseFilteredPositionsCommand : NavigationCommand, INavigateToExtendedCloseFilteredPositionsCommand
     {
         public NavigateToExtendedCloseFilteredPositionsCommand(

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
     /// Combined filter: the base filter, at least one selected side, at least one selected
     /// profit/loss state, and the symbol list.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IPositionsFilter))]
+    [Export(InstanceKind.PerDependency, typeof(IPositionsFilter))]
     public class PositionsFilter : IPositionsFilter, IRepositoryItemsFilter<IPosition>
     {
         private readonly IRepositoryItemsFilter<IPosition> _allPositionsFilter;

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
     /// One symbol row; its selection is kept in step with a shared collection of selected symbol
     /// ids.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(ISelectableSymbolViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISelectableSymbolViewModel))]
     public class SelectableSymbolViewModel : ViewModel, ISelectableSymbolViewModel, IRepositoryItemsChangedEventListener
     {
         private readonly IDevFailService _devFailService;

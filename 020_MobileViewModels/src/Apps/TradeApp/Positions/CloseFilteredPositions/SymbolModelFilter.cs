@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
     /// <summary>
     /// Filters symbols by case-insensitive substring of the search text.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(ISymbolModelFilter))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolModelFilter))]
     public class SymbolModelFilter : ISymbolModelFilter, IRepositoryItemsFilter<ISymbol>
     {
         private string _text;

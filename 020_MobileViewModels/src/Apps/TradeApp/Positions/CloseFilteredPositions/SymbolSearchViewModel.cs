@@ -20,7 +20,7 @@ using Common.ViewModels.Threading;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
 {
-    [Export(InstanceKind.Transient, typeof(ISymbolSearchViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolSearchViewModel))]
     public class SymbolSearchViewModel : ViewModel, ISymbolSearchViewModel
     {
         private readonly IMobileThreadSafeField<bool> _allSymbolsSelectedField;

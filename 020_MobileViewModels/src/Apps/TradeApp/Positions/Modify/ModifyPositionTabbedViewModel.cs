@@ -32,7 +32,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify
     /// Tabbed screen for a single position. It owns a child lifetime scope that holds the symbol,
     /// position, size and side contexts its tabs resolve.
     /// </summary>
-    [Export(InstanceKind.Instance, "ModifyPosition", typeof(ModifyPositionTabbedViewModel))]
+    [Export(InstanceKind.PerDependency, "ModifyPosition", typeof(ModifyPositionTabbedViewModel))]
     public class ModifyPositionTabbedViewModel :
         TabbedPageViewModel<ModifyPositionTabbedViewModelParameters, ModifyPositionTabs>,
         IModifyPositionTabbedViewModel

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify
     /// <summary>
     /// Gives the open position's size in the unit the user picked. PipsCost shows the quantity.
     /// </summary>
-    [Export(InstanceKind.Lifetime, "ModifyPosition", typeof(IUISizeValueContextService))]
+    [Export(InstanceKind.PerLifetimeScope, "ModifyPosition", typeof(IUISizeValueContextService))]
     public class UISizeValueContextService : IUISizeValueContextService
     {
         private readonly IUISizeKindValueSource _sizeKindValueSource;

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts.Notifications
     /// <summary>
     /// One instance for the app: it listens for triggered alerts for as long as it exists.
     /// </summary>
-    [Export(typeof(IPriceAlertsPopupService), InstanceKind.Singleton)]
+    [Export(InstanceKind.Single, typeof(IPriceAlertsPopupService))]
     public class PriceAlertsPopupService : IPriceAlertsPopupService
     {
         private readonly ICIdPriceAlertsRepository _alertsRepository;

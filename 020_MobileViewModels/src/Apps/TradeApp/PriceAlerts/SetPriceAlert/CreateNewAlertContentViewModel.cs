@@ -24,7 +24,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SetPriceAlert
     /// View model behind the create-alert form: holds the chosen price side, condition, target
     /// price, note and popup flag, validates them and sends the alert to the repository.
     /// </summary>
-    [Export(typeof(ICreateNewAlertContentViewModel), InstanceKind.ViewModel)]
+    [Export(InstanceKind.PerLifetimeScope, typeof(ICreateNewAlertContentViewModel))]
     public class CreateNewAlertContentViewModel : ViewModelWithValidation, ICreateNewAlertContentViewModel
     {
         private readonly Common.Domain.CId.EmailAlerts.ICIdPriceAlertsRepository _alertsRepository;

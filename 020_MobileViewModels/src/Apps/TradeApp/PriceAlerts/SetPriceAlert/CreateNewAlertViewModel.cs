@@ -22,7 +22,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SetPriceAlert
     /// <summary>
     /// View represents callable screen.
     /// </summary>
-    [Export]
+    [Export(InstanceKind.PerDependency, typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SetPriceAlert.ICreateNewAlertViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SetPriceAlert.CreateNewAlertViewModel))]
     public class CreateNewAlertViewModel : PageViewModel<CreateNewAlertViewModelParameters>, ICreateNewAlertViewModel, IIsReadyChangedListener
     {
         /// <summary>

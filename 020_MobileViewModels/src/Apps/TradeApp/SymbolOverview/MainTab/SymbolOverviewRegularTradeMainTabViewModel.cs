@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab
     /// Created per resolve; adds the regular-trade main card on top of the cards the base tab
     /// builds.
     /// </summary>
-    [Export(InstanceKind.PerResolve, typeof(ISymbolOverviewRegularTradeMainTabViewModel),
+    [Export(InstanceKind.PerDependency, typeof(ISymbolOverviewRegularTradeMainTabViewModel),
         typeof(SymbolOverviewRegularTradeMainTabViewModel))]
     public class SymbolOverviewRegularTradeMainTabViewModel : SymbolOverviewMainTabViewModelBase, ISymbolOverviewRegularTradeMainTabViewModel
     {

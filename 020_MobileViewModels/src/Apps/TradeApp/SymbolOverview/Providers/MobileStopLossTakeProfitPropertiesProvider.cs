@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.Providers
     /// Lists stop-loss, take-profit and guaranteed stop distances for the symbol, in pips or
     /// percent depending on its distance type.
     /// </summary>
-    [Export(InstanceKind.LifetimeScope, typeof(IStopLossTakeProfitPropertiesProvider))]
+    [Export(InstanceKind.PerDependency, typeof(IStopLossTakeProfitPropertiesProvider))]
     public class MobileStopLossTakeProfitPropertiesProvider : SymbolPropertiesProviderBase, IStopLossTakeProfitPropertiesProvider
     {
         private readonly ITradingAccountInfo _tradingAccountInfo;

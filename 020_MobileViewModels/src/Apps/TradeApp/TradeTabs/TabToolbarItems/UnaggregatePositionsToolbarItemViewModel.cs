@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems
     /// Passes false to the shared base, which makes this the button that switches positions out of
     /// aggregated mode.
     /// </summary>
-    [Export(InstanceKind.LifetimeScope, typeof(IUnaggregatePositionsToolbarItemViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IUnaggregatePositionsToolbarItemViewModel))]
     public class UnaggregatePositionsToolbarItemViewModel : AggregatePositionsToolbarItemViewModelBase, IUnaggregatePositionsToolbarItemViewModel
     {
         public UnaggregatePositionsToolbarItemViewModel(IMobileAggregatedPositionModeService mobileAggregatedPositionModeService)

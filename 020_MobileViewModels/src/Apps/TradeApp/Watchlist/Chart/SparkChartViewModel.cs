@@ -21,7 +21,7 @@ using Mobile.ViewModels.Persistence;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.Chart
 {
-    [Export(InstanceKind.Transient, typeof(ISparkChartViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISparkChartViewModel))]
     public class SparkChartViewModel : ViewModel, ISparkChartViewModel
     {
         /// <summary>

@@ -9,7 +9,7 @@ using Mobile.ViewModels.Navigation;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.Commands
 {
-    [Export(InstanceKind.Transient, typeof(IAddSymbolsCommand))]
+    [Export(InstanceKind.PerDependency, typeof(IAddSymbolsCommand))]
     public class AddSymbolsCommand : EditSymbolsCommandBase, IAddSymbolsCommand
     {
         public AddSymbolsCommand(

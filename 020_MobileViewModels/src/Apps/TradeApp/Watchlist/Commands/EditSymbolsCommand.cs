@@ -8,7 +8,7 @@ using Mobile.ViewModels.Navigation;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.Commands
 {
-    [Export(InstanceKind.Transient, typeof(IEditSymbolsCommand))]
+    [Export(InstanceKind.PerDependency, typeof(IEditSymbolsCommand))]
     public class EditSymbolsCommand : EditSymbolsCommandBase, IEditSymbolsCommand
     {
         public EditSymbolsCommand(

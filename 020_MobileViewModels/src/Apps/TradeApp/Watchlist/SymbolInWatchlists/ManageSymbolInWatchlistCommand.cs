@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.SymbolInWatchlists
     /// Transient, so each instance holds its own IsReadyChanged subscription on the singleton
     /// adjust service, and that subscription must be removed in Dispose.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IManageSymbolInWatchlistCommand))]
+    [Export(InstanceKind.PerDependency, typeof(IManageSymbolInWatchlistCommand))]
     public class ManageSymbolInWatchlistCommand : AsyncMobileCommandBase, IManageSymbolInWatchlistCommand
     {
         private readonly IDialogService _dialogService;

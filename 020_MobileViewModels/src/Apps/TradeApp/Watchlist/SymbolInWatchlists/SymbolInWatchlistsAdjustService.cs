@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.SymbolInWatchlists
     /// Singleton, so readiness comes from the wrapped watchlist manager and repository and is
     /// shared by every caller.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ISymbolInWatchlistsAdjustService))]
+    [Export(InstanceKind.Single, typeof(ISymbolInWatchlistsAdjustService))]
     public class SymbolInWatchlistsAdjustService : ReadyStatusWrapper, ISymbolInWatchlistsAdjustService
     {
         private readonly IAnalyticService _analyticService;

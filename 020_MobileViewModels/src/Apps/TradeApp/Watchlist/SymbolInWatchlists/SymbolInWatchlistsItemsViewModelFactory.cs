@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.SymbolInWatchlists
     /// Items are built fresh from the repository on every Create call, so the dialog always shows
     /// the current watchlists.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(ISymbolInWatchlistsItemsViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ISymbolInWatchlistsItemsViewModelFactory))]
     public class SymbolInWatchlistsItemsViewModelFactory : ISymbolInWatchlistsItemsViewModelFactory
     {
         private readonly IHubCloudWatchlistRepository _hubCloudWatchlistRepository;

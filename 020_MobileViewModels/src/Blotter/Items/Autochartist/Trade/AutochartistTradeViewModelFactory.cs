@@ -21,7 +21,7 @@ namespace Mobile.ViewModels.Blotter.Items.Autochartist.Trade
     /// A single factory instance is shared. It holds the services that every trade panel needs, and
     /// it adds the per-signal symbol context, side and origin name in Create.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IAutochartistTradeViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IAutochartistTradeViewModelFactory))]
     public class AutochartistTradeViewModelFactory : IAutochartistTradeViewModelFactory
     {
         private readonly IActivateAccountService _activateAccountService;

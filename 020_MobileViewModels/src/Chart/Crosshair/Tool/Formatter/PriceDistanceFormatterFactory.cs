@@ -3,7 +3,7 @@ using Mobile.ViewModels.Chart.Symbol;
 
 namespace Mobile.ViewModels.Chart.Crosshair.Tool.Formatter
 {
-    [Export("Chart", typeof(IPriceDistanceFormatterFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IPriceDistanceFormatterFactory))]
     public class PriceDistanceFormatterFactory : IPriceDistanceFormatterFactory
     {
         /// <summary>

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.DrawingModels.Fibonacci
     /// One instance for the whole app, so it holds no per-drawing state. Each call works only on
     /// the rendering model passed in.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(IFibonacciLevelsService))]
+    [Export(InstanceKind.Single, typeof(IFibonacciLevelsService))]
     public class FibonacciLevelsService : IFibonacciLevelsService
     {
         private readonly IFormatFibonacciTitleService _formatTitleService;

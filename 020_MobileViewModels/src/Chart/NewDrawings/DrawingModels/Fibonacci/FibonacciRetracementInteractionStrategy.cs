@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.DrawingModels.Fibonacci
     /// One instance for the whole app, registered under "Chart". All per-drawing state lives in the
     /// rendering model it is given.
     /// </summary>
-    [Export(InstanceKind.SingleInstancePerApplication, "Chart", typeof(IFibonacciRetracementInteractionStrategy))]
+    [Export(InstanceKind.Single, "Chart", typeof(IFibonacciRetracementInteractionStrategy))]
     public class FibonacciRetracementInteractionStrategy : AbstractRenderingModelInteractionStrategy<IFibonacciRetracementRenderingModel, IUIThreadFibonacciRetracement>, IFibonacciRetracementInteractionStrategy
     {
         private readonly IFibonacciLevelsService _levelsService;

@@ -3,7 +3,7 @@ using Mobile.ViewModels.Chart.Symbol;
 
 namespace Mobile.ViewModels.Chart.NewDrawings.DrawingModels.Fibonacci
 {
-    [Export(InstanceKind.SingleInstancePerApplication, typeof(IFormatFibonacciTitleService))]
+    [Export(InstanceKind.Single, typeof(IFormatFibonacciTitleService))]
     public class FormatFibonacciTitleService : IFormatFibonacciTitleService
     {
         public string Format(double percentage, double price, IThreadSafeChartSymbol symbol, bool showPrice)

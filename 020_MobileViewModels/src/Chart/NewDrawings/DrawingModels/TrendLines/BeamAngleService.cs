@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.DrawingModels.TrendLines
     /// <summary>
     /// Keeps the beam's angle label in step with the beam's line, visibility and color.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IBeamAngleService))]
+    [Export(InstanceKind.Single, typeof(IBeamAngleService))]
 	public class BeamAngleService : IBeamAngleService
 	{
         #region Interface Implementations

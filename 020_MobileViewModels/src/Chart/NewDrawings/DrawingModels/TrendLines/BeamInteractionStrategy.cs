@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.DrawingModels.TrendLines
 	/// <summary>
 	/// Beam behavior built on the shared three-point line strategy, with an angle label added.
 	/// </summary>
-	[Export(InstanceKind.Singleton, "Chart", typeof(IBeamInteractionStrategy))]
+	[Export(InstanceKind.Single, "Chart", typeof(IBeamInteractionStrategy))]
 	public class BeamInteractionStrategy :
         AbstractRenderingModelInteractionStrategy<IBeamRenderingModel, IUIThreadBeam>, IBeamInteractionStrategy
     {

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.DrawingModels.TrendLines
     /// Handles a line with start, end and middle markers, keeping markers, pixels and chart points
     /// in sync.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IThreePointsLineInteractionStrategy))]
+    [Export(InstanceKind.Single, typeof(IThreePointsLineInteractionStrategy))]
     public class ThreePointsLineInteractionStrategy : IThreePointsLineInteractionStrategy
     {
         #region Fields

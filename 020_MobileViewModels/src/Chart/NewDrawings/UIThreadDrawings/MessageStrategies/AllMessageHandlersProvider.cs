@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.MessageStrategies
     /// <summary>
     /// Lists every per-type strategy; a new drawing type must be added here to be found.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IAllMessageHandlersProvider))]
+    [Export(InstanceKind.Single, typeof(IAllMessageHandlersProvider))]
     public class AllMessageHandlersProvider : IAllMessageHandlersProvider
     {
         public AllMessageHandlersProvider(

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.MessageStrategies
     /// <summary>
     /// Maps a beam between its main-thread and UI-thread forms.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IBeamMessageStrategy))]
+    [Export(InstanceKind.Single, typeof(IBeamMessageStrategy))]
     public class BeamMessageStrategy
         : DrawingTypeMessageHandlerBase<UIThreadBeam, IMainThreadBeam,
             CreateBeamMessage, UpdateUIThreadBeamMessage, UpdateMainThreadBeamMessage>, IBeamMessageStrategy

@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.MessageStrategies
     /// <summary>
     /// Dispatches UI-thread create and update work to the strategy for each drawing type.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IDrawingMessageHandler))]
+    [Export(InstanceKind.Single, typeof(IDrawingMessageHandler))]
     public class DrawingMessageHandler : IDrawingMessageHandler
     {
         private readonly IMessageHandlerProvider _messageHandlerProvider;

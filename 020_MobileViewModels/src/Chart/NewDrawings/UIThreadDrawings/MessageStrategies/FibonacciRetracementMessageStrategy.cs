@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.MessageStrategies
     /// <summary>
     /// Maps a retracement between its main-thread and UI-thread forms.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IFibonacciRetracementMessageStrategy))]
+    [Export(InstanceKind.Single, typeof(IFibonacciRetracementMessageStrategy))]
     public class FibonacciRetracementMessageStrategy
         : DrawingTypeMessageHandlerBase<UIThreadFibonacciRetracement, IMainThreadFibonacciRetracement,
             CreateFibonacciRetracementMessage, UpdateUIThreadFibonacciRetracementMessage, UpdateMainThreadFibonacciRetracementMessage>, IFibonacciRetracementMessageStrategy

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.MessageStrategies
 	/// Builds a fixed map from drawing type to the one handler that claims it, once at
 	/// construction.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(IMessageHandlerProvider))]
+	[Export(InstanceKind.Single, typeof(IMessageHandlerProvider))]
 	public class MessageHandlerProvider : IMessageHandlerProvider
 	{
         #region Fields

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.Messages
     /// <summary>
     /// Builds the messages that go between threads, choosing the strategy by drawing type.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IDrawingMessageFactory))]
+    [Export(InstanceKind.Single, typeof(IDrawingMessageFactory))]
     public class DrawingMessageFactory : IDrawingMessageFactory
     {
         private readonly IMessageHandlerProvider _messageHandlerProvider;

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.EquidistantPriceChannel
 	/// Handles dragging of an equidistant channel: a tap picks one shape (line, corner marker or
 	/// middle marker) and later scroll deltas move only that shape until the scroll ends.
 	/// </summary>
-	[Export(typeof(IEquidistantPriceChannelInteractionStrategy), Scope.Chart)]
+	[Export(InstanceKind.PerDependency, "Chart", typeof(IEquidistantPriceChannelInteractionStrategy))]
 	public class EquidistantPriceChannelInteractionStrategy : DrawingInteractionStrategyBase<IChartEquidistantPriceChannelViewModel>,
 		IEquidistantPriceChannelInteractionStrategy
 	{

@@ -11,7 +11,7 @@ using Mobile.Domain.Drawings.HorizontalLine;
 using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.Context;
 
-[Export(InstanceKind.Scoped, "Chart", typeof(IHorizontalLineInteractionStrategy))]
+[Export(InstanceKind.PerDependency, "Chart", typeof(IHorizontalLineInteractionStrategy))]
 public class HorizontalLineInteractionStrategy: DrawingInteractionStrategyBase<IChartHorizontalLineViewModel>, IHorizontalLineInteractionStrategy
 {
     public override IEnumerable<DrawingType> SupportedDrawingTypes { get; } = new[] { DrawingType.HorizontalLine };

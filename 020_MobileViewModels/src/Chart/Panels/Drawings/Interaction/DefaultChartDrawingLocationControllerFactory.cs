@@ -3,7 +3,7 @@ using Mobile.ViewModels.Collections;
 
 namespace Mobile.ViewModels.Chart.Panels.Drawings.Interaction
 {
-    [Export(InstanceKind.Singleton, "Chart", typeof(IDefaultChartDrawingLocationControllerFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IDefaultChartDrawingLocationControllerFactory))]
 
     public class DefaultChartDrawingLocationControllerFactory : IDefaultChartDrawingLocationControllerFactory
     {

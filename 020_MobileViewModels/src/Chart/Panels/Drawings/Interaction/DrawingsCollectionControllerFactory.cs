@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.Interaction
     /// This factory is a singleton, but each call to Create builds a new controller with its own
     /// recognizers and strategy.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Chart", factoryTypes: new[] { typeof(IDrawingsCollectionControllerFactory) })]
+    [Export(InstanceKind.Single, "Chart", typeof(IDrawingsCollectionControllerFactory))]
     public class DrawingsCollectionControllerFactory : IDrawingsCollectionControllerFactory
     {
         private readonly IDefaultChartDrawingLocationControllerFactory _defaultChartDrawingLocationControllerFactory;

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.Interaction
     /// <summary>
     /// Hit-tests shapes against a touch point using a fixed tolerance that is converted to pixels.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Chart", factoryTypes: new[] {typeof(IShapeTapCheckingService)})]
+    [Export(InstanceKind.Single, "Chart", typeof(IShapeTapCheckingService))]
     public class ShapeTapCheckingService : IShapeTapCheckingService
     {
         // This is in the unit that ToPixels converts from, not raw pixels, so the touch area stays

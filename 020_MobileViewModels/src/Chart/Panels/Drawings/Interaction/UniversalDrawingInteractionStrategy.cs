@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.Interaction
     /// Composite strategy. Each call is sent to the inner strategy registered for the drawing's
     /// type.
     /// </summary>
-    [Export(InstanceKind.FactoryInstance, "Chart", factoryTypes: new[] { typeof(IUniversalDrawingInteractionStrategy) })]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IUniversalDrawingInteractionStrategy))]
     public class UniversalDrawingInteractionStrategy : IUniversalDrawingInteractionStrategy
     {
         private readonly IDrawingInteractionStrategy[] _allInnerStrategies;

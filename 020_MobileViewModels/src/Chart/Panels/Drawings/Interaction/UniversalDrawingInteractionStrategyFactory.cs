@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.Interaction
     /// This singleton holds one factory per drawing kind. Adding a new kind means adding it here,
     /// in the strategy constructor, and in the inner array.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Chart", factoryTypes: new[] {typeof(IUniversalDrawingInteractionStrategyFactory)})]
+    [Export(InstanceKind.Single, "Chart", typeof(IUniversalDrawingInteractionStrategyFactory))]
     public class UniversalDrawingInteractionStrategyFactory : IUniversalDrawingInteractionStrategyFactory
     {
         private readonly IFactory<IPanelContext, IViewWithSize, IEquidistantPriceChannelInteractionStrategy>

@@ -11,7 +11,7 @@ using Mobile.ViewModels.MvcAbstractions;
 
 namespace Mobile.ViewModels.Chart.Panels.Drawings.Rectangle
 {
-    [Export(InstanceKind.Transient, "Chart", typeof(IRectangleInteractionStrategy))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IRectangleInteractionStrategy))]
     public class RectangleInteractionStrategy :
         DrawingInteractionStrategyBase<IChartRectangleViewModel>,
         IRectangleInteractionStrategy

@@ -4,7 +4,7 @@ using Mobile.ViewModels.MvcAbstractions;
 
 namespace Mobile.ViewModels.Chart.Panels.Drawings.Rectangle
 {
-    [Export(InstanceKind.Singleton, "Chart", typeof(IRectangleMarkersCalculator))]
+    [Export(InstanceKind.Single, "Chart", typeof(IRectangleMarkersCalculator))]
     public class RectangleMarkersCalculator : IRectangleMarkersCalculator
     {
         private struct RectangleDimensions

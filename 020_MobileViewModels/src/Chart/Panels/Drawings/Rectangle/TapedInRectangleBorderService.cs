@@ -7,7 +7,7 @@ using Mobile.ViewModels.Extensions;
 
 namespace Mobile.ViewModels.Chart.Panels.Drawings.Rectangle
 {
-    [Export(InstanceKind.Singleton, "Chart", typeof(ITapedInRectangleBorderService))]
+    [Export(InstanceKind.Single, "Chart", typeof(ITapedInRectangleBorderService))]
     public class TapedInRectangleBorderService : ITapedInRectangleBorderService
     {
         /// <summary>

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.Shapes
   /// <summary>
   /// A single shared instance; every call returns a new, unshared view model.
   /// </summary>
-  [Export(InstanceKind.Singleton, "Chart", new Type[] { typeof(IShapeViewModelFactory) })]
+  [Export(InstanceKind.Single, "Chart", typeof(IShapeViewModelFactory))]
   public class ShapeViewModelFactory : IShapeViewModelFactory
   {
     public ILineShapeViewModel CreateLine(IBoundaryProvider boundaryProvider, LineParameters lineParameters)

@@ -12,7 +12,7 @@ using Mobile.ViewModels.MvcAbstractions;
 
 namespace Mobile.ViewModels.Chart.Panels.Drawings.VerticalLine
 {
-    [Export(InstanceKind.FactoryForHostContext, "Chart", typeof(IVerticalLineInteractionStrategy))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IVerticalLineInteractionStrategy))]
     public class VerticalLineInteractionStrategy :
         DrawingInteractionStrategyBase<IChartVerticalLineViewModel>, IVerticalLineInteractionStrategy
     {

@@ -4,7 +4,7 @@ using Mobile.AlgoModel.DataManager;
 
 namespace Mobile.ViewModels.Chart.Panels.Indicators.DataSeries
 {
-    [Export(InstanceKind.Singleton, "Chart", typeof(IIndicatorDataSeriesSynchronizationServiceFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IIndicatorDataSeriesSynchronizationServiceFactory))]
     public class IndicatorDataSeriesSynchronizationServiceFactory
         : IIndicatorDataSeriesSynchronizationServiceFactory
     {

@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Chart.Panels.Indicators.Ichimoku
     /// Keeps one clouds view model per Ichimoku indicator instance, driven by the repository's add
     /// and remove events plus the instances present at construction time.
     /// </summary>
-    [Export(InstanceKind.FactoryInstancePerDependency, ViewModelRegionNames.Chart, typeof(ICloudsOfIchimokusViewModel))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(ICloudsOfIchimokusViewModel))]
     public class CloudsOfIchimokusViewModel : ICloudsOfIchimokusViewModel
     {
         private readonly IIchimokuCloudsViewModelFactory _ichimokuCloudsViewModelFactory;

@@ -69,7 +69,7 @@ namespace Mobile.ViewModels.Chart.Panels.Indicators.Ichimoku
         }
     }
 
-    [Export(InstanceKind.Transient, "Chart", typeof(IIchimokuCloudsHalfViewModelFactory))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IIchimokuCloudsHalfViewModelFactory))]
     public class IchimokuCloudsHalfViewModelFactory
         : IIchimokuCloudsHalfViewModelFactory
     {

@@ -34,7 +34,7 @@ namespace Mobile.ViewModels.Chart.Panels.Indicators.Ichimoku
         }
     }
 
-    [Export(InstanceKind.Transient, "Chart", typeof(IIchimokuCloudsViewModelFactory))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IIchimokuCloudsViewModelFactory))]
     public class IchimokuCloudsViewModelFactory
         : IIchimokuCloudsViewModelFactory
     {

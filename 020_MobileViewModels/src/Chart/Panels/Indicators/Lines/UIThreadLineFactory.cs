@@ -4,7 +4,7 @@ using Mobile.AlgoModel.Indicators.LineStyles;
 
 namespace Mobile.ViewModels.Chart.Panels.Indicators.Lines
 {
-    [Export(InstanceKind.SharedInstancePerDependency, ViewModelRegionNames.Chart, typeof(IUIThreadLineFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IUIThreadLineFactory))]
     public class UIThreadLineFactory : IUIThreadLineFactory
     {
         /// <summary>

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.Panels.Lines.PriceLine
     /// Registered as a single shared instance. It keeps no state, so each call returns a new view
     /// model that the caller must dispose.
     /// </summary>
-    [Export(InstanceKind.Instance, "Chart", typeof(IUIThreadPriceLineViewModelFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IUIThreadPriceLineViewModelFactory))]
     public class UIThreadPriceLineViewModelFactory : IUIThreadPriceLineViewModelFactory
     {
         public IUIThreadPriceLineViewModel Create([NotNull] IValueSource<double?> priceValueSource, [NotNull] IPanelContext panelContext)

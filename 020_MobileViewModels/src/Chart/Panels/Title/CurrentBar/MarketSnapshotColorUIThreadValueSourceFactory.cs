@@ -7,7 +7,7 @@ using Mobile.AlgoModel.DataManager;
 
 namespace Mobile.ViewModels.Chart.Panels.Title.CurrentBar
 {
-    [Export(typeof(IMarketSnapshotColorUIThreadValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof(IMarketSnapshotColorUIThreadValueSourceFactory))]
     public class MarketSnapshotColorUIThreadValueSourceFactory : IMarketSnapshotColorUIThreadValueSourceFactory
     {
         private readonly IFactory<IChartContext, IColorConfigurationForCurrentThemeUIThreadProvider>

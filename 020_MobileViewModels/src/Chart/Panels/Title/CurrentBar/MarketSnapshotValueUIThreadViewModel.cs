@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Chart.Panels.Title.CurrentBar
     /// One of open, high, low, close or tick volume for the selected bar. It is shown only while a
     /// bar is selected and the value suits the plot type.
     /// </summary>
-    [Export(typeof(IMarketSnapshotValueUIThreadViewModel), InstanceKind: InstanceKind.ExternallyOwned)]
+    [Export(InstanceKind.PerDependency, typeof(IMarketSnapshotValueUIThreadViewModel))]
     public class MarketSnapshotValueUIThreadViewModel : ViewModel, IMarketSnapshotValueUIThreadViewModel
     {
         private readonly BarComponent _barComponent;

@@ -4,7 +4,7 @@ using Common.Domain.Symbols;
 
 namespace Mobile.ViewModels.Chart.Panels.Title.Spot
 {
-    [Export(typeof(ISpotPriceValueUIThreadViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ISpotPriceValueUIThreadViewModelFactory))]
     public class SpotPriceValueUIThreadViewModelFactory : ISpotPriceValueUIThreadViewModelFactory
     {
         /// <summary>

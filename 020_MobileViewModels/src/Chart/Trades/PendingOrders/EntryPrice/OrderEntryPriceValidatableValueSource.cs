@@ -8,7 +8,7 @@ using System;
 
 namespace Mobile.ViewModels.Chart.Trades.PendingOrders.EntryPrice
 {
-    [Export(InstanceKind.Scoped, "Chart")]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(Mobile.ViewModels.Chart.Trades.PendingOrders.EntryPrice.IOrderEntryPriceValidatableValueSource))]
     public class OrderEntryPriceValidatableValueSource : ValueSourcePerDependency<double?>, IOrderEntryPriceValidatableValueSource
     {
         private readonly IOrder _order;

@@ -3,7 +3,7 @@ using Mobile.ViewModels.Chart.Context;
 
 namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Filter
 {
-    [Export(InstanceKind.Singleton, "Chart")]
+    [Export(InstanceKind.Single, "Chart", typeof(global::Mobile.ViewModels.Chart.Trades.PendingOrders.Filter.IChartPendingOrderFilterFactory))]
     public class ChartPendingOrderFilterFactory : IChartPendingOrderFilterFactory
     {
         /// <summary>

@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Modify
     /// resolutions keep working.
     /// </summary>
     [Obsolete("ChartOrderToolsPanelViewModel")]
-    [Export(InstanceKind.Scoped, "Chart")]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(Mobile.ViewModels.Chart.Trades.PendingOrders.Modify.IOrderActionSheetViewModel))]
     public class OrderActionSheetViewModel : Base.ViewModel, IOrderActionSheetViewModel
     {
         #region Fields

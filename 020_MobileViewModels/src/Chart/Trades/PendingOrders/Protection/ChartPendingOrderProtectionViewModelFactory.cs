@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Protection
 	/// Chart-scoped factory that passes its injected dependencies through, so callers supply only
 	/// the protection, the shared entry-price source and the panel.
 	/// </summary>
-	[Export(InstanceKind.BaseClass, "Chart", typeof(IChartPendingOrderProtectionViewModelFactory))]
+	[Export(InstanceKind.PerDependency, "Chart", typeof(IChartPendingOrderProtectionViewModelFactory))]
 	public class ChartPendingOrderProtectionViewModelFactory : IChartPendingOrderProtectionViewModelFactory
 	{
 		private readonly IPendingOrderProtectionDetailsViewModelFactory _pendingOrderProtectionDetailsViewModelFactory;

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Protection
 	/// Builds details view models for pending-order protections; the broker-specific strings
 	/// provider is accepted but not stored.
 	/// </summary>
-	[Export("Chart", typeof(IPendingOrderProtectionDetailsViewModelFactory))]
+	[Export(InstanceKind.Single, "Chart", typeof(IPendingOrderProtectionDetailsViewModelFactory))]
 	public class PendingOrderProtectionDetailsViewModelFactory : IPendingOrderProtectionDetailsViewModelFactory
 	{
 		private readonly IDialogService _dialogService;

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Protection
     /// Registered as a singleton per chart container; it keeps no per-order state, and each Create
     /// call builds a fresh value source.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Chart")]
+    [Export(InstanceKind.Single, "Chart", typeof(global::Mobile.ViewModels.Chart.Trades.PendingOrders.Protection.IPendingOrderProtectionIsValidValueSourceFactory))]
     public class PendingOrderProtectionIsValidValueSourceFactory : IPendingOrderProtectionIsValidValueSourceFactory
     {
         #region Fields

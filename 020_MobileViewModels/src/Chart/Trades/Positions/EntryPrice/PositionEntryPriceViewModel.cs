@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.EntryPrice
     /// A new instance is made for each request, so every position line owns its own subscriptions
     /// and must be disposed.
     /// </summary>
-    [Export(InstanceKind.NotShared, "Chart", new[] { typeof(IPositionEntryPriceViewModel) })]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IPositionEntryPriceViewModel))]
     public class PositionEntryPriceViewModel : ViewModel, IPositionEntryPriceViewModel
     {
         private readonly IPosition _position;

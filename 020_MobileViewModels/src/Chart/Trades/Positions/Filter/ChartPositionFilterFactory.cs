@@ -6,7 +6,7 @@ using Mobile.ViewModels.Chart.Settings;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions.Filter
 {
-    [Export("Chart", typeof(IChartPositionFilterFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IChartPositionFilterFactory))]
     public class ChartPositionFilterFactory : IChartPositionFilterFactory
     {
         /// <summary>

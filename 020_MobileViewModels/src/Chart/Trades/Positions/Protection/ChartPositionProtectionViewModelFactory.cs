@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
     /// Registered as a singleton, so it shares its collaborators across every protection view model
     /// it creates.
     /// </summary>
-    [Export(InstanceKind.Singleton, nameof(Chart), typeof(IChartPositionProtectionViewModelFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IChartPositionProtectionViewModelFactory))]
     public class ChartPositionProtectionViewModelFactory : IChartPositionProtectionViewModelFactory
 	{
 		private readonly IPositionProtectionDetailsViewModelFactory _positionProtectionDetailsViewModelFactory;

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
     /// Builds details view models for positions and passes the shared services, plus the
     /// per-protection price source, to each one.
     /// </summary>
-    [Export("Chart", typeof(IPositionProtectionDetailsViewModelFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IPositionProtectionDetailsViewModelFactory))]
     public class PositionProtectionDetailsViewModelFactory : IPositionProtectionDetailsViewModelFactory
     {
         private readonly IDialogService _dialogService;

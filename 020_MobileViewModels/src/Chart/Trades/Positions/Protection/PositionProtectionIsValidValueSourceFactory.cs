@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
     /// <summary>
     /// Picks the validity check that matches the protection kind, stop-loss or take-profit.
     /// </summary>
-    [Export("Chart", typeof(IPositionProtectionIsValidValueSourceFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IPositionProtectionIsValidValueSourceFactory))]
     public class PositionProtectionIsValidValueSourceFactory : IPositionProtectionIsValidValueSourceFactory
     {
         private readonly IGslPriceLimitValueSourceFactory _gslPriceLimitValueSourceFactory;

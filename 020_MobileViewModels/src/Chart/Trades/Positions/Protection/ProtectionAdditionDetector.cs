@@ -8,7 +8,7 @@ using Mobile.Domain.Protection;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
 {
-    [Export(typeof(IProtectionAdditionDetector))]
+    [Export(InstanceKind.Single, typeof(IProtectionAdditionDetector))]
     public class ProtectionAdditionDetector : IProtectionAdditionDetector
     {
         private readonly IAnalyticService _analyticService;

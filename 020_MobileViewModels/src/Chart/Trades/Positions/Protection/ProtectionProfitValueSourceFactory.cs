@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
     /// Positions get the position profit calculation; every other protection is treated as
     /// belonging to a pending order.
     /// </summary>
-    [Export("Chart", typeof(IProtectionProfitValueSourceFactory))]
+    [Export(InstanceKind.Single, "Chart", typeof(IProtectionProfitValueSourceFactory))]
     public class ProtectionProfitValueSourceFactory : IProtectionProfitValueSourceFactory
     {
         private readonly IDeferExchangerFactory _deferExchangerFactory;

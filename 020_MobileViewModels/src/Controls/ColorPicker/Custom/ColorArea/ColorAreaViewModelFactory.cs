@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Controls.ColorPicker.Custom.ColorArea
     /// <summary>
     /// Creates a new view model per colour area; callers own it and must dispose it.
     /// </summary>
-    [Export(typeof(IColorAreaViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IColorAreaViewModelFactory))]
     public class ColorAreaViewModelFactory : IColorAreaViewModelFactory
     {
         public IColorAreaViewModel Create(IColorArea colorArea)

@@ -3,7 +3,7 @@ using Mobile.ViewModels.Controls.ColorPicker.Custom.Models.Calculations.Area;
 
 namespace Mobile.ViewModels.Controls.ColorPicker.Custom.Models
 {
-    [Export(typeof(IColorAreaFactory))]
+    [Export(InstanceKind.Single, typeof(IColorAreaFactory))]
     public class ColorAreaFactory : IColorAreaFactory
     {
         private readonly IColorAreaCalculatorFactory _colorAreaCalculatorFactory;

@@ -3,7 +3,7 @@ using Core.Framework.Extension.System;
 
 namespace Mobile.ViewModels.Controls.ColorPicker.Custom.Models
 {
-    [Export(typeof(IColorScaleFactory))]
+    [Export(InstanceKind.Single, typeof(IColorScaleFactory))]
     public class ColorScaleFactory : IColorScaleFactory
     {
         /// <summary>

@@ -8,7 +8,7 @@ using Core.Framework.Extension.Extensions;
 
 namespace Mobile.ViewModels.Controls.ColorPicker.Custom.Palette
 {
-    [Export(typeof(ICustomColorsPaletteService))]
+    [Export(InstanceKind.Single, typeof(ICustomColorsPaletteService))]
     public class CustomColorsPaletteService : ICustomColorsPaletteService
     {
         private static readonly Color _white = Color.FromRgb(255, 255, 255);

@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Controls.ColorPicker.Standard.Row
     /// <summary>
     /// One row view model per palette row; every row shares the injected colour view model factory.
     /// </summary>
-    [Export(typeof(IStandardColorPickerRowViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(IStandardColorPickerRowViewModelFactory))]
     public class StandardColorPickerRowViewModelFactory : IStandardColorPickerRowViewModelFactory
     {
         private readonly IColorViewModelFactory _colorViewModelFactory;

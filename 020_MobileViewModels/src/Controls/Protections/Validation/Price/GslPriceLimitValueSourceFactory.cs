@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Controls.Protections.Validation.Price
     /// Registered as a single instance, so it holds no per-order state; each call builds a new
     /// source bound to the contexts it is given.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(IGslPriceLimitValueSourceFactory))]
+    [Export(InstanceKind.PerDependency, typeof(IGslPriceLimitValueSourceFactory))]
     public class GslPriceLimitValueSourceFactory : IGslPriceLimitValueSourceFactory
     {
         private readonly IGuaranteedStopLossMinDistanceValueSourceFactory _guaranteedStopLossMinDistanceValueSourceFactory;

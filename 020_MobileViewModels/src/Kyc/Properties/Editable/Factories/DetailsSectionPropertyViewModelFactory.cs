@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Kyc.Properties.Editable.Factories
     /// <summary>
     /// KYC profile property factory.
     /// </summary>
-    [Export(InstanceKind.TransientInstance, typeof (IDetailsSectionPropertyViewModelFactory))]
+    [Export(InstanceKind.Single, typeof (IDetailsSectionPropertyViewModelFactory))]
     public class DetailsSectionPropertyViewModelFactory : IDetailsSectionPropertyViewModelFactory
     {
         private readonly IEditablePropertiesFactory _editablePropertiesFactory;

@@ -21,7 +21,7 @@ namespace Mobile.ViewModels.Kyc.Properties.Editable.Factories
     /// Builds the editable details fields. Each field reads, writes and reports validity through a
     /// profile adapter, and the number after the title is the group id.
     /// </summary>
-    [Export(InstanceKind.TransientInstance, typeof (IEditablePropertiesFactory))]
+    [Export(InstanceKind.Single, typeof (IEditablePropertiesFactory))]
     public class EditablePropertiesFactory : IEditablePropertiesFactory
     {
         private readonly ICIdMainConnectionStatusProvider _cIdMainConnectionStatusProvider;

@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Kyc.Properties.Selectable.Factories
     /// Registered as a singleton, so this factory holds no per-questionnaire state. Everything
     /// specific to one question is created inside each method call.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IListPropertiesFactory))]
+    [Export(InstanceKind.Single, typeof(IListPropertiesFactory))]
     public class ListPropertiesFactory : IListPropertiesFactory
     {
         private readonly IKycProfileListValuesProvider _kycProfileListValuesProvider;

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Kyc.Properties.ValueAdapters.Factories
 	/// Every adapter it creates shares the repository's current profile, its validity information
 	/// and one postponed-save service.
 	/// </summary>
-	[Export(InstanceKind.Singleton, typeof(IKycProfileValueAdapterFactory))]
+	[Export(InstanceKind.Single, typeof(IKycProfileValueAdapterFactory))]
 	public class KycProfileValueAdapterFactory : IKycProfileValueAdapterFactory
 	{
 		private readonly IKycProfilePostponedSaveService _kycProfilePostponedSaveService;

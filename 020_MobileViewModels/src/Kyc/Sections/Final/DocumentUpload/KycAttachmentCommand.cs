@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload
     /// Attachment command that can run only while the main connection is ready, on top of the base
     /// class checks.
     /// </summary>
-    [Export(InstanceKind.ImplementingType, typeof(IKycAttachmentCommand))]
+    [Export(InstanceKind.PerDependency, typeof(IKycAttachmentCommand))]
     public class KycAttachmentCommand : AttachmentCommandBase, IKycAttachmentCommand
     {
         private readonly ICIdMainConnectionStatusProvider _connectionStatusProvider;

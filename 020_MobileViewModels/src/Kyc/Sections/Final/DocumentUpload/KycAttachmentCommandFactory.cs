@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload
     /// Builds a fresh attachment command on each call. All commands share the injected handler
     /// factory, cancellation token factory and connection status provider.
     /// </summary>
-    [Export(InstanceKind.Managed, typeof(IKycAttachmentCommandFactory))]
+    [Export(InstanceKind.Single, typeof(IKycAttachmentCommandFactory))]
     public class KycAttachmentCommandFactory : IKycAttachmentCommandFactory
     {
         private readonly ICIdMainConnectionStatusProvider _connectionStatusProvider;

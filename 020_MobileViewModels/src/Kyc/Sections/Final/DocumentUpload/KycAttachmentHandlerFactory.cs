@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload
     /// Holds the services that every KYC attachment handler shares; only the adapter, compressor
     /// and document collection differ per handler.
     /// </summary>
-    [Export(InstanceKind.Managed, typeof(IKycAttachmentHandlerFactory))]
+    [Export(InstanceKind.Single, typeof(IKycAttachmentHandlerFactory))]
     public class KycAttachmentHandlerFactory : IKycAttachmentHandlerFactory
     {
         private readonly IAttachmentValidationService _attachmentValidationService;

@@ -9,7 +9,7 @@ using Mobile.ViewModels.Services.Files.Compressors;
 
 namespace Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload
 {
-    [Export(InstanceKind.ImplementingType, typeof(IKycProfileDocumentUploadFormViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IKycProfileDocumentUploadFormViewModel))]
     public class KycProfileDocumentUploadFormViewModel : TabOrScreenViewModel, IKycProfileDocumentUploadFormViewModel
     {
         public KycProfileDocumentUploadFormViewModel(

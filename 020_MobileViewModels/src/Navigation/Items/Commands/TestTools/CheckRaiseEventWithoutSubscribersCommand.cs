@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
     /// Checks that raising an event with no handlers does not throw; warning 0067 is silenced
     /// because nothing subscribes.
     /// </summary>
-    [Export(InstanceKind.OwnedByContainer, typeof(ICheckRaiseEventWithoutSubscribersCommand))]
+    [Export(InstanceKind.PerDependency, typeof(ICheckRaiseEventWithoutSubscribersCommand))]
     public class CheckRaiseEventWithoutSubscribersCommand : MobileCommandBase, ICheckRaiseEventWithoutSubscribersCommand
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("CheckRaiseEventWithoutSubscribersCommand");

@@ -4,7 +4,7 @@ using Mobile.ViewModels.TestTools.GC;
 
 namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
 {
-    [Export(InstanceKind.OwnedByContainer, typeof(ICollectGarbageCommand))]
+    [Export(InstanceKind.PerDependency, typeof(ICollectGarbageCommand))]
     public class CollectGarbageCommand : MobileCommandBase, ICollectGarbageCommand
     {
         private readonly ICollectGarbageTestToolService _collectGarbageTestToolService;

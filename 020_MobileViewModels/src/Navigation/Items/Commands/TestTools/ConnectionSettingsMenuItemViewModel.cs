@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
 	/// <summary>
 	/// Test-tool entry leading to the server connection parameters screen.
 	/// </summary>
-	[Export(InstanceKind.OwnedByContainer, typeof(IConnectionSettingsMenuItemViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IConnectionSettingsMenuItemViewModel))]
     public class ConnectionSettingsMenuItemViewModel : MenuItemViewModelBase, IConnectionSettingsMenuItemViewModel
     {
         private readonly ICalculatedField<bool> _isVisible;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
     /// <summary>
     /// Schedules a deliberate unhandled exception 20 seconds after the command runs.
     /// </summary>
-    [Export(InstanceKind.OwnedByContainer, typeof(ICrashTestWithTimeoutCommand))]
+    [Export(InstanceKind.PerDependency, typeof(ICrashTestWithTimeoutCommand))]
     public class CrashTestWithTimeoutCommand : MobileCommandBase, ICrashTestWithTimeoutCommand
     {
         private const int CrashTestTimeoutSeconds = 20;

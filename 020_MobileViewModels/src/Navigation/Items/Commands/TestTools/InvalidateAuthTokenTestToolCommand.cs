@@ -6,7 +6,7 @@ using Mobile.ViewModels.Services.Dialogs;
 
 namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
 {
-	[Export(InstanceKind.OwnedByContainer, typeof(IInvalidateAuthTokenTestToolCommand))]
+	[Export(InstanceKind.PerDependency, typeof(IInvalidateAuthTokenTestToolCommand))]
     public sealed class InvalidateAuthTokenTestToolCommand : MobileCommandBase, IInvalidateAuthTokenTestToolCommand
     {
         private const string InvalidAuthToken = "1";

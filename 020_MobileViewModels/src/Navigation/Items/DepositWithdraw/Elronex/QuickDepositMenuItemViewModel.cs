@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Navigation.Items.DepositWithdraw.Elronex
     /// <summary>
     /// Shown only while at least one stored cloud credential belongs to a live environment.
     /// </summary>
-    [Export(InstanceKind.OwnedByContainer, typeof(IQuickDepositMenuItemViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IQuickDepositMenuItemViewModel))]
     public class QuickDepositMenuItemViewModel : MenuItemViewModelBase, IQuickDepositMenuItemViewModel
     {
         private readonly ICloudCredentialsRepository _cloudCredentialsRepository;

@@ -7,7 +7,7 @@ using System;
 
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.Transactions.Filter
 {
-    [Export(InstanceKind.SharedByContainer, typeof(IPartnerTransactionFilter))]
+    [Export(InstanceKind.PerDependency, typeof(IPartnerTransactionFilter))]
     public class PartnerTransactionFilter : IPartnerTransactionFilter
     {
         /// <summary>

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Services.Dialogs.ColorPicker.Custom
     /// Custom colour picker; opening it makes Custom the remembered mode for the next
     /// ShowColorPalette on ColorSelectionService.
     /// </summary>
-    [Export(typeof(ICustomColorSelectionService))]
+    [Export(InstanceKind.Single, typeof(ICustomColorSelectionService))]
 	public class CustomColorSelectionService : ICustomColorSelectionService
 	{
 		private readonly IPlatformSpecificCustomColorSelectionService _platformSpecificCustomColorSelectionService;

@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Services.Dialogs.ColorPicker.Mode
 	/// Thin wrapper exposing the persisted memento's mode; reads and writes go straight to the
 	/// memento.
 	/// </summary>
-	[Export(typeof(IColorSelectionModePersistenceService))]
+	[Export(InstanceKind.Single, typeof(IColorSelectionModePersistenceService))]
 	public class ColorSelectionModePersistenceService : IColorSelectionModePersistenceService
 	{
 		private readonly ColorSelectionModePersistenceServiceMemento _memento;

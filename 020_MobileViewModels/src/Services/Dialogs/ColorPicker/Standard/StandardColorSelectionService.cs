@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Services.Dialogs.ColorPicker.Standard
 	/// Standard palette picker; opening it makes Standard the remembered mode for the next
 	/// ShowColorPalette on ColorSelectionService.
 	/// </summary>
-	[Export(typeof(IStandardColorSelectionService))]
+	[Export(InstanceKind.Single, typeof(IStandardColorSelectionService))]
 	public class StandardColorSelectionService : IStandardColorSelectionService
 	{
 		private readonly IPlatformSpecificStandardColorSelectionService _platformSpecificStandardColorSelectionService;

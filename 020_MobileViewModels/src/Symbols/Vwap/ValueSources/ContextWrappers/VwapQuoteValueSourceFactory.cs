@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Symbols.Vwap.ValueSources.ContextWrappers
     /// Singleton; it holds no per-instrument state, and the contexts are passed to each Create
     /// call.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IVwapQuoteValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof(IVwapQuoteValueSourceFactory))]
     public class VwapQuoteValueSourceFactory : IVwapQuoteValueSourceFactory
     {
         private readonly IVwapWithSpotQuoteFallbackValueSourceFactory _vwapWithSpotQuoteFallbackValueSourceFactory;

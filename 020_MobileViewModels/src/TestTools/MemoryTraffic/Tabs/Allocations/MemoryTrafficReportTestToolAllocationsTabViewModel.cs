@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.TestTools.MemoryTraffic.Tabs.Allocations
     /// Lists allocation counts per type from MemoryTrafficService, with a filter for fully
     /// collected types, two sort orders and a copy as text.
     /// </summary>
-    [Export(InstanceKind.Normal, typeof(IMemoryTrafficReportTestToolAllocationsTabViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IMemoryTrafficReportTestToolAllocationsTabViewModel))]
     public class MemoryTrafficReportTestToolAllocationsTabViewModel : TabOrScreenViewModel,
                                                                             IMemoryTrafficReportTestToolAllocationsTabViewModel
     {

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.TestTools.MemoryTraffic.Tabs.UnboundViewModels
     /// <summary>
     /// Placeholder tab: it has no toolbar items, and its content is a fixed string.
     /// </summary>
-    [Export(InstanceKind.Normal, typeof(IMemoryTrafficReportTestToolUnboundViewModelsTabViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IMemoryTrafficReportTestToolUnboundViewModelsTabViewModel))]
     public class MemoryTrafficReportTestToolUnboundViewModelsTabViewModel : TabOrScreenViewModel,
                                                                                   IMemoryTrafficReportTestToolUnboundViewModelsTabViewModel
     {

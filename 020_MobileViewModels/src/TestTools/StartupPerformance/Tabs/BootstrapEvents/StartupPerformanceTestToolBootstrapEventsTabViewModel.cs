@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.TestTools.StartupPerformance.Tabs.BootstrapEvents
 	/// <summary>
 	/// Shows the log service's BootstrapperEvents under the title "Bootstrap".
 	/// </summary>
-	[Export(InstanceKind.Transient, As = typeof(IStartupPerformanceTestToolBootstrapEventsTabViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IStartupPerformanceTestToolBootstrapEventsTabViewModel))]
 	public class StartupPerformanceTestToolBootstrapEventsTabViewModel : StartupPerformanceTestToolTabViewModelBase, IStartupPerformanceTestToolBootstrapEventsTabViewModel
 	{
 		#region Constructor

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.TestTools.StartupPerformance.Tabs.ContainerEvents
 	/// <summary>
 	/// Shows the log service's ContainerEvents under the title "Container".
 	/// </summary>
-	[Export(InstanceKind.Transient, As = typeof(IStartupPerformanceTestToolContainerEventsTabViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IStartupPerformanceTestToolContainerEventsTabViewModel))]
 	public class StartupPerformanceTestToolContainerEventsTabViewModel : StartupPerformanceTestToolTabViewModelBase, IStartupPerformanceTestToolContainerEventsTabViewModel
 	{
 		#region Constructor

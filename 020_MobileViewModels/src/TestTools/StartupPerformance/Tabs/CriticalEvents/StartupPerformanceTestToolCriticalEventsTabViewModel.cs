@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.TestTools.StartupPerformance.Tabs.CriticalEvents
 	/// <summary>
 	/// Shows the log service's CriticalEvents under the title "Critical".
 	/// </summary>
-	[Export(InstanceKind.Transient, As = typeof(IStartupPerformanceTestToolCriticalEventsTabViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IStartupPerformanceTestToolCriticalEventsTabViewModel))]
 	public class StartupPerformanceTestToolCriticalEventsTabViewModel : StartupPerformanceTestToolTabViewModelBase, IStartupPerformanceTestToolCriticalEventsTabViewModel
 	{
 		#region Constructor

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.TestTools.StartupPerformance.Tabs.FullLog
 	/// <summary>
 	/// Shows the log service's full report as text and lets the user copy it to the clipboard.
 	/// </summary>
-	[Export(InstanceKind.Transient, As = typeof(IStartupPerformanceTestToolFullLogTabViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IStartupPerformanceTestToolFullLogTabViewModel))]
 	public class StartupPerformanceTestToolFullLogTabViewModel : TabOrScreenViewModel, IStartupPerformanceTestToolFullLogTabViewModel
 	{
 		#region Fields

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.TestTools.StartupPerformance.Tabs.Hotspots
 	/// <summary>
 	/// Shows the log service's Hotspots under the title "Hotspots".
 	/// </summary>
-	[Export(InstanceKind.Transient, As = typeof(IStartupPerformanceTestToolHotspotEventsTabViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IStartupPerformanceTestToolHotspotEventsTabViewModel))]
 	public class StartupPerformanceTestToolHotspotEventsTabViewModel : StartupPerformanceTestToolTabViewModelBase, IStartupPerformanceTestToolHotspotEventsTabViewModel
 	{
 		#region Constructor

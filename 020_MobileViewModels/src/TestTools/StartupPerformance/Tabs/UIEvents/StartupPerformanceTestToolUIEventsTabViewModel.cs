@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.TestTools.StartupPerformance.Tabs.UIEvents
 	/// <summary>
 	/// Shows the log service's UIEvents under the title "UI".
 	/// </summary>
-	[Export(InstanceKind.Transient, As = typeof(IStartupPerformanceTestToolUIEventsTabViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(IStartupPerformanceTestToolUIEventsTabViewModel))]
 	public class StartupPerformanceTestToolUIEventsTabViewModel : StartupPerformanceTestToolTabViewModelBase, IStartupPerformanceTestToolUIEventsTabViewModel
 	{
 		#region Constructor

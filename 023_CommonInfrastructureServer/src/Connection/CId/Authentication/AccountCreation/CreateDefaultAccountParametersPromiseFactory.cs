@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.AccountCrea
 	/// A stateless factory, so it is registered as a single shared instance. Each call creates a
 	/// new promise, and construction starts the work at once.
 	/// </summary>
-	[Export(InstanceKind.SingleInstance, typeof(ICreateDefaultAccountParametersPromiseFactory))]
+	[Export(InstanceKind.Single, typeof(ICreateDefaultAccountParametersPromiseFactory))]
     public class CreateDefaultAccountParametersPromiseFactory : ICreateDefaultAccountParametersPromiseFactory
     {
         public IPromise<CreateDefaultLinkedAccountPromiseResult> Create(CancellationToken cancellationToken,

@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.AccountCrea
     /// <summary>
     /// Chooses the country detection call and the parameter factory that match the environment.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(ICreateDefaultLinkedAccountParamsProvider))]
+    [Export(InstanceKind.Single, typeof(ICreateDefaultLinkedAccountParamsProvider))]
     public class CreateDefaultLinkedAccountParamsProvider : ICreateDefaultLinkedAccountParamsProvider
     {
         private readonly ICountryDetectingService _countryDetectingService;

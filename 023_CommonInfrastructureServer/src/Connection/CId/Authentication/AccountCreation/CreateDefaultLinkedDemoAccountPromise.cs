@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.AccountCrea
     /// Demo account creation. It takes the deposit, leverage and arrangement from the demo GUI
     /// settings, and the currency from the parameters derived from the country.
     /// </summary>
-    [Export(InstanceKind.Instance, typeof(ICreateDefaultLinkedDemoAccountPromise))]
+    [Export(InstanceKind.PerDependency, typeof(ICreateDefaultLinkedDemoAccountPromise))]
     public class CreateDefaultLinkedDemoAccountPromise : CreateAccountPromiseBase<
             CreateDemoAccountSettingsSection>,
         ICreateDefaultLinkedDemoAccountPromise

@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.AccountCrea
 	/// Live account creation. It takes the leverage and arrangement from the live GUI settings, and
 	/// the currency and limited-risk flag from the parameters derived from the country.
 	/// </summary>
-	[Export(InstanceKind.Instance, typeof(ICreateDefaultLinkedLiveAccountPromise))]
+	[Export(InstanceKind.PerDependency, typeof(ICreateDefaultLinkedLiveAccountPromise))]
 	public class CreateDefaultLinkedLiveAccountPromise : CreateAccountPromiseBase<CreateLiveAccountSettingsSection>, 
 		ICreateDefaultLinkedLiveAccountPromise
     {

@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.AccountCrea
     /// Returns a new factory on every call. Each factory wraps the shared currency service and
     /// takes its ready status from it.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(IGeoIpAccountParametersFactoryProvider))]
+    [Export(InstanceKind.Single, typeof(IGeoIpAccountParametersFactoryProvider))]
     public class GeoIpAccountParametersFactoryProvider : IGeoIpAccountParametersFactoryProvider
     {
         private readonly IDefaultCurrencyByCountryDetectingService _defaultCurrencyByCountryDetectingService;

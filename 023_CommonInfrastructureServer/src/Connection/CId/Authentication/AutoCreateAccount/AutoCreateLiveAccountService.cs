@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.AutoCreateA
     /// Creates the default linked live account and then logs in to it through the connection
     /// manager with the AutoLogin method.
     /// </summary>
-    [Export(InstanceKind = InstanceKind.Instance)]
+    [Export(InstanceKind.PerDependency, typeof(Common.ViewModels.Account.IAutoCreateLiveAccountService))]
     public class AutoCreateLiveAccountService : IAutoCreateLiveAccountService
     {
         private readonly IConnectionManager _connectionManager;

@@ -20,7 +20,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.AutoCreateA
     /// Container-lifetime service whose readiness comes from the wrapped settings;
     /// FirstAccountCreationMethod in the settings chooses how the first account is made.
     /// </summary>
-    [Export(InstanceKind = InstanceKind.Container)]
+    [Export(InstanceKind.Single, typeof(Common.Domain.CId.Authentication.IAutoCreateNewTradingAccountService))]
     public class AutoCreateNewTradingAccountService : ReadyStatusWrapper, IAutoCreateNewTradingAccountService
     {
         private readonly IFactory<CancellationToken, ICreateDefaultLinkedDemoAccountPromise> _createDemoAccountActionFactory;

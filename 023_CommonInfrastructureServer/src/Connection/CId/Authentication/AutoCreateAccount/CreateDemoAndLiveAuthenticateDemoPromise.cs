@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.AutoCreateA
     /// Creates the live account first and then the demo account, so the result that completes this
     /// promise is the demo account's.
     /// </summary>
-    [Export(InstanceKind.Instance, typeof(ICreateDemoAndLiveAuthenticateDemoPromise))]
+    [Export(InstanceKind.PerDependency, typeof(ICreateDemoAndLiveAuthenticateDemoPromise))]
     public class CreateDemoAndLiveAuthenticateDemoPromise : Promise<AuthenticationActionResult>, 
         ICreateDemoAndLiveAuthenticateDemoPromise
     {

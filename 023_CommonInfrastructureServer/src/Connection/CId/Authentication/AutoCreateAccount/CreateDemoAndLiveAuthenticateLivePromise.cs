@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.AutoCreateA
     /// Creates the demo account first and then the live account, so the result that completes this
     /// promise is the live account's.
     /// </summary>
-    [Export(InstanceKind.Instance, typeof(ICreateDemoAndLiveAuthenticateLivePromise))]
+    [Export(InstanceKind.PerDependency, typeof(ICreateDemoAndLiveAuthenticateLivePromise))]
     public class CreateDemoAndLiveAuthenticateLivePromise : Promise<AuthenticationActionResult>,
         ICreateDemoAndLiveAuthenticateLivePromise
     {

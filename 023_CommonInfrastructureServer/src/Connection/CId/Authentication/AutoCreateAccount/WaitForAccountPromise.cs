@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.AutoCreateA
     /// Completes with the first stored credentials, either the ones already present or the first
     /// ones to appear later.
     /// </summary>
-    [Export(InstanceKind.Instance, typeof(IWaitForAccountPromise))]
+    [Export(InstanceKind.PerDependency, typeof(IWaitForAccountPromise))]
     public class WaitForAccountPromise : Promise<AuthenticationActionResult>, 
         IWaitForAccountPromise
     {

@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.Protobuf
     /// <summary>
     /// One shared instance. It must be constructed on the main thread, which the assert checks.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(IHubPreferedLangaugeProvider))]
+    [Export(InstanceKind.Single, typeof(IHubPreferedLangaugeProvider))]
     public class HubPreferedLangaugeProvider : IHubPreferedLangaugeProvider
     {
         private readonly Lazy<ICurrentCultureService> _currentCultureServiceMock;

@@ -10,7 +10,7 @@ namespace Common.Infrastructure.Server.Connection.CId.ProfileManagement.Translat
     /// <summary>
     /// Registered under the "ProfileManagement" key alongside the storage.
     /// </summary>
-    [Export(InstanceKind.Regular, "ProfileManagement", typeof(IKycDocumentsTranslator))]
+    [Export(InstanceKind.Single, "ProfileManagement", typeof(IKycDocumentsTranslator))]
     public class KycDocumentsTranslator : IKycDocumentsTranslator
     {
         /// <summary>

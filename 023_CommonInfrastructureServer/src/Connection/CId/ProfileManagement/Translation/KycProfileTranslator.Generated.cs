@@ -23,7 +23,7 @@ namespace Common.Infrastructure.Server.Connection.CId.ProfileManagement.Translat
     /// Registered as a singleton under the "ProfileManagement" contract, so one instance serves
     /// every call. It holds only injected collaborators and keeps no per-call state.
     /// </summary>
-    [Export(InstanceKind.Singleton, "ProfileManagement", typeof(IKycProfileTranslator))]
+    [Export(InstanceKind.Single, "ProfileManagement", typeof(IKycProfileTranslator))]
     public class KycProfileTranslator : IKycProfileTranslator
     {
         /// <summary>

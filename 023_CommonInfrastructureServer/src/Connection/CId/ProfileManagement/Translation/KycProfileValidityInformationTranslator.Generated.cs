@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Connection.CId.ProfileManagement.Translat
 	/// Registered as a singleton under the "ProfileManagement" contract. It has no fields, so
 	/// sharing one instance across calls keeps no state between them.
 	/// </summary>
-	[Export(InstanceKind.Singleton, "ProfileManagement", typeof(IKycProfileValidityInformationTranslator))]
+	[Export(InstanceKind.Single, "ProfileManagement", typeof(IKycProfileValidityInformationTranslator))]
 	public class KycProfileValidityInformationTranslator : IKycProfileValidityInformationTranslator
 	{
 

@@ -6,10 +6,14 @@ namespace Core.Container.Registration.ServiceSource.Dynamic.OpenGenerics.AutoFac
 {
 
     /// <summary>
-    /// This arity declares no Create method.
+    /// Produces a Func that resolves TService each time it is invoked.
     /// </summary>
     public class FuncServiceFactory<TService> : IDependencyFactory
     {
+        public object Create(IComponentContext resolutionContext)
+        {
+            return new Func<TService>(() => resolutionContext.Resolve<TService>());
+        }
     }
 
     /// <summary>

@@ -4,9 +4,13 @@ using Core.Container.Creation;
 namespace Core.Container.Registration.ServiceSource.Dynamic.OpenGenerics.Lazy
 {
     /// <summary>
-    /// Generic factory declared for lazy services; its body holds no members here.
+    /// Serves Lazy of T: T is resolved through the captured context on first use of Value.
     /// </summary>
     public class LazyServiceFactory<T>: IDependencyFactory
     {
+        public object Create(IComponentContext resolutionContext)
+        {
+            return new Lazy<T>(() => resolutionContext.Resolve<T>());
+        }
     }
 }

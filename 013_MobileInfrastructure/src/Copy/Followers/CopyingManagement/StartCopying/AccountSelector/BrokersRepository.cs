@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.Copy.Followers.CopyingManagement.StartCopying.Ac
     /// Holds one item per distinct BrokerName. Each item wraps the first account seen for that
     /// broker.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Copy", typeof(IBrokersRepository))]
+    [Export(InstanceKind.Single, "Copy", typeof(IBrokersRepository))]
     public class BrokersRepository
         : ReadyStatusWrapper,
           IBrokersRepository,

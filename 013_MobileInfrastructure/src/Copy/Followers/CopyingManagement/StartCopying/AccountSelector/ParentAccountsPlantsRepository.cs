@@ -18,7 +18,7 @@ namespace Mobile.Infrastructure.Copy.Followers.CopyingManagement.StartCopying.Ac
     /// Made as a new instance per resolution. Dispose must run to unhook the four event
     /// subscriptions and the async operation.
     /// </summary>
-    [Export(InstanceKind.Factory, typeof(IParentAccountsPlantsRepository))]
+    [Export(InstanceKind.PerDependency, typeof(IParentAccountsPlantsRepository))]
     public sealed class ParentAccountsPlantsRepository
         : ReadyStatusProviderBase, IParentAccountsPlantsRepository, IDisposable {
         private readonly IParentAccountsRepository _parentAccountsRepository;

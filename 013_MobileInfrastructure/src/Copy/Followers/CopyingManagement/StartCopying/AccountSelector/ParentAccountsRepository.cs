@@ -20,7 +20,7 @@ namespace Mobile.Infrastructure.Copy.Followers.CopyingManagement.StartCopying.Ac
     /// Exposes only the copy accounts without a parent account id and relays each one's Updated as
     /// AccountUpdated. Readiness comes from the copy accounts repository passed to the base.
     /// </summary>
-    [Export(Context.Copy, typeof(IParentAccountsRepository))]
+    [Export(InstanceKind.Single, "Copy", typeof(IParentAccountsRepository))]
     public class ParentAccountsRepository : ReadyStatusWrapper, IParentAccountsRepository
     {
         #region Fields

@@ -19,7 +19,7 @@ namespace Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.Validation
     /// Combines every start-copy rule and recalculates the overall verdict whenever any rule
     /// reports an update.
     /// </summary>
-    [Export(typeof (ICanStartCopyValidator), InstanceKind.FactoryMember)]
+    [Export(InstanceKind.PerDependency, typeof (ICanStartCopyValidator))]
     public class CanStartCopyValidator : ICanStartCopyValidator
     {
         private readonly IEnumerable<IStartCopyRule> _rules;

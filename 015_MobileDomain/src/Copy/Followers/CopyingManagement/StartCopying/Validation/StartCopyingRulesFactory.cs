@@ -13,7 +13,7 @@ namespace Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.Validation
     /// Builds a new rule set for each validator. The rules share the caller's plant status source,
     /// which the caller owns and disposes.
     /// </summary>
-    [Export(typeof (IStartCopyingRulesFactory), InstanceKind.FactoryMember)]
+    [Export(InstanceKind.PerDependency, typeof (IStartCopyingRulesFactory))]
     public class StartCopyingRulesFactory : IStartCopyingRulesFactory
     {
         private readonly IFactory<ISelectedAccountProvider, ISelectedAccountCopyingEnabledValueSource>

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.ActionMenu.MenuItems
     /// Created per dependency in the "Copy" scope; visible only while the stop command can execute
     /// for the given follower.
     /// </summary>
-    [Export (InstanceKind.PerDependency, "Copy", typeof(IStopCopyingMenuItemViewModel))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IStopCopyingMenuItemViewModel))]
     public class StopCopyingMenuItemViewModel : MenuItemViewModelBase, IStopCopyingMenuItemViewModel
     {
         #region Properties

@@ -10,7 +10,7 @@ using Mobile.Domain.CrossDomain;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Context
 {
-	[Export("Copy", typeof(IFollowerContextFactory))]
+	[Export(InstanceKind.Single, "Copy", typeof(IFollowerContextFactory))]
 	public class FollowerContextFactory : IFollowerContextFactory
 	{
 		private readonly IFollowerRepository _followerRepository;

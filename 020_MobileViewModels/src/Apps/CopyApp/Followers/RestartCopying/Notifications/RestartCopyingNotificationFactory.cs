@@ -6,7 +6,7 @@ using Mobile.ViewModels.Extensions;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.RestartCopying.Notifications
 {
-    [Export(InstanceKind.Singleton, typeof(IRestartCopyingNotificationFactory), ExportRegion.Copy)]
+    [Export(InstanceKind.Single, "Copy", typeof(IRestartCopyingNotificationFactory))]
     public class RestartCopyingNotificationFactory : IRestartCopyingNotificationFactory
     {
         private readonly ISingleStatePopupNotificationFactory _popupNotificationFactory;

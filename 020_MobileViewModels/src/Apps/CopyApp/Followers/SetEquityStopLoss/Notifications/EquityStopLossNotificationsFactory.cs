@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.SetEquityStopLoss.Notificatio
     /// <summary>
     /// Singleton and stateless; every call builds a new notification.
     /// </summary>
-    [Export(InstanceKind.Singleton, App.Copy, typeof(IEquityStopLossNotificationsFactory))]
+    [Export(InstanceKind.Single, "Copy", typeof(IEquityStopLossNotificationsFactory))]
     public class EquityStopLossNotificationsFactory : IEquityStopLossNotificationsFactory
     {
         private readonly ISingleStatePopupNotificationFactory _popupNotificationFactory;

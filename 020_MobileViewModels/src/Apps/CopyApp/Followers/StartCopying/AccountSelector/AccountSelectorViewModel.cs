@@ -27,7 +27,7 @@ using Mobile.ViewModels.Threading;
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.AccountSelector
 {
     /// <inheritdoc cref="IAccountSelectorViewModel"/>
-    [Export(InstanceKind.Transient, "Copy", typeof(IAccountSelectorViewModel))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IAccountSelectorViewModel))]
     public class AccountSelectorViewModel : ViewModel, IAccountSelectorViewModel
     {
         /// <summary>

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.Notifications
     /// Singleton in the "Copy" view group; its only state is the popup factory, so one instance
     /// serves every caller.
     /// </summary>
-    [Export(typeof(IStartCopyingNotificationsFactory), instanceKind: Core.Container.Attributes.InstanceKind.Singleton, viewGroup: "Copy")]
+    [Export(Core.Container.Attributes.InstanceKind.Single, "Copy", typeof(IStartCopyingNotificationsFactory))]
     public class StartCopyingNotificationsFactory : IStartCopyingNotificationsFactory
     {
         #region Fields

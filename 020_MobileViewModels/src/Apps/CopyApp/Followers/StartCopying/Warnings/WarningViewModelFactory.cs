@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.Warnings
     /// <summary>
     /// Singleton; it keeps no per-screen state, only the two factories it was given.
     /// </summary>
-    [Export(typeof(IWarningViewModelFactory), instanceKind: Core.Container.Attributes.InstanceKind.Singleton, viewGroup: "Copy")]
+    [Export(Core.Container.Attributes.InstanceKind.Single, "Copy", typeof(IWarningViewModelFactory))]
     public class WarningViewModelFactory : IWarningViewModelFactory
     {
         #region Fields

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StopCopying.Notifications
     /// <summary>
     /// Singleton with no per-screen state. Each call builds a new popup.
     /// </summary>
-    [Export(InstanceKind.Singleton, "Copy", typeof(IStopCopyingNotificationsFactory))]
+    [Export(InstanceKind.Single, "Copy", typeof(IStopCopyingNotificationsFactory))]
     public class StopCopyingNotificationsFactory : IStopCopyingNotificationsFactory
     {
         private readonly ISingleStatePopupNotificationFactory _popupNotificationFactory;

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Context
     /// <summary>
     /// Registered under the "Copy" key.
     /// </summary>
-    [Export(typeof(IStrategyProviderContextFactory), "Copy")]
+    [Export(InstanceKind.Single, "Copy", typeof(IStrategyProviderContextFactory))]
     public class StrategyProviderContextFactory : IStrategyProviderContextFactory
     {
         private readonly IFilteredStrategyProviderRepository _filteredStrategyProviderRepository;

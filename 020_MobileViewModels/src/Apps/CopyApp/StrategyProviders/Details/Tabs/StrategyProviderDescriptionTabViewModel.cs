@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs
     /// Shows the provider's description as HTML. The tabs provider creates this tab only when a
     /// description exists.
     /// </summary>
-    [Export(InstanceKind.Own, ExportGroup.Copy, new []{ typeof(IStrategyProviderDescriptionTabViewModel) })]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IStrategyProviderDescriptionTabViewModel))]
     public class StrategyProviderDescriptionTabViewModel
         : TabOrScreenViewModel, IStrategyProviderDescriptionTabViewModel
     {

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.Search
 	/// <summary>
 	/// One search state for the whole Copy scope; every setter call raises SearchToggled.
 	/// </summary>
-	[Export(InstanceKind.Singleton, "Copy", new[] { typeof(IStrategySearchModeService) })]
+	[Export(InstanceKind.Single, "Copy", typeof(IStrategySearchModeService))]
 	public class StrategySearchModeService : IStrategySearchModeService
 	{
 		private bool _isOn;

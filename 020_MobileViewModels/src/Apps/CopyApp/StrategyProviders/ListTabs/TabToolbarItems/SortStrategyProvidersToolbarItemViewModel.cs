@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.TabToolbarIt
     /// Toolbar item that opens the sort dialog. It is always visible, and it creates its command
     /// once from the factory and disposes it with the item.
     /// </summary>
-    [Export(InstanceKind.Transient, "Copy", new[] { typeof(ISortStrategyProvidersToolbarItemViewModel) })]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(ISortStrategyProvidersToolbarItemViewModel))]
     public class SortStrategyProvidersToolbarItemViewModel : ViewModel, ISortStrategyProvidersToolbarItemViewModel
     {
         public string Title { get; } = MobileStrings.SortStrategies;

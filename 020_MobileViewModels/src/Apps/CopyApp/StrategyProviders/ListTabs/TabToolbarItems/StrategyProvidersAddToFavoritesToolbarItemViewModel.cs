@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.TabToolbarIt
 	/// Transient, so each toolbar gets its own instance with its own cancellation token and event
 	/// subscription.
 	/// </summary>
-	[Export(InstanceKind.Transient, "Copy", new[] { typeof(IStrategyProvidersAddToFavoritesToolbarItemViewModel) })]
+	[Export(InstanceKind.PerDependency, "Copy", typeof(IStrategyProvidersAddToFavoritesToolbarItemViewModel))]
 	public class StrategyProvidersAddToFavoritesToolbarItemViewModel : ViewModel, IStrategyProvidersAddToFavoritesToolbarItemViewModel
 	{
 		private readonly IPrivateCancellationToken _cancellationToken;

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.TabToolbarIt
 	/// Pressing this item navigates to the filter screen; the base class builds that navigation
 	/// command from the kind.
 	/// </summary>
-	[Export(InstanceKind.Transient, "Copy", new[] { typeof(IStrategyProvidersFilterToolbarItemViewModel) })]
+	[Export(InstanceKind.PerDependency, "Copy", typeof(IStrategyProvidersFilterToolbarItemViewModel))]
 	public class StrategyProvidersFilterToolbarItemViewModel : NavigationToolbarItemBase<StrategyProvidersFilterViewModel>, IStrategyProvidersFilterToolbarItemViewModel
 	{
 		// Read once per instance, so a language change shows only on newly created items.

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.TabToolbarIt
 	/// The search mode service is a singleton, so every instance of this item drives the same
 	/// search state.
 	/// </summary>
-	[Export(InstanceKind.Transient, "Copy", new[] { typeof(IStrategyProvidersSearchToolbarItemViewModel) })]
+	[Export(InstanceKind.PerDependency, "Copy", typeof(IStrategyProvidersSearchToolbarItemViewModel))]
 	public class StrategyProvidersSearchToolbarItemViewModel : ViewModel, IStrategyProvidersSearchToolbarItemViewModel
 	{
 		private readonly IStrategySearchModeService _strategySearchModeService;

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.TabToolbarIt
 	/// Share acts on the provider held by the injected context, read at the moment of pressing, not
 	/// at construction.
 	/// </summary>
-	[Export(InstanceKind.Transient, "Copy", new[] { typeof(IStrategyProvidersShareToolbarItemViewModel) })]
+	[Export(InstanceKind.PerDependency, "Copy", typeof(IStrategyProvidersShareToolbarItemViewModel))]
 	public class StrategyProvidersShareToolbarItemViewModel : ViewModel, IStrategyProvidersShareToolbarItemViewModel
 	{
 		private readonly IStrategyProviderContext _strategyProviderContext;

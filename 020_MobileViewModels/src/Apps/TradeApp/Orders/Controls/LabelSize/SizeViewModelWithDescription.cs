@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Controls.LabelSize
     /// Supplies the size input together with its label (SizeName) and its unit
     /// (SizeKindDescription), both recomputed whenever the size kind changes.
     /// </summary>
-    [Export(InstanceKind.AppInternal, typeof(ISizeViewModelWithDescription))]
+    [Export(InstanceKind.PerDependency, typeof(ISizeViewModelWithDescription))]
     public class SizeViewModelWithDescription : ViewModelWithPropagatedValidation, ISizeViewModelWithDescription
     {
         private readonly ITradingAccountInfo _tradingAccountInfo;

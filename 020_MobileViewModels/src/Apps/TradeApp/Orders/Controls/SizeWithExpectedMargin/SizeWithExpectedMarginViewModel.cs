@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin
     /// Groups the size input with its expected margin and volume lines, and hides each line when
     /// the account or build settings make it meaningless.
     /// </summary>
-    [Export(InstanceKind.AppInternal, typeof(ISizeWithExpectedMarginViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISizeWithExpectedMarginViewModel))]
     public class SizeWithExpectedMarginViewModel : ViewModelWithPropagatedValidation, ISizeWithExpectedMarginViewModel
     {
         private readonly ICalculatedField<bool> _isExpectedMarginVisible;

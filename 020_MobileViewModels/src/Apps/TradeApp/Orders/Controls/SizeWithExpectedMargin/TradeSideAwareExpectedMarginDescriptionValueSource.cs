@@ -10,7 +10,7 @@ using Mobile.ViewModels.ValueSources.Profit;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin
 {
-    [Export(InstanceKind.AppInternal, typeof(ITradeSideAwareExpectedMarginDescriptionValueSource))]
+    [Export(InstanceKind.PerDependency, typeof(ITradeSideAwareExpectedMarginDescriptionValueSource))]
     public partial class TradeSideAwareExpectedMarginDescriptionValueSource : ValueSourcePerDependency<string>,
         ITradeSideAwareExpectedMarginDescriptionValueSource
     {

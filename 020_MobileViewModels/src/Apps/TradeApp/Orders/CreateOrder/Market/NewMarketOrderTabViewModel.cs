@@ -35,7 +35,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market
 	/// <summary>
 	/// Market-order tab that adds a maximum price range on top of the base market order.
 	/// </summary>
-	[Export(InstanceKind.Shared, typeof(INewMarketOrderTabViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(INewMarketOrderTabViewModel))]
 	public sealed class NewMarketOrderTabViewModel : NewMarketOrderTabViewModelBase, INewMarketOrderTabViewModel
 	{
 		/// <summary>

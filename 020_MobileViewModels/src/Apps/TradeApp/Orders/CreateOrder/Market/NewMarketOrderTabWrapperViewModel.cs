@@ -24,7 +24,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market;
 /// <summary>
 /// A new wrapper is created for each dependant, and each creates its own content instance.
 /// </summary>
-[Export(InstanceKind.PerDependant, typeof(IAsyncWrapper<INewMarketOrderTabViewModel>))]
+[Export(InstanceKind.PerDependency, typeof(IAsyncWrapper<INewMarketOrderTabViewModel>))]
 public class NewMarketOrderTabWrapperViewModel : AsyncWrapperBase<INewMarketOrderTabViewModel>, INewMarketOrderTabViewModel
 {
     /// <summary>

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ParametersFactory
 	/// Builds parameters that open the create-order screen on the market tab for the symbol now in
 	/// the symbol context.
 	/// </summary>
-	[Export(InstanceKind.Shared, typeof(ICreateMarketOrderParametersFromSymbolContextFactory))]
+	[Export(InstanceKind.PerDependency, typeof(ICreateMarketOrderParametersFromSymbolContextFactory))]
 	public class CreateMarketOrderParametersFromSymbolContextFactory : ICreateMarketOrderParametersFromSymbolContextFactory
 	{
 		private readonly ISymbolContext _symbolContext;

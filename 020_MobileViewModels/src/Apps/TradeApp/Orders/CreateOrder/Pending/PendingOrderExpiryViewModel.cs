@@ -12,7 +12,7 @@ using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending
 {
-	[Export(typeof(IPendingOrderExpiryViewModel), InstanceKind.PerDependency)]
+	[Export(InstanceKind.PerDependency, typeof(IPendingOrderExpiryViewModel))]
 	public class PendingOrderExpiryViewModel : ViewModelWithValidation, IPendingOrderExpiryViewModel
 	{
 		#region Constants and Fields

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending
 	/// A single validator is shared across the application. It reads the user's current time on
 	/// each check, so it keeps no state per view model.
 	/// </summary>
-	[Export(typeof(PendingOrderExpiryViewModelValidator), InstanceKind.PerApplication)]
+	[Export(InstanceKind.Single, typeof(PendingOrderExpiryViewModelValidator))]
 	public class PendingOrderExpiryViewModelValidator : MobileValidatorBase<PendingOrderExpiryViewModel>
 	{
 		#region Constants and Fields

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending
     /// <summary>
     /// Created per dependency so that each order screen binds its own entry price, side and symbol.
     /// </summary>
-    [Export(typeof(IProtectionProvider), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IProtectionProvider))]
     public class ProtectionProvider : IProtectionProvider
     {
         private readonly IEntryPriceViewModel _entryPriceViewModel;

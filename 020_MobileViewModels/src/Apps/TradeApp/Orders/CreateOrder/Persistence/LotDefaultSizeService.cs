@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence
     /// Keeps defaults as lot quantities, checked against the symbol's lot limits and turned back
     /// into a size using the symbol's lot size.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(ILotDefaultSizeService))]
+    [Export(InstanceKind.Single, typeof(ILotDefaultSizeService))]
     public class LotDefaultSizeService : AbstractDefaultSizeService, ILotDefaultSizeService
     {
         public LotDefaultSizeService(INewOrdersLotPersistenceService persistenceService) : base(persistenceService)

@@ -6,7 +6,7 @@ using Common.Domain.Symbols;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence
 {
-    [Export(typeof(INewOrdersLotPersistenceService))]
+    [Export(InstanceKind.Single, typeof(INewOrdersLotPersistenceService))]
     public class NewOrdersLotPersistenceService : INewOrdersLotPersistenceService
     {
         private readonly NewOrdersVolumePersistenceServiceMemento _memento;

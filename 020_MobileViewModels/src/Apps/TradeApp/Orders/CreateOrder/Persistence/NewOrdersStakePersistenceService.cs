@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence
 {
-    [Export(typeof(INewOrdersStakePersistenceService))]
+    [Export(InstanceKind.Single, typeof(INewOrdersStakePersistenceService))]
     public class NewOrdersStakePersistenceService : INewOrdersStakePersistenceService
     {
         private readonly NewOrdersStakePersistenceServiceMemento _memento;

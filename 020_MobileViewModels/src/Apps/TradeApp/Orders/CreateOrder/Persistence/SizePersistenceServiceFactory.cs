@@ -8,7 +8,7 @@ using Mobile.ViewModels.Apps.TradeApp.Orders.Sizes;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence
 {
-    [Export(typeof(ISizePersistenceServiceFactory))]
+    [Export(InstanceKind.Single, typeof(ISizePersistenceServiceFactory))]
     public class SizePersistenceServiceFactory : ISizePersistenceServiceFactory
     {
         private readonly ISymbolDefaultSizeService _defaultSizeService;

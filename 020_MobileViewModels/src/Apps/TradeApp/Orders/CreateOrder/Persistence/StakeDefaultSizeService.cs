@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence
 {
-    [Export(typeof(IStakeDefaultSizeService))]
+    [Export(InstanceKind.Single, typeof(IStakeDefaultSizeService))]
     public sealed class StakeDefaultSizeService : AbstractDefaultSizeService, IStakeDefaultSizeService
     {
         public StakeDefaultSizeService(INewOrdersStakePersistenceService persistenceService) : base(

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence
     /// <summary>
     /// One instance per dependency, so each symbol context gets its own source and must dispose it.
     /// </summary>
-    [Export(typeof(IUISizeKindValueSource), InstanceKind.InstancePerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IUISizeKindValueSource))]
     public class UISizeKindValueSource : ValueSourcePerDependency<UISizeKind>, IUISizeKindValueSource
     {
 

@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence
 {
-    [Export(typeof(IUnitDefaultSizeService))]
+    [Export(InstanceKind.Single, typeof(IUnitDefaultSizeService))]
     public sealed class UnitDefaultSizeService : AbstractDefaultSizeService, IUnitDefaultSizeService
     {
         public UnitDefaultSizeService(INewOrdersVolumePersistenceService persistenceService) : base(

@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation
 	/// One price rule is attached to spot price, price type and condition, so changing any of the
 	/// three revalidates the alert. A change of symbol or of quotes also reruns the rules.
 	/// </summary>
-	[Export(InstanceKind.InstancePerHierarchy, typeof(ICreateNewAlertContentViewModelValidator))]
+	[Export(InstanceKind.PerLifetimeScope, typeof(ICreateNewAlertContentViewModelValidator))]
 	public class CreateNewAlertContentViewModelValidator : MobileValidatorBase<ICreateNewAlertContentViewModel>, ICreateNewAlertContentViewModelValidator
 	{
 		private readonly ISymbolContext _symbolContext;

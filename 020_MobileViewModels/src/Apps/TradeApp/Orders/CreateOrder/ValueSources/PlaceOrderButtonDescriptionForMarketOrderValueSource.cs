@@ -7,7 +7,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ValueSources
 {
-	[Export(InstanceKind.InstancePerDependency, typeof(IPlaceOrderButtonDescriptionForMarketOrderValueSource))]
+	[Export(InstanceKind.PerDependency, typeof(IPlaceOrderButtonDescriptionForMarketOrderValueSource))]
 	public class PlaceOrderButtonDescriptionForMarketOrderValueSource : ValueSourcePerDependency<string>, IPlaceOrderButtonDescriptionForMarketOrderValueSource
 	{
 		private readonly IContext<Common.Domain.TradeSide> _tradeSideContext;

@@ -9,7 +9,7 @@ using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ValueSources
 {
-	[Export(InstanceKind.InstancePerDependency, typeof(IPlaceOrderButtonDescriptionForPendingOrderValueSource))]
+	[Export(InstanceKind.PerDependency, typeof(IPlaceOrderButtonDescriptionForPendingOrderValueSource))]
 	public class PlaceOrderButtonDescriptionForPendingOrderValueSource : ValueSourcePerDependency<string>,
 		IPlaceOrderButtonDescriptionForPendingOrderValueSource
 	{

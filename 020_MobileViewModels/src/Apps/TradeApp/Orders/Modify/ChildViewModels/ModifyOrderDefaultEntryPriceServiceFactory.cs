@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels
     /// Registered as a single instance; it keeps no state, and each Create call builds a fresh
     /// service bound to the order context passed in.
     /// </summary>
-    [Export(InstanceKind.OnlyOne, typeof(IModifyOrderDefaultEntryPriceServiceFactory))]
+    [Export(InstanceKind.Single, typeof(IModifyOrderDefaultEntryPriceServiceFactory))]
     public class ModifyOrderDefaultEntryPriceServiceFactory : IModifyOrderDefaultEntryPriceServiceFactory
     {
         public IEntryPriceViewModelDefaultPriceService Create(IContext<IOrder> orderContext)

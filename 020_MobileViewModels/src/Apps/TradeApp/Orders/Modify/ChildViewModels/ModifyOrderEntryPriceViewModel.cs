@@ -24,7 +24,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels
     /// Entry price editor for an existing pending order. It tracks whether price, order type or
     /// trigger method differ from the order being modified.
     /// </summary>
-    [Export(InstanceKind.NewInFullScope, typeof(IModifyOrderEntryPriceViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IModifyOrderEntryPriceViewModel))]
     public class ModifyOrderEntryPriceViewModel : EntryPriceViewModel, IModifyOrderEntryPriceViewModel
     {
         private readonly ICalculatedField<bool> _hasChanges;

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels
     /// Expiry editor for an existing pending order. Expiry starts enabled only when the original
     /// order has an expire date.
     /// </summary>
-    [Export(InstanceKind.NewInFullScope, typeof(IModifyOrderExpiryViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IModifyOrderExpiryViewModel))]
     public class ModifyOrderExpiryViewModel : PendingOrderExpiryViewModel, IModifyOrderExpiryViewModel
     {
         private readonly IContext<IOrder> _pendingOrderContext;

@@ -30,7 +30,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels
     /// Stop loss editor for an existing pending order. Values are compared as a pip distance from
     /// the entry price, not as an absolute price.
     /// </summary>
-    [Export(InstanceKind.NewInFullScope, typeof(IModifyOrderStopLossViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IModifyOrderStopLossViewModel))]
     public class ModifyOrderStopLossViewModel : SymbolStopLossViewModel, IModifyOrderStopLossViewModel
     {
         private readonly ICalculatedField<bool> _hasChanges;

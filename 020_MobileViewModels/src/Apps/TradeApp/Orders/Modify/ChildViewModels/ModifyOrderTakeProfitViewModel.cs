@@ -26,7 +26,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels
     /// Take profit editor for an existing pending order. Only the enabled flag and the pip distance
     /// are compared with the original order.
     /// </summary>
-    [Export(InstanceKind.NewInFullScope, typeof(IModifyOrderTakeProfitViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IModifyOrderTakeProfitViewModel))]
     public class ModifyOrderTakeProfitViewModel : SymbolProtectionViewModel, IModifyOrderTakeProfitViewModel
     {
         private readonly IOrderPipsCalculationService _orderPipsCalculationService;

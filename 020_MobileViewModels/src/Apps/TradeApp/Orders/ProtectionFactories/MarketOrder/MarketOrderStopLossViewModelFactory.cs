@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.ProtectionFactories.MarketOrder
     /// Builds the stop-loss view for a market order, where the entry price is taken from the
     /// current market quote.
     /// </summary>
-    [Export(InstanceKind.Scoped, typeof(IMarketOrderStopLossViewModelFactory))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IMarketOrderStopLossViewModelFactory))]
     public class MarketOrderStopLossViewModelFactory : IMarketOrderStopLossViewModelFactory
     {
         private readonly IFactory<ISymbolStopLossViewModelValidator, IEntryPriceValueSource, ICreateOrderStopLossViewModel> _createOrderStopLossViewModelFactory;

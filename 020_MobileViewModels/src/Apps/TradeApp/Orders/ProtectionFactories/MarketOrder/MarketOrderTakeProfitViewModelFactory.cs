@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.ProtectionFactories.MarketOrder
     /// <summary>
     /// Builds the take-profit view for a market order, using the live market price as entry price.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IMarketOrderTakeProfitViewModelFactory))]
+    [Export(InstanceKind.PerDependency, typeof(IMarketOrderTakeProfitViewModelFactory))]
     public class MarketOrderTakeProfitViewModelFactory : IMarketOrderTakeProfitViewModelFactory
     {
         private readonly ITakeProfitPipsDefaultValueService _takeProfitPipsDefaultValueService;

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.ProtectionFactories.PendingOrde
     /// Builds the stop-loss view for a new pending order, where the entry price is the one the user
     /// entered rather than the market quote.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(INewPendingOrderStopLossViewModelFactory))]
+    [Export(InstanceKind.PerDependency, typeof(INewPendingOrderStopLossViewModelFactory))]
     public class NewPendingOrderStopLossViewModelFactory : INewPendingOrderStopLossViewModelFactory
     {
         private readonly IFactory<ISymbolStopLossViewModelValidator, IEntryPriceValueSource,

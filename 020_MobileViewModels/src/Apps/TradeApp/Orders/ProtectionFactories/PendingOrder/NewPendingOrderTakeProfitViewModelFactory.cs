@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.ProtectionFactories.PendingOrde
     /// Builds the take-profit view for a new pending order, validated against the entered entry
     /// price.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(INewPendingOrderTakeProfitViewModelFactory))]
+    [Export(InstanceKind.PerDependency, typeof(INewPendingOrderTakeProfitViewModelFactory))]
     public class NewPendingOrderTakeProfitViewModelFactory : INewPendingOrderTakeProfitViewModelFactory
     {
         private readonly ISizeContext _sizeContext;

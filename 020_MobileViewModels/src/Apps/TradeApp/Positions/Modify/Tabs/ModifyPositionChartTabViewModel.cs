@@ -30,7 +30,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
     /// Chart tab for a single position. Trading and the positions/orders options are turned off,
     /// and pending orders are hidden.
     /// </summary>
-    [Export(InstanceKind.Instance, "ModifyPosition", typeof(IModifyPositionChartTabViewModel))]
+    [Export(InstanceKind.PerDependency, "ModifyPosition", typeof(IModifyPositionChartTabViewModel))]
     public sealed class ModifyPositionChartTabViewModel : EmbeddedChartViewModel, IModifyPositionChartTabViewModel
     {
         protected override bool IsSymbolTradeAvailable => false;

@@ -25,7 +25,7 @@ using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
 {
-    [Export(InstanceKind.Transient, "ModifyPosition", typeof (IModifyPositionDetailsTabViewModel))]
+    [Export(InstanceKind.PerDependency, "ModifyPosition", typeof (IModifyPositionDetailsTabViewModel))]
     [UsedImplicitly]
     public class ModifyPositionDetailsTabViewModel : ViewModelWithPropagatedValidation, IModifyPositionDetailsTabViewModel
     {

@@ -32,7 +32,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
   /// current position, size and direction, shows its message and sticky button, and sends the
   /// resulting command.
   /// </summary>
-  [Export(InstanceKind.Default, "ModifyPosition", typeof(IModifyPositionMainTabViewModel))]
+  [Export(InstanceKind.PerDependency, "ModifyPosition", typeof(IModifyPositionMainTabViewModel))]
   public sealed class ModifyPositionMainTabViewModel :
     ViewModelWithPropagatedValidation,
     IModifyPositionMainTabViewModel

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards
     /// <summary>
     /// Chart card for the overview tab; takes the symbol name rather than a symbol object.
     /// </summary>
-    [Export(InstanceKind.PerResolve, typeof(ISymbolOverviewChartCardViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolOverviewChartCardViewModel))]
     public sealed class SymbolOverviewChartCardViewModel : EmbeddedChartViewModel, ISymbolOverviewChartCardViewModel
     {
         /// <summary>

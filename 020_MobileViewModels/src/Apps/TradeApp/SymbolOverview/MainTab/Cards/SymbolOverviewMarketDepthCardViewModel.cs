@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards
     /// <summary>
     /// Shows a fixed five-row depth preview and opens the full depth page on demand.
     /// </summary>
-    [Export(InstanceKind.PerResolve, typeof(ISymbolOverviewMarketDepthCardViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolOverviewMarketDepthCardViewModel))]
     public class SymbolOverviewMarketDepthCardViewModel : ViewModel, ISymbolOverviewMarketDepthCardViewModel
     {
         private readonly IDepthQuoteSubscriber _depthQuoteSubscriber;

@@ -23,7 +23,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards
     /// <summary>
     /// Loads at most one main economic event for the symbol and stays hidden until one arrives.
     /// </summary>
-    [Export(InstanceKind.PerResolve, typeof(ISymbolOverviewNewsCardViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolOverviewNewsCardViewModel))]
     public class SymbolOverviewNewsCardViewModel : ViewModel, ISymbolOverviewNewsCardViewModel
     {
         private readonly ISingularAsyncOperation _getMainNewsInfoOperation;

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards
     /// <summary>
     /// Shows live buy and sell sentiment for the symbol while the card exists.
     /// </summary>
-    [Export(InstanceKind.PerResolve, typeof(ISymbolOverviewSentimentsCardViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolOverviewSentimentsCardViewModel))]
     public class SymbolOverviewSentimentsCardViewModel : ViewModel, ISymbolOverviewSentimentsCardViewModel
     {
         private readonly IBuildConfiguration _buildConfiguration;

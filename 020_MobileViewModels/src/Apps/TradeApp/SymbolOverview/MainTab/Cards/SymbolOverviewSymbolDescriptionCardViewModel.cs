@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards
     /// <summary>
     /// Loads the symbol's description and logo once the repository reports ready.
     /// </summary>
-    [Export(InstanceKind.PerResolve, typeof(ISymbolOverviewSymbolDescriptionCardViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolOverviewSymbolDescriptionCardViewModel))]
     public class SymbolOverviewSymbolDescriptionCardViewModel : ViewModel, ISymbolOverviewSymbolDescriptionCardViewModel
     {
         private readonly CancellationTokenSource _cancellationTokenSource;

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.Providers.ValueSources
     using Common.Domain.ValueSources;
     using Mobile.Domain.Connection.Client;
 
-    [Export(InstanceKind.Default, typeof(ICurrentGslDistanceValueSource))]
+    [Export(InstanceKind.PerDependency, typeof(ICurrentGslDistanceValueSource))]
     public partial class CurrentGslDistanceValueSource : ValueSourcePerDependency<decimal?>, ICurrentGslDistanceValueSource
     {
         /// <summary>

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.Providers.ValueSources
     /// Singleton that holds only shared services; every call builds new value sources tied to the
     /// given symbol.
     /// </summary>
-    [Export(InstanceKind.Singleton, typeof(IGslDistanceValueSourcesFactory))]
+    [Export(InstanceKind.Single, typeof(IGslDistanceValueSourcesFactory))]
     public class GslDistanceValueSourcesFactory : IGslDistanceValueSourcesFactory
     {
         private readonly IActiveStateClockService _activeStateClockService;

@@ -5,7 +5,7 @@ using Mobile.ViewModels.Chart.Trades.Positions.EntryPrice.Details;
 
 namespace Mobile.ViewModels.Chart.Trades.PendingOrders.EntryPrice.Details
 {
-    [Export(InstanceKind.Singleton, "Chart")]
+    [Export(InstanceKind.Single, "Chart", typeof(Mobile.ViewModels.Chart.Trades.PendingOrders.EntryPrice.Details.IFormattedOrderSizeValueSourceFactory))]
     public class FormattedOrderSizeValueSourceFactory : IFormattedOrderSizeValueSourceFactory
     {
         private readonly IFormattedSizeValueSourceFactory _formattedSizeValueSourceFactory;

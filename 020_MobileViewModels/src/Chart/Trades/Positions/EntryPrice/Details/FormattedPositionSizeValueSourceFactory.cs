@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.EntryPrice.Details
     /// Shared across the chart, with no per-position state; every call hands out a new source that
     /// the caller must dispose.
     /// </summary>
-    [Export(InstanceKind.Shared, "Chart", new[] { typeof(IFormattedPositionSizeValueSourceFactory) })]
+    [Export(InstanceKind.Single, "Chart", typeof(IFormattedPositionSizeValueSourceFactory))]
     public class FormattedPositionSizeValueSourceFactory : IFormattedPositionSizeValueSourceFactory
     {
         private readonly IFormattedSizeValueSourceFactory _formattedSizeValueSourceFactory;

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.EntryPrice.Details
     /// Shared across the chart; it holds only services and passes them to each
     /// FormattedSizeValueSource it creates.
     /// </summary>
-    [Export(InstanceKind.Shared, "Chart", new[] { typeof(IFormattedSizeValueSourceFactory) })]
+    [Export(InstanceKind.Single, "Chart", typeof(IFormattedSizeValueSourceFactory))]
     public class FormattedSizeValueSourceFactory : IFormattedSizeValueSourceFactory
     {
         private readonly IAssetClassSettingsService _assetClassSettingsService;

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.EntryPrice.Details
     /// <summary>
     /// A new instance per position; it owns the size and profit view models and disposes them.
     /// </summary>
-    [Export(InstanceKind.NotShared, "Chart", new[] { typeof(IPositionDetailsViewModel) })]
+    [Export(InstanceKind.PerDependency, "Chart", typeof(IPositionDetailsViewModel))]
     public class PositionDetailsViewModel : ViewModel, IPositionDetailsViewModel
     {
         private readonly IChartContext _chartContext;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.EntryPrice.Details
     /// <summary>
     /// Shared; each Create returns a new source that the caller must dispose.
     /// </summary>
-    [Export(InstanceKind.Shared, "Chart", new[] { typeof(IProfitFormattedWithPrefixValueSourceFactory) })]
+    [Export(InstanceKind.Single, "Chart", typeof(IProfitFormattedWithPrefixValueSourceFactory))]
     public class ProfitFormattedWithPrefixValueSourceFactory : IProfitFormattedWithPrefixValueSourceFactory
     {
         private readonly IDepositAssetProvider _depositAssetProvider;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Kyc.Properties.Editable.BooleanProperties.Validation
     /// <summary>
     /// Only an explicit yes fails; a no or no selection at all (null) passes.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IUsTaxCitizenValidator))]
+    [Export(InstanceKind.Single, typeof(IUsTaxCitizenValidator))]
     public class UsTaxCitizenValidator :
         MobileValidatorBase<IKycProfileListPropertyViewModel<bool?>>,
         IUsTaxCitizenValidator

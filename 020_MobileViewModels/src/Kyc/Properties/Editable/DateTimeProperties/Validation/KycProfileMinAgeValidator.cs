@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Kyc.Properties.Editable.DateTimeProperties.Validatio
     /// <summary>
     /// Checks that a date of birth is at least 18 years before today's local date.
     /// </summary>
-    [Export(InstanceKind.Transient, typeof(IKycProfileMinAgeValidator))]
+    [Export(InstanceKind.Single, typeof(IKycProfileMinAgeValidator))]
     public class KycProfileMinAgeValidator : IKycProfileMinAgeValidator
     {
         private readonly ILocalTimeService _localTimeService;

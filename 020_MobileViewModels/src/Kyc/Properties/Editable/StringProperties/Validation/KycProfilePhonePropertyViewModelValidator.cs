@@ -7,7 +7,7 @@ using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Kyc.Properties.Editable.StringProperties.Validation
 {
-    [Export(InstanceKind.SingleInstance, typeof (IKycProfilePhonePropertyViewModelValidator))]
+    [Export(InstanceKind.PerDependency, typeof (IKycProfilePhonePropertyViewModelValidator))]
     public class KycProfilePhonePropertyViewModelValidator :
         MobileValidatorBase<IKycProfileStringPropertyViewModel>, IKycProfilePhonePropertyViewModelValidator
     {

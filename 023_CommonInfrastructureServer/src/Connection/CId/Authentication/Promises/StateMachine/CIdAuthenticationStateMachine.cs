@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.Promises.St
     /// <summary>
     /// One new instance per sign-in attempt, because it holds per-run state and subscriptions.
     /// </summary>
-    [Export(InstanceKind.NewInstance, typeof(ICIdAuthenticationStateMachine))]
+    [Export(InstanceKind.PerDependency, typeof(ICIdAuthenticationStateMachine))]
     public class CIdAuthenticationStateMachine : ICIdAuthenticationStateMachine
     {
         private readonly object _authRequest;

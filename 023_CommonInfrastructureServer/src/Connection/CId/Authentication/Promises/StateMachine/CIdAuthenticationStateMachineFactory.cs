@@ -4,7 +4,7 @@ using Core.Framework.Extension.Cancellation;
 
 namespace Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine
 {
-    [Export(InstanceKind.SingleInstance, typeof(ICIdAuthenticationStateMachineFactory))]
+    [Export(InstanceKind.Single, typeof(ICIdAuthenticationStateMachineFactory))]
     public class CIdAuthenticationStateMachineFactory : ICIdAuthenticationStateMachineFactory
     {
         private readonly ICIdAuthenticationTransitionFactory _transitionFactory;

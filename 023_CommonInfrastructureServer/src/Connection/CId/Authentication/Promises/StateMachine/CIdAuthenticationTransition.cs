@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.Promises.St
     /// One instance per state context, created through the container factory, so each
     /// authentication run gets its own set of state factories bound to that context.
     /// </summary>
-    [Export(InstanceKind = InstanceKind.Instance)]
+    [Export(InstanceKind.PerDependency, typeof(Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.ICIdAuthenticationTransition))]
     public class CIdAuthenticationTransition : ICIdAuthenticationTransition
     {
         private readonly IFactory<ICIdAuthenticationStateContext, object, AttachReferralAccountState> _attachReferralAccountStateFactory;

@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.Promises.St
     /// Container-lifetime factory; each Create call yields a new per-instance transition bound to
     /// the given context.
     /// </summary>
-    [Export(InstanceKind = InstanceKind.Container)]
+    [Export(InstanceKind.Single, typeof(Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.ICIdAuthenticationTransitionFactory))]
     public class CIdAuthenticationTransitionFactory : ICIdAuthenticationTransitionFactory
     {
         private readonly Func<ICIdAuthenticationStateContext, ICIdAuthenticationTransition> _containerFactory;

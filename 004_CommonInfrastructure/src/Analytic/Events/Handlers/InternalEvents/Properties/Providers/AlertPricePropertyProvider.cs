@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properti
     /// Sets the "type" property from the user's price-alert subscription: popup, email, push or
     /// all.
     /// </summary>
-    [Export(typeof(IAlertPricePropertyProvider))]
+    [Export(InstanceKind.Single, typeof(IAlertPricePropertyProvider))]
     public class AlertPricePropertyProvider : IAlertPricePropertyProvider
     {
         private readonly ICIdEmailAlertRepository _alertRepository;

@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properti
     /// <summary>
     /// Adds the logged-in user's id to every event it is applied to.
     /// </summary>
-    [Export(typeof(ILoggedInCidUserAnalyticEventPropertyProvider))]
+    [Export(InstanceKind.Single, typeof(ILoggedInCidUserAnalyticEventPropertyProvider))]
     public class LoggedInCidUserAnalyticEventPropertyProvider : ILoggedInCidUserAnalyticEventPropertyProvider
     {
         private readonly ICIdLoggedInUserService _cIdLoggedInUserService;

@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properti
     /// <summary>
     /// Adds the demo/live environment of the current trading account to an event.
     /// </summary>
-    [Export(typeof(ILoggedInTraderAccountEnvironmentAnalyticEventPropertyProvider))]
+    [Export(InstanceKind.Single, typeof(ILoggedInTraderAccountEnvironmentAnalyticEventPropertyProvider))]
     public class LoggedInTraderAccountEnvironmentAnalyticEventPropertyProvider : ILoggedInTraderAccountEnvironmentAnalyticEventPropertyProvider
     {
         private readonly ICurrentFrontendCredentialsProvider _currentFrontendCredentialsProvider;

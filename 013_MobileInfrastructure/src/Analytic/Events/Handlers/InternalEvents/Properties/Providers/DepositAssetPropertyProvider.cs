@@ -9,7 +9,7 @@ namespace Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properti
   /// <summary>
   /// Adds the deposit asset's display name under "asset" to every internal analytic event.
   /// </summary>
-  [Export(typeof(IDepositAssetPropertyProvider))]
+  [Export(InstanceKind.Single, typeof(IDepositAssetPropertyProvider))]
   public class DepositAssetPropertyProvider : IDepositAssetPropertyProvider
   {
     private readonly IDepositAssetProvider _depositAssetProvider;

@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properti
   /// Adds the properties every internal analytic event carries: device model, platform, product
   /// name, plant, broker and app version.
   /// </summary>
-  [Export(typeof(IAnalyticEventCommonPropertiesProvider))]
+  [Export(InstanceKind.Single, typeof(IAnalyticEventCommonPropertiesProvider))]
   public class MobileAnalyticEventCommonPropertiesProvider : IAnalyticEventCommonPropertiesProvider
   {
     private readonly IBuildConfiguration _buildConfiguration;

@@ -6,7 +6,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers
 {
-  [Export(typeof(IColorThemePropertyProvider))]
+  [Export(InstanceKind.Single, typeof(IColorThemePropertyProvider))]
   public class MobileColorThemePropertyProvider : IColorThemePropertyProvider
   {
     private readonly ICurrentThemeService _currentThemeService;

@@ -5,7 +5,7 @@ using Core.Container.Attributes;
 
 namespace Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers
 {
-  [Export(typeof(ITradingAccountPropertyProvider))]
+  [Export(InstanceKind.Single, typeof(ITradingAccountPropertyProvider))]
   public class TradingAccountPropertyProvider : ITradingAccountPropertyProvider
   {
     private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;

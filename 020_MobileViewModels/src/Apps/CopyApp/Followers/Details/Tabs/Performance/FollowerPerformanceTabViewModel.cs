@@ -27,7 +27,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance
     /// strategy card when a strategy context exists. It also offers navigation to the strategy's
     /// details.
     /// </summary>
-    [Export(InstanceKind.Connected, "Copy", typeof(IFollowerPerformanceTabViewModel))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IFollowerPerformanceTabViewModel))]
     public class FollowerPerformanceTabViewModel : TabOrScreenViewModel, IFollowerPerformanceTabViewModel
     {
         private readonly IAnalyticService _analyticService;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.AccountSelector.
 	/// Built once by the composition root and shared; it only maps domain items to view models, and
 	/// the item view models it returns are transient.
 	/// </summary>
-	[Export(InstanceKind.FromCompositionRoot, "Copy", typeof(IAccountSelectorItemViewModelFactory))]
+	[Export(InstanceKind.Single, "Copy", typeof(IAccountSelectorItemViewModelFactory))]
 	public class AccountSelectorItemViewModelFactory : IAccountSelectorItemViewModelFactory
 	{
 		private readonly IFactory<BrokerAccountSelectorItem, IBrokerAccountSelectorItemViewModel> _brokerItemViewModelFactory;

@@ -14,7 +14,7 @@ using System.Threading.Tasks;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.AccountSelector.Items
 {
-	[Export(InstanceKind.Transient, "Copy", typeof(IBrokerAccountSelectorItemViewModel))]
+	[Export(InstanceKind.PerDependency, "Copy", typeof(IBrokerAccountSelectorItemViewModel))]
 	public sealed class BrokerAccountSelectorItemViewModel : ViewModel, IBrokerAccountSelectorItemViewModel
 	{
 		private readonly IPlantStatusProvider _plantStatusProvider;

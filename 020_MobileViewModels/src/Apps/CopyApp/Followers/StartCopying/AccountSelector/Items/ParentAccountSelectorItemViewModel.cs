@@ -8,7 +8,7 @@ using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.AccountSelector.Items
 {
-	[Export(InstanceKind.Transient, "Copy", typeof(IParentAccountSelectorItemViewModel))]
+	[Export(InstanceKind.PerDependency, "Copy", typeof(IParentAccountSelectorItemViewModel))]
 	public sealed class ParentAccountSelectorItemViewModel : ViewModel, IParentAccountSelectorItemViewModel
 	{
 		private readonly ICIdTraderAccountDisplayTextProvider _cIdTraderAccountDisplayTextProvider;

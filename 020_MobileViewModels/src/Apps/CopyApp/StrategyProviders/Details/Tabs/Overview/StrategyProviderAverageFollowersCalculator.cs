@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
     /// <summary>
     /// Estimates a provider's average daily follower count for a month.
     /// </summary>
-    [Export(InstanceKind.Own, ExportGroup.Copy, new[] { typeof(IStrategyProviderAverageFollowersCalculator) })]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IStrategyProviderAverageFollowersCalculator))]
     public class StrategyProviderAverageFollowersCalculator
         : IStrategyProviderAverageFollowersCalculator
     {

@@ -8,7 +8,7 @@ using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview 
 {
-    [Export(InstanceKind.Own, ExportGroup.Copy, new[] { typeof(IStrategyProviderDetailsCardViewModel) })]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IStrategyProviderDetailsCardViewModel))]
     public class StrategyProviderDetailsCardViewModel
         : ViewModel, IStrategyProviderDetailsCardViewModel
     {

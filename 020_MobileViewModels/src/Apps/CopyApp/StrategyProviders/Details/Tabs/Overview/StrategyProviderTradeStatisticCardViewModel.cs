@@ -26,7 +26,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
     /// Card showing a strategy's trade statistics for a user-selected period; it reloads on period
     /// change and whenever the repository reports updates for this strategy.
     /// </summary>
-    [Export(typeof(IStrategyProviderTradeStatisticCardViewModel), InstanceKind.Transient)]
+    [Export(InstanceKind.PerDependency, typeof(IStrategyProviderTradeStatisticCardViewModel))]
     public class StrategyProviderTradeStatisticCardViewModel
         : ViewModel, IStrategyProviderTradeStatisticCardViewModel
     {

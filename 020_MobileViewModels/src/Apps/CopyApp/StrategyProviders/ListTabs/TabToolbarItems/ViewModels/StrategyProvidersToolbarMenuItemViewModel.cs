@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.TabToolbarIt
 	/// Groups filter, sort and layout items behind one menu entry; it owns them and disposes them
 	/// with itself.
 	/// </summary>
-	[Export(InstanceKind.Transient, "Copy", new[] { typeof(IStrategyProvidersToolbarMenuItemViewModel) })]
+	[Export(InstanceKind.PerDependency, "Copy", typeof(IStrategyProvidersToolbarMenuItemViewModel))]
 	public class StrategyProvidersToolbarMenuItemViewModel : ViewModel, IStrategyProvidersToolbarMenuItemViewModel
 	{
 		public TabToolbarItemKind Kind { get; } = TabToolbarItemKind.Menu;

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.TabToolbarIt
 	/// <summary>
 	/// Singleton so every switcher shares one layout value and one change event.
 	/// </summary>
-	[Export(InstanceKind.Singleton, "Copy", new[] { typeof(IStrategyProvidersViewModeService) })]
+	[Export(InstanceKind.Single, "Copy", typeof(IStrategyProvidersViewModeService))]
 	public class StrategyProvidersViewModeService : IStrategyProvidersViewModeService
 	{
 		private readonly StrategyProvidersViewModeMemento _memento;

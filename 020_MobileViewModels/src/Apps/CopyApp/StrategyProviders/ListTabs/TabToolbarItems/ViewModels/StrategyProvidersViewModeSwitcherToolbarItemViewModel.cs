@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.TabToolbarIt
 	/// <summary>
 	/// The label and icon show the layout that pressing will switch to, not the current one.
 	/// </summary>
-	[Export(InstanceKind.Transient, "Copy", new[] { typeof(IStrategyProvidersViewModeSwitcherToolbarItemViewModel) })]
+	[Export(InstanceKind.PerDependency, "Copy", typeof(IStrategyProvidersViewModeSwitcherToolbarItemViewModel))]
 	public sealed class StrategyProvidersViewModeSwitcherToolbarItemViewModel : ViewModel, IStrategyProvidersViewModeSwitcherToolbarItemViewModel
 	{
 		private readonly IStrategyProvidersViewModeService _strategyProvidersViewModeService;

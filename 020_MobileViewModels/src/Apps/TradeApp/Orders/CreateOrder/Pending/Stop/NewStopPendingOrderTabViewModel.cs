@@ -43,7 +43,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Stop
     /// The stop order tab. All shared behaviour is in the pending order base, and this class only
     /// supplies the order type, the title and the command.
     /// </summary>
-    [Export(typeof(INewStopPendingOrderTabViewModel), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(INewStopPendingOrderTabViewModel))]
     public sealed class NewStopPendingOrderTabViewModel : NewPendingOrderTabBaseViewModel, INewStopPendingOrderTabViewModel
     {        
         public NewStopPendingOrderTabViewModel(

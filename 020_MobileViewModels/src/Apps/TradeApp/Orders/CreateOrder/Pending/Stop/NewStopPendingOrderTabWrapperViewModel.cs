@@ -14,7 +14,7 @@ using Mobile.ViewModels.ValueSources.Threading;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Stop
 {
-    [Export(typeof(IAsyncWrapper<INewStopPendingOrderTabViewModel>), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(IAsyncWrapper<INewStopPendingOrderTabViewModel>))]
     public class NewStopPendingOrderTabWrapperViewModel : AsyncWrapperBase<INewStopPendingOrderTabViewModel>, INewStopPendingOrderTabViewModel
     {
         /// <summary>

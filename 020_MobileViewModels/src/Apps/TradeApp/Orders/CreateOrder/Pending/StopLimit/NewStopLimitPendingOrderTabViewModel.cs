@@ -41,7 +41,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit
     /// The stop-limit tab. It adds a limit range on top of the stop order and passes it to the
     /// command.
     /// </summary>
-    [Export(typeof(INewStopLimitPendingOrderTabViewModel), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(INewStopLimitPendingOrderTabViewModel))]
     public sealed class NewStopLimitPendingOrderTabViewModel : NewPendingOrderTabBaseViewModel, INewStopLimitPendingOrderTabViewModel
     {
         /// <summary>

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit
     /// Checks LimitRange like a slippage value, against the current entry price and the symbol's
     /// digits.
     /// </summary>
-    [Export(typeof(INewStopLimitPendingOrderTabViewModelValidator), InstanceKind.PerDependency)]
+    [Export(InstanceKind.PerDependency, typeof(INewStopLimitPendingOrderTabViewModelValidator))]
     public class NewStopLimitPendingOrderTabViewModelValidator : SlippageInPipsValidatorBase<INewStopLimitPendingOrderTabViewModel>, INewStopLimitPendingOrderTabViewModelValidator
     {
         private readonly ISymbolContext _symbolContext;

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl
     /// Creates a wrapper per symbol context, passing the factory so the wrapper can build a
     /// distance source for whichever symbol the context holds.
     /// </summary>
-    [Export(InstanceKind.FactoryInstance, typeof(ICurrentGslDistanceValueSourceWrapperFactory))]
+    [Export(InstanceKind.PerDependency, typeof(ICurrentGslDistanceValueSourceWrapperFactory))]
     public class CurrentGslDistanceValueSourceWrapperFactory : ICurrentGslDistanceValueSourceWrapperFactory
     {
         private readonly IFactory<ISymbol, ICurrentGslDistanceValueSource> _gslDistanceScheduleMultiplierValueSourceFactory;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl
     /// Converts a symbol's raw distance into pips against a base price, because how a raw value
     /// maps to pips depends on the distance type and price level.
     /// </summary>
-    [Export(InstanceKind.SingleInstance, typeof(IDistanceCalculationService))]
+    [Export(InstanceKind.Single, typeof(IDistanceCalculationService))]
     public class DistanceCalculationService : IDistanceCalculationService
     {
         private readonly IDistanceFactory _distanceFactory;

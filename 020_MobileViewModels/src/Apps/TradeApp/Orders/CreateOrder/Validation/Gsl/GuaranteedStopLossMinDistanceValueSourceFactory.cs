@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl
     /// Builds guaranteed stop-loss minimum sources, with variants wrapped so the spread is taken
     /// into account.
     /// </summary>
-    [Export(InstanceKind.FactoryInstance, typeof(IGuaranteedStopLossMinDistanceValueSourceFactory))]
+    [Export(InstanceKind.PerDependency, typeof(IGuaranteedStopLossMinDistanceValueSourceFactory))]
     public class GuaranteedStopLossMinDistanceValueSourceFactory : IGuaranteedStopLossMinDistanceValueSourceFactory
     {
         private readonly ICurrentGslDistanceValueSourceWrapperFactory _currentGslDistanceValueSourceWrapperFactory;

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.StopLoss
     /// Checks a stop-loss pips value against the range, the point size and the minimum distance,
     /// stopping at the first error found.
     /// </summary>
-    [Export(InstanceKind.FactoryInstance, typeof(ISymbolStopLossViewModelValidator))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolStopLossViewModelValidator))]
     public class SymbolStopLossViewModelValidator : MobileValidatorBase<ISymbolStopLossViewModel>, ISymbolStopLossViewModelValidator
     {
         private readonly IValueSourcePerDependency<decimal?> _guaranteedStopLossPriceDistanceValueSource;

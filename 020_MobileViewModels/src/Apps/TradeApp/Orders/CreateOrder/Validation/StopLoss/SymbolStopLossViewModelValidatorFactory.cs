@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.StopLoss
     /// Builds stop-loss validators for market and new pending orders; the true/false flag passed to
     /// the inner validators marks the market case.
     /// </summary>
-    [Export(InstanceKind.FactoryInstance, typeof(ISymbolStopLossViewModelValidatorFactory))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolStopLossViewModelValidatorFactory))]
     public class SymbolStopLossViewModelValidatorFactory : ISymbolStopLossViewModelValidatorFactory
     {
         private readonly IGuaranteedStopLossMinDistanceValueSourceFactory _guaranteedStopLossMinDistanceValueSourceFactory;

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Autochart
     /// Remembers the last chart-pattern timeframe chosen per symbol name, kept in a persisted
     /// memento.
     /// </summary>
-    [Export(typeof(IAutochartistPersistenceService))]
+    [Export(InstanceKind.Single, typeof(IAutochartistPersistenceService))]
     public class AutochartistPersistenceService : IAutochartistPersistenceService
     {
         private readonly AutochartistPersistenceServiceMemento _memento;

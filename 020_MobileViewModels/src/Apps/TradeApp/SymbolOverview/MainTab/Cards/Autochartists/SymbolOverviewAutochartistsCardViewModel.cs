@@ -27,7 +27,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Autochart
     /// Card for one symbol: loads its chart-pattern analyses once, groups them by time frame and
     /// lets the user page through the group for the selected frame.
     /// </summary>
-    [Export(InstanceKind.Progressive, typeof(ISymbolOverviewAutochartistsCardViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolOverviewAutochartistsCardViewModel))]
     public class SymbolOverviewAutochartistsCardViewModel : ViewModel, ISymbolOverviewAutochartistsCardViewModel
     {
         private const int ZeroIndex = 0;

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Details
     /// <summary>
     /// Bid and ask shown as inverted rates, each with its trend direction.
     /// </summary>
-    [Export(typeof(IInvertedRateViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IInvertedRateViewModel))]
     public class InvertedRateViewModel : ViewModel, IInvertedRateViewModel
     {
         public InvertedRateViewModel(ISymbol symbolModel, IInvertedRateFormatService invertedRateFormatService)

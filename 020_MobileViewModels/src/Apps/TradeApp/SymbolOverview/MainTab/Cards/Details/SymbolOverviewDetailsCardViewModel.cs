@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Details
     /// Details card: symbol description, property rows gathered from providers, and an inverted
     /// rate shown only when the service allows it.
     /// </summary>
-    [Export(typeof(ISymbolOverviewDetailsCardViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolOverviewDetailsCardViewModel))]
     public class SymbolOverviewDetailsCardViewModel : ViewModel, ISymbolOverviewDetailsCardViewModel
     {
         private readonly IFactory<ISymbol, IInvertedRateViewModel> _invertedRateViewModelFactory;

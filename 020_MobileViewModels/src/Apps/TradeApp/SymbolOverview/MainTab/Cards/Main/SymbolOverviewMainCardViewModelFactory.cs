@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Main
     /// Builds the main overview card in one of two flavours, quick or regular trading; both share
     /// the size context, size persistence and header factories held here.
     /// </summary>
-    [Export(typeof(ISymbolOverviewMainCardViewModelFactory))]
+    [Export(InstanceKind.Single, typeof(ISymbolOverviewMainCardViewModelFactory))]
     public class SymbolOverviewMainCardViewModelFactory : ISymbolOverviewMainCardViewModelFactory
     {
         private readonly ISizeContextFactory _sizeContextFactory;

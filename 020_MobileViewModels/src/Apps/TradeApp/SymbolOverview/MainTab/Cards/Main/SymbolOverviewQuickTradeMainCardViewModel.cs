@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Main
     /// Main card for quick trading: a header and a quick-trade panel that both work on the same
     /// size context, with the chosen size persisted for the symbol.
     /// </summary>
-    [Export(typeof(ISymbolOverviewQuickTradeMainCardViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolOverviewQuickTradeMainCardViewModel))]
     public class SymbolOverviewQuickTradeMainCardViewModel : ViewModel, ISymbolOverviewQuickTradeMainCardViewModel
     {
         private readonly ISizePersistenceService _sizePersistenceService;

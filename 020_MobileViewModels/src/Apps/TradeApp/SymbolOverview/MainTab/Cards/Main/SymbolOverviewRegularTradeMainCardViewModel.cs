@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Main
     /// Main card for regular trading; unlike the quick card, only the header takes part in
     /// activation.
     /// </summary>
-    [Export(typeof(ISymbolOverviewRegularTradeMainCardViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolOverviewRegularTradeMainCardViewModel))]
     public class SymbolOverviewRegularTradeMainCardViewModel : ViewModel, ISymbolOverviewRegularTradeMainCardViewModel
     {
         private readonly ISizePersistenceService _sizePersistenceService;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Controls.ColorPicker.Custom.Models.Calculations.Area
     /// Registered in the container so callers can get one area calculator per colour scale while
     /// sharing the stateless helper calculators.
     /// </summary>
-    [Export(typeof(IColorAreaCalculatorFactory))]
+    [Export(InstanceKind.Single, typeof(IColorAreaCalculatorFactory))]
     public class ColorAreaCalculatorFactory : IColorAreaCalculatorFactory
     {
         private readonly IColorScaleCalculatorFactory _colorScaleCalculatorFactory;

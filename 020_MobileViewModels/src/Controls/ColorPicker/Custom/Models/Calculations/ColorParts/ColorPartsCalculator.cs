@@ -5,7 +5,7 @@ using System;
 
 namespace Mobile.ViewModels.Controls.ColorPicker.Custom.Models.Calculations.ColorParts
 {
-    [Export(typeof(IColorPartsCalculator))]
+    [Export(InstanceKind.Single, typeof(IColorPartsCalculator))]
     public class ColorPartsCalculator : IColorPartsCalculator
     {
         /// <summary>

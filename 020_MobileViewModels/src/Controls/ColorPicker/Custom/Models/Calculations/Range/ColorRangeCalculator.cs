@@ -4,7 +4,7 @@ using System;
 
 namespace Mobile.ViewModels.Controls.ColorPicker.Custom.Models.Calculations.Range
 {
-    [Export(typeof(IColorRangeCalculator))]
+    [Export(InstanceKind.Single, typeof(IColorRangeCalculator))]
     public class ColorRangeCalculator : IColorRangeCalculator
     {
         /// <summary>

@@ -3,7 +3,7 @@ using Mobile.ViewModels.Controls.ColorPicker.Custom.Models.Calculations.Range;
 
 namespace Mobile.ViewModels.Controls.ColorPicker.Custom.Models.Calculations.Scale
 {
-    [Export(typeof(IColorScaleCalculatorFactory))]
+    [Export(InstanceKind.Single, typeof(IColorScaleCalculatorFactory))]
     public class ColorScaleCalculatorFactory : IColorScaleCalculatorFactory
     {
         private readonly IColorRangeCalculator _colorRangeCalculator;

@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.Promises.St
     /// Sends a pending referral, if any, after authentication and before the interface settings are
     /// loaded.
     /// </summary>
-    [Export(InstanceKind = InstanceKind.Instance)]
+    [Export(InstanceKind.PerDependency, typeof(global::Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.States.AttachReferralAccountState))]
     public class AttachReferralAccountState : CIdAuthenticationStateBase
     {
         private readonly object _authResponse;

@@ -11,7 +11,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.Promises.St
     /// Sends the request held on the context; the response goes to the referral step on success,
     /// and a failure is turned into an error by the translator.
     /// </summary>
-    [Export(InstanceKind = InstanceKind.Instance)]
+    [Export(InstanceKind.PerDependency, typeof(Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.States.AuthenticateState))]
     public class AuthenticateState : CIdAuthenticationStateBase
     {
         private readonly ICIdAuthenticationErrorTranslator _errorTranslator;

@@ -8,7 +8,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.Promises.St
     /// Final state with no response and no error, so a cancelled run can be told apart from a
     /// failed one by the null error.
     /// </summary>
-    [Export(InstanceKind = InstanceKind.Instance)]
+    [Export(InstanceKind.PerDependency, typeof(global::Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.States.CancelledState))]
     public class CancelledState : CIdAuthenticationStateBase, IFinalState
     {
         public CancelledState(ICIdAuthenticationStateContext context) : base(context)

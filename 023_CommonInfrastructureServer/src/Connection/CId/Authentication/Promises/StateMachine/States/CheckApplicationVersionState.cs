@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.Promises.St
     /// Runs after a successful connection and before authentication, so an app whose version does
     /// not match stops before its credentials are sent.
     /// </summary>
-    [Export(InstanceKind = InstanceKind.Instance)]
+    [Export(InstanceKind.PerDependency, typeof(global::Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.States.CheckApplicationVersionState))]
     public class CheckApplicationVersionState : CIdAuthenticationStateBase
     {
         private readonly IApplicationVersionConsistencyPromiseFactory _applicationVersionConsistencyPromiseFactory;

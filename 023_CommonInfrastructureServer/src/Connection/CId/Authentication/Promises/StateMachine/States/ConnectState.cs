@@ -15,7 +15,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.Promises.St
     /// First step of the flow. It connects to the hub under a timeout and its own cancellation
     /// token, so leaving the state stops the attempt.
     /// </summary>
-    [Export(InstanceKind = InstanceKind.Instance)]
+    [Export(InstanceKind.PerDependency, typeof (Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.States.ConnectState))]
     public class ConnectState : CIdAuthenticationStateBase
     {
         /// <summary>

@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.Promises.St
     /// Successful final state; it returns the authentication response captured from
     /// AuthenticateState.
     /// </summary>
-    [Export(InstanceKind = InstanceKind.Instance)]
+    [Export(InstanceKind.PerDependency, typeof(global::Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.States.DoneState))]
     public class DoneState : CIdAuthenticationStateBase, IFinalState
     {
         private readonly object _authResponse;

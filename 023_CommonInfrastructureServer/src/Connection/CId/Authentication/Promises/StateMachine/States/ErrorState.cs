@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.Promises.St
     /// <summary>
     /// Failed final state; it holds the error from whichever step failed and has no response.
     /// </summary>
-    [Export(InstanceKind = InstanceKind.Instance)]
+    [Export(InstanceKind.PerDependency, typeof(Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.States.ErrorState))]
     public class ErrorState : CIdAuthenticationStateBase, IFinalState
     {
         private readonly Error _error;

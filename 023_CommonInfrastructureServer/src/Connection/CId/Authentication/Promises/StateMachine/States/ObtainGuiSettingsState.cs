@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.Promises.St
     /// Last step before Done. The interface settings must load, or the whole sign-in fails even
     /// though authentication succeeded.
     /// </summary>
-    [Export(InstanceKind = InstanceKind.Instance)]
+    [Export(InstanceKind.PerDependency, typeof(Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.States.ObtainGuiSettingsState))]
     public class ObtainGuiSettingsState : CIdAuthenticationStateBase
     {
         private readonly object _authResponse;

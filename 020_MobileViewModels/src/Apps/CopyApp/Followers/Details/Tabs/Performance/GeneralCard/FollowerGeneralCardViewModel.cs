@@ -23,7 +23,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.Gene
     /// Summary card for the context's follower; every field is recalculated when the context swaps
     /// followers or reports an update.
     /// </summary>
-    [Export(InstanceKind.Instance, "Copy", typeof(IFollowerGeneralCardViewModel))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(IFollowerGeneralCardViewModel))]
     public class FollowerGeneralCardViewModel : ViewModel, IFollowerGeneralCardViewModel
     {
         private readonly ICalculatedField<Color> _allTimeRoiColorField;

@@ -21,7 +21,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.RoiC
     /// Card showing the follower's return chart, the all-time return and a list for choosing the
     /// chart period.
     /// </summary>
-    [Export(InstanceKind.Instance, typeof(IFollowerRoiCardViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IFollowerRoiCardViewModel))]
     public class FollowerRoiCardViewModel : ViewModel, IFollowerRoiCardViewModel
     {
         private readonly IMobileThreadSafeField<IListOptionViewModelWithValue<StrategyRoiPeriod>?>

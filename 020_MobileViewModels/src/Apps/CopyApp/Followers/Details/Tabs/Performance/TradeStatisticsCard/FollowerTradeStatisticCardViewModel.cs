@@ -27,7 +27,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.Trad
     /// Card that loads trade statistics for the context's follower over a period picked by the
     /// user, starting at one month.
     /// </summary>
-    [Export(InstanceKind.Instance, typeof(IFollowerTradeStatisticCardViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IFollowerTradeStatisticCardViewModel))]
     public class FollowerTradeStatisticCardViewModel : ViewModel, IFollowerTradeStatisticCardViewModel
     {
         /// <summary>

@@ -1,0 +1,9 @@
+namespace dorlaTor.API.Internals
+{
+    /// <summary>
+    /// Marks an indicator instance.
+    /// </summary>
+    public interface IIndicator
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace dorlaTor.API.Requests
+{
+  /// <summary>
+  /// Base of the obsolete request objects sent through ITrade.Send.
+  /// </summary>
+  public abstract class Request
+  {
+  }
+}

@@ -1,0 +1,9 @@
+namespace dorlaTor.API
+{
+    /// <summary>
+    /// The user's watchlists, as returned by IWatchlistProvider.
+    /// </summary>
+    public interface Watchlists
+    {
+    }
+}

@@ -1,0 +1,5 @@
+namespace Common.Connection.Connection.PipelineFactories;
+
+public interface ICIdProxyLatencyMeasurePipelineFactory : IPipelineFactory
+{
+}

@@ -1,0 +1,13 @@
+using Core.Container.Modules;
+using System.CodeDom.Compiler;
+
+namespace Common.Connection
+{
+	[GeneratedCode("cDeployer", null)]
+	public class GeneratedAssemblyModule : IAssemblyModule
+	{
+		public void RegisterServices(Core.Container.Build.IContainerBuilder builder)
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Common.Connection.Handlers.Outbound
+{
+    /// <summary>
+    /// The handshake generator for connections to the trading server proxies.
+    /// </summary>
+    public interface IServerUpgradeToProtobufHandshakeGenerator : IUpgradeToProtobufHandshakeGenerator
+    {
+    }
+}

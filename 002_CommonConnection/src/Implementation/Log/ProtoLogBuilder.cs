@@ -1,0 +1,48 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using Core.Connection.Protobuf.Common;
+
+namespace Common.Connection.Implementation.Log
+{
+    /// <summary>
+    /// Writes the fields of a protobuf object as "name: value" pairs. Lists show their items when
+    /// asked to or when the full log is on, else only their count.
+    /// </summary>
+    internal sealed class ProtoLogBuilder : IProtoLogBuilder
+    {
+        private readonly bool _isFullLog;
+        private readonly List<string> _properties = new List<string>();
+
+        public ProtoLogBuilder(bool isFullLog)
+        {
+            _isFullLog = isFullLog;
+        }
+
+        public IProtoLogBuilder Property<T>(T value, string name)
+        {
+            _properties.Add($"{name}: {value}");
+            return this;
+        }
+
+        public IProtoLogBuilder Property<T>(T value, bool isSet, string name)
+        {
+            return isSet ? Property(value, name) : this;
+        }
+
+        public IProtoLogBuilder ListProperty(IEnumerable list, string name, ListPropertyOptions options = ListPropertyOptions.Default)
+        {
+            var items = list?.Cast<object>().ToArray() ?? new object[0];
+            var showItems = options == ListPropertyOptions.LogItems || (options != ListPropertyOptions.LogCount && _isFullLog);
+            _properties.Add(showItems
+                ? $"{name}: [{string.Join(", ", items)}]"
+                : $"{name}: {items.Length} items");
+            return this;
+        }
+
+        public override string ToString()
+        {
+            return string.Join(", ", _properties);
+        }
+    }
+}

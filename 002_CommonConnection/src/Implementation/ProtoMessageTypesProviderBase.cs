@@ -1,0 +1,31 @@
+using Core.Connection.Protobuf.CId.Messages;
+using Core.Connection.Protobuf.Common;
+using Core.Connection.Protobuf.JavaMirror.Messages;
+
+namespace Common.Connection.Implementation
+{
+    /// <summary>
+    /// Gives the mapping of the message families every client speaks: the envelope, the common
+    /// messages and models, the CId hub and the Java mirror messages. A subclass adds its own
+    /// modules by overriding GetModules.
+    /// </summary>
+    public abstract class ProtoMessageTypesProviderBase : IProtoMessageTypesProvider
+    {
+        public ProtobufTypesMapping GetMapping()
+        {
+            return new ProtobufTypesMapping(GetModules());
+        }
+
+        protected virtual IProtobufTypesMapModule[] GetModules()
+        {
+            return new IProtobufTypesMapModule[]
+            {
+                new ProtoMessageMapModule(),
+                new CommonMessagesMapModule(),
+                new CommonModelMessagesMapModule(),
+                new CIDMessagesMapModule(),
+                new JMMessagesMapModule()
+            };
+        }
+    }
+}

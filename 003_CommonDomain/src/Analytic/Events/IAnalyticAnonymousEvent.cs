@@ -1,0 +1,9 @@
+namespace Common.Domain.Analytic.Events
+{
+    /// <summary>
+    /// An event that is reported without a user.
+    /// </summary>
+    public interface IAnalyticAnonymousEvent : IAnalyticEvent
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.Domain.Analytic.Events
+{
+    /// <summary>
+    /// An event reported to the analytics services.
+    /// </summary>
+    public interface IAnalyticEvent
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Common.Domain.Application.Events.Simple
+{
+    public interface ISimpleEvent<T> : IEvent<ISimpleEventListener<T>>
+    {
+    }
+}

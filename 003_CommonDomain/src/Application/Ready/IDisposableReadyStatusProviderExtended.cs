@@ -1,0 +1,8 @@
+using System;
+
+namespace Common.Domain.Application.Ready
+{
+    public interface IDisposableReadyStatusProviderExtended : IReadyStatusProviderExtended, IDisposable
+    {
+    }
+}

@@ -1,0 +1,144 @@
+using System;
+using Common.Domain.TickCharts;
+using Common.Domain.TrendBars;
+
+namespace Common.Domain.ChartFrames
+{
+	/// <summary>
+	/// The period of one chart bar: a time frame, a tick count, a Renko brick or a range height.
+	/// The members below pass each call on to the extensions of the concrete period type.
+	/// </summary>
+	public abstract class ChartFramePeriod : IEquatable<ChartFramePeriod>
+	{
+		public abstract ChartFramePeriodType FramePeriodType { get; }
+
+		public static TimeFramePeriod FromTimeFrame(TimeFrame timeFrame)
+		{
+			return new TimeFramePeriod(timeFrame);
+		}
+
+		public static TickFramePeriod FromTickBarVolume(TickBarVolume tickBarVolume)
+		{
+			return new TickFramePeriod(tickBarVolume);
+		}
+
+		public static RenkoFramePeriod FromRenkoHeightValue(int renkoHeight)
+		{
+			return new RenkoFramePeriod(renkoHeight);
+		}
+
+		public static RangeFramePeriod FromRangeHeightValue(int rangeHeight)
+		{
+			return new RangeFramePeriod(rangeHeight);
+		}
+
+		public string ToShortName()
+		{
+			switch (FramePeriodType)
+			{
+				case ChartFramePeriodType.TimeFrame:
+					return this.ToTimeFramePeriod().ToShortName();
+				case ChartFramePeriodType.TickFrame:
+					return this.ToTickFramePeriod().ToShortName();
+				case ChartFramePeriodType.RenkoFrame:
+					return this.ToRenkoFramePeriod().ToShortName();
+				case ChartFramePeriodType.RangeFrame:
+					return this.ToRangeFramePeriod().ToShortName();
+				default:
+					throw new ArgumentOutOfRangeException(nameof(FramePeriodType), FramePeriodType, null);
+			}
+		}
+
+		/// <summary>
+		/// The date may lie in a skipped (invalid) local hour; the time zone is that of the date.
+		/// </summary>
+		public DateTime AddToDateRegardlessIsTimeInvalid(DateTime date, int count, TimeZoneInfo sourceTimeZone)
+		{
+			switch (FramePeriodType)
+			{
+				case ChartFramePeriodType.TimeFrame:
+					return this.ToTimeFramePeriod().AddToDateRegardlessIsTimeInvalid(date, count);
+				case ChartFramePeriodType.TickFrame:
+					return TickFramePeriodExtensions.AddToDateRegardlessIsTimeInvalid(date, count);
+				case ChartFramePeriodType.RenkoFrame:
+					return RenkoFramePeriodExtensions.AddToDateRegardlessIsTimeInvalid(date, count);
+				case ChartFramePeriodType.RangeFrame:
+					return RangeFramePeriodExtensions.AddToDateRegardlessIsTimeInvalid(date, count);
+				default:
+					throw new ArgumentOutOfRangeException(nameof(FramePeriodType), FramePeriodType, null);
+			}
+		}
+
+		public DateTime AddToDateByNYRegardlessInvalidTime(DateTime date, int count, TimeZoneInfo sourceTimeZone)
+		{
+			switch (FramePeriodType)
+			{
+				case ChartFramePeriodType.TimeFrame:
+					return this.ToTimeFramePeriod().AddToDateByNYRegardlessInvalidTime(date, count, sourceTimeZone);
+				case ChartFramePeriodType.TickFrame:
+					return this.ToTickFramePeriod().AddToDateByNYRegardlessInvalidTime(date, count, sourceTimeZone);
+				case ChartFramePeriodType.RenkoFrame:
+					return this.ToRenkoFramePeriod().AddToDateByNYRegardlessInvalidTime(date, count, sourceTimeZone);
+				case ChartFramePeriodType.RangeFrame:
+					return this.ToRangeFramePeriod().AddToDateByNYRegardlessInvalidTime(date, count, sourceTimeZone);
+				default:
+					throw new ArgumentOutOfRangeException(nameof(FramePeriodType), FramePeriodType, null);
+			}
+		}
+
+		public DateTime CutToOpenByNewYorkRegardlessIsInvalidTime(DateTime date)
+		{
+			switch (FramePeriodType)
+			{
+				case ChartFramePeriodType.TimeFrame:
+					return this.ToTimeFramePeriod().CutToOpenByNewYorkRegardlessIsInvalidTime(date);
+				case ChartFramePeriodType.TickFrame:
+					return TickFramePeriodExtensions.CutToOpenByNewYorkRegardlessIsInvalidTime(date);
+				case ChartFramePeriodType.RenkoFrame:
+					return RenkoFramePeriodExtensions.CutToOpenByNewYorkRegardlessIsInvalidTime(date);
+				case ChartFramePeriodType.RangeFrame:
+					return RangeFramePeriodExtensions.CutToOpenByNewYorkRegardlessIsInvalidTime(date);
+				default:
+					throw new ArgumentOutOfRangeException(nameof(FramePeriodType), FramePeriodType, null);
+			}
+		}
+
+		protected abstract bool InternalEquals(ChartFramePeriod other);
+
+		protected abstract int InternalGetHashCode();
+
+		public bool Equals(ChartFramePeriod other)
+		{
+			if (ReferenceEquals(other, null))
+				return false;
+
+			if (ReferenceEquals(this, other))
+				return true;
+
+			return InternalEquals(other);
+		}
+
+		public override bool Equals(object obj)
+		{
+			return Equals(obj as ChartFramePeriod);
+		}
+
+		public override int GetHashCode()
+		{
+			return InternalGetHashCode();
+		}
+
+		public static bool operator ==(ChartFramePeriod left, ChartFramePeriod right)
+		{
+			if (ReferenceEquals(left, null))
+				return ReferenceEquals(right, null);
+
+			return left.Equals(right);
+		}
+
+		public static bool operator !=(ChartFramePeriod left, ChartFramePeriod right)
+		{
+			return !(left == right);
+		}
+	}
+}

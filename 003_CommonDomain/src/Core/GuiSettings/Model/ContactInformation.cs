@@ -1,0 +1,10 @@
+namespace Core.GuiSettings.Model
+{
+    /// <summary>
+    /// How the broker's support is reached.
+    /// </summary>
+    public class ContactInformation : ISettingsSection
+    {
+        public string ContactEmail { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Core.GuiSettings.Model.Links
+{
+    /// <summary>
+    /// The links section; nothing of it is read yet.
+    /// </summary>
+    public class LinksSettingsSection : ISettingsSection
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Core.Framework.Extension.Connection;
+
+namespace Common.Domain
+{
+public interface IDomainObjectWithId : IId
+{
+}
+}

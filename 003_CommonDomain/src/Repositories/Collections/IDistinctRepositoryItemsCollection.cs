@@ -1,0 +1,6 @@
+namespace Common.Domain.Repositories.Collections
+{
+    public interface IDistinctRepositoryItemsCollection<out T> : IDisposableRepositoryItems<T>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Common.Domain.Repositories.Collections.Joint
+{
+	public interface IJointRepositoryItemsCollection<out T> : IDisposableRepositoryItems<T>
+	{
+	}
+}

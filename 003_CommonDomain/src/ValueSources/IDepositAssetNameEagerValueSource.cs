@@ -1,0 +1,6 @@
+namespace Common.Domain.ValueSources
+{
+	public interface IDepositAssetNameEagerValueSource : IEagerValueSource<string>
+	{
+	}
+}

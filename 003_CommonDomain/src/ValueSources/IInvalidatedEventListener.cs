@@ -1,0 +1,7 @@
+namespace Common.Domain.ValueSources
+{
+	public interface IInvalidatedEventListener
+	{
+		void OnInvalidated();
+	}
+}

@@ -1,0 +1,7 @@
+namespace Common.Domain.ValueSources
+{
+    public interface IVariableValueSource<TValue> : IValueSource<TValue>
+    {
+        void SetValue(TValue value);
+    }
+}

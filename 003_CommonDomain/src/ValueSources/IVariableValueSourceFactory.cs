@@ -1,0 +1,7 @@
+namespace Common.Domain.ValueSources
+{
+    public interface IVariableValueSourceFactory
+    {
+        IVariableValueSource<TValue> Create<TValue>(TValue initialValue = default(TValue));
+    }
+}

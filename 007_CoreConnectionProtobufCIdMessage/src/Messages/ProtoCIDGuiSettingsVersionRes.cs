@@ -1,0 +1,26 @@
+using ProtoBuf;
+using System.ComponentModel;
+using Core.Connection.Protobuf.Common;
+
+namespace Core.Connection.Protobuf.CId.Messages
+{
+    [ProtoContract]
+    public class ProtoCIDGuiSettingsVersionRes : IExtensible, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing) => Extensible.GetExtensionObject(ref this.__pbn__extensionData, createIfMissing);
+
+        private ProtoCHPayloadType? __pbn__PayloadType;
+        [ProtoMember(1, Name = "payloadType")]
+        [DefaultValue(ProtoCHPayloadType.CID_GUI_SETTINGS_VERSION_RES)]
+        public ProtoCHPayloadType PayloadType
+        {
+            get => this.__pbn__PayloadType ?? ProtoCHPayloadType.CID_GUI_SETTINGS_VERSION_RES;
+            set => this.__pbn__PayloadType = value;
+        }
+        public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
+        public void ResetPayloadType() => this.__pbn__PayloadType = null;
+
+        uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
+    }
+}

@@ -1,0 +1,15 @@
+using ProtoBuf;
+
+namespace Core.Connection.Protobuf.Server.Common
+{
+    /// <summary>
+    /// One record of the server log; its fields travel in the extension data until read.
+    /// </summary>
+    [ProtoContract]
+    public class ProtoLogRecord : IExtensible
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+    }
+}

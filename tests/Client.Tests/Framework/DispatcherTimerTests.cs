@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using Core.Framework.Extension.Cancellation;
+using Core.Framework.Extension.Implementation.Threading.Timers;
+using Core.Framework.Extension.Threading;
+using Xunit;
+
+namespace Client.Tests.Framework
+{
+    public class DispatcherTimerTests
+    {
+        [Fact]
+        public void Stop_DropsTickAlreadyQueuedInDispatcher()
+        {
+            var (timer, systemTimer, dispatcher) = Create(ScheduleMode.DoNotWaitForHandlerCompletion);
+            var ticks = 0;
+            timer.Tick += () => ticks++;
+            timer.Interval = TimeSpan.FromSeconds(1);
+            timer.Start();
+
+            systemTimer.Fire();
+            systemTimer.Fire();
+            dispatcher.RunAll();
+            systemTimer.Fire();
+            timer.Stop();
+            dispatcher.RunAll();
+
+            Assert.Equal(2, ticks);
+            Assert.Equal(Timeout.InfiniteTimeSpan, systemTimer.DueTime);
+        }
+
+        [Fact]
+        public void WaitMode_ArmsOneShotAndRearmsAfterHandlerWithIntervalSetInHandler()
+        {
+            var (timer, systemTimer, dispatcher) = Create(ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
+            var ticks = 0;
+            timer.Interval = TimeSpan.FromSeconds(3);
+            timer.Tick += () =>
+            {
+                ticks++;
+                timer.Interval = TimeSpan.FromSeconds(5);
+            };
+            timer.Start();
+
+            Assert.Equal(TimeSpan.FromSeconds(3), systemTimer.DueTime);
+            Assert.Equal(Timeout.InfiniteTimeSpan, systemTimer.Period);
+            var changesBeforeTick = systemTimer.Changes;
+
+            systemTimer.Fire();
+            dispatcher.RunAll();
+
+            Assert.Equal(1, ticks);
+            Assert.Equal(changesBeforeTick + 1, systemTimer.Changes);
+            Assert.Equal(TimeSpan.FromSeconds(5), systemTimer.DueTime);
+            Assert.Equal(Timeout.InfiniteTimeSpan, systemTimer.Period);
+        }
+
+        private static (DispatcherTimer, FakeSystemTimer, QueueDispatcher) Create(ScheduleMode mode)
+        {
+            var systemTimer = new FakeSystemTimer();
+            var dispatcher = new QueueDispatcher();
+            var timer = new DispatcherTimer(dispatcher, new TimerSessionFactory(), systemTimer, mode);
+            return (timer, systemTimer, dispatcher);
+        }
+
+        private class FakeSystemTimer : ISystemTimersFactory, ISystemTimer
+        {
+            private Action _callback;
+
+            public TimeSpan DueTime { get; private set; } = Timeout.InfiniteTimeSpan;
+            public TimeSpan Period { get; private set; } = Timeout.InfiniteTimeSpan;
+            public int Changes { get; private set; }
+
+            public ISystemTimer Create(Action callback, int dueTime, int period)
+            {
+                _callback = callback;
+                return this;
+            }
+
+            public void Fire() => _callback();
+
+            public bool Change(int dueTime, int period) => Change(TimeSpan.FromMilliseconds(dueTime), TimeSpan.FromMilliseconds(period));
+
+            public bool Change(TimeSpan dueTime, TimeSpan period)
+            {
+                Changes++;
+                DueTime = dueTime;
+                Period = period;
+                return true;
+            }
+
+            public void Dispose()
+            {
+            }
+        }
+
+        private class QueueDispatcher : IThreadDispatcher
+        {
+            private readonly Queue<(Action, CancellationToken)> _queue = new Queue<(Action, CancellationToken)>();
+
+            public void RunAll()
+            {
+                while (_queue.Count > 0)
+                {
+                    var (action, token) = _queue.Dequeue();
+                    if (!token.IsCancellationRequested)
+                    {
+                        action();
+                    }
+                }
+            }
+
+            public Task ExecuteAsync(Action actionToExecute, DispatcherPriority priority, CancellationToken cancellationToken)
+            {
+                _queue.Enqueue((actionToExecute, cancellationToken));
+                return Task.CompletedTask;
+            }
+
+            public Task ExecuteAsync(Action actionToExecute, DispatcherPriority priority, IPublicCancellationToken cancellationToken)
+                => ExecuteAsync(actionToExecute, priority, cancellationToken.SystemThreadingToken);
+
+            public Task TryExecuteSyncOrSchedule(Action actionToExecute, IPublicCancellationToken cancellationToken)
+                => ExecuteAsync(actionToExecute, DispatcherPriority.High, cancellationToken);
+        }
+    }
+}
