@@ -51,7 +51,7 @@ namespace Common.Infrastructure
 			
 			builder.RegisterInstancePerDependencyGeneric(typeof(Cache<,>)).As(typeof(ICache<,>));
 
-			builder.RegisterInstancePerDependencyGeneric(typeof(MiriNexChunkyRequester<,,,>)).As(typeof(IChunkyRequester<,,,>));
+			builder.RegisterInstancePerDependencyGeneric(typeof(CTraderChunkyRequester<,,,>)).As(typeof(IChunkyRequester<,,,>));
 		}
 	}
 

@@ -10,7 +10,7 @@ namespace Mobile.AlgoModel
     /// Single instance, yet each request overwrites the stored callback and exchanger, so a new
     /// request before the rate arrives replaces the earlier one.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IExchangeRateProvider))]
+    [Export(InstanceKind.Single, typeof(IExchangeRateProvider))]
     public class ExchangeRateProvider : IExchangeRateProvider, IDisposable, IDeferExchangerChangedListener
     {
         private readonly IDepositDeferExchangerFactory _depositDeferExchangerFactory;

@@ -1,4 +1,3 @@
-using Common.Container.Helpers.Attributes;
 using Core.Container.Modules;
 using System.CodeDom.Compiler;
 

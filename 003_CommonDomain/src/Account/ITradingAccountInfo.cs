@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Common.Domain.Application.Events;
+using Common.Domain.Equality;
 using Common.Domain.Listeners;
 using Common.Domain.Repositories.Countries;
 using Common.Domain.Symbols;
@@ -12,7 +13,7 @@ namespace Common.Domain.Account
 /// Mutable details of the account in use, with change events for login, leverage, partner status,
 /// access rights and risk.
 /// </summary>
-public interface ITradingAccountInfo
+public interface ITradingAccountInfo : INotifyUpdated, INotifyUpdatedEvent
 {
     decimal Balance { get; }
     decimal? BonusFromBroker { get; set; }
@@ -60,6 +61,7 @@ public interface ITradingAccountInfo
     /// <summary>
     /// Returns null until SetDepositAsset has been called.
     /// </summary>
+    [Obsolete("Use IDepositAssetProvider")]
     IAsset GetDepositAssetOrNull();
     string EnvironmentName { get; set; }
     EnvironmentType Type { get; set; }

@@ -5,7 +5,7 @@ namespace Common.Domain.DataSeries {
         /// <summary>
         /// The default value is false.
         /// </summary>
-        public BooleanDataSeries(string identity, ThreadKind threadKind = ThreadKind.Current) :
+        public BooleanDataSeries(string identity, ThreadKind threadKind = ThreadKind.NotImportant) :
             base(identity, false, threadKind) { }
     }
 }

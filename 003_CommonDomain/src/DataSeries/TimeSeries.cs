@@ -8,7 +8,7 @@ namespace Common.Domain.DataSeries {
         /// <summary>
         /// The default is DateTimeKey.MinValue.
         /// </summary>
-        public TimeSeries(ThreadKind threadKind = ThreadKind.Current) : base("TimeSeries", DateTimeKey.MinValue, threadKind) { }
+        public TimeSeries(ThreadKind threadKind = ThreadKind.NotImportant) : base("TimeSeries", DateTimeKey.MinValue, threadKind) { }
 
         public int IndexOf(DateTimeKey dateTimeKey) {
             return Data.IndexOf(dateTimeKey);

@@ -79,7 +79,7 @@ namespace Common.Domain.DataSeries
 
         #endregion
 
-        protected WritableDataSeries(string identity, TValue defaultValue, ThreadKind threadKind = ThreadKind.MainThread)
+        protected WritableDataSeries(string identity, TValue defaultValue, ThreadKind threadKind = ThreadKind.Main)
         {
             // The series is bound to the thread kind it was created on, and later mutating calls
             // assert that same kind.

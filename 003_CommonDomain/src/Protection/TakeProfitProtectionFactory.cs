@@ -6,7 +6,7 @@ namespace Common.Domain.Protection
     /// A new factory per dependency. It only forwards to the static constructors, so the same
     /// null-in, null-out rule applies.
     /// </summary>
-    [Export(InstanceKind.Single, typeof(TakeProfitProtectionFactory), typeof(ITakeProfitProtectionFactory))]
+    [Export(InstanceKind.PerDependency, typeof(TakeProfitProtectionFactory), typeof(ITakeProfitProtectionFactory))]
     public class TakeProfitProtectionFactory : ITakeProfitProtectionFactory
     {
         public TakeProfitProtection? CreateFromAbsoluteTakeProfit(decimal? absoluteTakeProfit)

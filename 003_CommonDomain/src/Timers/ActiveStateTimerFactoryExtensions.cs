@@ -12,7 +12,7 @@ namespace Common.Domain.Timers
         /// </summary>
         public static IActiveStateMainThreadTimer CreateActiveStateMainThreadTimer(
             this IActiveStateMainThreadTimerFactory timerFactory, Action onTick, TimeSpan interval,
-            bool started = false, ScheduleMode scheduleMode = ScheduleMode.Periodic)
+            bool started = false, ScheduleMode scheduleMode = ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks)
         {
             var timer = timerFactory.Create(scheduleMode);
             timer.Interval = interval;

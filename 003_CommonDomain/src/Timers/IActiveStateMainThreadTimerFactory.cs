@@ -7,6 +7,6 @@ namespace Common.Domain.Timers
     /// </summary>
     public interface IActiveStateMainThreadTimerFactory
     {
-        IActiveStateMainThreadTimer Create(ScheduleMode scheduleMode = ScheduleMode.Timed);
+        IActiveStateMainThreadTimer Create(ScheduleMode scheduleMode = ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
     }
 }

@@ -16,7 +16,7 @@ namespace Common.Domain.ValueSources
         private readonly List<Action> _invalidatedListeners = new List<Action>();
         private TValue _value;
 
-        public VariableValueSource(TValue initialValue = default(TValue), ThreadKind threadKind = ThreadKind.Default)
+        public VariableValueSource(TValue initialValue = default(TValue), ThreadKind threadKind = ThreadKind.Main)
         {
             _value = initialValue;
             _invalidatedEvent = new Event<IInvalidatedEventListener>(threadKind);

@@ -11,7 +11,7 @@ namespace Common.Domain.ValueSources
     {
         public IVariableValueSource<TValue> Create<TValue>(TValue initialValue = default(TValue))
         {
-            return new VariableValueSource<TValue>(initialValue, ThreadKind.Default);
+            return new VariableValueSource<TValue>(initialValue, ThreadKind.Main);
         }
     }
 }

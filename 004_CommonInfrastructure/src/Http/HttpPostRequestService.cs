@@ -61,7 +61,7 @@ namespace Common.Infrastructure.Http
             Common.Connection.Connection.IWebProxyWrapper proxyWrapper = _proxyProvider.Create();
 
             var httpWebRequest = (HttpWebRequest)WebRequest.Create(uri);
-            httpWebRequest.Proxy = proxyWrapper.WebProxy;
+            httpWebRequest.Proxy = (IWebProxy)proxyWrapper.WebProxy;
             httpWebRequest.ContentType = contentType;
             httpWebRequest.Method = "POST";
             httpWebRequest.KeepAlive = false;
@@ -86,7 +86,7 @@ namespace Common.Infrastructure.Http
             Common.Connection.Connection.IWebProxyWrapper proxyWrapper = _proxyProvider.Create();
 
             var httpWebRequest = (HttpWebRequest)WebRequest.Create(uri);
-            httpWebRequest.Proxy = proxyWrapper.WebProxy;
+            httpWebRequest.Proxy = (IWebProxy)proxyWrapper.WebProxy;
             httpWebRequest.ContentType = "multipart/form-data; boundary=" + _httpRequestParameters.Boundary;
             httpWebRequest.Method = "POST";
             httpWebRequest.KeepAlive = true;

@@ -34,8 +34,8 @@ namespace Common.Infrastructure.Services
             _timer = timerFactory.CreateActiveStateMainThreadTimer(
                 OnClockAdvanced,
                 1.Second(),
-                start: true,
-                scheduleMode: ScheduleMode.FixedInterval);
+                started: true,
+                scheduleMode: ScheduleMode.DoNotWaitForHandlerCompletion);
         }
 
         public IEvent<IDateChangedEventListener> DateChangedEvent

@@ -2,6 +2,7 @@ using System;
 using Common.Domain.Account;
 using Common.Domain.Application;
 using Common.Domain.Extensions;
+using Common.Domain.Listeners;
 using Common.Domain.Application.Ready;
 using Common.Domain.User;
 using Common.Domain.ValueSources;
@@ -17,7 +18,7 @@ namespace Common.Infrastructure.Services
     /// deposit asset name, and records the last login on system ready.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ILocalCredentialsAutomaticUpdatingService))]
-    public class LocalCredentialsAutomaticUpdatingService : ReadyStatusProviderBase, ILocalCredentialsAutomaticUpdatingService
+    public class LocalCredentialsAutomaticUpdatingService : ReadyStatusProviderBase, ILocalCredentialsAutomaticUpdatingService, IUpdatedEventListener
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(LocalCredentialsAutomaticUpdatingService));
         private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;

@@ -43,7 +43,7 @@ namespace Common.Infrastructure.Targets
 			_targetLoader = targetLoader;
 			_referenceCounter = referenceCounter;
 			_activeStateMainThreadTimer = activeStateMainThreadTimerFactory.CreateActiveStateMainThreadTimer(
-				UpdateTargets, _updateInterval, true, ScheduleMode.DispatcherOrTimer);
+				UpdateTargets, _updateInterval, true, ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
 			_cancellationToken = cancellationTokenFactory.Create();
 			// Batches creations made within a second into a single load instead of one request per
 			// symbol.

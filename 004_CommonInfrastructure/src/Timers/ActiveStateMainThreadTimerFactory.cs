@@ -30,10 +30,10 @@ namespace Common.Infrastructure.Timers
 
 		/// <summary>
 		/// Every timer here gets the same activity tracking; only the schedule mode varies,
-		/// defaulting to DispatcherOrTimer.
+		/// defaulting to WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks.
 		/// </summary>
 		public IActiveStateMainThreadTimer Create(
-			ScheduleMode scheduleMode = ScheduleMode.DispatcherOrTimer)
+			ScheduleMode scheduleMode = ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks)
 		{
 			return new ActiveStateMainThreadTimer(_powerConsumingMainThreadTimerFactory, 
 				_activeApplicationState, _localTimeService, scheduleMode);

@@ -19,7 +19,7 @@ namespace Common.ViewModels.Account
         private readonly ITradingAccountInfo _tradingAccountInfo;
 
         public AccountEnvironmentValueSource(ITradingAccountInfoRepository tradingAccountInfoRepository)
-            : base(ThreadKind.Current)
+            : base(ThreadKind.NotImportant)
         {
             _tradingAccountInfoRepository = tradingAccountInfoRepository;
             _tradingAccountInfoRepository.IsReadyChanged += OnTradingAccountRepositoryReadyChanged;

@@ -6,7 +6,6 @@ namespace Common.ViewModels.Collections
 	using System.ComponentModel;
 	using System.Linq;
 
-	using Core.Framework.Extension.Collections.Enumerables;
 	using Core.Framework.Extension.Disposables;
 
 	/// <summary>
@@ -73,12 +72,12 @@ namespace Common.ViewModels.Collections
 			base.OnCollectionChanged(e);
 		}
 
-		public void AddRange(IEnumerable<T> items, Core.Framework.Extension.Collections.DeferMode deferMode = Core.Framework.Extension.Collections.DeferMode.Auto)
+		public void AddRange(IEnumerable<T> items, Core.Framework.Extension.Collections.DeferMode deferMode = Core.Framework.Extension.Collections.DeferMode.DeferIfMany)
 		{
 			AddRangeWithAction(items, null, deferMode);
 		}
 
-		private void AddRangeWithAction(IEnumerable<T> items, Action? beforeAddingAction = null, Core.Framework.Extension.Collections.DeferMode deferMode = Core.Framework.Extension.Collections.DeferMode.Auto)
+		private void AddRangeWithAction(IEnumerable<T> items, Action? beforeAddingAction = null, Core.Framework.Extension.Collections.DeferMode deferMode = Core.Framework.Extension.Collections.DeferMode.DeferIfMany)
 		{
 			// Materialized once so counting and adding do not enumerate the source twice.
 			IList<T> list = items as IList<T> ?? items.ToList();
@@ -86,7 +85,7 @@ namespace Common.ViewModels.Collections
 			// overrides both.
 			if (list.Count > DeferLevel || deferMode == Core.Framework.Extension.Collections.DeferMode.AlwaysDefer)
 			{
-				if (deferMode != Core.Framework.Extension.Collections.DeferMode.NeverDefer)
+				if (deferMode != Core.Framework.Extension.Collections.DeferMode.NoDefer)
 				{
 					using (DeferRaiseNotification())
 					{
@@ -104,17 +103,17 @@ namespace Common.ViewModels.Collections
 			AddRangeInternal(list);
 		}
 
-		public void ReplaceRange(IEnumerable<T> newItems, Core.Framework.Extension.Collections.DeferMode deferMode = Core.Framework.Extension.Collections.DeferMode.Auto)
+		public void ReplaceRange(IEnumerable<T> newItems, Core.Framework.Extension.Collections.DeferMode deferMode = Core.Framework.Extension.Collections.DeferMode.DeferIfMany)
 		{
 			AddRangeWithAction(newItems, Clear, deferMode);
 		}
 
-		public void RemoveRange(IEnumerable<T> items, Core.Framework.Extension.Collections.DeferMode deferMode = Core.Framework.Extension.Collections.DeferMode.Auto)
+		public void RemoveRange(IEnumerable<T> items, Core.Framework.Extension.Collections.DeferMode deferMode = Core.Framework.Extension.Collections.DeferMode.DeferIfMany)
 		{
 			IList<T> list = items as IList<T> ?? items.ToList();
 			if (list.Count > DeferLevel || deferMode == Core.Framework.Extension.Collections.DeferMode.AlwaysDefer)
 			{
-				if (deferMode != Core.Framework.Extension.Collections.DeferMode.NeverDefer)
+				if (deferMode != Core.Framework.Extension.Collections.DeferMode.NoDefer)
 				{
 					using (DeferRaiseNotification())
 					{

@@ -26,6 +26,14 @@ namespace Common.ViewModels.Collections
 		private readonly Func<TModel, TViewModel> _viewModelFactory;
 		private readonly DeferrableObservableCollection<TViewModel> _viewModels;
 
+		protected ViewModelCollectionBase(Func<TModel, TViewModel> viewModelFactory, ThreadKind threadKind)
+		{
+			_viewModelFactory = viewModelFactory;
+			_threadKind = threadKind;
+			_viewModels = new DeferrableObservableCollection<TViewModel>();
+			_viewModels.CollectionChanged += OnViewModelsCollectionChanged;
+		}
+
 		public event NotifyCollectionChangedEventHandler CollectionChanged;
 		protected abstract bool IsEqual(TModel model, TViewModel viewModel);
 		protected abstract void BeforeViewModelAdded(TModel model, TViewModel viewModel);

@@ -1,5 +1,4 @@
 using Common.Domain.Symbols;
-using Common.Domain.Symbols.Instruments;
 using Mobile.LocalizedStrings;
 
 namespace Common.ViewModels.Extensions

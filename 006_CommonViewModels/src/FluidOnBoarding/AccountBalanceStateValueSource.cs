@@ -5,7 +5,7 @@ using Common.Domain.Time;
 using Common.Domain.ValueSources;
 using Core.Container;
 using Core.Container.Attributes;
-using Core.Framework.Extension.Extensions.NumberToTimeSpanExtensions;
+using static Core.Framework.Extension.Extensions.NumberToTimeSpanExtensions;
 using Core.Framework.Extension.Threading;
 
 namespace Common.ViewModels.FluidOnBoarding;
@@ -34,7 +34,7 @@ public class AccountBalanceStateValueSource : ValueSourcePerDependency<AccountBa
         IFactory<IIsAccountActivatedValueSource> isAccountActivatedValueSourceFactory,
         ITimeService timeService,
         IActiveStateClockService activeStateClockService) :
-        base(ThreadKind.AnyThread)
+        base(ThreadKind.NotImportant)
     {
         _timeService = timeService;
         _activeStateClockService = activeStateClockService;

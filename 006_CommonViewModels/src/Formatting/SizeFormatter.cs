@@ -2,7 +2,6 @@ using System;
 using Common.Domain.Application.Events.Simple;
 using Common.Domain.Sizes;
 using Common.Domain.Symbols;
-using Common.Domain.Symbols.Instruments;
 using Common.Domain.ValueSources;
 using Common.ViewModels.Services.AssetClass;
 using Core.Container.Attributes;

@@ -1,5 +1,5 @@
 using Common.Domain.Sizes;
-using Common.Domain.Symbols.Instruments;
+using Common.Domain.Symbols;
 using Core.Container.Attributes;
 
 namespace Common.ViewModels.Formatting;

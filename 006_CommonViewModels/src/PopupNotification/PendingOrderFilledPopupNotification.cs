@@ -9,7 +9,8 @@ using Mobile.LocalizedStrings.Symbols;
 namespace Common.ViewModels.PopupNotification
 {
     /// <summary>
-    /// Transient so each filled order gets its own notification bound to that order.
+    /// PerDependency so each filled order gets its own notification bound to that
+    /// order.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IPendingOrderFilledNotification))]
     public class PendingOrderFilledPopupNotification : SingleStatePopupNotificationBase, IPendingOrderFilledNotification

@@ -5,7 +5,7 @@ namespace Common.ViewModels.SymbolInfo
     using Core.Container.Attributes;
     
     /// <summary>
-    /// Singleton factory; every card it creates shares the same tier factory and repository.
+    /// Single-instance factory; every card it creates shares the same tier factory and repository.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ISymbolOverviewLeverageCardViewModelFactory))]
     public class SymbolOverviewLeverageCardViewModelFactory : ISymbolOverviewLeverageCardViewModelFactory

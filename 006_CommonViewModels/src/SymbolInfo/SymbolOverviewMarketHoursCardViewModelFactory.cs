@@ -6,7 +6,7 @@ namespace Common.ViewModels.SymbolInfo
     using Core.Container.Attributes;
 
     /// <summary>
-    /// Singleton factory; each created card gets its own session view models from the shared
+    /// Single-instance factory; each created card gets its own session view models from the shared
     /// interval factory.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ISymbolOverviewMarketHoursCardViewModelFactory))]

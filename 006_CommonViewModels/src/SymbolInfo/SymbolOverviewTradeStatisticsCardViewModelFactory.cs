@@ -9,7 +9,7 @@ namespace Common.ViewModels.SymbolInfo
     using Core.Container.Attributes;
 
     /// <summary>
-    /// Singleton factory; it passes its shared services into a new card for each symbol.
+    /// Single-instance factory; it passes its shared services into a new card for each symbol.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ISymbolOverviewTradeStatisticsCardViewModelFactory))]
     public class SymbolOverviewTradeStatisticsCardViewModelFactory : ISymbolOverviewTradeStatisticsCardViewModelFactory

@@ -24,8 +24,8 @@ namespace Common.ViewModels.Validation
                 case TradeCommand.SellLimit:
                 case TradeCommand.SellStop:
                     return IsSellStopOrderEntryPriceValid(bid, entryPrice);
-                case TradeCommand.StopLimit_BUY:
-                case TradeCommand.StopLimit_SELL:
+                case TradeCommand.BuyStopLimit:
+                case TradeCommand.SellStopLimit:
                     return true;
                 default:
                     return true;

@@ -17,7 +17,7 @@ namespace Common.ViewModels.ValueSources
         /// Values are computed on the UI thread and refresh whenever the object raises its updated
         /// event.
         /// </summary>
-        public RelayValueSource(T obj, Func<T, TValue> valueGetter) : base(ThreadKind.Ui)
+        public RelayValueSource(T obj, Func<T, TValue> valueGetter) : base(ThreadKind.UI)
         {
             _obj = obj;
             _valueGetter = valueGetter;

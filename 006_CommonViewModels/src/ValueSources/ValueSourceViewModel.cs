@@ -10,7 +10,7 @@ namespace Common.ViewModels.ValueSources
         private static readonly PropertyChangedEventArgs _valueChangedArgs = new PropertyChangedEventArgs(
             nameof(Value));
 
-        public ValueSourceViewModel(IValueSource<TValue> valueSource, ThreadKind threadKind = ThreadKind.Ui)
+        public ValueSourceViewModel(IValueSource<TValue> valueSource, ThreadKind threadKind = ThreadKind.UI)
             : base(valueSource, threadKind)
         {
         }

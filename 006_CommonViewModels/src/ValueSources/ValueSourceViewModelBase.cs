@@ -21,7 +21,7 @@ namespace Common.ViewModels.ValueSources
 
         private bool _wasReadFromSource;
 
-        protected ValueSourceViewModelBase(IValueSource<TValue> valueSource, ThreadKind threadKind = ThreadKind.Ui)
+        protected ValueSourceViewModelBase(IValueSource<TValue> valueSource, ThreadKind threadKind = ThreadKind.UI)
         {
             _valueSource = valueSource;
             _threadKind = threadKind;
@@ -30,7 +30,7 @@ namespace Common.ViewModels.ValueSources
         }
 
         protected ValueSourceViewModelBase(TValue constantValue)
-            : this(new ConstantValueSource<TValue>(constantValue), ThreadKind.Ui)
+            : this(new ConstantValueSource<TValue>(constantValue), ThreadKind.UI)
         {
         }
 

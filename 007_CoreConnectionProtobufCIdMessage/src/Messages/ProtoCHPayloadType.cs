@@ -1,7 +1,8 @@
 namespace Core.Connection.Protobuf.CId.Messages
 {
     /// <summary>
-    /// Payload type codes of this message family, as the map module pairs them with types.
+    /// Payload type codes of this message family; each is the code the map module pairs with the
+    /// message type of the same name.
     /// </summary>
     [global::ProtoBuf.ProtoContract()]
     public enum ProtoCHPayloadType

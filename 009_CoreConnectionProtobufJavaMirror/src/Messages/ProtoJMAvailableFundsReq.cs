@@ -21,6 +21,18 @@ namespace Core.Connection.Protobuf.JavaMirror.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "traderLogin", IsRequired = true)]
+        public long TraderLogin { get; set; }
+
+        [ProtoMember(3, Name = "plantId", IsRequired = true)]
+        public string PlantId { get; set; }
+
+        private bool? __pbn__ReturnUnrealizedFeesForSubaccount;
+        [ProtoMember(4, Name = "returnUnrealizedFeesForSubaccount")]
+        public bool ReturnUnrealizedFeesForSubaccount { get => this.__pbn__ReturnUnrealizedFeesForSubaccount ?? default; set => this.__pbn__ReturnUnrealizedFeesForSubaccount = value; }
+        public bool ShouldSerializeReturnUnrealizedFeesForSubaccount() => this.__pbn__ReturnUnrealizedFeesForSubaccount != null;
+        public void ResetReturnUnrealizedFeesForSubaccount() => this.__pbn__ReturnUnrealizedFeesForSubaccount = null;
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -13,16 +13,16 @@ namespace Core.Connection.Protobuf.Server.Common
             => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
 
         [ProtoMember(1, IsRequired = true, Name = @"id")]
-        public long Id { get; set; }
+        public int Id { get; set; }
 
         [ProtoMember(2, IsRequired = true, Name = @"name")]
         public string Name { get; set; }
 
         [ProtoMember(3, IsRequired = true, Name = @"brokerPercentage")]
-        public double BrokerPercentage { get; set; }
+        public int BrokerPercentage { get; set; }
 
         [ProtoMember(4, IsRequired = true, Name = @"parentIbPercentage")]
-        public double ParentIbPercentage { get; set; }
+        public int ParentIbPercentage { get; set; }
 
         /// <summary>
         /// Trading volume in cents needed for the rank.

@@ -5,6 +5,7 @@ namespace Core.Framework.Extension.Threading
 	public interface ISynchronizationEvent : IDisposable
 	{
 		void Set ();
+		void Reset ();
 		bool WaitOne ();
 		bool WaitOne (TimeSpan timeout);
 

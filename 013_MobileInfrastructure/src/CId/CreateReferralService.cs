@@ -8,7 +8,8 @@ using Mobile.Infrastructure.Partner;
 namespace Mobile.Infrastructure.CId
 {
 	/// <summary>
-	/// PerRequest, so every resolve gets a new instance over the same storage.
+	/// PerDependency, so every resolve gets a new instance over the same
+	/// storage.
 	/// </summary>
 	[Export(InstanceKind.PerDependency, typeof(ICreateReferralService))]
 	// ReSharper disable once UnusedType.Global

@@ -230,7 +230,7 @@ namespace Mobile.Infrastructure.Container
             {
                 // The implementation lives under the cBots namespace while the key and the exposed
                 // type use the Account interface name.
-                return CreateRegistrations(typeof(Mobile.AlgoModel.Controllers.cBots.BigAccountController), Core.Container.Attributes.InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.AlgoModel.Controllers.Account.IBigAccountController));
+                return CreateRegistrations(typeof(Mobile.AlgoModel.Controllers.cBots.BigAccountController), Core.Container.Attributes.InstanceKind.PerLifetimeScope, Owned.ByContainer, typeof(Mobile.AlgoModel.Controllers.Account.IBigAccountController));
             }
             if (serviceType.FullName == "Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab.ReferralShareLinkViewModel")
             {
@@ -332,7 +332,7 @@ namespace Mobile.Infrastructure.Container
             {
                 // PerLifetimeScope appears only here and for the market depth part factory,
                 // both with Owned.ByContainer.
-                return CreateRegistrations(typeof(Mobile.ViewModels.Kyc.Sections.KycProfileSectionsManager), Core.Container.Attributes.InstanceKind.PerLifetimeScope, Owned.ByContainer, typeof(Mobile.ViewModels.Kyc.Sections.IKycProfileSectionsManager));
+                return CreateRegistrations(typeof(Mobile.ViewModels.Kyc.Sections.KycProfileSectionsManager), Core.Container.Attributes.InstanceKind.Single, Owned.ByContainer, typeof(Mobile.ViewModels.Kyc.Sections.IKycProfileSectionsManager));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.IChartModeVariableValueSourceFactory")
             {

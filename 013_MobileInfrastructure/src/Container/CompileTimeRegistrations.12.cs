@@ -167,7 +167,7 @@ namespace Mobile.Infrastructure.Container
             }
             else if (serviceType.FullName == "Mobile.ViewModels.Controls.Hyperlink.IHyperlinkViewModelFactory")
             {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Controls.Hyperlink.HyperlinkViewModelFactory), InstanceKind.Single, Owned.ByContainer, typeof(Mobile.ViewModels.Controls.Hyperlink.IHyperlinkViewModelFactory));
+                return CreateRegistrations(typeof(Mobile.ViewModels.Controls.Hyperlink.HyperlinkViewModelFactory), InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.ViewModels.Controls.Hyperlink.IHyperlinkViewModelFactory));
             }
             else if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.IStartCopyingAccountFilter")
             {
@@ -294,7 +294,7 @@ namespace Mobile.Infrastructure.Container
             {
                 // This is the only PerLifetimeScope entry among these. One instance is shared
                 // within each lifetime scope instead of following Single or PerDependency.
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.ModifyPositionTabProvider), InstanceKind.PerLifetimeScope, Owned.ByContainer, typeof(Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.IModifyPositionTabProvider));
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.ModifyPositionTabProvider), InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.IModifyPositionTabProvider));
             }
             else
             {

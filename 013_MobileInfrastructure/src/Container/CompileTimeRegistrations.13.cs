@@ -27,7 +27,7 @@ namespace Mobile.Infrastructure.Container
       if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.MarketDepth.Storage.IDepthQuoteTranslator")
         return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.MarketDepth.Storage.DepthQuoteTranslator), InstanceKind.Single, Owned.ByContainer, typeof(Common.Infrastructure.Server.Repositories.MarketDepth.Storage.IDepthQuoteTranslator));
       if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.ITutorialStateFactory")
-        return CreateRegistrations(typeof(Mobile.Infrastructure.Tutorial.StateMachine.TutorialStateFactory), InstanceKind.Single, Owned.ByContainer, typeof(Mobile.Domain.Tutorial.StateMachine.ITutorialStateFactory));
+        return CreateRegistrations(typeof(Mobile.Infrastructure.Tutorial.StateMachine.TutorialStateFactory), InstanceKind.PerLifetimeScope, Owned.ByContainer, typeof(Mobile.Domain.Tutorial.StateMachine.ITutorialStateFactory));
       if (serviceType.FullName == "Mobile.ViewModels.Chart.Targets.ActionSheet.ITargetActionSheetContentViewModelFactory")
         return CreateRegistrations(typeof(Mobile.ViewModels.Chart.Targets.ActionSheet.TargetActionSheetContentViewModelFactory), InstanceKind.Single, Owned.ByContainer, typeof(Mobile.ViewModels.Chart.Targets.ActionSheet.ITargetActionSheetContentViewModelFactory));
       // This value source is PerDependency with Owned.Externally, unlike the Single
@@ -53,10 +53,9 @@ namespace Mobile.Infrastructure.Container
         return CreateRegistrations(typeof(Common.Infrastructure.Server.ServerVersion.ServerVersionService), InstanceKind.Single, Owned.ByContainer, typeof(Common.Infrastructure.Server.ServerVersion.IServerVersionService));
       if (serviceType.FullName == "Common.Infrastructure.Server.ChartSource.CustomTimeBars.CustomTimeBarsSourceOrigin")
         return CreateRegistrations(typeof(Common.Infrastructure.Server.ChartSource.CustomTimeBars.CustomTimeBarsSourceOrigin), InstanceKind.PerDependency, Owned.Externally, typeof(Common.Infrastructure.Server.ChartSource.CustomTimeBars.CustomTimeBarsSourceOrigin));
-      // This entry uses PerLifetimeScope with Owned.ByContainer, unlike the Single
-      // entries around it.
-      // IContext<IPosition> is only a served type here. A request whose FullName is that closed
-      // generic does not match this branch.
+      // This entry uses PerLifetimeScope with Owned.ByContainer, unlike the Single entries
+      // around it. IContext<IPosition> is only a served type here. A request whose FullName is
+      // that closed generic does not match this branch.
       if (serviceType.FullName == "Mobile.Domain.Context.IPositionContext")
         return CreateRegistrations(typeof(Mobile.Domain.Context.PositionContext), InstanceKind.PerLifetimeScope, Owned.ByContainer, typeof(Mobile.Domain.Context.IPositionContext), typeof(Mobile.Domain.Context.IContext<Common.Domain.Trading.Positions.IPosition>));
       // This test-tool command is registered the same way as the production entries, and nothing

@@ -16,9 +16,9 @@ namespace Mobile.Infrastructure.Container
         /// Returns the registrations built by the first branch whose key equals the requested
         /// service type. Every branch shown in this group tests a different key, so their order
         /// does not change the result. A second branch for a key already listed would never be
-        /// reached. In all the entries shown, SingleInstancePerRequest always comes with Owned.Yes,
-        /// while Singleton and SingleInstancePerLifetimeScope always come with Owned.No. A new
-        /// entry that breaks that pairing would be the only one of its kind here.
+        /// reached. In all the entries shown, PerDependency always comes with Owned.Externally,
+        /// while Single and PerLifetimeScope always come with Owned.ByContainer. A new entry that
+        /// breaks that pairing would be the only one of its kind here.
         /// </summary>
         private static SingleThreadComponentRegistration[] GetRegistrations193(Type serviceType)
         {

@@ -29,10 +29,9 @@ namespace Mobile.Infrastructure.Container
             // yet this branch silently stops matching.
             if ("Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.ICIdAuthenticationStateMachineFactory" == serviceType.FullName)
             {
-                // The arguments are the implementation type, then its lifetime kind, then the
-                // Owned flag, then every service type it serves. This
-                // Single/Owned.ByContainer entry matches the pattern used by most factories
-                // and services in this file.
+                // The arguments are the implementation type, then its lifetime kind, then the Owned flag,
+                // then every service type it serves. This Single/Owned.ByContainer entry matches the
+                // pattern used by most factories and services in this file.
                 return CreateRegistrations (typeof (CIdAuthenticationStateMachineFactory),InstanceKind.Single,Owned.ByContainer,typeof (ICIdAuthenticationStateMachineFactory)); 
             }
             if ("Mobile.Domain.PromptReview.IPromptReviewPersistenceService" == serviceType.FullName)
@@ -51,9 +50,9 @@ namespace Mobile.Infrastructure.Container
         }
 
         /// <summary>
-        /// Every Transient entry in this file is paired with Owned.Yes, and every Standard or
-        /// Singleton entry with Owned.No. A new entry that breaks this pairing would be the only
-        /// one of its kind here.
+        /// Every PerDependency entry in this file is paired with Owned.Externally, and every
+        /// Single or PerLifetimeScope entry with Owned.ByContainer. A new entry that breaks this
+        /// pairing would be the only one of its kind here.
         /// </summary>
         private static SingleThreadComponentRegistration[] GetRegistrations220 (Type serviceType)
         {

@@ -50,9 +50,9 @@ namespace Mobile.Infrastructure.Container
         }
         
         /// <summary>
-        /// Throughout these methods every Singleton is paired with Owned.External and every
-        /// PerResolve with Owned.InScope. Changing an entry's lifetime without its ownership would
-        /// make it the only one that breaks that pairing.
+        /// Throughout these methods every Single is paired with Owned.ByContainer and every
+        /// PerDependency with Owned.Externally. Changing an entry's lifetime without its ownership
+        /// would make it the only one that breaks that pairing.
         /// </summary>
         static SingleThreadComponentRegistration[] GetRegistrations234(Type serviceType)
         {
@@ -296,7 +296,8 @@ namespace Mobile.Infrastructure.Container
         }
         
         /// <summary>
-        /// Singletons for shared monitors and factories, plus one per-resolve view model.
+        /// Single instances for shared services and builders, plus one PerDependency
+        /// value source factory.
         /// </summary>
         static SingleThreadComponentRegistration[] GetRegistrations239(Type serviceType)
         {
@@ -319,15 +320,15 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Controls.Protections.Validation.Price.IGslPriceLimitValueSourceFactory") 
                 return CreateRegistrations(
                      typeof(Mobile.ViewModels.Controls.Protections.Validation.Price.GslPriceLimitValueSourceFactory),
-                     InstanceKind.PerDependency,
-                     Owned.Externally,
+                     InstanceKind.Single,
+                     Owned.ByContainer,
                      new Type[] { typeof(Mobile.ViewModels.Controls.Protections.Validation.Price.IGslPriceLimitValueSourceFactory) }
                      );
             return EmptyArray;
         }
         
         /// <summary>
-        /// Mixes per-resolve state, view models and factories with singleton factories and
+        /// Mixes PerDependency state, view models and managers with Single factories and
         /// services.
         /// </summary>
         static SingleThreadComponentRegistration[] GetRegistrations240(Type serviceType)
@@ -432,7 +433,7 @@ namespace Mobile.Infrastructure.Container
         }
         
         /// <summary>
-        /// Two singleton factories; any other name falls through to the empty array.
+        /// Two Single factories; any other name falls through to the empty array.
         /// </summary>
         static SingleThreadComponentRegistration[] GetRegistrations242(Type serviceType)
         {
@@ -454,8 +455,8 @@ namespace Mobile.Infrastructure.Container
         }
         
         /// <summary>
-        /// Connection handlers and the HTTP service are per-resolve, while the market-depth delay
-        /// provider and trend-bar manager are singletons.
+        /// Connection handlers and the HTTP service are PerDependency, while the market-depth
+        /// delay provider and trend-bar manager are Single.
         /// </summary>
         static SingleThreadComponentRegistration[] GetRegistrations243(Type serviceType)
         {
@@ -509,7 +510,7 @@ namespace Mobile.Infrastructure.Container
         }
         
         /// <summary>
-        /// All but the last entry are singletons; the status message view model is per-resolve.
+        /// All but the last entry are Single; the status message view model is PerDependency.
         /// </summary>
         static SingleThreadComponentRegistration[] GetRegistrations244(Type serviceType)
         {

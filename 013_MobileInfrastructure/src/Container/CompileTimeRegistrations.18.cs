@@ -126,9 +126,9 @@ namespace Mobile.Infrastructure.Container
 
         private static SingleThreadComponentRegistration[] GetRegistrations251 (Type serviceType)
         {
-            // Created per context and exposed both as its own interface and as
-            // IMarketDepthItemsSource. A lookup by the IMarketDepthItemsSource name does not match
-            // in this method.
+            // Created per dependency and exposed both as its own interface and as
+            // IMarketDepthItemsSource. A lookup by the IMarketDepthItemsSource name does not match in
+            // this method.
             if (serviceType.FullName == "Common.Domain.Symbols.MarketDepth.Cached.IMarketDepthCachedModel")
                 return CreateRegistrations(typeof(global::Common.Domain.Symbols.MarketDepth.Cached.MarketDepthCachedModel), InstanceKind.PerDependency, Owned.Externally, new [] { typeof(global::Common.Domain.Symbols.MarketDepth.Cached.IMarketDepthCachedModel), typeof(global::Common.Domain.Symbols.MarketDepth.IMarketDepthItemsSource) });
 
@@ -154,7 +154,7 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.TutorialStates.IActivateAccountAndTopUpTutorialState")
                 return CreateRegistrations(typeof(global::Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.ActivateAccountAndTopUpTutorialState), InstanceKind.PerDependency, Owned.Externally, new [] { typeof(global::Mobile.Domain.Tutorial.StateMachine.TutorialStates.IActivateAccountAndTopUpTutorialState) });
 
-            // Created per context. The quick-trade variant below is registered app-wide, so these
+            // Created per dependency. The quick-trade variant below is registered app-wide, so these
             // two validators have different lifetimes despite the similar names.
             if (serviceType.FullName == "Mobile.ViewModels.Validation.Protection.IStopLossPipsRangeValidator")
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Validation.Protection.StopLossPipsRangeValidator), InstanceKind.PerDependency, Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Validation.Protection.IStopLossPipsRangeValidator) });
@@ -296,8 +296,8 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Targets.Settings.ITargetSettingsService")
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Targets.Settings.TargetSettingsService), InstanceKind.Single, Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Chart.Targets.Settings.ITargetSettingsService) });
 
-            // Exposed as both interface and class, per context. Only a lookup by the interface
-            // name reaches this entry in this method.
+            // Exposed as both interface and class, per dependency. Only a lookup by the interface name
+            // reaches this entry in this method.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds.IAddFundsViewModel")
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds.AddFundsViewModel), InstanceKind.PerDependency, Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds.IAddFundsViewModel), typeof(global::Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds.AddFundsViewModel) });
 

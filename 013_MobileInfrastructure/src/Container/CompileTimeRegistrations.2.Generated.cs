@@ -132,7 +132,7 @@ namespace Mobile.Infrastructure.Container
 
             if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.Commands.TestTools.IToggleMemoryMonitorCommand")
                 return CreateRegistrations(typeof(Mobile.ViewModels.Navigation.Items.Commands.TestTools.ToggleMemoryMonitorCommand),
-                    Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally,
+                    Core.Container.Attributes.InstanceKind.PerLifetimeScope, Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.ViewModels.Navigation.Items.Commands.TestTools.IToggleMemoryMonitorCommand) });
 
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview.IStrategyProviderDetailsCardViewModel")
@@ -287,7 +287,7 @@ namespace Mobile.Infrastructure.Container
 
             if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.Commands.TestTools.ITogglePerformanceMonitorCommand")
                 return CreateRegistrations(typeof(Mobile.ViewModels.Navigation.Items.Commands.TestTools.TogglePerformanceMonitorCommand),
-                    Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally,
+                    Core.Container.Attributes.InstanceKind.PerLifetimeScope, Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.ViewModels.Navigation.Items.Commands.TestTools.ITogglePerformanceMonitorCommand) });
 
             if (serviceType.FullName == "Mobile.ViewModels.Chart.FullScreenChart.IThreadSafeChartContextPersistenceBehavior")

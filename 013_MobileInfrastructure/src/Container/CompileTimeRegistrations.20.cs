@@ -223,7 +223,7 @@ namespace Mobile.Infrastructure.Container
             }
             else if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.INewLimitPendingOrderTabViewModel")
             {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.NewLimitPendingOrderTabViewModel), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, new Type[]{
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.NewLimitPendingOrderTabViewModel), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new Type[]{
                         typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.INewLimitPendingOrderTabViewModel)
                     });
             }
@@ -276,7 +276,7 @@ namespace Mobile.Infrastructure.Container
 
         /// <summary>
         /// Uses the same exact-FullName lookup as the methods above. It is the only method here
-        /// that returns a Transient registration.
+        /// that returns a PerLifetimeScope registration.
         /// </summary>
         private static Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations288(Type serviceType)
         {
@@ -367,7 +367,7 @@ namespace Mobile.Infrastructure.Container
             }
             else if (serviceType.FullName == "Mobile.ViewModels.Controls.Protections.IModifyPositionStopLossViewModel")
             {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Controls.Protections.ModifyPositionStopLossViewModel), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, new Type[]{
+                return CreateRegistrations(typeof(Mobile.ViewModels.Controls.Protections.ModifyPositionStopLossViewModel), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new Type[]{
                         typeof(Mobile.ViewModels.Controls.Protections.IModifyPositionStopLossViewModel)
                     });
             }
@@ -382,7 +382,7 @@ namespace Mobile.Infrastructure.Container
 
         /// <summary>
         /// Uses the same exact-FullName lookup as the methods above. Two of its three entries are
-        /// per-owned-scope and owned.
+        /// PerDependency and externally owned.
         /// </summary>
         private static Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations290(Type serviceType)
         {

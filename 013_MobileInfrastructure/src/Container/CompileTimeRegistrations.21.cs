@@ -87,7 +87,7 @@ namespace Mobile.Infrastructure.Container
         }
 
         /// <summary>
-        /// This method holds one OwnedContainer entry among Default ones. Its key and its service
+        /// This method holds one PerDependency entry among Single ones. Its key and its service
         /// list name the same single interface.
         /// </summary>
         [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]

@@ -124,7 +124,7 @@ namespace Mobile.Infrastructure.Container
             // lists ITakeProfitProtectionFactory as an exposed service.
             if ((serviceType.FullName == "Common.Domain.Protection.TakeProfitProtectionFactory"))
             {
-                return CreateRegistrations(typeof(Common.Domain.Protection.TakeProfitProtectionFactory), InstanceKind.Single, Owned.ByContainer, (new Type[] {
+                return CreateRegistrations(typeof(Common.Domain.Protection.TakeProfitProtectionFactory), InstanceKind.PerDependency, Owned.Externally, (new Type[] {
                                 typeof(Common.Domain.Protection.TakeProfitProtectionFactory),
                                 typeof(Common.Domain.Protection.ITakeProfitProtectionFactory)}));
             }

@@ -150,8 +150,8 @@ namespace Mobile.Infrastructure.Container
         #region 320
 
         /// <summary>
-        /// Same lookup over another set of keys; all but one entry here are container-owned
-        /// Singletons.
+        /// Same lookup over another set of keys; every entry here is a container-owned
+        /// Single.
         /// </summary>
         private static Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations320(System.Type serviceType)
         {
@@ -226,7 +226,8 @@ namespace Mobile.Infrastructure.Container
         #region 322
 
         /// <summary>
-        /// Same lookup over four more keys, mixing Singleton and Transient entries.
+        /// Same lookup over four more keys, mixing Single and PerDependency
+        /// entries.
         /// </summary>
         private static Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations322(System.Type serviceType)
         {
@@ -309,7 +310,7 @@ namespace Mobile.Infrastructure.Container
             // result from here.
             if (serviceType.FullName == "Mobile.Infrastructure.Connection.Troubleshooting.ThreadsStateDaemon")
             {
-                return CreateRegistrations(typeof(Mobile.Infrastructure.Connection.Troubleshooting.ThreadsStateDaemon), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, serviceType);
+                return CreateRegistrations(typeof(Mobile.Infrastructure.Connection.Troubleshooting.ThreadsStateDaemon), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, serviceType);
             }
 
             if (serviceType.FullName == "Mobile.Domain.Chat.Attachments.IChatUploadAttachmentService")
@@ -324,7 +325,7 @@ namespace Mobile.Infrastructure.Container
 
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Colors.IChartDarkThemeConfiguration")
             {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Chart.Colors.ChartDarkThemeConfiguration), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, serviceType);
+                return CreateRegistrations(typeof(Mobile.ViewModels.Chart.Colors.ChartDarkThemeConfiguration), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, serviceType);
             }
 
             return EmptyArray;
@@ -335,7 +336,8 @@ namespace Mobile.Infrastructure.Container
         #region 325
 
         /// <summary>
-        /// Same lookup; includes a concrete-class key and a Transient entry with two served types.
+        /// Same lookup; includes a concrete-class key and a PerDependency entry with two served
+        /// types.
         /// </summary>
         private static Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations325(System.Type serviceType)
         {

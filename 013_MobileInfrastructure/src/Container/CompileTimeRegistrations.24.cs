@@ -79,8 +79,8 @@ namespace Mobile.Infrastructure.Container
         /// Looks up a service type by its full name, not by Type identity, and returns the
         /// registrations for it. Renaming or moving an interface without changing its string here
         /// makes the lookup miss and fall through to EmptyArray. Each GetRegistrationsN method
-        /// checks only its own fixed set of names. In every method shown, EnvironmentInstance is
-        /// paired with Owned.No and ThreadingScopeInstance with Owned.Yes; keep that pairing when
+        /// checks only its own fixed set of names. In every method shown, Single is paired with
+        /// Owned.ByContainer and PerDependency with Owned.Externally; keep that pairing when
         /// adding entries.
         /// </summary>
         private static SingleThreadComponentRegistration[] GetRegistrations327(Type serviceType)

@@ -46,7 +46,7 @@ public partial class CompileTimeRegistrations : Core.Container.Registry.ICompile
 			// This is the only PerLifetimeScope entry in these methods. It keeps Owned.ByContainer
 			// like the Single entries, while every PerDependency entry pairs with
 			// Owned.Externally.
-			return CreateRegistrations(typeof(Mobile.ViewModels.Symbols.Vwap.ValueSources.ContextWrappers.VwapQuoteValueSourceContextAwareWrapperFactory), InstanceKind.PerLifetimeScope, Owned.ByContainer, new Type[] { typeof(Mobile.ViewModels.Symbols.Vwap.ValueSources.ContextWrappers.IVwapQuoteValueSourceContextAwareWrapperFactory) });
+			return CreateRegistrations(typeof(Mobile.ViewModels.Symbols.Vwap.ValueSources.ContextWrappers.VwapQuoteValueSourceContextAwareWrapperFactory), InstanceKind.PerDependency, Owned.Externally, new Type[] { typeof(Mobile.ViewModels.Symbols.Vwap.ValueSources.ContextWrappers.IVwapQuoteValueSourceContextAwareWrapperFactory) });
 		}
 
 		if (serviceType.FullName == "Mobile.ViewModels.Services.IOrderPipsCalculationService")
@@ -85,7 +85,7 @@ public partial class CompileTimeRegistrations : Core.Container.Registry.ICompile
 
 		if (serviceType.FullName == "Mobile.Infrastructure.Repositories.Copy.StrategyProviders.IStrategyProvidersCache")
 		{
-			return CreateRegistrations(typeof(Mobile.Infrastructure.Repositories.Copy.StrategyProviders.StrategyProvidersCache), InstanceKind.Single, Owned.ByContainer, new Type[] { typeof(Mobile.Infrastructure.Repositories.Copy.StrategyProviders.IStrategyProvidersCache) });
+			return CreateRegistrations(typeof(Mobile.Infrastructure.Repositories.Copy.StrategyProviders.StrategyProvidersCache), InstanceKind.PerLifetimeScope, Owned.ByContainer, new Type[] { typeof(Mobile.Infrastructure.Repositories.Copy.StrategyProviders.IStrategyProvidersCache) });
 		}
 
 		if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.IIncludableSymbolViewModelFactory")
@@ -176,7 +176,7 @@ public partial class CompileTimeRegistrations : Core.Container.Registry.ICompile
 			// One implementation is listed under two interfaces. Only IVerboseLoggingProvider is
 			// matched in this method, so a lookup by IVerboseLoggingService's name returns
 			// EmptyArray here even though that interface is in the service list.
-			return CreateRegistrations(typeof(Core.Framework.Extension.Application.Configuration.VerboseLoggingService), InstanceKind.Single, Owned.ByContainer, new Type[] { typeof(Core.Framework.Extension.Application.Configuration.IVerboseLoggingProvider), typeof(Core.Framework.Extension.Application.Configuration.IVerboseLoggingService) });
+			return CreateRegistrations(typeof(Core.Framework.Extension.Application.Configuration.VerboseLoggingService), InstanceKind.PerDependency, Owned.Externally, new Type[] { typeof(Core.Framework.Extension.Application.Configuration.IVerboseLoggingProvider), typeof(Core.Framework.Extension.Application.Configuration.IVerboseLoggingService) });
 		}
 
 		if (serviceType.FullName == "Common.Infrastructure.Server.ProfileManagement.Translation.IMaritalStatusQuestionTranslator")
@@ -330,7 +330,7 @@ public partial class CompileTimeRegistrations : Core.Container.Registry.ICompile
 		{
 			// The implementation sits in Common.Infrastructure.Server.Trading.Delete, a different
 			// namespace tree from the Common.Domain.Trading interface.
-			return CreateRegistrations(typeof(Common.Infrastructure.Server.Trading.Delete.ClosePositionCommandFactory), InstanceKind.Single, Owned.ByContainer, new Type[] { typeof(Common.Domain.Trading.IClosePositionCommandFactory) });
+			return CreateRegistrations(typeof(Common.Infrastructure.Server.Trading.Delete.ClosePositionCommandFactory), InstanceKind.PerDependency, Owned.Externally, new Type[] { typeof(Common.Domain.Trading.IClosePositionCommandFactory) });
 		}
 
 		if (serviceType.FullName == "Mobile.Domain.Chat.Attachments.IChatAttachmentStatusUpdater")

@@ -60,7 +60,7 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations408(System.Type serviceType)
         {
             if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.MarketDepth.Storage.IMarketDepthModelStorage") {
-                return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.MarketDepth.Storage.MarketDepthModelStorage), InstanceKind.PerDependency, Owned.Externally, new Type[] { typeof(Common.Infrastructure.Server.Repositories.MarketDepth.Storage.IMarketDepthModelStorage) });
+                return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.MarketDepth.Storage.MarketDepthModelStorage), InstanceKind.Single, Owned.ByContainer, new Type[] { typeof(Common.Infrastructure.Server.Repositories.MarketDepth.Storage.IMarketDepthModelStorage) });
             }
             if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.Bonuses.IBonusTransactionsPumpSource") {
                 // This registration lists two service types, but this method only matches the name
@@ -68,7 +68,7 @@ namespace Mobile.Infrastructure.Container
                 // IFrontendPumpSource<IBonusTransaction> cannot hit any check here. The FullName
                 // of a closed generic type embeds assembly-qualified type arguments, so it equals
                 // none of these literals.
-                return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Bonuses.BonusTransactionsPumpSource), InstanceKind.PerDependency, Owned.Externally, new Type[] { typeof(Common.Infrastructure.Server.Repositories.Bonuses.IBonusTransactionsPumpSource), typeof(Common.Infrastructure.Server.Repositories.IFrontendPumpSource<Common.Domain.Bonuses.IBonusTransaction>) });
+                return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Bonuses.BonusTransactionsPumpSource), InstanceKind.Single, Owned.ByContainer, new Type[] { typeof(Common.Infrastructure.Server.Repositories.Bonuses.IBonusTransactionsPumpSource), typeof(Common.Infrastructure.Server.Repositories.IFrontendPumpSource<Common.Domain.Bonuses.IBonusTransaction>) });
             }
             if (serviceType.FullName == "Common.Infrastructure.Server.EconomicCalendar.Loader.IEconomicCalendarEventsLoader") {
                 return CreateRegistrations(typeof(Common.Infrastructure.Server.EconomicCalendar.Loader.EconomicCalendarEventsLoader), InstanceKind.Single, Owned.ByContainer, new Type[] { typeof(Common.Infrastructure.Server.EconomicCalendar.Loader.IEconomicCalendarEventsLoader) });
@@ -231,7 +231,7 @@ namespace Mobile.Infrastructure.Container
                 return CreateRegistrations(typeof(Mobile.ViewModels.Symbols.Trade.SymbolTradeWithInfoViewModel), InstanceKind.PerDependency, Owned.Externally, new Type[] { typeof(Mobile.ViewModels.Symbols.Trade.ISymbolTradeWithInfoViewModel) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.Commands.Elronex.IOpenQuickDepositCommand") {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Navigation.Items.Commands.Elronex.OpenQuickDepositCommand), InstanceKind.PerDependency, Owned.Externally, new Type[] { typeof(Mobile.ViewModels.Navigation.Items.Commands.Elronex.IOpenQuickDepositCommand) });
+                return CreateRegistrations(typeof(Mobile.ViewModels.Navigation.Items.Commands.Elronex.OpenQuickDepositCommand), InstanceKind.PerLifetimeScope, Owned.ByContainer, new Type[] { typeof(Mobile.ViewModels.Navigation.Items.Commands.Elronex.IOpenQuickDepositCommand) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Controls.ColorPicker.Standard.IStandardColorPickerViewModel") {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Controls.ColorPicker.Standard.StandardColorPickerViewModel), InstanceKind.PerDependency, Owned.Externally, new Type[] { typeof(Mobile.ViewModels.Controls.ColorPicker.Standard.IStandardColorPickerViewModel) });

@@ -92,8 +92,7 @@ namespace Mobile.Infrastructure.Container
       if(serviceType.FullName == "Mobile.ViewModels.Controls.SizeControl.ISizeValidator")
       {
         // PerDependency, so each consumer gets its own validator and any state it holds is not
-        // shared
-        // between size controls.
+        // shared between size controls.
         return CreateRegistrations( typeof(global::Mobile.ViewModels.Controls.SizeControl.SizeValidator), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally
                                   , new global::System.Type[]{typeof(global::Mobile.ViewModels.Controls.SizeControl.ISizeValidator)});
       }
@@ -424,8 +423,7 @@ namespace Mobile.Infrastructure.Container
     {
       if(serviceType.FullName == "Common.Infrastructure.Server.Repositories.Deals.IDealsSplitRangeStrategy")
       {
-        // One Single instance serves both the deals-specific strategy and the
-        // general
+        // One Single instance serves both the deals-specific strategy and the general
         // ISplitRangeStrategy contract, so both names lead to this registration.
         return CreateRegistrations( typeof(global::Common.Infrastructure.Server.Repositories.Deals.DealsSplitRangeStrategy), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer
                                   , new global::System.Type[]{typeof(global::Common.Infrastructure.Server.Repositories.Deals.IDealsSplitRangeStrategy)

@@ -84,7 +84,7 @@ namespace Mobile.Infrastructure.Container
                 // PerDependency gives each consumer its own instance. In this file, PerDependency
                 // is always paired with Owned.Externally. Keep the two together when changing a
                 // kind.
-                return CreateRegistrations(typeof(Mobile.ViewModels.Kyc.Properties.Editable.DateTimeProperties.Validation.DateOfBirthPropertyValidator), InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.ViewModels.Kyc.Properties.Editable.DateTimeProperties.Validation.IDateOfBirthPropertyValidator));
+                return CreateRegistrations(typeof(Mobile.ViewModels.Kyc.Properties.Editable.DateTimeProperties.Validation.DateOfBirthPropertyValidator), InstanceKind.Single, Owned.ByContainer, typeof(Mobile.ViewModels.Kyc.Properties.Editable.DateTimeProperties.Validation.IDateOfBirthPropertyValidator));
             }
 
             if (serviceType.FullName == "Common.ViewModels.PriceAlerts.IPriceAlertsPopupService")
@@ -152,7 +152,7 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Core.Framework.Extension.Application.Instrumentation.Log.IErrorReporter")
             {
-                return CreateRegistrations(typeof(Core.Framework.Extension.Application.Instrumentation.Log.ErrorReporter), InstanceKind.Single, Owned.ByContainer, typeof(Core.Framework.Extension.Application.Instrumentation.Log.IErrorReporter));
+                return CreateRegistrations(typeof(Core.Framework.Extension.Application.Instrumentation.Log.ErrorReporter), InstanceKind.PerDependency, Owned.Externally, typeof(Core.Framework.Extension.Application.Instrumentation.Log.IErrorReporter));
             }
 
             if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.TutorialStates.IOpenDemoAccountTutorialState")
@@ -280,7 +280,7 @@ namespace Mobile.Infrastructure.Container
 
             if (serviceType.FullName == "Mobile.ViewModels.Controls.Protections.IModifyPositionStopLossViewModelValidatorFactory")
             {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Controls.Protections.ModifyPositionStopLossViewModelValidatorFactory), InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.ViewModels.Controls.Protections.IModifyPositionStopLossViewModelValidatorFactory));
+                return CreateRegistrations(typeof(Mobile.ViewModels.Controls.Protections.ModifyPositionStopLossViewModelValidatorFactory), InstanceKind.Single, Owned.ByContainer, typeof(Mobile.ViewModels.Controls.Protections.IModifyPositionStopLossViewModelValidatorFactory));
             }
 
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Panels.Indicators.Lines.IUIThreadLineFactory")
@@ -347,8 +347,7 @@ namespace Mobile.Infrastructure.Container
 
             if (serviceType.FullName == "Mobile.ViewModels.TestTools.Features.LoadedFeatureMonitorViewModel")
             {
-                // Self-registered and Dependent. Only a request for this exact class name reaches
-                // it.
+                // Self-registered and PerDependency. Only a request for this exact class name reaches it.
                 return CreateRegistrations(typeof(Mobile.ViewModels.TestTools.Features.LoadedFeatureMonitorViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.ViewModels.TestTools.Features.LoadedFeatureMonitorViewModel));
             }
 
@@ -364,7 +363,8 @@ namespace Mobile.Infrastructure.Container
 
             if (serviceType.FullName == "Mobile.ViewModels.Accounts.TradingAccountsViewModel")
             {
-                // Self-registered and Dependent, like the other concrete view models in this file.
+                // Self-registered and PerDependency, like the other concrete view models in this
+                // file.
                 return CreateRegistrations(typeof(Mobile.ViewModels.Accounts.TradingAccountsViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.ViewModels.Accounts.TradingAccountsViewModel));
             }
 

@@ -221,7 +221,7 @@ namespace Mobile.Infrastructure.Container
 			}
 			if(serviceType.FullName == "Mobile.ViewModels.Controls.Protections.Validation.Price.ITakeProfitPriceLimitValueSourceFactory")
 			{
-				return CreateRegistrations(typeof(Mobile.ViewModels.Controls.Protections.Validation.Price.TakeProfitPriceLimitValueSourceFactory), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, new System.Type[] {typeof(Mobile.ViewModels.Controls.Protections.Validation.Price.ITakeProfitPriceLimitValueSourceFactory)}	);
+				return CreateRegistrations(typeof(Mobile.ViewModels.Controls.Protections.Validation.Price.TakeProfitPriceLimitValueSourceFactory), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new System.Type[] {typeof(Mobile.ViewModels.Controls.Protections.Validation.Price.ITakeProfitPriceLimitValueSourceFactory)}	);
 			}
 			return EmptyArray;
 		}
@@ -244,8 +244,7 @@ namespace Mobile.Infrastructure.Container
 			}
 			if(serviceType.FullName == "Mobile.ViewModels.Symbols.IThreadSafeSymbolQuotesViewModelFactory")
 			{
-				// This PerLifetimeScope entry also lists IMobileSymbolQuotesViewModelFactory
-				// as a served
+				// This PerLifetimeScope entry also lists IMobileSymbolQuotesViewModelFactory as a served
 				// interface, so both factory interfaces are bound to one registration. Only the
 				// thread-safe interface name is a key here.
 				return CreateRegistrations(typeof(Mobile.ViewModels.Symbols.ThreadSafeSymbolQuotesViewModelFactory), Core.Container.Attributes.InstanceKind.PerLifetimeScope, Core.Container.Build.Owned.ByContainer, new System.Type[] {typeof(Mobile.ViewModels.Symbols.IThreadSafeSymbolQuotesViewModelFactory), typeof(Mobile.ViewModels.Symbols.IMobileSymbolQuotesViewModelFactory)}	);
@@ -306,11 +305,11 @@ namespace Mobile.Infrastructure.Container
 			}
 			if(serviceType.FullName == "Mobile.ViewModels.IAsyncWrapper`1[[Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit.INewStopLimitPendingOrderTabViewModel, Mobile.ViewModels, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
-				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit.NewStopLimitPendingOrderTabWrapperViewModel), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, new System.Type[] {typeof(Mobile.ViewModels.IAsyncWrapper<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit.INewStopLimitPendingOrderTabViewModel>)}	);
+				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit.NewStopLimitPendingOrderTabWrapperViewModel), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new System.Type[] {typeof(Mobile.ViewModels.IAsyncWrapper<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit.INewStopLimitPendingOrderTabViewModel>)}	);
 			}
 			if(serviceType.FullName == "Mobile.ViewModels.IAsyncWrapper`1[[Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.INewLimitPendingOrderTabViewModel, Mobile.ViewModels, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
-				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.NewLimitPendingOrderTabWrapperViewModel), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, new System.Type[] {typeof(Mobile.ViewModels.IAsyncWrapper<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.INewLimitPendingOrderTabViewModel>)}	);
+				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.NewLimitPendingOrderTabWrapperViewModel), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new System.Type[] {typeof(Mobile.ViewModels.IAsyncWrapper<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.INewLimitPendingOrderTabViewModel>)}	);
 			}
 			// The market-order wrapper follows the same closed-generic key rule as the
 			// pending-order wrappers above.
@@ -349,7 +348,7 @@ namespace Mobile.Infrastructure.Container
 			}
 			if(serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.IModifyPositionProtectTabViewModel")
 			{
-				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.ModifyPositionProtectTabViewModel), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, new System.Type[] {typeof(Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.IModifyPositionProtectTabViewModel)}	);
+				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.ModifyPositionProtectTabViewModel), Core.Container.Attributes.InstanceKind.PerLifetimeScope, Core.Container.Build.Owned.ByContainer, new System.Type[] {typeof(Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs.IModifyPositionProtectTabViewModel)}	);
 			}
 			return EmptyArray;
 		}

@@ -362,9 +362,8 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Main.BalanceLine.IBalanceLineShowStatusPanelSettingReceiverService")
             {
                 // The key is the receiver interface, while the implementation is named after the
-                // reporter. Both interfaces are listed on one Single entry, so whatever is
-                // written
-                // through the reporter side is held by the same object the receiver side reads.
+                // reporter. Both interfaces are listed on one Single entry, so whatever is written through
+                // the reporter side is held by the same object the receiver side reads.
                 return CreateRegistrations(typeof(BalanceLineShowStatusPanelSettingReporterService), InstanceKind.Single, Owned.ByContainer, typeof(IBalanceLineShowStatusPanelSettingReceiverService), typeof(IBalanceLineShowStatusPanelSettingReporterService));
             }
             return EmptyArray;
@@ -407,9 +406,8 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Mobile.AlgoModel.DataManager.IMainThreadDataManagerSynchronizationService")
             {
-                // Despite the Service suffix, this registration is PerDependency and externally
-                // owned, not Single. Each resolution gets its own
-                // MainThreadDataManagerSynchronizationService.
+                // Despite the Service suffix, this registration is PerDependency and externally owned, not
+                // Single. Each resolution gets its own MainThreadDataManagerSynchronizationService.
                 return CreateRegistrations(typeof(MainThreadDataManagerSynchronizationService), InstanceKind.PerDependency, Owned.Externally, typeof(IMainThreadDataManagerSynchronizationService));
             }
             if (serviceType.FullName == "Common.Infrastructure.Server.ChartSource.RenkoBars.IOriginRestrictions")

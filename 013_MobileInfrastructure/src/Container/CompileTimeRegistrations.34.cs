@@ -20,8 +20,8 @@ namespace Mobile.Infrastructure.Container
 		/// Each branch returns at once, so the first matching name wins. The names tested here are
 		/// distinct, so reordering branches changes nothing. A null serviceType throws
 		/// NullReferenceException at the first FullName read. A type whose FullName is null matches
-		/// no branch and gets EmptyArray. In every branch of this file, SingleGlobalInstance goes
-		/// with Owned.No and SingleInstanceInEachLifetimeScope with Owned.Yes.
+		/// no branch and gets EmptyArray. In every branch of this file, Single goes with
+		/// Owned.ByContainer and PerDependency with Owned.Externally.
 		/// </summary>
 		private static SingleThreadComponentRegistration[] GetRegistrations480(Type serviceType)
 		{
@@ -99,8 +99,8 @@ namespace Mobile.Infrastructure.Container
 		}
 		
 		/// <summary>
-		/// This method follows the same matching rules, with a mix of global and per-scope
-		/// registrations.
+		/// This method follows the same matching rules, with a mix of Single and
+		/// PerDependency registrations.
 		/// </summary>
 		private static SingleThreadComponentRegistration[] GetRegistrations483(Type serviceType)
 		{
@@ -120,8 +120,8 @@ namespace Mobile.Infrastructure.Container
 		}
 		
 		/// <summary>
-		/// This method follows the same matching rules. Three of its four registrations are per
-		/// lifetime scope.
+		/// This method follows the same matching rules. Three of its four registrations are
+		/// PerDependency.
 		/// </summary>
 		private static SingleThreadComponentRegistration[] GetRegistrations484(Type serviceType)
 		{
@@ -238,7 +238,7 @@ namespace Mobile.Infrastructure.Container
 		}
 		
 		/// <summary>
-		/// This method follows the same matching rules, with both registrations per lifetime scope.
+		/// This method follows the same matching rules, with both registrations PerDependency.
 		/// </summary>
 		private static SingleThreadComponentRegistration[] GetRegistrations488(Type serviceType)
 		{
@@ -315,7 +315,7 @@ namespace Mobile.Infrastructure.Container
 			}
 			if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.Positions.Calculations.IRecalculatedPositionsStorage")
 			{
-				return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Positions.Calculations.RecalculatedPositionsStorage), InstanceKind.PerDependency, Owned.Externally, new Type[]{typeof(Common.Infrastructure.Server.Repositories.Positions.Calculations.IRecalculatedPositionsStorage)});
+				return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Positions.Calculations.RecalculatedPositionsStorage), InstanceKind.PerLifetimeScope, Owned.ByContainer, new Type[]{typeof(Common.Infrastructure.Server.Repositories.Positions.Calculations.IRecalculatedPositionsStorage)});
 			}
 			if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.ICIdAuthenticationStateMachine")
 			{
@@ -331,7 +331,7 @@ namespace Mobile.Infrastructure.Container
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds.IEquityStopLossDeactivationRequiredValueSourceFactory")
 			{
-				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds.EquityStopLossDeactivationRequiredValueSourceFactory), InstanceKind.PerDependency, Owned.Externally, new Type[]{typeof(Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds.IEquityStopLossDeactivationRequiredValueSourceFactory)});
+				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds.EquityStopLossDeactivationRequiredValueSourceFactory), InstanceKind.PerLifetimeScope, Owned.ByContainer, new Type[]{typeof(Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds.IEquityStopLossDeactivationRequiredValueSourceFactory)});
 			}
 			return EmptyArray;
 		}
@@ -346,7 +346,7 @@ namespace Mobile.Infrastructure.Container
 			{
 				// Matched by the concrete class name alone. The concrete class is also the only
 				// listed service.
-				return CreateRegistrations(typeof(Mobile.ViewModels.CId.Solsato.SolsatoAuthenticationViewModel), InstanceKind.PerDependency, Owned.Externally, new Type[]{typeof(Mobile.ViewModels.CId.Solsato.SolsatoAuthenticationViewModel)});
+				return CreateRegistrations(typeof(Mobile.ViewModels.CId.Solsato.SolsatoAuthenticationViewModel), InstanceKind.Single, Owned.ByContainer, new Type[]{typeof(Mobile.ViewModels.CId.Solsato.SolsatoAuthenticationViewModel)});
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Watchlist.Chart.ISparkChartViewModel")
 			{

@@ -156,7 +156,7 @@ namespace Mobile.Infrastructure.Container
 			if (serviceType.FullName == "Mobile.ViewModels.Chart.IndicatorList.AddIndicator.IIndicatorTreeViewModelFactory")
 				return CreateRegistrations(typeof(Mobile.ViewModels.Chart.IndicatorList.AddIndicator.IndicatorTreeViewModelFactory), InstanceKind.Single, Owned.ByContainer, typeof(Mobile.ViewModels.Chart.IndicatorList.AddIndicator.IIndicatorTreeViewModelFactory));
 			if (serviceType.FullName == "Mobile.ViewModels.Chart.Targets.Details.ITargetDetailsViewModelFactory")
-				return CreateRegistrations(typeof(Mobile.ViewModels.Chart.Targets.Details.TargetDetailsViewModelFactory), InstanceKind.Single, Owned.ByContainer, typeof(Mobile.ViewModels.Chart.Targets.Details.ITargetDetailsViewModelFactory));
+				return CreateRegistrations(typeof(Mobile.ViewModels.Chart.Targets.Details.TargetDetailsViewModelFactory), InstanceKind.PerLifetimeScope, Owned.ByContainer, typeof(Mobile.ViewModels.Chart.Targets.Details.ITargetDetailsViewModelFactory));
 			return EmptyArray;
 		}
 
@@ -218,7 +218,7 @@ namespace Mobile.Infrastructure.Container
 			if (serviceType.FullName == "Common.Infrastructure.Connection.Connections.CId.IHubConnectPromiseFactory")
 				return CreateRegistrations(typeof(Common.Infrastructure.Connection.Connections.CId.HubConnectPromiseFactory), InstanceKind.Single, Owned.ByContainer, typeof(Common.Infrastructure.Connection.Connections.CId.IHubConnectPromiseFactory));
 			if (serviceType.FullName == "Mobile.Domain.Context.ICommentContext")
-				return CreateRegistrations(typeof(Mobile.Domain.Context.CommentContext), InstanceKind.PerLifetimeScope, Owned.ByContainer, typeof(Mobile.Domain.Context.ICommentContext));
+				return CreateRegistrations(typeof(Mobile.Domain.Context.CommentContext), InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.Domain.Context.ICommentContext));
 			return EmptyArray;
 		}
 

@@ -102,7 +102,7 @@ namespace Mobile.Infrastructure.Container
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Chart.Context.IChartContextFactory") 
 			{
-				return CreateRegistrations(typeof(Mobile.ViewModels.Chart.Context.ChartContextFactory), InstanceKind.Single, Owned.ByContainer, 
+				return CreateRegistrations(typeof(Mobile.ViewModels.Chart.Context.ChartContextFactory), InstanceKind.PerDependency, Owned.Externally, 
 					typeof(Mobile.ViewModels.Chart.Context.IChartContextFactory));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Followers.ActionMenu.MenuItems.IStartCopyingMenuItemViewModel") 

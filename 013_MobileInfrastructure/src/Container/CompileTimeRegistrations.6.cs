@@ -358,7 +358,7 @@ namespace Mobile.Infrastructure.Container
             {
                 // Each request gets its own tick data provider that the requester owns, instead of
                 // one instance shared across charts.
-                return CreateRegistrations(typeof(Common.Infrastructure.Server.ChartSource.Ticks.GetTickDataViaTcpProvider), InstanceKind.PerDependency, Owned.Externally, typeof(Common.Domain.Chart.IGetTickDataViaTcpProvider));
+                return CreateRegistrations(typeof(Common.Infrastructure.Server.ChartSource.Ticks.GetTickDataViaTcpProvider), InstanceKind.Single, Owned.ByContainer, typeof(Common.Domain.Chart.IGetTickDataViaTcpProvider));
             }
 
             if (serviceType.FullName == "Mobile.Infrastructure.Tutorial.IUIThreadTutorialAvailabilityValueSource")

@@ -59,7 +59,7 @@ namespace Mobile.Infrastructure.Container
             // ISymbolOverviewQuickTradeMainTabViewModel does not match this branch, so this method
             // returns EmptyArray for it.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.SymbolOverviewQuickTradeMainTabViewModel")    //4                                           
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.SymbolOverviewQuickTradeMainTabViewModel), InstanceKind.PerDependency, Owned.Externally, new[] { typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.ISymbolOverviewQuickTradeMainTabViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.SymbolOverviewQuickTradeMainTabViewModel) });
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.SymbolOverviewQuickTradeMainTabViewModel), InstanceKind.Single, Owned.ByContainer, new[] { typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.ISymbolOverviewQuickTradeMainTabViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.SymbolOverviewQuickTradeMainTabViewModel) });
             return EmptyArray;
         }
         static SingleThreadComponentRegistration[] GetRegistrations67(Type serviceType)
@@ -79,7 +79,7 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.Infrastructure.Connection.Diagnostic.IIsConnectionDiagnosticActiveValueSource")    //1                                           
                 return CreateRegistrations(typeof(Mobile.Infrastructure.Connection.Diagnostic.IsConnectionDiagnosticActiveValueSource), InstanceKind.Single, Owned.ByContainer, new[] { typeof(Mobile.Infrastructure.Connection.Diagnostic.IIsConnectionDiagnosticActiveValueSource) });
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.TradeStatistics.ICopyTradeStatisticViewModelFactory")    //2                                           
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.TradeStatistics.CopyTradeStatisticViewModelFactory), InstanceKind.Single, Owned.ByContainer, new[] { typeof(Mobile.ViewModels.Apps.CopyApp.TradeStatistics.ICopyTradeStatisticViewModelFactory) });
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.TradeStatistics.CopyTradeStatisticViewModelFactory), InstanceKind.PerDependency, Owned.Externally, new[] { typeof(Mobile.ViewModels.Apps.CopyApp.TradeStatistics.ICopyTradeStatisticViewModelFactory) });
             return EmptyArray;
         }
         static SingleThreadComponentRegistration[] GetRegistrations69(Type serviceType)
@@ -113,7 +113,7 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.TestTools.StartupPerformance.Tabs.BootstrapEvents.IStartupPerformanceTestToolBootstrapEventsTabViewModel")    //3                                           
                 return CreateRegistrations(typeof(Mobile.ViewModels.TestTools.StartupPerformance.Tabs.BootstrapEvents.StartupPerformanceTestToolBootstrapEventsTabViewModel), InstanceKind.PerDependency, Owned.Externally, new[] { typeof(Mobile.ViewModels.TestTools.StartupPerformance.Tabs.BootstrapEvents.IStartupPerformanceTestToolBootstrapEventsTabViewModel) });
             if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.Commands.TestTools.IThrowAndHandleUnobservedTaskExceptionCommand")    //4                                           
-                return CreateRegistrations(typeof(Mobile.ViewModels.Navigation.Items.Commands.TestTools.ThrowAndHandleUnobservedTaskExceptionCommand), InstanceKind.PerDependency, Owned.Externally, new[] { typeof(Mobile.ViewModels.Navigation.Items.Commands.TestTools.IThrowAndHandleUnobservedTaskExceptionCommand) });
+                return CreateRegistrations(typeof(Mobile.ViewModels.Navigation.Items.Commands.TestTools.ThrowAndHandleUnobservedTaskExceptionCommand), InstanceKind.PerLifetimeScope, Owned.ByContainer, new[] { typeof(Mobile.ViewModels.Navigation.Items.Commands.TestTools.IThrowAndHandleUnobservedTaskExceptionCommand) });
             if (serviceType.FullName == "Mobile.ViewModels.Chart.NewDrawings.IUIThreadRenderingModelRepositoryFactory")    //5                                           
                 return CreateRegistrations(typeof(Mobile.ViewModels.Chart.NewDrawings.UIThreadRenderingModelRepositoryFactory), InstanceKind.Single, Owned.ByContainer, new[] { typeof(Mobile.ViewModels.Chart.NewDrawings.IUIThreadRenderingModelRepositoryFactory) });
             return EmptyArray;
@@ -146,7 +146,7 @@ namespace Mobile.Infrastructure.Container
             // PerLifetimeScope appears only here and for the position context view model, and
             // both times it pairs with Owned.ByContainer, as Single does.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.IFundsManagementTabsProviderFactory")    //8                                           
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.FundsManagementApp.FundsManagementTabsProviderFactory), InstanceKind.PerLifetimeScope, Owned.ByContainer, new[] { typeof(Mobile.ViewModels.Apps.FundsManagementApp.IFundsManagementTabsProviderFactory) });
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.FundsManagementApp.FundsManagementTabsProviderFactory), InstanceKind.Single, Owned.ByContainer, new[] { typeof(Mobile.ViewModels.Apps.FundsManagementApp.IFundsManagementTabsProviderFactory) });
             return EmptyArray;
         }
         static SingleThreadComponentRegistration[] GetRegistrations72(Type serviceType)
@@ -208,7 +208,7 @@ namespace Mobile.Infrastructure.Container
             // error. The comparison is ordinal and case-sensitive, so the spacing after each comma
             // must stay exactly as Type.FullName formats it.
             if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.IFrontendItemSource`1[[Common.Domain.Deals.IFrontendClosingLightDeal, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")    //2                                           
-                return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Deals.LightDealSource), InstanceKind.PerDependency, Owned.Externally, new[] { typeof(Common.Infrastructure.Server.Repositories.IFrontendItemSource<Common.Domain.Deals.IFrontendClosingLightDeal>) });
+                return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Deals.LightDealSource), InstanceKind.PerLifetimeScope, Owned.ByContainer, new[] { typeof(Common.Infrastructure.Server.Repositories.IFrontendItemSource<Common.Domain.Deals.IFrontendClosingLightDeal>) });
             // This has the same shape as the light deal source above. Only the closed
             // IFrontendItemSource over IBonusTransaction matches, and the service-type array lists
             // that closed type, not the open generic.

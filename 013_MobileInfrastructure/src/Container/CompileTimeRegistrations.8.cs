@@ -40,8 +40,8 @@ namespace Mobile.Infrastructure.Container
         }
 
         /// <summary>
-        /// This method holds four candidates. Three are SingleInstance with Owned.Yes, and one is
-        /// PerResolve with Owned.No. A name matching none of them yields EmptyArray.
+        /// This method holds four candidates. Three are PerDependency with Owned.Externally, and
+        /// one is Single with Owned.ByContainer. A name matching none of them yields EmptyArray.
         /// </summary>
         static SingleThreadComponentRegistration[] GetRegistrations77(Type serviceType)
         {
@@ -95,7 +95,8 @@ namespace Mobile.Infrastructure.Container
         }
 
         /// <summary>
-        /// All five entries here are PerResolve with Owned.No, and each lists a single interface.
+        /// All five entries here are Single with Owned.ByContainer, and each lists a single
+        /// interface.
         /// </summary>
         static SingleThreadComponentRegistration[] GetRegistrations78(Type serviceType)
         {
@@ -155,8 +156,8 @@ namespace Mobile.Infrastructure.Container
         }
 
         /// <summary>
-        /// Three candidates: one SingleInstance with Owned.Yes, and two PerResolve with Owned.No,
-        /// one of which is keyed by a concrete class.
+        /// Three candidates: one PerDependency with Owned.Externally, and two Single with
+        /// Owned.ByContainer, one of which is keyed by a concrete class.
         /// </summary>
         static SingleThreadComponentRegistration[] GetRegistrations79(Type serviceType)
         {
@@ -196,7 +197,8 @@ namespace Mobile.Infrastructure.Container
         }
 
         /// <summary>
-        /// This method mixes all three lifetimes: PerResolve, PerScope and SingleInstance.
+        /// This method mixes all three lifetimes: Single, PerLifetimeScope and
+        /// PerDependency.
         /// </summary>
         static SingleThreadComponentRegistration[] GetRegistrations80(Type serviceType)
         {
@@ -211,13 +213,11 @@ namespace Mobile.Infrastructure.Container
             }
             else if (serviceType.FullName == "Mobile.ViewModels.Symbols.IMobileSymbolQuotesViewModelFactory")
             {
-                // This is the only PerLifetimeScope registration in these methods. The service
-                // list names
-                // both IThreadSafeSymbolQuotesViewModelFactory and
-                // IMobileSymbolQuotesViewModelFactory, but only the second name selects this
-                // branch. Asking by the first name is not matched in this method. Keep both
-                // entries in the array when changing the implementation, since the registration is
-                // made for both interfaces.
+                // This is the only PerLifetimeScope registration in these methods. The service list names
+                // both IThreadSafeSymbolQuotesViewModelFactory and IMobileSymbolQuotesViewModelFactory,
+                // but only the second name selects this branch. Asking by the first name is not matched in
+                // this method. Keep both entries in the array when changing the implementation, since the
+                // registration is made for both interfaces.
                 return CreateRegistrations(
                     typeof(Mobile.ViewModels.Symbols.ThreadSafeSymbolQuotesViewModelFactory),
                     InstanceKind.PerLifetimeScope,
@@ -627,8 +627,8 @@ namespace Mobile.Infrastructure.Container
         }
 
         /// <summary>
-        /// All five entries here are PerResolve with Owned.No. Two of them map a Common interface
-        /// to a Mobile implementation.
+        /// All five entries here are Single with Owned.ByContainer. Two of them map a Common
+        /// interface to a Mobile implementation.
         /// </summary>
         static SingleThreadComponentRegistration[] GetRegistrations88(Type serviceType)
         {
@@ -716,8 +716,8 @@ namespace Mobile.Infrastructure.Container
         }
 
         /// <summary>
-        /// Two candidates: a PerResolve factory with Owned.No, and a SingleInstance command with
-        /// Owned.Yes.
+        /// Two candidates: a Single factory with Owned.ByContainer, and a PerDependency command
+        /// with Owned.Externally.
         /// </summary>
         static SingleThreadComponentRegistration[] GetRegistrations90(Type serviceType)
         {

@@ -67,8 +67,8 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Common.Infrastructure.Server.Repositories.IFrontendPumpSource`1[[Common.Domain.Deals.IFrontendClosingLightDeal, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]") {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.Repositories.Deals.DealPumpSource),
-                    Core.Container.Attributes.InstanceKind.PerDependency,
-                    Core.Container.Build.Owned.Externally,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Common.Infrastructure.Server.Repositories.IFrontendPumpSource<Common.Domain.Deals.IFrontendClosingLightDeal>) });
             }
 
@@ -79,8 +79,8 @@ namespace Mobile.Infrastructure.Container {
             if(serviceType.FullName == "Common.Infrastructure.Server.Repositories.IFrontendPumpSource`1[[Common.Domain.Bonuses.IBonusTransaction, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]") {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.Repositories.Bonuses.BonusTransactionsPumpSource),
-                    Core.Container.Attributes.InstanceKind.PerDependency,
-                    Core.Container.Build.Owned.Externally,
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Common.Infrastructure.Server.Repositories.Bonuses.IBonusTransactionsPumpSource), typeof(Common.Infrastructure.Server.Repositories.IFrontendPumpSource<Common.Domain.Bonuses.IBonusTransaction>) });
             }
 
@@ -432,7 +432,7 @@ namespace Mobile.Infrastructure.Container {
         
         /// <summary>
         /// Lookup for analytics, account creation, link parsing and chat attachment services. All
-        /// four are created fresh per request and not owned.
+        /// four are Single instances owned by the container.
         /// </summary>
         private static Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations102(System.Type serviceType) {
             if(serviceType.FullName == "Common.Infrastructure.Analytic.Segment.UserPropertiesHandlers.IUserPropertiesHandlersFactory") {

@@ -31,7 +31,7 @@ namespace Mobile.Infrastructure.Container
             }
             if (serviceType.FullName == "Mobile.ViewModels.Services.IFeaturedBrokersRepository")
             {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Services.FeaturedBrokersRepository), InstanceKind.Single, Owned.ByContainer, typeof(Mobile.ViewModels.Services.IFeaturedBrokersRepository));
+                return CreateRegistrations(typeof(Mobile.ViewModels.Services.FeaturedBrokersRepository), InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.ViewModels.Services.IFeaturedBrokersRepository));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Panels.Indicators.IUIIndicatorInstanceFactory")
             {
@@ -84,7 +84,7 @@ namespace Mobile.Infrastructure.Container
             }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.IChartViewModelFactory")
             {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Chart.ChartViewModelFactory), InstanceKind.Single, Owned.ByContainer, typeof(Mobile.ViewModels.Chart.IChartViewModelFactory));
+                return CreateRegistrations(typeof(Mobile.ViewModels.Chart.ChartViewModelFactory), InstanceKind.PerLifetimeScope, Owned.ByContainer, typeof(Mobile.ViewModels.Chart.IChartViewModelFactory));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Watchlist.IWatchlistTabViewModel")
             {
@@ -170,7 +170,7 @@ namespace Mobile.Infrastructure.Container
             }
             if (serviceType.FullName == "Mobile.ViewModels.Login.IDepositViewModel")
             {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Login.DepositViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.ViewModels.Login.IDepositViewModel));
+                return CreateRegistrations(typeof(Mobile.ViewModels.Login.DepositViewModel), InstanceKind.PerLifetimeScope, Owned.ByContainer, typeof(Mobile.ViewModels.Login.IDepositViewModel));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions.ISymbolSearchViewModel")
             {
@@ -212,7 +212,7 @@ namespace Mobile.Infrastructure.Container
 
         /// <summary>
         /// Tick provider, popup, onboarding, profile, symbol repository and file-path services.
-        /// These are all Transient and not owned.
+        /// These are all Single and owned by the container.
         /// </summary>
         private static SingleThreadComponentRegistration[] GetRegistrations211(Type serviceType)
         {

@@ -57,8 +57,8 @@ namespace Mobile.Infrastructure.Container
         }
 
         /// <summary>
-        /// This method follows the same matching rules. Both entries are SingleInstance with
-        /// Owned.No.
+        /// This method follows the same matching rules. Both entries are Single with
+        /// Owned.ByContainer.
         /// </summary>
         static Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations109(System.Type serviceType)
         {
@@ -94,8 +94,8 @@ namespace Mobile.Infrastructure.Container
         }
 
         /// <summary>
-        /// This method follows the same matching rules. Every entry here is SingleInstance with
-        /// Owned.No.
+        /// This method follows the same matching rules. Every entry here is Single with
+        /// Owned.ByContainer.
         /// </summary>
         static Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations111(System.Type serviceType)
         {
@@ -184,7 +184,7 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Common.Domain.Analytic.IAnalyticService") return CreateRegistrations(typeof(Common.Infrastructure.Analytic.AnalyticService), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new System.Type[] { typeof(Common.Domain.Analytic.IAnalyticService) });
             if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Authentication.AutoCreateAccount.ICreateDemoAndLiveAuthenticateLivePromise") return CreateRegistrations(typeof(Common.Infrastructure.Server.Connection.CId.Authentication.AutoCreateAccount.CreateDemoAndLiveAuthenticateLivePromise), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, new System.Type[] { typeof(Common.Infrastructure.Server.Connection.CId.Authentication.AutoCreateAccount.ICreateDemoAndLiveAuthenticateLivePromise) });
             if (serviceType.FullName == "Mobile.Domain.Watchlist.IWatchlistSymbolWrapperFactory") return CreateRegistrations(typeof(Mobile.Domain.Watchlist.WatchlistSymbolWrapperFactory), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new System.Type[] { typeof(Mobile.Domain.Watchlist.IWatchlistSymbolWrapperFactory) });
-            if (serviceType.FullName == "Mobile.AlgoModel.IExchangeRateProvider") return CreateRegistrations(typeof(Mobile.AlgoModel.ExchangeRateProvider), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, new System.Type[] { typeof(Mobile.AlgoModel.IExchangeRateProvider) });
+            if (serviceType.FullName == "Mobile.AlgoModel.IExchangeRateProvider") return CreateRegistrations(typeof(Mobile.AlgoModel.ExchangeRateProvider), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new System.Type[] { typeof(Mobile.AlgoModel.IExchangeRateProvider) });
             // RemoveFundsViewModel is exposed under both its interface and its class, but only the
             // interface name is matched here.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds.IRemoveFundsViewModel") return CreateRegistrations(typeof(Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds.RemoveFundsViewModel), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, new System.Type[] { typeof(Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds.IRemoveFundsViewModel), typeof(Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds.RemoveFundsViewModel) });

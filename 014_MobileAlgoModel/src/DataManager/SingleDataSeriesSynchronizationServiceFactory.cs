@@ -6,7 +6,7 @@ using Core.Framework.Extension.Threading;
 namespace Mobile.AlgoModel.DataManager
 {
     /// <summary>
-    /// Shared per container; each Create call builds a new service that subscribes at once and
+    /// One shared instance; each Create call builds a new service that subscribes at once and
     /// schedules its initial copy.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ISingleDataSeriesSynchronizationServiceFactory))]

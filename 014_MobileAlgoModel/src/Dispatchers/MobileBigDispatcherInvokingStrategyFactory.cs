@@ -5,7 +5,7 @@ namespace Mobile.AlgoModel.Dispatchers
 {
 	/// <summary>
 	/// Each Create call asks the container factory for a new instance, because the strategy is
-	/// exported as transient.
+	/// exported as PerDependency.
 	/// </summary>
 	[Export(InstanceKind.Single, typeof(IBigDispatcherInvokingStrategyFactory))]
 	public class MobileBigDispatcherInvokingStrategyFactory : IBigDispatcherInvokingStrategyFactory

@@ -4,8 +4,8 @@ using Core.Framework.Extension.Threading;
 
 namespace Mobile.AlgoModel.Indicators {
     /// <summary>
-    /// NonShared export: each chart gets its own storage, so indicator lists are not shared between
-    /// charts.
+    /// PerDependency export: each chart gets its own storage, so indicator lists are not shared
+    /// between charts.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IUIThreadIndicatorInstancePerChartStorage))]
     public class UIThreadIndicatorInstancePerChartStorage : IUIThreadIndicatorInstancePerChartStorage {

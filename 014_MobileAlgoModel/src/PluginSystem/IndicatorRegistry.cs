@@ -13,7 +13,7 @@ using Mobile.CrossDomain.Metadata;
 namespace Mobile.AlgoModel.PluginSystem
 {
     /// <summary>
-    /// Singleton that becomes ready on the main thread once LoadAsync has finished, whether or not
+    /// Single instance that becomes ready on the main thread once LoadAsync has finished, whether or not
     /// loading failed.
     /// </summary>
     [Export(InstanceKind.Single, typeof(IIndicatorRegistry))]

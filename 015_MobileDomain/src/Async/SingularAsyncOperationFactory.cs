@@ -8,7 +8,7 @@ using Core.Framework.Extension.Cancellation;
 namespace Mobile.Domain.Async
 {
     /// <summary>
-    /// One factory per domain; each Create call yields a separate operation.
+    /// One shared factory; each Create call yields a separate operation.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ISingularAsyncOperationFactory))]
     public class SingularAsyncOperationFactory : ISingularAsyncOperationFactory

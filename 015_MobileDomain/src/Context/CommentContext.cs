@@ -5,7 +5,7 @@ namespace Mobile.Domain.Context
     /// <summary>
     /// A new instance is created per request, each holding its own comment text.
     /// </summary>
-    [Export(InstanceKind.PerLifetimeScope, typeof(ICommentContext))]
+    [Export(InstanceKind.PerDependency, typeof(ICommentContext))]
     public class CommentContext : Context<string>, ICommentContext
     {
         public CommentContext(string value)

@@ -8,7 +8,7 @@ namespace Mobile.Domain.Context
     /// Per-request state for a stop loss: a pips distance and whether it is switched on, both
     /// reported through one ValueChanged event.
     /// </summary>
-    [Export(InstanceKind.PerLifetimeScope, typeof(IStopLossContext))]
+    [Export(InstanceKind.PerDependency, typeof(IStopLossContext))]
     public class StopLossContext : IStopLossContext
     {
         private bool _isSet;

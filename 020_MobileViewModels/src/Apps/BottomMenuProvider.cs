@@ -7,7 +7,7 @@ using LocString = Mobile.LocalizedStrings.MobileStrings;
 namespace Mobile.ViewModels.Apps
 {
     /// <summary>
-    /// Singleton kind. It holds no state of its own beyond the configuration, so one shared
+    /// Single kind. It holds no state of its own beyond the configuration, so one shared
     /// instance serves every menu.
     /// </summary>
     [Export(InstanceKind.Single, typeof(IBottomMenuProvider))]

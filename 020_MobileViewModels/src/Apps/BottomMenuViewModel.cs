@@ -20,8 +20,8 @@ using static Common.Domain.Extensions.AsyncExtensions;
 namespace Mobile.ViewModels.Apps
 {
     /// <summary>
-    /// Instance kind 2 differs from the singletons in this group, and Dispose detaches the event
-    /// handlers, so each instance must be disposed by its owner.
+    /// PerDependency differs from the Single registrations in this group, and Dispose detaches
+    /// the event handlers, so each instance must be disposed by its owner.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IBottomMenuViewModel))]
     public class BottomMenuViewModel : ViewModel, IBottomMenuViewModel

@@ -32,7 +32,7 @@ using Mobile.ViewModels.Services.Performance;
 
 namespace Mobile.ViewModels.Chart
 {
-    [Export(InstanceKind.Single, "Chart", typeof(Mobile.ViewModels.Chart.IChartViewModelFactory))]
+    [Export(InstanceKind.PerLifetimeScope, "Chart", typeof(Mobile.ViewModels.Chart.IChartViewModelFactory))]
     public class ChartViewModelFactory : IChartViewModelFactory
     {
         private readonly IUIThreadDispatcher _uiThreadDispatcher;

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Commands
     /// This is a single instance, so the click count is shared by every place that binds this
     /// command.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(ITroubleshootingClickCommand))]
+    [Export(InstanceKind.Single, typeof(ITroubleshootingClickCommand))]
     public class TroubleshootingClickCommand : MobileCommandBase, ITroubleshootingClickCommand
     {
         /// <summary>

@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Login
     /// <summary>
     /// Scoped, so one instance is shared within a container scope.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IDepositViewModel))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IDepositViewModel))]
     public class DepositViewModel : ViewModelWithPropagatedValidation, IDepositViewModel
     {
         private readonly IMobileThreadSafeField<decimal> _value;

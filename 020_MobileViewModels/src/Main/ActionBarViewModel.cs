@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Main
 	/// One instance per lifetime scope; Dispose detaches the handlers it attaches to the scope's
 	/// providers.
 	/// </summary>
-	[Export(InstanceKind.PerDependency, typeof(IActionBarViewModel))]
+	[Export(InstanceKind.PerLifetimeScope, typeof(IActionBarViewModel))]
 	public class ActionBarViewModel : ViewModel, IActionBarViewModel
 	{
 		private readonly IActiveScreenTitleProvider _activeScreenTitleProvider;

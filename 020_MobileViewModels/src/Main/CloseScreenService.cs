@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Main
 	/// One close service per lifetime scope; it must be initialised with its screen before Close is
 	/// called.
 	/// </summary>
-	[Export(InstanceKind.PerDependency, typeof (ICloseScreenService))]
+	[Export(InstanceKind.PerLifetimeScope, typeof (ICloseScreenService))]
 	public class CloseScreenService : CloseScreenServiceBase, ICloseScreenService
 	{
 		public CloseScreenService(INavigationService navigationService)

@@ -5,7 +5,7 @@ using Mobile.ViewModels.MaintenanceMode;
 namespace Mobile.ViewModels.Navigation
 {
     /// <summary>
-    /// Singleton that keeps the maintenance screen and the navigation lock in step with the
+    /// Single instance that keeps the maintenance screen and the navigation lock in step with the
     /// maintenance mode for the app's lifetime.
     /// </summary>
     [Export(InstanceKind.Single, typeof(IMaintenanceNavigationAutoStartupService))]

@@ -6,7 +6,7 @@ using Mobile.ViewModels.Settings;
 namespace Mobile.ViewModels.Persistence
 {
     /// <summary>
-    /// Singleton, so all consumers share one period and one Changed event.
+    /// Single, so all consumers share one period and one Changed event.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ISparkChartSettingsStorage))]
     public class SparkChartSettingsStorage : ISparkChartSettingsStorage

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Services
     using Core.Container.Attributes;
     using Core.Framework.Extension.Random.Collection;
 
-    [Export(InstanceKind.Single, typeof(IFeaturedBrokersRepository))]
+    [Export(InstanceKind.PerDependency, typeof(IFeaturedBrokersRepository))]
     public class FeaturedBrokersRepository : IFeaturedBrokersRepository
     {
         public FeaturedBrokersRepository(

@@ -33,7 +33,7 @@ namespace Common.Infrastructure.Connection.Managers
     /// sending all see the same connection state.
     /// </summary>
     [Export(InstanceKind.Single, typeof(IServerConnectionManager), typeof(ICurrentCredentialsProvider), typeof(IServerCommunicator), typeof(IServerConnectionStatusProvider), typeof(ICurrentFrontendCredentialsProvider))]
-    public class ServerConnectionManager : ReadyStatusProviderBase, IServerConnectionManager
+    public class ServerConnectionManager : ReadyStatusProviderBase, IServerConnectionManager, IServerCommunicator, ICurrentCredentialsProvider
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("ServerConnectionManager");
         private readonly IServerConnectionStateMachine _connectionStateMachine;

@@ -1,8 +1,6 @@
 using System;
-using Common.Container.Helpers.Attributes;
 using Common.Domain.Connection;
 using Core.Container.Attributes;
-using Core.Container.Lifetime;
 using Core.Framework.Extension.Extensions;
 using Core.Framework.Extension.Threading.Timers.PowerConsuming;
 

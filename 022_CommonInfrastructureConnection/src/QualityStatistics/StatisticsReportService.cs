@@ -1,7 +1,5 @@
 using Common.Connection.Http;
-using Common.Container.Helpers.Attributes;
 using Core.Container.Attributes;
-using Core.Container.Lifetime;
 using Core.Framework.Extension.Tasks;
 
 namespace Common.Infrastructure.Connection.QualityStatistics

@@ -1,4 +1,3 @@
-using Common.Container.Helpers.Attributes;
 using Common.Domain.Application.Ready;
 using Common.Domain.CId.Authentication;
 using Common.Domain.Connection;

@@ -14,7 +14,7 @@ namespace Common.Infrastructure.Server.ChartSource
 	using Core.Framework.Extension.Time;
 
     /// <summary>
-    /// Singleton, so the last-quote cache is shared by every chart of a symbol.
+    /// Single, so the last-quote cache is shared by every chart of a symbol.
     /// </summary>
     [Export(InstanceKind.Single, typeof(IChartSourceLiveDataProvider))]
 	public class ChartSourceLiveDataProvider : IChartSourceLiveDataProvider

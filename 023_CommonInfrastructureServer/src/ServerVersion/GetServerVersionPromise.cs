@@ -10,7 +10,8 @@ using static Core.Container.Attributes.InstanceKind;
 namespace Common.Infrastructure.Server.ServerVersion
 {
 	/// <summary>
-	/// Transient: each instance sends its own version request on construction.
+	/// PerDependency: each instance sends its own version request on
+	/// construction.
 	/// </summary>
 	[Export(InstanceKind.PerDependency, typeof(IGetServerVersionPromise))]
 	public class GetServerVersionPromise : Promise<GetServerVersionResult>, IGetServerVersionPromise

@@ -112,7 +112,7 @@ namespace Common.Connection.Implementation.Connection
             if (restLength < 0)
             {
                 _logger.Error("XT-7076. restLength = {0}. Stream.Length = {1}, extractedMessagesLength = {2}",
-                              restLength, _stream.Length, extractedMessagesLength);
+                              new object[] { restLength, _stream.Length, extractedMessagesLength });
                 restLength = 0;
             }
             _stream.SetLength(restLength);

@@ -33,12 +33,12 @@ namespace Common.Domain.Repositories.Collections
 
         protected readonly ThreadKind ThreadKind;
 
-        public RepositoryItemsCollection(ThreadKind threadKind = ThreadKind.CurrentThread)
+        public RepositoryItemsCollection(ThreadKind threadKind = ThreadKind.NotImportant)
             : this(Enumerable.Empty<T>(), threadKind)
         {
         }
 
-        public RepositoryItemsCollection(IEnumerable<T> items, ThreadKind threadKind = ThreadKind.CurrentThread)
+        public RepositoryItemsCollection(IEnumerable<T> items, ThreadKind threadKind = ThreadKind.NotImportant)
         {
             ThreadKind = threadKind;
             _internalCollection = items.ToList();

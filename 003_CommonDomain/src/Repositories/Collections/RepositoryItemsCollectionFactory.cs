@@ -13,12 +13,12 @@ namespace Common.Domain.Repositories.Collections
     {
         public IRepositoryItemsCollection<T> Create<T>()
         {
-            return new RepositoryItemsCollection<T>(Enumerable.Empty<T>(), ThreadKind.CurrentThread);
+            return new RepositoryItemsCollection<T>(Enumerable.Empty<T>(), ThreadKind.NotImportant);
         }
 
         public IRepositoryItemsCollection<T> Create<T>(IEnumerable<T> items)
         {
-            return new RepositoryItemsCollection<T>(items, ThreadKind.CurrentThread);
+            return new RepositoryItemsCollection<T>(items, ThreadKind.NotImportant);
         }
     }
 }

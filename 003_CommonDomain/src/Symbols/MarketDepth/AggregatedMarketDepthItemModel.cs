@@ -31,6 +31,12 @@ namespace Common.Domain.Symbols.MarketDepth
     /// The owning collection drops the whole aggregate instead of removing its last item, so Count
     /// stays above zero here.
     /// </summary>
+    public void Add(MarketDepthItemModel item)
+    {
+      _marketDepthItemModels.Add(item);
+      UpdateVolume();
+    }
+
     public void Remove(MarketDepthItemModel item)
     {
       _marketDepthItemModels.Remove(item);

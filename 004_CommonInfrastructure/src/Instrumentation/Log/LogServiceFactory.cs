@@ -6,7 +6,6 @@ namespace Common.Infrastructure.Instrumentation.Log
     using IntelligenceLogging;
     using IntelligenceLogging.ApplicationState;
     using Domain.Application;
-    using Infrastructure.Log;
 
     /// <summary>
     /// Base factory for the log service. Subclasses decide which targets a new service writes to by

@@ -20,7 +20,7 @@ public class ForceHideFluidOnboardingRibbonValueSource : ValueSource<bool>,
     [CanBeNull] private long? _currentUserLogin;
     private bool _isForceHideSwitchToLiveRibbon;
     public ForceHideFluidOnboardingRibbonValueSource(IUserForceHideFluidOnboardingEventSource forceHideFluidOnboardingEventSource,
-        ICurrentCredentialsProvider currentCredentialsProvider) : base(ThreadKind.AnyThread)
+        ICurrentCredentialsProvider currentCredentialsProvider) : base(ThreadKind.NotImportant)
     {
         _forceHideFluidOnboardingEventSource = forceHideFluidOnboardingEventSource;
         _currentCredentialsProvider = currentCredentialsProvider;

@@ -14,7 +14,7 @@ public partial class ProfileStatusValueSource : ValueSourcePerDependency<Status?
     /// <summary>
     /// Tracks repository readiness; the value is null until the profile is ready.
     /// </summary>
-    public ProfileStatusValueSource(IKycProfileRepository kycProfileRepository) : base(ThreadKind.AnyThread)
+    public ProfileStatusValueSource(IKycProfileRepository kycProfileRepository) : base(ThreadKind.NotImportant)
     {
         _kycProfileRepository = kycProfileRepository;
         _kycProfileRepository.IsReadyChanged += KycProfileRepositoryOnIsReadyChanged;

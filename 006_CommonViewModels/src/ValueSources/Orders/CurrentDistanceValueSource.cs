@@ -5,7 +5,6 @@ using Common.Domain.Symbols.Quotes;
 using Common.Domain.Trade.Calculations;
 using Common.Domain.Trading.Protection;
 using Common.Domain.ValueSources;
-using Common.ViewModels.Trade;
 using Core.Framework.Extension.Application;
 using Core.Framework.Extension.Threading;
 
@@ -83,6 +82,28 @@ namespace Common.ViewModels.ValueSources.Orders
             }
 
             return _shiftedAskValueSource.Value;
+        }
+
+        /// <summary>
+        /// Distance in pips from the current spot price to the order price, signed by the order's
+        /// side; null while there is no quote.
+        /// </summary>
+        protected override decimal? CalculateValue()
+        {
+            var quote = GetSpotPriceQuote();
+            if (quote == null)
+            {
+                return null;
+            }
+
+            if (_pipsCalculationService.TryCalculateDistanceInPips(_orderTradeSide == TradeSide.Buy, quote.Value.Value, _price,
+                    _symbol.DigitsInfo.PipSize, out var distance))
+            {
+                return distance;
+            }
+
+            _devFailService.FailIfNeeded("Failed to calculate the current distance of an order");
+            return null;
         }
 
         /// <summary>

@@ -5,14 +5,13 @@ using Common.Domain.Time;
 using Common.Domain.Trade.Calculations;
 using Common.Domain.Trading.Protection;
 using Common.Domain.ValueSources;
-using Common.ViewModels.Trade;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Application;
 
 namespace Common.ViewModels.ValueSources.Orders
 {
     /// <summary>
-    /// Exported once per scene rather than as a singleton. It builds order distance and expiry
+    /// Exported as PerDependency rather than as Single. It builds order distance and expiry
     /// sources from shared services, and every call creates a new source.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IOrderValuesFactory))]

@@ -7,7 +7,7 @@ using Core.Container.Attributes;
 namespace Common.ViewModels.ValueSources.Orders
 {
     /// <summary>
-    /// Singleton. Each Create call returns a new source that stays subscribed to the symbol's
+    /// Single. Each Create call returns a new source that stays subscribed to the symbol's
     /// QuotesChanged event until that source is disposed.
     /// </summary>
     [Export(InstanceKind.Single, typeof(IShiftedQuoteValueSourceFactory))]

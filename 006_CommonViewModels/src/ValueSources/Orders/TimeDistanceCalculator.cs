@@ -8,7 +8,7 @@ using Core.Framework.Extension.Application.Instrumentation.Log;
 namespace Common.ViewModels.ValueSources.Orders
 {
     /// <summary>
-    /// Singleton that splits the span between two times into calendar years and months, with the
+    /// Single instance that splits the span between two times into calendar years and months, with the
     /// rest as days, hours, minutes and seconds.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ITimeDistanceCalculator))]

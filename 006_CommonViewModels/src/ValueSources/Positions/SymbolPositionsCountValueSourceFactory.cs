@@ -4,7 +4,7 @@ using Core.Container.Attributes;
 namespace Common.ViewModels.ValueSources.Positions
 {
     /// <summary>
-    /// Singleton. Each Create call returns a new count source that listens to the repository until
+    /// Single. Each Create call returns a new count source that listens to the repository until
     /// that source is disposed.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ISymbolPositionsCountValueSourceFactory))]

@@ -15,7 +15,7 @@ namespace Common.ViewModels.ValueSources.Profit
         private readonly IValueSourcePerDependency<decimal?> _innerSource;
 
         public ExchangedToDepositAssetValueSource(IDepositDeferExchangerFactory exchangerFactory,
-            IAsset quoteAsset, IValueSourcePerDependency<decimal?> innerSource) : base(ThreadKind.Ui)
+            IAsset quoteAsset, IValueSourcePerDependency<decimal?> innerSource) : base(ThreadKind.UI)
         {
             _innerSource = innerSource;
 

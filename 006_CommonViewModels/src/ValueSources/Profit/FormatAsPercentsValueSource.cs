@@ -8,7 +8,7 @@ namespace Common.ViewModels.ValueSources.Profit
         private readonly IValueSourcePerDependency<decimal?> _percentsValueSource;
 
         public FormatAsPercentsValueSource(IValueSourcePerDependency<decimal?> percentsValueSource)
-            : base(ThreadKind.Ui)
+            : base(ThreadKind.UI)
         {
             _percentsValueSource = percentsValueSource;
 

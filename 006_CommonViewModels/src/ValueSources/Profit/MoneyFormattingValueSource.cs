@@ -17,7 +17,7 @@ namespace Common.ViewModels.ValueSources.Profit
         /// Owns moneyValueSource and disposes it along with this source.
         /// </summary>
         public MoneyFormattingValueSource(IValueSourcePerDependency<decimal?> moneyValueSource,
-            IMoneyFormatter moneyFormatter, string currency) : base(ThreadKind.Ui)
+            IMoneyFormatter moneyFormatter, string currency) : base(ThreadKind.UI)
         {
             _moneyValueSource = moneyValueSource;
             _moneyFormatter = moneyFormatter;

@@ -14,7 +14,7 @@ namespace Common.ViewModels.ValueSources.Profit
         private readonly IValueSourcePerDependency<decimal?> _numeratorValueSource;
 
         public PercentageValueSource(IValueSourcePerDependency<decimal?> numeratorValueSource,
-            IValueSourcePerDependency<decimal?> denominatorValueSource) : base(ThreadKind.Ui)
+            IValueSourcePerDependency<decimal?> denominatorValueSource) : base(ThreadKind.UI)
         {
             _numeratorValueSource = numeratorValueSource;
             _denominatorValueSource = denominatorValueSource;

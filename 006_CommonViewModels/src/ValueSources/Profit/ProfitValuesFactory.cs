@@ -15,7 +15,7 @@ using Core.Container.Attributes;
 namespace Common.ViewModels.ValueSources.Profit
 {
     /// <summary>
-    /// Singleton that composes profit value sources. Each call builds a new chain of sources rather
+    /// Single instance that composes profit value sources. Each call builds a new chain of sources rather
     /// than sharing an existing one.
     /// </summary>
     [Export(InstanceKind.Single, typeof(IProfitValuesFactory))]

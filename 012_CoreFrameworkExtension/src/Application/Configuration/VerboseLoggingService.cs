@@ -6,7 +6,7 @@ namespace Core.Framework.Extension.Application.Configuration
 	/// One class serves as both the read-only provider and the settable service. Each resolve gets
 	/// its own instance with its own flag.
 	/// </summary>
-	[Export(InstanceKind.Single, typeof(IVerboseLoggingProvider), typeof(IVerboseLoggingService))]
+	[Export(InstanceKind.PerDependency, typeof(IVerboseLoggingProvider), typeof(IVerboseLoggingService))]
 	public class VerboseLoggingService : IVerboseLoggingProvider, IVerboseLoggingService
 	{
 		public bool IsFullLogEnabled { get; set; }

@@ -16,7 +16,7 @@ using Mobile.ViewModels.Services.Dialogs;
 namespace Mobile.Infrastructure.Application.ApplicationVersion
 {
     /// <summary>
-    /// Singleton that asks the user to update or close the app. Once InitializeAndStart has run,
+    /// Single instance that asks the user to update or close the app. Once InitializeAndStart has run,
     /// the prompt is shown again on every orientation change and every return to the foreground.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ICIdApplicationVersionMismatchHandler))]

@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Connection.Troubleshooting
   /// Singleton, so every troubleshooting snapshot reads the same ThreadState objects that the timer
   /// updates.
   /// </summary>
-  [Export(InstanceKind.PerDependency, typeof(ThreadsStateDaemon))]
+  [Export(InstanceKind.Single, typeof(ThreadsStateDaemon))]
   public class ThreadsStateDaemon : IDisposable
   {
     private readonly IActiveStateMainThreadTimer _timer;

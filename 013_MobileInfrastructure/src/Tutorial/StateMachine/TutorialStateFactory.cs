@@ -10,7 +10,7 @@ using Mobile.Domain.Tutorial.StateMachine.TutorialStates.TradeButtons;
 
 namespace Mobile.Infrastructure.Tutorial.StateMachine
 {
-    [Export(InstanceKind.Single, typeof(ITutorialStateFactory))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(ITutorialStateFactory))]
     public class TutorialStateFactory : ITutorialStateFactory
     {
         private readonly IComponentContext _componentContext;

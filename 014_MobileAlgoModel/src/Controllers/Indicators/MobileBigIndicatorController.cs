@@ -18,8 +18,8 @@ using Mobile.CrossDomain.Wrapper.Indicator;
 namespace Mobile.AlgoModel.Controllers.Indicators
 {
 	/// <summary>
-	/// Transient: each indicator on a chart gets its own controller, dispatchers and sandbox
-	/// wrapper.
+	/// PerDependency: each indicator on a chart gets its own controller, dispatchers and
+	/// sandbox wrapper.
 	/// </summary>
 	[Export(InstanceKind.PerDependency, typeof (IBigIndicatorController))]
 	public class MobileBigIndicatorController : IBigIndicatorController

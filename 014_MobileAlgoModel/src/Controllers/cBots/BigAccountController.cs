@@ -24,7 +24,7 @@ namespace Mobile.AlgoModel.Controllers.cBots
 	/// One instance per scope; it subscribes to account, calculated-info and credential events in
 	/// the constructor and must be disposed to drop those handlers.
 	/// </summary>
-	[Export(InstanceKind.PerDependency, typeof(IBigAccountController))]
+	[Export(InstanceKind.PerLifetimeScope, typeof(IBigAccountController))]
 	public class BigAccountController : IBigAccountController
 	{
 		private readonly IMessageDispatcher _messageDispatcher;

@@ -25,7 +25,7 @@ namespace Mobile.ViewModels.Apps.ChatApp
 	/// <summary>
 	/// A new factory per dependency; it keeps no state of its own beyond the injected services.
 	/// </summary>
-	[Export(InstanceKind.Single, typeof(IChatMessageViewModelFactory))]
+	[Export(InstanceKind.PerDependency, typeof(IChatMessageViewModelFactory))]
 	public class ChatMessageViewModelFactory : IChatMessageViewModelFactory
 	{
 		private readonly IBuildConfiguration _commonBuildConfiguration;

@@ -46,7 +46,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp
 	/// Shared within the "FundsManagement" scope, while each Create call returns a new provider
 	/// that the caller must dispose.
 	/// </summary>
-	[Export(InstanceKind.PerLifetimeScope, "FundsManagement", typeof(IFundsManagementTabsProviderFactory))]
+	[Export(InstanceKind.Single, "FundsManagement", typeof(IFundsManagementTabsProviderFactory))]
 	public class FundsManagementTabsProviderFactory : IFundsManagementTabsProviderFactory
 	{
 		private readonly IActiveTabViewModelRegistry _activeTabViewModelRegistry;

@@ -8,8 +8,8 @@ using Mobile.ViewModels.Apps.TradeApp.Watchlist;
 namespace Mobile.ViewModels.Apps.TradeApp
 {
     /// <summary>
-    /// Instance kind 2 is the non-singleton kind, because each created view model holds its own
-    /// cancellation token and listener.
+    /// PerDependency is the non-single kind, chosen because each created view model holds its
+    /// own cancellation token and listener.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IIncludableSymbolViewModelFactory))]
     public class IncludableSymbolViewModelFactory : IIncludableSymbolViewModelFactory

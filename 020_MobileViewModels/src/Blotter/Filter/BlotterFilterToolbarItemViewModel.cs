@@ -6,7 +6,8 @@ using Mobile.ViewModels.TabToolbarItems;
 namespace Mobile.ViewModels.Blotter.Filter
 {
 	/// <summary>
-	/// Transient, so each toolbar gets its own item that navigates to the filter screen.
+	/// PerDependency, so each toolbar gets its own item that navigates to the filter
+	/// screen.
 	/// </summary>
 	[Export(InstanceKind.PerDependency, typeof(IBlotterFilterToolbarItemViewModel))]
 	public class BlotterFilterToolbarItemViewModel : NavigationToolbarItemBase<FilterEventsViewModel>,

@@ -9,7 +9,7 @@ using System;
 namespace Mobile.ViewModels.Blotter.Filter
 {
 	/// <summary>
-	/// Singleton that holds the shared services; each filter screen gets a new updating service
+	/// Single instance that holds the shared services; each filter screen gets a new updating service
 	/// bound to its own mutable filter.
 	/// </summary>
 	[Export(InstanceKind.Single, typeof(IBlotterFilterUpdatingServiceFactory))]

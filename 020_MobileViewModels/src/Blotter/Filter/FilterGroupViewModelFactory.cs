@@ -5,7 +5,7 @@ using Mobile.ViewModels.Controls.CheckBoxTree;
 namespace Mobile.ViewModels.Blotter.Filter
 {
 	/// <summary>
-	/// Singleton; every group it creates shares the same option view model factory.
+	/// Single; every group it creates shares the same option view model factory.
 	/// </summary>
 	[Export(InstanceKind.Single, typeof(IFilterGroupViewModelFactory))]
 	public class FilterGroupViewModelFactory : IFilterGroupViewModelFactory

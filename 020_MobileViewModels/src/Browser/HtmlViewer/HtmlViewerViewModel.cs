@@ -10,7 +10,8 @@ using Mobile.ViewModels.WebView;
 namespace Mobile.ViewModels.Browser.HtmlViewer
 {
     /// <summary>
-    /// Shows a title and raw HTML passed in as navigation parameters; one instance per load.
+    /// Shows a title and raw HTML passed in as navigation parameters; one instance per
+    /// dependency.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(HtmlViewerViewModel))]
     public class HtmlViewerViewModel : PageViewModel<HtmlViewerViewModelParameters>

@@ -26,7 +26,7 @@ namespace Mobile.ViewModels.CId.Solsato
     /// One instance per app session, hosting both the login and sign-up child view models and
     /// switching between them.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(SolsatoAuthenticationViewModel))]
+    [Export(InstanceKind.Single, typeof(SolsatoAuthenticationViewModel))]
     public class SolsatoAuthenticationViewModel : PageViewModel<SolsatoAuthenticationViewModelParameters>, IPageViewModelWithoutBackStack,
         IPageViewModelWithoutTradeTabsBelow, ISolsatoAuthenticationViewModelNavigationProvider
     {

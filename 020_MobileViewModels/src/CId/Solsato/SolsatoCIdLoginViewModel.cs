@@ -32,7 +32,7 @@ namespace Mobile.ViewModels.CId.Solsato
 {
     /// <summary>
     /// Login screen variant whose sign-up goes through its own navigation provider instead of the
-    /// base flow; one instance is created per load.
+    /// base flow; one instance is created per dependency.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(ISolsatoCIdLoginViewModel))]
     public class SolsatoCIdLoginViewModel : CIdLoginViewModel, ISolsatoCIdLoginViewModel

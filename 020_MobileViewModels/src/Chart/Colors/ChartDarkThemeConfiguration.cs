@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.Colors
     /// <summary>
     /// Transient, so each resolution reads the broker colours injected at that time.
     /// </summary>
-    [Export(InstanceKind.Single, typeof (IChartDarkThemeConfiguration))]
+    [Export(InstanceKind.PerDependency, typeof (IChartDarkThemeConfiguration))]
     public class ChartDarkThemeConfiguration : IChartDarkThemeConfiguration
     {
         public ChartDarkThemeConfiguration(IBrokerSpecificColorsConfiguration brokerSpecificColors)

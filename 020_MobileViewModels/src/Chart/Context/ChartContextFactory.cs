@@ -23,7 +23,7 @@ namespace Mobile.ViewModels.Chart.Context
     /// Transient export, so each resolution yields a new factory; the factory itself keeps no
     /// per-chart state beyond its injected dependencies.
     /// </summary>
-    [Export(InstanceKind.Single, "Chart", typeof (IChartContextFactory))]
+    [Export(InstanceKind.PerDependency, "Chart", typeof (IChartContextFactory))]
     public sealed class ChartContextFactory : IChartContextFactory
     {
         public ChartContextFactory(IFactory<IUIThreadIndicatorInstancePerChartStorage> uiThreadIndicatorInstancePerChartStorageFactory,

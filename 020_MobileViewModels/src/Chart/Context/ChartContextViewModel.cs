@@ -7,8 +7,8 @@ using Common.Domain.ChartFrames;
 namespace Mobile.ViewModels.Chart.Context
 {
     /// <summary>
-    /// Instance export: one view-model per chart scope, forwarding context changes as property
-    /// notifications.
+    /// PerDependency export: one view-model per consumer, forwarding context changes as
+    /// property notifications.
     /// </summary>
     [Export(InstanceKind.PerDependency, "Chart", typeof (IChartContextViewModel))]
     public class ChartContextViewModel : NotificationObject, IChartContextViewModel

@@ -26,8 +26,8 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
     using Settings;
 
     /// <summary>
-    /// Transient export, so each full-screen chart screen gets its own chart context, behaviors and
-    /// panels.
+    /// PerDependency export, so each full-screen chart screen gets its own chart context, behaviors
+    /// and panels.
     /// </summary>
     [Export(InstanceKind.PerDependency, "Chart",
         typeof(IFullScreenChartViewModel),

@@ -7,8 +7,8 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
     using Domain.Context;
 
     /// <summary>
-    /// Transient, so each chart screen holds its own values. Each value can be read and changed
-    /// from both the main and UI threads through the given dispatchers.
+    /// PerDependency, so each chart screen holds its own values. Each value can be read and
+    /// changed from both the main and UI threads through the given dispatchers.
     /// </summary>
     [Export(InstanceKind.PerDependency,
         typeof(IThreadSafeChartContext))]

@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Controls.Hyperlink
     /// <summary>
     /// Transient; every link shares the injected browser service.
     /// </summary>
-    [Export(InstanceKind.Single, typeof(IHyperlinkViewModelFactory))]
+    [Export(InstanceKind.PerDependency, typeof(IHyperlinkViewModelFactory))]
     public class HyperlinkViewModelFactory : IHyperlinkViewModelFactory
     {
         private readonly IBrowserService _browserService;

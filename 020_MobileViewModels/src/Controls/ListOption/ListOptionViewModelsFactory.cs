@@ -5,7 +5,7 @@ namespace Mobile.ViewModels.Controls.ListOption
     /// <summary>
     /// Transient and stateless; each call returns a new option.
     /// </summary>
-    [Export(InstanceKind.Single, typeof(IListOptionViewModelsFactory))]
+    [Export(InstanceKind.PerDependency, typeof(IListOptionViewModelsFactory))]
     public class ListOptionViewModelsFactory : IListOptionViewModelsFactory
     {
         public IListOptionViewModelWithValue<TValue> Create<TValue>(string title, TValue value, bool isDisabled)

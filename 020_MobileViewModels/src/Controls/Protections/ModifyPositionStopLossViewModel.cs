@@ -27,7 +27,7 @@ namespace Mobile.ViewModels.Controls.Protections
     /// PositionChanged re-reads the guaranteed flag from the new position rather than relying on
     /// construction.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IModifyPositionStopLossViewModel))]
+    [Export(InstanceKind.Single, typeof(IModifyPositionStopLossViewModel))]
     public class ModifyPositionStopLossViewModel : ModifyPositionProtectionViewModel, IModifyPositionStopLossViewModel
     {
         private readonly IGuaranteedStopLossStateValueSource _guaranteedStopLossStateValueSource;

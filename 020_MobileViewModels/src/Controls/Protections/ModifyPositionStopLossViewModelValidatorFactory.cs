@@ -20,7 +20,7 @@ namespace Mobile.ViewModels.Controls.Protections
     /// The factory is a single instance but each Create returns a new validator with its own value
     /// sources, which that validator disposes.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IModifyPositionStopLossViewModelValidatorFactory))]
+    [Export(InstanceKind.Single, typeof(IModifyPositionStopLossViewModelValidatorFactory))]
     public class ModifyPositionStopLossViewModelValidatorFactory : IModifyPositionStopLossViewModelValidatorFactory
     {
         private readonly IDeferredEventsFactory _deferredEventsFactory;

@@ -8,7 +8,7 @@ using Core.GuiSettings.Kyc;
 namespace Mobile.ViewModels.Kyc.Properties
 {
 	/// <summary>
-	/// Singleton that mirrors the terms documents from settings; the list stays empty until the
+	/// Single instance that mirrors the terms documents from settings; the list stays empty until the
 	/// settings provider is ready.
 	/// </summary>
 	[Export(InstanceKind.Single, typeof(IKycTermsDocumentRepository))]

@@ -8,8 +8,8 @@ using System.Collections.Specialized;
 namespace Mobile.ViewModels.Kyc.Sections
 {
     /// <summary>
-    /// One group of section properties shown together. Transient, so every factory call makes a new
-    /// group.
+    /// One group of section properties shown together. PerDependency, so every factory call makes a
+    /// new group.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IGroupedPropertiesViewModel))]
     public sealed class GroupedPropertiesViewModel : ViewModel, IGroupedPropertiesViewModel

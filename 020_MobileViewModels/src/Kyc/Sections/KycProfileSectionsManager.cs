@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Kyc.Sections
     /// Singleton holding the ordered sections and which one is open. A section may open only when
     /// every section before it is Completed.
     /// </summary>
-    [Export(InstanceKind.PerLifetimeScope, typeof(IKycProfileSectionsManager))]
+    [Export(InstanceKind.Single, typeof(IKycProfileSectionsManager))]
     public class KycProfileSectionsManager : IKycProfileSectionsManager
     {
         private readonly ISectionFilledEventSource _sectionFilledEventSource;

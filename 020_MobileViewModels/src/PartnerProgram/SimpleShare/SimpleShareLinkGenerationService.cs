@@ -6,8 +6,8 @@ using Core.Container.Attributes;
 namespace Mobile.ViewModels.PartnerProgram.SimpleShare
 {
     /// <summary>
-    /// Factory export, so each resolve builds a new instance and computes the link once at that
-    /// moment.
+    /// PerDependency export, so each resolve builds a new instance and computes the link once
+    /// at that moment.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(ISimpleShareLinkGenerationService))]
     public class SimpleShareLinkGenerationService : ISimpleShareLinkGenerationService

@@ -21,7 +21,7 @@ namespace Mobile.ViewModels.Settings.Alerts
     /// Transient export, so every consumer gets its own instance with its own ready monitor, and
     /// that consumer must call Dispose to detach it.
     /// </summary>
-    [Export(InstanceKind.Single, typeof(IAlertViewModelsFactory))]
+    [Export(InstanceKind.PerDependency, typeof(IAlertViewModelsFactory))]
     public class AlertViewModelsFactory : ReadyStatusProviderBase, IAlertViewModelsFactory
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("AlertViewModelsFactory");

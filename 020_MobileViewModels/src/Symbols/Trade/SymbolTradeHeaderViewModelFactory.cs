@@ -8,7 +8,7 @@ using InstanceKind = Core.Container.Attributes.InstanceKind;
 namespace Mobile.ViewModels.Symbols.Trade
 {
     /// <summary>
-    /// Singleton; it holds only factories, and the per-screen contexts and button states are passed
+    /// Single; it holds only factories, and the per-screen contexts and button states are passed
     /// to Create.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ISymbolTradeHeaderViewModelFactory))]

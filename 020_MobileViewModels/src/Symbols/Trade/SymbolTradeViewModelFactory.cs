@@ -10,7 +10,7 @@ using InstanceKind = Core.Container.Attributes.InstanceKind;
 namespace Mobile.ViewModels.Symbols.Trade
 {
     /// <summary>
-    /// Singleton; it holds only shared services, and per-screen values go through Create.
+    /// Single; it holds only shared services, and per-screen values go through Create.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ISymbolTradeViewModelFactory))]
     public class SymbolTradeViewModelFactory : ISymbolTradeViewModelFactory

@@ -7,7 +7,7 @@ using InstanceKind = Core.Container.Attributes.InstanceKind;
 namespace Mobile.ViewModels.Symbols.Watcher
 {
     /// <summary>
-    /// Singleton factory; each Create returns a separate watcher that the caller owns and must
+    /// Single-instance factory; each Create returns a separate watcher that the caller owns and must
     /// dispose.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ISymbolContextWatcherFactory))]

@@ -10,7 +10,7 @@ using Mobile.ViewModels.Chart.Targets;
 namespace Mobile.ViewModels.Targets.Trade
 {
 	/// <summary>
-	/// Singleton that holds only shared services; everything per target is passed to Create, so
+	/// Single instance that holds only shared services; everything per target is passed to Create, so
 	/// each call yields an independent source.
 	/// </summary>
 	[Export(InstanceKind.Single, "Chart", typeof(ISubtitleValueSourceFactory))]

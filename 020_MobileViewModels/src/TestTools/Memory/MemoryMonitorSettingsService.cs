@@ -5,7 +5,7 @@ using Core.Framework.Extension.Extensions;
 namespace Mobile.ViewModels.TestTools.Memory
 {
     /// <summary>
-    /// Singleton, so every consumer shares one flag and one Changed event.
+    /// Single, so every consumer shares one flag and one Changed event.
     /// </summary>
     [Export(InstanceKind.Single, typeof(IMemoryMonitorSettingsService))]
     public class MemoryMonitorSettingsService : IMemoryMonitorSettingsService

@@ -8,7 +8,7 @@ using Mobile.ViewModels.TestTools.GC;
 namespace Mobile.ViewModels.TestTools.Memory
 {
     /// <summary>
-    /// Transient, so every execution gets its own instance.
+    /// PerDependency, so every consumer gets its own instance.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IMemoryReportCommand))]
     public class MemoryReportCommand : MobileCommandBase, IMemoryReportCommand

@@ -6,7 +6,7 @@ using Mobile.ViewModels.Navigation;
 namespace Mobile.ViewModels.TestTools.MemoryTraffic
 {
     /// <summary>
-    /// Singleton: it holds only shared services and keeps no state per row.
+    /// Single: it holds only shared services and keeps no state per row.
     /// </summary>
     [Export(InstanceKind.Single, typeof(IMemoryTrafficAllocationViewModelFactory))]
     public class MemoryTrafficAllocationViewModelFactory : IMemoryTrafficAllocationViewModelFactory

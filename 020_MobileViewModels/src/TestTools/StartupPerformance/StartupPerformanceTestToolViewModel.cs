@@ -25,8 +25,8 @@ using Mobile.ViewModels.TestTools.StartupPerformance.Tabs.UIEvents;
 namespace Mobile.ViewModels.TestTools.StartupPerformance
 {
     /// <summary>
-    /// Transient, so each opening of the screen builds its own set of tab view models and disposes
-    /// them with itself.
+    /// PerDependency, so each opening of the screen builds its own set of tab view models and
+    /// disposes them with itself.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(StartupPerformanceTestToolViewModel))]
     public class StartupPerformanceTestToolViewModel : TabbedPageViewModel<

@@ -4,7 +4,7 @@ using Core.Framework.Extension.Extensions;
 namespace Mobile.ViewModels.TestTools.UIThreadPolicyViolation
 {
 	/// <summary>
-	/// Singleton, so the flag and its Changed event are shared by every command and listener in the
+	/// Single, so the flag and its Changed event are shared by every command and listener in the
 	/// app.
 	/// </summary>
 	[Export(InstanceKind.Single, typeof(IUIThreadPolicyViolationSettingsService))]

@@ -6,7 +6,7 @@ namespace Common.Infrastructure.Connection.Managers.ServerStateMachine
 	using Common.Infrastructure.Connection.Connections;
 	using Core.Container.Attributes;
 	using Core.Framework.Extension.Extensions;
-	using Core.Framework.Extension.Extensions.ToStringExtensions;
+	using static Core.Framework.Extension.Extensions.ToStringExtensions;
 	using Core.Framework.Extension.Threading.Asserts;
 	using Core.Framework.Extension.Threading.Timers.PowerConsuming;
 	using Core.Framework.Extension.Application.Instrumentation.Log;

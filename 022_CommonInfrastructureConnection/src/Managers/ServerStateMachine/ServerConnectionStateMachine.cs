@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Connection.Managers.ServerStateMachine
 	using Core.Container.Attributes;
 	using Core.Framework.Extension.Application.Instrumentation.Log;
 	using Core.Framework.Extension.Extensions;
-	using Core.Framework.Extension.Extensions.ToStringExtensions;
+	using static Core.Framework.Extension.Extensions.ToStringExtensions;
 	using Core.Framework.Extension.Threading.Asserts;
 
 	/// <summary>

@@ -46,8 +46,8 @@ namespace Common.Infrastructure.Connection.Managers.ServerStateMachine
 
 		public void MoveToTradingConnectionAuthenticatingState()
 		{
-			// The factory export is a PrivateSingleton, so repeated moves may enter the same
-			// instance again. Its EnterState therefore re-creates the per-attempt fields.
+			// The state is exported as PerDependency, so each move gets a fresh instance.
+			// Its EnterState still re-creates the per-attempt fields.
 			MoveTo(_tradingConnectionAuthenticatingStateFactory.Create());
 		}
 

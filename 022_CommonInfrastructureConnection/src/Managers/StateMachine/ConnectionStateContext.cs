@@ -4,8 +4,8 @@ using Core.Container.Attributes;
 namespace Common.Infrastructure.Connection.Managers.StateMachine
 {
     /// <summary>
-    /// Transient, so each state machine gets its own context, though the managers inside it may be
-    /// shared.
+    /// PerDependency, so each state machine gets its own context, though the managers inside it
+    /// may be shared.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IConnectionStateContext))]
     public class ConnectionStateContext : IConnectionStateContext

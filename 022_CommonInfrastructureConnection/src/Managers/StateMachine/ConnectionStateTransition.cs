@@ -16,8 +16,8 @@ using Core.Framework.Extension.Extensions;
 namespace Common.Infrastructure.Connection.Managers.StateMachine
 {
     /// <summary>
-    /// Transient: one instance is created per state entry, and it only builds the next state and
-    /// raises MovedToState.
+    /// PerDependency: one instance is created per state entry, and it only builds the next state
+    /// and raises MovedToState.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IConnectionStateTransition))]
     public class ConnectionStateTransition : IConnectionStateTransition

@@ -23,7 +23,7 @@ namespace Common.Infrastructure.Server.ChartSource.Ticks
 	/// <summary>
 	/// One instance per application: a new request cancels whichever load is still running.
 	/// </summary>
-	[Export(InstanceKind.PerDependency, typeof(IGetTickDataViaTcpProvider))]
+	[Export(InstanceKind.Single, typeof(IGetTickDataViaTcpProvider))]
 	public class GetTickDataViaTcpProvider : IGetTickDataViaTcpProvider
 	{
 		private readonly IBackgroundPromiseExecutor _backgroundPromiseExecutor;

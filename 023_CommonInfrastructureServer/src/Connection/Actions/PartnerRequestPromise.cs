@@ -10,8 +10,8 @@ namespace Common.Infrastructure.Server.Connection.Actions
     using Domain.Connection.Promises;
 
     /// <summary>
-    /// Transient, so each request gets its own promise; Begin sends one introducing-broker request
-    /// and completes this promise with the converted result.
+    /// PerDependency, so each request gets its own promise; Begin sends one introducing-broker
+    /// request and completes this promise with the converted result.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IPartnerRequestPromise))]
 	public class PartnerRequestPromise

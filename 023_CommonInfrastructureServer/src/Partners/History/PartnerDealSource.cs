@@ -8,7 +8,8 @@ using System;
 namespace Common.Infrastructure.Server.Partners.History
 {
 	/// <summary>
-	/// Factory export, so each deals repository gets its own source and cancellation token.
+	/// PerDependency export, so each deals repository gets its own source and cancellation
+	/// token.
 	/// </summary>
 	[Export(InstanceKind.PerDependency, typeof(IChunkyItemsSourceSource<PartnerDeal>))]
 	public class PartnerDealSource : ChunkyItemsSourceBase<PartnerDeal, ProtoIntroducingBrokerDeal, ProtoIntroducingBrokerDealListReq, ProtoIntroducingBrokerDealListRes>

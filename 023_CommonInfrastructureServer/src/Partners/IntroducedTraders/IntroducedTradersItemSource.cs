@@ -7,7 +7,8 @@ using System;
 namespace Common.Infrastructure.Server.Partners.IntroducedTraders
 {
 	/// <summary>
-	/// Factory export, so each repository gets its own source with its own cancellation token.
+	/// PerDependency export, so each repository gets its own source with its own cancellation
+	/// token.
 	/// </summary>
 	[Export(InstanceKind.PerDependency, typeof(IChunkyItemsSourceSource<Domain.Partner.IntroducedTrader>))]
 	public class IntroducedTradersItemSource : ChunkyItemsSourceBase<Domain.Partner.IntroducedTrader, ProtoIntroducedTrader, ProtoIntroducedTraderListReq, ProtoIntroducedTraderListRes>

@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.Repositories.Bonuses
     /// <summary>
     /// Shared instance so both exported contracts resolve to a single pump.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IBonusTransactionsPumpSource), typeof(IFrontendPumpSource<IBonusTransaction>))]
+    [Export(InstanceKind.Single, typeof(IBonusTransactionsPumpSource), typeof(IFrontendPumpSource<IBonusTransaction>))]
     public class BonusTransactionsPumpSource : ProtoExecutionEventPumpSource<ProtoBonusDepositWithdraw, IBonusTransaction>,
         IBonusTransactionsPumpSource
     {

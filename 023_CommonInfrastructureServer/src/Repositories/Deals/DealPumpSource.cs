@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Server.Repositories.Deals
     /// <summary>
     /// Single instance that passes on only the deal carried by each execution event.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IFrontendPumpSource<IFrontendClosingLightDeal>))]
+    [Export(InstanceKind.Single, typeof(IFrontendPumpSource<IFrontendClosingLightDeal>))]
     public class DealPumpSource : ProtoExecutionEventPumpSource<ProtoDeal, IFrontendClosingLightDeal>
     {
         public DealPumpSource(IAsyncMultiTranslator<ProtoDeal, IFrontendClosingLightDeal> translator, IServerCommunicator serverCommunicator) : base(translator, serverCommunicator)

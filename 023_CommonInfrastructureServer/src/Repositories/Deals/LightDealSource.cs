@@ -16,7 +16,7 @@ namespace Common.Infrastructure.Server.Repositories.Deals
     /// Scoped source that feeds closing light deals from the server, cached on disk in the
     /// light-deals cache folder.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof (IFrontendItemSource<IFrontendClosingLightDeal>))]
+    [Export(InstanceKind.PerLifetimeScope, typeof (IFrontendItemSource<IFrontendClosingLightDeal>))]
     public class LightDealSource :
         FrontendItemSourceBase<IFrontendClosingLightDeal, ProtoLightClosingDeal, ProtoLightDealListReq,
             ProtoLightDealListRes>

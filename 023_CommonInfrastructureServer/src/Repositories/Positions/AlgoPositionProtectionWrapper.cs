@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.Repositories.Positions
 {
     /// <summary>
     /// Waits up to TimeoutSeconds (1 s) for protection confirmation. Without it, the timer reports
-    /// failure. Transient: each command gets its own instance.
+    /// failure. PerDependency: each command gets its own instance.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IAlgoPositionProtectionWrapper))]
     public class AlgoPositionProtectionWrapper : IAlgoPositionProtectionWrapper

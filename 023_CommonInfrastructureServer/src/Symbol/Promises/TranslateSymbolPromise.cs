@@ -18,8 +18,9 @@ using Enumerable = System.Linq.Enumerable;
 namespace Common.Infrastructure.Server.Symbol.Promises
 {
     /// <summary>
-    /// Transient promise that turns one ProtoSymbol into a symbol model once both the asset and the
-    /// category repositories are ready, failing if the server connection is or becomes not ready.
+    /// PerDependency promise that turns one ProtoSymbol into a symbol model once both the asset and
+    /// the category repositories are ready, failing if the server connection is or becomes not
+    /// ready.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof (ITranslateSymbolModelPromise))]
     public class TranslateSymbolPromise : Promise<SymbolModelPromiseResult>, ITranslateSymbolModelPromise

@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Trading.Delete
     /// <summary>
     /// A new factory per dependency; each Create call still builds its own command.
     /// </summary>
-    [Export(InstanceKind.Single, typeof(IClosePositionCommandFactory))]
+    [Export(InstanceKind.PerDependency, typeof(IClosePositionCommandFactory))]
     public class ClosePositionCommandFactory : IClosePositionCommandFactory
     {
         private readonly IChannelProvider _channelProvider;

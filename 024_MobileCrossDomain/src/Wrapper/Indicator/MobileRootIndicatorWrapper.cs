@@ -10,7 +10,8 @@ using Mobile.CrossDomain.NewChartApi;
 namespace Mobile.CrossDomain.Wrapper.Indicator
 {
     /// <summary>
-    /// NonShared export, so each indicator gets its own wrapper instance.
+    /// PerDependency export, so each indicator gets its own wrapper
+    /// instance.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(MobileRootIndicatorWrapper))]
     public class MobileRootIndicatorWrapper : IRootIndicatorWrapper, IDisposable

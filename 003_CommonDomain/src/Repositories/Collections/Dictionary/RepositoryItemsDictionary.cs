@@ -21,7 +21,7 @@ namespace Common.Domain.Repositories.Collections.Dictionary
         /// The base constructor runs first, so this class must not depend on the base raising
         /// OnItemsAdded for the initial items. They are indexed here instead.
         /// </summary>
-        public RepositoryItemsDictionary(IEnumerable<TItem> items, Func<TItem, TKey> keyGetter, ThreadKind threadKind = ThreadKind.Application) : base(items, threadKind)
+        public RepositoryItemsDictionary(IEnumerable<TItem> items, Func<TItem, TKey> keyGetter, ThreadKind threadKind = ThreadKind.Main) : base(items, threadKind)
         {
             _keyGetter = keyGetter;
             _dictionary = new Dictionary<TKey, TItem>();
@@ -31,7 +31,7 @@ namespace Common.Domain.Repositories.Collections.Dictionary
             AddItemsToDictionary(items);
         }
 
-        public RepositoryItemsDictionary(Func<TItem, TKey> keyGetter, ThreadKind threadKind = ThreadKind.Application) 
+        public RepositoryItemsDictionary(Func<TItem, TKey> keyGetter, ThreadKind threadKind = ThreadKind.Main) 
             : this(Enumerable.Empty<TItem>(), keyGetter, threadKind)
         {
         }

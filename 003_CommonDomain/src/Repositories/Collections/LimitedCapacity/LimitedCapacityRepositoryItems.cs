@@ -15,7 +15,7 @@ namespace Common.Domain.Repositories.Collections.LimitedCapacity
         private readonly IComparer<T> _orderComparer;
 
         public LimitedCapacityRepositoryItems(IRepositoryItems<T> sourceCollection, int capacity, IComparer<T> orderComparer)
-            : base(Enumerable.Empty<T>(), ThreadKind.CurrentThread)
+            : base(Enumerable.Empty<T>(), ThreadKind.NotImportant)
         {
             _sourceCollection = sourceCollection;
             _capacity = capacity;

@@ -10,7 +10,7 @@ namespace Common.Domain.Symbols.Quotes.ValueSources
   public class DailyChangeValueSource : ValueSourcePerDependency<PriceDeviation?>, IQuotesChangedListener
   {
     public DailyChangeValueSource(ISymbol symbolModel, IPriceDeviationCalculationService priceDeviationCalculationService)
-      : base(ThreadKind.Current)
+      : base(ThreadKind.NotImportant)
     {
       _symbolModel = symbolModel;
       _priceDeviationCalculationService = priceDeviationCalculationService;
@@ -21,6 +21,23 @@ namespace Common.Domain.Symbols.Quotes.ValueSources
     public void OnQuotesChanged(ISymbol symbol, IQuoteChangedFlags quoteChangedFlags)
     {
       Invalidate();
+    }
+
+    /// <summary>
+    /// Bid against the day's open; null until both are known.
+    /// </summary>
+    protected override PriceDeviation? CalculateValue()
+    {
+      var bid = _symbolModel.Bid;
+      var open = _symbolModel.Open;
+      if (bid == null || open == null)
+      {
+        return null;
+      }
+
+      return new PriceDeviation(
+        _priceDeviationCalculationService.CalculatePriceDeviationInPips(bid.Value.Value, open.Value, _symbolModel.DigitsInfo.PipSize),
+        _priceDeviationCalculationService.CalculatePriceDeviationInPercentage(bid.Value.Value, open.Value));
     }
 
     public override void Dispose()

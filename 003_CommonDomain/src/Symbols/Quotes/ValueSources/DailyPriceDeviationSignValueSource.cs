@@ -10,7 +10,7 @@ namespace Common.Domain.Symbols.Quotes.ValueSources
   public class DailyPriceDeviationSignValueSource : ValueSourcePerDependency<DeviationSign>, IQuotesChangedListener
   {
     public DailyPriceDeviationSignValueSource(ISymbol symbolModel, IPriceDeviationCalculationService priceDeviationCalculationService)
-      : base(ThreadKind.Current)
+      : base(ThreadKind.NotImportant)
     {
       _symbolModel = symbolModel;
       _priceDeviationCalculationService = priceDeviationCalculationService;
@@ -21,6 +21,27 @@ namespace Common.Domain.Symbols.Quotes.ValueSources
     void IQuotesChangedListener.OnQuotesChanged(ISymbol symbol, IQuoteChangedFlags quoteChangedFlags)
     {
       Invalidate();
+    }
+
+    /// <summary>
+    /// Zero also while the bid or the day's open is not known.
+    /// </summary>
+    protected override DeviationSign CalculateValue()
+    {
+      var bid = _symbolModel.Bid;
+      var open = _symbolModel.Open;
+      if (bid == null || open == null)
+      {
+        return DeviationSign.Zero;
+      }
+
+      var deviation = _priceDeviationCalculationService.CalculateAbsoluteDeviation(bid.Value.Value, open.Value);
+      if (deviation > 0)
+      {
+        return DeviationSign.Positive;
+      }
+
+      return deviation < 0 ? DeviationSign.Negative : DeviationSign.Zero;
     }
 
     public override void Dispose()

@@ -18,7 +18,7 @@ namespace Common.Domain.Symbols.Quotes.Vwap
     private readonly IDeferExchanger _assetExchanger;
 
     public ConvertStakesToVolumeValueSource(Decimal stake, ISymbol symbolModel, IDepositDeferExchangerFactory depositDeferExchangerFactory, IStakeToVolumeConversionService stakeToVolumeConversionService)
-    : base(ThreadKind.MainThread)
+    : base(ThreadKind.Main)
     {
       _stake = stake;
       _symbolModel = symbolModel;

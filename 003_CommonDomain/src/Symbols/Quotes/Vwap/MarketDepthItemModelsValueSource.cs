@@ -12,7 +12,7 @@ namespace Common.Domain.Symbols.Quotes.Vwap
   public class MarketDepthItemModelsValueSource : ValueSourcePerDependency<IEnumerable<IMarketDepthItemModel>>
   {
     public MarketDepthItemModelsValueSource(IMarketDepthSubscriptionManagerBase marketDepthSubscriptionManager, IMarketDepthItemsSource marketDepthModel, ISymbol symbolModel)
-      : base(ThreadKind.Current)
+      : base(ThreadKind.NotImportant)
     {
       _marketDepthSubscriptionManager = marketDepthSubscriptionManager;
       _symbolModel = symbolModel;

@@ -13,7 +13,7 @@ namespace Common.Domain.Symbols.Quotes.Vwap
   {
     public VwapQuoteValueSource(ISymbol symbolModel, IValueSourcePerDependency<IEnumerable<IMarketDepthItemModel>> marketDepthItemsValueSource,
       IValueSourcePerDependency<decimal?> volumeValueSource, IVwapCalculationService vwapCalculationService)
-      : base(ThreadKind.Current)
+      : base(ThreadKind.NotImportant)
     {
       _symbolModel = symbolModel;
       _marketDepthItemsValueSource = marketDepthItemsValueSource;

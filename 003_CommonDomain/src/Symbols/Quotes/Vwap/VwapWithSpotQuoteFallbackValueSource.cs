@@ -11,7 +11,7 @@ namespace Common.Domain.Symbols.Quotes.Vwap
   public class VwapWithSpotQuoteFallbackValueSource : ValueSourcePerDependency<Quote?>
   {
     public VwapWithSpotQuoteFallbackValueSource(ISymbol symbolModel, IValueSourcePerDependency<Quote?> vwapQuoteValueSource,
-      MarketDepthQuoteType marketDepthQuoteType) : base(ThreadKind.Current)
+      MarketDepthQuoteType marketDepthQuoteType) : base(ThreadKind.NotImportant)
     {
       _symbolModel = symbolModel;
       _vwapQuoteValueSource = vwapQuoteValueSource;

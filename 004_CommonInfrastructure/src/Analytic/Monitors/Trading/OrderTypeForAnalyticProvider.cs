@@ -19,7 +19,7 @@ namespace Common.Infrastructure.Analytic.Monitors.Trading
 		// Closing a position is always reported as a market order.
 		public string GetOrderTypeForClosePositionRequest()
 		{
-			return ProtoOrderType.MarketType.ToString();
+			return ProtoOrderType.Market.ToString();
 		}
 	}
 }

@@ -16,7 +16,7 @@ namespace Common.ViewModels.Apps.TradeApp.SymbolQuickInfo
         private ISymbol _currentSymbolModel;
 
         public SymbolAvailableForTradingValueSource(IValueSource<ISymbol> symbolModelValueSource,
-            IObsoleteTradingSessionsCalculator obsoleteTradingSessionsCalculator) : base(ThreadKind.Current)
+            IObsoleteTradingSessionsCalculator obsoleteTradingSessionsCalculator) : base(ThreadKind.NotImportant)
         {
             _symbolModelValueSource = symbolModelValueSource;
             _obsoleteTradingSessionsCalculator = obsoleteTradingSessionsCalculator;

@@ -8,7 +8,7 @@ namespace Common.ViewModels.Apps.TradeApp.SymbolQuickInfo
     /// <summary>
     /// Singleton factory. Each call still creates a new value source that the caller must dispose.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(ISymbolAvailableForTradingValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof(ISymbolAvailableForTradingValueSourceFactory))]
     public class SymbolAvailableForTradingValueSourceFactory : ISymbolAvailableForTradingValueSourceFactory
     {
         private readonly IObsoleteTradingSessionsCalculator _obsoleteTradingSessionsCalculator;

@@ -5,7 +5,7 @@ namespace Core.Framework.Extension.Application.Instrumentation.Log
 	/// <summary>
 	/// Each resolve gets a new instance, but all instances write through one static logger.
 	/// </summary>
-	[Export(InstanceKind.Single, typeof(IErrorReporter))]
+	[Export(InstanceKind.PerDependency, typeof(IErrorReporter))]
 	public class ErrorReporter : IErrorReporter
 	{
 		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(ErrorReporter));

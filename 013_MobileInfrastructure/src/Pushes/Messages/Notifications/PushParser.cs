@@ -8,7 +8,8 @@ using Mobile.LocalizedStrings;
 namespace Mobile.Infrastructure.Pushes.Messages.Notifications
 {
     /// <summary>
-    /// Factory kind gives each push payload its own parser over its own data.
+    /// PerDependency gives each push payload its own parser over its own
+    /// data.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IPushParser))]
     public class PushParser : IPushParser

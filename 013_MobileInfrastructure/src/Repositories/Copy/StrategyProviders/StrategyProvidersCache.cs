@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
   /// One cache per tab. Entries are never removed one by one, only all at once when the
   /// communicator stops being ready.
   /// </summary>
-  [Export(InstanceKind.Single, "Copy", typeof(IStrategyProvidersCache))]
+  [Export(InstanceKind.PerLifetimeScope, "Copy", typeof(IStrategyProvidersCache))]
   public class StrategyProvidersCache : IStrategyProvidersCache, IDisposable
   {
     private readonly ICopyCommunicator _copyCommunicator;

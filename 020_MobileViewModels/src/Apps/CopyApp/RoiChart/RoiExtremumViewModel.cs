@@ -8,7 +8,7 @@ using Mobile.ViewModels.Threading;
 namespace Mobile.ViewModels.Apps.CopyApp.RoiChart
 {
     /// <summary>
-    /// Transient: each chart gets its own extremum instance.
+    /// PerDependency: each chart gets its own extremum instance.
     /// </summary>
     [Export(InstanceKind.PerDependency, "Copy", typeof(IRoiExtremumViewModel))]
     public class RoiExtremumViewModel : NotificationObject, IRoiExtremumViewModel

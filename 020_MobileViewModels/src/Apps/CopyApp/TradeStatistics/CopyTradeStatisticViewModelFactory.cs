@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.TradeStatistics
 	/// Registered as a factory export, so each Create call returns a new view model that shares the
 	/// injected formatter.
 	/// </summary>
-	[Export(InstanceKind.Single, typeof(ICopyTradeStatisticViewModelFactory))]
+	[Export(InstanceKind.PerDependency, typeof(ICopyTradeStatisticViewModelFactory))]
 	public class CopyTradeStatisticViewModelFactory : ICopyTradeStatisticViewModelFactory
 	{
 		private readonly IMoneyFormatter _moneyFormatter;

@@ -29,7 +29,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal
     /// Singleton demo withdrawal form: the amount is checked against the available balance, one
     /// request is sent, a result popup is shown, and then the form is reset.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IWithdrawalDemoViewModel))]
+    [Export(InstanceKind.Single, typeof(IWithdrawalDemoViewModel))]
     public class WithdrawalDemoViewModel : ViewModelWithPropagatedValidation, IWithdrawalDemoViewModel
     {
         private readonly IAccountCalculatedInfoProvider _accountCalculatedInfoProvider;

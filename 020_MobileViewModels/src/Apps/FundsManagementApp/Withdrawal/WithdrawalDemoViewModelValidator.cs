@@ -10,7 +10,7 @@ using MvvmCross.Localization;
 namespace Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal
 {
     /// <summary>
-    /// Region-scoped validator holding one rule per validated property, and each rule returns null
+    /// Single validator holding one rule per validated property, and each rule returns null
     /// when that property is valid.
     /// </summary>
     [Export(InstanceKind.Single, "FundsManagement", typeof(IWithdrawalDemoViewModelValidator))]

@@ -7,7 +7,7 @@ using Mobile.ViewModels.ValueSources;
 namespace Mobile.ViewModels.Apps.TradeApp.Bonuses
 {
     /// <summary>
-    /// Singleton factory that creates one row per transaction from shared services. The caller owns
+    /// Single-instance factory that creates one row per transaction from shared services. The caller owns
     /// and disposes each row.
     /// </summary>
     [Export(InstanceKind.Single, typeof (IBonusViewModelFactory))]

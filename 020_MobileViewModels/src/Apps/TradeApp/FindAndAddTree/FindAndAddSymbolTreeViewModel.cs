@@ -29,8 +29,8 @@ using Mobile.ViewModels.Threading;
 namespace Mobile.ViewModels.Apps.TradeApp.FindAndAddTree
 {
     /// <summary>
-    /// Transient, so each navigation to the screen gets its own instance with its own filter and
-    /// subscriptions.
+    /// PerDependency, so each navigation to the screen gets its own instance with its own filter
+    /// and subscriptions.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IFindAndAddSymbolTreeViewModel), typeof(FindAndAddSymbolTreeViewModel))]
     public class FindAndAddSymbolTreeViewModel : PageViewModel<FindAndAddSymbolTreeViewModelParameters>,

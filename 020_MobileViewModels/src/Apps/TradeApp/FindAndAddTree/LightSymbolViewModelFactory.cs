@@ -6,7 +6,7 @@ using Mobile.ViewModels.Navigation;
 namespace Mobile.ViewModels.Apps.TradeApp.FindAndAddTree
 {
     /// <summary>
-    /// Singleton that only holds shared services; each row gets its own selection mode and parent
+    /// Single instance that only holds shared services; each row gets its own selection mode and parent
     /// screen through Create.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ILightSymbolViewModelFactory))]

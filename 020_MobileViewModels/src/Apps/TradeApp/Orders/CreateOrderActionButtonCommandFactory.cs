@@ -9,7 +9,7 @@ using System;
 namespace Mobile.ViewModels.Apps.TradeApp.Orders
 {
     /// <summary>
-    /// Singleton: it holds no per-call state, and every button it builds resolves its parameters
+    /// Single: it holds no per-call state, and every button it builds resolves its parameters
     /// only when tapped.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ICreateOrderActionButtonCommandFactory))]

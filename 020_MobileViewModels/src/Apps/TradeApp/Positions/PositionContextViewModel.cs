@@ -13,8 +13,8 @@ using InstanceKind = Core.Container.Attributes.InstanceKind;
 namespace Mobile.ViewModels.Apps.TradeApp.Positions;
 
 /// <summary>
-/// Built per registration rather than shared, so each instance follows the one position context it
-/// is given.
+/// Built once per lifetime scope rather than shared app-wide, so each instance follows the one
+/// position context it is given.
 /// </summary>
 [Export(InstanceKind.PerLifetimeScope, typeof(IPositionContextViewModel))]
 public sealed class PositionContextViewModel : Base.ViewModel, IPositionContextViewModel, IDisposable

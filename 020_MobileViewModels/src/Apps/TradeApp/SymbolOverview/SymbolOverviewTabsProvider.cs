@@ -27,7 +27,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
     /// One provider per lifetime scope; it creates the five tabs and owns their registration and
     /// disposal.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(ISymbolOverviewTabsProvider))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(ISymbolOverviewTabsProvider))]
     public class SymbolOverviewTabsProvider : ISymbolOverviewTabsProvider
     {
         private readonly IActiveTabViewModelRegistry _activeTabViewModelRegistry;

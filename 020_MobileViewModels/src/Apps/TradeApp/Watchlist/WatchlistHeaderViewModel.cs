@@ -27,7 +27,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
 	/// Single instance: keeps the selected watchlist in step with the current-watchlist repository
 	/// in both directions.
 	/// </summary>
-	[Export(InstanceKind.PerDependency, typeof(IWatchlistHeaderViewModel))]
+	[Export(InstanceKind.Single, typeof(IWatchlistHeaderViewModel))]
 	public class WatchlistHeaderViewModel : ViewModel, IWatchlistHeaderViewModel
 	{
 		private readonly IAnalyticService _analyticService;

@@ -14,8 +14,8 @@ using JetBrains.Annotations;
 namespace Mobile.ViewModels.Blotter.Filter.SymbolAliases
 {
     /// <summary>
-    /// NonShared export gives each navigation its own instance. Each instance has its own mutable
-    /// filter copy and its own updating service.
+    /// PerDependency export gives each navigation its own instance. Each instance has its own
+    /// mutable filter copy and its own updating service.
     /// </summary>
     [Export( InstanceKind.PerDependency, typeof( AutochartistSymbolAliasesViewModel ) )]
     public class AutochartistSymbolAliasesViewModel : SymbolAliasesViewModelBase

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Blotter.Items.Autochartist
     /// Supplies the toolbar of the blotter details screen, which holds one item: the symbol-alias
     /// settings entry. Each lifetime scope gets its own instance.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IBlotterAutochartistDetailsToolbarItemsProvider))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IBlotterAutochartistDetailsToolbarItemsProvider))]
     public class BlotterAutochartistDetailsToolbarItemsProvider : IBlotterAutochartistDetailsToolbarItemsProvider
     {
         public BlotterAutochartistDetailsToolbarItemsProvider(IFactory<IAutoChartistSymbolAliasesToolbarItemViewModel> settingsToolbarItemFactory)

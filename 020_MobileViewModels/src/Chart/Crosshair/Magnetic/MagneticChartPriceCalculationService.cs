@@ -9,8 +9,8 @@ using Mobile.ViewModels.Chart.Panels.ScalePrecision;
 namespace Mobile.ViewModels.Chart.Crosshair.Magnetic
 {
     /// <summary>
-    /// Transient, one per panel context: it snaps to bar prices within a pixel radius, then rounds
-    /// to the panel's scale precision.
+    /// PerDependency, one per panel context: it snaps to bar prices within a pixel radius, then
+    /// rounds to the panel's scale precision.
     /// </summary>
     [Export(InstanceKind.PerDependency, "Chart", typeof(IMagneticChartPriceCalculationService))]
     public class MagneticChartPriceCalculationService : IMagneticChartPriceCalculationService

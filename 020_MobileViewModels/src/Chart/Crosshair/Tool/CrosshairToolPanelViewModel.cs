@@ -12,8 +12,8 @@ using Mobile.ViewModels.Chart.FullScreenChart;
 namespace Mobile.ViewModels.Chart.Crosshair.Tool
 {
 	/// <summary>
-	/// Transient: one per panel. It pairs a primary and a measuring crosshair on that panel and
-	/// reports the distance between them.
+	/// PerDependency: one per panel. It pairs a primary and a measuring crosshair on that panel
+	/// and reports the distance between them.
 	/// </summary>
 	[Export(InstanceKind.PerDependency, "Chart", typeof(ICrosshairToolPanelViewModel))]
 	public class CrosshairToolPanelViewModel : ViewModel, ICrosshairToolPanelViewModel

@@ -14,8 +14,8 @@ using Mobile.ViewModels.Commands;
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
 {
     /// <summary>
-    /// Transient, so every opened options sheet builds its own option items and colour view model,
-    /// and disposing one sheet leaves the others untouched.
+    /// PerDependency, so every opened options sheet builds its own option items and colour view
+    /// model, and disposing one sheet leaves the others untouched.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IChartOptionsSheetViewModel))]
     public sealed class ChartOptionsSheetViewModel : ViewModel, IChartOptionsSheetViewModel

@@ -14,8 +14,8 @@ using Mobile.ViewModels.Commands;
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
 {
     /// <summary>
-    /// Transient, so each plot type sheet subscribes to the shared chart context on its own and
-    /// must unsubscribe in Dispose.
+    /// PerDependency, so each plot type sheet subscribes to the shared chart context on its own
+    /// and must unsubscribe in Dispose.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IChartPlotTypeSheetViewModel))]
     public sealed class ChartPlotTypeSheetViewModel : ViewModel, IChartPlotTypeSheetViewModel

@@ -12,7 +12,7 @@ using Mobile.ViewModels.Symbols.Watcher;
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
 {
     /// <summary>
-    /// Singleton that holds the shared services and builds a new sheet per call; only the chart
+    /// Single instance that holds the shared services and builds a new sheet per call; only the chart
     /// context and close service differ per screen.
     /// </summary>
     [Export(InstanceKind.Single, typeof(IChartSymbolTradeSheetViewModelFactory))]

@@ -7,7 +7,7 @@ using Mobile.ViewModels.Commands;
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
 {
     /// <summary>
-    /// Singleton; the period context is shared by all created buttons while colours and chart
+    /// Single; the period context is shared by all created buttons while colours and chart
     /// context come per call.
     /// </summary>
     [Export(InstanceKind.Single, typeof(IFavoriteChartFramePeriodViewModelFactory))]

@@ -27,7 +27,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
     /// Single shared instance for the full-screen chart: one tap handler per toolbar button, each a
     /// short/long pair wrapped so the chart tutorial can intercept it first.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IChartMainToolsPanelViewModel))]
+    [Export(InstanceKind.Single, typeof(IChartMainToolsPanelViewModel))]
     public sealed class ChartMainToolsPanelViewModel : ViewModel, IChartMainToolsPanelViewModel,
         IDisposable
     {

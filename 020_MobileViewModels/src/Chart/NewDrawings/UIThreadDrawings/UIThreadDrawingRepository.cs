@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings
     /// <summary>
     /// Singleton, so every consumer sees the same UI-thread drawing set.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IUIThreadDrawingRepository))]
+    [Export(InstanceKind.Single, typeof(IUIThreadDrawingRepository))]
     public class UIThreadDrawingRepository : MemoryTrackingObject, IUIThreadDrawingRepository
     {
         private readonly RepositoryItemsDictionary<string, IUIThreadDrawing> _items;

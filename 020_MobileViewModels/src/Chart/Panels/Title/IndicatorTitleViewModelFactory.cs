@@ -6,7 +6,7 @@ using Mobile.ViewModels.Chart.IndicatorList;
 namespace Mobile.ViewModels.Chart.Panels.Title
 {
     /// <summary>
-    /// Singleton that holds the shared formatter and value factory, and builds a new title view for
+    /// Single instance that holds the shared formatter and value factory, and builds a new title view for
     /// each panel and indicator pair.
     /// </summary>
     [Export(InstanceKind.Single, "Chart", typeof(IIndicatorTitleViewModelFactory))]

@@ -6,7 +6,7 @@ using Mobile.AlgoModel.Chart;
 namespace Mobile.ViewModels.Chart.Settings.Period
 {
     /// <summary>
-    /// FactoryDependency export: each resolution through the factory gets its own tab instance.
+    /// PerDependency export: each resolution through the factory gets its own tab instance.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IPeriodSelectorTickTabViewModel))]
     public class PeriodSelectorTickTabViewModel : PeriodSelectorTabViewModelBase, IPeriodSelectorTickTabViewModel

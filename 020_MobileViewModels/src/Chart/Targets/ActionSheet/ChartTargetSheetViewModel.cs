@@ -107,8 +107,8 @@ namespace Mobile.ViewModels.Chart.Targets.ActionSheet
         }
 
         /// <summary>
-        /// Clearing the selected target raises Changed on the lifetime-scoped service, so any
-        /// remaining listeners see no target after this sheet closes.
+        /// Clearing the selected target raises Changed on the shared selected-target service, so
+        /// any remaining listeners see no target after this sheet closes.
         /// </summary>
         public void Dispose()
         {

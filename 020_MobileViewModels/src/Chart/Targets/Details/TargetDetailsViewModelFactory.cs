@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Chart.Targets.Details
     /// Shared per lifetime scope; every call builds a fresh details view model around the contexts
     /// it is given.
     /// </summary>
-    [Export(InstanceKind.Single, typeof(ITargetDetailsViewModelFactory))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(ITargetDetailsViewModelFactory))]
     public class TargetDetailsViewModelFactory : ITargetDetailsViewModelFactory
     {
         private readonly IFactory<string, IImageViewModel> _imageViewModelFactory;

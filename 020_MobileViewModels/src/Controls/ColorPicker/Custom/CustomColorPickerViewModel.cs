@@ -10,7 +10,8 @@ using System.Linq;
 namespace Mobile.ViewModels.Controls.ColorPicker.Custom
 {
     /// <summary>
-    /// Transient, so each picker gets its own colour area and recent colours.
+    /// PerDependency, so each picker gets its own colour area and recent
+    /// colours.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(ICustomColorPickerViewModel))]
     public class CustomColorPickerViewModel : ViewModel, ICustomColorPickerViewModel

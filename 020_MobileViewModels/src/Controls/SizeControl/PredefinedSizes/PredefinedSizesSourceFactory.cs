@@ -5,7 +5,8 @@ using Mobile.Domain.Context;
 namespace Mobile.ViewModels.Controls.SizeControl.PredefinedSizes
 {
     /// <summary>
-    /// One instance per owner. Each Create call still builds a fresh strategy, factory and source.
+    /// One instance per lifetime scope. Each Create call still builds a fresh strategy, factory
+    /// and source.
     /// </summary>
     [Export(InstanceKind.PerLifetimeScope, typeof(IPredefinedSizesSourceFactory))]
     public class PredefinedSizesSourceFactory : IPredefinedSizesSourceFactory

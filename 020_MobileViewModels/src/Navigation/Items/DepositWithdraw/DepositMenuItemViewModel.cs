@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Navigation.Items.DepositWithdraw
     /// <summary>
     /// Owned by the container, so each resolve gets its own instance, disposed with its owner.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IDepositMenuItemViewModel))]
+    [Export(InstanceKind.Single, typeof(IDepositMenuItemViewModel))]
     public sealed class DepositMenuItemViewModel : FundsManagementMenuItemViewModelBase, IDepositMenuItemViewModel
     {
         /// <summary>

@@ -5,7 +5,7 @@ using Core.Framework.Extension.Extensions;
 namespace Mobile.ViewModels.Symbols.Trade.TradeButtons
 {
     /// <summary>
-    /// Singleton, so every subscriber hears clicks from every trade button in the app.
+    /// Single, so every subscriber hears clicks from every trade button in the app.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ITradeButtonEventSource))]
     public class TradeButtonEventSource : ITradeButtonEventSource

@@ -49,9 +49,8 @@ namespace Common.Infrastructure.Connection.Connections.BestProxy.Measure
         {
             _connectionEndPoint = connectionEndPoint;
             _stopwatch = stopwatchFactory.Create();
-            // A manual-reset event stays signaled after Set and nothing here resets it, so after
-            // Connect succeeds a later wait can return at once without waiting for the ping
-            // response.
+            // A manual-reset event stays signaled after Set; MakeRoundTrip clears it before each
+            // ping, so the wait there is for the ping response.
             _synchronizationEvent = synchronizationEventFactory.CreateManualResetEvent();
             _finalInboundHandler = finalInboundStreamHandlerFactory.Create();
             _finalInboundHandler.On<ConnectedMessage>()
@@ -127,6 +126,14 @@ namespace Common.Infrastructure.Connection.Connections.BestProxy.Measure
 
         private void MakeRoundTrip(TimeSpan timeout)
         {
+            lock (_synchronizationEvent)
+            {
+                // A failure already received keeps the event set, so the wait rethrows it at once.
+                if (_lastPipelineMessage == null)
+                {
+                    _synchronizationEvent.Reset();
+                }
+            }
             var sendRequestMessage = new SendRequestMessage(new ProtoProxyPingReq());
             _pipeline.SendOutboundStream(sendRequestMessage);
             WaitForResponse(nameof(MakeRoundTrip), timeout);

@@ -17,7 +17,7 @@ namespace Common.Infrastructure.Server.Repositories.Deals.Offsets
     /// Shared instance that keeps one offset calculator per position, so each new deal is matched
     /// against that position's earlier deals.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IDealOffsetsStorage))]
+    [Export(InstanceKind.Single, typeof(IDealOffsetsStorage))]
     public class DealOffsetsStorage : IDealOffsetsStorage
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(DealOffsetsStorage));

@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Server.Repositories.MarketDepth.Storage
     /// Single instance holding both sides of the book, so every subscriber sees the same depth and
     /// change events.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IMarketDepthModelStorage))]
+    [Export(InstanceKind.Single, typeof(IMarketDepthModelStorage))]
     public class MarketDepthModelStorage : IMarketDepthModelStorage
     {
         private static readonly PricesSet _emptyPricesSet = new PricesSet(Enumerable.Empty<decimal>());

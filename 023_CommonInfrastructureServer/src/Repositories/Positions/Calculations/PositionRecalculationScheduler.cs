@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Server.Repositories.Positions.Calculations
     /// <summary>
     /// One instance per lifetime scope, so each scope has its own pending set.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IPositionRecalculationScheduler))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IPositionRecalculationScheduler))]
     public class PositionRecalculationScheduler : IPositionRecalculationScheduler
     {
         /// <summary>

@@ -12,7 +12,7 @@ namespace Common.Infrastructure.Server.Repositories.Positions.Calculations
     /// One instance per lifetime scope, holding per-position calculation sources, quote
     /// subscriptions and exchanger mappings.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IRecalculatedPositionsStorage))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IRecalculatedPositionsStorage))]
     public class RecalculatedPositionsStorage : IRecalculatedPositionsStorage, IDeferExchangerChangedListener
     {
         /// <summary>

@@ -17,7 +17,7 @@ namespace Common.Domain.Repositories.Collections.Dictionary.Sorted
         private readonly Func<TItem, TKey> _keyGetter;
 
         public RepositoryItemsSortedDictionary(IEnumerable<TItem> items, Func<TItem, TKey> keyGetter, 
-            ThreadKind threadKind = ThreadKind.Application) : base(items, threadKind)
+            ThreadKind threadKind = ThreadKind.Main) : base(items, threadKind)
         {
             _keyGetter = keyGetter;
             _dictionary = new SortedDictionary<TKey, TItem>();
@@ -27,7 +27,7 @@ namespace Common.Domain.Repositories.Collections.Dictionary.Sorted
             AddItemsToDictionary(items);
         }
 
-        public RepositoryItemsSortedDictionary(Func<TItem, TKey> keyGetter, ThreadKind threadKind = ThreadKind.Application) 
+        public RepositoryItemsSortedDictionary(Func<TItem, TKey> keyGetter, ThreadKind threadKind = ThreadKind.Main) 
             : this(Enumerable.Empty<TItem>(), keyGetter, threadKind)
         {
         }

@@ -1,6 +1,6 @@
 using Core.Container.Attributes;
 using Mobile.LocalizedStrings;
-using ICreateLiveAccountMessages = Common.ViewModels.Login.TradingAccountsWindow.Pages.CreateAccount.ICreateLiveAccountMessages;
+using ICreateLiveAccountMessages = Common.ViewModels.Login.ICreateLiveAccountMessages;
 
 namespace Common.ViewModels.Login.TradingAccountsWindow.Pages.CreateAccount;
 

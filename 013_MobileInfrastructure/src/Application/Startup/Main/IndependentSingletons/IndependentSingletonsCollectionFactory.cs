@@ -51,7 +51,7 @@ namespace Mobile.Infrastructure.Application.Startup.Main.IndependentSingletons
 
         private IMapContainer CreateMapContainer()
         {
-            return new MapContainer();
+            return new Persistence.MapContainer();
         }
 
         private LocalGuiSettingsStorage CreateLocalGuiSettingsStorage()

@@ -7,7 +7,8 @@ using Mobile.Domain.Copy.StrategyProviders;
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds
 {
 	/// <summary>
-	/// Transient, so each follower gets its own instance and event subscriptions.
+	/// PerDependency, so each follower gets its own instance and event
+	/// subscriptions.
 	/// </summary>
 	[Export(InstanceKind.PerDependency, "Copy", typeof(IAddFundsToFollowerCommand))]
 	public class AddFundsToFollowerCommand : NavigationCommand, IAddFundsToFollowerCommand

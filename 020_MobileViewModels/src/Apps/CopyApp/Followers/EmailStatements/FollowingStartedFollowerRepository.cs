@@ -7,7 +7,7 @@ using Mobile.Domain.Copy.Followers;
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements
 {
     /// <summary>
-    /// Singleton filtered view of the follower repository that keeps only followers whose status is
+    /// Single-instance filtered view of the follower repository that keeps only followers whose status is
     /// Started.
     /// </summary>
     [Export(InstanceKind.Single, "Copy", typeof(IFollowingStartedFollowerRepository))]

@@ -7,7 +7,7 @@ using Mobile.Domain.Copy.Followers;
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements
 {
     /// <summary>
-    /// Singleton filtered view holding every follower that is not Started, so any status other than
+    /// Single-instance filtered view holding every follower that is not Started, so any status other than
     /// Started counts as stopped.
     /// </summary>
     [Export(InstanceKind.Single, "Copy", typeof(IFollowingStoppedFollowerRepository))]

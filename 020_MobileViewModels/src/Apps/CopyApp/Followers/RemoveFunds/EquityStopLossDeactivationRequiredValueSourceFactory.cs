@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds
     /// source bound to the given follower provider and amount source. The caller owns that value
     /// source and must dispose it to drop its event subscriptions.
     /// </summary>
-    [Export(InstanceKind.PerDependency, "Copy", typeof(IEquityStopLossDeactivationRequiredValueSourceFactory))]
+    [Export(InstanceKind.PerLifetimeScope, "Copy", typeof(IEquityStopLossDeactivationRequiredValueSourceFactory))]
     public class EquityStopLossDeactivationRequiredValueSourceFactory : IEquityStopLossDeactivationRequiredValueSourceFactory
     {
         private readonly IFollowerFundsManagementService _followerFundsManagementService;

@@ -5,7 +5,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Repositories
     using Mobile.Domain.Repositories;
 
     /// <summary>
-    /// Singleton; its only state is the repository reference.
+    /// Single; its only state is the repository reference.
     /// </summary>
     [Export(Core.Container.Attributes.InstanceKind.Single, typeof(IStrategyProviderItemProviderFactory))]
     public class StrategyProviderItemProviderFactory : IStrategyProviderItemProviderFactory

@@ -5,7 +5,8 @@ using Core.Framework.Extension.Threading;
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.RestartCopying
 {
     /// <summary>
-    /// Transient so each user gets an independent amount starting at 0, readable from any thread.
+    /// PerDependency so each user gets an independent amount starting at 0, readable from any
+    /// thread.
     /// </summary>
     [Export(InstanceKind.PerDependency, "Copy", typeof(IAmountVariableValueSource))]
     public class AmountVariableValueSource : VariableValueSource<decimal>, IAmountVariableValueSource

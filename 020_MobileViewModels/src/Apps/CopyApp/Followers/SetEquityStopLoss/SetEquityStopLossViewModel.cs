@@ -31,8 +31,8 @@ using Mobile.ViewModels.ValueSources.Threading;
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.SetEquityStopLoss
 {
     /// <summary>
-    /// Transient, so each opened screen gets its own field state, subscriptions and cancellation
-    /// token; all of them are released in Dispose.
+    /// PerDependency, so each opened screen gets its own field state, subscriptions and
+    /// cancellation token; all of them are released in Dispose.
     /// </summary>
     [Export(InstanceKind.PerDependency, "Copy", typeof(SetEquityStopLossViewModel))]
     public class SetEquityStopLossViewModel : PageViewModel<SetEquityStopLossViewModelParameter>, ISetEquityStopLossViewModel

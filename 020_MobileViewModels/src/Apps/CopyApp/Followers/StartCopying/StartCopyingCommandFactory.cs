@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
     using Navigation;
 
     /// <summary>
-    /// One factory per container holds the shared services; each screen supplies its own strategy,
+    /// One shared factory holds the shared services; each screen supplies its own strategy,
     /// amount, validator and view model through Create.
     /// </summary>
     [Export(InstanceKind.Single,

@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
     using Mobile.Domain.Copy.StrategyProviders;
 
     /// <summary>
-    /// Registered as an instance because it only holds the shared money formatter; each screen
+    /// Registered as PerDependency; it only holds the shared money formatter, and each screen
     /// passes in its own strategy and currency sources.
     /// </summary>
     [Export(InstanceKind.PerDependency,

@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Autochartists.Details
 	/// Transient. It passes its dependencies straight through, so each Create call returns a new
 	/// details view model that starts loading its symbol context at once.
 	/// </summary>
-	[Export(InstanceKind.Single, typeof(IAutochartistDetailsViewModelFactory))]
+	[Export(InstanceKind.PerDependency, typeof(IAutochartistDetailsViewModelFactory))]
 	public class AutochartistDetailsViewModelFactory : IAutochartistDetailsViewModelFactory
 	{
 		private readonly IAutochartistTradeViewModelFactory _autochartistTradeViewModelFactory;

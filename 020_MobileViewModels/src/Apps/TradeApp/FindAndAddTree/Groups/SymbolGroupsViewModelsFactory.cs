@@ -10,7 +10,7 @@ using Mobile.ViewModels.Commands;
 namespace Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.Groups
 {
     /// <summary>
-    /// Singleton factory that passes the shared command factory into every group it creates. The
+    /// Single-instance factory that passes the shared command factory into every group it creates. The
     /// item collections are handed over, so each new group takes ownership and disposes them.
     /// </summary>
     [Export(InstanceKind.Single, typeof (ISymbolGroupsViewModelsFactory))]

@@ -122,8 +122,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Protections
     }
 
     /// <summary>
-    /// Scoped, so every distance source created in one scope shares the same trader, symbol and
-    /// trade side contexts.
+    /// PerLifetimeScope, so every distance source created in one scope shares the same trader,
+    /// symbol and trade side contexts.
     /// </summary>
     [Export(InstanceKind.PerLifetimeScope, typeof(IEstimatedDistanceValueSourceFactory))]
     public class EstimatedDistanceValueSourceFactory : IEstimatedDistanceValueSourceFactory

@@ -22,7 +22,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab
     /// Registered as a single instance, so one view model serves every opening of the screen and
     /// its active flag carries across symbol changes.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(ISymbolOverviewQuickTradeMainTabViewModel), typeof(SymbolOverviewQuickTradeMainTabViewModel))]
+    [Export(InstanceKind.Single, typeof(ISymbolOverviewQuickTradeMainTabViewModel), typeof(SymbolOverviewQuickTradeMainTabViewModel))]
     public class SymbolOverviewQuickTradeMainTabViewModel : SymbolOverviewMainTabViewModelBase, ISymbolOverviewQuickTradeMainTabViewModel
     {
         /// <summary>

@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems
     /// One instance per lifetime scope; the title is fixed at construction from the localized
     /// string.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IFindAndAddSymbolsToolbarItemViewModel))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IFindAndAddSymbolsToolbarItemViewModel))]
     public class FindAndAddSymbolsToolbarItemViewModel : NavigationToolbarItemBase<FindAndAddSymbolTreeViewModel>, IFindAndAddSymbolsToolbarItemViewModel
     {
         public FindAndAddSymbolsToolbarItemViewModel(INavigationService navigationService, INavigationCommandFactory navigationCommandFactory)

@@ -16,8 +16,8 @@ using Mobile.ViewModels.Services.Dialogs;
 namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.SymbolInWatchlists
 {
     /// <summary>
-    /// Transient, so each instance holds its own IsReadyChanged subscription on the singleton
-    /// adjust service, and that subscription must be removed in Dispose.
+    /// PerDependency, so each instance holds its own IsReadyChanged subscription on the
+    /// Single adjust service, and that subscription must be removed in Dispose.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IManageSymbolInWatchlistCommand))]
     public class ManageSymbolInWatchlistCommand : AsyncMobileCommandBase, IManageSymbolInWatchlistCommand

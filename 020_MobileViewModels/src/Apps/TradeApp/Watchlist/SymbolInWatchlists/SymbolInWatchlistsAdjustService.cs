@@ -12,7 +12,7 @@ using Mobile.Domain.Watchlist;
 namespace Mobile.ViewModels.Apps.TradeApp.Watchlist.SymbolInWatchlists
 {
     /// <summary>
-    /// Singleton, so readiness comes from the wrapped watchlist manager and repository and is
+    /// Single, so readiness comes from the wrapped watchlist manager and repository and is
     /// shared by every caller.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ISymbolInWatchlistsAdjustService))]

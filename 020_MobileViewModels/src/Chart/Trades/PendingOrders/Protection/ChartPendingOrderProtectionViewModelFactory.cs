@@ -8,8 +8,8 @@ using Mobile.ViewModels.Chart.Trades.Positions.Protection;
 namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Protection
 {
 	/// <summary>
-	/// Chart-scoped factory that passes its injected dependencies through, so callers supply only
-	/// the protection, the shared entry-price source and the panel.
+	/// Chart factory, one per dependency, that passes its injected dependencies through, so
+	/// callers supply only the protection, the shared entry-price source and the panel.
 	/// </summary>
 	[Export(InstanceKind.PerDependency, "Chart", typeof(IChartPendingOrderProtectionViewModelFactory))]
 	public class ChartPendingOrderProtectionViewModelFactory : IChartPendingOrderProtectionViewModelFactory

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Controls.Protections.Validation.Price
     /// Registered as a single instance, so it holds no per-order state; each call builds a new
     /// source bound to the contexts it is given.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IGslPriceLimitValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof(IGslPriceLimitValueSourceFactory))]
     public class GslPriceLimitValueSourceFactory : IGslPriceLimitValueSourceFactory
     {
         private readonly IGuaranteedStopLossMinDistanceValueSourceFactory _guaranteedStopLossMinDistanceValueSourceFactory;

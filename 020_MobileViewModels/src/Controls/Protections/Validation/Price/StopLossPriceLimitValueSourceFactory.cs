@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Controls.Protections.Validation.Price
     /// Registered as a single instance; every call returns a new source bound to the contexts
     /// passed in, so sources are never shared between orders.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IStopLossPriceLimitValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof(IStopLossPriceLimitValueSourceFactory))]
     public class StopLossPriceLimitValueSourceFactory : IStopLossPriceLimitValueSourceFactory
     {
         private readonly IStopLossMinDistanceValueSourceFactory _stopLossMinDistanceValueSourceFactory;

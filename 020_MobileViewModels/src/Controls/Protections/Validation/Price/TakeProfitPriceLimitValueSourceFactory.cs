@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Controls.Protections.Validation.Price
     /// Registered as a single instance; each call gives a new source bound to the supplied symbol
     /// and trade side contexts.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(ITakeProfitPriceLimitValueSourceFactory))]
+    [Export(InstanceKind.Single, typeof(ITakeProfitPriceLimitValueSourceFactory))]
 
     public class TakeProfitPriceLimitValueSourceFactory : ITakeProfitPriceLimitValueSourceFactory
     {

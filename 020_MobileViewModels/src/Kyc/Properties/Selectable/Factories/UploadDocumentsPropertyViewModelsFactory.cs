@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Kyc.Properties.Selectable.Factories
     /// Transient export, so each resolve builds a new factory and every property view model it
     /// returns is new as well.
     /// </summary>
-    [Export(InstanceKind.Single, typeof (IUploadDocumentsPropertyViewModelsFactory))]
+    [Export(InstanceKind.PerDependency, typeof (IUploadDocumentsPropertyViewModelsFactory))]
     public class UploadDocumentsPropertyViewModelsFactory : IUploadDocumentsPropertyViewModelsFactory
     {
         private readonly IFactory<KycFinalSectionProperty, DocumentType, IKycProfileDocumentUploadViewModel>

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Navigation.Items.Commands.Elronex
     /// Shared per lifetime scope and stateless, so every execution opens the quick-deposit page
     /// again.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IOpenQuickDepositCommand))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IOpenQuickDepositCommand))]
     public class OpenQuickDepositCommand : MobileCommandBase, IOpenQuickDepositCommand
     {
         private readonly IElronexBrowserService _browserService;

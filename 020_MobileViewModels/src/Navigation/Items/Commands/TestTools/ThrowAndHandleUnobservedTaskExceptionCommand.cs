@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
     /// One instance is shared per lifetime scope, so repeated menu builds in the same scope reuse
     /// this command.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IThrowAndHandleUnobservedTaskExceptionCommand))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IThrowAndHandleUnobservedTaskExceptionCommand))]
     public class ThrowAndHandleUnobservedTaskExceptionCommand : MobileCommandBase, IThrowAndHandleUnobservedTaskExceptionCommand
     {
         private readonly ICollectGarbageTestToolService _collectGarbageTestToolService;

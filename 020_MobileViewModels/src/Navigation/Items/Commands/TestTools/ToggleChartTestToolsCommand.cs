@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
     /// Shared per lifetime scope; the toggled flag itself is static, so the state outlives this
     /// instance.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IToggleChartTestToolsCommand))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IToggleChartTestToolsCommand))]
     public class ToggleChartTestToolsCommand : MobileCommandBase, IToggleChartTestToolsCommand
     {
         private readonly IToastService _toastService;

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
     /// Shared per lifetime scope; the enabled state is held by the settings service, not by this
     /// command.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IToggleMemoryMonitorCommand))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IToggleMemoryMonitorCommand))]
     public class ToggleMemoryMonitorCommand : MobileCommandBase, IToggleMemoryMonitorCommand
     {
         private readonly IMemoryMonitorSettingsService _memoryMonitorSettingsService;

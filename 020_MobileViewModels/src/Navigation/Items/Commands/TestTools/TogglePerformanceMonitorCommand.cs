@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
     /// Shared per lifetime scope; the enabled state lives in the settings service, so this command
     /// keeps none of its own.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(ITogglePerformanceMonitorCommand))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(ITogglePerformanceMonitorCommand))]
     public class TogglePerformanceMonitorCommand : MobileCommandBase, ITogglePerformanceMonitorCommand
     {
         private readonly IPerformanceMonitorSettingsService _performanceMonitorSettingsService;

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Symbols.Vwap.ValueSources.ContextWrappers
     /// Per-dependency because it captures one pair of symbol and size contexts; every wrapper it
     /// creates shares them.
     /// </summary>
-    [Export(InstanceKind.PerLifetimeScope, typeof(IVwapQuoteValueSourceContextAwareWrapperFactory))]
+    [Export(InstanceKind.PerDependency, typeof(IVwapQuoteValueSourceContextAwareWrapperFactory))]
     public class VwapQuoteValueSourceContextAwareWrapperFactory : IVwapQuoteValueSourceContextAwareWrapperFactory
     {
         private readonly IVwapQuoteValueSourceFactory _vwapQuoteValueSourceFactory;

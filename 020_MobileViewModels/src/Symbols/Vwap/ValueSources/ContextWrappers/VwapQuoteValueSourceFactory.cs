@@ -6,7 +6,7 @@ using InstanceKind = Core.Container.Attributes.InstanceKind;
 namespace Mobile.ViewModels.Symbols.Vwap.ValueSources.ContextWrappers
 {
     /// <summary>
-    /// Singleton; it holds no per-instrument state, and the contexts are passed to each Create
+    /// Single; it holds no per-instrument state, and the contexts are passed to each Create
     /// call.
     /// </summary>
     [Export(InstanceKind.Single, typeof(IVwapQuoteValueSourceFactory))]

@@ -9,7 +9,7 @@ using Mobile.Domain.Copy.Followers.FundsManagement.EquityStopLoss;
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.SetEquityStopLoss.Notifications
 {
     /// <summary>
-    /// Singleton and stateless; every call builds a new notification.
+    /// Single and stateless; every call builds a new notification.
     /// </summary>
     [Export(InstanceKind.Single, "Copy", typeof(IEquityStopLossNotificationsFactory))]
     public class EquityStopLossNotificationsFactory : IEquityStopLossNotificationsFactory

@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.Notifications
     using Mobile.Domain.Copy.StrategyProviders;
 
     /// <summary>
-    /// Singleton in the "Copy" view group; its only state is the popup factory, so one instance
+    /// Single in the "Copy" view group; its only state is the popup factory, so one instance
     /// serves every caller.
     /// </summary>
     [Export(Core.Container.Attributes.InstanceKind.Single, "Copy", typeof(IStartCopyingNotificationsFactory))]

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.Warnings
     using Mobile.ViewModels.Commands;
 
     /// <summary>
-    /// Singleton; it keeps no per-screen state, only the two factories it was given.
+    /// Single; it keeps no per-screen state, only the two factories it was given.
     /// </summary>
     [Export(Core.Container.Attributes.InstanceKind.Single, "Copy", typeof(IWarningViewModelFactory))]
     public class WarningViewModelFactory : IWarningViewModelFactory

@@ -5,7 +5,7 @@ using Mobile.LocalizedStrings;
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.StopCopying.Notifications
 {
     /// <summary>
-    /// Singleton with no per-screen state. Each call builds a new popup.
+    /// Single, with no per-screen state. Each call builds a new popup.
     /// </summary>
     [Export(InstanceKind.Single, "Copy", typeof(IStopCopyingNotificationsFactory))]
     public class StopCopyingNotificationsFactory : IStopCopyingNotificationsFactory

@@ -20,7 +20,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.Filter
     /// Registered as a singleton, so every navigation to this screen gets the same instance and the
     /// same _isApplied flag.
     /// </summary>
-    [Export(InstanceKind.PerDependency, "Copy", typeof(StrategyProvidersFilterViewModel))]
+    [Export(InstanceKind.Single, "Copy", typeof(StrategyProvidersFilterViewModel))]
     public class StrategyProvidersFilterViewModel : TabOrScreenViewModel, IStrategyProvidersFilterViewModel
     {
         private readonly IAnalyticService _analyticService;

@@ -14,8 +14,8 @@ using Mobile.ViewModels.TabToolbarItems;
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.TabToolbarItems
 {
 	/// <summary>
-	/// Transient, so each toolbar gets its own instance with its own cancellation token and event
-	/// subscription.
+	/// PerDependency, so each toolbar gets its own instance with its own cancellation token and
+	/// event subscription.
 	/// </summary>
 	[Export(InstanceKind.PerDependency, "Copy", typeof(IStrategyProvidersAddToFavoritesToolbarItemViewModel))]
 	public class StrategyProvidersAddToFavoritesToolbarItemViewModel : ViewModel, IStrategyProvidersAddToFavoritesToolbarItemViewModel

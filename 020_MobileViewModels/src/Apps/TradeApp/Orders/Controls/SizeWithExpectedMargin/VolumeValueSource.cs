@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin
     /// PerDependency, so each consumer gets its own source tied to its own size and symbol
     /// contexts.
     /// </summary>
-    [Export(InstanceKind.PerLifetimeScope, typeof(IVolumeValueSource))]
+    [Export(InstanceKind.PerDependency, typeof(IVolumeValueSource))]
     public class VolumeValueSource : ValueSource<string>, IVolumeValueSource
     {
         private readonly ISizeContext _sizeContext;

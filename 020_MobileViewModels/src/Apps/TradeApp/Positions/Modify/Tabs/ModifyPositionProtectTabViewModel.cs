@@ -43,7 +43,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
     /// the connection is ready, there are no validation errors, stop loss or take profit differs
     /// from the position, and the symbol is not close-only.
     /// </summary>
-    [Export(InstanceKind.PerDependency, "ModifyPosition", typeof(IModifyPositionProtectTabViewModel))]
+    [Export(InstanceKind.PerLifetimeScope, "ModifyPosition", typeof(IModifyPositionProtectTabViewModel))]
     public class ModifyPositionProtectTabViewModel
         : ViewModelWithPropagatedValidation, IModifyPositionProtectTabViewModel
     {
@@ -321,7 +321,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
     /// <summary>
     /// A new instance per dependency. It owns its four tabs and disposes them through the registry.
     /// </summary>
-    [Export(InstanceKind.PerLifetimeScope, "ModifyPosition", typeof(IModifyPositionTabProvider))]
+    [Export(InstanceKind.PerDependency, "ModifyPosition", typeof(IModifyPositionTabProvider))]
     public class ModifyPositionTabProvider : IModifyPositionTabProvider, IDisposable
     {
         private readonly IActiveTabViewModelRegistry _activeTabViewModelRegistry;

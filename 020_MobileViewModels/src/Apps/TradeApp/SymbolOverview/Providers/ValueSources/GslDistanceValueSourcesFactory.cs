@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.Providers.ValueSources
     using Common.Domain.Time;
 
     /// <summary>
-    /// Singleton that holds only shared services; every call builds new value sources tied to the
+    /// Single instance that holds only shared services; every call builds new value sources tied to the
     /// given symbol.
     /// </summary>
     [Export(InstanceKind.Single, typeof(IGslDistanceValueSourcesFactory))]

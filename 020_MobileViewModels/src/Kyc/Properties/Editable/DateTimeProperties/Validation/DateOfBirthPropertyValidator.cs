@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Kyc.Properties.Editable.DateTimeProperties.Validatio
     /// Registered as a singleton, so the min-age validator it receives is created once and shared
     /// by every date property it checks.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IDateOfBirthPropertyValidator))]
+    [Export(InstanceKind.Single, typeof(IDateOfBirthPropertyValidator))]
     public class DateOfBirthPropertyValidator :
         Mobile.ViewModels.Validation.MobileValidatorBase<IKycProfileDatePropertyViewModel>,
         IDateOfBirthPropertyValidator

@@ -5,7 +5,7 @@ using Core.Framework.Extension.Extensions;
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.TabToolbarItems.ViewModels
 {
 	/// <summary>
-	/// Singleton so every switcher shares one layout value and one change event.
+	/// Single, so every switcher shares one layout value and one change event.
 	/// </summary>
 	[Export(InstanceKind.Single, "Copy", typeof(IStrategyProvidersViewModeService))]
 	public class StrategyProvidersViewModeService : IStrategyProvidersViewModeService

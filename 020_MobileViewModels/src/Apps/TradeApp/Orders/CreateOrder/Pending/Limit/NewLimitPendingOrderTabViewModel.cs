@@ -38,7 +38,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit
 	/// Limit pending-order tab, shared by the container. It differs from the other pending tabs
 	/// only in the order type given to the base, its title and the command it builds.
 	/// </summary>
-	[Export(InstanceKind.PerDependency, typeof(INewLimitPendingOrderTabViewModel))]
+	[Export(InstanceKind.Single, typeof(INewLimitPendingOrderTabViewModel))]
 	public sealed class NewLimitPendingOrderTabViewModel : NewPendingOrderTabBaseViewModel, INewLimitPendingOrderTabViewModel
 	{
 		/// <summary>

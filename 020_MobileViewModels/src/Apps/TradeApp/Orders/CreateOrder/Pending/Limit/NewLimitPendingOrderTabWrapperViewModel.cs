@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit
 	/// Shared wrapper that stands in for the limit tab while it is built in the background; members
 	/// forward to Content and return null, default or false until it exists.
 	/// </summary>
-	[Export(InstanceKind.PerDependency, typeof(IAsyncWrapper<INewLimitPendingOrderTabViewModel>))]
+	[Export(InstanceKind.Single, typeof(IAsyncWrapper<INewLimitPendingOrderTabViewModel>))]
 	public class NewLimitPendingOrderTabWrapperViewModel : AsyncWrapperBase<INewLimitPendingOrderTabViewModel>, INewLimitPendingOrderTabViewModel
 	{
 		/// <summary>

@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit
 	/// background; every member forwards to Content and falls back to a default until Content
 	/// exists.
 	/// </summary>
-	[Export(InstanceKind.PerDependency, typeof(IAsyncWrapper<INewStopLimitPendingOrderTabViewModel>))]
+	[Export(InstanceKind.Single, typeof(IAsyncWrapper<INewStopLimitPendingOrderTabViewModel>))]
 	public class NewStopLimitPendingOrderTabWrapperViewModel : AsyncWrapperBase<INewStopLimitPendingOrderTabViewModel>, INewStopLimitPendingOrderTabViewModel
 	{
 		/// <summary>

@@ -1,0 +1,11 @@
+using System;
+
+namespace Common.ViewModels.ChangesTracking
+{
+    /// <summary>
+    /// Raises Changed when any of the combined sources does; disposing unhooks the sources.
+    /// </summary>
+    public interface IWhenAnyChangedEventSource : IChangedEventSource, IDisposable
+    {
+    }
+}
