@@ -28,11 +28,11 @@ namespace Common.Domain
 		{
 			// Each resolve of IReferenceCounter gets its own ReferenceCounter instance, so counts
 			// are never shared between consumers.
-			builder.RegisterInstancePerDependencyGeneric(typeof(ReferenceCounter<,>)).As(typeof(IReferenceCounter<,>));
+			builder.RegisterInstancePerDependencyGeneric(typeof(ReferenceCounter.ReferenceCounter<,>)).As(typeof(IReferenceCounter<,>));
 			// Registered both as the troubleshooting provider interface and as itself, so it can
 			// be injected by concrete type while still being enumerated with the other providers.
 			builder.RegisterSingleInstance<TimeInfoTroubleshootingProvider, ITroubleshootingServiceStateProvider>().AsSelf();
-			builder.RegisterSingleInstanceGeneric(typeof(GuiSettings<>)).As(typeof(IGuiSettings<>));
+			builder.RegisterSingleInstanceGeneric(typeof(GuiSettings.GuiSettings<>)).As(typeof(IGuiSettings<>));
 			builder.RegisterSingleInstanceGeneric(typeof(CachedGuiSettings<>)).As(typeof(ICachedGuiSettings<>));
 			// Several IModifyAction registrations follow; consumers that want all of them must
 			// resolve the collection, as a single resolve returns only one.

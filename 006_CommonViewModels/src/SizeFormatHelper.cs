@@ -34,16 +34,16 @@ namespace Common.ViewModels
         public static string FormatVolume(Size size, ISymbol symbol, AssetClassTradingMode tradingMode,
             bool includePostfix = true, bool unitsInTheEnd = false)
         {
-            // Only the volume kind is rejected; quantity-based modes read size.Quantity and the
+            // Only the stake kind is rejected; quantity-based modes read size.Quantity and the
             // default branch reads size.Volume.
-            if (size.Kind == DomainSizeKind.Volume)
+            if (size.Kind == DomainSizeKind.Stake)
             {
                 throw new ArgumentException("Size should have volume or quantity kind");
             }
 
             switch (tradingMode)
             {
-                case AssetClassTradingMode.Traditional:
+                case AssetClassTradingMode.Lots:
                     return size.Quantity.QuantityToString(includePostfix);
                 case AssetClassTradingMode.FakeSpreadBetting:
                     return size.Quantity.QuantityToString(includePostfix, isFakeSpreadBetting: true);
@@ -154,7 +154,7 @@ namespace Common.ViewModels
                 : volume.ToLowerInvariant().Replace(measurementUnits.ToLowerInvariant(), string.Empty).TrimEnd();
         }
 
-        public static string ConvertToLongVolumeString(decimal volume, ISymbol symbol, bool includeUnits = true)
+        public static string ConvertToLongVolumeString(this decimal volume, ISymbol symbol, bool includeUnits = true)
         {
             return ConvertToLongVolumeString(volume, symbol.BaseAsset.AssetType,
                 includeUnits ? symbol.MeasurementUnits : string.Empty);

@@ -785,6 +785,33 @@ namespace Core.Connection.Protobuf.CId.Messages
                     return typeof(ProtoCIDManagerSendBlotterMessageReq);
                 case 2072:
                     return typeof(ProtoCIDManagerSendBlotterMessageRes);
+                // Hub cloud storage of user objects.
+                case 1600:
+                    return typeof(ProtoHubCloudGetAllReq);
+                case 1601:
+                    return typeof(ProtoHubCloudGetAllRes);
+                case 1602:
+                    return typeof(ProtoHubCloudSearchReq);
+                case 1603:
+                    return typeof(ProtoHubCloudSearchRes);
+                case 1604:
+                    return typeof(ProtoHubCloudCreateReq);
+                case 1605:
+                    return typeof(ProtoHubCloudCreateRes);
+                case 1606:
+                    return typeof(ProtoHubCloudUpdateReq);
+                case 1607:
+                    return typeof(ProtoHubCloudUpdateRes);
+                case 1608:
+                    return typeof(ProtoHubCloudRemoveReq);
+                case 1609:
+                    return typeof(ProtoHubCloudRemoveRes);
+                case 1610:
+                    return typeof(ProtoHubCloudCreateEvent);
+                case 1611:
+                    return typeof(ProtoHubCloudUpdateEvent);
+                case 1612:
+                    return typeof(ProtoHubCloudRemoveEvent);
             }
 
             // Reached for any code not listed above. The null signals that this module does not

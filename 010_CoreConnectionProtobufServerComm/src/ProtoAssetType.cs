@@ -17,6 +17,8 @@ namespace Core.Connection.Protobuf.Server.Common
 		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_STOCK")]
 		PROTO_STOCK = 5,
 		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_CRYPTO")]
-		PROTO_CRYPTO = 6
+		PROTO_CRYPTO = 6,
+		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_OPTION")]
+		PROTO_OPTION = 7
 	}
 }

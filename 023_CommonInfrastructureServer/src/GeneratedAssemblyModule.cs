@@ -1,7 +1,6 @@
 #if !CLIENT_CODEBASE
 using Core.Container.Build;
 using Core.Container.Modules;
-using Core.Framework.Extension.Solution;
 using System.CodeDom.Compiler;
 using Common.Domain.Bars;
 using Common.Domain.Dictionaries;

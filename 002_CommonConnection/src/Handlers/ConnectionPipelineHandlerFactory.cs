@@ -6,7 +6,6 @@ using Common.Connection.Serialization;
 using Core.Connection.Protobuf.Server;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Instrumentation.Log;
-using Core.Framework.Extension.Validation;
 
 namespace Common.Connection.Handlers
 {

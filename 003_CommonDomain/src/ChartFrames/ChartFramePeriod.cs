@@ -50,6 +50,46 @@ namespace Common.Domain.ChartFrames
 		}
 
 		/// <summary>
+		/// How far back history is loaded for this period.
+		/// </summary>
+		public TimeSpan ToLoadingTimeSpan()
+		{
+			switch (FramePeriodType)
+			{
+				case ChartFramePeriodType.TimeFrame:
+					return this.ToTimeFramePeriod().ToLoadingTimeSpan();
+				case ChartFramePeriodType.TickFrame:
+					return TickFramePeriodExtensions.ToLoadingTimeSpan();
+				case ChartFramePeriodType.RenkoFrame:
+					return RenkoFramePeriodExtensions.ToLoadingTimeSpan();
+				case ChartFramePeriodType.RangeFrame:
+					return RangeFramePeriodExtensions.ToLoadingTimeSpan();
+				default:
+					throw new ArgumentOutOfRangeException(nameof(FramePeriodType), FramePeriodType, null);
+			}
+		}
+
+		/// <summary>
+		/// The number of whole bars of this period in the time span.
+		/// </summary>
+		public long GetBarCount(TimeSpan timeSpan)
+		{
+			switch (FramePeriodType)
+			{
+				case ChartFramePeriodType.TimeFrame:
+					return (long)this.ToTimeFramePeriod().GetBarFractionalCount(timeSpan);
+				case ChartFramePeriodType.TickFrame:
+					return (long)TickFramePeriodExtensions.GetBarFractionalCount(timeSpan);
+				case ChartFramePeriodType.RenkoFrame:
+					return (long)RenkoFramePeriodExtensions.GetBarFractionalCount(timeSpan);
+				case ChartFramePeriodType.RangeFrame:
+					return (long)RangeFramePeriodExtensions.GetBarFractionalCount(timeSpan);
+				default:
+					throw new ArgumentOutOfRangeException(nameof(FramePeriodType), FramePeriodType, null);
+			}
+		}
+
+		/// <summary>
 		/// The date may lie in a skipped (invalid) local hour; the time zone is that of the date.
 		/// </summary>
 		public DateTime AddToDateRegardlessIsTimeInvalid(DateTime date, int count, TimeZoneInfo sourceTimeZone)

@@ -312,7 +312,7 @@ namespace Common.Domain.ChartFrames
             var timeFrameType = timeFramePeriod.Value.GetTimeFrameType();
 
             //Default restart time
-            if (timeFrameType == TimeFrameType.MinuteTimeFrame)
+            if (timeFrameType == TimeFrameType.MinutesTimeFrame)
             {
                 // Minute bars are counted from Sunday 17:00 of the current week, taking the Monday
                 // that ThisWeekMonday gives.

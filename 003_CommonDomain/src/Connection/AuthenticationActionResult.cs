@@ -1,7 +1,6 @@
 using Common.Domain.Account;
 using Common.Domain.Connection.Promises;
 using Common.Domain.Promises;
-using Core.Framework.Extension.Application.Instrumentation.ErrorHandling;
 
 namespace Common.Domain.Connection
 {

@@ -1,5 +1,4 @@
 using Common.Domain.Connection.Promises;
-using Core.Framework.Extension.Application.Instrumentation.ErrorHandling;
 
 namespace Common.Domain.Connection
 {

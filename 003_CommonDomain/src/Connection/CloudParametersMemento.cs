@@ -1,5 +1,4 @@
 using Common.Domain.Persistence;
-using Core.Framework.Extension.Common.Configuration;
 
 namespace Common.Domain.Connection
 {

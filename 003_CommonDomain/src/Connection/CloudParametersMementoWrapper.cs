@@ -1,7 +1,6 @@
 using System;
 using Common.Domain.Persistence;
 using Core.Container.Attributes;
-using Core.Framework.Extension.Application.Instrumentation.ErrorHandling;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.Framework.Extension.Extensions;
 using Core.Framework.Extension.Exceptions;

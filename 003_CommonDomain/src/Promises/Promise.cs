@@ -34,6 +34,13 @@ namespace Common.Domain.Promises
         private CancellationTokenRegistration _cancellationTokenRegistration;
         protected CancellationToken CancellationToken;
 
+        /// <summary>
+        /// A promise that is never cancelled.
+        /// </summary>
+        public Promise() : this(CancellationToken.None)
+        {
+        }
+
         public Promise(IPublicCancellationToken cancellationToken) : this(cancellationToken.SystemThreadingToken)
         {
         }

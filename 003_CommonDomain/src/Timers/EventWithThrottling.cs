@@ -21,7 +21,7 @@ namespace Common.Domain.Timers
             bool raiseFirstTimeImmediately, IActiveStateMainThreadTimerFactory activeStateMainThreadTimerFactory)
         {
             _raiseFirstTimeImmediately = raiseFirstTimeImmediately;
-            _timer = activeStateMainThreadTimerFactory.Create(ScheduleMode.Periodic);
+            _timer = activeStateMainThreadTimerFactory.Create(ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
             _timer.Tick += OnTick;
             _timer.Priority = priority;
             _timer.Interval = throttlingInterval;

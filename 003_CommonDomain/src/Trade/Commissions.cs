@@ -5,7 +5,7 @@ namespace Common.Domain.Trade
     /// </summary>
     public class Commissions
     {
-        public Commissions(decimal brokerCommission, decimal partnerCommission, decimal copyTradingCommission, bool? isCopyTradingCommissionInner)
+        public Commissions(decimal brokerCommission, decimal partnerCommission, decimal copyTradingCommission, bool? isCopyTradingCommissionInner = null)
         {
             BrokerCommission = brokerCommission;
             PartnerCommission = partnerCommission;

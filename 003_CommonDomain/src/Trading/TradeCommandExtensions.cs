@@ -7,13 +7,13 @@ namespace Common.Domain.Trading
     public static class TradeCommandExtensions
     {
         /// <summary>
-        /// An uninitialized command completes the promise when Done or Error fires later. Any other
-        /// state completes it at once from IsSuccess.
+        /// A command still in progress completes the promise when Done or Error fires later. Any
+        /// other state completes it at once from IsSuccess.
         /// </summary>
         public static IPromise<PromiseResult> ToAsyncAction(this ITradeCommand command)
         {
             var promise = new Promise<PromiseResult>();
-            if (command.State == TradeCommandState.NotInitialized)
+            if (command.State == TradeCommandState.InProgress)
             {
                 var tradeCommandSubscription = new TradeCommandSubscription(command, promise);
                 command.Done += tradeCommandSubscription.Done;

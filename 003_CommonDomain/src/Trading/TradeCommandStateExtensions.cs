@@ -3,7 +3,8 @@ using System;
 namespace Common.Domain.Trading
 {
     /// <summary>
-    /// Cancel counts as success. Any state other than the four listed throws.
+    /// A full or partial fill counts as success, an error or a rejection as failure. A command
+    /// still in progress has no outcome yet, so asking throws.
     /// </summary>
     public static class TradeCommandStateExtensions
     {
@@ -11,11 +12,11 @@ namespace Common.Domain.Trading
         {
             switch (tradeCommandState)
             {
-                case TradeCommandState.Cancel:
-                case TradeCommandState.Confirm:
+                case TradeCommandState.Complete:
+                case TradeCommandState.PartialFill:
                     return true;
-                case TradeCommandState.CompletedWithError:
-                case TradeCommandState.ErrorOccured:
+                case TradeCommandState.Error:
+                case TradeCommandState.Rejected:
                     return false;
                 default:
                     throw new ArgumentOutOfRangeException("unknown TradeCommandState: " + tradeCommandState);

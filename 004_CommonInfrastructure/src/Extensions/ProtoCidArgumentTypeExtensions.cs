@@ -7,17 +7,17 @@ namespace Common.Infrastructure.Extensions
 	public static class ProtoCidArgumentTypeExtensions
 	{
 		/// <summary>
-		/// Only Agreement is mapped; any other proto value goes to the unknown-enum handler with
-		/// Agreement as the fallback.
+		/// Only Agreement (the CTraderEula) is mapped; any other proto value goes to the unknown-enum handler with
+		/// CTraderEula as the fallback.
 		/// </summary>
 		public static AgreementType ToDomain(this ProtoCIDAgreementType protoCidAgreementType)
 		{
 			switch (protoCidAgreementType)
 			{
 				case ProtoCIDAgreementType.Agreement:
-					return AgreementType.Agreement;
+					return AgreementType.CTraderEula;
 				default:
-					return UnknownEnumHelper.HandleUnknownEnumValue(protoCidAgreementType, AgreementType.Agreement, nameof(ProtoCidArgumentTypeExtensions));
+					return UnknownEnumHelper.HandleUnknownEnumValue(protoCidAgreementType, AgreementType.CTraderEula, nameof(ProtoCidArgumentTypeExtensions));
 			}
 		}
 
@@ -25,7 +25,7 @@ namespace Common.Infrastructure.Extensions
 		{
 			switch (agreementType)
 			{
-				case AgreementType.Agreement:
+				case AgreementType.CTraderEula:
 					return ProtoCIDAgreementType.Agreement;
 				default:
 					return UnknownEnumHelper.HandleUnknownEnumValue(agreementType, ProtoCIDAgreementType.Agreement, nameof(ProtoCidArgumentTypeExtensions));

@@ -16,13 +16,13 @@ namespace Common.Infrastructure.Symbols
 		{
 			switch (distanceType)
 			{
-				case ProtoGslDistanceType.Points:
+				case ProtoGslDistanceType.PosPoints:
 					return protoValue;
-				case ProtoGslDistanceType.Percentage:
+				case ProtoGslDistanceType.Percents:
 					// Percentages come in hundredths, e.g. 250 becomes 2.50.
 					return protoValue.ToMoneyFromCents();
 				default:
-					// Any distance type other than Points or Percentage throws.
+					// Any distance type other than PosPoints or Percents throws.
 					throw new ArgumentOutOfRangeException(nameof(distanceType), distanceType, null);
 			}
 		}

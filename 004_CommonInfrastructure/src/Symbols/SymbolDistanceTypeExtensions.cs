@@ -16,9 +16,9 @@ namespace Common.Infrastructure.Symbols
             switch (protoSymbolDistanceType)
             {
                 case ProtoSymbolDistanceType.PosPoints:
-                    return SymbolDistanceType.PosPoints;
+                    return SymbolDistanceType.DistanceInPoints;
                 case ProtoSymbolDistanceType.Percents:
-                    return SymbolDistanceType.Percents;
+                    return SymbolDistanceType.DistanceInPercentage;
                 default:
                     throw new ArgumentOutOfRangeException(
                         nameof(protoSymbolDistanceType), protoSymbolDistanceType, null);
@@ -30,9 +30,9 @@ namespace Common.Infrastructure.Symbols
         {
             switch (symbolDistanceType)
             {
-                case SymbolDistanceType.PosPoints:
+                case SymbolDistanceType.DistanceInPoints:
                     return ProtoSymbolDistanceType.PosPoints;
-                case SymbolDistanceType.Percents:
+                case SymbolDistanceType.DistanceInPercentage:
                     return ProtoSymbolDistanceType.Percents;
                 default:
                     throw new ArgumentOutOfRangeException(

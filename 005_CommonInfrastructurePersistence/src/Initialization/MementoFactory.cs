@@ -22,7 +22,7 @@ namespace Common.Infrastructure.Persistence.Initialization
         /// </summary>
         public object Create(Type type)
         {
-            using ( StartupPerformanceService.Instance.Measure( "Create memento: " + type.Name , PerformanceEventLevel.Debug ,PerformanceEventKind.Start) )
+            using ( StartupPerformanceService.Instance.Measure( "Create memento: " + type.Name , PerformanceEventLevel.Trace ,PerformanceEventKind.Bootstrap) )
             {
                 // The new record is initialized before it is returned, so callers never receive an
                 // uninitialized one when an initializer is registered.

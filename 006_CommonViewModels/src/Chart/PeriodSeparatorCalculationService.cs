@@ -86,11 +86,11 @@ namespace Common.ViewModels.Chart
                 return expectedDate.Date.AddDays(1);
             }
             timeFrameType = chartFramePeriod.ToTimeFrameOrNull()?.GetTimeFrameType();
-            if (timeFrameType == TimeFrameType.Hours)
+            if (timeFrameType == TimeFrameType.HoursTimeFrame)
             {
                 return GetNextMonday(expectedDate);
             }
-            if (timeFrameType == TimeFrameType.Days)
+            if (timeFrameType == TimeFrameType.DaysTimeFrame)
             {
                 return GetStartNextMonth(expectedDate);
             }
@@ -104,7 +104,7 @@ namespace Common.ViewModels.Chart
                 return true;
             }
             var timeFrame = chartFramePeriod.ToTimeFramePeriod().Value;
-            return timeFrame.GetTimeFrameType() == TimeFrameType.Minutes || timeFrame == TimeFrame.D1;
+            return timeFrame.GetTimeFrameType() == TimeFrameType.MinutesTimeFrame || timeFrame == TimeFrame.Daily;
         }
 
         private static DateTime GetStartNextYear(DateTime expectedDate)
@@ -132,13 +132,13 @@ namespace Common.ViewModels.Chart
                 return startDateTime > startDateTime.Date ? startDateTime.Date.AddDays(1) : startDateTime.Date;
             }
             var timeFrameType = chartFramePeriod.ToTimeFrameOrNull()?.GetTimeFrameType();
-            if (timeFrameType == TimeFrameType.Hours)
+            if (timeFrameType == TimeFrameType.HoursTimeFrame)
             {
                 // Only Monday at midnight counts as itself. Monday at 09:00 gives the following
                 // Monday.
                 return startDateTime.DayOfWeek == DayOfWeek.Monday && startDateTime == startDateTime.Date ? startDateTime.Date : GetNextDay(startDateTime, DayOfWeek.Monday);
             }
-            if (timeFrameType == TimeFrameType.Days)
+            if (timeFrameType == TimeFrameType.DaysTimeFrame)
             {
                 // For example, 15 March gives 1 April, and 15 December gives 1 January of the next
                 // year. 1 March at 00:00 stays as it is.

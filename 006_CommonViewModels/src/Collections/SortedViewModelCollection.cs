@@ -215,7 +215,7 @@ namespace Common.ViewModels.Collections
 					{
 						_items.Sort(_comparer);
 						RaiseCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
-					}, DispatcherPriority.Background, PublicCancellationToken.None);
+					}, DispatcherPriority.Low, PublicCancellationToken.None);
 			}
 		}
 

@@ -10,7 +10,7 @@ public static class ChangeBalanceTypeExtensions
     /// Commission and interest-rate commission count as partner balance changes.
     /// </summary>
     private static readonly IEnumerable<ChangeBalanceType> _partnerChangeBalanceTypes =
-        new[] { ChangeBalanceType.Comission, ChangeBalanceType.InterestRateComission };
+        new[] { ChangeBalanceType.BalanceDepositPartnerCommission, ChangeBalanceType.BalanceDepositPartnerSharedPercentageFromBroker };
 
     public static bool IsPartnerChangeBalanceType(this ChangeBalanceType changeBalanceType)
     {

@@ -15,7 +15,7 @@ public class FakeStakeFormatter : IFakeStakeFormatter
         if (size.Kind == DomainSizeKind.Stake)
             throw new ArgumentException("Size should have volume or quantity kind");
 
-        // A negative quantity makes the helper throw instead of formatting it.
-        return SizeFormatHelper.QuantityToString(size.Quantity, includePostfix, throwExeptionOnNegative: true);
+        // Quantities read as stakes in fake spread-betting mode.
+        return SizeFormatHelper.QuantityToString(size.Quantity, includePostfix, isFakeSpreadBetting: true);
     }
 }

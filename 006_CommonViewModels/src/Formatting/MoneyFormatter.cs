@@ -84,7 +84,7 @@ public class MoneyFormatter : IMoneyFormatter
     {
         return
             SymbolNameTranslator.Translate(units) + NbspChar
-            + MoneyFormatHelper.FormatMoneyWithPrecisionAndGroupSeparator(value, digits, "", roundUp: true);
+            + MoneyFormatHelper.FormatMoneyWithPrecisionAndGroupSeparator(value, digits, "", isRoundUp: true);
     }
 
     private static string Format(decimal value, [CanBeNull] string units)

@@ -104,7 +104,7 @@ public class SizeFormatter : ISizeFormatter, IDisposable, IAssetClassTradingMode
         if (tradingMode == AssetClassTradingMode.FakeSpreadBetting)
             return _fakeStakeFormatter.Format(size, includePostfix);
 
-        if (tradingMode == AssetClassTradingMode.Lot)
+        if (tradingMode == AssetClassTradingMode.Lots)
             return _lotFormatter.Format(size, includePostfix);
 
         // Units mode only: short volume may put units at the end, long volume ignores

@@ -28,11 +28,11 @@ public static class DepositConstants
     /// everyone.
     /// </summary>
     public static decimal[] GetDefaultDeposits(string forAsset) =>
-        forAsset.IsJPY() ? _depositsForJpy : _depositsDefault;
+        Asset.IsJPY(forAsset) ? _depositsForJpy : _depositsDefault;
 
     /// <summary>
     /// Only JPY gets the higher cap; every other asset is capped at DepositMax.
     /// </summary>
     public static decimal GetDepositMax(string forAsset) =>
-        forAsset.IsJPY() ? DepositMaxJpy : DepositMax;
+        Asset.IsJPY(forAsset) ? DepositMaxJpy : DepositMax;
 }

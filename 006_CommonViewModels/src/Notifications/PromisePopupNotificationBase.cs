@@ -34,7 +34,7 @@ namespace Common.ViewModels.Notifications
             Result = result;
             var newState = result.Succeed ? 
                 PopupNotificationState.Success : 
-                PopupNotificationState.Failure;
+                PopupNotificationState.Error;
             ChangeStateAndFadeOut(newState);
         }
     }

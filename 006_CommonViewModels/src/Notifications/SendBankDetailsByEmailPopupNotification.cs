@@ -30,7 +30,7 @@ namespace Common.ViewModels.Notifications
                         return MobileStrings.BankRequisiteEmailNotification_Caption_InProgress;
                     case PopupNotificationState.Success:
                         return MobileStrings.BankRequisiteEmailNotification_Caption_Success;
-                    case PopupNotificationState.Failure:
+                    case PopupNotificationState.Error:
                         // Failure uses the shared generic error caption, and the detail comes from
                         // Description.
                         return MobileStrings.Error_WithExclamationPoint;
@@ -52,7 +52,7 @@ namespace Common.ViewModels.Notifications
                         return MobileStrings.BankRequisiteEmailNotification_Description_InProgress;
                     case PopupNotificationState.Success:
                         return MobileStrings.BankRequisiteEmailNotification_Description_Success;
-                    case PopupNotificationState.Failure:
+                    case PopupNotificationState.Error:
                         return MobileStrings.BankRequisiteEmailNotification_Description_Error;
                     default:
                         throw new ArgumentOutOfRangeException();

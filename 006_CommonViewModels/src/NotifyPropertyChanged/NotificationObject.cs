@@ -125,5 +125,13 @@ namespace Common.ViewModels.NotifyPropertyChanged
         {
             RaisePropertyChanged(new PropertyChangedEventArgs(propertyName));
         }
+
+        /// <summary>
+        /// Raises for the property named by the expression, e.g. () => Name.
+        /// </summary>
+        protected void RaisePropertyChanged<T>(System.Linq.Expressions.Expression<System.Func<T>> propertyExpression)
+        {
+            RaisePropertyChanged(((System.Linq.Expressions.MemberExpression)propertyExpression.Body).Member.Name);
+        }
     }
 }

@@ -42,7 +42,7 @@ namespace Common.ViewModels.PopupNotification
                 // Shows the executed size, not the submitted size.
                 var volume = _sizeFormatter.Format(_order.ExecutedSize, _symbol);
                 return string.Format(MobileStrings.Trading_Your_0_OrderWithID_1_For_2_of_3_at_4_WasSuccessfullyFilledAtVWAP_5
-                    , _order.TypeString.ToUpper(), _order.Id, volume, _symbol.Name.Translate(), _order.EntryPrice, quote);
+                    , _order.TypeString.ToUpper(), _order.Id, volume, SymbolNameTranslator.Translate(_symbol.Name), _order.EntryPrice, quote);
             }
         }
 

@@ -19,7 +19,7 @@ namespace Common.ViewModels.PopupNotification
         private readonly ISymbol _symbol;
 
         public PendingOrderPartiallyFilledPopupNotification(ISizeFormatter sizeFormatter, IPopupNotificationService popupNotificationService, IOrder order) 
-            : base(popupNotificationService, PopupNotificationState.Warning)
+            : base(popupNotificationService, PopupNotificationState.Partial)
         {
             _sizeFormatter = sizeFormatter;
             _order = order;
@@ -38,7 +38,7 @@ namespace Common.ViewModels.PopupNotification
                 // These strings are literal English, unlike the other notices that use localized
                 // resources. Submitted size is the full request; executed size is the filled part.
                 return string.Format("Your {0} order #{1} for {2} of {3} at {4}, was partially filled for {5} at VWAP {6}."
-                    , _order.TypeString.ToUpper(), _order.Id, submittedSize, _symbol.Name.Translate(), _order.EntryPrice, executedSize, quote);
+                    , _order.TypeString.ToUpper(), _order.Id, submittedSize, SymbolNameTranslator.Translate(_symbol.Name), _order.EntryPrice, executedSize, quote);
             }
         }
 

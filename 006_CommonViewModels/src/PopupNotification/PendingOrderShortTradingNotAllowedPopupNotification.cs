@@ -53,7 +53,7 @@ namespace Common.ViewModels.PopupNotification
             return string.Format(MobileStrings.PendingOrderShortTradingNotAllowed_YourOrderTo_0_1_of_2_HasFailed
                 , _order.TradeSide.GetString()
                 , _sizeFormatter.Format(_order.SubmittedSize, _symbol)
-                , _symbol.Name.Translate());
+                , SymbolNameTranslator.Translate(_symbol.Name));
         }
     }
 }

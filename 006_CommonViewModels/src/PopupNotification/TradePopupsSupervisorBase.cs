@@ -95,7 +95,7 @@ namespace Common.ViewModels.PopupNotification
                 case OrderErrorType.ShortTradingNotAllowed:
                     _pendingOrderShortTradingNotAllowedNotificationFactory.Create(order).Show();
                     break;
-                case OrderErrorType.NoMoney:
+                case OrderErrorType.TradeNoMoney:
                     _pendingOrderTradeNoMoneyPopupNotificationFactory.Create(order).Show();
                     break;
                 case OrderErrorType.Unknown:
@@ -111,7 +111,7 @@ namespace Common.ViewModels.PopupNotification
         /// </summary>
         void OnPendingOrderUpdated(OrderUpdatedEventArgs args)
         {
-            if (!args.Order.IsPending || args.OrderUpdateType != OrderUpdateType.PartialExecution)
+            if (!args.Order.IsPending || args.OrderUpdateType != OrderUpdateType.PartialFill)
                 return;
 
             _pendingOrderPartiallyFilledNotification.Create(args.Order).Show();
@@ -132,7 +132,7 @@ namespace Common.ViewModels.PopupNotification
                         // Expiry is shown with the success style.
                         notification = _singleStatePopupNotificationFactory.CreateSuccess(MobileStrings.OrderExpired, GetOrderDescription(order.Id));
                         break;
-                    case OrderStatus.Executed:
+                    case OrderStatus.Filled:
                         notification = _pendingOrderFilledNotificationFactory.Create(order);
                         break;
                     default:

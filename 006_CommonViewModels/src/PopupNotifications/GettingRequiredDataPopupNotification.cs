@@ -27,7 +27,7 @@ namespace Common.ViewModels.PopupNotifications
                 switch (State)
                 {
                     case PopupNotificationState.Information:
-                    case PopupNotificationState.Warning:
+                    case PopupNotificationState.Partial:
                     case PopupNotificationState.InProgress:
                         return MobileStrings.InProgress + "...";
                     case PopupNotificationState.Success:
@@ -49,7 +49,7 @@ namespace Common.ViewModels.PopupNotifications
                 switch (State)
                 {
                     case PopupNotificationState.Information:
-                    case PopupNotificationState.Warning:
+                    case PopupNotificationState.Partial:
                     case PopupNotificationState.InProgress:
                         return MobileStrings.GettingRequiredDataPopupNotification_ProcessingRequestPleaseWait;
                     case PopupNotificationState.Error:

@@ -37,21 +37,21 @@ namespace Common.ViewModels.PopupNotifications
         public ITradeCommand Command { get; }
 
         /// <summary>
-        /// Failed shows as a warning, while Rejected and Cancelled show as errors. Any other state
+        /// PartialFill shows as partial, while Rejected and Error show as errors. Any other state
         /// throws, and that includes the constructor.
         /// </summary>
         private static PopupNotificationState ConvertToNotificationState(TradeCommandState state)
         {
             switch (state)
             {
-                case TradeCommandState.Executing:
-                    return PopupNotificationState.Executing;
-                case TradeCommandState.CompleteSuccess:
+                case TradeCommandState.InProgress:
+                    return PopupNotificationState.InProgress;
+                case TradeCommandState.Complete:
                     return PopupNotificationState.Success;
-                case TradeCommandState.Failed:
-                    return PopupNotificationState.Warning;
+                case TradeCommandState.PartialFill:
+                    return PopupNotificationState.Partial;
                 case TradeCommandState.Rejected:
-                case TradeCommandState.Cancelled:
+                case TradeCommandState.Error:
                     return PopupNotificationState.Error;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(state), state, null);

@@ -384,9 +384,9 @@ namespace Common.ViewModels.Positions
             {
                 return;
             }
-            // The take-profit distance always uses the Bid trigger method, while the stop-loss
+            // The take-profit distance always uses the Opposite trigger method, while the stop-loss
             // distance uses the position's own trigger method.
-            _takeProfitDistanceValueSource = _orderValuesFactory.CreateCurrentDistanceValue(_tradingAccountInfo, Symbol, TradeSide.Invert(), TakeProfit.Value.Value, OrderTriggerMethod.Bid);
+            _takeProfitDistanceValueSource = _orderValuesFactory.CreateCurrentDistanceValue(_tradingAccountInfo, Symbol, TradeSide.Invert(), TakeProfit.Value.Value, OrderTriggerMethod.Opposite);
             _takeProfitDistanceValueSource.Invalidated += OnDistanceValueSourceInvalidated;
         }
 

@@ -44,9 +44,9 @@ namespace Common.ViewModels.Positions
 
         public IValueSourcePerDependency<decimal?> CreateTakeProfitDistanceValue(IPosition position)
         {
-            // The take-profit always uses the Bid trigger method.
+            // The take-profit always uses the Opposite trigger method.
             return position.TakeProfit.HasValue
-                       ? _orderValuesFactory.CreateCurrentDistanceValue(_trader, position.Symbol, position.TradeSide.Invert(), position.TakeProfit.Value, OrderTriggerMethod.Bid)
+                       ? _orderValuesFactory.CreateCurrentDistanceValue(_trader, position.Symbol, position.TradeSide.Invert(), position.TakeProfit.Value, OrderTriggerMethod.Opposite)
                        : _nullValueSource;
         }
     }

@@ -38,7 +38,7 @@ namespace Common.ViewModels.Positions
 
             // Totals appear only once at least one deal closed the position; an open-only or empty
             // deal list shows zero for every field.
-            if (dealsArray.Any(d => d.PositionImpact == Domain.Deals.PositionImpact.Close))
+            if (dealsArray.Any(d => d.PositionImpact == Domain.Deals.PositionImpact.Closing))
             {
                 // Sums of nullable decimals skip nulls, so a deal with no swap adds nothing;
                 // all-null deals give zero.

@@ -32,8 +32,8 @@ namespace Common.ViewModels.SymbolInfo {
                     return TrendDirection.Down;
                 case TrendDirection.Down:
                     return TrendDirection.Up;
-                case TrendDirection.Neutral:
-                    return TrendDirection.Neutral;
+                case TrendDirection.Same:
+                    return TrendDirection.Same;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(trendDirection), trendDirection, null);
             }

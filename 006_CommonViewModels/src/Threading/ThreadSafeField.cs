@@ -63,7 +63,7 @@ namespace Common.ViewModels.Threading
                     // Captures this call's newValue rather than reading the field. A dispatch that
                     // is not cancelled therefore reports the value from its own Set call.
                     FireChangedEvents(newValue);
-                }, DispatcherPriority.Normal, token);
+                }, DispatcherPriority.Middle, token);
         }
 
         private CancellationToken RecreateToken() {

@@ -8,6 +8,6 @@ namespace Common.ViewModels.Timeframes {
         /// Only time-chart entries are searched. If no entry matches, the result is null, the
         /// default for a string.
         /// </summary>
-        public static string ToDisplayName(this TimeFrame timeFrame) => TimeFramesWithNames.Dictionary.FirstOrDefault(pair => pair.Key.FramePeriodType == ChartFramePeriodType.TimeChart && pair.Key.ToTimeFrameOrNull() == timeFrame).Value;
+        public static string ToDisplayName(this TimeFrame timeFrame) => TimeFramesWithNames.Dictionary.FirstOrDefault(pair => pair.Key.FramePeriodType == ChartFramePeriodType.TimeFrame && pair.Key.ToTimeFrameOrNull() == timeFrame).Value;
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Common.Domain.Equality;
-using Common.Domain.Extensions.Equality;
 using Common.Domain.ValueSources;
 
 namespace Common.ViewModels.ValueSources

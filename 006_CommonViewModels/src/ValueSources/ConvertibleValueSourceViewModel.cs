@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Common.Domain.Extensions.Equality;
 using Common.Domain.Listeners;
 using Common.Domain.ValueSources;
 using Core.Framework.Extension.Extensions;

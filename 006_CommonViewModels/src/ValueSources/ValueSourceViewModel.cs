@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using Common.Domain.Enums;
 using Common.Domain.ValueSources;
 using Core.Framework.Extension.Threading;
 

@@ -21,6 +21,23 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "profile", IsRequired = true)]
+        public ProtoCHPellaroProfile Profile { get; set; }
+
+        private string __pbn__AuthToken;
+        [ProtoMember(3, Name = "authToken")]
+        [DefaultValue("")]
+        public string AuthToken { get => this.__pbn__AuthToken ?? ""; set => this.__pbn__AuthToken = value; }
+        public bool ShouldSerializeAuthToken() => this.__pbn__AuthToken != null;
+        public void ResetAuthToken() => this.__pbn__AuthToken = null;
+
+        private string __pbn__ReconnectToken;
+        [ProtoMember(4, Name = "reconnectToken")]
+        [DefaultValue("")]
+        public string ReconnectToken { get => this.__pbn__ReconnectToken ?? ""; set => this.__pbn__ReconnectToken = value; }
+        public bool ShouldSerializeReconnectToken() => this.__pbn__ReconnectToken != null;
+        public void ResetReconnectToken() => this.__pbn__ReconnectToken = null;
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

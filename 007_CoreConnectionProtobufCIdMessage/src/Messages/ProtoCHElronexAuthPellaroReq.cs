@@ -21,6 +21,12 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "username", IsRequired = true)]
+        public string Username { get; set; }
+
+        [ProtoMember(3, Name = "password", IsRequired = true)]
+        public string Password { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -21,6 +21,16 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "sessionId", IsRequired = true)]
+        public string SessionId { get; set; }
+
+        private string __pbn__CHubId;
+        [ProtoMember(3, Name = "cHubId")]
+        [DefaultValue("")]
+        public string CHubId { get => this.__pbn__CHubId ?? ""; set => this.__pbn__CHubId = value; }
+        public bool ShouldSerializeCHubId() => this.__pbn__CHubId != null;
+        public void ResetCHubId() => this.__pbn__CHubId = null;
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -4,6 +4,9 @@ using Core.Connection.Protobuf.Common;
 
 namespace Core.Connection.Protobuf.CId.Messages
 {
+    /// <summary>
+    /// BuySentiment is the share of buyers, from 0 to 1.
+    /// </summary>
     [ProtoContract]
     public class ProtoCHMarketSentimentEvent : IExtensible, IHasPayloadType
     {
@@ -20,6 +23,12 @@ namespace Core.Connection.Protobuf.CId.Messages
         }
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
+
+        [ProtoMember(2, Name = "symbolName", IsRequired = true)]
+        public string SymbolName { get; set; }
+
+        [ProtoMember(3, Name = "buySentiment", IsRequired = true)]
+        public double BuySentiment { get; set; }
 
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }

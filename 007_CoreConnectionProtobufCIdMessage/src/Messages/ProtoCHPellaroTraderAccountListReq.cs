@@ -21,6 +21,18 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        private bool? __pbn__OnlyActiveAccounts;
+        [ProtoMember(2, Name = "onlyActiveAccounts")]
+        public bool OnlyActiveAccounts { get => this.__pbn__OnlyActiveAccounts ?? default; set => this.__pbn__OnlyActiveAccounts = value; }
+        public bool ShouldSerializeOnlyActiveAccounts() => this.__pbn__OnlyActiveAccounts != null;
+        public void ResetOnlyActiveAccounts() => this.__pbn__OnlyActiveAccounts = null;
+
+        private bool? __pbn__ReturnSubaccounts;
+        [ProtoMember(3, Name = "returnSubaccounts")]
+        public bool ReturnSubaccounts { get => this.__pbn__ReturnSubaccounts ?? default; set => this.__pbn__ReturnSubaccounts = value; }
+        public bool ShouldSerializeReturnSubaccounts() => this.__pbn__ReturnSubaccounts != null;
+        public void ResetReturnSubaccounts() => this.__pbn__ReturnSubaccounts = null;
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

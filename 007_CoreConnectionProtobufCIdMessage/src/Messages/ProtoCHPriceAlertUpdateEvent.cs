@@ -21,6 +21,15 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "pellaroTraderAccountId", IsRequired = true)]
+        public long PellaroTraderAccountId { get; set; }
+
+        [ProtoMember(3, Name = "action", IsRequired = true)]
+        public ProtoCHNotificationSubscriptionUpdateAction Action { get; set; }
+
+        [ProtoMember(4, Name = "priceAlert", IsRequired = true)]
+        public ProtoCHPriceAlert PriceAlert { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -21,6 +21,15 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "profile", IsRequired = true)]
+        public ProtoCHPellaroProfile Profile { get; set; }
+
+        private bool? __pbn__NewlyCreated;
+        [ProtoMember(3, Name = "newlyCreated")]
+        public bool NewlyCreated { get => this.__pbn__NewlyCreated ?? default; set => this.__pbn__NewlyCreated = value; }
+        public bool ShouldSerializeNewlyCreated() => this.__pbn__NewlyCreated != null;
+        public void ResetNewlyCreated() => this.__pbn__NewlyCreated = null;
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -21,6 +21,12 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "action", IsRequired = true)]
+        public ProtoCHTraderAccountUpdateAction Action { get; set; }
+
+        [ProtoMember(3, Name = "pellaroTraderAccount", IsRequired = true)]
+        public ProtoCHPellaroTraderAccount PellaroTraderAccount { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -21,6 +21,28 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "registrationToken", IsRequired = true)]
+        public string RegistrationToken { get; set; }
+
+        [ProtoMember(3, Name = "brokerName", IsRequired = true)]
+        public string BrokerName { get; set; }
+
+        [ProtoMember(4, Name = "system", IsRequired = true)]
+        public ProtoCIDOperationSystem System { get; set; }
+
+        private string __pbn__Localization;
+        [ProtoMember(5, Name = "localization")]
+        [DefaultValue("")]
+        public string Localization { get => this.__pbn__Localization ?? ""; set => this.__pbn__Localization = value; }
+        public bool ShouldSerializeLocalization() => this.__pbn__Localization != null;
+        public void ResetLocalization() => this.__pbn__Localization = null;
+
+        private long? __pbn__TimezoneShift;
+        [ProtoMember(6, Name = "timezoneShift")]
+        public long TimezoneShift { get => this.__pbn__TimezoneShift ?? default; set => this.__pbn__TimezoneShift = value; }
+        public bool ShouldSerializeTimezoneShift() => this.__pbn__TimezoneShift != null;
+        public void ResetTimezoneShift() => this.__pbn__TimezoneShift = null;
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

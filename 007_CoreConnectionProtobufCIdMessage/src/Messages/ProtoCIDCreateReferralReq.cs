@@ -21,6 +21,15 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "ibEnvironmentName", IsRequired = true)]
+        public string IbEnvironmentName { get; set; }
+
+        [ProtoMember(3, Name = "plantId", IsRequired = true)]
+        public string PlantId { get; set; }
+
+        [ProtoMember(4, Name = "traderId", IsRequired = true)]
+        public long TraderId { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -21,6 +21,16 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "pellaroTraderAccount", IsRequired = true)]
+        public ProtoCHPellaroTraderAccount PellaroTraderAccount { get; set; }
+
+        private string __pbn__AuthToken;
+        [ProtoMember(3, Name = "authToken")]
+        [DefaultValue("")]
+        public string AuthToken { get => this.__pbn__AuthToken ?? ""; set => this.__pbn__AuthToken = value; }
+        public bool ShouldSerializeAuthToken() => this.__pbn__AuthToken != null;
+        public void ResetAuthToken() => this.__pbn__AuthToken = null;
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

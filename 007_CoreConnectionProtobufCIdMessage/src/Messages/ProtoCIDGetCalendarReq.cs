@@ -1,4 +1,5 @@
 using ProtoBuf;
+using System.Collections.Generic;
 using System.ComponentModel;
 using Core.Connection.Protobuf.Common;
 
@@ -20,6 +21,15 @@ namespace Core.Connection.Protobuf.CId.Messages
         }
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
+
+        [ProtoMember(2, Name = "fromTimestamp", IsRequired = true)]
+        public long FromTimestamp { get; set; }
+
+        [ProtoMember(3, Name = "toTimestamp", IsRequired = true)]
+        public long ToTimestamp { get; set; }
+
+        [ProtoMember(4, Name = "currency")]
+        public List<string> Currency { get; } = new List<string>();
 
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }

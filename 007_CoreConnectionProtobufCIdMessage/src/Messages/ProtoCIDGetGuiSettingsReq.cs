@@ -21,6 +21,18 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "brokerName", IsRequired = true)]
+        public string BrokerName { get; set; }
+
+        [ProtoMember(3, Name = "settingsType", IsRequired = true)]
+        public ProtoCIDGuiSettingsType SettingsType { get; set; }
+
+        private bool? __pbn__IsZipped;
+        [ProtoMember(4, Name = "isZipped")]
+        public bool IsZipped { get => this.__pbn__IsZipped ?? default; set => this.__pbn__IsZipped = value; }
+        public bool ShouldSerializeIsZipped() => this.__pbn__IsZipped != null;
+        public void ResetIsZipped() => this.__pbn__IsZipped = null;
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

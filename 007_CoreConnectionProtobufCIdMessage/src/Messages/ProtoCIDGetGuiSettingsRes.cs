@@ -21,6 +21,12 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "currentVersion", IsRequired = true)]
+        public string CurrentVersion { get; set; }
+
+        [ProtoMember(3, Name = "settings", IsRequired = true)]
+        public byte[] Settings { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

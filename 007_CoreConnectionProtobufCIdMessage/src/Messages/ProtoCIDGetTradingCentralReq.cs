@@ -1,4 +1,5 @@
 using ProtoBuf;
+using System.Collections.Generic;
 using System.ComponentModel;
 using Core.Connection.Protobuf.Common;
 
@@ -20,6 +21,29 @@ namespace Core.Connection.Protobuf.CId.Messages
         }
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
+
+        [ProtoMember(2, Name = "symbol")]
+        public List<string> Symbol { get; } = new List<string>();
+
+        private ProtoCIDAnalyticalDataTargetTerm? __pbn__Term;
+        [ProtoMember(3, Name = "term")]
+        public ProtoCIDAnalyticalDataTargetTerm Term { get => this.__pbn__Term ?? default; set => this.__pbn__Term = value; }
+        public bool ShouldSerializeTerm() => this.__pbn__Term != null;
+        public void ResetTerm() => this.__pbn__Term = null;
+
+        private string __pbn__Culture;
+        [ProtoMember(4, Name = "culture")]
+        [DefaultValue("")]
+        public string Culture { get => this.__pbn__Culture ?? ""; set => this.__pbn__Culture = value; }
+        public bool ShouldSerializeCulture() => this.__pbn__Culture != null;
+        public void ResetCulture() => this.__pbn__Culture = null;
+
+        private string __pbn__BrokerName;
+        [ProtoMember(5, Name = "brokerName")]
+        [DefaultValue("")]
+        public string BrokerName { get => this.__pbn__BrokerName ?? ""; set => this.__pbn__BrokerName = value; }
+        public bool ShouldSerializeBrokerName() => this.__pbn__BrokerName != null;
+        public void ResetBrokerName() => this.__pbn__BrokerName = null;
 
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }

@@ -21,6 +21,12 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "pellaroTraderAccountId", IsRequired = true)]
+        public long PellaroTraderAccountId { get; set; }
+
+        [ProtoMember(3, Name = "isHidden", IsRequired = true)]
+        public bool IsHidden { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

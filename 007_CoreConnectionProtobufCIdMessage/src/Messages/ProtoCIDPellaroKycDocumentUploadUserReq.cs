@@ -21,6 +21,21 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "brokerName", IsRequired = true)]
+        public string BrokerName { get; set; }
+
+        [ProtoMember(3, Name = "plantId", IsRequired = true)]
+        public string PlantId { get; set; }
+
+        [ProtoMember(4, Name = "type", IsRequired = true)]
+        public ProtoCIDPellaroKycDocumentType Type { get; set; }
+
+        [ProtoMember(5, Name = "documentDisplayName", IsRequired = true)]
+        public string DocumentDisplayName { get; set; }
+
+        [ProtoMember(6, Name = "content", IsRequired = true)]
+        public string Content { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

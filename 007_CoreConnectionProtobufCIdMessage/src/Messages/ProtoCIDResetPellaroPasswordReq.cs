@@ -21,6 +21,16 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "email", IsRequired = true)]
+        public string Email { get; set; }
+
+        private string __pbn__BrokerName;
+        [ProtoMember(3, Name = "brokerName")]
+        [DefaultValue("")]
+        public string BrokerName { get => this.__pbn__BrokerName ?? ""; set => this.__pbn__BrokerName = value; }
+        public bool ShouldSerializeBrokerName() => this.__pbn__BrokerName != null;
+        public void ResetBrokerName() => this.__pbn__BrokerName = null;
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -21,6 +21,12 @@ namespace Core.Connection.Protobuf.JavaMirror.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "strategyFollowerId", IsRequired = true)]
+        public long StrategyFollowerId { get; set; }
+
+        [ProtoMember(3, Name = "sendOwnStatement", IsRequired = true)]
+        public bool SendOwnStatement { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -21,6 +21,24 @@ namespace Core.Connection.Protobuf.JavaMirror.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "strategyProviderId", IsRequired = true)]
+        public long StrategyProviderId { get; set; }
+
+        [ProtoMember(3, Name = "deposit", IsRequired = true)]
+        public long Deposit { get; set; }
+
+        [ProtoMember(4, Name = "plantId", IsRequired = true)]
+        public string PlantId { get; set; }
+
+        [ProtoMember(5, Name = "traderLogin", IsRequired = true)]
+        public long TraderLogin { get; set; }
+
+        private bool? __pbn__NewWay;
+        [ProtoMember(6, Name = "newWay")]
+        public bool NewWay { get => this.__pbn__NewWay ?? default; set => this.__pbn__NewWay = value; }
+        public bool ShouldSerializeNewWay() => this.__pbn__NewWay != null;
+        public void ResetNewWay() => this.__pbn__NewWay = null;
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -21,6 +21,12 @@ namespace Core.Connection.Protobuf.JavaMirror.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "action", IsRequired = true)]
+        public ProtoCHStrategyFollowerUpdateAction Action { get; set; }
+
+        [ProtoMember(3, Name = "lightFollower", IsRequired = true)]
+        public ProtoJMFollower LightFollower { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

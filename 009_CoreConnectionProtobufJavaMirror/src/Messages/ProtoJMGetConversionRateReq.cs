@@ -21,6 +21,21 @@ namespace Core.Connection.Protobuf.JavaMirror.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "fromAsset", IsRequired = true)]
+        public string FromAsset { get; set; }
+
+        [ProtoMember(3, Name = "toAsset", IsRequired = true)]
+        public string ToAsset { get; set; }
+
+        [ProtoMember(4, Name = "plantId", IsRequired = true)]
+        public string PlantId { get; set; }
+
+        [ProtoMember(5, Name = "traderLogin", IsRequired = true)]
+        public long TraderLogin { get; set; }
+
+        [ProtoMember(6, Name = "environment", IsRequired = true)]
+        public string Environment { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -21,6 +21,15 @@ namespace Core.Connection.Protobuf.JavaMirror.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "strategyProviderId", IsRequired = true)]
+        public long StrategyProviderId { get; set; }
+
+        [ProtoMember(3, Name = "fromTimestamp", IsRequired = true)]
+        public long FromTimestamp { get; set; }
+
+        [ProtoMember(4, Name = "toTimestamp", IsRequired = true)]
+        public long ToTimestamp { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -21,6 +21,15 @@ namespace Core.Connection.Protobuf.JavaMirror.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "activeLiveFollowersCount", IsRequired = true)]
+        public int ActiveLiveFollowersCount { get; set; }
+
+        [ProtoMember(3, Name = "activeDemoFollowersCount", IsRequired = true)]
+        public int ActiveDemoFollowersCount { get; set; }
+
+        [ProtoMember(4, Name = "allTimeActiveFollowersCount", IsRequired = true)]
+        public int AllTimeActiveFollowersCount { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -4,6 +4,9 @@ using Core.Connection.Protobuf.Common;
 
 namespace Core.Connection.Protobuf.JavaMirror.Messages
 {
+    /// <summary>
+    /// Balance is in cents.
+    /// </summary>
     [ProtoContract]
     public class ProtoJMGetTraderInitialBalanceRes : IExtensible, IHasPayloadType
     {
@@ -20,6 +23,9 @@ namespace Core.Connection.Protobuf.JavaMirror.Messages
         }
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
+
+        [ProtoMember(2, Name = "balance", IsRequired = true)]
+        public long Balance { get; set; }
 
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }

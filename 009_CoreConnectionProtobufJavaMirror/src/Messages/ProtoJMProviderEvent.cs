@@ -21,6 +21,12 @@ namespace Core.Connection.Protobuf.JavaMirror.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "action", IsRequired = true)]
+        public ProtoCHStrategyProviderUpdateAction Action { get; set; }
+
+        [ProtoMember(3, Name = "strategyProvider", IsRequired = true)]
+        public ProtoJMStrategyProvider StrategyProvider { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -21,6 +21,15 @@ namespace Core.Connection.Protobuf.JavaMirror.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "strategyProviderId", IsRequired = true)]
+        public long StrategyProviderId { get; set; }
+
+        [ProtoMember(3, Name = "fromDate", IsRequired = true)]
+        public long FromDate { get; set; }
+
+        [ProtoMember(4, Name = "toDate", IsRequired = true)]
+        public long ToDate { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -21,6 +21,21 @@ namespace Core.Connection.Protobuf.JavaMirror.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "plantId", IsRequired = true)]
+        public string PlantId { get; set; }
+
+        [ProtoMember(3, Name = "traderLogin", IsRequired = true)]
+        public long TraderLogin { get; set; }
+
+        [ProtoMember(4, Name = "accountSlEquityThreshold", IsRequired = true)]
+        public long AccountSlEquityThreshold { get; set; }
+
+        private bool? __pbn__NewWay;
+        [ProtoMember(5, Name = "newWay")]
+        public bool NewWay { get => this.__pbn__NewWay ?? default; set => this.__pbn__NewWay = value; }
+        public bool ShouldSerializeNewWay() => this.__pbn__NewWay != null;
+        public void ResetNewWay() => this.__pbn__NewWay = null;
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -21,6 +21,12 @@ namespace Core.Connection.Protobuf.JavaMirror.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "fromTimestamp", IsRequired = true)]
+        public long FromTimestamp { get; set; }
+
+        [ProtoMember(3, Name = "strategyProviderId")]
+        public long[] StrategyProviderId { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

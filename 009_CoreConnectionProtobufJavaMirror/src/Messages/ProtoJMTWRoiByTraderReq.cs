@@ -1,4 +1,5 @@
 using ProtoBuf;
+using System.Collections.Generic;
 using System.ComponentModel;
 using Core.Connection.Protobuf.Common;
 
@@ -20,6 +21,18 @@ namespace Core.Connection.Protobuf.JavaMirror.Messages
         }
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
+
+        [ProtoMember(2, Name = "fromTimestamp", IsRequired = true)]
+        public long FromTimestamp { get; set; }
+
+        private long? __pbn__ToTimestamp;
+        [ProtoMember(3, Name = "toTimestamp")]
+        public long ToTimestamp { get => this.__pbn__ToTimestamp ?? default; set => this.__pbn__ToTimestamp = value; }
+        public bool ShouldSerializeToTimestamp() => this.__pbn__ToTimestamp != null;
+        public void ResetToTimestamp() => this.__pbn__ToTimestamp = null;
+
+        [ProtoMember(4, Name = "trader")]
+        public List<ProtoJMTrader> Trader { get; } = new List<ProtoJMTrader>();
 
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }

@@ -21,6 +21,18 @@ namespace Core.Connection.Protobuf.JavaMirror.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "plantId", IsRequired = true)]
+        public string PlantId { get; set; }
+
+        [ProtoMember(3, Name = "traderLogin", IsRequired = true)]
+        public long TraderLogin { get; set; }
+
+        [ProtoMember(4, Name = "fromDate", IsRequired = true)]
+        public long FromDate { get; set; }
+
+        [ProtoMember(5, Name = "toDate", IsRequired = true)]
+        public long ToDate { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

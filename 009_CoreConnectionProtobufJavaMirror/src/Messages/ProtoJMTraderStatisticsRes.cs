@@ -1,4 +1,5 @@
 using ProtoBuf;
+using System.Collections.Generic;
 using System.ComponentModel;
 using Core.Connection.Protobuf.Common;
 
@@ -20,6 +21,9 @@ namespace Core.Connection.Protobuf.JavaMirror.Messages
         }
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
+
+        [ProtoMember(2, Name = "statistic")]
+        public List<ProtoJMTraderStatistics> Statistic { get; } = new List<ProtoJMTraderStatistics>();
 
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }

@@ -95,5 +95,35 @@ namespace Core.Connection.Protobuf.Server.Common
         }
         public bool ShouldSerializeChannel() => __pbn__Channel != null;
         public void ResetChannel() => __pbn__Channel = null;
+
+        private long? __pbn__OpenTimestamp;
+        [ProtoMember(11, Name = @"openTimestamp")]
+        public long OpenTimestamp
+        {
+            get => __pbn__OpenTimestamp ?? default;
+            set => __pbn__OpenTimestamp = value;
+        }
+        public bool ShouldSerializeOpenTimestamp() => __pbn__OpenTimestamp != null;
+        public void ResetOpenTimestamp() => __pbn__OpenTimestamp = null;
+
+        private long? __pbn__CloseTimestamp;
+        [ProtoMember(12, Name = @"closeTimestamp")]
+        public long CloseTimestamp
+        {
+            get => __pbn__CloseTimestamp ?? default;
+            set => __pbn__CloseTimestamp = value;
+        }
+        public bool ShouldSerializeCloseTimestamp() => __pbn__CloseTimestamp != null;
+        public void ResetCloseTimestamp() => __pbn__CloseTimestamp = null;
+
+        private bool? __pbn__GuaranteedStopLoss;
+        [ProtoMember(13, Name = @"guaranteedStopLoss")]
+        public bool GuaranteedStopLoss
+        {
+            get => __pbn__GuaranteedStopLoss ?? default;
+            set => __pbn__GuaranteedStopLoss = value;
+        }
+        public bool ShouldSerializeGuaranteedStopLoss() => __pbn__GuaranteedStopLoss != null;
+        public void ResetGuaranteedStopLoss() => __pbn__GuaranteedStopLoss = null;
     }
 }

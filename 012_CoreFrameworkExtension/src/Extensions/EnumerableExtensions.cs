@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -14,6 +15,49 @@ namespace Core.Framework.Extension.Extensions
         public static IReadOnlyCollection<T> AsReadOnlyCollection<T>(this IEnumerable<T> source)
         {
             return new ReadOnlyCollection<T>(source.ToArray());
+        }
+
+        public static void ForEach<T>(this IEnumerable<T> source, Action<T> action)
+        {
+            foreach (var item in source)
+            {
+                action(item);
+            }
+        }
+
+        public static bool IsEmpty<T>(this IEnumerable<T> source)
+        {
+            return !source.Any();
+        }
+
+        public static bool IsNullOrEmpty<T>(this IEnumerable<T> source)
+        {
+            return source == null || !source.Any();
+        }
+
+        /// <summary>
+        /// Each item is written by its ToString, a null item as an empty string: [1, 2] with ", "
+        /// gives "1, 2".
+        /// </summary>
+        public static string JoinToString<T>(this IEnumerable<T> source, string separator)
+        {
+            return string.Join(separator, source);
+        }
+
+        /// <summary>
+        /// Null items are skipped.
+        /// </summary>
+        public static void DisposeAll<T>(this IEnumerable<T> source) where T : IDisposable
+        {
+            foreach (var item in source)
+            {
+                item?.Dispose();
+            }
+        }
+
+        public static IEnumerable<T> ExceptNull<T>(this IEnumerable<T> source) where T : class
+        {
+            return source.Where(item => item != null);
         }
     }
 }

@@ -26,5 +26,14 @@ namespace Core.Framework.Extension.Extensions {
                 list[j] = field;
             }
         }
+
+        /// <summary>
+        /// A new array of count items starting at index; later changes of the list do not show in it.
+        /// </summary>
+        public static T[] GetArray<T>(this List<T> list, int index, int count) {
+            var result = new T[count];
+            list.CopyTo(index, result, 0, count);
+            return result;
+        }
     }
 }

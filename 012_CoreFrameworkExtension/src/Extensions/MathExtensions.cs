@@ -49,5 +49,16 @@ namespace Core.Framework.Extension.Extensions {
             // Returns null when either value is null rather than the other value.
             return first.HasValue && second.HasValue ? Math.Max(first.Value, second.Value) : (decimal?) null;
         }
+
+        public static decimal ToDecimal(this double number) {
+            return Convert.ToDecimal(number);
+        }
+
+        /// <summary>
+        /// Rounds to the nearest integer, halves to even: 2.5 gives 2, 3.5 gives 4.
+        /// </summary>
+        public static int ToInt(this double number) {
+            return Convert.ToInt32(number);
+        }
     }
 }

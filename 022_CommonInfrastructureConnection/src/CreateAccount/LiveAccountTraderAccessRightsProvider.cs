@@ -34,7 +34,7 @@ namespace Common.Infrastructure.Connection.CreateAccount
         public LiveAccountTraderAccessRightsProvider(IGuiSettings<CreateLiveAccountSettingsSection> createLiveAccountSettings,
                                                      IKycProfile kycProfile,
                                                      IProfileManagementAvailabilityValueSource profileManagementAvailabilityValueSource)
-            : base(ThreadKind.Gui)
+            : base(ThreadKind.UI)
         {
             _profileManagementAvailabilityValueSource = profileManagementAvailabilityValueSource;
             _kycProfile = kycProfile;

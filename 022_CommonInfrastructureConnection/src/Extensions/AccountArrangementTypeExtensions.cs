@@ -8,20 +8,20 @@ namespace Common.Infrastructure.Connection.Extensions
     public static class AccountArrangementTypeExtensions
     {
         /// <summary>
-        /// Only Position and Netting are mapped; any other value throws
+        /// Only Hedging and Netting are mapped; any other value throws
         /// ArgumentOutOfRangeException.
         /// </summary>
         public static ProtoAccountType ToProto(this AccountArrangementType accountArrangementType)
         {
             switch (accountArrangementType)
             {
-                case AccountArrangementType.Position:
+                case AccountArrangementType.Hedging:
                 {
-                    return ProtoAccountType.Hedged;
+                    return ProtoAccountType.HEDGED;
                 }
                 case AccountArrangementType.Netting:
                 {
-                    return ProtoAccountType.Netted;
+                    return ProtoAccountType.NETTED;
                 }
             }
 
@@ -36,13 +36,13 @@ namespace Common.Infrastructure.Connection.Extensions
         {
             switch (accountArrangementType)
             {
-                case AccountArrangementType.Position:
+                case AccountArrangementType.Hedging:
                 {
-                    return ProtoCHTraderAccountType.Hedged;
+                    return ProtoCHTraderAccountType.HEDGED;
                 }
                 case AccountArrangementType.Netting:
                 {
-                    return ProtoCHTraderAccountType.Netted;
+                    return ProtoCHTraderAccountType.NETTED;
                 }
             }
 

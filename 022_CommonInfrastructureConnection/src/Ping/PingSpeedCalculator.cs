@@ -28,7 +28,7 @@ namespace Common.Infrastructure.Connection.Ping
             // A negative delta (faster than the good ping) counts as Excellent.
             if (pingDeltaInMilliseconds <= ExcelentPingDifference)
             {
-                return PingSpeed.Excellent;
+                return PingSpeed.Excelent;
             }
             if (pingDeltaInMilliseconds <= GoodPingDifference)
             {

@@ -19,7 +19,7 @@ namespace Common.Infrastructure.Server.Account
         private readonly IKycProfileRepository _profileRepository;
 
         public IsAccountActivatedValueSource(IKycProfileRepository profileRepository)
-            : base(ThreadKind.ThreadPool)
+            : base(ThreadKind.NotImportant)
         {
             _profileRepository = profileRepository;
             _profileRepository.IsReadyChanged += OnProfileRepositoryIsReadyChanged;

@@ -31,7 +31,7 @@ namespace Common.Infrastructure.Server.ChartSource
 			_dyingOrigins = new();
 			_localTimeService = localTimeService;
 			_chartSourceOriginImmediateUnload = chartSourceOriginImmediateUnload;
-			_timer = timerFactory.Create(ScheduleMode.Foreground);
+			_timer = timerFactory.Create(ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
 			_timer.Tick += ProcessOrigins;
 			_chartSourceOriginImmediateUnload.Updated += FlushOrigins;
 		}

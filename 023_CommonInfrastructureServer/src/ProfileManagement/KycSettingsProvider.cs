@@ -31,7 +31,7 @@ namespace Common.Infrastructure.Server.ProfileManagement
 									ICIdMainConnectionManager cIdMainConnectionManager,
 									IKycGuiSettingsInfoTranslator translator, 
 									IProfileManagementAvailabilityValueSource profileManagementAvailabilityValueSource,
-									IServerParametersService serverParametersService) : base(ThreadKind.MainThread)
+									IServerParametersService serverParametersService) : base(ThreadKind.Main)
 		{
 			_kycGuiSettingsStorage = kycGuiSettingsStorage;
 			_cIdMainConnectionManager = cIdMainConnectionManager;

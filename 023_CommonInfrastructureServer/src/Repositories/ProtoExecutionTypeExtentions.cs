@@ -13,7 +13,7 @@ namespace Common.Infrastructure.Server.Repositories
         {
             switch (executionType)
             {
-                case ProtoExecutionType.OrderReplaceAccepted:
+                case ProtoExecutionType.OrderReplaced:
                     return OrderUpdateType.Modification;
                 default:
                     return OrderUpdateType.New;

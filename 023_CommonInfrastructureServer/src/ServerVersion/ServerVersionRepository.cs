@@ -15,7 +15,7 @@ namespace Common.Infrastructure.Server.ServerVersion
 		private readonly IServerCommunicator _serverCommunicator;
 		private readonly IServerVersionService _serverVersionService;
 
-		public ServerVersionRepository(IServerCommunicator serverCommunicator, IServerVersionService serverVersionService) : base(ThreadKind.Gui)
+		public ServerVersionRepository(IServerCommunicator serverCommunicator, IServerVersionService serverVersionService) : base(ThreadKind.UI)
 		{
 			_serverCommunicator = serverCommunicator;
 			_serverVersionService = serverVersionService;

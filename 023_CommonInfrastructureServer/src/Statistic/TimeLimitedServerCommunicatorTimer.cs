@@ -29,7 +29,7 @@ namespace Common.Infrastructure.Server.Statistic
 
 			// The old timer is released first, so only one tick is ever pending and its handler
 			// has been removed.
-			var timer = _timerFactory.Create(ScheduleMode.Sporadic);
+			var timer = _timerFactory.Create(ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
 			timer.Interval = TimeSpan.FromSeconds(_minimumIntervalBetweenReqInSeconds);
 			timer.Tick += OnTick;
 			timer.Start();

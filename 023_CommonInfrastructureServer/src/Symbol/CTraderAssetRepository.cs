@@ -101,7 +101,7 @@ namespace Common.Infrastructure.Server.Symbol
             long assetId = protoEvent.Asset.AssetId;
             switch (protoEvent.Operation)
             {
-                case ProtoCrudOperation.CreateOperation:
+                case ProtoCrudOperation.PROTO_CREATE:
                     // The asset is only queued for loading here. It reaches the cache through
                     // OnAssetsLoaded. Operations without a case, such as updates, are ignored.
                     if (!_loadedAssets.ContainsKey(assetId))
@@ -110,7 +110,7 @@ namespace Common.Infrastructure.Server.Symbol
                     }
                     break;
 
-                case ProtoCrudOperation.DeleteOperation:
+                case ProtoCrudOperation.PROTO_DELETE:
                     IAsset assetForRemove;
                     if (_loadedAssets.TryGetValue(assetId, out assetForRemove))
                     {

@@ -135,7 +135,7 @@ namespace Common.Infrastructure.Server.Symbol
             long dynamicLeverageId = eventObject.Leverage.LeverageId;
             switch (eventObject.Operation)
             {
-                case ProtoCrudOperation.CreateOperation:
+                case ProtoCrudOperation.PROTO_CREATE:
                     if (!_dynamicLeverages.ContainsKey(dynamicLeverageId))
                     {
                         AddToRepository(eventObject.Leverage);
@@ -148,7 +148,7 @@ namespace Common.Infrastructure.Server.Symbol
                     }
                     break;
 
-                case ProtoCrudOperation.UpdateOperation:
+                case ProtoCrudOperation.PROTO_UPDATE:
                     // An update for an id that is not cached adds it, so the cache can fill from
                     // events alone.
                     IDynamicLeverage updatedDynamicLeverage = _dynamicLeverageTranslator.Translate(eventObject.Leverage);
@@ -164,7 +164,7 @@ namespace Common.Infrastructure.Server.Symbol
                     }
                     break;
 
-                case ProtoCrudOperation.DeleteOperation:
+                case ProtoCrudOperation.PROTO_DELETE:
                     if (_dynamicLeverages.ContainsKey(dynamicLeverageId))
                     {
                         RemoveFromRepository(eventObject.Leverage);

@@ -18,7 +18,6 @@ namespace Common.Infrastructure.Server.Symbol
     using Core.Framework.Extension.Application.Instrumentation.Log;
     using Core.Framework.Extension.Cancellation;
     using Core.Framework.Extension.Connection;
-    using Core.Framework.Extension.Error;
     using Core.Framework.Extension.Extensions;
     using Core.Framework.Extension.Threading;
     using Symbol;
@@ -60,7 +59,7 @@ namespace Common.Infrastructure.Server.Symbol
 
             // Requests made within half a second of each other go out as one batch per symbol and
             // size kind.
-            _deferredEvent = deferredEventsFactory.Create(0.5.Seconds(), DeferredEventOptions.UtcTime);
+            _deferredEvent = deferredEventsFactory.Create(0.5.Seconds());
             _deferredEvent.Raised += OnDeferredEventRaised;
             _communicator = communicator;
             _currentCredentialsProvider = currentCredentialsProvider;

@@ -16,7 +16,6 @@ using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Extensions;
-using AssertMX = Core.Framework.Extension.Assert;
 
 namespace Common.Infrastructure.Server.Symbol
 {

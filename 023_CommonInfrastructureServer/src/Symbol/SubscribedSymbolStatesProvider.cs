@@ -14,7 +14,6 @@ using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Exceptions;
 using Core.Framework.Extension.Extensions;
 using JetBrains.Annotations;
-using AssertMX = Core.Framework.Extension.Assert;
 
 namespace Common.Infrastructure.Server.Symbol
 {

@@ -4,7 +4,6 @@ using Common.Domain.Symbols.Promises;
 using Core.Connection.Protobuf.Server.Common;
 using Core.Container;
 using Core.Container.Attributes;
-using Core.Framework.Extension.TypeConverting;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 
 namespace Common.Infrastructure.Server.Symbol

@@ -28,7 +28,7 @@ namespace Common.Infrastructure.Server.Trading
         /// </summary>
         private static readonly ProtoExecutionType[] _executionTypesToSkip =
             {
-                ProtoExecutionType.Order_Accepted,
+                ProtoExecutionType.OrderAccepted,
                 ProtoExecutionType.Swap
             };
 

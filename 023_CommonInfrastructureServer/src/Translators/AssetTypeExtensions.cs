@@ -15,17 +15,17 @@ namespace Common.Infrastructure.Server.Translators
         {
             switch (protoAssetType)
             {
-                case ProtoAssetType.Forex:
+                case ProtoAssetType.PROTO_FOREX:
                     return AssetType.Forex;
-                case ProtoAssetType.Cfd:
+                case ProtoAssetType.PROTO_STOCK:
                     return AssetType.Cfd;
-                case ProtoAssetType.Commodity:
+                case ProtoAssetType.PROTO_COMMODITY:
                     return AssetType.Commodity;
-                case ProtoAssetType.Crypto:
+                case ProtoAssetType.PROTO_CRYPTO:
                     return AssetType.Crypto;
-                case ProtoAssetType.Index:
+                case ProtoAssetType.PROTO_INDICES:
                     return AssetType.Index;
-                case ProtoAssetType.Option:
+                case ProtoAssetType.PROTO_OPTION:
                     return AssetType.Option;
                 default:
                     return protoAssetType.HandleUnknownEnumValue(default(AssetType), nameof(AssetTypeExtensions));

@@ -102,7 +102,7 @@ namespace Common.Infrastructure.Server.Translators
             var domainDeal = new FrontendClosingLightDeal(dealId, priceSnapshotId, positionId, orderId, filledVolume, volume, label, comment, channel, 
                 _tradingAccountInfo, symbolModel, status, protoDeal.TradeSide.ToTradeSide(), protoDeal.DealType.ToDealType(),
                 executionTime, createTime, _profitCalculationService,
-                _pipsCalculationService, executionPrice, closePositionDetails, balance, baseToUsdConversionRate, null, protoDeal.ToMoneyFromCentsIfSpecified(protoDeal.Stake, protoDeal.ShouldSerializeStake()), symbolModel.LotSize, marginRate, GetDealOffsets(protoDeal)) {UnrealizedCommission = unrealizedCommission};
+                _pipsCalculationService, executionPrice, closePositionDetails, balance, baseToUsdConversionRate, null, protoDeal.Stake.ToMoneyFromCentsIfSpecified(protoDeal.ShouldSerializeStake()), symbolModel.LotSize, marginRate, GetDealOffsets(protoDeal)) {UnrealizedCommission = unrealizedCommission};
 
             return domainDeal;
         }

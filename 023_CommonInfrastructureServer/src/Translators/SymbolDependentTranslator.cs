@@ -8,7 +8,6 @@ using Common.Domain.Symbols;
 using Common.Domain.Symbols.Promises;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Connection;
-using Core.Framework.Extension.Infrastructure;
 
 namespace Common.Infrastructure.Server.Translators
 {

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -6,26 +8,39 @@ using System.Net.Security;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
+using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Common.Connection;
+using Common.Connection.Connection;
+using Common.Connection.Connection.Channel.Messages;
 using Common.Connection.Connection.Factories;
 using Common.Connection.Connection.PipelineFactories;
+using Common.Connection.Connection.PipelineManagement;
+using Common.Connection.Connection.ServerRequests;
 using Common.Connection.Connection.Services;
 using Common.Connection.Handlers;
 using Common.Connection.Handlers.Inbound;
+using Common.Connection.Handlers.InboundAndOutbound.PingHandlers;
 using Common.Connection.Handlers.InboundAndOutbound.ReadLoop;
 using Common.Connection.Handlers.Outbound;
 using Common.Connection.Implementation;
+using Common.Connection.Implementation.Log;
 using Common.Connection.Serialization;
+using Common.Domain.Connection;
 using Common.Infrastructure.Connection;
 using Common.Infrastructure.Connection.Channel;
 using Common.Infrastructure.Connection.Connections.BestProxy.Measure;
 using Common.Infrastructure.Connection.Factories;
+using Common.Infrastructure.Connection.PipelineFactories;
+using Common.Infrastructure.Connection.Responses;
 using Core.Connection.Protobuf.Common;
 using Core.Connection.Protobuf.Server.Common;
 using Core.Container;
+using Core.Framework.Extension.Application.Configuration;
 using Core.Framework.Extension.Application.Instrumentation.Log;
+using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Connection;
 using Core.Framework.Extension.Exceptions;
 using Core.Framework.Extension.FileManagement;
@@ -41,35 +56,73 @@ using SystemSocketType = System.Net.Sockets.SocketType;
 namespace Client.Tests.Connection
 {
     /// <summary>
-    /// The network channel of Common.Infrastructure.Connection, over TLS through its SSL connection
-    /// factory, to a peer on loopback, driven by the proxy latency connection of the same part.
-    /// Only the socket and the trust in the test certificate are stand-ins.
+    /// The trading pipeline and the network channel of Common.Infrastructure.Connection, over TLS
+    /// through its SSL connection factory, to a peer on loopback; the pipeline manager of
+    /// Common.Connection or the proxy latency connection drives them. Only the socket, the trust in
+    /// the test certificate and the main thread are stand-ins.
     /// </summary>
     public class Connection022NetworkChannelTests
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
         [Fact]
-        public async Task Ping_goes_framed_over_tls_to_the_peer_and_its_response_ends_the_measure()
+        public async Task Trading_ping_reaches_the_peer_framed_and_its_answer_comes_back_on_the_main_thread()
         {
             using var certificate = CreateCertificate();
             using var listener = Listen();
             var peer = Task.Run(() => Serve(listener, certificate, async (stream, request) =>
             {
-                Reply(stream, new ProtoProxyPingRes(), request.ClientMsgId);
+                var ping = Serializer.Deserialize<ProtoPingReq>(new MemoryStream(request.Payload));
+                Reply(stream, new ProtoPingRes { Timestamp = ping.Timestamp }, request.ClientMsgId);
                 await WaitForClose(stream);
             }));
-            using (var connection = CreateConnection(listener, certificate))
-            {
-                connection.Connect();
-                var latency = connection.MeasureLatency();
-                Assert.True(latency > TimeSpan.Zero && latency < TimeSpan.FromSeconds(5));
-            }
+            using var mainThread = new MainThread();
+            var manager = CreateTradingPipelineManager(certificate, mainThread);
+            ConnectAndWait(manager, listener);
 
-            var (handshake, request) = await peer.WaitAsync(Wait * 2);
+            var completed = new TaskCompletionSource<(OperationResultArgs, bool)>();
+            var serverRequest = manager.SendRequest(new TradingPingRequest());
+            serverRequest.Complete += args => completed.TrySetResult((args, mainThread.IsCurrent));
+
+            var (result, onMainThread) = await completed.Task.WaitAsync(Wait);
+            Assert.True(result.Succeed);
+            Assert.IsType<TradingPingResponse>(result.Response);
+            Assert.True(onMainThread);
+            manager.Disconnect(DisconnectReason.Manually);
+            var (handshake, sent) = await peer.WaitAsync(Wait);
             Assert.StartsWith("GET ", handshake);
             Assert.Contains("Upgrade: protobuf\n", handshake);
-            Assert.Equal(((IHasPayloadType)new ProtoProxyPingReq()).PayloadType, request.PayloadType);
+            Assert.Equal((uint)ProtoPayloadType.PING_REQ, sent.PayloadType);
+            Assert.Equal(serverRequest.ClientMessageId, sent.ClientMsgId);
+        }
+
+        [Fact]
+        public async Task Trader_auth_response_marks_the_connection_authenticated_before_the_caller_gets_it()
+        {
+            using var certificate = CreateCertificate();
+            using var listener = Listen();
+            var peer = Task.Run(() => Serve(listener, certificate, async (stream, request) =>
+            {
+                Reply(stream, new ProtoTraderAuthRes(), request.ClientMsgId);
+                await WaitForClose(stream);
+            }));
+            using var mainThread = new MainThread();
+            var manager = CreateTradingPipelineManager(certificate, mainThread);
+            var order = new List<string>();
+            manager.Authenticated += () => order.Add(manager.State.ToString());
+            ConnectAndWait(manager, listener);
+
+            var completed = new TaskCompletionSource<OperationResultArgs>();
+            manager.SendRequest(new ProtoPingReq { Timestamp = 1 }).Complete += args =>
+            {
+                order.Add("response");
+                completed.TrySetResult(args);
+            };
+
+            var result = await completed.Task.WaitAsync(Wait);
+            Assert.IsType<ProtoTraderAuthRes>(result.Response);
+            Assert.Equal(new[] { nameof(ConnectionState.Authenticated), "response" }, order);
+            manager.Disconnect(DisconnectReason.Manually);
         }
 
         [Fact]
@@ -108,6 +161,15 @@ namespace Client.Tests.Connection
             var stopwatch = Stopwatch.StartNew();
             Assert.Throws<ServerDroppedConnectionException>(() => connection.MeasureLatency());
             Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(4), stopwatch.Elapsed.ToString());
+        }
+
+        private static void ConnectAndWait(IPipelineManager manager, TcpListener listener)
+        {
+            using var connected = new ManualResetEventSlim();
+            manager.Connected += _ => connected.Set();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            manager.Connect(new ConnectToEndPointMessage(new ConnectionEndPoint("localhost", "127.0.0.1", port)));
+            Assert.True(connected.Wait(Wait));
         }
 
         private static TcpListener Listen()
@@ -179,7 +241,33 @@ namespace Client.Tests.Connection
             return X509CertificateLoader.LoadPkcs12(certificate.Export(X509ContentType.Pfx), null);
         }
 
-        private static ProxyLatencyMeasureConnection CreateConnection(TcpListener listener, X509Certificate2 trusted)
+        private static PipelineManager CreateTradingPipelineManager(X509Certificate2 trusted, IMainThreadDispatcher mainThread)
+        {
+            var (mapper, serializer, handlerFactory, channelFactory) = CreateParts(trusted);
+            var protoObjectLogger = new ProtoObjectLogger(new Settings(), new Settings());
+            var pipelineFactory = new TradingPipelineFactory(
+                mapper,
+                mainThread,
+                protoObjectLogger,
+                new TaskSchedulers(),
+                new Factory<IProtoMessageMapper, ILogger, IProtoToProtoMessageHandler>((m, l) => new ProtoToProtoMessageHandler(m, serializer, l)),
+                new Factory<IProtoMessageMapper, ILogger, IProtoMessageToProtoHandler>((m, l) => new ProtoMessageToProtoHandler(m, serializer, l)),
+                new Factory<LoggerFactory, ISentMessageLogHandler>(f => new SentMessageLogHandler(mapper, f, protoObjectLogger)),
+                channelFactory,
+                new StopwatchFactory(),
+                handlerFactory,
+                new TradingPingResponses(),
+                new ServerUpgradeToProtobufHandshakeGenerator(),
+                new Factory<IReadLoopInboundHandler>(() => new ReadLoopInboundHandler()));
+            var commandIds = 0;
+            return new PipelineManager(pipelineFactory, "Trading",
+                new Factory<IFinalInboundHandler>(() => new FinalInboundHandler()),
+                new ServerRequestFactory(new ProtoErrorCodeTranslator()),
+                new CommandIds(() => "cmd" + Interlocked.Increment(ref commandIds)));
+        }
+
+        private static (ProtobufMessageMapper, ProtoMessageSerializer, ConnectionPipelineHandlerFactory, NetworkChannelFactory) CreateParts(
+            X509Certificate2 trusted)
         {
             var mapper = new ProtobufMessageMapper(new TypesProvider());
             var buffers = new BufferPoolService();
@@ -189,6 +277,12 @@ namespace Client.Tests.Connection
             var channelFactory = new NetworkChannelFactory(new SocketExceptionHandler(),
                 new SslEncryptedConnectionFactory(new TrustingStreamFactory(trusted), new PlainConnectionFactory(new TcpSocketFactory())),
                 buffers);
+            return (mapper, serializer, handlerFactory, channelFactory);
+        }
+
+        private static ProxyLatencyMeasureConnection CreateConnection(TcpListener listener, X509Certificate2 trusted)
+        {
+            var (mapper, serializer, handlerFactory, channelFactory) = CreateParts(trusted);
             var pipelineFactory = new ServerProxyLatencyMeasurePipelineFactory(
                 mapper,
                 new TaskSchedulers(),
@@ -209,15 +303,19 @@ namespace Client.Tests.Connection
         {
             protected override IProtobufTypesMapModule[] GetModules()
             {
-                return new IProtobufTypesMapModule[] { new ProtoMessageMapModule(), new ProxyPingModule() };
+                return base.GetModules().Concat(new IProtobufTypesMapModule[] { new ServerModule() }).ToArray();
             }
         }
 
-        private sealed class ProxyPingModule : IProtobufTypesMapModule
+        /// <summary>
+        /// The trading server messages these tests answer with.
+        /// </summary>
+        private sealed class ServerModule : IProtobufTypesMapModule
         {
             public Type TryGetProtoTypeFor(uint payloadType)
             {
-                return payloadType == ((IHasPayloadType)new ProtoProxyPingRes()).PayloadType ? typeof(ProtoProxyPingRes) : null;
+                return new[] { typeof(ProtoProxyPingRes), typeof(ProtoTraderAuthRes) }
+                    .FirstOrDefault(t => ((IHasPayloadType)Activator.CreateInstance(t)).PayloadType == payloadType);
             }
         }
 
@@ -233,11 +331,84 @@ namespace Client.Tests.Connection
             public TaskScheduler UIThread => TaskScheduler.Default;
         }
 
+        private sealed class Settings : IShowDevelopmentFeatures, IVerboseLoggingProvider
+        {
+            public bool ShowTestTools => false;
+            public bool ShowDevelopmentFeatures => false;
+            public bool IsFullLogEnabled => false;
+        }
+
+        /// <summary>
+        /// The app's ping response factory answers a trading ping with a trading and a market
+        /// response; the trading one is enough here.
+        /// </summary>
+        private sealed class TradingPingResponses : ITradingPingResponseFactory
+        {
+            public object[] CreateResponse(TimeSpan pingTime) => new object[] { new TradingPingResponse(pingTime) };
+        }
+
+        private sealed class CommandIds : ICommandIdGenerator
+        {
+            private readonly Func<string> _next;
+            public CommandIds(Func<string> next) => _next = next;
+            public string GetNext() => _next();
+        }
+
+        /// <summary>
+        /// One thread that runs the dispatched actions in turn, in the place of the app's main
+        /// thread.
+        /// </summary>
+        private sealed class MainThread : IMainThreadDispatcher, IDisposable
+        {
+            private readonly BlockingCollection<Action> _actions = new BlockingCollection<Action>();
+            private readonly Thread _thread;
+
+            public MainThread()
+            {
+                _thread = new Thread(() =>
+                {
+                    foreach (var action in _actions.GetConsumingEnumerable())
+                    {
+                        action();
+                    }
+                }) { IsBackground = true };
+                _thread.Start();
+            }
+
+            public bool IsCurrent => Thread.CurrentThread == _thread;
+
+            public Task ExecuteAsync(Action actionToExecute, DispatcherPriority priority, CancellationToken cancellationToken)
+            {
+                var done = new TaskCompletionSource<bool>();
+                _actions.Add(() =>
+                {
+                    actionToExecute();
+                    done.SetResult(true);
+                });
+                return done.Task;
+            }
+
+            public Task ExecuteAsync(Action actionToExecute, DispatcherPriority priority, IPublicCancellationToken cancellationToken) =>
+                ExecuteAsync(actionToExecute, priority, CancellationToken.None);
+
+            public Task TryExecuteSyncOrSchedule(Action actionToExecute, IPublicCancellationToken cancellationToken) =>
+                ExecuteAsync(actionToExecute, DispatcherPriority.Middle, CancellationToken.None);
+
+            public void Dispose() => _actions.CompleteAdding();
+        }
+
         private sealed class Factory<T> : IFactory<T>
         {
             private readonly Func<T> _create;
             public Factory(Func<T> create) => _create = create;
             public T Create() => _create();
+        }
+
+        private sealed class Factory<T1, T> : IFactory<T1, T>
+        {
+            private readonly Func<T1, T> _create;
+            public Factory(Func<T1, T> create) => _create = create;
+            public T Create(T1 parameter) => _create(parameter);
         }
 
         private sealed class Factory<T1, T2, T> : IFactory<T1, T2, T>

@@ -111,7 +111,7 @@ namespace Client.Tests.Protobuf
                 }
             }
 
-            Assert.Equal(1 + 4 + 360 + 240, owners.Count);
+            Assert.All(Modules.Where(m => !(m is CommonModelMessagesMapModule)), m => Assert.Contains(m, owners.Values));
         }
     }
 }

@@ -1,7 +1,6 @@
 using Common.Connection.Connection.Network;
 using Core.Container.Attributes;
 using Core.Framework.Extension.FileManagement;
-using Core.Framework.Extension.Validation;
 
 namespace Common.Connection.Handlers.Inbound
 {

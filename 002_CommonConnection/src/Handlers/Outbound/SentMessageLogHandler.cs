@@ -5,7 +5,6 @@ using Common.Connection.Connection.Pipelines;
 using Common.Connection.Log;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Instrumentation.Log;
-using Core.Framework.Extension.Validation;
 
 namespace Common.Connection.Handlers.Outbound
 {

@@ -5,7 +5,6 @@ using Common.Connection.Connection.Network;
 using Common.Connection.Connection.Services;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.Framework.Extension.FileManagement;
-using Core.Framework.Extension.Validation;
 
 namespace Common.Connection.Implementation.Connection
 {

@@ -1,7 +1,6 @@
 using Common.Connection.Log;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Configuration;
-using Core.Framework.Extension.Validation;
 
 namespace Common.Connection.Implementation.Log
 {

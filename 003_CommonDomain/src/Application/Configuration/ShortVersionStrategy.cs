@@ -1,5 +1,5 @@
 using Core.Framework.Extension.Application.Instrumentation.Log;
-using Core.Framework.Extension.Extensions.ObjectExtensions;
+using static Core.Framework.Extension.Extensions.ObjectExtensions;
 
 namespace Common.Domain.Application.Configuration
 {

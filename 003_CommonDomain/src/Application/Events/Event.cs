@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.Framework.Extension.Extensions;
-using Core.Framework.Extension.Extensions.ObjectExtensions;
+using static Core.Framework.Extension.Extensions.ObjectExtensions;
 using Core.Framework.Extension.Threading;
 using Core.Framework.Extension.Threading.Asserts;
 using Common.Domain.TestInstrumentation;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Instrumentation.Log;
-using Core.Framework.Extension.Extensions.DictionaryExtensions;
+using static Core.Framework.Extension.Extensions.DictionaryExtensions;
 
 namespace Common.Domain.CId.Authentication
 {

@@ -1,6 +1,6 @@
 using System;
 using Common.Domain.CId.Account;
-using Core.Framework.Extension.Extensions.EventExtensions;
+using static Core.Framework.Extension.Extensions.EventExtensions;
 
 namespace Common.Domain.CId.EmailAlerts
 {

@@ -3,7 +3,7 @@ using Common.Domain.CId.Account;
 using Common.Domain.CId.EmailAlerts.PriceAlerts;
 using Common.Domain.Equality;
 using Common.Domain.Symbols;
-using Core.Framework.Extension.Extensions.EventExtensions;
+using static Core.Framework.Extension.Extensions.EventExtensions;
 
 namespace Common.Domain.CId.EmailAlerts
 {

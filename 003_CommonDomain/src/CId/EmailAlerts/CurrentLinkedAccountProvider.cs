@@ -19,7 +19,7 @@ namespace Common.Domain.CId.EmailAlerts
         /// Starts as null until the credentials and repository are both ready.
         /// </summary>
         private readonly VariableValueSource<ICIdTraderAccount> _currentLinkedAccount =
-            new VariableValueSource<ICIdTraderAccount>(null, ThreadKind.Sync);
+            new VariableValueSource<ICIdTraderAccount>(null, ThreadKind.Main);
 
         public CurrentLinkedAccountProvider(
             ICurrentCredentialsProvider currentCredentialsProvider,

@@ -2,7 +2,7 @@ using System;
 using Common.Domain.Equality;
 using Common.Domain.ProfileManagement;
 using Core.Framework.Extension.Connection;
-using Core.Framework.Extension.Extensions.EventExtensions;
+using static Core.Framework.Extension.Extensions.EventExtensions;
 
 namespace Common.Domain.CId.ProfileManagement
 {

@@ -1,5 +1,5 @@
 using System;
-using Core.Framework.Extension.Extensions.EventExtensions;
+using static Core.Framework.Extension.Extensions.EventExtensions;
 
 namespace Common.Domain.CId.Sentiments
 {

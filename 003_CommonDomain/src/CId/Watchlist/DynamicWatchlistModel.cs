@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Common.Domain.Application.Events;
-using Core.Framework.Extension.Extensions.EventExtensions;
+using static Core.Framework.Extension.Extensions.EventExtensions;
 using Mobile.LocalizedStrings;
 
 namespace Common.Domain.CId.Watchlist

@@ -1,4 +1,4 @@
-using Core.Framework.Extension.Extensions.EventExtensions;
+using static Core.Framework.Extension.Extensions.EventExtensions;
 
 namespace Common.Domain.CId.Watchlist
 {

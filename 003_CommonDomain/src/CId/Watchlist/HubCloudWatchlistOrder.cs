@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Core.Framework.Extension.Extensions.AssertExtensions;
-using Core.Framework.Extension.Extensions.CollectionExtensions;
+using static Core.Framework.Extension.Extensions.CollectionExtensions;
 
 namespace Common.Domain.CId.Watchlist
 {

@@ -1,6 +1,6 @@
 using System;
 using Common.Domain.Application.Events;
-using Core.Framework.Extension.Extensions.EventExtensions;
+using static Core.Framework.Extension.Extensions.EventExtensions;
 using Mobile.LocalizedStrings;
 
 namespace Common.Domain.CId.Watchlist

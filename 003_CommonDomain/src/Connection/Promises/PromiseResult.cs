@@ -1,5 +1,4 @@
 using Common.Domain.Promises;
-using Core.Framework.Extension.Application.Instrumentation.ErrorHandling;
 using Core.Framework.Extension.Exceptions;
 
 namespace Common.Domain.Connection.Promises

@@ -21,9 +21,8 @@ namespace Common.Domain.Repositories.Collections
         {
             this._sourceItems = sourceItems;
             this._internalCollection = repositoryItemsCollectionFactory.Create(this._sourceItems.Distinct());
-            // Invoked immediately, so OnItemsAdded may run at once; the Contains check keeps the
-            // items copied above from being added twice.
-            this._sourceItems.ItemsEvents.AddListener(this, isInvokeImmediately: true);
+            // The items present now were copied above; later additions arrive through OnItemsAdded.
+            this._sourceItems.ItemsEvents.AddListener(this, verifyListenerIsUnique: true);
         }
 
         public IEnumerator<T> GetEnumerator()

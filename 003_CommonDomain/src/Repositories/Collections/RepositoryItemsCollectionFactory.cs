@@ -6,7 +6,7 @@ using Core.Framework.Extension.Threading;
 namespace Common.Domain.Repositories.Collections
 {
     /// <summary>
-    /// Every collection it creates is bound to the thread that calls Create.
+    /// The collections it creates do not check which thread uses them.
     /// </summary>
     [Export(InstanceKind.Single, typeof(IRepositoryItemsCollectionFactory))]
     public class RepositoryItemsCollectionFactory : IRepositoryItemsCollectionFactory

@@ -55,9 +55,9 @@ namespace Common.Domain.Repositories.FundsManagement
 
             this._transferNotesValueSource.Invalidated += this.TransferNotesValueSourceOnInvalidated;
 
-            // Invoked immediately, so the filter is computed once here before the listener reacts
-            // to later changes.
-            this._depositAssetProvider.IsReadyChangedEvent.AddListener(this, isInvokeImmediately: true);
+            // The filter is first computed by UpdateRequisites below; the listener reacts to later
+            // changes.
+            this._depositAssetProvider.IsReadyChangedEvent.AddListener(this, verifyListenerIsUnique: true);
 
             this.UpdateRequisites();
         }

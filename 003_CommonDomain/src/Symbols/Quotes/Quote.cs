@@ -24,6 +24,30 @@ namespace Common.Domain.Symbols.Quotes
     }
 
     /// <summary>
+    /// The price as a number of pips, e.g. 0.0012 with a pip size of 0.0001 gives 12.
+    /// </summary>
+    public decimal ToPips()
+    {
+      return Value / DigitsInfo.PipSize;
+    }
+
+    /// <summary>
+    /// The price moved by the given number of pips; negative pips move it down.
+    /// </summary>
+    public Quote AddPips(decimal pips)
+    {
+      return new Quote(DigitsInfo, Value + pips * DigitsInfo.PipSize);
+    }
+
+    /// <summary>
+    /// No pips give no quote.
+    /// </summary>
+    public Quote? AddPips(decimal? pips)
+    {
+      return pips.HasValue ? AddPips(pips.Value) : (Quote?)null;
+    }
+
+    /// <summary>
     /// The midpoint of two quotes, rounded to the digits of the first; null when either is missing.
     /// </summary>
     public static Quote? Average(Quote? first, Quote? second)

@@ -40,13 +40,13 @@ namespace Common.Domain.Trading.TradingQueue
 
 		/// <summary>
 		/// Each command's promise is chained in the order of the parameters. A command that is
-		/// still uninitialized when ToAsyncAction runs is awaited through its events; otherwise its
+		/// still in progress when ToAsyncAction runs is awaited through its events; otherwise its
 		/// current state settles the step.
 		/// </summary>
 		public IPromise<PromiseResult> ClosePositionsAsync(ClosePositionParameter[] parameters)
 		{
 			// Starts as already succeeded, so an empty array gives a promise that has completed.
-			var promise = Promise.WithResult(PromiseResult.Success);
+			IPromise<PromiseResult> promise = Promise.WithResult(PromiseResult.Success);
 			
 			foreach (var closePositionParameter in parameters)
 			{

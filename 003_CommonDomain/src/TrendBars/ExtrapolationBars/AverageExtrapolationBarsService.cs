@@ -64,7 +64,7 @@ namespace Common.Domain.TrendBars.ExtrapolationBars
             // Ticks per bar; time-frame periods use their exact length, e.g. 5 minutes is
             // 3,000,000,000 ticks.
             var barCountBeforeStop = timeSpan == TimeSpan.Zero ? 10000000 : timeSpan.Ticks;
-            if (FramePeriod.FramePeriodType == FramePeriodType.TimeFrame)
+            if (FramePeriod.FramePeriodType == ChartFramePeriodType.TimeFrame)
             {
                 barCountBeforeStop = checked(FramePeriod.ToTimeFramePeriod().GetLengthInMinutes()*10000000L*60);
             }

@@ -1,13 +1,11 @@
-using System;
 using System.Collections.Generic;
 
 namespace Common.ViewModels.Collections.Sorting
 {
+    /// <summary>
+    /// Orders the items of a sorted view model collection.
+    /// </summary>
     public interface IItemsComparer<in T> : IComparer<T>
     {
-        /// <summary>
-        /// Raised when the ordering rule changes, so sorted collections can re-sort.
-        /// </summary>
-        event Action SortOrderChanged;
     }
 }

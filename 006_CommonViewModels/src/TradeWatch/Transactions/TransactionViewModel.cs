@@ -53,7 +53,7 @@ namespace Common.ViewModels.TradeWatch.Transactions
         /// A withdrawal is shown negative. For example, a withdrawal with Amount 100 gives -100,
         /// while a deposit of 100 stays 100.
         /// </summary>
-        public decimal Amount => TransactionType == TransactionType.Withdrawal ? -_transaction.Amount : _transaction.Amount;
+        public decimal Amount => TransactionType == TransactionType.Withdraw ? -_transaction.Amount : _transaction.Amount;
 
         /// <summary>
         /// Recomputed on each read, so a change to the asset name only needs a property-changed

@@ -60,16 +60,16 @@ namespace Common.ViewModels.ValueSources.Orders
         }
 
         /// <summary>
-        /// A buy order reads the ask and a sell order reads the bid. For the Default and
-        /// TriggerAndDefault trigger methods the side is inverted first, so a buy order then reads
+        /// A buy order reads the ask and a sell order reads the bid. For the Opposite and
+        /// DoubleOpposite trigger methods the side is inverted first, so a buy order then reads
         /// the bid. Any other method, or null, keeps the order's own side.
         /// </summary>
         private Quote? GetSpotPriceQuote()
         {
             TradeSide orderTradeSide = _orderTradeSide;
 
-            if (_stopTriggerMethod == OrderTriggerMethod.TriggerAndDefault
-                || _stopTriggerMethod == OrderTriggerMethod.Default
+            if (_stopTriggerMethod == OrderTriggerMethod.DoubleOpposite
+                || _stopTriggerMethod == OrderTriggerMethod.Opposite
             )
             {
                 orderTradeSide = orderTradeSide.Invert();

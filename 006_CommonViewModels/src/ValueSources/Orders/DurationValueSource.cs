@@ -20,6 +20,26 @@ namespace Common.ViewModels.ValueSources.Orders
         private readonly IUserTimeService _userTimeService;
         private readonly DateTime _value;
 
+        public DurationValueSource(
+            DateTime value,
+            IUserTimeService userTimeService,
+            ITimeDistanceCalculator timeDistanceCalculator,
+            IActiveStateClockService clockService)
+        {
+            _value = value;
+            _userTimeService = userTimeService;
+            _timeDistanceCalculator = timeDistanceCalculator;
+            _clockService = clockService;
+            // The time left changes every second.
+            _clockService.SecondPassed += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _clockService.SecondPassed -= Invalidate;
+            base.Dispose();
+        }
+
         protected override string CalculateValue()
         {
             DateTime? now = _userTimeService.UserNow;

@@ -25,7 +25,7 @@ namespace Common.ViewModels.ValueSources.Orders
             _stake = stake;
             _symbol = symbol;
             // FromDeposit converts the stake from the deposit asset into the symbol's quote asset.
-            _deferExchanger = depositDeferExchangerFactory.CreateExchanger(symbol.QuoteAsset, ExchangeDirection.FromDeposit);
+            _deferExchanger = depositDeferExchangerFactory.CreateExchanger(symbol.QuoteAsset, ExchangeDirection.FromDepositAssetTo);
             _deferExchanger.ChangedEvent.AddListener(this, true);
         }
 

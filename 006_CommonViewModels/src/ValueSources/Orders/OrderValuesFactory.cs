@@ -42,8 +42,8 @@ namespace Common.ViewModels.ValueSources.Orders
         }
 
         /// <summary>
-        /// stopTriggerMethod decides which side of the spot price is read. Default and
-        /// TriggerAndDefault invert the order's side, while any other value, including null, keeps
+        /// stopTriggerMethod decides which side of the spot price is read. Opposite and
+        /// DoubleOpposite invert the order's side, while any other value, including null, keeps
         /// the order's own side.
         /// </summary>
         public IValueSourcePerDependency<decimal?> CreateCurrentDistanceValue(

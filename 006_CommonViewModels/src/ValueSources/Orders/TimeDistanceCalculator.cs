@@ -1,6 +1,5 @@
 using System;
 using Common.Domain.Time;
-using Common.Domain.TradeExceptions;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Application;
 using Core.Framework.Extension.Application.Instrumentation.Log;
@@ -57,8 +56,8 @@ namespace Common.ViewModels.ValueSources.Orders
                 }
             }
 
-            // Months can range from 0 to 12. Counting stops at the first month step that reaches
-            // or passes "to".
+            // Months can range from 0 to 12. Counting stops at the first month step that passes
+            // "to", so a step landing exactly on "to" counts as a whole month.
             int months = CountMonths(frm, to);
 
             to = to.AddMonths(0 - months);
@@ -73,7 +72,7 @@ namespace Common.ViewModels.ValueSources.Orders
             int months = 0;
             for (; months < 12; months++)
             {
-                if (now.AddMonths(months + 1) >= targetValue)
+                if (now.AddMonths(months + 1) > targetValue)
                 {
                     break;
                 }

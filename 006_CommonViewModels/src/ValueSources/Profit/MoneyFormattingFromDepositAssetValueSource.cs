@@ -17,6 +17,29 @@ namespace Common.ViewModels.ValueSources.Profit
 
         private readonly IValueSourcePerDependency<decimal?> _moneyValueSource;
 
+        /// <summary>
+        /// Owns moneyValueSource and disposes it along with this source.
+        /// </summary>
+        public MoneyFormattingFromDepositAssetValueSource(IValueSourcePerDependency<decimal?> moneyValueSource,
+            IMoneyFormatter moneyFormatter, IDepositAssetProvider depositAssetProvider) : base(ThreadKind.UI)
+        {
+            _moneyValueSource = moneyValueSource;
+            _moneyFormatter = moneyFormatter;
+            _depositAssetProvider = depositAssetProvider;
+
+            _moneyValueSource.Invalidated += Invalidate;
+            _depositAssetProvider.IsReadyChangedEvent.AddListener(this);
+        }
+
+        public override void Dispose()
+        {
+            _depositAssetProvider.IsReadyChangedEvent.RemoveListener(this);
+            _moneyValueSource.Invalidated -= Invalidate;
+            _moneyValueSource.Dispose();
+
+            base.Dispose();
+        }
+
         public void OnIsReadyChanged(IReadyStatusProvider sender)
         {
             Invalidate();

@@ -1,7 +1,6 @@
 using Common.Domain.Account;
 using Common.Domain.Assets.DepositAsset;
 using Common.Domain.Exchangers;
-using Common.Domain.Logic.Calculators;
 using Common.Domain.Sizes;
 using Common.Domain.Symbols;
 using Common.Domain.Symbols.Exchangers.Defer;

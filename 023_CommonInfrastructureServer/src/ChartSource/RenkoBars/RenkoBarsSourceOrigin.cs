@@ -13,6 +13,7 @@ using Core.Container.Attributes;
 using Core.Framework.Extension;
 using Core.Framework.Extension.Cancellation;
 using JetBrains.Annotations;
+using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Server.ChartSource.RenkoBars
 {

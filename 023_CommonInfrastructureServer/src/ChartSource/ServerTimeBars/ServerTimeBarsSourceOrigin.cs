@@ -19,7 +19,6 @@ using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Chart;
-using Core.Framework.Extension.Connection.Promises;
 using Core.Framework.Extension.Time;
 using JetBrains.Annotations;
 using InstanceKind = Core.Container.Attributes.InstanceKind;

@@ -21,7 +21,7 @@ namespace Common.Infrastructure.Server.Repositories.Assets
 		private long? _assetId;
 		private IAsset _depositAsset;
 
-		public DepositAssetProvider(IAssetRepository assetRepository) : base(ThreadKind.MainThread)
+		public DepositAssetProvider(IAssetRepository assetRepository) : base(ThreadKind.Main)
 		{
 			_assetRepository = assetRepository;
 			_assetRepository.NotReady += OnAssetRepositoryNotReady;

@@ -48,7 +48,7 @@ namespace Common.Infrastructure.Server.Repositories.Deals
             ISortedRepositoryItemsCollectionFactory sortedRepositoryItemsCollectionFactory,
             IHistoricalTradeFactory historicalTradeFactory
             )
-            : base(ThreadKind.SpecifiedOrMain)
+            : base(ThreadKind.Main)
         {
             _positionRepository = positionRepository;
             _lightDealRepository = lightDealRepository;

@@ -228,13 +228,13 @@ namespace Common.Infrastructure.Server.Repositories.Orders
 			// ReSharper disable once IncompleteSwitchStatement
 			switch (protoExecutionEvent.ExecutionType)
 			{
-				case ProtoExecutionType.Created:
+				case ProtoExecutionType.OrderAccepted:
 					OrderCreated.Raise(order);
 					break;
-				case ProtoExecutionType.Filled:
+				case ProtoExecutionType.OrderFilled:
 					OrderFilled.Raise(new OrderFilledEventArgs(order, false));
 					break;
-				case ProtoExecutionType.PartialFill:
+				case ProtoExecutionType.OrderPartialFill:
 					OrderFilled.Raise(new OrderFilledEventArgs(order, true));
 					break;
 				case ProtoExecutionType.OrderCancelled:

@@ -115,12 +115,12 @@ namespace Common.Infrastructure.Server.Repositories.Positions
 
             if (isReversePosition)
             {
-                return protoExecutionEvent.ExecutionType == ProtoExecutionType.Filled;
+                return protoExecutionEvent.ExecutionType == ProtoExecutionType.OrderFilled;
             }
 
-            return protoExecutionEvent.ExecutionType == ProtoExecutionType.Filled ||
-                   protoExecutionEvent.ExecutionType == ProtoExecutionType.PartiallyFilled ||
-                   protoExecutionEvent.ExecutionType == ProtoExecutionType.Replaced;
+            return protoExecutionEvent.ExecutionType == ProtoExecutionType.OrderFilled ||
+                   protoExecutionEvent.ExecutionType == ProtoExecutionType.OrderPartialFill ||
+                   protoExecutionEvent.ExecutionType == ProtoExecutionType.OrderReplaced;
         }
 
         /// <summary>

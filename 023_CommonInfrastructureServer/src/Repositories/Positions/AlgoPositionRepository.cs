@@ -102,7 +102,7 @@ namespace Common.Infrastructure.Server.Repositories.Positions
         /// </summary>
         private static bool NeedToWaitProtections(ProtoExecutionEvent protoExecutionEvent)
         {
-            if (protoExecutionEvent.ExecutionType != ProtoExecutionType.Accepted
+            if (protoExecutionEvent.ExecutionType != ProtoExecutionType.OrderAccepted
                 || protoExecutionEvent.Position?.PositionStatus != ProtoPositionStatus.Opened)
             {
                 return false;
@@ -206,7 +206,7 @@ namespace Common.Infrastructure.Server.Repositories.Positions
                 BeforeProtectionApplied.Raise(positionChangedArgs.CmdId);
                 _algoPositionProtectionWrappersContainer.AddAndExecute(positionChangedArgs.CmdId, positionChangedArgs.Position, isReduceWithProtections);
             }
-            else if (protoExecutionEvent.ExecutionType != ProtoExecutionType.Filled || protoExecutionEvent.Order.OrderType == ProtoOrderType.Market) // Pending to Position transition
+            else if (protoExecutionEvent.ExecutionType != ProtoExecutionType.OrderFilled || protoExecutionEvent.Order.OrderType == ProtoOrderType.Market) // Pending to Position transition
             {
                 AddOrUpdatePosition(positionChangedArgs.Position, positionChangedArgs.CmdId);
             }

@@ -10,7 +10,6 @@ using Common.Domain.Symbols.Enums;
 using Core.Connection.Protobuf.Server.Companion;
 using Core.Framework.Extension.Exceptions;
 using Core.Framework.Extension.Extensions;
-using Core.Framework.Extension.Logging;
 using System.Linq;
 using Common.Domain.Extensions;
 using Core.Framework.Extension.Cancellation;

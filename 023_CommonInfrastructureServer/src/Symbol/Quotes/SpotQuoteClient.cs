@@ -10,7 +10,6 @@ using Core.Connection.Protobuf.Server.Common;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.Framework.Extension.Extensions;
-using AssertMX = Core.Framework.Extension.Assert;
 
 namespace Common.Infrastructure.Server.Symbol.Quotes
 {

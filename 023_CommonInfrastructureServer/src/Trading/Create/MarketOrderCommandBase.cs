@@ -61,8 +61,8 @@ namespace Common.Infrastructure.Server.Trading.Create
                 ExecutionPrice = new Quote(Symbol.DigitsInfo, (decimal)order.ExecutionPrice);
                 InvokePartialFill(executionEvent.ErrorCode);
             }
-            else if (executionType == ProtoExecutionType.Cancelled
-                     || executionType == ProtoExecutionType.Expired
+            else if (executionType == ProtoExecutionType.OrderCancelled
+                     || executionType == ProtoExecutionType.OrderExpired
                      || executionType == ProtoExecutionType.OrderRejected)
             {
                 var error = _protoExecutionEventErrorExtractor.Extract(executionEvent);

@@ -29,7 +29,7 @@ namespace Common.Infrastructure.Server.Trading.Delete
         /// <summary>
         /// Only a cancelled execution event finishes this command successfully.
         /// </summary>
-        protected override ProtoExecutionType ExpectedExecutionTypeForInvokeDone => ProtoExecutionType.Cancelled;
+        protected override ProtoExecutionType ExpectedExecutionTypeForInvokeDone => ProtoExecutionType.OrderCancelled;
 
         #endregion
 

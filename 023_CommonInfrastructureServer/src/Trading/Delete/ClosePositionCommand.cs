@@ -140,7 +140,7 @@ namespace Common.Infrastructure.Server.Trading.Delete
                 return;
             }
 
-            if (executionEvent.ExecutionType == ProtoExecutionType.Cancelled
+            if (executionEvent.ExecutionType == ProtoExecutionType.OrderCancelled
                 || executionEvent.ExecutionType == ProtoExecutionType.OrderExpired
                 || executionEvent.ExecutionType == ProtoExecutionType.OrderReplaceRejected
                 || executionEvent.ExecutionType == ProtoExecutionType.OrderRejected)

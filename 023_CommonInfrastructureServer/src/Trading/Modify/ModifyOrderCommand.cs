@@ -83,7 +83,7 @@ namespace Common.Infrastructure.Server.Trading.Modify
         }
 
         protected override ProtoExecutionType ExpectedExecutionTypeForInvokeDone =>
-            ProtoExecutionType.PendingReplaceExecutionType;
+            ProtoExecutionType.OrderReplaced;
 
         public string MethodName => "ModifyOrder";
 
@@ -240,7 +240,7 @@ namespace Common.Infrastructure.Server.Trading.Modify
             // edited.
             if (domainOrderType == OrderType.TrailingStop)
             {
-                protoNewOrderReq.TimeInForce = ProtoTimeInForce.Gtc;
+                protoNewOrderReq.TimeInForce = ProtoTimeInForce.GoodTillCancel;
             }
 
             return protoNewOrderReq;

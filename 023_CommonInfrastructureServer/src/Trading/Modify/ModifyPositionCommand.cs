@@ -92,9 +92,9 @@ namespace Common.Infrastructure.Server.Trading.Modify
             var executionEvent = response as ProtoExecutionEvent;
             if (executionEvent != null)
             {
-                if (executionEvent.ExecutionType == ProtoExecutionType.PendingReplaceExecutionType ||
-                    executionEvent.ExecutionType == ProtoExecutionType.Rejected ||
-                    executionEvent.ExecutionType == ProtoExecutionType.ClosePositionExecutionType)
+                if (executionEvent.ExecutionType == ProtoExecutionType.OrderReplaced ||
+                    executionEvent.ExecutionType == ProtoExecutionType.OrderRejected ||
+                    executionEvent.ExecutionType == ProtoExecutionType.ClosePosition)
                 {
                     InvokeDone(executionEvent);
                 }

@@ -14,8 +14,7 @@ namespace Common.Domain.Symbols.Quotes.ValueSources
     {
       _symbolModel = symbolModel;
       _priceDeviationCalculationService = priceDeviationCalculationService;
-      // withInitEvent is passed as true, so the listener is notified on registration as well.
-      _symbolModel.QuotesChangedEvent.AddListener(this, withInitEvent: true);
+      _symbolModel.QuotesChangedEvent.AddListener(this, verifyListenerIsUnique: true);
     }
 
     public void OnQuotesChanged(ISymbol symbol, IQuoteChangedFlags quoteChangedFlags)

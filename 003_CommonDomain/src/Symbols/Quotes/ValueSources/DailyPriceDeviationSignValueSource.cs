@@ -15,7 +15,7 @@ namespace Common.Domain.Symbols.Quotes.ValueSources
       _symbolModel = symbolModel;
       _priceDeviationCalculationService = priceDeviationCalculationService;
 
-      _symbolModel.QuotesChangedEvent.AddListener(this, withInitEvent: true);
+      _symbolModel.QuotesChangedEvent.AddListener(this, verifyListenerIsUnique: true);
     }
 
     void IQuotesChangedListener.OnQuotesChanged(ISymbol symbol, IQuoteChangedFlags quoteChangedFlags)

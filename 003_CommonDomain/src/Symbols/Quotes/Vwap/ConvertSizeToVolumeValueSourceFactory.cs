@@ -21,7 +21,7 @@ namespace Common.Domain.Symbols.Quotes.Vwap
     /// </summary>
     public IValueSourcePerDependency<Decimal?> Create(ISymbol symbolModel, Size size)
     {
-      if (size.Kind == SizeType.Volume)
+      if (size.Kind == DomainSizeKind.LotOrUnit)
         return new ConstantValueSource<Decimal?>(size.Volume);
 
       return _convertStakesToVolumeValueSourceFactory.Create(size.Stake, symbolModel);

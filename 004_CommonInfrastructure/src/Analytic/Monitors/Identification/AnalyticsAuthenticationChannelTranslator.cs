@@ -10,16 +10,16 @@ namespace Common.Infrastructure.Analytic.Monitors.Identification
     public class AnalyticsAuthenticationChannelTranslator : IAnalyticsAuthenticationChannelTranslator
     {
         /// <summary>
-        /// Both Login and EmailToken are login methods, but they map to different channel names
+        /// Both Email and Token are login methods, but they map to different channel names
         /// ("email" and "token"). Any unlisted value throws instead of returning a default.
         /// </summary>
         public string FromLoginMethod(CIdLoginMethod loginMethod)
         {
             switch (loginMethod)
             {
-                case CIdLoginMethod.Login:
+                case CIdLoginMethod.Email:
                     return "email";
-                case CIdLoginMethod.EmailToken:
+                case CIdLoginMethod.Token:
                     return "token";
                 case CIdLoginMethod.Facebook:
                     return "facebook";
@@ -40,7 +40,7 @@ namespace Common.Infrastructure.Analytic.Monitors.Identification
         {
             switch (authMethod)
             {
-                case CIdAuthMethod.Email:
+                case CIdAuthMethod.Regular:
                     return "email";
                 case CIdAuthMethod.Facebook:
                     return "facebook";

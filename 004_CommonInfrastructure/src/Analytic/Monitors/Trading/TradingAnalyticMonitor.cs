@@ -69,9 +69,9 @@ namespace Common.Infrastructure.Analytic.Monitors.Trading
         }
         private void OnClosePositionCommandExecuting(IClosePositionCommand command, TraderCredentials currentUser)
         {
-            // Only commands on the channel returned for protoOAVersion false are tracked. Commands
+            // Only commands on the channel returned for isCBot false are tracked. Commands
             // on any other channel are ignored entirely.
-            if (command.Channel != _channelProvider.GetChannel(protoOAVersion: false))
+            if (command.Channel != _channelProvider.GetChannel(isCBot: false))
             {
                 return;
             }
@@ -82,7 +82,7 @@ namespace Common.Infrastructure.Analytic.Monitors.Trading
                 command.MethodName,
                 currentUser,
                 command.Position.TradeSide.Invert(),
-                isClosing: true,
+                isClosingOrder: true,
                 hasStopLoss: false,
                 hasTakeProfit: false
             );
@@ -96,7 +96,7 @@ namespace Common.Infrastructure.Analytic.Monitors.Trading
         }
         private void OnCreateOrderCommandExecuting(ICreateOrderCommand command, TraderCredentials currentUser)
         {
-            if (command.Channel != _channelProvider.GetChannel(protoOAVersion: false))
+            if (command.Channel != _channelProvider.GetChannel(isCBot: false))
             {
                 return;
             }
@@ -198,7 +198,7 @@ namespace Common.Infrastructure.Analytic.Monitors.Trading
                 command.MethodName,
                 currentUser,
                 command.Position.TradeSide.Invert(),
-                isClosing: true,
+                isClosingOrder: true,
                 hasStopLoss: false,
                 hasTakeProfit: false
                 );

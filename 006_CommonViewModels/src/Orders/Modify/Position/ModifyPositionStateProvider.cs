@@ -32,14 +32,14 @@ namespace Common.ViewModels.Orders.Modify.Position
             var sizeDelta = position.Size - desiredSize;
             switch (modifyActionType)
             {
-                case ModifyActionType.Nothing:
+                case ModifyActionType.LeaveSize:
                     return MobileStrings.ModifyPositionsViewModel_LeaveSizeIntact;
                 case ModifyActionType.Close:
                     return string.Format(MobileStrings.CloseLabel_0, FormatSize(sizeDelta, symbol));
                 case ModifyActionType.PartialClose:
                     return string.Format(MobileStrings.ModifyPositionsViewModel_CloseLabelClose_0_of_1,
                         FormatSize(sizeDelta, symbol), FormatSize(position.Size, symbol));
-                case ModifyActionType.Add:
+                case ModifyActionType.IncreaseSize:
                     return string.Format(MobileStrings.ModifyPositionsViewModel_Add_0_to_Position, FormatSize(sizeDelta.Abs(), symbol));
                 case ModifyActionType.Reverse:
                     return string.Format(MobileStrings.ModifyPositionsViewModel_Change_Direction_to_0_1, tradeSide, FormatSize(desiredSize, symbol));
@@ -57,14 +57,14 @@ namespace Common.ViewModels.Orders.Modify.Position
                     // A reversal trades through zero, so the button amount is the old size plus
                     // the new one. Long 3 reversing to short 2 shows SELL 5.
                     return FormatAsTradeSideAndAmount(LocalizeInUpperCase(desiredTradeSide), desiredSize + position.Size, symbol);
-                case ModifyActionType.Add:
+                case ModifyActionType.IncreaseSize:
                     // Only the extra volume is traded. Holding 10 and wanting 15 shows 5.
                     return FormatAsTradeSideAndAmount(LocalizeInUpperCase(desiredTradeSide), desiredSize - position.Size, symbol);
                 case ModifyActionType.PartialClose:
                     // Closing part of a position is a trade against it, so the side is inverted
                     // and the amount is what is removed.
                     return FormatAsTradeSideAndAmount(LocalizeInUpperCase(desiredTradeSide.Invert()), position.Size - desiredSize, symbol);
-                case ModifyActionType.Nothing:
+                case ModifyActionType.LeaveSize:
                     return MobileStrings.ModifyPosition;
                 default:
                     return string.Empty;
@@ -81,11 +81,11 @@ namespace Common.ViewModels.Orders.Modify.Position
             {
                 case ModifyActionType.Reverse:
                     return FormatWithBothTradeSidesAndSizes(position, desiredSize, desiredTradeSide, symbol);
-                case ModifyActionType.Add:
+                case ModifyActionType.IncreaseSize:
                     return FormatWithBothTradeSidesAndSizes(position, desiredSize, desiredTradeSide, symbol);
                 case ModifyActionType.PartialClose:
                     return FormatWithBothTradeSidesAndSizes(position, desiredSize, desiredTradeSide, symbol);
-                case ModifyActionType.Nothing:
+                case ModifyActionType.LeaveSize:
                     return MobileStrings.NoAmendments;
                 default:
                     return string.Empty;

@@ -118,7 +118,7 @@ namespace Common.ViewModels.SymbolInfo.Providers.Size
                     var minCommissionType = SymbolModel.MinCommissionType;
                     switch (minCommissionType)
                     {
-                        case MinCommissionType.BaseAsset:
+                        case MinCommissionType.Asset:
                             // The null-forgiving operator relies on this branch running only when
                             // IsCommissionVisible, which is when the provider was created. Until
                             // the provider is ready the row shows the loading text, and the
@@ -131,7 +131,7 @@ namespace Common.ViewModels.SymbolInfo.Providers.Size
                                     : MobileStrings.Loading;
                             yield return CreateSymbolProperty(MobileStrings.Commissions_MinimumCommission, value);
                             break;
-                        case MinCommissionType.Money:
+                        case MinCommissionType.QuoteAsset:
                             value = _moneyFormatter.FormatWithPrecisionAndPrefixAsSign(SymbolModel.MinCommission,
                                 SymbolModel.QuoteAsset.DisplayName,
                                 SymbolModel.QuoteAsset.Info.Digits);
@@ -210,16 +210,16 @@ namespace Common.ViewModels.SymbolInfo.Providers.Size
 
             switch (commissionType)
             {
-                case CommissionType.PerMillionUsdVolume:
-                case CommissionType.PerLot:
+                case CommissionType.UsdPerMillionUsdVolume:
+                case CommissionType.UsdPerOneLot:
                     return _moneyFormatter.FormatWithPrecisionAndPrefixAsSign(baseCommission,
                         "USD",
                         UsdDigits);
-                case CommissionType.QuoteCurrencyMoney:
+                case CommissionType.QuoteCurrencyPerOneLot:
                     return _moneyFormatter.FormatWithPrecisionAndPrefixAsSign(baseCommission,
                         SymbolModel.QuoteAsset.DisplayName,
                         SymbolModel.QuoteAsset.Info.Digits);
-                case CommissionType.PercentageOfVolume:
+                case CommissionType.PercentageOfTradingVolume:
                     return $"{baseCommission:N2} %";
                 default:
                     throw new ArgumentOutOfRangeException(nameof(commissionType), commissionType, $"Unexpected commission type: {commissionType}");
@@ -240,18 +240,18 @@ namespace Common.ViewModels.SymbolInfo.Providers.Size
 
             switch (commissionType)
             {
-                case CommissionType.PerMillionUsdVolume:
+                case CommissionType.UsdPerMillionUsdVolume:
                     return MobileStrings.SymbolInformation_CommissionPerMillionUsdVolume;
-                case CommissionType.PerLot:
+                case CommissionType.UsdPerOneLot:
                     if (!IsFakeSpreadBetting())
                     {
                         return MobileStrings.SymbolInformation_CommissionPerLot;
                     }
 
                     return MobileStrings.CommissionUsdPerOneStake;
-                case CommissionType.PercentageOfVolume:
+                case CommissionType.PercentageOfTradingVolume:
                     return MobileStrings.SymbolInformation_CommissionPercentageOfVolume;
-                case CommissionType.QuoteCurrencyMoney:
+                case CommissionType.QuoteCurrencyPerOneLot:
                     if (!IsFakeSpreadBetting())
                     {
                         return MobileStrings.SymbolInformation_CommissionPerLot;

@@ -67,7 +67,7 @@ namespace Common.ViewModels.SymbolInfo.Providers.Swap
                 // Only the Pips calculation type uses the configured pips label; every other type
                 // falls back to a percent sign. For example, a SwapLong of -1.5 shows as "-1.5 %"
                 // unless the type is Pips.
-                var postfix = SymbolModel.SwapCalculationType == SwapCalculationType.Pips ? 
+                var postfix = SymbolModel.SwapCalculationType == SwapCalculationType.Points ? 
                     _swapPropertiesConfiguration.PipsString : "%";
 
                 yield return CreateSymbolProperty(_swapPropertiesConfiguration.SwapLongTitle, $"{SymbolModel.SwapLong} {postfix}");

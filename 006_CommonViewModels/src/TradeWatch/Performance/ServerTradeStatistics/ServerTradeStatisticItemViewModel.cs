@@ -45,7 +45,7 @@ namespace Common.ViewModels.TradeWatch.Performance.ServerTradeStatistics
 
             switch (_tradeStatisticItem.Type)
             {
-                case TradeStatisticItemType.Decimal:
+                case TradeStatisticItemType.Money:
                     // These format strings use the current culture for the separators. "n" gives
                     // two decimals; for example, 1234.5 becomes "1,234.50".
                     formattedValue = string.Format("{0:n}", value);
@@ -57,17 +57,17 @@ namespace Common.ViewModels.TradeWatch.Performance.ServerTradeStatistics
                     // The value is treated as a fraction. For example, 0.125 gives "12.50%".
                     formattedValue = string.Format("{0:0.00%}", value);
                     break;
-                case TradeStatisticItemType.TimeSpan:
+                case TradeStatisticItemType.TotalTime:
                     // The value is in seconds. Seconds() is assumed to turn it into a TimeSpan.
                     formattedValue = ConvertTimespanToString(((double)value.Value).Seconds());
                     break;
-                case TradeStatisticItemType.Money:
+                case TradeStatisticItemType.MoneyWithUsdSignAsPrefix:
                     formattedValue = string.Format("$ {0:n}", value);
                     break;
-                case TradeStatisticItemType.DepositMoney:
+                case TradeStatisticItemType.MoneyWithPrecisionOfDepositAsset:
                     formattedValue = _moneyFormatter.FormatWithPrecision(value.Value, _depositAssetDigitsEagerValueSource.Value);
                     break;
-                case TradeStatisticItemType.ProfitFactor:
+                case TradeStatisticItemType.MoneyWithPrecision8:
                     formattedValue = _moneyFormatter.FormatWithPrecisionTrimTrailingZeroes(value.Value, 8);
                     break;
                 default:

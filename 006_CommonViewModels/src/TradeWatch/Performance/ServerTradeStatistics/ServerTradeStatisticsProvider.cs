@@ -34,14 +34,14 @@ namespace Common.ViewModels.TradeWatch.Performance.ServerTradeStatistics
                                                                  aggregatedStatistic?.NetProfit?.All,
                                                                  aggregatedStatistic?.NetProfit?.Long,
                                                                  aggregatedStatistic?.NetProfit?.Short,
-                                                                 TradeStatisticItemType.DepositMoney,
+                                                                 TradeStatisticItemType.MoneyWithPrecisionOfDepositAsset,
                                                                  MobileStrings.TradeStatistics_NetProfitTooltip);
 
             yield return _serverTradeStatisticItemFactory.Create(MobileStrings.BacktestingView_ProfitFactor,
                                                                  aggregatedStatistic?.ProfitFactor?.All,
                                                                  aggregatedStatistic?.ProfitFactor?.Long,
                                                                  aggregatedStatistic?.ProfitFactor?.Short,
-                                                                 TradeStatisticItemType.ProfitFactor,
+                                                                 TradeStatisticItemType.MoneyWithPrecision8,
                                                                  MobileStrings.TradeStatistics_ProfitFactorTooltip);
 
             // Commission is negated for display. Negating null stays null. For example, a stored
@@ -50,7 +50,7 @@ namespace Common.ViewModels.TradeWatch.Performance.ServerTradeStatistics
                                                                  -aggregatedStatistic?.Commission?.All,
                                                                  -aggregatedStatistic?.Commission?.Long,
                                                                  -aggregatedStatistic?.Commission?.Short,
-                                                                 TradeStatisticItemType.DepositMoney,
+                                                                 TradeStatisticItemType.MoneyWithPrecisionOfDepositAsset,
                                                                  MobileStrings.TradeStatistics_CommissionTooltip);
 
             yield return _serverTradeStatisticItemFactory.Create(MobileStrings.BacktestingView_TotalTrades,
@@ -71,7 +71,7 @@ namespace Common.ViewModels.TradeWatch.Performance.ServerTradeStatistics
                                                                  aggregatedStatistic?.LargestWinningTrade?.All,
                                                                  aggregatedStatistic?.LargestWinningTrade?.Long,
                                                                  aggregatedStatistic?.LargestWinningTrade?.Short,
-                                                                 TradeStatisticItemType.DepositMoney,
+                                                                 TradeStatisticItemType.MoneyWithPrecisionOfDepositAsset,
                                                                  MobileStrings.TradeStatistics_LargestWinningTradeTooltip);
 
             yield return _serverTradeStatisticItemFactory.Create(MobileStrings.LosingTrades,
@@ -85,28 +85,28 @@ namespace Common.ViewModels.TradeWatch.Performance.ServerTradeStatistics
                                                                  aggregatedStatistic?.LargestLosingTrade?.All,
                                                                  aggregatedStatistic?.LargestLosingTrade?.Long,
                                                                  aggregatedStatistic?.LargestLosingTrade?.Short,
-                                                                 TradeStatisticItemType.DepositMoney,
+                                                                 TradeStatisticItemType.MoneyWithPrecisionOfDepositAsset,
                                                                  MobileStrings.TradeStatistics_LargestLoosingTrade);
 
             yield return _serverTradeStatisticItemFactory.Create(MobileStrings.BacktestingView_AverageTrade,
                                                                  aggregatedStatistic?.AverageTrade?.All,
                                                                  aggregatedStatistic?.AverageTrade?.Long,
                                                                  aggregatedStatistic?.AverageTrade?.Short,
-                                                                 TradeStatisticItemType.DepositMoney,
+                                                                 TradeStatisticItemType.MoneyWithPrecisionOfDepositAsset,
                                                                  MobileStrings.TradeStatistics_AverageTradeTooltip);
 
             yield return _serverTradeStatisticItemFactory.Create(MobileStrings.TradeStatistic_TotalPips,
                                                                  aggregatedStatistic?.TotalPipsWon?.All,
                                                                  aggregatedStatistic?.TotalPipsWon?.Long,
                                                                  aggregatedStatistic?.TotalPipsWon?.Short,
-                                                                 TradeStatisticItemType.Decimal,
+                                                                 TradeStatisticItemType.Money,
                                                                  MobileStrings.ServerTradeStatisticsProvider_TotalPipsToolTip);
 
             yield return _serverTradeStatisticItemFactory.Create(MobileStrings.TradeStatistic_AveragePips,
                                                                  aggregatedStatistic?.AveragePipsWonPerTrade?.All,
                                                                  aggregatedStatistic?.AveragePipsWonPerTrade?.Long,
                                                                  aggregatedStatistic?.AveragePipsWonPerTrade?.Short,
-                                                                 TradeStatisticItemType.Decimal,
+                                                                 TradeStatisticItemType.Money,
                                                                  MobileStrings.TradeStatisticItem_AveragePipsToolTip);
 
             // The value is passed as seconds, which the TimeSpan type expects.
@@ -114,14 +114,14 @@ namespace Common.ViewModels.TradeWatch.Performance.ServerTradeStatistics
                                                                  aggregatedStatistic?.AverageTradeDurationInSeconds?.All,
                                                                  aggregatedStatistic?.AverageTradeDurationInSeconds?.Long,
                                                                  aggregatedStatistic?.AverageTradeDurationInSeconds?.Short,
-                                                                 TradeStatisticItemType.TimeSpan,
+                                                                 TradeStatisticItemType.TotalTime,
                                                                  MobileStrings.ServerTradeStatisticsProvider_AverageTradeDurationToolTip);
 
             yield return _serverTradeStatisticItemFactory.Create(MobileStrings.TradeStatistic_VolumeTraded,
                                                                  aggregatedStatistic?.UsdVolumeTraded?.All,
                                                                  aggregatedStatistic?.UsdVolumeTraded?.Long,
                                                                  aggregatedStatistic?.UsdVolumeTraded?.Short,
-                                                                 TradeStatisticItemType.Money,
+                                                                 TradeStatisticItemType.MoneyWithUsdSignAsPrefix,
                                                                  MobileStrings.ServerTradeStatisticsProvider_TheTotalVolumeTraded);
 
             // Only a total is available for this ratio, so the long and short values are null and
@@ -130,14 +130,14 @@ namespace Common.ViewModels.TradeWatch.Performance.ServerTradeStatistics
                                                                  aggregatedStatistic?.SharpeRatioAll,
                                                                  null,
                                                                  null,
-                                                                 TradeStatisticItemType.Decimal,
+                                                                 TradeStatisticItemType.Money,
                                                                  MobileStrings.TradeStatistics_SharpeRatioTooltip);
 
             yield return _serverTradeStatisticItemFactory.Create(MobileStrings.BacktestingView_SortinoRatio,
                                                                  aggregatedStatistic?.SortinoRatioAll,
                                                                  null,
                                                                  null,
-                                                                 TradeStatisticItemType.Decimal,
+                                                                 TradeStatisticItemType.Money,
                                                                  MobileStrings.TradeStatistics_SortinoRatioTooltip);
         }
     }

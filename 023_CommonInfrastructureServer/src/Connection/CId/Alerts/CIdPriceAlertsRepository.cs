@@ -1,4 +1,5 @@
 using Core.Container.Attributes;
+using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Server.Connection.CId.Alerts;
 

@@ -1,4 +1,5 @@
 using Core.Container.Attributes;
+using Core.Framework.Extension.Threading;
 
 namespace Common.Infrastructure.Server.Connection.CId.Alerts;
 
@@ -10,7 +11,7 @@ public class ProtoCHNotificationListProvider : ReadyStatusProviderBase, IProtoCH
     private ICIdTraderAccount _notificationsOwner;
 
     public ProtoCHNotificationListProvider(ICIdMainConnectionManager cIdMainConnectionManager,
-        ICurrentLinkedAccountProvider linkedAccountProvider) : base(ThreadKind.Ui)
+        ICurrentLinkedAccountProvider linkedAccountProvider) : base(ThreadKind.UI)
     {
         _cIdMainConnectionManager = cIdMainConnectionManager;
         _linkedAccountProvider = linkedAccountProvider;

@@ -55,7 +55,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Geo
 
             _connectionAllowanceService.AllowanceChanged -= SendRequestIfPossible;
 
-            _mainThreadDispatcher.ExecuteAsync(SendRequest, DispatcherPriority.UI, PublicCancellationToken.None);
+            _mainThreadDispatcher.ExecuteAsync(SendRequest, DispatcherPriority.High, PublicCancellationToken.None);
         }
 
         private void SendRequest()

@@ -25,7 +25,7 @@ namespace Common.Infrastructure.Server.Connection.CId.GuiSettings
         private readonly Dictionary<System.Type, object> _memoryCache = new Dictionary<System.Type, object>();
         private IGuiSettingsSectionsProvider _sectionsProvider;
 
-        public CIdGuiSettingsStorage(IBuiltInGuiSettingsProvider builtInGuiSettingsProvider, ICIdMainConnectionManager cIdMainConnectionManager) : base(ThreadKind.Sync)
+        public CIdGuiSettingsStorage(IBuiltInGuiSettingsProvider builtInGuiSettingsProvider, ICIdMainConnectionManager cIdMainConnectionManager) : base(ThreadKind.Main)
         {
             // The cache is a plain dictionary, so all access is kept on the main thread.
             ThreadAssert.IsMain();

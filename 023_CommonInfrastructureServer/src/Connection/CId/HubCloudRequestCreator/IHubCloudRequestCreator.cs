@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Common.Domain.CId.Watchlist;
 using Core.Connection.Protobuf.CId.Messages;
-using Core.Framework.Extension.Extensions.Collections;
 using JetBrains.Annotations;
 
 namespace Common.Infrastructure.Server.Connection.CId.HubCloudRequestCreator

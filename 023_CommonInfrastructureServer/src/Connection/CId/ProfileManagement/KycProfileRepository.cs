@@ -74,7 +74,7 @@ namespace Common.Infrastructure.Server.Connection.CId.ProfileManagement
             IProfileManagementAvailabilityValueSource profileManagementAvailabilityValueSource,
             IPrivateCancellationTokenFactory privateCancellationTokenFactory,
             IKycProfileManagementAppropriatenessTestService kycProfileManagementAppropriatenessTestService)
-            : base(ThreadKind.Current)
+            : base(ThreadKind.NotImportant)
         {
             _kycStorage = kycStorage;
             _kycProfileTranslator = kycProfileTranslator;

@@ -12,6 +12,7 @@ using Core.Connection.Protobuf.CId.Messages;
 using Core.Container.Attributes;
 using Core.Framework.Extension;
 using Core.Framework.Extension.Application.Instrumentation.Log;
+using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Server.Connection.CId.Watchlist
 {

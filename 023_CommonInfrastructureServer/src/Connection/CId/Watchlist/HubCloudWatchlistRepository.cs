@@ -14,6 +14,7 @@ using Common.Infrastructure.Server.Connection.CId.Translators;
 using Core.Connection.Protobuf.CId.Messages;
 using Core.Container.Attributes;
 using Core.Framework.Extension;
+using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Server.Connection.CId.Watchlist
 {

@@ -14,10 +14,10 @@ namespace Common.Infrastructure.Analytic.Events.Handlers.Extensions
         {
             switch (reason)
             {
-                case AccountCreationReason.Manually:
+                case AccountCreationReason.Manual:
                     return AnalyticsConstants.Values.Manually;
 
-                case AccountCreationReason.Automatically:
+                case AccountCreationReason.Auto:
                     return AnalyticsConstants.Values.Automatically;
 
                 default:

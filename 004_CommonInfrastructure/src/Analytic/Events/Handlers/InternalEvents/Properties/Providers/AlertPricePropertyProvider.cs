@@ -27,13 +27,13 @@ namespace Common.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properti
         }
 
         /// <summary>
-        /// Only the first subscription of type CTdPriceAlert is used; any later duplicates are
+        /// Only the first subscription of type PriceAlert is used; any later duplicates are
         /// ignored.
         /// </summary>
         public void AddPropertiesTo(IInternalAnalyticEvent internalAnalyticEvent)
         {
             var pricesAlert = _alertRepository.Notifications
-                .FirstOrDefault(subscription => subscription.NotificationType == EmailAlertType.CTdPriceAlert);
+                .FirstOrDefault(subscription => subscription.NotificationType == EmailAlertType.PriceAlert);
 
             var alertType = CalculateAlertType(pricesAlert);
 

@@ -1,0 +1,39 @@
+using System.ComponentModel;
+using Core.Connection.Protobuf.Common;
+using ProtoBuf;
+
+namespace Core.Connection.Protobuf.CId.Messages
+{
+    /// <summary>
+    /// Removes a stored object; Version is the version being removed.
+    /// </summary>
+    [ProtoContract]
+    public class ProtoHubCloudRemoveReq : IExtensible, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        private ProtoCHPayloadType? __pbn__PayloadType;
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCHPayloadType.CID_HUB_CLOUD_REMOVE_REQ)]
+        public ProtoCHPayloadType PayloadType
+        {
+            get => __pbn__PayloadType ?? ProtoCHPayloadType.CID_HUB_CLOUD_REMOVE_REQ;
+            set => __pbn__PayloadType = value;
+        }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+
+        [ProtoMember(2, IsRequired = true, Name = @"type")]
+        public ProtoHubCloudObjectType Type { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"key")]
+        public string Key { get; set; }
+
+        [ProtoMember(4, IsRequired = true, Name = @"version")]
+        public long Version { get; set; }
+
+        uint IHasPayloadType.PayloadType => checked((uint)PayloadType);
+    }
+}

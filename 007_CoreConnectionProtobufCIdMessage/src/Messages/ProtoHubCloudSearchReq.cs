@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using Core.Connection.Protobuf.Common;
+using ProtoBuf;
+
+namespace Core.Connection.Protobuf.CId.Messages
+{
+    /// <summary>
+    /// Asks for the stored objects of a kind that match the filters.
+    /// </summary>
+    [ProtoContract]
+    public class ProtoHubCloudSearchReq : IExtensible, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        private ProtoCHPayloadType? __pbn__PayloadType;
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCHPayloadType.CID_HUB_CLOUD_SEARCH_REQ)]
+        public ProtoCHPayloadType PayloadType
+        {
+            get => __pbn__PayloadType ?? ProtoCHPayloadType.CID_HUB_CLOUD_SEARCH_REQ;
+            set => __pbn__PayloadType = value;
+        }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+
+        [ProtoMember(2, IsRequired = true, Name = @"type")]
+        public ProtoHubCloudObjectType Type { get; set; }
+
+        [ProtoMember(3, Name = @"filter")]
+        public List<ProtoHubCloudFilter> Filter { get; } = new List<ProtoHubCloudFilter>();
+
+        uint IHasPayloadType.PayloadType => checked((uint)PayloadType);
+    }
+}

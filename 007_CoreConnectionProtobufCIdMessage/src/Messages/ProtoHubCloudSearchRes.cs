@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using Core.Connection.Protobuf.Common;
+using ProtoBuf;
+
+namespace Core.Connection.Protobuf.CId.Messages
+{
+    /// <summary>
+    /// The stored objects that matched.
+    /// </summary>
+    [ProtoContract]
+    public class ProtoHubCloudSearchRes : IExtensible, IHasPayloadType, IHubCloudProtoResponseObject
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        private ProtoCHPayloadType? __pbn__PayloadType;
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCHPayloadType.CID_HUB_CLOUD_SEARCH_RES)]
+        public ProtoCHPayloadType PayloadType
+        {
+            get => __pbn__PayloadType ?? ProtoCHPayloadType.CID_HUB_CLOUD_SEARCH_RES;
+            set => __pbn__PayloadType = value;
+        }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+
+        [ProtoMember(2, IsRequired = true, Name = @"status")]
+        public ProtoHubCloudOperationStatus Status { get; set; }
+
+        [ProtoMember(3, Name = @"resultItem")]
+        public List<ProtoHubCloudObject> ResultItem { get; } = new List<ProtoHubCloudObject>();
+
+        uint IHasPayloadType.PayloadType => checked((uint)PayloadType);
+    }
+}

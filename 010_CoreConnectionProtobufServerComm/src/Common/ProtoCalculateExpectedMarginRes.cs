@@ -1,0 +1,44 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using Core.Connection.Protobuf.Common;
+using ProtoBuf;
+
+namespace Core.Connection.Protobuf.Server.Common
+{
+    /// <summary>
+    /// The expected margins, one per volume or stake asked for.
+    /// </summary>
+    [ProtoContract]
+    public class ProtoCalculateExpectedMarginRes : IExtensible, IHasPayloadType, IProtoMoneyDigits
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        private ProtoCSPayloadType? __pbn__PayloadType;
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCSPayloadType.PROTO_CALCULATE_EXPECTED_MARGIN_RES)]
+        public ProtoCSPayloadType PayloadType
+        {
+            get => __pbn__PayloadType ?? ProtoCSPayloadType.PROTO_CALCULATE_EXPECTED_MARGIN_RES;
+            set => __pbn__PayloadType = value;
+        }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+
+        [ProtoMember(2, Name = @"margin")]
+        public List<ProtoExpectedMargin> Margin { get; } = new List<ProtoExpectedMargin>();
+
+        private uint? __pbn__MoneyDigits;
+        [ProtoMember(3, Name = @"moneyDigits")]
+        public uint MoneyDigits
+        {
+            get => __pbn__MoneyDigits ?? default;
+            set => __pbn__MoneyDigits = value;
+        }
+        public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
+        public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
+
+        uint IHasPayloadType.PayloadType => checked((uint)PayloadType);
+    }
+}

@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using Core.Connection.Protobuf.Common;
+using ProtoBuf;
+
+namespace Core.Connection.Protobuf.Server.Common
+{
+    /// <summary>
+    /// The trader's open positions and pending orders.
+    /// </summary>
+    [ProtoContract]
+    public class ProtoReadyTradesListRes : IExtensible, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        private ProtoCSPayloadType? __pbn__PayloadType;
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCSPayloadType.PROTO_READY_TRADES_LIST_RES)]
+        public ProtoCSPayloadType PayloadType
+        {
+            get => __pbn__PayloadType ?? ProtoCSPayloadType.PROTO_READY_TRADES_LIST_RES;
+            set => __pbn__PayloadType = value;
+        }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+
+        [ProtoMember(2, Name = @"position")]
+        public List<ProtoPosition> Position { get; } = new List<ProtoPosition>();
+
+        [ProtoMember(3, Name = @"pendingOrder")]
+        public List<ProtoOrder> PendingOrder { get; } = new List<ProtoOrder>();
+
+        uint IHasPayloadType.PayloadType => checked((uint)PayloadType);
+    }
+}

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using Core.Connection.Protobuf.Common;
+using ProtoBuf;
+
+namespace Core.Connection.Protobuf.Server.Common
+{
+    /// <summary>
+    /// Asks for symbols by name.
+    /// </summary>
+    [ProtoContract]
+    public class ProtoSymbolByNameReq : IExtensible, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        private ProtoCSPayloadType? __pbn__PayloadType;
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCSPayloadType.PROTO_SYMBOL_BY_NAME_REQ)]
+        public ProtoCSPayloadType PayloadType
+        {
+            get => __pbn__PayloadType ?? ProtoCSPayloadType.PROTO_SYMBOL_BY_NAME_REQ;
+            set => __pbn__PayloadType = value;
+        }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+
+        [ProtoMember(2, Name = @"name")]
+        public List<string> Name { get; } = new List<string>();
+
+        uint IHasPayloadType.PayloadType => checked((uint)PayloadType);
+    }
+}

@@ -1,0 +1,36 @@
+using System.ComponentModel;
+using Core.Connection.Protobuf.Common;
+using ProtoBuf;
+
+namespace Core.Connection.Protobuf.Server.Common
+{
+    /// <summary>
+    /// The volume the trader traded this period and the last.
+    /// </summary>
+    [ProtoContract]
+    public class ProtoTraderTradedVolumesRes : IExtensible, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        private ProtoCSPayloadType? __pbn__PayloadType;
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCSPayloadType.PROTO_TRADER_TRADED_VOLUMES_RES)]
+        public ProtoCSPayloadType PayloadType
+        {
+            get => __pbn__PayloadType ?? ProtoCSPayloadType.PROTO_TRADER_TRADED_VOLUMES_RES;
+            set => __pbn__PayloadType = value;
+        }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+
+        [ProtoMember(2, IsRequired = true, Name = @"currentVolume")]
+        public long CurrentVolume { get; set; }
+
+        [ProtoMember(3, IsRequired = true, Name = @"previousVolume")]
+        public long PreviousVolume { get; set; }
+
+        uint IHasPayloadType.PayloadType => checked((uint)PayloadType);
+    }
+}
