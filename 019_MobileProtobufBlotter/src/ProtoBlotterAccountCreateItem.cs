@@ -1,5 +1,6 @@
 using ProtoBuf;
 using Core.Connection.Protobuf.Common;
+using Core.Connection.Protobuf.Server.Common;
 
 namespace Mobile.Protobuf.Blotter
 {

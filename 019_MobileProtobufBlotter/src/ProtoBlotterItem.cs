@@ -49,7 +49,7 @@ namespace Mobile.Protobuf.Blotter
         /// Defaults to Login, so a new item that never sets the type is treated as a login event.
         /// </summary>
         [ProtoMember(5, IsRequired = true, Name = @"itemType")]
-        public ProtoBlotterItemType ItemType { get; set; } = ProtoBlotterItemType.Login;
+        public ProtoBlotterItemType ItemType { get; set; } = ProtoBlotterItemType.PellaroLogin;
 
         /// <summary>
         /// Serialized bytes of the item message matching ItemType, such as

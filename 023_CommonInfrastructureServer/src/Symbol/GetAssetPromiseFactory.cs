@@ -1,3 +1,4 @@
+using Common.Domain.Application.Ready;
 namespace Common.Infrastructure.Server.Symbol
 {
     using Common.Domain.Promises;

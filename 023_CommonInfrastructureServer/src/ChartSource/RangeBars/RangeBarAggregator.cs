@@ -7,6 +7,7 @@ using Common.Domain.Extensions;
 using Common.Domain.Symbols;
 using Common.Domain.TrendBars;
 using JetBrains.Annotations;
+using Common.Domain;
 
 namespace Common.Infrastructure.Server.ChartSource.RangeBars
 {

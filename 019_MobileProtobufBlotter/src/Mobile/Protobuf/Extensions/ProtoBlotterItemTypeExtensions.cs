@@ -14,16 +14,16 @@ namespace Mobile.Protobuf.Extensions {
                 case ProtoBlotterItemType.PositionModifiedVolumeIncreased: return PositionModifiedType.VolumeIncreased;
                 case ProtoBlotterItemType.PositionModifiedVolumeDecreased: return PositionModifiedType.VolumeDecreased;
                 case ProtoBlotterItemType.PositionModifiedReversed: return PositionModifiedType.Reversed;
-                case ProtoBlotterItemType.PositionModifiedByStopOut: return PositionModifiedType.StopOut;
+                case ProtoBlotterItemType.ItemPositionModifiedByStopOut: return PositionModifiedType.StopOut;
                 default: throw new ArgumentException(nameof(protoBlotterItemType), protoBlotterItemType.ToString());
             }
         }
 
         public static PositionClosedType ToPositionClosedType(this ProtoBlotterItemType protoBlotterItemType) {
             switch (protoBlotterItemType) {
-                case ProtoBlotterItemType.PositionClosedByUser: return PositionClosedType.ManuallyByUser;
-                case ProtoBlotterItemType.PositionClosedByStopOut: return PositionClosedType.StopOut;
-                case ProtoBlotterItemType.PositionClosedByProtection: return PositionClosedType.Protection;
+                case ProtoBlotterItemType.ItemPositionClosedByUser: return PositionClosedType.ManuallyByUser;
+                case ProtoBlotterItemType.ItemPositionClosedByStopOut: return PositionClosedType.StopOut;
+                case ProtoBlotterItemType.ItemPositionClosedByProtection: return PositionClosedType.Protection;
                 default: throw new ArgumentException(nameof(protoBlotterItemType), protoBlotterItemType.ToString());
             }
         }

@@ -3,6 +3,7 @@
 using System;
 
 using Common.Domain.Account;
+using Core.Connection.Protobuf.Server.Common;
 using Mobile.Protobuf.Blotter;
 
 namespace Mobile.Protobuf.Extensions {

@@ -17,6 +17,7 @@ using Common.Domain.Promises;
 using Common.Infrastructure.Server.Connection.CId.Translators;
 using Common.Infrastructure.Server.Extensions;
 using Core.Connection.Protobuf.CId.Messages;
+using Common.Domain.Repositories.Collections;
 
 namespace Common.Infrastructure.Server.Connection.CId.Alerts
 {

@@ -17,6 +17,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Core.Framework.Extension.Cancellation;
+using Common.Domain.Repositories.Collections;
 
 namespace Common.Infrastructure.Server.Connection.CId.Alerts
 {

@@ -1,5 +1,17 @@
 using Core.Container.Attributes;
 using Core.Framework.Extension.Extensions;
+using Common.Domain.CId.Authentication;
+using Common.Domain.CId.EmailAlerts;
+using Common.Domain.CId.EmailAlerts.PriceAlerts;
+using Common.Domain.Connection;
+using Common.Domain.Connection.Promises;
+using Common.Domain.Promises;
+using Common.Domain.Repositories.Collections;
+using Common.Domain.Repositories.Collections.Dictionary;
+using Common.Domain.Symbols;
+using Common.Infrastructure.Server.Connection.CId.Factories;
+using Common.Infrastructure.Server.Connection.CId.Translators;
+using Core.Connection.Protobuf.CId.Messages;
 
 namespace Common.Infrastructure.Server.Connection.CId.Alerts;
 

@@ -1,4 +1,9 @@
 using Core.Container.Attributes;
+using Common.Domain.Account;
+using Common.Domain.Application.Ready;
+using Common.Domain.CId.Account;
+using Common.Domain.CId.EmailAlerts;
+using Common.ViewModels.EmailAlerts.MarginCallAlerts;
 
 namespace Common.Infrastructure.Server.Connection.CId.Alerts;
 

@@ -1,4 +1,11 @@
 using Core.Container.Attributes;
+using Common.Domain.Application.Ready;
+using Common.Domain.CId.Authentication;
+using Common.Domain.CId.EmailAlerts;
+using Common.Domain.Connection;
+using Common.Domain.Connection.Promises;
+using Common.Domain.Promises;
+using Core.Connection.Protobuf.Server.Common;
 
 namespace Common.Infrastructure.Server.Connection.CId.Alerts;
 

@@ -1,4 +1,6 @@
 using Core.Container.Attributes;
+using Common.Domain.CId.Account;
+using Common.Domain.CId.EmailAlerts;
 
 namespace Common.Infrastructure.Server.Connection.CId.Alerts;
 

@@ -1,4 +1,5 @@
 using Core.Container.Attributes;
+using Common.Domain.CId.EmailAlerts;
 
 namespace Common.Infrastructure.Server.Connection.CId.Alerts;
 

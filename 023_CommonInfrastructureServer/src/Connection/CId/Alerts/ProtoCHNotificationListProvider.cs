@@ -1,5 +1,11 @@
 using Core.Container.Attributes;
 using Core.Framework.Extension.Threading;
+using Common.Domain.Application.Ready;
+using Common.Domain.CId.Account;
+using Common.Domain.CId.Authentication;
+using Common.Domain.CId.EmailAlerts;
+using Common.Domain.Connection.Promises;
+using Core.Connection.Protobuf.CId.Messages;
 
 namespace Common.Infrastructure.Server.Connection.CId.Alerts;
 

@@ -5,6 +5,7 @@ using Common.Domain.Symbols.Exchangers.Defer;
 using Common.Domain.Symbols.Quotes;
 using Common.Domain.Trading.Positions;
 using Common.Domain.ValueSources;
+using Common.Infrastructure.Server.Repositories.Positions.Calculations.ValueSources;
 
 namespace Common.Infrastructure.Server.Repositories.Positions.Calculations
 {
