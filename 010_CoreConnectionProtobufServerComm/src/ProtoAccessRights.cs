@@ -13,6 +13,10 @@ namespace Core.Connection.Protobuf.Server.Common
 		[global::ProtoBuf.ProtoEnum(Name=@"NO_TRADING")]
 		NO_TRADING = 2,
 		[global::ProtoBuf.ProtoEnum(Name=@"NO_LOGIN")]
-		NO_LOGIN = 3
+		NO_LOGIN = 3,
+		[global::ProtoBuf.ProtoEnum(Name=@"CLOSING")]
+		CLOSING = 4,
+		[global::ProtoBuf.ProtoEnum(Name=@"READ_ONLY")]
+		READ_ONLY = 5
 	}
 }

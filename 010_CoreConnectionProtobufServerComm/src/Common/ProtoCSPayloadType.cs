@@ -338,6 +338,20 @@ namespace Core.Connection.Protobuf.Server.Common
 		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_UPDATE_REBATE_RATE_REQ")]
 		PROTO_UPDATE_REBATE_RATE_REQ = 295,
 		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_REBATE_RATE_UPDATED_EVENT")]
-		PROTO_REBATE_RATE_UPDATED_EVENT = 296
+		PROTO_REBATE_RATE_UPDATED_EVENT = 296,
+		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_SUBSCRIBE_SPOT_TIMESTAMP_REQ")]
+		PROTO_SUBSCRIBE_SPOT_TIMESTAMP_REQ = 297,
+		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_UNSUBSCRIBE_SPOT_TIMESTAMP_REQ")]
+		PROTO_UNSUBSCRIBE_SPOT_TIMESTAMP_REQ = 298,
+		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_PROXY_PING_REQ")]
+		PROTO_PROXY_PING_REQ = 299,
+		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_PROXY_PING_RES")]
+		PROTO_PROXY_PING_RES = 300,
+		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_TRADER_LOGOUT_REQ")]
+		PROTO_TRADER_LOGOUT_REQ = 301,
+		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_SERVER_TIME_REQ")]
+		PROTO_SERVER_TIME_REQ = 302,
+		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_SERVER_TIME_RES")]
+		PROTO_SERVER_TIME_RES = 303
 	}
 }

@@ -30,7 +30,7 @@ namespace Core.Connection.Protobuf.Server.Common
         public long SymbolId { get; set; }
 
         [ProtoMember(3, IsRequired = true, Name = @"type")]
-        public Core.Connection.Protobuf.CId.Messages.ProtoQuoteType Type { get; set; }
+        public ProtoQuoteType Type { get; set; }
 
         [ProtoMember(4, IsRequired = true, Name = @"fromTimestamp")]
         public long FromTimestamp { get; set; }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using Core.Connection.Protobuf.Common;
+using Core.Connection.Protobuf.Server.Interfaces;
 using ProtoBuf;
 
 namespace Core.Connection.Protobuf.Server.Common
@@ -9,7 +10,7 @@ namespace Core.Connection.Protobuf.Server.Common
     /// A symbol in short form, as the symbol lists show it.
     /// </summary>
     [ProtoContract]
-    public class ProtoLightSymbol : IExtensible
+    public class ProtoLightSymbol : IExtensible, IProtoSymbol
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

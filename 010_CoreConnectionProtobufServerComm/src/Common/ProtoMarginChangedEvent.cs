@@ -8,7 +8,7 @@ namespace Core.Connection.Protobuf.Server.Common
     /// The margin a position uses has changed.
     /// </summary>
     [ProtoContract]
-    public class ProtoMarginChangedEvent : IExtensible, IHasPayloadType, IProtoMoneyDigits
+    public class ProtoMarginChangedEvent : IExtensible, IHasPayloadType, IProtoMoneyDigits, IProtoPositionChangedEvent
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

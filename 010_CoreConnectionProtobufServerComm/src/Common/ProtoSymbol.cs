@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using Core.Framework.Extension.Connection;
+using Core.Connection.Protobuf.Server.Interfaces;
 using ProtoBuf;
 
 namespace Core.Connection.Protobuf.Server.Common
@@ -9,7 +10,7 @@ namespace Core.Connection.Protobuf.Server.Common
     /// A tradable symbol with its trading, swap, commission and protection settings. Volumes and money are in cents.
     /// </summary>
     [ProtoContract]
-    public class ProtoSymbol : IExtensible, IId
+    public class ProtoSymbol : IExtensible, IId, IProtoSymbol
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

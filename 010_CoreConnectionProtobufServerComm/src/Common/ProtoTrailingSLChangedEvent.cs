@@ -8,7 +8,7 @@ namespace Core.Connection.Protobuf.Server.Common
     /// The trailing stop loss of a position moved.
     /// </summary>
     [ProtoContract]
-    public class ProtoTrailingSLChangedEvent : IExtensible, IHasPayloadType
+    public class ProtoTrailingSLChangedEvent : IExtensible, IHasPayloadType, IProtoPositionChangedEvent
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -9,6 +9,12 @@ namespace Mobile.Domain.CId
     {
         private readonly ICIdMainConnectionStatusProvider _cIdMainConnectionStatusProvider;
 
+        public IsEmailConfirmedValueSource(ICIdMainConnectionStatusProvider cIdMainConnectionStatusProvider)
+        {
+            _cIdMainConnectionStatusProvider = cIdMainConnectionStatusProvider;
+            _cIdMainConnectionStatusProvider.LoggedIn += OnUserLoggedIn;
+        }
+
         /// <summary>
         /// Any login event forces a recalculation, so the flag follows the newly signed-in user's
         /// profile.

@@ -16,13 +16,13 @@ namespace Common.Infrastructure.Connection.CreateAccount.Factories
         {
             switch (proto)
             {
-                case ProtoAccessRights.Closing:
+                case ProtoAccessRights.CLOSING:
                     return TraderAccessRights.Closing;
-                case ProtoAccessRights.FullAccess:
+                case ProtoAccessRights.FULL_ACCESS:
                     return TraderAccessRights.FullAccess;
-                case ProtoAccessRights.Readonly:
+                case ProtoAccessRights.READ_ONLY:
                     return TraderAccessRights.ReadOnly;
-                case ProtoAccessRights.CloseOnly:
+                case ProtoAccessRights.CLOSE_ONLY:
                     return TraderAccessRights.CloseOnly;
             }
 

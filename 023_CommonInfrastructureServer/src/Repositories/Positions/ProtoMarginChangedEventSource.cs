@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.Repositories.Positions;
 /// container.
 /// </summary>
 [Export(InstanceKind.Single, typeof(IProtoMarginChangedEventSource))]
-public sealed class ProtoMarginChangedEventSource : PositionChangedEventSource<ProtoMarginChangedEvent>
+public sealed class ProtoMarginChangedEventSource : PositionChangedEventSource<ProtoMarginChangedEvent>, IProtoMarginChangedEventSource
 {
     /// <summary>
     /// Only forwards the communicator.

@@ -9,7 +9,7 @@ namespace Common.Infrastructure.Server.Repositories.Positions;
 /// the container.
 /// </summary>
 [Export(InstanceKind.Single, typeof(IProtoTrailingSLChangedEventSource))]
-public sealed class ProtoTrailingSLChangedEventSource : PositionChangedEventSource<ProtoTrailingSLChangedEvent>
+public sealed class ProtoTrailingSLChangedEventSource : PositionChangedEventSource<ProtoTrailingSLChangedEvent>, IProtoTrailingSLChangedEventSource
 {
     /// <summary>
     /// Only forwards the communicator.

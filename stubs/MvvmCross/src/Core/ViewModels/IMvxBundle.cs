@@ -2,10 +2,10 @@
 namespace MvvmCross.Core.ViewModels
 {
     /// <summary>
-    /// The named values a view model is started with or saves its state to.
+    /// What a view model is started with, or saves its state to, through the lifecycle calls of
+    /// <see cref="IMvxViewModel"/>. The view models here only pass it on.
     /// </summary>
     public interface IMvxBundle
     {
-        IDictionary<string, string> Data { get; }
     }
 }

@@ -13,7 +13,5 @@ namespace MvvmCross.Core.ViewModels
         void Start();
 
         void SaveState(IMvxBundle state);
-
-        Task Initialize();
     }
 }

@@ -1,0 +1,33 @@
+using System.ComponentModel;
+using Core.Connection.Protobuf.Common;
+using ProtoBuf;
+
+namespace Core.Connection.Protobuf.Server.Common
+{
+    /// <summary>
+    /// Ends the spot timestamp subscription of one symbol.
+    /// </summary>
+    [ProtoContract]
+    public class ProtoUnsubscribeSpotTimestampReq : IExtensible, IHasPayloadType
+    {
+        private IExtension __pbn__extensionData;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref __pbn__extensionData, createIfMissing);
+
+        private ProtoCSPayloadType? __pbn__PayloadType;
+        [ProtoMember(1, Name = @"payloadType")]
+        [DefaultValue(ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_TIMESTAMP_REQ)]
+        public ProtoCSPayloadType PayloadType
+        {
+            get => __pbn__PayloadType ?? ProtoCSPayloadType.PROTO_UNSUBSCRIBE_SPOT_TIMESTAMP_REQ;
+            set => __pbn__PayloadType = value;
+        }
+        public bool ShouldSerializePayloadType() => __pbn__PayloadType != null;
+        public void ResetPayloadType() => __pbn__PayloadType = null;
+
+        [ProtoMember(2, IsRequired = true, Name = @"symbolId")]
+        public ulong SymbolId { get; set; }
+
+        uint IHasPayloadType.PayloadType => checked((uint)PayloadType);
+    }
+}

@@ -1,0 +1,11 @@
+using Common.Domain.Connection;
+
+namespace Common.Infrastructure.Server.Connection.CId.Authentication.AccountCreation
+{
+    /// <summary>
+    /// Creates a live account with the broker's default parameters and links it to the user's cTrader ID.
+    /// </summary>
+    public interface ICreateDefaultLinkedLiveAccountPromise : IPromise<AuthenticationActionResult>
+    {
+    }
+}

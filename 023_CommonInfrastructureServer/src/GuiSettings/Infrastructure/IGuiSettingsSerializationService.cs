@@ -1,0 +1,11 @@
+using Common.Domain.GuiSettings;
+
+namespace Common.Infrastructure.Server.GuiSettings.Infrastructure
+{
+    /// <summary>
+    /// Serializes GUI settings to and from JSON.
+    /// </summary>
+    public interface IGuiSettingsSerializationService : IJsonSerializationService
+    {
+    }
+}
