@@ -219,6 +219,26 @@ namespace Core.Connection.Protobuf.Server.Common
         public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
         public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
 
+        private double? __pbn__LimitPrice;
+        [ProtoMember(24, Name = @"limitPrice")]
+        public double LimitPrice
+        {
+            get => __pbn__LimitPrice ?? default;
+            set => __pbn__LimitPrice = value;
+        }
+        public bool ShouldSerializeLimitPrice() => __pbn__LimitPrice != null;
+        public void ResetLimitPrice() => __pbn__LimitPrice = null;
+
+        private double? __pbn__StopPrice;
+        [ProtoMember(25, Name = @"stopPrice")]
+        public double StopPrice
+        {
+            get => __pbn__StopPrice ?? default;
+            set => __pbn__StopPrice = value;
+        }
+        public bool ShouldSerializeStopPrice() => __pbn__StopPrice != null;
+        public void ResetStopPrice() => __pbn__StopPrice = null;
+
         public long Id => OrderId;
     }
 }

@@ -34,7 +34,7 @@ namespace Mobile.Domain.Drawings
             new Dictionary<IMainThreadDrawing, DrawingMemento>();
 
         private readonly RepositoryItemsCollection<IMainThreadDrawing> _items =
-            new RepositoryItemsCollection<IMainThreadDrawing>(ThreadKind.OnMain);
+            new RepositoryItemsCollection<IMainThreadDrawing>(ThreadKind.Main);
 
         public MainThreadDrawingRepository(
             AllDrawingsMemento memento,

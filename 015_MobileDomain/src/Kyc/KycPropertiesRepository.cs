@@ -26,9 +26,9 @@ namespace Mobile.Domain.Kyc
         private readonly IPrivateCancellationTokenFactory _privateCancellationTokenFactory;
         private readonly IKycSettingsProvider _settingsProvider;
         private IPrivateCancellationToken _cancellationToken;
-        private readonly RepositoryItemsCollection<KycDetailsSectionsProperty> _kycDetailsSectionProperties = new RepositoryItemsCollection<KycDetailsSectionsProperty>(ThreadKind.Current);
-        private readonly RepositoryItemsCollection<KycFinalSectionProperty> _kycFinalSectionProperties = new RepositoryItemsCollection<KycFinalSectionProperty>(ThreadKind.Current);
-        private readonly RepositoryItemsCollection<KycQuestionnaireSectionProperty> _profileManagementQuestionnaireSectionProperties = new RepositoryItemsCollection<KycQuestionnaireSectionProperty>(ThreadKind.Current);
+        private readonly RepositoryItemsCollection<KycDetailsSectionsProperty> _kycDetailsSectionProperties = new RepositoryItemsCollection<KycDetailsSectionsProperty>(ThreadKind.NotImportant);
+        private readonly RepositoryItemsCollection<KycFinalSectionProperty> _kycFinalSectionProperties = new RepositoryItemsCollection<KycFinalSectionProperty>(ThreadKind.NotImportant);
+        private readonly RepositoryItemsCollection<KycQuestionnaireSectionProperty> _profileManagementQuestionnaireSectionProperties = new RepositoryItemsCollection<KycQuestionnaireSectionProperty>(ThreadKind.NotImportant);
 
         public KycPropertiesRepository(IKycSettingsProvider settingsProvider, IPrivateCancellationTokenFactory privateCancellationTokenFactory)
         {

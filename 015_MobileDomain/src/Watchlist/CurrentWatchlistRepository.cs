@@ -150,8 +150,7 @@ namespace Mobile.Domain.Watchlist
 
         private void SubscribeCurrent()
         {
-            // Strong reference keeps this listener alive for as long as it is subscribed.
-            Current!.SymbolsChangedEvent.AddListener(this, strongReference: true);
+            Current!.SymbolsChangedEvent.AddListener(this, true);
             Current!.SortOrderChanged += OnCurrentWatchListSortOrderChanged;
         }
 

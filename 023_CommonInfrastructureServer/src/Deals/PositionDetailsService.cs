@@ -2,6 +2,7 @@ using Common.Infrastructure.Server.Services;
 using Core.Connection.Protobuf.Server.Common;
 using Core.Connection.Protobuf.Server;
 using Common.Domain.Connection;
+using Common.Infrastructure.Server.Translators;
 
 namespace Common.Infrastructure.Server.Deals
 {

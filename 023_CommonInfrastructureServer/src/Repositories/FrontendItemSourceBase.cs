@@ -5,8 +5,6 @@ using Common.Domain.Time;
 using Common.Infrastructure.Server.Repositories.Caching;
 using Common.Infrastructure.Server.Translators;
 using Core.Connection.Protobuf.Common;
-using Core.Connection.Protobuf.Server.Requests.Common;
-using Core.Connection.Protobuf.Server.Responses.Common;
 using Core.Framework.Extension.Connection;
 using Core.Framework.Extension.Tasks;
 using Core.Framework.Extension.Threading.Asserts;

@@ -6,7 +6,6 @@ using Common.Domain.Collections;
 using Common.Domain.Statistic;
 using Common.Domain.Time;
 using Common.Domain.Trading.Deals;
-using Core.Connection.Protobuf.Server.Statistics;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Extensions;
 using Core.Container.Attributes;

@@ -4,7 +4,6 @@ using Common.Domain.Connection;
 using Common.Domain.Connection.Promises;
 using Common.Domain.Promises;
 using Common.Domain.Symbols.Promises;
-using Common.Infrastructure.Server.Helpers;
 using Common.Infrastructure.Server.Repositories.Symbols;
 using Core.Connection.Protobuf.Server.Common;
 using Core.Container.Attributes;

@@ -5,6 +5,7 @@ using Core.Connection.Protobuf.Server.Common;
 using Core.Container;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Instrumentation.Log;
+using Common.Infrastructure.Server.Symbol.Promises;
 
 namespace Common.Infrastructure.Server.Symbol
 {

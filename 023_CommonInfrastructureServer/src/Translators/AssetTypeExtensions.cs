@@ -28,7 +28,7 @@ namespace Common.Infrastructure.Server.Translators
                 case ProtoAssetType.PROTO_OPTION:
                     return AssetType.Option;
                 default:
-                    return protoAssetType.HandleUnknownEnumValue(default(AssetType), nameof(AssetTypeExtensions));
+                    return UnknownEnumHelper.HandleUnknownEnumValue(protoAssetType, default(AssetType), nameof(AssetTypeExtensions));
             }
         }
     }

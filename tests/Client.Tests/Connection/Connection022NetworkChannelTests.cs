@@ -126,12 +126,12 @@ namespace Client.Tests.Connection
         }
 
         [Fact]
-        public async Task Unanswered_ping_times_out_after_the_round_trip_limit()
+        public void Unanswered_ping_times_out_after_the_round_trip_limit()
         {
             using var certificate = CreateCertificate();
             using var listener = Listen();
             var requestReceived = new TaskCompletionSource<bool>();
-            var peer = Task.Run(() => Serve(listener, certificate, async (stream, request) =>
+            _ = Task.Run(() => Serve(listener, certificate, async (stream, request) =>
             {
                 requestReceived.TrySetResult(true);
                 await WaitForClose(stream);
@@ -147,14 +147,11 @@ namespace Client.Tests.Connection
         }
 
         [Fact]
-        public async Task Peer_closing_the_stream_fails_the_measure_with_server_dropped_connection()
+        public void Peer_closing_the_stream_fails_the_measure_with_server_dropped_connection()
         {
             using var certificate = CreateCertificate();
             using var listener = Listen();
-            var peer = Task.Run(() => Serve(listener, certificate, async (stream, request) =>
-            {
-                await stream.ShutdownAsync();
-            }));
+            _ = Task.Run(() => Serve(listener, certificate, (stream, request) => stream.ShutdownAsync()));
             using var connection = CreateConnection(listener, certificate);
             connection.Connect();
 

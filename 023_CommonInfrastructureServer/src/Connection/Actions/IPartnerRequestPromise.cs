@@ -1,3 +1,5 @@
+using Common.Domain.Partner;
+using Common.Domain.Promises;
 namespace Common.Infrastructure.Server.Connection.Actions
 {
     /// <summary>

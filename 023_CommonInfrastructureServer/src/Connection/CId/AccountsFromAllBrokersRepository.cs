@@ -15,7 +15,6 @@ using Common.Domain.Repositories.Account;
 using Common.Domain.Repositories.Collections;
 using Common.Domain.Time;
 using Common.Infrastructure.Connection.Translators;
-using Common.Infrastructure.Server.Connection.CId.BridgeMigration.ProtocolBridges;
 
 namespace Common.Infrastructure.Server.Connection.CId
 {

@@ -1,4 +1,5 @@
 using Common.Domain.GuiSettings;
+using Common.Domain.JsonSerialization;
 
 namespace Common.Infrastructure.Server.GuiSettings.Infrastructure
 {

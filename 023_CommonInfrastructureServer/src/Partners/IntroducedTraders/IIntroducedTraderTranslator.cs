@@ -1,4 +1,6 @@
 using Core.Connection.Protobuf.Server.Common;
+using Common.Domain.Partner;
+using Common.Infrastructure.Server.Translators;
 
 namespace Common.Infrastructure.Server.Partners.IntroducedTraders
 {

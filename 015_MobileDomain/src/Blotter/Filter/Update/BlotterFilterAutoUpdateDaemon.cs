@@ -29,7 +29,7 @@ namespace Mobile.Domain.Blotter.Filter.Update
             IUpdateSymbolsInBlotterFilterService updateSymbolsInBlotterFilterService,
             IUpdateAccountsInBlotterFilterService updateAccountsInBlotterFilterService,
             IBlotterFilterPartialUpdateService blotterFilterPartialUpdateService,
-            ISingularAsyncOperationFactory singularAsyncOperationFactory) : base(ThreadKind.None)
+            ISingularAsyncOperationFactory singularAsyncOperationFactory) : base(ThreadKind.NotImportant)
         {
             _filterRepository = filterRepository;
             _accountRepository = accountRepository;

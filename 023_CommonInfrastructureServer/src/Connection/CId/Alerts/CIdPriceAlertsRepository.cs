@@ -176,7 +176,7 @@ public class CIdPriceAlertsRepository : ICIdPriceAlertsRepository
                 HandleTriggered(priceAlert);
                 break;
             default:
-                proto.Action.HandleUnknownEnumValue(0, nameof(CIdPriceAlertsRepository));
+                UnknownEnumHelper.HandleUnknownEnumValue(proto.Action, 0, nameof(CIdPriceAlertsRepository));
                 break;
         }
     }

@@ -13,5 +13,7 @@ namespace MvvmCross.Core.ViewModels
         void Start();
 
         void SaveState(IMvxBundle state);
+
+        Task Initialize();
     }
 }

@@ -1,4 +1,5 @@
 using Common.Domain.Connection;
+using Common.Domain.Promises;
 
 namespace Common.Infrastructure.Server.Connection.CId.Authentication.AccountCreation
 {
