@@ -24,3 +24,7 @@ namespace Common.Domain.DataModel
 namespace Common.Domain.Volumes
 {
 }
+
+namespace Common.Domain.Application.Settings
+{
+}

@@ -22,5 +22,13 @@ namespace Common.Domain.Extensions
                     throw new ArgumentOutOfRangeException(nameof(spotPriceType), spotPriceType, null);
             }
         }
+
+        /// <summary>
+        /// True once both Bid and Ask are known.
+        /// </summary>
+        public static bool HasQuotes(this ISymbol symbol)
+        {
+            return symbol.Bid.HasValue && symbol.Ask.HasValue;
+        }
     }
 }

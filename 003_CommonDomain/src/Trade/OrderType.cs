@@ -12,6 +12,8 @@ namespace Common.Domain.Trade
 		StopLossTakeProfit,
 		StopOut,
 		StopLimit,
-        MarketOnOpen
+        MarketOnOpen,
+		PartialFillMarket,
+		LimitedRisk
     }
 }

@@ -45,7 +45,7 @@ namespace Common.Infrastructure.Services
                 if (firstByte != 120 /* got from zlib.net.*/||
                     !secondByte.In(218, 1, 156))
                 {
-                    Resolver.Instance.Resolve<DevFailService>().FailIfNeeded("CTXM-9553 Incorrect ZLIB header. Please check GUI settings archive type");
+                    Resolver.Instance.Resolve<IDevFailService>().FailIfNeeded("CTXM-9553 Incorrect ZLIB header. Please check GUI settings archive type");
                 }
 
                 // The two header bytes were already read, so DeflateStream begins at the raw

@@ -54,6 +54,10 @@ namespace Core.Framework.Extension.Extensions {
             return Convert.ToDecimal(number);
         }
 
+        public static double ToDouble(this decimal number) {
+            return Convert.ToDouble(number);
+        }
+
         /// <summary>
         /// Rounds to the nearest integer, halves to even: 2.5 gives 2, 3.5 gives 4.
         /// </summary>

@@ -5,6 +5,8 @@ using Core.Container.Attributes;
 using Core.Framework.Extension.Extensions;
 using Core.Framework.Extension.Time;
 
+using Common.Infrastructure.Server.ProfileManagement.Translation.Extensions;
+
 namespace Common.Infrastructure.Server.Connection.CId.ProfileManagement.Translation
 {
     /// <summary>
