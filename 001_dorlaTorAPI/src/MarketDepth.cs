@@ -1,9 +1,17 @@
+using System;
+using dorlaTor.API.Collections;
+
 namespace dorlaTor.API
 {
     /// <summary>
-    /// Order book of one symbol, as returned by MarketData.GetMarketDepth.
+    /// The order book of one symbol.
     /// </summary>
     public interface MarketDepth
     {
+        IReadonlyList<MarketDepthEntry> BidEntries { get; }
+
+        IReadonlyList<MarketDepthEntry> AskEntries { get; }
+
+        event Action Updated;
     }
 }

@@ -1,9 +1,11 @@
+using dorlaTor.API.Collections;
+
 namespace dorlaTor.API
 {
-    /// <summary>
-    /// A named list of symbols, carried by the watchlist event args.
-    /// </summary>
     public interface Watchlist
     {
+        string Name { get; }
+
+        IReadonlyList<string> SymbolNames { get; }
     }
 }

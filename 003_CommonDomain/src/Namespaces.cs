@@ -28,3 +28,91 @@ namespace Common.Domain.Volumes
 namespace Common.Domain.Application.Settings
 {
 }
+
+namespace Common.Domain.API
+{
+}
+
+namespace Common.Domain.Application.Instrumentation.Performance
+{
+}
+
+namespace Common.Domain.Bars
+{
+}
+
+namespace Common.Domain.CId.ProfileManagement.Converters
+{
+}
+
+namespace Common.Domain.ChartSource.TickBar
+{
+}
+
+namespace Common.Domain.Collections
+{
+}
+
+namespace Common.Domain.Connection.CId
+{
+}
+
+namespace Common.Domain.Connection.Protobuf
+{
+}
+
+namespace Common.Domain.Dictionaries
+{
+}
+
+namespace Common.Domain.Factory
+{
+}
+
+namespace Common.Domain.Notifications
+{
+}
+
+namespace Common.Domain.Repositories.Lazy
+{
+}
+
+namespace Common.Domain.Symbols.Enums
+{
+}
+
+namespace Common.Domain.Symbols.MarketDepth.MarketDepthSources
+{
+}
+
+namespace Common.Domain.Symbols.SetFunctions
+{
+}
+
+namespace Common.Domain.Symbols.SymbolRanges.FeeRates
+{
+}
+
+namespace Common.Domain.TaskExtension
+{
+}
+
+namespace Common.Domain.Trade.Orders
+{
+}
+
+namespace Common.Domain.Trading.Deals.DealCalculators.Closed.History
+{
+}
+
+namespace Common.Domain.Trading.Deals.DealCalculators.Total
+{
+}
+
+namespace Common.Domain.Trading.Fees
+{
+}
+
+namespace Common.Domain.Transport
+{
+}

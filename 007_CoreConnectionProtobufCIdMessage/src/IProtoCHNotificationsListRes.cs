@@ -10,5 +10,7 @@ namespace Core.Connection.Protobuf.CId.Messages
         List<ProtoCHPriceAlert> PriceAlert { get; }
 
         List<ProtoCHMarginCall> MarginCall { get; }
+
+        List<ProtoCHNotification> Notification { get; }
     }
 }

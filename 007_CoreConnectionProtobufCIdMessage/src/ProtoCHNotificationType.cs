@@ -281,5 +281,31 @@ namespace Core.Connection.Protobuf.CId.Messages
         /// default case.
         /// </summary>
         NOTIFICATION_MARGIN_LEVEL_THRESHOLD_3 = 63,
+        /// <summary>
+        /// No notification type; the fallback of the email alert translation.
+        /// </summary>
+        [global::ProtoBuf.ProtoEnum(Name = @"NONE")]
+        NONE = 0,
+        // Email alerts the user can switch on or off.
+        [global::ProtoBuf.ProtoEnum(Name = @"CH_EMAIL_VERIFY_SIGNUP")]
+        CH_EMAIL_VERIFY_SIGNUP = 100,
+        [global::ProtoBuf.ProtoEnum(Name = @"CH_EMAIL_VERIFY_CHANGE_EMAIL")]
+        CH_EMAIL_VERIFY_CHANGE_EMAIL = 101,
+        [global::ProtoBuf.ProtoEnum(Name = @"CH_EMAIL_VERIFY_CHANGE_PASSWORD")]
+        CH_EMAIL_VERIFY_CHANGE_PASSWORD = 102,
+        [global::ProtoBuf.ProtoEnum(Name = @"CH_EMAIL_PASSWORD_CHANGED")]
+        CH_EMAIL_PASSWORD_CHANGED = 103,
+        [global::ProtoBuf.ProtoEnum(Name = @"CH_EMAIL_EMAIL_CHANGED")]
+        CH_EMAIL_EMAIL_CHANGED = 104,
+        [global::ProtoBuf.ProtoEnum(Name = @"CH_EMAIL_PASSWORD_RESET")]
+        CH_EMAIL_PASSWORD_RESET = 105,
+        [global::ProtoBuf.ProtoEnum(Name = @"CH_EMAIL_VERIFY_NEW_DEVICE")]
+        CH_EMAIL_VERIFY_NEW_DEVICE = 106,
+        [global::ProtoBuf.ProtoEnum(Name = @"CH_EMAIL_PAMM_SUBSCRIPTION_CLOSED")]
+        CH_EMAIL_PAMM_SUBSCRIPTION_CLOSED = 107,
+        [global::ProtoBuf.ProtoEnum(Name = @"CH_EMAIL_PAMM_MANAGER_STOP_NEW_INVESTMENTS")]
+        CH_EMAIL_PAMM_MANAGER_STOP_NEW_INVESTMENTS = 108,
+        [global::ProtoBuf.ProtoEnum(Name = @"CH_EMAIL_PAMM_MANAGER_ACCOUNT_CLOSED")]
+        CH_EMAIL_PAMM_MANAGER_ACCOUNT_CLOSED = 109,
     }
 }

@@ -8,6 +8,11 @@ namespace Core.Connection.Protobuf.Common
         Default,
         LogItems,
         LogCount,
-        CurrentSpotQuotes
+        CurrentSpotQuotes,
+
+        /// <summary>
+        /// As Default, but an empty list is left out of the log.
+        /// </summary>
+        HideEmptyList
     }
 }

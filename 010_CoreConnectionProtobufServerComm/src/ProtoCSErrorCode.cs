@@ -158,6 +158,8 @@ namespace Core.Connection.Protobuf.Server.Common
 		[global::ProtoBuf.ProtoEnum(Name=@"RESERVED_4")]
 		RESERVED_4 = 71,
 		[global::ProtoBuf.ProtoEnum(Name=@"RESERVED_5")]
-		RESERVED_5 = 72
+		RESERVED_5 = 72,
+		[global::ProtoBuf.ProtoEnum(Name=@"ERR_CS_SYMBOL_CATALOG_DISPLAY_IS_NOT_SET_FOR_ACCOUNT")]
+		ERR_CS_SYMBOL_CATALOG_DISPLAY_IS_NOT_SET_FOR_ACCOUNT = 73
 	}
 }

@@ -97,7 +97,7 @@ namespace Mobile.Infrastructure
 
 		private void SetCompileTimeRegistrations(IContainerBuilder builder)
 		{
-			using (StartupPerformanceService.Instance.Measure(nameof(SetCompileTimeRegistrations), PerformanceEventLevel.Debug))
+			using (StartupPerformanceService.Instance.Measure(nameof(SetCompileTimeRegistrations), PerformanceEventLevel.Trace))
 			{
 				builder.CompileTimeRegistrations = new CompileTimeRegistrations();
 			}
@@ -115,7 +115,7 @@ namespace Mobile.Infrastructure
 
 		private void RegisterByReflectionAttributes(IContainerBuilder builder)
 		{
-			using (StartupPerformanceService.Instance.Measure("Reflection Registrations", PerformanceEventLevel.Debug))
+			using (StartupPerformanceService.Instance.Measure("Reflection Registrations", PerformanceEventLevel.Trace))
 			{
 				var assemblies = AssembliesWithExportAttributesProvider.GetSatelliteTypes().Select(type => type.Assembly).ToArray();
 				ReflectionRegistrations.Register(builder, assemblies);

@@ -1,8 +1,8 @@
-using Core.Framework.Extension.Text;
 using System.Collections.Generic;
 using System.Linq;
 using Mobile.AlgoModel.DataManager;
 using Common.Domain.DataSeries;
+using Mobile.CrossDomain.Extensions;
 using Mobile.CrossDomain.Metadata;
 using Mobile.LocalizedStrings;
 

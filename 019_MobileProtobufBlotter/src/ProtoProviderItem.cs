@@ -99,7 +99,7 @@ namespace Mobile.Protobuf.Blotter
                 .Property(PerformanceFee, nameof(PerformanceFee))
                 .Property(ManagementFee, nameof(ManagementFee))
                 .Property(VolumeFee, nameof(VolumeFee))
-                .Count(Roi, nameof(Roi))
+                .ListProperty(Roi, nameof(Roi), ListPropertyOptions.LogCount)
                 .Property(AllTimeTWRoi, nameof(AllTimeTWRoi));
         }
     }

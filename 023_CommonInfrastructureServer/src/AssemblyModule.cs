@@ -28,7 +28,6 @@ using Common.Infrastructure.Server.Troubleshooting;
 using Core.Container.Build;
 using Core.Container.Modules;
 using Common.Domain.Trading.Positions;
-using Common.Domain.CId.ProfileManagement.Converters;
 using Common.Domain.Application;
 using Common.Domain.Application.Ready;
 using Common.Domain.Repositories;

@@ -6,7 +6,7 @@ namespace dorlaTor.API.Collections
     /// Indexed, read-only view of a sequence. Implementations decide what an index outside
     /// 0..Count-1 gives.
     /// </summary>
-    public interface IReadonlyList<T> : IEnumerable<T>
+    public interface IReadonlyList<out T> : IEnumerable<T>
     {
         T this[int index] { get; }
 

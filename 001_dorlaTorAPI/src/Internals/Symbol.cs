@@ -1,17 +1,24 @@
+using System;
+
 namespace dorlaTor.API.Internals
 {
     /// <summary>
-    /// A traded instrument with its current prices. The obsolete Symbol overloads of Robot forward
-    /// Code as the symbol name.
+    /// A symbol with its current quote; its settings come from SymbolInfo.
     /// </summary>
-    public interface Symbol
+    public interface Symbol : SymbolInfo
     {
-        string Name { get; }
-
         string Code { get; }
 
         double Bid { get; }
 
         double Ask { get; }
+
+        double Spread { get; }
+
+        double UnrealizedNetProfit { get; }
+
+        double UnrealizedGrossProfit { get; }
+
+        event Action<SymbolTickEventArgs> Tick;
     }
 }

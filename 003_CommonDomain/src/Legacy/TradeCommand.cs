@@ -23,6 +23,10 @@ namespace Common.Domain.Legacy
 
         BuyMarketOnOpen,
 
-        SellMarketOnOpen
+        SellMarketOnOpen,
+
+        BuyStopOrLimit,
+
+        SellStopOrLimit
     }
 }

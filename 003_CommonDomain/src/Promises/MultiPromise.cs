@@ -24,7 +24,7 @@ namespace Common.Domain.Promises
         }
     }
 
-    public class MultiPromise<TResult> : Promise<MultiPromiseResult<TResult>> where TResult : PromiseResult
+    public class MultiPromise<TResult> : Promise<MultiPromiseResult<TResult>>, IMultiPromise<TResult> where TResult : PromiseResult
     {
         private readonly ICollection<IPromise<TResult>> _promises;
         /// <summary>

@@ -7,7 +7,9 @@ namespace Common.Domain.Traders
     {
         FullAccess,
         CloseOnly,
+        Closing,
         TradingDisabled,
+        ReadOnly,
         LoginDisabled
     }
 }

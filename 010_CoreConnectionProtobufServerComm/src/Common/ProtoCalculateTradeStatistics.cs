@@ -1,6 +1,8 @@
+using System;
 using System.ComponentModel;
 using Core.Connection.Protobuf.Common;
 using ProtoBuf;
+using Core.Framework.Extension.Connection;
 
 namespace Core.Connection.Protobuf.Server.Common
 {
@@ -8,7 +10,7 @@ namespace Core.Connection.Protobuf.Server.Common
     /// The trade statistics of one symbol on one day, longs and shorts apart.
     /// </summary>
     [ProtoContract]
-    public class ProtoCalculateTradeStatistics : IExtensible, IProtoMoneyDigits
+    public class ProtoCalculateTradeStatistics : IExtensible, IStampable<DateTime>, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -160,9 +162,9 @@ namespace Core.Connection.Protobuf.Server.Common
         public bool ShouldSerializeLargestLosingTradeShort() => __pbn__LargestLosingTradeShort != null;
         public void ResetLargestLosingTradeShort() => __pbn__LargestLosingTradeShort = null;
 
-        private double? __pbn__TotalPipsWonLong;
+        private long? __pbn__TotalPipsWonLong;
         [ProtoMember(17, Name = @"totalPipsWonLong")]
-        public double TotalPipsWonLong
+        public long TotalPipsWonLong
         {
             get => __pbn__TotalPipsWonLong ?? default;
             set => __pbn__TotalPipsWonLong = value;
@@ -170,9 +172,9 @@ namespace Core.Connection.Protobuf.Server.Common
         public bool ShouldSerializeTotalPipsWonLong() => __pbn__TotalPipsWonLong != null;
         public void ResetTotalPipsWonLong() => __pbn__TotalPipsWonLong = null;
 
-        private double? __pbn__TotalPipsWonShort;
+        private long? __pbn__TotalPipsWonShort;
         [ProtoMember(18, Name = @"totalPipsWonShort")]
-        public double TotalPipsWonShort
+        public long TotalPipsWonShort
         {
             get => __pbn__TotalPipsWonShort ?? default;
             set => __pbn__TotalPipsWonShort = value;
@@ -249,5 +251,7 @@ namespace Core.Connection.Protobuf.Server.Common
         }
         public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
         public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
+
+        public DateTime CreationStamp => Core.Framework.Extension.Time.UnixTimeFormatHelper.GetDateTimeFromMilliseconds(Date);
     }
 }

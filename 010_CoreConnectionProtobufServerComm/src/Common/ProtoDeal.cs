@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using Core.Connection.Protobuf.Common;
 using ProtoBuf;
@@ -10,7 +11,7 @@ namespace Core.Connection.Protobuf.Server.Common
     /// volumes in cents.
     /// </summary>
     [ProtoContract]
-    public class ProtoDeal : IExtensible, IId, IProtoMoneyDigits
+    public class ProtoDeal : IExtensible, IId, IStampable<DateTime>, IProtoMoneyDigits
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
@@ -224,5 +225,7 @@ namespace Core.Connection.Protobuf.Server.Common
         public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
 
         public long Id => DealId;
+
+        public DateTime CreationStamp => Core.Framework.Extension.Time.UnixTimeFormatHelper.GetDateTimeFromMilliseconds(ExecutionTimestamp);
     }
 }

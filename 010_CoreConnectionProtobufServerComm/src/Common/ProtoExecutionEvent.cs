@@ -8,7 +8,7 @@ namespace Core.Connection.Protobuf.Server.Common
     /// A change of the trader's orders, positions, deals or balance, sent by the server as it happens.
     /// </summary>
     [ProtoContract]
-    public class ProtoExecutionEvent : IExtensible, IHasPayloadType
+    public class ProtoExecutionEvent : IExtensible, IHasPayloadType, IProtoPositionChangedEvent
     {
         private IExtension __pbn__extensionData;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)

@@ -20,6 +20,20 @@ namespace Core.Framework.Extension.Exceptions
             return value;
         }
 
+        /// <summary>
+        /// Same check, with the name of the value in the message.
+        /// </summary>
+        [NotNull]
+        public static T NotNull<T>([CanBeNull] this T value, string name) where T : class
+        {
+            if (value == null)
+            {
+                throw new InvalidOperationException($"{name} is null");
+            }
+
+            return value;
+        }
+
         public static T NotNull<T>(this T? value) where T : struct
         {
             if (!value.HasValue)

@@ -59,5 +59,24 @@ namespace Core.Framework.Extension.Extensions
         {
             return source.Where(item => item != null);
         }
+
+        /// <summary>
+        /// Disposes the items that implement IDisposable and leaves the others.
+        /// </summary>
+        public static void DisposeAllDisposable<T>(this IEnumerable<T> source)
+        {
+            foreach (var item in source)
+            {
+                item.DisposeIfDisposable();
+            }
+        }
+
+        /// <summary>
+        /// The source followed by the item when the condition holds, else the source alone.
+        /// </summary>
+        public static IEnumerable<T> AppendIf<T>(this IEnumerable<T> source, bool condition, T item)
+        {
+            return condition ? source.Append(item) : source;
+        }
     }
 }

@@ -30,9 +30,11 @@ namespace Core.Framework.Extension.Extensions {
         /// <summary>
         /// A new array of count items starting at index; later changes of the list do not show in it.
         /// </summary>
-        public static T[] GetArray<T>(this List<T> list, int index, int count) {
+        public static T[] GetArray<T>(this IList<T> list, int index, int count) {
             var result = new T[count];
-            list.CopyTo(index, result, 0, count);
+            for (var i = 0; i < count; i++) {
+                result[i] = list[index + i];
+            }
             return result;
         }
     }

@@ -23,6 +23,11 @@ namespace Core.Framework.Extension.Extensions
             return values.Contains(value, EqualityComparer<T>.Default);
         }
 
+        public static bool NotIn<T>(this T value, params T[] values)
+        {
+            return !value.In(values);
+        }
+
         /// <summary>
         /// Disposes the object only when it implements IDisposable; null does nothing.
         /// </summary>

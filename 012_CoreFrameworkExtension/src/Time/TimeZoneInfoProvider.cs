@@ -12,6 +12,14 @@ namespace Core.Framework.Extension.Time
 		public string LocalComputerTimeZone => TimeZoneInfo.Local.Id;
 
 		/// <summary>
+		/// The system time zone with this id; throws for a null or unknown id.
+		/// </summary>
+		public static TimeZoneInfo FindSystemTimeZoneById(string id)
+		{
+			return TimeZoneInfo.FindSystemTimeZoneById(id);
+		}
+
+		/// <summary>
 		/// The New York zone under whichever id this system knows; TimeZoneNotFoundException when it
 		/// knows neither.
 		/// </summary>

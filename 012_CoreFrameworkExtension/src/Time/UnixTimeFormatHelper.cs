@@ -39,5 +39,30 @@ namespace Core.Framework.Extension.Time
 			var utc = dateTime.Kind == DateTimeKind.Local ? dateTime.ToUniversalTime() : dateTime;
 			return (utc.Ticks - Min.Ticks) / TimeSpan.TicksPerMillisecond;
 		}
+
+		public static DateTime GetDateTimeFromSeconds(this long seconds)
+		{
+			return Min.AddSeconds(seconds);
+		}
+
+		/// <summary>
+		/// Whole seconds; a part of a second is dropped.
+		/// </summary>
+		public static long GetTotalSecondsFrom1970(this DateTime dateTime)
+		{
+			var utc = dateTime.Kind == DateTimeKind.Local ? dateTime.ToUniversalTime() : dateTime;
+			return (utc.Ticks - Min.Ticks) / TimeSpan.TicksPerSecond;
+		}
+
+		/// <summary>
+		/// The time clamped to the range from Min to Max, which Unix time can hold.
+		/// </summary>
+		public static DateTime CorrectMinMaxUnixDateTime(DateTime dateTime)
+		{
+			if (dateTime < Min)
+				return Min;
+
+			return dateTime > Max ? Max : dateTime;
+		}
 	}
 }

@@ -58,7 +58,7 @@ namespace Mobile.Infrastructure.Chart
             var favoritePeriods = MementoForCurrentUser.FavoritePeriods
                                                        .Select(memento => memento.ToChartFramePeriod());
 
-            return new RepositoryItemsCollection<ChartFramePeriod>(favoritePeriods, ThreadKind.TaskThread);
+            return new RepositoryItemsCollection<ChartFramePeriod>(favoritePeriods, ThreadKind.NotImportant);
         }
 
         private void UpdateMementoFromItems()

@@ -20,10 +20,10 @@ namespace Mobile.Infrastructure.Connection {
 		}
 		
 		/// <summary>
-		/// Any state other than NotAvailable allows connecting. Subclasses may narrow this and call
+		/// Any state other than Disconnected allows connecting. Subclasses may narrow this and call
 		/// RaiseAvailabilityChanged.
 		/// </summary>
-		public virtual bool IsConnectionAllowed => _networkStateProvider.NetworkState != NetworkState.NotAvailable;
+		public virtual bool IsConnectionAllowed => _networkStateProvider.NetworkState != NetworkState.Disconnected;
 
 		public event Action AllowanceChanged;
 

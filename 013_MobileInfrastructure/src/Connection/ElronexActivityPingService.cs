@@ -73,7 +73,7 @@ namespace Mobile.Infrastructure.Connection {
                 return;
             }
 
-            _timer = _timerFactory.Create(ScheduleMode.Serial);
+            _timer = _timerFactory.Create(ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
             _timer.Interval = ActivityPingInterval;
             _timer.Tick += TimerOnTick;
             _timer.Start();

@@ -7,9 +7,6 @@ namespace Mobile.Infrastructure.Container
     [System.CodeDom.Compiler.GeneratedCode("cDeployer", null)]
     public partial class CompileTimeRegistrations : Core.Container.Registry.ICompileTimeRegistrations
     {
-        private static readonly Core.Container.Build.SingleThreadComponentRegistration[] EmptyArray =
-            new Core.Container.Build.SingleThreadComponentRegistration[0];
-
         #region 259
 
         private static Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations259(Type serviceType)

@@ -5,12 +5,6 @@ namespace Mobile.Infrastructure.Container {
 	public partial class CompileTimeRegistrations : global::Core.Container.Registry.ICompileTimeRegistrations {
 
 		/// <summary>
-		/// Shared by every lookup that finds no match, so a miss allocates nothing. Callers must
-		/// not write into it.
-		/// </summary>
-		static readonly global::Core.Container.Build.SingleThreadComponentRegistration[] EmptyArray = new global::Core.Container.Build.SingleThreadComponentRegistration[0];
-
-		/// <summary>
 		/// Each lookup compares the full type name as a string. Renaming or moving a type without
 		/// updating its string makes that lookup return the empty array.
 		/// </summary>

@@ -13,6 +13,10 @@ namespace Mobile.Infrastructure.Container
 	[GeneratedCode("cDeployer", null)]
 	public partial class CompileTimeRegistrations : ICompileTimeRegistrations
 	{
+		/// <summary>
+		/// Shared by every lookup that finds no match, so a miss allocates nothing. Callers must
+		/// not write into it.
+		/// </summary>
 		private static readonly SingleThreadComponentRegistration[] EmptyArray = new SingleThreadComponentRegistration[0];
 
 		private static SingleThreadComponentRegistration[] CreateRegistrations(Type implementationType, InstanceKind instanceKind, Owned owned, params Type[] serviceTypes)

@@ -22,7 +22,7 @@ namespace Mobile.Infrastructure.Extensions
 
             // The measurement scope wraps the blocking WaitOne, so the recorded time covers the
             // whole wait.
-            using (StartupPerformanceService.Instance.Measure(message, PerformanceEventLevel.High))
+            using (StartupPerformanceService.Instance.Measure(message, PerformanceEventLevel.Important))
             {
                 _logger.Info(message);
                 waitHandle.WaitOne();

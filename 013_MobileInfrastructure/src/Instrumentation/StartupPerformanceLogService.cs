@@ -151,22 +151,22 @@ namespace Mobile.Infrastructure.Instrumentation
                         .ToArray();
 
                     var containerEvents = FindHeavyEvents(
-                            rootMeasures, HeavyEventTimeInSeconds, PerformanceEventKind.ContainerInitialization)
+                            rootMeasures, HeavyEventTimeInSeconds, PerformanceEventKind.DIContainer)
                         .OrderByDescending(measure => measure.TotalElapsedSeconds)
                         .ToArray();
 
                     var bootstrapperEvents = FindHeavyEvents(
-                            rootMeasures, HeavyEventTimeInSeconds, PerformanceEventKind.Bootstrapper)
+                            rootMeasures, HeavyEventTimeInSeconds, PerformanceEventKind.Bootstrap)
                         .OrderByDescending(measure => measure.TotalElapsedSeconds)
                         .ToArray();
 
                     var uiEvents = FindHeavyEvents(
-                            rootMeasures, HeavyEventTimeInSeconds, PerformanceEventKind.UserInterface)
+                            rootMeasures, HeavyEventTimeInSeconds, PerformanceEventKind.UI)
                         .OrderByDescending(measure => measure.TotalElapsedSeconds)
                         .ToArray();
 
                     var hotspots = FindHeavyEvents(
-                            rootMeasures, HeavyEventTimeInSeconds, PerformanceEventKind.HotSpot)
+                            rootMeasures, HeavyEventTimeInSeconds, PerformanceEventKind.Root)
                         .OrderByDescending(measure => measure.TotalElapsedSeconds)
                         .ToArray();
 

@@ -75,7 +75,7 @@ namespace Mobile.Infrastructure.Maintenance
         {
             _eventWithThrottling = _eventWithThrottlingFactory.Create(
                 maintenanceMode.MaintenanceDateEnd!.Value - (_timeService.ServerUtcNow ?? _localTimeService.LocalUtcNow),
-                false, TimerPriority.AboveAverage);
+                false, TimerPriority.High);
             _eventWithThrottling.Raised += Reconnect;
             _eventWithThrottling.RaiseIfNeeded();
         }

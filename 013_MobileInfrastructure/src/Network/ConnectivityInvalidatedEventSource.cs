@@ -37,7 +37,7 @@ namespace Mobile.Infrastructure.Network
             // Reports the current state on start-up instead of waiting for the next activation,
             // queued the same way as change events.
             if (_foregroundApplicationState.IsActive)
-                _mainThreadDispatcher.ExecuteAsync(OnForegroundApplicationStateActivated, DispatcherPriority.BelowNormal, CancellationToken.None);
+                _mainThreadDispatcher.ExecuteAsync(OnForegroundApplicationStateActivated, DispatcherPriority.Low, CancellationToken.None);
         }
 
         public event Action<ConnectivityChangedEventArgs> Invalidated;
@@ -57,7 +57,7 @@ namespace Mobile.Infrastructure.Network
         {
             _logger.Info($"Schedule raise {nameof(Invalidated)}: {args}");
             // Re-queued so change and activation raises share one dispatcher queue and priority.
-            _mainThreadDispatcher.ExecuteAsync(() => RaiseInvalidated(args), DispatcherPriority.BelowNormal, PublicCancellationToken.None);
+            _mainThreadDispatcher.ExecuteAsync(() => RaiseInvalidated(args), DispatcherPriority.Low, PublicCancellationToken.None);
         }
 
         private void RaiseInvalidated(ConnectivityChangedEventArgs args)

@@ -70,7 +70,7 @@ namespace Mobile.Infrastructure.Partner
                                                {
                                                    _ibParametersStorage.Value.SetParameters(traderId,
                                                                                            plantId);
-                                               }, DispatcherPriority.Normal, PublicCancellationToken.None);
+                                               }, DispatcherPriority.Middle, PublicCancellationToken.None);
         }
     }
 }

@@ -48,7 +48,7 @@ namespace Mobile.Infrastructure.Services
                 {
                     permissionGrantedTaskCompletionSource.TrySetException(e);
                 }
-            }, priority: DispatcherPriority.Normal, cancellationToken: PublicCancellationToken.None);
+            }, priority: DispatcherPriority.Middle, cancellationToken: PublicCancellationToken.None);
 
             return await permissionGrantedTaskCompletionSource.Task;
         }

@@ -27,7 +27,7 @@ namespace Mobile.Infrastructure.Services
             _systemReadyMonitor = systemReadyMonitor;
             _spotQuoteReceiveClient = spotQuoteClient;
             _persistenceService = persistenceService;
-            _timer = timerFactory.Create(ScheduleMode.SingleRun);
+            _timer = timerFactory.Create(ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
 
             _spotQuoteReceiveClient.QuoteReceived += OnQuotesReceived;
             _timer.Tick += OnTick;

@@ -40,7 +40,7 @@ namespace Mobile.Infrastructure.ValueSources
 			// Fire-and-forget: the task is not awaited, hence the suppressed warning 4014. The
 			// token is None, so the update is never cancelled. Updates already queued still run
 			// after Dispose.
-			_mainThreadDispatcher.ExecuteAsync(() => SetIsSoftKeyboardVisible(false), DispatcherPriority.Medium, PublicCancellationToken.None);
+			_mainThreadDispatcher.ExecuteAsync(() => SetIsSoftKeyboardVisible(false), DispatcherPriority.Middle, PublicCancellationToken.None);
 #pragma warning restore 4014
 		}
 
@@ -52,7 +52,7 @@ namespace Mobile.Infrastructure.ValueSources
 			ThreadAssert.IsUI();
 #pragma warning disable 4014
 			_mainThreadDispatcher.ExecuteAsync(() => SetIsSoftKeyboardVisible(true),
-				DispatcherPriority.Medium, PublicCancellationToken.None);
+				DispatcherPriority.Middle, PublicCancellationToken.None);
 #pragma warning restore 4014
 		}
 

@@ -162,7 +162,7 @@ namespace Mobile.AlgoModel.Controllers
 			var tickFramePeriod = _dataManager.ChartFramePeriod as TickFramePeriod;
 			// Only single-tick periods carry bid/ask data; every other period, including
 			// multi-tick, is sent as OHLC bars.
-			if (tickFramePeriod != null && tickFramePeriod.Value == TickBarVolume.Tick1)
+			if (tickFramePeriod != null && tickFramePeriod.Value == TickBarVolume.T1)
 			{
 				double[] bids = _dataManager.Bid.Data.GetArray(index, count);
 				double[] asks = _dataManager.Ask.Data.GetArray(index, count);

@@ -22,7 +22,7 @@ namespace Mobile.AlgoModel.DataManager
 		/// </summary>
 		public void ExecuteInMainThread(Action action)
 		{
-			_mainThreadDispatcher.ExecuteAsync(action, DispatcherPriority.Normal, PublicCancellationToken.None);
+			_mainThreadDispatcher.ExecuteAsync(action, DispatcherPriority.Middle, PublicCancellationToken.None);
 		}
 
 		/// <summary>
@@ -30,7 +30,7 @@ namespace Mobile.AlgoModel.DataManager
 		/// </summary>
 		public void ExecuteInUIThread(Action action)
 		{
-			_uiThreadDispatcher.ExecuteAsync(action, DispatcherPriority.Normal, Core.Framework.Extension.Cancellation.PublicCancellationToken.None);
+			_uiThreadDispatcher.ExecuteAsync(action, DispatcherPriority.Middle, Core.Framework.Extension.Cancellation.PublicCancellationToken.None);
 		}
 	}
 }

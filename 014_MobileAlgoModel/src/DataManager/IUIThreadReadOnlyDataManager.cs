@@ -1,6 +1,5 @@
 using Common.Domain.DataSeries;
 using Core.Framework.Extension.CodeQuality;
-using Core.Framework.Extension.DateTimes;
 using System;
 
 namespace Mobile.AlgoModel.DataManager

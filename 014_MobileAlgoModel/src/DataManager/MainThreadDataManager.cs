@@ -413,8 +413,8 @@ namespace Mobile.AlgoModel.DataManager
 			Low.SilentInsertRange (indexToInsert, low);
 			Open.SilentInsertRange (indexToInsert, open);
 			Close.SilentInsertRange (indexToInsert, close);
-			IsRealBid.SilentInsertRange (indexToInsert, Enumerable.Repeat (true, OpenTime.Count).ToArray ());
-			IsRealAsk.SilentInsertRange (indexToInsert, Enumerable.Repeat (false, OpenTime.Count).ToArray ());
+			IsRealBid.SilentInsertRange (indexToInsert, Enumerable.Repeat (true, dateTime.Count ()).ToArray ());
+			IsRealAsk.SilentInsertRange (indexToInsert, Enumerable.Repeat (false, dateTime.Count ()).ToArray ());
 			TickVolume.SilentInsertRange (indexToInsert, tickVolume);
 		}
 
@@ -426,8 +426,8 @@ namespace Mobile.AlgoModel.DataManager
 			Low.SilentAddRange (low);
 			Open.SilentAddRange (open);
 			Close.SilentAddRange (close);
-			IsRealBid.AddRange (Enumerable.Repeat (true, OpenTime.Count).ToArray ());
-			IsRealAsk.AddRange (Enumerable.Repeat (false, OpenTime.Count).ToArray ());
+			IsRealBid.AddRange (Enumerable.Repeat (true, dateTime.Count ()).ToArray ());
+			IsRealAsk.AddRange (Enumerable.Repeat (false, dateTime.Count ()).ToArray ());
 			TickVolume.SilentAddRange (tickVolume);
 		}
 

@@ -92,7 +92,7 @@ namespace Mobile.AlgoModel.DataManager
         /// </summary>
         private void ScheduleToUIThread(Action action)
         {
-            _uiThreadDispatcher.ExecuteAsync(action, DispatcherPriority.OnUserInput, PublicCancellationToken.None);
+            _uiThreadDispatcher.ExecuteAsync(action, DispatcherPriority.High, PublicCancellationToken.None);
         }
 
         /// <summary>

@@ -52,7 +52,7 @@ namespace Mobile.AlgoModel.DataManager
         
         private void ScheduleToUIThread(Action action)
         {
-            _uiThreadDispatcher.ExecuteAsync(action, DispatcherPriority.OnUserInput, _cancellationToken.PublicToken);
+            _uiThreadDispatcher.ExecuteAsync(action, DispatcherPriority.High, _cancellationToken.PublicToken);
         }
         
         private void MainThreadDataSeriesOnValueChanged(WritableDataSeries<T> dataSeries, int index)

@@ -3,6 +3,7 @@ using Common.Domain.ChartFrames;
 using Common.Domain.DataSeries;
 using Common.Domain.TestInstrumentation;
 using Core.Framework.Extension.Extensions;
+using Core.Framework.Extension.Threading;
 using Core.Framework.Extension.Threading.Asserts;
 
 namespace Mobile.AlgoModel.DataManager

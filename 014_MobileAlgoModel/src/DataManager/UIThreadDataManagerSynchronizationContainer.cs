@@ -39,7 +39,7 @@ namespace Mobile.AlgoModel.DataManager
         {
             // Cancelled by Dispose, so if disposal comes first the manager is never created and
             // MainThreadValueCreated never fires.
-            _mainThreadDispatcher.ExecuteAsync(CreateMainThreadDataManager, DispatcherPriority.OnUserInput, _privateCancellationToken.PublicToken);
+            _mainThreadDispatcher.ExecuteAsync(CreateMainThreadDataManager, DispatcherPriority.High, _privateCancellationToken.PublicToken);
         }
 
         private void CreateMainThreadDataManager()
@@ -61,7 +61,7 @@ namespace Mobile.AlgoModel.DataManager
             _privateCancellationToken.Cancel();
             
             // The teardown itself uses None so that it always runs, even after the cancel above.
-            _mainThreadDispatcher.ExecuteAsync(DisposeInMainThread, DispatcherPriority.OnUserInput, PublicCancellationToken.None);
+            _mainThreadDispatcher.ExecuteAsync(DisposeInMainThread, DispatcherPriority.High, PublicCancellationToken.None);
         }
 
         private void DisposeInMainThread()

@@ -41,7 +41,7 @@ namespace Mobile.AlgoModel.Dispatchers
 			_mainThreadDispatcher.ExecuteAsync(() =>
 			{
 				_messageHandler(message);
-			}, DispatcherPriority.Normal, _cancellationTokenSource.Token);
+			}, DispatcherPriority.Middle, _cancellationTokenSource.Token);
 		}
 
 		public void ForceStop()

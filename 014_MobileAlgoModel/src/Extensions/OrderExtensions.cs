@@ -79,8 +79,8 @@ namespace Mobile.AlgoModel.Extensions
 				case TradeCommand.BuyStopLimit:
 				case TradeCommand.SellStopLimit:
 					return PendingOrderType.StopLimit;
-				case TradeCommand.BuyMarket:
-				case TradeCommand.SellMarket:
+				case TradeCommand.Buy:
+				case TradeCommand.Sell:
 					return PendingOrderType.MarketRange;
 				default:
 					throw new ArgumentOutOfRangeException(nameof(tradeCommand));
@@ -95,13 +95,13 @@ namespace Mobile.AlgoModel.Extensions
 			switch (tradeCommand)
 			{
 				case TradeCommand.BuyLimit:
-				case TradeCommand.BuyMarket:
+				case TradeCommand.Buy:
 				case TradeCommand.BuyStop:
 				case TradeCommand.BuyStopLimit:
 				case TradeCommand.BuyStopOrLimit:
 					return TradeType.Buy;
 				case TradeCommand.SellLimit:
-				case TradeCommand.SellMarket:
+				case TradeCommand.Sell:
 				case TradeCommand.SellStop:
 				case TradeCommand.SellStopLimit:
 				case TradeCommand.SellStopOrLimit:

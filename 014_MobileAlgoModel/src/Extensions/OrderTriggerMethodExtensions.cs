@@ -18,13 +18,13 @@ namespace Mobile.AlgoModel.Extensions
 				{
 					// Each domain trigger method maps to exactly one dorlaTor value, so adding a
 					// domain value requires a new case here.
-					case OrderTriggerMethod.Ask:
+					case OrderTriggerMethod.Trade:
 						return StopTriggerMethod.Trade;
-					case OrderTriggerMethod.Bid:
+					case OrderTriggerMethod.Opposite:
 						return StopTriggerMethod.Opposite;
-					case OrderTriggerMethod.Price:
+					case OrderTriggerMethod.DoubleTrade:
 						return StopTriggerMethod.DoubleTrade;
-					case OrderTriggerMethod.Rate:
+					case OrderTriggerMethod.DoubleOpposite:
 						return StopTriggerMethod.DoubleOpposite;
 					default:
 						throw new ArgumentOutOfRangeException(nameof(orderTriggerMethod), orderTriggerMethod, null);

@@ -38,7 +38,7 @@ namespace Mobile.AlgoModel.Indicators {
                 // ParameterValues is read when the dispatched action runs, not when it is queued.
                 // A later update can therefore be applied in its place.
                 _mainThreadIndicatorInstance.ModifyParameters(_indicatorSettings.ParameterValues);
-            }, DispatcherPriority.Normal, CancellationToken.None);
+            }, DispatcherPriority.Middle, CancellationToken.None);
         }
 
         public void Dispose() {

@@ -31,9 +31,9 @@ namespace Mobile.AlgoModel.SymbolsApi
             _symbolRepository = symbolRepository;
             _cancellationToken = privateCancellationTokenFactory.Create();
 
-            // Registers with raiseImmediately, so the ready-state handler may run right away; a
-            // lookup is also started directly below.
-            _symbolRepository.IsReadyChangedEvent.AddListener(this, raiseImmediately: true);
+            // Registering does not call the handler, so the first lookup is started directly
+            // below.
+            _symbolRepository.IsReadyChangedEvent.AddListener(this, verifyListenerIsUnique: true);
             BeginUpdateSubscription();
         }
 

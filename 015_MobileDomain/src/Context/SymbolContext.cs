@@ -14,7 +14,7 @@ namespace Mobile.Domain.Context
     /// holds.
     /// </summary>
     [Export(InstanceKind.PerLifetimeScope, typeof(ISymbolContext), typeof(IContext<ISymbol>))]
-    public sealed class SymbolContext : Context<ISymbol>, ISymbolContext, IDisposable
+    public sealed class SymbolContext : Context<ISymbol>, ISymbolContext, IUpdatedEventListener, IDisposable
     {
         public SymbolContext(ISymbol value) 
             : base(value)

@@ -31,8 +31,8 @@ namespace Mobile.Domain.Context
 		/// </summary>
 		public void SetValue(T? value)
 		{
-			_ = _uiThreadDispatcher.ExecuteAsync(() => UiThreadValue = value, DispatcherPriority.Normal, PublicCancellationToken.None);
-			_ = _mainThreadDispatcher.ExecuteAsync(() => MainThreadValue = value, DispatcherPriority.Normal, PublicCancellationToken.None);
+			_ = _uiThreadDispatcher.ExecuteAsync(() => UiThreadValue = value, DispatcherPriority.Middle, PublicCancellationToken.None);
+			_ = _mainThreadDispatcher.ExecuteAsync(() => MainThreadValue = value, DispatcherPriority.Middle, PublicCancellationToken.None);
 		}
 
 		public T? UiThreadValue

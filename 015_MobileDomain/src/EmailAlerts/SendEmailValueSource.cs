@@ -9,6 +9,21 @@ namespace Mobile.Domain.EmailAlerts
         private readonly ICIdEmailAlert _alert;
         private readonly ICIdLoggedInUserService _loggedInUserService;
 
+        public SendEmailValueSource(ICIdEmailAlert alert, ICIdLoggedInUserService loggedInUserService)
+        {
+            _alert = alert;
+            _loggedInUserService = loggedInUserService;
+
+            _alert.Updated += Invalidate;
+            _loggedInUserService.ProfileUpdated += Invalidate;
+        }
+
+        public void Dispose()
+        {
+            _alert.Updated -= Invalidate;
+            _loggedInUserService.ProfileUpdated -= Invalidate;
+        }
+
         /// <summary>
         /// Returns false when no user is logged in. Otherwise an e-mail is sent only when the
         /// address is confirmed and the alert asks for it.

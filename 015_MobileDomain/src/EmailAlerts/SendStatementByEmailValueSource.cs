@@ -15,6 +15,15 @@ namespace Mobile.Domain.EmailAlerts
         private readonly ITradingAccountInfo _tradingAccountInfo;
         private readonly ICIdLoggedInUserService _cIdLoggedInUserService;
 
+        public SendStatementByEmailValueSource(ITradingAccountInfo tradingAccountInfo, ICIdLoggedInUserService cIdLoggedInUserService)
+        {
+            _tradingAccountInfo = tradingAccountInfo;
+            _cIdLoggedInUserService = cIdLoggedInUserService;
+
+            _tradingAccountInfo.Updated += Invalidate;
+            _cIdLoggedInUserService.ProfileUpdated += Invalidate;
+        }
+
         /// <summary>
         /// True only when a user is logged in, that user's e-mail is confirmed, and the account has
         /// statements sent by e-mail; no logged-in user gives false.

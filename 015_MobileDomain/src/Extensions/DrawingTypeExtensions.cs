@@ -13,8 +13,8 @@ namespace Mobile.Domain.Extensions
         {
             switch (drawingType)
             {
-                case DrawingType.TimeBeam:
-                case DrawingType.AccurateBeam:
+                case DrawingType.TrendLine:
+                case DrawingType.Ray:
                     return UIThreadDrawingType.Beam;
 
                 case DrawingType.FibonacciRetracement:

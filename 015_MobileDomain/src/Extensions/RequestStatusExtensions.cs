@@ -14,7 +14,7 @@ namespace Mobile.Domain.Extensions
             this ICopyAvailableRequestsStatusReader statusReader,
             IPublicCancellationToken publicCancellationToken)
         {
-            return statusReader.WaitForStatus(AvailableStatus.FollowersRequestsAllowed, publicCancellationToken.SystemThreadingToken);
+            return AsyncRequestStatusSubscription.WaitForStatus(statusReader, AvailableStatus.FollowersRequestsAllowed, publicCancellationToken.SystemThreadingToken);
         }
     }
 }

@@ -7,7 +7,6 @@ using Common.Domain.Repositories.Collections;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Disposables;
-using Core.Framework.Extension.Presentation.DataContext;
 using Core.Framework.Extension.Threading;
 using Core.Framework.Extension.Utils;
 using Core.GuiSettings.Kyc;

@@ -1,3 +1,4 @@
+using Common.Domain;
 using Common.Domain.Equality;
 using Common.Domain.Protection;
 using Common.Domain.Sizes;

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Common.Domain;
 using Common.Domain.Extensions;
 using Common.Domain.Protection;
 using Common.Domain.Promises;
@@ -200,7 +201,7 @@ namespace Mobile.Domain.Targets
                 position,
                 AbsoluteStopLoss.TryCreateFrom(position, stopLoss),
                 takeProfit,
-                isTrailingStopActive: false);
+                false);
 
             // The modify command's result becomes the outcome of the whole trade.
             stopCommand.ToAsyncAction().OnCompleted(resultAction.RaiseCompleted);

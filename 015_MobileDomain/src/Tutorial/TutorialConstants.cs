@@ -26,7 +26,7 @@ namespace Mobile.Domain.Tutorial
 
 		public static ChartFramePeriod ChartFramePeriodForTutorial
 		{
-			get { return ChartFramePeriod.FromTimeFrame(TimeFrame.Second); }
+			get { return ChartFramePeriod.FromTimeFrame(TimeFrame.Minute); }
 		}
 	}
 }

@@ -71,7 +71,7 @@ namespace Mobile.Domain.Watchlist
 			var getSeveralSymbolModelsPromiseResult = await _symbolRepository.GetSeveralSymbolModelsByNames(allSymbolNames, cancellationToken);
 
 			// A failed or aborted lookup yields an empty collection rather than an error.
-			if (getSeveralSymbolModelsPromiseResult.Error == GetSymbolError.AbortedOrFailed)
+			if (getSeveralSymbolModelsPromiseResult.Error == GetSymbolError.Other)
 			{
 				return new ISymbol[0];
 			}

@@ -28,9 +28,9 @@ namespace Mobile.Domain.Watchlist
             DailyChange = new ConstantValueSource<PriceDeviation?>(new PriceDeviation(dailyChangeInPips, dailyChangeInPercentage));
             SymbolState = symbolState;
             // A cached snapshot has no previous quote to compare with, so both trends start and
-            // stay at None.
-            AskDirection = TrendDirection.None;
-            BidDirection = TrendDirection.None;
+            // stay at Same.
+            AskDirection = TrendDirection.Same;
+            BidDirection = TrendDirection.Same;
             SortOrder = sortOrder;
         }
 

@@ -157,14 +157,14 @@ namespace Mobile.Domain.Watchlist
 		public event Action SymbolStateChanged;
 
 		/// <summary>
-		/// Reports Unknown until the symbol is ready, so a row never shows a stale trend before
+		/// Reports Same until the symbol is ready, so a row never shows a stale trend before
 		/// data is valid.
 		/// </summary>
-		public TrendDirection AskDirection => _symbolModel.IsReady ? _symbolModel.AskDirection : TrendDirection.Unknown;
+		public TrendDirection AskDirection => _symbolModel.IsReady ? _symbolModel.AskDirection : TrendDirection.Same;
 
 		public event Action AskDirectionChanged;
 
-		public TrendDirection BidDirection => _symbolModel.IsReady ? _symbolModel.BidDirection : TrendDirection.Unknown;
+		public TrendDirection BidDirection => _symbolModel.IsReady ? _symbolModel.BidDirection : TrendDirection.Same;
 		public event Action BidDirectionChanged;
 
 		public DigitsInfo DigitsInfo => _symbolModel.DigitsInfo;

@@ -1,5 +1,6 @@
 using Common.ViewModels.Threading;
 using Mobile.ViewModels.Commands;
+using System;
 
 namespace Mobile.ViewModels.CId
 {
@@ -7,7 +8,7 @@ namespace Mobile.ViewModels.CId
     /// Language picker; SelectedLanguage is display text and SelectedCultureName the culture
     /// identifier.
     /// </summary>
-    public interface ISelectLanguageControlViewModel : IViewModelWithRaisePropertyChanged
+    public interface ISelectLanguageControlViewModel : IViewModelWithRaisePropertyChanged, IDisposable
     {
         string SelectedLanguage { get; }
         string SelectedCultureName { get; }

@@ -1,5 +1,6 @@
 namespace Mobile.ViewModels.Tutorial
 {
+  using System;
   using JetBrains.Annotations;
   using Common.ViewModels.Threading;
   using StepViewModels;
@@ -8,7 +9,7 @@ namespace Mobile.ViewModels.Tutorial
   /// Top-level tutorial view model; at most one of the start or current step view models is
   /// expected to be shown.
   /// </summary>
-  public interface ITutorialViewModel : IViewModelWithRaisePropertyChanged
+  public interface ITutorialViewModel : IViewModelWithRaisePropertyChanged, IDisposable
   {
     [CanBeNull]
     IStartStepViewModel StartStepViewModel { get; }

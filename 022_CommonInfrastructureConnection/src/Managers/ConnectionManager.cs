@@ -63,7 +63,7 @@ namespace Common.Infrastructure.Connection.Managers
         {
             switch (method)
             {
-                case AuthenticationMethod.Automatic:
+                case AuthenticationMethod.Auto:
                     // Automatic allows login if either method is possible; LoginToServer applies
                     // the same preference with PELLARO first.
                     return _connectionStateMachine.CanLoginWithPELLARO(credentials) ||
@@ -72,7 +72,7 @@ namespace Common.Infrastructure.Connection.Managers
                 case AuthenticationMethod.Password:
                     return _connectionStateMachine.CanLoginWithPassword(credentials);
 
-                case AuthenticationMethod.CId:
+                case AuthenticationMethod.PellaRo:
                     return _connectionStateMachine.CanLoginWithPELLARO(credentials);
 
                 default:
@@ -101,7 +101,7 @@ namespace Common.Infrastructure.Connection.Managers
             OnBeforeConnectionStarted();
             switch (method)
             {
-                case AuthenticationMethod.Automatic:
+                case AuthenticationMethod.Auto:
                     var canLoginWithPellaro = _connectionStateMachine.CanLoginWithPELLARO(credentials);
                     _logger.Info($"canLoginWithPellaro: {canLoginWithPellaro}");
                     // PELLARO is preferred when possible; password is the fallback, even if it would
@@ -113,7 +113,7 @@ namespace Common.Infrastructure.Connection.Managers
                 case AuthenticationMethod.Password:
                     return _connectionStateMachine.AuthenticateWithPassword(credentials);
 
-                case AuthenticationMethod.CId:
+                case AuthenticationMethod.PellaRo:
                     return _connectionStateMachine.AuthenticateWithPELLARO(credentials);
 
                 default:

@@ -208,7 +208,7 @@ namespace Common.Infrastructure.Connection.Managers
         /// </summary>
         public void DisconnectByTimeout()
         {
-            _tradingConnection.Value.Disconnect(DisconnectReason.TimeoutError);
+            _tradingConnection.Value.Disconnect(DisconnectReason.Timeout);
         }
 
         private void OnDisconnected(DisconnectReason disconnectReason)

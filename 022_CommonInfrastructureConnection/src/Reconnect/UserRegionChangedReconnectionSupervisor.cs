@@ -30,7 +30,7 @@ namespace Common.Infrastructure.Connection.Reconnect
             _logger.Info("Reconnection was initiated because region changed.");
             // The reason is passed on so reconnect handling can tell a region move from a network
             // failure.
-            _reconnectionService.Reconnect(global::Common.Domain.Connection.DisconnectReason.RegionChanged);
+            _reconnectionService.Reconnect(global::Common.Domain.Connection.DisconnectReason.UserRegionChanged);
         }
 
         public void Dispose()

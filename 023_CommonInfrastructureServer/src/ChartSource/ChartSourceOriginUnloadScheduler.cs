@@ -69,7 +69,8 @@ namespace Common.Infrastructure.Server.ChartSource
 			_timer.Stop();
 			// In immediate mode the max time makes every waiting origin due at once.
 			var now = _chartSourceOriginImmediateUnload.UnloadImmediate ? DateTime.MaxValue : _localTimeService.LocalNow;
-			foreach (var origin in GetDeadTimeOrigins(now, out var earliestDeadTime))
+			var deadTimeOrigins = GetDeadTimeOrigins(now, out var earliestDeadTime);
+			foreach (var origin in deadTimeOrigins)
 			{
 				_dyingOrigins.Remove(origin);
 				UnloadAttempt?.Raise(origin);

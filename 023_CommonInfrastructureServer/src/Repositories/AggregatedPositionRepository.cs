@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Common.Domain.Application.Events.Simple;
-using Common.Domain.Application.Instrumentation.Performance;
 using Common.Domain.Application.Ready;
 using Common.Domain.Repositories;
 using Common.Domain.Repositories.Collections;

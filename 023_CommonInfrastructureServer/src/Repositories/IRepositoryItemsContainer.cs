@@ -1,5 +1,6 @@
 using System;
 using Common.Domain;
+using Common.Domain.Application.Ready;
 using Common.Domain.Repositories.Collections;
 
 namespace Common.Infrastructure.Server.Repositories
@@ -7,7 +8,7 @@ namespace Common.Infrastructure.Server.Repositories
 	/// <summary>
 	/// Holds items keyed by long id and reports loading status.
 	/// </summary>
-	public interface IRepositoryItemsContainer<out TDomainObject>: Domain.Repositories.ILoadingStatusProvider, IDisposable
+	public interface IRepositoryItemsContainer<out TDomainObject>: Domain.Repositories.ILoadingStatusProvider, IReadyStatusProvider, IDisposable
 		where TDomainObject: IDomainObjectWithId
 	{
 		IRepositoryItems<TDomainObject> Items { get; }

@@ -1,7 +1,6 @@
 using System;
 using Common.Domain.Application.Ready;
 using Common.Domain.Connection;
-using Common.Domain.Factory;
 using Common.Domain.Partner;
 using Common.Domain.Promises;
 using Common.Domain.Repositories;

@@ -2,7 +2,6 @@ using Common.Domain.Application.Ready;
 using Common.Domain.Connection;
 using Common.Domain.Extensions;
 using Common.Domain.Promises.Requests;
-using Common.Domain.TaskExtension;
 using Core.Connection.Protobuf.Server.Common;
 using Core.Connection.Protobuf.Common.Extensions;
 using Core.Container.Attributes;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Common.Domain.Deals;
-using Common.Domain.Collections;
 using Common.Domain.Statistic;
 using Common.Domain.Time;
 using Common.Domain.Trading.Deals;
@@ -56,7 +55,7 @@ namespace Common.Infrastructure.Server.Statistic
 
 			// The starting balance is read at call time, so a later balance change requires
 			// recalculation.
-			return _symbolDayStatisticCalculator.GetCalculateStatistics(statistics, _startingBalanceProvider.StartingBalance);
+			return _symbolDayStatisticCalculator.GetCalculateStatistics(statistics, _startingBalanceProvider.StartingBalance, period);
         }
 
 		public event Action StatisticChanged;

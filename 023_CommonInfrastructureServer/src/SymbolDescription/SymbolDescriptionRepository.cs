@@ -2,7 +2,6 @@ using Common.Domain.Application.Ready;
 using Common.Domain.Extensions;
 using Common.Domain.Promises;
 using Common.Domain.SymbolDescription;
-using Common.Domain.TaskExtension;
 using Core.Container;
 using Core.Container.Attributes;
 using Common.Infrastructure.Services;

@@ -11,8 +11,8 @@ using Core.Container.Attributes;
 using Core.Framework.Extension.Time;
 using Common.Infrastructure.Extensions;
 using Core.Framework.Extension.Extensions;
-using DealStatus = Core.Connection.Protobuf.Server.Common.DealStatus;
-using DealType = Core.Connection.Protobuf.Server.Common.DealType;
+using DealStatus = Core.Connection.Protobuf.Server.Common.ProtoDealStatus;
+using DealType = Core.Connection.Protobuf.Server.Common.ProtoDealType;
 
 namespace Common.Infrastructure.Server.Translators {
 	[Export(InstanceKind.Single, typeof(IAsyncMultiTranslator<ProtoDeal, IDeal>), typeof(IProtoDealToDealTranslator))]

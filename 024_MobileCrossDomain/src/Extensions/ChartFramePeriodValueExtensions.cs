@@ -18,15 +18,15 @@ namespace Mobile.CrossDomain.Extensions
 
 					return ChartFramePeriod.FromTimeFrame(value.TimeFrame.Value);
 
-				case ChartFramePeriodType.TickBarVolume:
+				case ChartFramePeriodType.TickFrame:
 
 					return ChartFramePeriod.FromTickBarVolume(value.TickBarVolume.Value);
 
-				case ChartFramePeriodType.RenkoBarHeight:
+				case ChartFramePeriodType.RenkoFrame:
 
 					return ChartFramePeriod.FromRenkoHeightValue(value.RenkoBarHeight.Value);
 
-				case ChartFramePeriodType.RangeBarHeight:
+				case ChartFramePeriodType.RangeFrame:
 
 					return ChartFramePeriod.FromRangeHeightValue(value.RangeBarHeight.Value);
 

@@ -1,4 +1,5 @@
 using dorlaTor.API;
+using dorlaTor.API.Internals;
 
 namespace Mobile.CrossDomain.Extensions
 {

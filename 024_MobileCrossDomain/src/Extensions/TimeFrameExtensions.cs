@@ -20,22 +20,22 @@ namespace Mobile.CrossDomain.Extensions
         public static TimeFrame ToApiTimeFrame(this ChartFramePeriod chartFramePeriod) =>
             chartFramePeriod.FramePeriodType switch
             {
-                ChartFramePeriodType.Time => chartFramePeriod.ToTimeFramePeriod().Value switch
+                ChartFramePeriodType.TimeFrame => chartFramePeriod.ToTimeFramePeriod().Value switch
                 {
                     Common.Domain.TrendBars.TimeFrame.Minute => TimeFrame.Minute,
-                    Common.Domain.TrendBars.TimeFrame.Minutes2 => TimeFrame.Minute2,
-                    Common.Domain.TrendBars.TimeFrame.Minutes3 => TimeFrame.Minute3,
-                    Common.Domain.TrendBars.TimeFrame.Minutes4 => TimeFrame.Minute4,
-                    Common.Domain.TrendBars.TimeFrame.Minutes5 => TimeFrame.Minute5,
-                    Common.Domain.TrendBars.TimeFrame.Minutes6 => TimeFrame.Minute6,
-                    Common.Domain.TrendBars.TimeFrame.Minutes7 => TimeFrame.Minute7,
-                    Common.Domain.TrendBars.TimeFrame.Minutes8 => TimeFrame.Minute8,
-                    Common.Domain.TrendBars.TimeFrame.Minutes9 => TimeFrame.Minute9,
-                    Common.Domain.TrendBars.TimeFrame.Minutes10 => TimeFrame.Minute10,
-                    Common.Domain.TrendBars.TimeFrame.Minutes15 => TimeFrame.Minute15,
-                    Common.Domain.TrendBars.TimeFrame.Minutes20 => TimeFrame.Minute20,
-                    Common.Domain.TrendBars.TimeFrame.Minutes30 => TimeFrame.Minute30,
-                    Common.Domain.TrendBars.TimeFrame.Minutes45 => TimeFrame.Minute45,
+                    Common.Domain.TrendBars.TimeFrame.Minute2 => TimeFrame.Minute2,
+                    Common.Domain.TrendBars.TimeFrame.Minute3 => TimeFrame.Minute3,
+                    Common.Domain.TrendBars.TimeFrame.Minute4 => TimeFrame.Minute4,
+                    Common.Domain.TrendBars.TimeFrame.Minute5 => TimeFrame.Minute5,
+                    Common.Domain.TrendBars.TimeFrame.Minute6 => TimeFrame.Minute6,
+                    Common.Domain.TrendBars.TimeFrame.Minute7 => TimeFrame.Minute7,
+                    Common.Domain.TrendBars.TimeFrame.Minute8 => TimeFrame.Minute8,
+                    Common.Domain.TrendBars.TimeFrame.Minute9 => TimeFrame.Minute9,
+                    Common.Domain.TrendBars.TimeFrame.Minute10 => TimeFrame.Minute10,
+                    Common.Domain.TrendBars.TimeFrame.Minute15 => TimeFrame.Minute15,
+                    Common.Domain.TrendBars.TimeFrame.Minute20 => TimeFrame.Minute20,
+                    Common.Domain.TrendBars.TimeFrame.Minute30 => TimeFrame.Minute30,
+                    Common.Domain.TrendBars.TimeFrame.Minute45 => TimeFrame.Minute45,
                     Common.Domain.TrendBars.TimeFrame.Hour => TimeFrame.Hour,
                     Common.Domain.TrendBars.TimeFrame.Hour2 => TimeFrame.Hour2,
                     Common.Domain.TrendBars.TimeFrame.Hour3 => TimeFrame.Hour3,
@@ -50,38 +50,38 @@ namespace Mobile.CrossDomain.Extensions
                     Common.Domain.TrendBars.TimeFrame.Monthly => TimeFrame.Monthly,
                     _ => throw new ArgumentOutOfRangeException(nameof(chartFramePeriod))
                 },
-                ChartFramePeriodType.Tick => chartFramePeriod.ToTickFramePeriod().Value switch
+                ChartFramePeriodType.TickFrame => chartFramePeriod.ToTickFramePeriod().Value switch
                 {
-                    TickBarVolume.One => TimeFrame.Tick,
-                    TickBarVolume.Two => TimeFrame.Tick2,
-                    TickBarVolume.Three => TimeFrame.Tick3,
-                    TickBarVolume.Four => TimeFrame.Tick4,
-                    TickBarVolume.Five => TimeFrame.Tick5,
-                    TickBarVolume.Six => TimeFrame.Tick6,
-                    TickBarVolume.Seven => TimeFrame.Tick7,
-                    TickBarVolume.Eight => TimeFrame.Tick8,
-                    TickBarVolume.Nine => TimeFrame.Tick9,
-                    TickBarVolume.Ten => TimeFrame.Tick10,
-                    TickBarVolume.Fifteen => TimeFrame.Tick15,
-                    TickBarVolume.Twenty => TimeFrame.Tick20,
-                    TickBarVolume.TwentyFive => TimeFrame.Tick25,
-                    TickBarVolume.Thirty => TimeFrame.Tick30,
-                    TickBarVolume.Forty => TimeFrame.Tick40,
-                    TickBarVolume.Fifty => TimeFrame.Tick50,
-                    TickBarVolume.Sixty => TimeFrame.Tick60,
-                    TickBarVolume.Eighty => TimeFrame.Tick80,
-                    TickBarVolume.Ninety => TimeFrame.Tick90,
-                    TickBarVolume.Onehundred => TimeFrame.Tick100,
-                    TickBarVolume.Onehundredfifty => TimeFrame.Tick150,
-                    TickBarVolume.Twohundred => TimeFrame.Tick200,
-                    TickBarVolume.Twohundredfifty => TimeFrame.Tick250,
-                    TickBarVolume.Threehundred => TimeFrame.Tick300,
-                    TickBarVolume.Fivehundred => TimeFrame.Tick500,
-                    TickBarVolume.Sevenhundredfifty => TimeFrame.Tick750,
-                    TickBarVolume.Thousand => TimeFrame.Tick1000,
+                    TickBarVolume.T1 => TimeFrame.Tick,
+                    TickBarVolume.T2 => TimeFrame.Tick2,
+                    TickBarVolume.T3 => TimeFrame.Tick3,
+                    TickBarVolume.T4 => TimeFrame.Tick4,
+                    TickBarVolume.T5 => TimeFrame.Tick5,
+                    TickBarVolume.T6 => TimeFrame.Tick6,
+                    TickBarVolume.T7 => TimeFrame.Tick7,
+                    TickBarVolume.T8 => TimeFrame.Tick8,
+                    TickBarVolume.T9 => TimeFrame.Tick9,
+                    TickBarVolume.T10 => TimeFrame.Tick10,
+                    TickBarVolume.T15 => TimeFrame.Tick15,
+                    TickBarVolume.T20 => TimeFrame.Tick20,
+                    TickBarVolume.T25 => TimeFrame.Tick25,
+                    TickBarVolume.T30 => TimeFrame.Tick30,
+                    TickBarVolume.T40 => TimeFrame.Tick40,
+                    TickBarVolume.T50 => TimeFrame.Tick50,
+                    TickBarVolume.T60 => TimeFrame.Tick60,
+                    TickBarVolume.T80 => TimeFrame.Tick80,
+                    TickBarVolume.T90 => TimeFrame.Tick90,
+                    TickBarVolume.T100 => TimeFrame.Tick100,
+                    TickBarVolume.T150 => TimeFrame.Tick150,
+                    TickBarVolume.T200 => TimeFrame.Tick200,
+                    TickBarVolume.T250 => TimeFrame.Tick250,
+                    TickBarVolume.T300 => TimeFrame.Tick300,
+                    TickBarVolume.T500 => TimeFrame.Tick500,
+                    TickBarVolume.T750 => TimeFrame.Tick750,
+                    TickBarVolume.T1000 => TimeFrame.Tick1000,
                     _ => throw new ArgumentOutOfRangeException(nameof(chartFramePeriod))
                 },
-                ChartFramePeriodType.Renko => chartFramePeriod.ToRenkoFramePeriod().Value switch
+                ChartFramePeriodType.RenkoFrame => chartFramePeriod.ToRenkoFramePeriod().Value switch
                 {
                     1 => TimeFrame.Renko1,
                     2 => TimeFrame.Renko2,
@@ -104,7 +104,7 @@ namespace Mobile.CrossDomain.Extensions
                     100 => TimeFrame.Renko100,
                     _ => throw new ArgumentOutOfRangeException(nameof(chartFramePeriod))
                 },
-                ChartFramePeriodType.Range => chartFramePeriod.ToRangeFramePeriod().Value switch
+                ChartFramePeriodType.RangeFrame => chartFramePeriod.ToRangeFramePeriod().Value switch
                 {
                     1 => TimeFrame.Range1,
                     2 => TimeFrame.Range2,
@@ -137,31 +137,31 @@ namespace Mobile.CrossDomain.Extensions
             timeFrame == TimeFrame.Minute
                 ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minute)
             : timeFrame == TimeFrame.Minute2
-                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minutes2)
+                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minute2)
             : timeFrame == TimeFrame.Minute3
-                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minutes3)
+                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minute3)
             : timeFrame == TimeFrame.Minute4
-                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minutes4)
+                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minute4)
             : timeFrame == TimeFrame.Minute5
-                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minutes5)
+                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minute5)
             : timeFrame == TimeFrame.Minute6
-                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minutes6)
+                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minute6)
             : timeFrame == TimeFrame.Minute7
-                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minutes7)
+                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minute7)
             : timeFrame == TimeFrame.Minute8
-                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minutes8)
+                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minute8)
             : timeFrame == TimeFrame.Minute9
-                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minutes9)
+                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minute9)
             : timeFrame == TimeFrame.Minute10
-                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minutes10)
+                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minute10)
             : timeFrame == TimeFrame.Minute15
-                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minutes15)
+                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minute15)
             : timeFrame == TimeFrame.Minute20
-                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minutes20)
+                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minute20)
             : timeFrame == TimeFrame.Minute30
-                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minutes30)
+                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minute30)
             : timeFrame == TimeFrame.Minute45
-                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minutes45)
+                ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Minute45)
             : timeFrame == TimeFrame.Hour
                 ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Hour)
             : timeFrame == TimeFrame.Hour2
@@ -187,59 +187,59 @@ namespace Mobile.CrossDomain.Extensions
             : timeFrame == TimeFrame.Monthly
                 ? ChartFramePeriod.FromTimeFrame(Common.Domain.TrendBars.TimeFrame.Monthly)
             : timeFrame == TimeFrame.Tick
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.One)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T1)
             : timeFrame == TimeFrame.Tick2
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Two)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T2)
             : timeFrame == TimeFrame.Tick3
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Three)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T3)
             : timeFrame == TimeFrame.Tick4
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Four)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T4)
             : timeFrame == TimeFrame.Tick5
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Five)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T5)
             : timeFrame == TimeFrame.Tick6
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Six)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T6)
             : timeFrame == TimeFrame.Tick7
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Seven)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T7)
             : timeFrame == TimeFrame.Tick8
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Eight)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T8)
             : timeFrame == TimeFrame.Tick9
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Nine)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T9)
             : timeFrame == TimeFrame.Tick10
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Ten)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T10)
             : timeFrame == TimeFrame.Tick15
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Fifteen)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T15)
             : timeFrame == TimeFrame.Tick20
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Twenty)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T20)
             : timeFrame == TimeFrame.Tick25
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.TwentyFive)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T25)
             : timeFrame == TimeFrame.Tick30
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Thirty)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T30)
             : timeFrame == TimeFrame.Tick40
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Forty)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T40)
             : timeFrame == TimeFrame.Tick50
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Fifty)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T50)
             : timeFrame == TimeFrame.Tick60
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Sixty)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T60)
             : timeFrame == TimeFrame.Tick80
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Eighty)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T80)
             : timeFrame == TimeFrame.Tick90
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Ninety)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T90)
             : timeFrame == TimeFrame.Tick100
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Onehundred)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T100)
             : timeFrame == TimeFrame.Tick150
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Onehundredfifty)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T150)
             : timeFrame == TimeFrame.Tick200
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Twohundred)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T200)
             : timeFrame == TimeFrame.Tick250
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Twohundredfifty)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T250)
             : timeFrame == TimeFrame.Tick300
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Threehundred)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T300)
             : timeFrame == TimeFrame.Tick500
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Fivehundred)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T500)
             : timeFrame == TimeFrame.Tick750
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Sevenhundredfifty)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T750)
             : timeFrame == TimeFrame.Tick1000
-                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.Thousand)
+                ? ChartFramePeriod.FromTickBarVolume(TickBarVolume.T1000)
             : timeFrame == TimeFrame.Renko1
                 ? ChartFramePeriod.FromRenkoHeightValue(1)
             : timeFrame == TimeFrame.Renko2

@@ -152,7 +152,7 @@ namespace Mobile.CrossDomain.Indicator
             // The shift property is removed here so that it neither consumes a caller argument nor
             // is added twice below. Add would throw on a duplicate key, while the indexer above
             // would not.
-            string[] parameterNames = parameterInfos.Except(shiftInfo).Select(info => info.Name).ToArray();
+            string[] parameterNames = parameterInfos.Except(new[] { shiftInfo }).Select(info => info.Name).ToArray();
 
             // Returning false with a partly filled map is harmless because the caller throws on
             // false and never reads the map.
@@ -243,7 +243,7 @@ namespace Mobile.CrossDomain.Indicator
             // With no source given, the MACD is built on the default chart's close prices. That
             // series also decides the chart source, so validation compares the default with
             // itself.
-            return GetIndicator<MacdHistogramIndicator>(_defaultChartSource.ClosePrices, longCycle, shortCycle, signalPeriods);
+            return GetIndicator<MacdHistogramIndicator>(((Bars)_defaultChartSource).ClosePrices, longCycle, shortCycle, signalPeriods);
         }
 
         public MacdHistogram MacdHistogram(DataSeries source, int longCycle, int shortCycle, int signalPeriods)
@@ -254,7 +254,7 @@ namespace Mobile.CrossDomain.Indicator
         public MacdCrossOver MacdCrossOver(int longCycle, int shortCycle, int signalPeriods)
         {
             // Same default as MacdHistogram: close prices of the default chart source.
-            return GetIndicator<MacdCrossOverIndicator>(_defaultChartSource.ClosePrices, longCycle, shortCycle, signalPeriods);
+            return GetIndicator<MacdCrossOverIndicator>(((Bars)_defaultChartSource).ClosePrices, longCycle, shortCycle, signalPeriods);
         }
 
         public MacdCrossOver MacdCrossOver(DataSeries source, int longCycle, int shortCycle, int signalPeriods)

@@ -5,7 +5,6 @@ using dorlaTor.API;
 using System;
 using System.Collections.Generic;
 using Common.Domain.Extensions;
-using Common.Domain.Helpers;
 using Core.Framework.Extension.Extensions;
 using Mobile.CrossDomain.Extensions;
 

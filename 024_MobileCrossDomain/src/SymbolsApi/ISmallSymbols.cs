@@ -3,7 +3,7 @@ using dorlaTor.API.Internals;
 
 namespace Mobile.CrossDomain.SymbolsApi
 {
-    public interface ISmallSymbols:Symbols
+    public interface ISmallSymbols:dorlaTor.API.Symbols
     {
         /// <summary>
         /// Class and method names go with each lookup, alongside the symbol name.

@@ -3,7 +3,6 @@ using dorlaTor.API.Collections;
 using dorlaTor.API.Internals;
 using Common.Domain.Extensions;
 using Core.Framework.Extension.Extensions;
-using Mobile.Domain.SymbolsApi;
 using System;
 using System.Linq;
 

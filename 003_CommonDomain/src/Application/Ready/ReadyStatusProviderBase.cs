@@ -24,7 +24,11 @@ namespace Common.Domain.Application.Ready
 
         public bool IsReady
         {
-            get => _isReady;
+            get
+            {
+                IsReadyWasRead = true;
+                return _isReady;
+            }
             protected set
             {
                 ThreadAssert.AlwaysThreadIs(ThreadKind);
@@ -38,6 +42,12 @@ namespace Common.Domain.Application.Ready
                 RaiseIsReadyChanged();
             }
         }
+
+        /// <summary>
+        /// Set by the first read of IsReady, so a subclass can refuse access to a value before its
+        /// readiness was checked.
+        /// </summary>
+        protected bool IsReadyWasRead { get; private set; }
 
         public IEvent<IIsReadyChangedListener> IsReadyChangedEvent => _isReadyChangedEvent;
 

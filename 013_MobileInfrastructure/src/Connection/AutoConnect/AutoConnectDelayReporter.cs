@@ -64,7 +64,7 @@ namespace Mobile.Infrastructure.Connection.AutoConnect
 
             // OnTimer stops the timer at its first tick. Each outage is therefore reported at most
             // once, until a later state event starts the timer again.
-            _timer = activeStateTimerFactory.CreateActiveStateMainThreadTimer(OnTimer, _threshold, false, ScheduleMode.FixedDelay);
+            _timer = activeStateTimerFactory.CreateActiveStateMainThreadTimer(OnTimer, _threshold, false, ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
 
             // Evaluates the current state once, because the subscribed events only report later
             // changes.
@@ -74,10 +74,10 @@ namespace Mobile.Infrastructure.Connection.AutoConnect
         private void OnNetworkStateChanged()
         {
             var networkStateValue = _networkStateProvider.NetworkState;
-            // A network coming back (any state other than NotAvailable) restarts the 120 s count,
+            // A network coming back (any state other than Disconnected) restarts the 120 s count,
             // so time spent without a network isn't counted as reconnection delay. Losing the
             // network doesn't stop the timer.
-            if(networkStateValue != NetworkState.NotAvailable)    
+            if(networkStateValue != NetworkState.Disconnected)    
                 RestartTimerIfStarted();
         }
 

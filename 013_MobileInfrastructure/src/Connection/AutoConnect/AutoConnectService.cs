@@ -231,7 +231,7 @@ namespace Mobile.Infrastructure.Connection.AutoConnect
 			_reconnectTimer =
 				_activeStateMainThreadTimerFactory.CreateActiveStateMainThreadTimer(OnReconnectTimerTick,
 				                                                                    nextDelay,
-				                                                                    schedule: ScheduleMode.OnMainThreadSkipLastMissedTicks);
+				                                                                    schedule: ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
 		}
 
 		private void OnCidConnectionLost()

@@ -121,7 +121,7 @@ namespace Mobile.Infrastructure.Connection.BestProxy
             // once.
             BeginRequestProxyListAsync(needsDelayBeforeMeasure: true);
 
-            _requestsTimer = _activeStateMainThreadTimerFactory.Create(ScheduleMode.FixedDelay);
+            _requestsTimer = _activeStateMainThreadTimerFactory.Create(ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
 			_requestsTimer.Interval = ProxyListRequestInterval;
             _requestsTimer.Start();
 

@@ -43,7 +43,7 @@ namespace Mobile.Infrastructure.Container.Troubleshooting {
             }
 
             // Opens one nested measure per resolve. The matching stop is in OnDidCreateInstance.
-            var measure = _performanceMeasurer.MeasureInternal(args.Type.Name, PerformanceEventLevel.Debug, PerformanceEventKind.ViewModelResolve);
+            var measure = _performanceMeasurer.MeasureInternal(args.Type.Name, PerformanceEventLevel.Trace, PerformanceEventKind.DIContainer);
 
             if (isRootInstanceCreating) {
                 _rootMeasure = measure;

@@ -25,7 +25,7 @@ namespace Mobile.Infrastructure.Drawings.FibonacciRetracement
         {
             // The measurement scope also covers the first Lazy.Value access, so loading the saved
             // levels counts in this startup measurement.
-            using (StartupPerformanceService.Instance.Measure($"Create {nameof(FibonacciRetracementMemento)}", PerformanceEventLevel.High))
+            using (StartupPerformanceService.Instance.Measure($"Create {nameof(FibonacciRetracementMemento)}", PerformanceEventLevel.Important))
             {
                 // Copies only Percentage and IsDisplayed from each level into a new memento array.
                 // Later edits to the levels do not change a memento already returned.

@@ -58,7 +58,7 @@ namespace Mobile.Infrastructure.Network.Ping
             _privateCancellationToken = cancellationTokenFactory.Create();
             // The first tick comes after InitialPingDelay (15 s). OnTimerTick then switches the
             // interval to PingPeriod (30 min) for every later tick.
-            _timer = activeStateMainThreadTimerFactory.Create(ScheduleMode.OneShotRestarted);
+            _timer = activeStateMainThreadTimerFactory.Create(ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
             _timer.Tick += OnTimerTick;
             _timer.Interval = InitialPingDelay;
 

@@ -89,7 +89,7 @@ namespace Mobile.Infrastructure.Persistence.PersistenceService
 
 			_taskFactory.StartNew(() =>
 			                      {
-				                      using (StartupPerformanceService.Instance.Measure($"{nameof(PersistenceService)}.{nameof(LoadAsync)}", PerformanceEventLevel.Normal))
+				                      using (StartupPerformanceService.Instance.Measure($"{nameof(PersistenceService)}.{nameof(LoadAsync)}", PerformanceEventLevel.Info))
 				                      {
 					                      _logger.Info($"Load async");
 
@@ -223,7 +223,7 @@ namespace Mobile.Infrastructure.Persistence.PersistenceService
 
 		private async Task SaveWithPossibleException()
 		{
-			using (StartupPerformanceService.Instance.Measure($"{nameof(PersistenceService)}.Save", PerformanceEventLevel.Details))
+			using (StartupPerformanceService.Instance.Measure($"{nameof(PersistenceService)}.Save", PerformanceEventLevel.Trace))
 			{
 			}
 
@@ -311,7 +311,7 @@ namespace Mobile.Infrastructure.Persistence.PersistenceService
 			{
 				// Defaults for queued loads are created on the main thread at below-normal
 				// priority. Direct loads pass false because GetMemento creates the default itself.
-				_mainThreadDispatcher.ExecuteAsync(() => TryCreateMissingMemento(item.Type), DispatcherPriority.BelowNormal, PublicCancellationToken.None);
+				_mainThreadDispatcher.ExecuteAsync(() => TryCreateMissingMemento(item.Type), DispatcherPriority.Low, PublicCancellationToken.None);
 			}
 
 			_logger.Info($"Loaded memento with identity: {item}");
@@ -371,7 +371,7 @@ namespace Mobile.Infrastructure.Persistence.PersistenceService
 				// Blocks the calling thread until the load task ends.
 				if (!loadingTask.IsCompleted)
 				{
-					using (StartupPerformanceService.Instance.Measure($"Wait for loading: {mementoType.Name}", PerformanceEventLevel.Details))
+					using (StartupPerformanceService.Instance.Measure($"Wait for loading: {mementoType.Name}", PerformanceEventLevel.Trace))
 					{
 						// Wait for memento loading if needed. Inside of using block for measure memento waiting.
 						loadingTask.Wait();

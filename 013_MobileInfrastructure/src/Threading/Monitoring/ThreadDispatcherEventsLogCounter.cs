@@ -47,7 +47,7 @@ namespace Mobile.Infrastructure.Threading.Monitoring
 			_threadDispatcherEvents.Scheduled += OnScheduled;
 			_threadDispatcherEvents.Started += OnStarted;
 			_threadDispatcherEvents.Finished += OnFinished;
-			timerFactory.CreateActiveStateMainThreadTimer(OnTimer, _intervalOfStatistics, true, ScheduleMode.Sleep);
+			timerFactory.CreateActiveStateMainThreadTimer(OnTimer, _intervalOfStatistics, true, ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
 		}
 
 		private void OnTimer()

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Core.Framework.Extension.System.TimeExtensions.DayOfWeekExtensions;
 using Mobile.Domain.Copy.PlantStatuses;
 using Mobile.Domain.Copy.Roi;
 

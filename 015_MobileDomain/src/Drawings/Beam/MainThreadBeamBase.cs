@@ -1,7 +1,3 @@
-using Mobile.Domain.Drawings.Settings;
-using Mobile.Domain.Infrastructure;
-using Mobile.Domain.Types;
-
 namespace Mobile.Domain.Drawings.Beam;
 
 public abstract class MainThreadBeamBase<TMemento> : MainThreadDrawingBase<TMemento>,

@@ -49,7 +49,7 @@ namespace Mobile.Domain.Protection.StopLoss
 		/// <summary>
 		/// The stop-loss can be removed only while the symbol's state is Normal.
 		/// </summary>
-		public override bool IsRemovable => _stopLossStateValueSource.Value == StopLossState.Normal;
+		public override bool IsRemovable => _stopLossStateValueSource.Value == StopLossState.FullAccess;
 
 		public bool IsGuaranteedStopLoss => Order.IsGuaranteedStopLoss;
 

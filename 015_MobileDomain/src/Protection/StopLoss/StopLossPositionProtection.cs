@@ -42,7 +42,7 @@ namespace Mobile.Domain.Protection.StopLoss
 
 		public override decimal? ProtectionPrice => Position.StopLoss;
 
-		public override bool IsRemovable => _stopLossStateValueSource.Value == StopLossState.Normal;
+		public override bool IsRemovable => _stopLossStateValueSource.Value == StopLossState.FullAccess;
 
 		private void OnStopLossStateValueInvalidated()
 		{

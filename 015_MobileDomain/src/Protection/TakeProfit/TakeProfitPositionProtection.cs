@@ -34,9 +34,9 @@ namespace Mobile.Domain.Protection.TakeProfit
 
 		protected override ITradeCommand CreateModifyProtectionCommand(double? newProtectionPrice)
 		{
-			// Here a missing trigger method falls back to Bid, whereas removal passes the
+			// Here a missing trigger method falls back to Trade, whereas removal passes the
 			// position's value through unchanged.
-			var stopLoss = AbsoluteStopLoss.TryCreate(Position.StopLoss, Position.StopLossTriggerMethod ?? OrderTriggerMethod.Bid, Position.IsStopLossTrailing, Position.IsGuaranteedStopLoss);
+			var stopLoss = AbsoluteStopLoss.TryCreate(Position.StopLoss, Position.StopLossTriggerMethod ?? OrderTriggerMethod.Trade, Position.IsStopLossTrailing, Position.IsGuaranteedStopLoss);
 
 			return TradeCommandFactory.ModifyPositionCommand(Position, stopLoss, (decimal?) newProtectionPrice, false);
 		}

@@ -1,7 +1,8 @@
 using Common.Domain.Trading.Positions;
+using System;
 namespace Mobile.ViewModels.Main.BalanceLine
 {
-    public interface IBalancePageViewModel : IBalanceLinePageViewModel
+    public interface IBalancePageViewModel : IBalanceLinePageViewModel, IDisposable
     {
         /// <summary>
         /// Figures are preformatted strings, so formatting happens before binding.

@@ -1,6 +1,8 @@
+using System;
+
 namespace Mobile.ViewModels.Main.BalanceLine
 {
-    public interface IFreeMarginPageViewModel : IBalanceLinePageViewModel
+    public interface IFreeMarginPageViewModel : IBalanceLinePageViewModel, IDisposable
     {
         /// <summary>
         /// All margin figures arrive as preformatted strings.

@@ -1,6 +1,8 @@
+using System;
+
 namespace Mobile.ViewModels.Main.BalanceLine
 {
-    public interface ITradingSessionsPageViewModel : IBalanceLinePageViewModel
+    public interface ITradingSessionsPageViewModel : IBalanceLinePageViewModel, IDisposable
     {
         /// <summary>
         /// Prefix is a separate string from the sessions text.

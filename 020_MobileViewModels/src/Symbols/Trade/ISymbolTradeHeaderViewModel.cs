@@ -1,13 +1,14 @@
 using Mobile.ViewModels.Symbols.Info;
 using Mobile.ViewModels.Symbols.Trade.Quotes;
 using Common.ViewModels.Threading;
+using System;
 
 namespace Mobile.ViewModels.Symbols.Trade
 {
     /// <summary>
     /// Header of the trade screen; Activate and Deactivate should be called in pairs.
     /// </summary>
-    public interface ISymbolTradeHeaderViewModel : IViewModelWithRaisePropertyChanged
+    public interface ISymbolTradeHeaderViewModel : IViewModelWithRaisePropertyChanged, IDisposable
     {
         ISymbolInfoViewModelPerDependency InfoViewModel { get; }
         ISymbolTradeQuotesViewModel QuotesViewModel { get; }

@@ -2,13 +2,14 @@ using Mobile.ViewModels.Commands;
 using Common.ViewModels.Threading;
 using Common.ViewModels.Protection.StopLoss;
 using Mobile.ViewModels.ValueSources.Threading;
+using System;
 
 namespace Mobile.ViewModels.Targets.Trade
 {
     /// <summary>
     /// State of the take-profit and stop-loss switches and the prices they hold.
     /// </summary>
-    public interface ITargetProtectionsViewModel : IViewModelWithRaisePropertyChanged
+    public interface ITargetProtectionsViewModel : IViewModelWithRaisePropertyChanged, IDisposable
     {
         string TakeProfitTitle { get; }
         string TakeProfitSubtitle { get; }

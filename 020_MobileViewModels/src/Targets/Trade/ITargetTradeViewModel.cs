@@ -3,13 +3,14 @@ using Mobile.ViewModels.Services;
 using Common.ViewModels.Threading;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Symbols.Trade.Quotes;
+using System;
 
 namespace Mobile.ViewModels.Targets.Trade
 {
     /// <summary>
     /// Trade panel for a target with protections; IsRising is null when there is no direction.
     /// </summary>
-    public interface ITargetTradeViewModel : IViewModelWithRaisePropertyChanged
+    public interface ITargetTradeViewModel : IViewModelWithRaisePropertyChanged, IDisposable
     {
         ITargetProtectionsViewModel ProtectionsViewModel { get; }
         IMobileCommand BuyCommand { get; }

@@ -1,5 +1,6 @@
 namespace Mobile.ViewModels.Tutorial.StepViewModels
 {
+  using System;
   using JetBrains.Annotations;
   using Commands;
   using Commands.Async;
@@ -9,7 +10,7 @@ namespace Mobile.ViewModels.Tutorial.StepViewModels
   /// <summary>
   /// One tutorial step shown to the user; State is never null.
   /// </summary>
-  public interface ITutorialStepViewModel : IViewModelWithRaisePropertyChanged
+  public interface ITutorialStepViewModel : IViewModelWithRaisePropertyChanged, IDisposable
   {
     [NotNull]
     ITutorialState State { get; }

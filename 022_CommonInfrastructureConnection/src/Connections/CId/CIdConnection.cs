@@ -83,7 +83,7 @@ namespace Common.Infrastructure.Connection.Connections.CId
         {
             ThreadAssert.IsMain();
             CancelProxyDiagnostic();
-            _connectionDiagnosticEvents.Raise(DiagnosticEvent.HubConnectionAttempt);
+            _connectionDiagnosticEvents.Raise(DiagnosticEvent.BeginConnectingToCIdProxy);
 
             // A custom proxy uses its address for both host name and IP, giving a sequence of
             // exactly one endpoint.
@@ -97,7 +97,7 @@ namespace Common.Infrastructure.Connection.Connections.CId
             ConnectToNextProxy();
         }
 
-        public void Disconnect(DisconnectReason disconnectReason = DisconnectReason.IntentionalDisconnect)
+        public void Disconnect(DisconnectReason disconnectReason = DisconnectReason.Manually)
         {
             ThreadAssert.IsMain();
             _logger.Info($"Disconnect from CId with reason {disconnectReason}, IsReady = {IsReady}");
@@ -171,7 +171,7 @@ namespace Common.Infrastructure.Connection.Connections.CId
         private void OnDisconnected(DisconnectReason disconnectReason)
         {
             CancelProxyDiagnostic();
-            _connectionDiagnosticEvents.Raise(DiagnosticEvent.HubDisconnected);
+            _connectionDiagnosticEvents.Raise(DiagnosticEvent.CIdConnectionDisconnected);
             IsReady = false;
             _heartbeatService.Stop();
             if (!_disconnectSilently)
@@ -197,7 +197,7 @@ namespace Common.Infrastructure.Connection.Connections.CId
             _logger.Info("Connected, start to check proxy connectivity to CId");
             _heartbeatService.Start();
             _proxyDiagnosticService.CheckProxyStatusAsync(this, _proxyDiagnosticTokenSource.Token)
-                .OnCompleted(p => _connectionDiagnosticEvents.Raise(DiagnosticEvent.ProxyConnectionSuccessful))
+                .OnCompleted(p => _connectionDiagnosticEvents.Raise(DiagnosticEvent.EndConnectingToCIdProxy))
                 .OnSuccess(OnProxyStatusConfirmed)
                 .OnFailure(OnProxyStatusFailed);
         }
@@ -234,7 +234,7 @@ namespace Common.Infrastructure.Connection.Connections.CId
                 _logger.Info(
                     $"{nameof(ConnectToNextProxy)}. Connection is not allowed. " +
                     $"IsConnectionAllowed: {_connectionAllowanceService.Value.IsConnectionAllowed}, End points exhausted: {!_endPointsEnumerator.MoveNext()}");
-                _connectionDiagnosticEvents.Raise(DiagnosticEvent.ProxyConnectionSuccessful);
+                _connectionDiagnosticEvents.Raise(DiagnosticEvent.EndConnectingToCIdProxy);
                 _pipelineManager.Disconnect();
             }
         }

@@ -3,7 +3,6 @@ using JetBrains.Annotations;
 using Common.Domain.Chart.ChartSource;
 using Common.Domain.ChartFrames;
 using Common.Domain.ChartSource;
-using Common.Domain.ChartSource.TickBar;
 using Common.Domain.TrendBars;
 using Core.Container;
 using Core.Container.Attributes;

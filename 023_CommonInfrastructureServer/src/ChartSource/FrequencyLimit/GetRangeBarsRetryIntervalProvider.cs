@@ -1,5 +1,4 @@
 using System;
-using Common.Domain.Notifications;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Extensions;
 

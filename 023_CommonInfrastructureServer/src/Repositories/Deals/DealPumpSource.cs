@@ -1,7 +1,6 @@
 using Common.Domain.Connection;
 using Common.Domain.Deals;
 using Common.Infrastructure.Server.Translators;
-using Common.ViewModels.Repositories;
 using Core.Connection.Protobuf.Common;
 using Core.Connection.Protobuf.Server.Common;
 using Core.Container.Attributes;

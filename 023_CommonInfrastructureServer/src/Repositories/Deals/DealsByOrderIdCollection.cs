@@ -5,7 +5,6 @@ using Common.Domain.Connection;
 using Common.Domain.Deals;
 using Common.Domain.Repositories;
 using Common.Domain.Repositories.Collections;
-using Common.ViewModels.Repositories;
 using Core.Framework.Extension.Connection;
 
 namespace Common.Infrastructure.Server.Repositories.Deals

@@ -16,7 +16,6 @@ using Common.Domain.Repositories;
 using Common.Domain.Repositories.Collections;
 using Common.Domain.Repositories.Collections.Dictionary;
 using Common.Domain.Time;
-using Common.Domain.Trading.Deals.DealCalculators.Closed.History;
 using Common.Infrastructure.Server.Repositories.Deals.Caching;
 using Common.Infrastructure.Server.SplitRangeRequester;
 using Common.Infrastructure.Server.Translators;

@@ -5,7 +5,6 @@ using Common.Domain.Deals;
 using Common.Domain.Promises;
 using Common.Domain.Repositories.Collections.Sorting;
 using Common.Domain.Trading.Deals;
-using Common.Domain.Trading.Deals.DealCalculators.Total;
 using Common.Domain.Trading.History;
 using Common.Domain.Trading.Orders;
 using Common.Domain.Trading.Positions;
@@ -18,7 +17,6 @@ using Common.Domain.Application.Ready;
 using Common.Domain.Repositories;
 using Common.Domain.Repositories.Collections;
 using Common.Domain.Repositories.Collections.Dictionary;
-using Common.Domain.Trading.Fees;
 
 
 namespace Common.Infrastructure.Server.Repositories.Deals

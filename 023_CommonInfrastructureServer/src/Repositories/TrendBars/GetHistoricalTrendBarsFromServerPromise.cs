@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using Common.Domain.API;
 using Common.Domain.Connection;
 using Common.Domain.Promises;
 using Common.Domain.Symbols;

@@ -6,7 +6,6 @@ using Common.Domain.Promises;
 using Common.Domain.Symbols;
 using Common.Domain.Symbols.Exchangers;
 using Mobile.LocalizedStrings.CTrader;
-using Common.Domain.Symbols.Enums;
 using Core.Framework.Extension.Exceptions;
 using Core.Framework.Extension.Extensions;
 using System.Linq;

@@ -6,7 +6,6 @@ using Common.Domain.Extensions;
 using Common.Domain.Promises;
 using Common.Domain.Promises.Requests;
 using Common.Domain.Repositories.Assets;
-using Common.Domain.Repositories.Lazy;
 using Common.Domain.Symbols;
 using Common.Domain.Symbols.Exchangers;
 using Core.Connection.Protobuf.Server.Common;

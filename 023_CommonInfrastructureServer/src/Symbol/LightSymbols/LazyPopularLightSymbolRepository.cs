@@ -5,7 +5,6 @@ using Core.Connection.Protobuf.Server.Common;
 using Common.Infrastructure.Server.Repositories.Lazy;
 using Common.Infrastructure.Server.Translators;
 using Common.Domain.Connection;
-using Common.Domain.Connection.Protobuf;
 using Common.Domain.Repositories;
 using Common.Domain.Repositories.Collections;
 using Common.Domain.Repositories.Collections.Filtering;

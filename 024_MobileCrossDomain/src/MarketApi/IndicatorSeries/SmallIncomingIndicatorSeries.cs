@@ -6,6 +6,7 @@ namespace Mobile.CrossDomain.MarketApi.IndicatorSeries
     using System.Linq;
     using dorlaTor.API;
     using dorlaTor.API.Collections;
+    using Mobile.CrossDomain.Collections;
     using Core.Framework.Extension.Extensions;
 
     /// <summary>

@@ -14,7 +14,7 @@ namespace Mobile.CrossDomain.MarketApi.IndicatorSeries
     /// Indicator output series that fills on demand and raises Changed with the index of each
     /// write.
     /// </summary>
-    public sealed class SmallOutgoingIndicatorSeries : ISmallOutgoingIndicatorSeries
+    public sealed class SmallOutgoingIndicatorSeries : ISmallOutgoingIndicatorSeries, IndicatorDataSeries
     {
         #region Fields
 

@@ -41,14 +41,14 @@ namespace Mobile.CrossDomain.Wrapper.Indicator
             return _account;
         }
 
-        public PendingOrders GetPendingOrders()
+        public dorlaTor.API.PendingOrders GetPendingOrders()
         {
             InitializeAccountIfNeeded();
 
             return _smallPendingOrdersController.PendingOrders;
         }
 
-        public Positions GetPositions()
+        public dorlaTor.API.Positions GetPositions()
         {
             InitializeAccountIfNeeded();
 

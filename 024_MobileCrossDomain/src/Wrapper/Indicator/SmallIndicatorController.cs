@@ -114,7 +114,7 @@ namespace Mobile.CrossDomain.Wrapper.Indicator
                 SmallPendingOrdersStorage smallPendingOrdersStorage = new SmallPendingOrdersStorage();
                 
                 var algoTimeService = new SmallAlgoTimeService(_metadata?.TimeZone);
-                var serverTimeProvider = new ServerTimeProvider(new LongTickProvider(new IntTickProvider()));
+                var serverTimeProvider = new ServerTimeProvider(new LongTickProvider());
                 var httpError = new MessageHandlingStrategy(dispatcher);
                 var logger = new Log(httpError, serverTimeProvider);
                 var safeExecuteService = new SafeExecuteService(logger, new StopIndicatorService());

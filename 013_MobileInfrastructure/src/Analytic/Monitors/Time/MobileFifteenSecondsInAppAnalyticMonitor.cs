@@ -33,7 +33,7 @@ namespace Mobile.Infrastructure.Analytic.Monitors.Time
             _analyticService = analyticService;
             _connectionStatusProvider = connectionStatusProvider;
             _foregroundApplicationState = foregroundApplicationState;
-            _deferCall = deferCallFactory.Create(_fifteenSeconds, false, TimerPriority.UserInput);
+            _deferCall = deferCallFactory.Create(_fifteenSeconds, false, TimerPriority.High);
             _connectionStatusProvider.LoggedIn += OnLoggedIn;
             _foregroundApplicationState.Deactivated += OnForegroundStateDeactivated;
         }

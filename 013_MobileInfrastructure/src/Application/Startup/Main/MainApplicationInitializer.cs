@@ -113,7 +113,7 @@ namespace Mobile.Infrastructure.Application.Startup.Main
                                                                        this.Resolve<Common.Infrastructure.Analytic.Monitors.Trading.ITradingAnalyticMonitor>();
                                                                        this.Resolve<IAttributionSystemsAnalyticMonitor>();
                                                                    }
-                                                               }, DispatcherPriority.BelowNormal, PublicCancellationToken.None);
+                                                               }, DispatcherPriority.Low, PublicCancellationToken.None);
         }
 
         protected virtual void InitializeServicesThatMustBeStartedWithHighPriorityBeforeResolverInitialized()
@@ -178,12 +178,12 @@ namespace Mobile.Infrastructure.Application.Startup.Main
             return this._mainContainer.Resolve<T>();
         }
 
-        private static void MeasuredInvoke(Action action, string name = null, PerformanceEventLevel level = PerformanceEventLevel.Medium)
+        private static void MeasuredInvoke(Action action, string name = null, PerformanceEventLevel level = PerformanceEventLevel.Info)
         {
             StartupPerformanceService.Instance.Measure(action, name, level);
         }
 
-        private static IDisposable Measure(string name, PerformanceEventLevel level = PerformanceEventLevel.Medium)
+        private static IDisposable Measure(string name, PerformanceEventLevel level = PerformanceEventLevel.Info)
         {
             return StartupPerformanceService.Instance.Measure(name, level);
         }

@@ -115,17 +115,17 @@ namespace Mobile.Infrastructure.Application.Startup.Main
             // Do nothing by default
         }
 
-        private static void MeasuredInvoke(System.Action action, string name = null, PerformanceEventLevel level = PerformanceEventLevel.Medium)
+        private static void MeasuredInvoke(System.Action action, string name = null, PerformanceEventLevel level = PerformanceEventLevel.Info)
         {
             StartupPerformanceService.Instance.Measure(action, name, level);
         }
 
-        private static T MeasuredInvoke<T>(System.Func<T> func, string name = null, PerformanceEventLevel level = PerformanceEventLevel.Medium)
+        private static T MeasuredInvoke<T>(System.Func<T> func, string name = null, PerformanceEventLevel level = PerformanceEventLevel.Info)
         {
             return StartupPerformanceService.Instance.Measure(func, name, level);
         }
 
-        private static System.IDisposable Measure(string name, PerformanceEventLevel level = PerformanceEventLevel.Medium)
+        private static System.IDisposable Measure(string name, PerformanceEventLevel level = PerformanceEventLevel.Info)
         {
             return StartupPerformanceService.Instance.Measure(name, level);
         }

@@ -126,7 +126,7 @@ namespace Mobile.Infrastructure.Application.Startup.Root
         {
             // Not awaited. The UI-thread action completes Initialization later, and passing None
             // means it is never cancelled through a token.
-            this.Resolve<IUIThreadDispatcher>().ExecuteAsync(this.OnUIThreadFirstAction, DispatcherPriority.Normal, PublicCancellationToken.None);
+            this.Resolve<IUIThreadDispatcher>().ExecuteAsync(this.OnUIThreadFirstAction, DispatcherPriority.Middle, PublicCancellationToken.None);
         }
 
         private void InitializeMainBootstrapper()
@@ -146,7 +146,7 @@ namespace Mobile.Infrastructure.Application.Startup.Root
             this._initializationTaskCompletionSource.SetResultInMainThread(null);
         }
 
-        protected static void MeasuredInvoke(Action action, string name = null, PerformanceEventLevel level = PerformanceEventLevel.Medium)
+        protected static void MeasuredInvoke(Action action, string name = null, PerformanceEventLevel level = PerformanceEventLevel.Info)
         {
             StartupPerformanceService.Instance.Measure(action, name, level);
         }

@@ -69,7 +69,7 @@ public class FollowerEquityValueSource : AbstractValueSource<decimal?>, IFollowe
     
     private IActiveStateMainThreadTimer CreateAndStartRefreshTimer(IActiveStateMainThreadTimerFactory activeStateMainThreadTimerFactory)
     {
-        var timer = activeStateMainThreadTimerFactory.Create(ScheduleMode.Delayed);
+        var timer = activeStateMainThreadTimerFactory.Create(ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
         timer.Interval = TimeSpan.FromMinutes(EquityRefreshIntervalInMinutes);
         timer.Tick += RefreshEquity;
         timer.Start();

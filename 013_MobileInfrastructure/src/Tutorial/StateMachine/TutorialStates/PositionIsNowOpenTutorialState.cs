@@ -61,7 +61,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
 		private void StartTimer()
 		{
-			_timer = _timerFactory.Create(ScheduleMode.Singe);
+			_timer = _timerFactory.Create(ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
 			_timer.Interval = TimeSpan.FromSeconds(8);
 			_timer.Tick += OnTimerTick;
 			_timer.Start();

@@ -85,7 +85,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
             // The periodic timer is unsubscribed and disposed on its first tick, so it acts as a
             // one-shot delay.
-            _initialTimer = _timerFactory.Create(ScheduleMode.Periodic);
+            _initialTimer = _timerFactory.Create(ScheduleMode.DoNotWaitForHandlerCompletion);
             _initialTimer.Interval = TimeSpan.FromSeconds(_mobileTutorialConfiguration.TutorialInitialTimer);
             _initialTimer.Tick += OnInitialTimerTick;
             _initialTimer.Start();
@@ -119,7 +119,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
         private void CreateCommonTimerAndStart()
         {
-            _commonTimer = _timerFactory.Create(ScheduleMode.Periodic);
+            _commonTimer = _timerFactory.Create(ScheduleMode.DoNotWaitForHandlerCompletion);
             _commonTimer.Interval = TimeSpan.FromSeconds(_mobileTutorialConfiguration.TutorialCommonTimer);
             _commonTimer.Tick += OnCommonTimerTick;
             _commonTimer.Start();

@@ -31,7 +31,7 @@ namespace Mobile.Domain.Copy.Followers.CopyingManagement
         {
             // Waits until the request service is ready, using the token-side helper; both forms
             // wait on readiness before anything is sent.
-            await cancellationToken.ReadyAsync(_copyingManagementRequestService);
+            await ReadyStatusAsyncAwaiter.ReadyAsync(cancellationToken, _copyingManagementRequestService);
 
             var result = await _copyingManagementRequestService.SendStartCopyingAsync(strategyProvider, cIdTraderAccount, deposit, cancellationToken);
 

@@ -14,16 +14,16 @@ namespace Mobile.Protobuf.Extensions {
                 case ProtoBlotterItemType.PositionModifiedVolumeIncreased: return PositionModifiedType.VolumeIncreased;
                 case ProtoBlotterItemType.PositionModifiedVolumeDecreased: return PositionModifiedType.VolumeDecreased;
                 case ProtoBlotterItemType.PositionModifiedReversed: return PositionModifiedType.Reversed;
-                case ProtoBlotterItemType.ItemPositionModifiedByStopOut: return PositionModifiedType.StopOut;
+                case ProtoBlotterItemType.ItemPositionModifiedByStopOut: return PositionModifiedType.ByStopOut;
                 default: throw new ArgumentException(nameof(protoBlotterItemType), protoBlotterItemType.ToString());
             }
         }
 
         public static PositionClosedType ToPositionClosedType(this ProtoBlotterItemType protoBlotterItemType) {
             switch (protoBlotterItemType) {
-                case ProtoBlotterItemType.ItemPositionClosedByUser: return PositionClosedType.ManuallyByUser;
-                case ProtoBlotterItemType.ItemPositionClosedByStopOut: return PositionClosedType.StopOut;
-                case ProtoBlotterItemType.ItemPositionClosedByProtection: return PositionClosedType.Protection;
+                case ProtoBlotterItemType.ItemPositionClosedByUser: return PositionClosedType.ClosedByUser;
+                case ProtoBlotterItemType.ItemPositionClosedByStopOut: return PositionClosedType.ClosedByStopOut;
+                case ProtoBlotterItemType.ItemPositionClosedByProtection: return PositionClosedType.ClosedByProtection;
                 default: throw new ArgumentException(nameof(protoBlotterItemType), protoBlotterItemType.ToString());
             }
         }

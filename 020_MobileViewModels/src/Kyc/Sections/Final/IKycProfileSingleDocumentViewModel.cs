@@ -1,12 +1,13 @@
 using System.ComponentModel;
 using Common.ViewModels.Threading;
+using System;
 
 namespace Mobile.ViewModels.Kyc.Sections.Final
 {
     /// <summary>
     /// One uploaded document row in the list.
     /// </summary>
-    public interface IKycProfileSingleDocumentViewModel: IViewModelWithRaisePropertyChanged, INotifyPropertyChanged
+    public interface IKycProfileSingleDocumentViewModel : IViewModelWithRaisePropertyChanged, INotifyPropertyChanged, IDisposable
     {
         string Name { get; }
         KycProfileDocumentState State { get; set; }

@@ -2,13 +2,14 @@ using Mobile.ViewModels.Controls.SizeControl;
 using Mobile.ViewModels.Symbols.Trade.Quotes;
 using Common.ViewModels.Threading;
 using Mobile.ViewModels.Commands;
+using System;
 
 namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
 {
     /// <summary>
     /// One-tap buy and sell panel with an editable size.
     /// </summary>
-    public interface ISymbolQuickTradeViewModel : IViewModelWithRaisePropertyChanged
+    public interface ISymbolQuickTradeViewModel : IViewModelWithRaisePropertyChanged, IDisposable
     {
         IMobileCommand BuyCommand { get; }
         IMobileCommand SellCommand { get; }

@@ -45,7 +45,7 @@ namespace Common.Infrastructure.Connection.Managers.ServerStateMachine.States
 			// Authenticate call that is still pending.
 			_privateCancellationToken = _privateCancellationTokenFactory.Create();
 			_tradingConnection = Context.TradingConnection;
-			_connectionDiagnosticEvents.Raise(DiagnosticEvent.TradingConnectionConnectAccount);
+			_connectionDiagnosticEvents.Raise(DiagnosticEvent.BeginConnectingToCServerProxy);
 			_tradingConnection.Authenticated += OnTradingConnectionAuthenticated;
 			_tradingConnection.Disconnected += OnTradingConnectionDisconnected;
 			_tradingConnection.AuthenticateFailed += OnTradingConnectionAuthenticateFailed;
@@ -62,7 +62,7 @@ namespace Common.Infrastructure.Connection.Managers.ServerStateMachine.States
 			_privateCancellationToken?.TryCancel();
 			// This event is raised on every exit, whether the attempt succeeded, failed or timed
 			// out.
-			_connectionDiagnosticEvents.Raise(DiagnosticEvent.TradingConnectionConnectAccountSucceed);
+			_connectionDiagnosticEvents.Raise(DiagnosticEvent.EndConnectingToCServerProxy);
 			Context.TimeoutTimer.Tick -= OnTimeoutElapsed;
 			if (_tradingConnection != null)
 			{

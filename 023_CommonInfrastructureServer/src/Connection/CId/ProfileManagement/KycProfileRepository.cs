@@ -21,6 +21,7 @@ using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Extensions;
 using Core.Framework.Extension.Threading;
 using JetBrains.Annotations;
+using Common.Infrastructure.Server.ProfileManagement.Translation.Extensions;
 
 namespace Common.Infrastructure.Server.Connection.CId.ProfileManagement
 {

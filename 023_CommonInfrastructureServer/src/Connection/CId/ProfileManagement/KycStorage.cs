@@ -1,5 +1,4 @@
 using System;
-using Core.Connection.Protobuf.CId.Common;
 using Core.Connection.Protobuf.CId.Messages;
 using Common.Domain.Application.Ready;
 using Common.Domain.CId.Authentication;

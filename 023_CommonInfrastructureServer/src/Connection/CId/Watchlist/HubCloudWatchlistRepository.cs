@@ -179,7 +179,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Watchlist
             IPromise<ServerResult<IList<HubCloudWatchlistOrder>>> watchlistOrderAsyncPromise = _cloudWatchlistService.GetWatchListOrder();
             // Both requests must complete before processing starts. OnSuccess is the only handler
             // attached, so a failure leaves IsReady unchanged.
-            IMultiPromise<ServerResult> multiPromise = MultiPromise.CreateFrom(new IPromise<ServerResult>[]
+            MultiPromise<ServerResult> multiPromise = MultiPromise.CreateFrom(new IPromise<ServerResult>[]
             {
                 watchlistAsyncPromise,
                 watchlistOrderAsyncPromise

@@ -1,6 +1,5 @@
 using Common.Domain.Symbols;
 using Common.Domain.Symbols.MarketDepth;
-using Common.Domain.Symbols.MarketDepth.MarketDepthSources;
 using Core.Connection.Protobuf.Server.Common;
 
 namespace Common.Infrastructure.Server.Repositories.MarketDepth.Storage

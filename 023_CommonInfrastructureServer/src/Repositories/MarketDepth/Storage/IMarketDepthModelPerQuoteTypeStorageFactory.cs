@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Common.Domain.Symbols.MarketDepth.MarketDepthSources;
 
 namespace Common.Infrastructure.Server.Repositories.MarketDepth.Storage
 {

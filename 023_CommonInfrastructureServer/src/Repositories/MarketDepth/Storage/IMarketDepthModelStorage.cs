@@ -1,7 +1,6 @@
 using Common.Domain.Application.Events.Simple;
 using Common.Domain.Symbols;
 using Common.Domain.Symbols.MarketDepth;
-using Common.Domain.Symbols.MarketDepth.MarketDepthSources;
 using Core.Connection.Protobuf.Server.Common;
 
 namespace Common.Infrastructure.Server.Repositories.MarketDepth.Storage

@@ -104,9 +104,9 @@ namespace Mobile.Infrastructure.Application.Startup.Main.IndependentSingletons
 		/// <summary>
 		/// Every startup measurement is recorded as Initialization; disposing the result ends it.
 		/// </summary>
-		private static IDisposable Measure(string name, PerformanceEventLevel level = PerformanceEventLevel.Normal)
+		private static IDisposable Measure(string name, PerformanceEventLevel level = PerformanceEventLevel.Info)
 		{
-			return StartupPerformanceService.Instance.Measure(name, level, PerformanceEventKind.Initialization);
+			return StartupPerformanceService.Instance.Measure(name, level, PerformanceEventKind.Bootstrap);
 		}
 	}
 }

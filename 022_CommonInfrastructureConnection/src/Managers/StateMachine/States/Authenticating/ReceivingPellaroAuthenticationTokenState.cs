@@ -150,9 +150,9 @@ namespace Common.Infrastructure.Connection.Managers.StateMachine.States.Authenti
 		{
 			switch (error)
 			{
-				case CIdAuthTokenRequestError.AuthTokenRejected:
+				case CIdAuthTokenRequestError.AuthenticationFailure:
 					return AuthenticationActionResult.AuthenticationFailed;
-				case CIdAuthTokenRequestError.AccountNotFound:
+				case CIdAuthTokenRequestError.TraderAccountNotFound:
 					return AuthenticationActionResult.AccountNotFound;
 				default:
 					// This is one shared instance held in a field, so every unmapped error returns

@@ -13,6 +13,7 @@ using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.GuiSettings.Model;
 using Core.GuiSettings.Model.AccountCreation;
+using AccountType = Core.GuiSettings.Model.AccountCreation.AccountType;
 
 namespace Common.Infrastructure.Server.Connection.CId.Authentication.AccountCreation
 {

@@ -6,7 +6,7 @@ using Mobile.Domain.Copy.StrategyProviders;
 namespace Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.Validation.Rules
 {
     /// <summary>
-    /// Only strategies whose status is Live may be copied; every other status, including one not
+    /// Only strategies whose status is Started may be copied; every other status, including one not
     /// loaded yet, is reported as an Error and never as Unknown.
     /// </summary>
     public class CanCopyOnlyStartedStrategiesRule : IStartCopyRule
@@ -26,7 +26,7 @@ namespace Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.Validation
         {
             get
             {
-                if(_strategyProvider.Status != StrategyStatus.Live)
+                if(_strategyProvider.Status != StrategyProviderStatus.Started)
                 {
                     return RuleResult.Error;
                 }

@@ -38,8 +38,8 @@ namespace Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.Validation
 
                 var accountType = _selectedAccount.AccountType;
 
-                if (accountType == Common.Domain.Account.AccountType.Netting ||
-                    accountType == Common.Domain.Account.AccountType.Spreadbetting)
+                if (accountType == Common.Domain.Account.AccountType.Netted ||
+                    accountType == Common.Domain.Account.AccountType.SpreadBetting)
                 {
                     return RuleResult.Error;
                 }

@@ -1,4 +1,3 @@
-using Common.Domain.Connection.CId;
 using Common.Domain.Connection.Promises;
 using Common.Domain.Promises;
 using Common.Infrastructure.Server;

@@ -1,5 +1,4 @@
 using Common.Domain.Connection;
-using Common.Domain.Connection.CId;
 using Core.Container.Attributes;
 
 namespace Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.States

@@ -1,5 +1,4 @@
 using Common.Domain.Connection;
-using Common.Domain.Connection.CId;
 using Common.Infrastructure.Server;
 using Core.Container.Attributes;
 

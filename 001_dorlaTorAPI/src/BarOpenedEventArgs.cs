@@ -1,0 +1,12 @@
+namespace dorlaTor.API
+{
+    public class BarOpenedEventArgs
+    {
+        internal BarOpenedEventArgs(Bars bars)
+        {
+            Bars = bars;
+        }
+
+        public Bars Bars { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace dorlaTor.API
+{
+    public enum ColorTheme
+    {
+        Light,
+        Dark
+    }
+}

@@ -1,0 +1,7 @@
+namespace dorlaTor.API.Indicators
+{
+    public interface AwesomeOscillator
+    {
+        IndicatorDataSeries Result { get; }
+    }
+}

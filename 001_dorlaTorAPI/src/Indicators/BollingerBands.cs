@@ -1,0 +1,11 @@
+namespace dorlaTor.API.Indicators
+{
+    public interface BollingerBands
+    {
+        IndicatorDataSeries Main { get; }
+
+        IndicatorDataSeries Top { get; }
+
+        IndicatorDataSeries Bottom { get; }
+    }
+}

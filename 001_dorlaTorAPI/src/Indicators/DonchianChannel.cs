@@ -1,0 +1,11 @@
+namespace dorlaTor.API.Indicators
+{
+    public interface DonchianChannel
+    {
+        IndicatorDataSeries Top { get; }
+
+        IndicatorDataSeries Middle { get; }
+
+        IndicatorDataSeries Bottom { get; }
+    }
+}

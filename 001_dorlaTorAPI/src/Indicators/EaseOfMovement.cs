@@ -1,0 +1,7 @@
+namespace dorlaTor.API.Indicators
+{
+    public interface EaseOfMovement
+    {
+        IndicatorDataSeries Result { get; }
+    }
+}

@@ -1,0 +1,11 @@
+namespace dorlaTor.API.Indicators
+{
+    public interface KeltnerChannels
+    {
+        IndicatorDataSeries Main { get; }
+
+        IndicatorDataSeries Top { get; }
+
+        IndicatorDataSeries Bottom { get; }
+    }
+}

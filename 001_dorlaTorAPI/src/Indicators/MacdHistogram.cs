@@ -1,0 +1,9 @@
+namespace dorlaTor.API.Indicators
+{
+    public interface MacdHistogram
+    {
+        IndicatorDataSeries Histogram { get; }
+
+        IndicatorDataSeries Signal { get; }
+    }
+}

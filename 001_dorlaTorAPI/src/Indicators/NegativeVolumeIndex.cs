@@ -1,0 +1,7 @@
+namespace dorlaTor.API.Indicators
+{
+    public interface NegativeVolumeIndex
+    {
+        IndicatorDataSeries Result { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace dorlaTor.API.Indicators
+{
+    public interface PositiveVolumeIndex
+    {
+        IndicatorDataSeries Result { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace dorlaTor.API.Indicators
+{
+    public interface RainbowOscillator
+    {
+        IndicatorDataSeries Result { get; }
+    }
+}

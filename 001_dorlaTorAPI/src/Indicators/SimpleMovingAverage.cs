@@ -1,0 +1,6 @@
+namespace dorlaTor.API.Indicators
+{
+    public interface SimpleMovingAverage : MovingAverage
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace dorlaTor.API.Indicators
+{
+    public interface StandardDeviation
+    {
+        IndicatorDataSeries Result { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace dorlaTor.API.Indicators
+{
+    public interface TypicalPrice
+    {
+        IndicatorDataSeries Result { get; }
+    }
+}

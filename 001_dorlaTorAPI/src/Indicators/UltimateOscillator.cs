@@ -1,0 +1,7 @@
+namespace dorlaTor.API.Indicators
+{
+    public interface UltimateOscillator
+    {
+        IndicatorDataSeries Result { get; }
+    }
+}

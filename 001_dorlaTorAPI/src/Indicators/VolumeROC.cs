@@ -1,0 +1,7 @@
+namespace dorlaTor.API.Indicators
+{
+    public interface VolumeROC
+    {
+        IndicatorDataSeries Result { get; }
+    }
+}

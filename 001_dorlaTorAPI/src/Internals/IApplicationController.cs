@@ -1,0 +1,7 @@
+namespace dorlaTor.API.Internals
+{
+    public interface IApplicationController
+    {
+        Application GetApplication();
+    }
+}

@@ -1,0 +1,9 @@
+namespace dorlaTor.API.Internals
+{
+    public interface ISymbolsProvider
+    {
+        Symbols GetSymbols();
+
+        Symbol GetSymbol(string symbolName);
+    }
+}

@@ -1,0 +1,9 @@
+namespace Common.Domain.Connection
+{
+    /// <summary>
+    /// Pings the trading server.
+    /// </summary>
+    public interface ITradingPingService : IPingService
+    {
+    }
+}

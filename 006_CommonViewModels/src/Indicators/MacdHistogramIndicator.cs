@@ -1,0 +1,55 @@
+using System;
+using Common.Indicators.Attributes;
+using dorlaTor.API;
+using dorlaTor.API.Indicators;
+
+namespace Common.Indicators
+{
+    /// <summary>
+    /// The MACD line (short minus long exponential average) drawn as a histogram, with its signal line.
+    /// </summary>
+    [Indicator("MACD Histogram", IsOverlay = false)]
+    [Group(IndicatorGroupType.Oscillators)]
+    [ShortName("MACD")]
+    public class MacdHistogramIndicator : Indicator, MacdHistogram
+    {
+        [Parameter("Source")]
+        public DataSeries Source { get; set; }
+
+        [Parameter("Long Cycle", DefaultValue = 26, MinValue = 1)]
+        public int LongCycle { get; set; }
+
+        [Parameter("Short Cycle", DefaultValue = 12, MinValue = 1)]
+        public int ShortCycle { get; set; }
+
+        [Parameter("Signal Periods", DefaultValue = 9, MinValue = 1)]
+        public int Periods { get; set; }
+
+        [Output("Histogram", IsHistogram = true)]
+        public IndicatorDataSeries Histogram { get; set; }
+
+        [Output("Signal", LineStyle = Core.Framework.Extension.Chart.LineStyle.Lines)]
+        public IndicatorDataSeries Signal { get; set; }
+
+        private readonly CalculationSeries _macd = new CalculationSeries();
+        private InnerIndicator _longAverage;
+        private InnerIndicator _shortAverage;
+        private InnerIndicator _signal;
+
+        public override void Calculate(int index)
+        {
+            if (_signal == null)
+            {
+                _longAverage = MovingAverages.Create(MovingAverageType.Exponential, Source, LongCycle);
+                _shortAverage = MovingAverages.Create(MovingAverageType.Exponential, Source, ShortCycle);
+                _signal = MovingAverages.Create(MovingAverageType.Exponential, _macd, Periods);
+            }
+
+            var macd = _shortAverage.Calculate(index) - _longAverage.Calculate(index);
+            _macd[index] = macd;
+            var signal = _signal.Calculate(index);
+            Histogram[index] = macd;
+            Signal[index] = signal;
+        }
+    }
+}

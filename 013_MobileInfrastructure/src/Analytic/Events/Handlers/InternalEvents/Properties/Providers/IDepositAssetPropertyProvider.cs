@@ -1,0 +1,11 @@
+using Common.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers;
+
+namespace Mobile.Infrastructure.Analytic.Events.Handlers.InternalEvents.Properties.Providers
+{
+	/// <summary>
+	/// Adds the deposit asset to internal analytic events.
+	/// </summary>
+	public interface IDepositAssetPropertyProvider : IInternalAnalyticEventPropertiesProvider
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using Common.Infrastructure.Application;
+
+namespace Mobile.Infrastructure.Application.States
+{
+	/// <summary>
+	/// Active while the application is in the foreground.
+	/// </summary>
+	public interface IForegroundApplicationState : IApplicationState
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
+{
+	/// <summary>
+	/// Parses deep links that open the chat.
+	/// </summary>
+	public interface IChatDeepLinkParser : ISpecificPrefixDeepLinkParser
+	{
+	}
+}

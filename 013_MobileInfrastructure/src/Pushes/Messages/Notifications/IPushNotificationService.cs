@@ -1,0 +1,9 @@
+namespace Mobile.Infrastructure.Pushes.Messages.Notifications
+{
+	/// <summary>
+	/// Shows received pushes as platform notifications.
+	/// </summary>
+	public interface IPushNotificationService
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
+{
+	/// <summary>
+	/// Loads the favorite strategy providers.
+	/// </summary>
+	public interface IFavoriteStrategyProviderLoader : IStrategyProviderLoader
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.Infrastructure.Services
+{
+	/// <summary>
+	/// Offers a deposit when a trade fails for lack of money.
+	/// </summary>
+	public interface INotEnoughMoneyDialogService : IDisposable
+	{
+	}
+}

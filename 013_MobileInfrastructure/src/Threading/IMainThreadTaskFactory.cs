@@ -1,0 +1,11 @@
+using Mobile.ViewModels.Threading;
+
+namespace Mobile.Infrastructure.Threading
+{
+	/// <summary>
+	/// Starts tasks on the application's main thread.
+	/// </summary>
+	public interface IMainThreadTaskFactory : ITaskFactory
+	{
+	}
+}

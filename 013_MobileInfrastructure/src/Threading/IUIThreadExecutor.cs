@@ -1,0 +1,9 @@
+namespace Mobile.Infrastructure.Threading
+{
+	/// <summary>
+	/// Runs actions on the UI thread.
+	/// </summary>
+	public interface IUIThreadExecutor : IThreadExecutor
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using Common.ViewModels.Validation;
+
+namespace Mobile.ViewModels.Accounts
+{
+    public interface ITradingAccountViewModelValidator : IAbstractValidator
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Accounts.Selector
+{
+    public interface IDummyLinkedAccountViewModel : IDisposable
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Blotter.Items.Copy
+{
+    public interface ICopyFollowingStrategyProviderRemovedItemViewModel : IBlotterItemViewModel
+    {
+    }
+}

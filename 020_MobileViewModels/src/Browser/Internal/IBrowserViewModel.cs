@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Browser.Internal
+{
+    public interface IBrowserViewModel
+    {
+    }
+}

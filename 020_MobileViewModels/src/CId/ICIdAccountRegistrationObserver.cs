@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.CId
+{
+    public interface ICIdAccountRegistrationObserver
+    {
+    }
+}

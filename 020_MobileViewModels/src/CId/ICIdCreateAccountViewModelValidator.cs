@@ -1,0 +1,8 @@
+using Common.ViewModels.Validation;
+
+namespace Mobile.ViewModels.CId
+{
+    public interface ICIdCreateAccountViewModelValidator : IAbstractValidator
+    {
+    }
+}

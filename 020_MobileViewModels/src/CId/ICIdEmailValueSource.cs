@@ -1,0 +1,8 @@
+using Common.Domain.ValueSources;
+
+namespace Mobile.ViewModels.CId
+{
+    public interface ICIdEmailValueSource : IValueSourcePerDependency<string>
+    {
+    }
+}

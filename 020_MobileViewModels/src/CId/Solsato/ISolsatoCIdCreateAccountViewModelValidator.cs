@@ -1,0 +1,8 @@
+using Common.ViewModels.Validation;
+
+namespace Mobile.ViewModels.CId.Solsato
+{
+    public interface ISolsatoCIdCreateAccountViewModelValidator : IAbstractValidator
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Mobile.ViewModels.Commands.Async
+{
+	/// <summary>
+	/// An async command built from delegates.
+	/// </summary>
+	public interface IAsyncMobileRelayCommand : IAsyncMobileCommand
+	{
+	}
+}

@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Commands.Async;
+
+namespace Mobile.ViewModels.Commands
+{
+	public interface IClosePositionCommand : IAsyncMobileCommand
+	{
+	}
+}

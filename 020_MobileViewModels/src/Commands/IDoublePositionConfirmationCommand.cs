@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Commands
+{
+	public interface IDoublePositionConfirmationCommand : IDoublePositionCommand
+	{
+	}
+}

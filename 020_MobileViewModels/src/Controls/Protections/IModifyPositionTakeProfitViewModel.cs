@@ -1,0 +1,9 @@
+namespace Mobile.ViewModels.Controls.Protections
+{
+    /// <summary>
+    /// Take profit editor for an open position.
+    /// </summary>
+    public interface IModifyPositionTakeProfitViewModel : IModifyPositionProtectionViewModel
+    {
+    }
+}

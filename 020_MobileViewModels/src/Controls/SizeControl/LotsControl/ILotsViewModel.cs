@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Controls.SizeControl.LotsControl
+{
+    public interface ILotsViewModel : ISizeValuesViewModel
+    {
+    }
+}

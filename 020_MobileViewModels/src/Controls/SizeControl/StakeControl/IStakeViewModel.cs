@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Controls.SizeControl.StakeControl
+{
+    public interface IStakeViewModel : ISizeValuesViewModel
+    {
+    }
+}

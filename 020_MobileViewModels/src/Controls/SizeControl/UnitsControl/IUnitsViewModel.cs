@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Controls.SizeControl.UnitsControl
+{
+    public interface IUnitsViewModel : ISizeValuesViewModel
+    {
+    }
+}

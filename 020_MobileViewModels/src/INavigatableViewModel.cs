@@ -1,0 +1,9 @@
+namespace Mobile.ViewModels
+{
+    /// <summary>
+    /// A view model the navigation service can push, keep in the back stack and close.
+    /// </summary>
+    public interface INavigatableViewModel
+    {
+    }
+}

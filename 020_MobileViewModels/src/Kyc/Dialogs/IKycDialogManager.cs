@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Kyc.Dialogs
+{
+    public interface IKycDialogManager
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Kyc
+{
+    public interface IFundsManagementScreenMonitor : IDisposable
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Kyc.Sections.Details
+{
+    public interface IDetailsSectionViewModel : IEditableKycSectionViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload
+{
+    public interface IKycAttachmentCommand
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Kyc.Sections.Questionnaire
+{
+    public interface IQuestionnaireSectionViewModel : IEditableKycSectionViewModel
+    {
+    }
+}

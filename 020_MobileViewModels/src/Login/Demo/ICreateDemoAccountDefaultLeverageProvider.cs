@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Login.Demo
+{
+    public interface ICreateDemoAccountDefaultLeverageProvider
+    {
+    }
+}

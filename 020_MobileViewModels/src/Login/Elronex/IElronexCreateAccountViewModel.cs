@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Login.Elronex
+{
+    public interface IElronexCreateAccountViewModel
+    {
+    }
+}

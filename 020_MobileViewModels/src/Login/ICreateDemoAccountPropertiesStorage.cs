@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Login
+{
+    public interface ICreateDemoAccountPropertiesStorage : ICreateAccountPropertiesStorage
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Commands;
+
+namespace Mobile.ViewModels.Login
+{
+    public interface IOpenAccountPageCommand : IMobileCommand
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Login.Live
+{
+    public interface ICreateLiveAccountDefaultLeverageProvider
+    {
+    }
+}

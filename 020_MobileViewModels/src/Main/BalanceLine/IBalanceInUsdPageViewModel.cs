@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Main.BalanceLine
+{
+    public interface IBalanceInUsdPageViewModel : IDisposable
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Mobile.ViewModels.Main.BalanceLine
+{
+    /// <summary>
+    /// One page of the balance line.
+    /// </summary>
+    public interface IBalanceLinePageViewModel
+    {
+    }
+}

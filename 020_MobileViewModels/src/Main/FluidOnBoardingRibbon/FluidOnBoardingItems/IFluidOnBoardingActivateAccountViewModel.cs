@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon.FluidOnBoardingItems
+{
+    public interface IFluidOnBoardingActivateAccountViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Navigation
+{
+    public interface IMenuItemsObservableCollection
+    {
+    }
+}

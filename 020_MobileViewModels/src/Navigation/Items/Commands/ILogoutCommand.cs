@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Commands.Async;
+
+namespace Mobile.ViewModels.Navigation.Items.Commands
+{
+    public interface ILogoutCommand : IAsyncMobileCommand
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
+{
+    public interface IConnectionSettingsMenuItemViewModel
+    {
+    }
+}

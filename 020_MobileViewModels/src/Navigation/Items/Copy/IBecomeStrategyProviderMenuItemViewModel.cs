@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Navigation.Items.Copy
+{
+    public interface IBecomeStrategyProviderMenuItemViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Navigation.Items.LeverageChangeRequest
+{
+    public interface ILeverageChangeRequestMenuItemViewModel
+    {
+    }
+}

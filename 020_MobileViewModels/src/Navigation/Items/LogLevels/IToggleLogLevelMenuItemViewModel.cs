@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Navigation.Items.LogLevels
+{
+    public interface IToggleLogLevelMenuItemViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Navigation.Items.ProfileManagement
+{
+    public interface IActivateProfileMenuItemViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Navigation.Items.Tutorial
+{
+    public interface ITutorialMenuItemViewModel
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.PartnerProgram.PartnerCenter
+{
+    public interface IPartnerCenterViewModel
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.PartnerProgram.PartnerCenter
+{
+    public interface IPartnerRepositoryRefreshService : IDisposable
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.Transactions.Filter
+{
+    public interface IPartnerTransactionFilter
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Services.Files.Compressors
+{
+    public interface IMediaFileCompressor
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Settings.AssetsSettings
+{
+    public interface IAssetsSettingsTabViewModel
+    {
+    }
+}

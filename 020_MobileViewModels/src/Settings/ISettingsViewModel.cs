@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Settings
+{
+    public interface ISettingsViewModel
+    {
+    }
+}

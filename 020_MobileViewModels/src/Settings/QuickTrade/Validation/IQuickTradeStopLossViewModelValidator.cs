@@ -1,0 +1,8 @@
+using Common.ViewModels.Validation;
+
+namespace Mobile.ViewModels.Settings.QuickTrade.Validation
+{
+    public interface IQuickTradeStopLossViewModelValidator : IAbstractValidator
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Symbols.AffectedSymbols
+{
+    public interface IAffectedSymbolItemViewModel
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Symbols
+{
+    public interface ISpotQuotesAutoSubscriberPerDependency : IDisposable
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Symbols.Info
+{
+    public interface ISymbolInfoViewModelPerDependency : IDisposable
+    {
+    }
+}

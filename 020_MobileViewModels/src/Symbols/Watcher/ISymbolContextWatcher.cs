@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Symbols.Watcher
+{
+    public interface ISymbolContextWatcher : IDisposable
+    {
+    }
+}

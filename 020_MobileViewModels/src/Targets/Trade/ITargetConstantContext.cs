@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Targets.Trade
+{
+    public interface ITargetConstantContext
+    {
+    }
+}

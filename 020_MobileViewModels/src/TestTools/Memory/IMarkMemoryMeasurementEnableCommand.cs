@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Commands;
+
+namespace Mobile.ViewModels.TestTools.Memory
+{
+    public interface IMarkMemoryMeasurementEnableCommand : IMobileCommand
+    {
+    }
+}

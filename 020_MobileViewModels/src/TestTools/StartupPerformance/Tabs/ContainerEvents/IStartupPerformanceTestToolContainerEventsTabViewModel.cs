@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.TestTools.StartupPerformance.Tabs.ContainerEvents
+{
+    public interface IStartupPerformanceTestToolContainerEventsTabViewModel : IStartupPerformanceTestToolTabViewModel
+    {
+    }
+}

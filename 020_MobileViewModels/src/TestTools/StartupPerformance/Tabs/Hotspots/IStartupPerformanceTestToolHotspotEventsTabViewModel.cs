@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.TestTools.StartupPerformance.Tabs.Hotspots
+{
+    public interface IStartupPerformanceTestToolHotspotEventsTabViewModel : IStartupPerformanceTestToolTabViewModel
+    {
+    }
+}

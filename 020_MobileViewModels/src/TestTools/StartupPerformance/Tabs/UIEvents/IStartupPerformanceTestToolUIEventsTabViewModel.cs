@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.TestTools.StartupPerformance.Tabs.UIEvents
+{
+    public interface IStartupPerformanceTestToolUIEventsTabViewModel : IStartupPerformanceTestToolTabViewModel
+    {
+    }
+}

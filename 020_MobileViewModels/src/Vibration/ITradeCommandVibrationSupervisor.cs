@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Vibration
+{
+    public interface ITradeCommandVibrationSupervisor
+    {
+    }
+}

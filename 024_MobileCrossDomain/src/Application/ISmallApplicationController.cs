@@ -1,0 +1,9 @@
+using System;
+using dorlaTor.API.Internals;
+
+namespace Mobile.CrossDomain.Application
+{
+    public interface ISmallApplicationController : IApplicationController, IDisposable
+    {
+    }
+}

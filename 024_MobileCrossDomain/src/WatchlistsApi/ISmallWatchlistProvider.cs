@@ -1,0 +1,9 @@
+using System;
+using dorlaTor.API.Internals;
+
+namespace Mobile.CrossDomain.WatchlistsApi
+{
+    public interface ISmallWatchlistProvider : IWatchlistProvider, IDisposable
+    {
+    }
+}
