@@ -1,10 +1,13 @@
+using Common.Container.Helpers.Attributes;
 using Common.Infrastructure.Connection.Connections.BestProxy.Troubleshooting;
 using Common.Infrastructure.Connection.Ready;
 using Common.Domain.Application;
+using Common.Domain.Application.Ready.Futures;
 using Common.Domain.Application.Ready;
 using Core.Container.Attributes;
 using Core.Container.Build;
 using Core.Container.Modules;
+using Core.Container.Templates;
 
 namespace Common.Infrastructure.Connection
 {

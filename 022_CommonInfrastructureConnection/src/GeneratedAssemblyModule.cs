@@ -1,3 +1,4 @@
+using Common.Container.Helpers.Attributes;
 using Core.Container.Modules;
 using System.CodeDom.Compiler;
 

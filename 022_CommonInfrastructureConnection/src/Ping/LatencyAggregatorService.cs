@@ -1,6 +1,8 @@
 using System;
+using Common.Container.Helpers.Attributes;
 using Common.Domain.Connection;
 using Core.Container.Attributes;
+using Core.Container.Lifetime;
 using Core.Framework.Extension.Extensions;
 
 namespace Common.Infrastructure.Connection.Ping

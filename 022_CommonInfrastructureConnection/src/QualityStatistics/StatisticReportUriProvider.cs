@@ -1,7 +1,9 @@
 using System;
+using Common.Container.Helpers.Attributes;
 using Common.Domain.Account;
 using Common.Domain.Application.Configuration;
 using Core.Container.Attributes;
+using Core.Container.Lifetime;
 using Core.Framework.Extension.Application.Instrumentation;
 
 namespace Common.Infrastructure.Connection.QualityStatistics

@@ -1,5 +1,7 @@
 using Common.Connection.Http;
+using Common.Container.Helpers.Attributes;
 using Core.Container.Attributes;
+using Core.Container.Lifetime;
 using Core.Framework.Extension.Tasks;
 
 namespace Common.Infrastructure.Connection.QualityStatistics

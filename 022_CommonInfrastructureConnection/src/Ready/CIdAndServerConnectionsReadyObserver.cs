@@ -1,3 +1,4 @@
+using Common.Container.Helpers.Attributes;
 using Common.Connection.Maintenance;
 using Common.Domain.Application.Ready;
 using Common.Domain.Connection;

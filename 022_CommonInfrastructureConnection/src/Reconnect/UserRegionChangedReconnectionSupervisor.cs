@@ -1,7 +1,9 @@
+using Common.Container.Helpers.Attributes;
 using Common.Domain.CId.Authentication;
 using Common.Domain.Connection;
 using Core.Connection.Protobuf.CId.Messages;
 using Core.Container.Attributes;
+using Core.Container.Lifetime;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using System;
 

@@ -1,3 +1,4 @@
+using Common.Container.Helpers.Attributes;
 using Common.Domain.Application.Ready;
 using Common.Domain.CId.Authentication;
 using Common.Domain.Connection;

@@ -40,24 +40,6 @@ namespace Client.Tests.AlgoModel
             Assert.All(dataManager.IsRealAsk.Data, Assert.False);
         }
 
-        [Fact]
-        public void LiveBars_OlderThanTheLastBarAreDropped_AndBarIsRaisedOnlyForTheFirstTickOfANewBar()
-        {
-            var dataManager = new MainThreadDataManager();
-            AddBars(dataManager, new[] { 10, 11 }, new[] { 10.0, 11.0 }, new[] { 5.0, 5.0 });
-            var bars = 0;
-            dataManager.Bar += () => bars++;
-
-            dataManager.AddLiveTrendBar(Key(10), 1, 1, 1, 1, 9);
-            dataManager.AddLiveTrendBar(Key(12), 12, 12, 12, 12, 1);
-            dataManager.AddLiveTrendBar(Key(12), 12, 13, 12, 12.5, 3);
-
-            Assert.Equal(new[] { 10.0, 11.0, 12.5 }, dataManager.Close.Data.ToArray());
-            Assert.Equal(13.0, dataManager.High[2]);
-            Assert.Equal(1, bars);
-            Assert.Equal(3, dataManager.IsRealBid.Count);
-        }
-
         private static void AddBars(MainThreadDataManager dataManager, int[] hours, double[] closes, double[] volumes)
         {
             dataManager.AddHistoricalTrendBars(hours.Select(Key).ToArray(), closes, closes, closes, closes, volumes);

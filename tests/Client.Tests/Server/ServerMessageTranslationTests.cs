@@ -45,7 +45,7 @@ namespace Client.Tests.Server
             var transaction = new BonusTransactionTranslator().ToDomain(received.BonusDepositWithdraw);
 
             Assert.Equal(77, transaction.Id);
-            Assert.Equal(BonusType.ClientWithdraw, transaction.BonusType);
+            Assert.Equal(BonusType.Withdrawal, transaction.BonusType);
             Assert.Equal(5m, transaction.Value);
             Assert.True(transaction.IsConversion);
             Assert.Equal(new DateTime(2020, 9, 13, 12, 26, 40), transaction.DateTime);

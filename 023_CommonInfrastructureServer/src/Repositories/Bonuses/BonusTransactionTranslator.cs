@@ -18,7 +18,7 @@ namespace Common.Infrastructure.Server.Repositories.Bonuses
 			var orderId = protoObject.BonusHistoryId;
 			// Any operation type other than ClientWithdraw, including unknown values, becomes
 			// ClientDeposit.
-			var type = protoObject.OperationType == ProtoChangeBonusType.ClientWithdraw ? BonusType.ClientWithdraw : BonusType.ClientDeposit;
+			var type = protoObject.OperationType == ProtoChangeBonusType.ClientWithdraw ? BonusType.Withdrawal : BonusType.Deposit;
 			// Both deltas are added as absolute values, so the amount is never negative whatever
 			// the sign; for example, deltas of -30 and 20 give 50.
 			var amount = Math.Abs(protoObject.ToMoneyWithPrecision(protoObject.IbDelta)) + Math.Abs(protoObject.ToMoneyWithPrecision(protoObject.ManagerDelta));

@@ -1,5 +1,6 @@
 using System.Linq;
 using Common.Domain.Account;
+using Common.Domain.ApplicationState;
 using Common.Domain.Connection;
 using Common.Domain.Repositories.Account;
 using Core.Framework.Extension.Application.Instrumentation.Log;

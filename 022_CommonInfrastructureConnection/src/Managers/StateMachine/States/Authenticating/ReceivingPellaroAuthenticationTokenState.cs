@@ -5,9 +5,11 @@ namespace Common.Infrastructure.Connection.Managers.StateMachine.States.Authenti
 	using Common.Domain.Account;
 	using Common.Domain.CId;
 	using Common.Domain.CId.Authentication;
+	using Common.Domain.CId.Handling;
 	using Common.Domain.Connection;
 	using Common.Domain.Promises;
 	using Common.Domain.Repositories.Account;
+	using Core.Framework.Extension.Application.Domain;
 	using Core.Framework.Extension.Application.Instrumentation.Log;
 
 	/// <summary>
