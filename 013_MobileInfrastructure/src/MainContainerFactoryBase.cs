@@ -84,10 +84,10 @@ namespace Mobile.Infrastructure
 		{
 			switch (_buildConfiguration.RegistrationAttributeHandlingMode)
 			{
-				case AttributeHandlingMode.Reflection:
+				case AttributeHandlingMode.UseSlowReflection:
 					RegisterByReflectionAttributes(builder);
 					break;
-				case AttributeHandlingMode.StaticCompiled:
+				case AttributeHandlingMode.UseGeneratedCode:
 					SetCompileTimeRegistrations(builder);
 					break;
 				default:

@@ -20,7 +20,8 @@ public enum EnvironmentType
 
 {
     Demo,
-    Live
+    Live,
+    Unknown
 }
 
 public enum AccountArrangementType

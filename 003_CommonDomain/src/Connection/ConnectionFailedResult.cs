@@ -12,6 +12,7 @@ namespace Common.Domain.Connection
         AccountDisabled,
         Unknown,
         AccountNotFound,
-        DepositCurrencyInvalid
+        DepositCurrencyInvalid,
+        InternalError
     }
 }

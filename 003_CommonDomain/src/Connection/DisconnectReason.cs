@@ -20,6 +20,11 @@ namespace Common.Domain.Connection
         /// The trading server could not be reached.
         /// </summary>
         CServerIsNotReachable,
-        TraderAccountLoginDisabled
+        TraderAccountLoginDisabled,
+        Unknown,
+        PublicClientRequest,
+        NoInternetConnection,
+        CertFailure,
+        CIdAuthCredentialsReset
     }
 }

@@ -29,6 +29,20 @@ namespace Common.Domain.Promises
         /// </summary>
         protected abstract void OnTimeout();
 
+        /// <summary>
+        /// Completes only if the promise has not ended yet, so a result that comes after the
+        /// timeout, or a timeout after the result, is dropped instead of completing twice.
+        /// </summary>
+        protected void RaiseCompleteWithSynchronization(TResult result)
+        {
+            if (IsCompleted || IsCancelled)
+            {
+                return;
+            }
+
+            RaiseCompleted(result);
+        }
+
         protected override void Cleanup()
         {
             DisposeTimer();

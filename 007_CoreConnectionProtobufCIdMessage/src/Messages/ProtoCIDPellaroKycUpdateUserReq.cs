@@ -247,9 +247,9 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializeFinancialInstrumentExperience() => this.__pbn__FinancialInstrumentExperience != null;
         public void ResetFinancialInstrumentExperience() => this.__pbn__FinancialInstrumentExperience = null;
 
-        private bool? __pbn__IsAppropriatenessTestPassed;
+        private ProtoCIDPellaroCommonAnswers? __pbn__IsAppropriatenessTestPassed;
         [ProtoMember(38, Name = "isAppropriatenessTestPassed")]
-        public bool IsAppropriatenessTestPassed { get => this.__pbn__IsAppropriatenessTestPassed ?? default; set => this.__pbn__IsAppropriatenessTestPassed = value; }
+        public ProtoCIDPellaroCommonAnswers IsAppropriatenessTestPassed { get => this.__pbn__IsAppropriatenessTestPassed ?? default; set => this.__pbn__IsAppropriatenessTestPassed = value; }
         public bool ShouldSerializeIsAppropriatenessTestPassed() => this.__pbn__IsAppropriatenessTestPassed != null;
         public void ResetIsAppropriatenessTestPassed() => this.__pbn__IsAppropriatenessTestPassed = null;
 

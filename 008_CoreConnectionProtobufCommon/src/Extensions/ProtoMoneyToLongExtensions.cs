@@ -18,5 +18,15 @@ namespace Core.Connection.Protobuf.Common.Extensions
         {
             return checked((long)decimal.Round(money * 100m, 0, System.MidpointRounding.AwayFromZero));
         }
+
+        /// <summary>
+        /// Money in units of 10^-digits, the form of a message that tells its own precision: 123.45
+        /// with 2 digits is 12345. Rounds like ToProtoMoney.
+        /// </summary>
+        public static long ToProtoMoneyWithPrecision(this decimal money, int digits)
+        {
+            var scaled = money * (decimal)System.Math.Pow(10, digits);
+            return checked((long)decimal.Round(scaled, 0, System.MidpointRounding.AwayFromZero));
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System.Collections.Concurrent;
 using System;
-using Core.Container.Tools;
 using Core.Container.Registry;
 namespace Mobile.Infrastructure.Container
 {

@@ -1,7 +1,6 @@
 using Core.Container.Attributes;
 using Core.Container.Build;
 using Core.Container.Creation;
-using Core.Container.LifestyleSelection;
 using Core.Container.Registration.ServiceSource;
 using Core.Container.Registry;
 using Core.Container.Storage;

@@ -1,5 +1,6 @@
 using System;
 using Core.Connection.Protobuf.Common.Extensions;
+using Core.Connection.Protobuf.Common;
 using Core.Connection.Protobuf.JavaMirror.Messages;
 using Mobile.Domain.Copy.StrategyProviders.Filter.Options;
 

@@ -1,4 +1,5 @@
 using System;
+using Core.Connection.Protobuf.Common;
 using Core.Connection.Protobuf.JavaMirror.Messages;
 using Mobile.Domain.Copy.StrategyProviders.Filter.Options;
 

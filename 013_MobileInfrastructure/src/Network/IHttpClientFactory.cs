@@ -1,4 +1,5 @@
 using System.Net.Http;
+using Mobile.Infrastructure.Services;
 
 namespace Mobile.Infrastructure.Network
 {

@@ -4,8 +4,6 @@ using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Threading;
 using Core.Framework.Extension.Threading.Asserts;
-using Mobile.Infrastructure.Application.Interaction;
-using Mobile.Infrastructure.Application.Threading;
 using Mobile.Infrastructure.Services;
 using Mobile.ViewModels.ValueSources;
 

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Accounts
         public IsCreatingAnyTradingAccountValueSource(
             IIsCreatingDemoTradingAccountValueSource isCreatingDemoTradingAccountValueSource,
             IIsCreatingLiveTradingAccountValueSource isCreatingLiveTradingAccountValueSource)
-            : base(ThreadKind.Any)
+            : base(ThreadKind.NotImportant)
         {
             _isCreatingDemoTradingAccountValueSource = isCreatingDemoTradingAccountValueSource;
             _isCreatingLiveTradingAccountValueSource = isCreatingLiveTradingAccountValueSource;

@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Accounts
         private bool _value;
 
         protected IsCreatingTradingAccountValueSourceBase(ICreateAccountController createAccountController)
-            : base(ThreadKind.Any)
+            : base(ThreadKind.NotImportant)
         {
             _createAccountController = createAccountController;
             _createAccountController.Started += OnCreateAccountStarted;

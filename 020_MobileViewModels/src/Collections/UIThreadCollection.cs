@@ -244,14 +244,14 @@ namespace Mobile.ViewModels.Collections
             {
                 var collectionCopy = _sourceCollection.Cast<T>().ToArray();
                 _uiThreadDispatcher.ExecuteAsync(() => ResetCollection(collectionCopy),
-                    DispatcherPriority.AboveNormal, _cancellationToken);
+                    DispatcherPriority.High, _cancellationToken);
                 return;
             }
 
             // Other actions are replayed from their event arguments. This only stays correct if
             // every source event is forwarded in order, with none dropped.
             _uiThreadDispatcher.ExecuteAsync(() => RaiseCollectionChangedInUIThread(e),
-                DispatcherPriority.AboveNormal, _cancellationToken);
+                DispatcherPriority.High, _cancellationToken);
         }
 
         private void RaiseCollectionChangedInUIThread(NotifyCollectionChangedEventArgs e)

@@ -14,5 +14,10 @@ namespace Mobile.ViewModels.Commands
 		/// Navigates to viewModelType and passes parameter, which may be null.
 		/// </summary>
 		INavigationCommand Create(Type viewModelType, object parameter = null);
+
+		/// <summary>
+		/// For view models that live on the UI thread: the command is executed from there.
+		/// </summary>
+		INavigationCommand CreateOnUiThread(Action execute);
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Mobile.ViewModels.Navigation;
 
 namespace Mobile.ViewModels.Commands
@@ -13,6 +14,7 @@ namespace Mobile.ViewModels.Commands
         private readonly Action _execute;
         private readonly INavigationService _navigationService;
         private readonly IUIBackStackMainThreadEventSource _uiBackStackMainThreadEventSource;
+        private readonly List<Action> _onExecuteListeners = new List<Action>();
         private bool _isNavigating;
 
         public NavigationCommand(Action execute,
@@ -36,6 +38,12 @@ namespace Mobile.ViewModels.Commands
             _uiBackStackMainThreadEventSource.AfterUIBackStackChanged += OnAfterUIBackStackChanged;
         }
 
+        public INavigationCommand AddOnExecuteListener(Action listener)
+        {
+            _onExecuteListeners.Add(listener);
+            return this;
+        }
+
         protected override bool CanExecuteForMainThread()
         {
             return !_isNavigating && (_canExecute == null || _canExecute());
@@ -47,6 +55,11 @@ namespace Mobile.ViewModels.Commands
         /// </summary>
         protected override void ExecuteForMainThread()
         {
+            foreach (var listener in _onExecuteListeners.ToArray())
+            {
+                listener();
+            }
+
             _navigationService.BeforeNavigate += OnBeforeNavigate;
             try
             {

@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Extensions
         /// </summary>
         public static async Task RaiseInMainThread<T>(this Action<T> action, T parameter, IMainThreadDispatcher mainThreadDispatcher)
         {
-            await mainThreadDispatcher.ExecuteAsync(() => action.Raise(parameter), DispatcherPriority.Normal, PublicCancellationToken.None);
+            await mainThreadDispatcher.ExecuteAsync(() => action.Raise(parameter), DispatcherPriority.Middle, PublicCancellationToken.None);
         }
 
         /// <summary>
@@ -22,7 +22,7 @@ namespace Mobile.ViewModels.Extensions
         /// </summary>
         public static async Task RaiseInMainThread(this Action action, IMainThreadDispatcher mainThreadDispatcher)
         {
-            await mainThreadDispatcher.ExecuteAsync(() => action.Raise(), DispatcherPriority.Normal, PublicCancellationToken.None);
+            await mainThreadDispatcher.ExecuteAsync(() => action.Raise(), DispatcherPriority.Middle, PublicCancellationToken.None);
         }
     }
 }

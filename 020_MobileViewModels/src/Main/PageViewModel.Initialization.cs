@@ -139,7 +139,7 @@ namespace Mobile.ViewModels.Main
                     // Passes the initialization failure to the caller awaiting tcs.Task below.
                     tcs.SetException(exception);
                 }
-            }, DispatcherPriority.AbovePending, _disposeCancellationToken.PublicToken);
+            }, DispatcherPriority.High, _disposeCancellationToken.PublicToken);
 
             // A cancelled dispatch is absorbed here; tcs is then never completed, so the final
             // await does not return in that case.

@@ -76,7 +76,7 @@ namespace Mobile.ViewModels.Navigation
             await _uiThreadDispatcher.ExecuteAsync(() =>
             {
                 _killApplicationService.KillApplication();
-            }, DispatcherPriority.Animation, PublicCancellationToken.None);
+            }, DispatcherPriority.High, PublicCancellationToken.None);
         }
 
         public void Dispose()

@@ -11,6 +11,7 @@ namespace Mobile.ViewModels.Navigation
         OpenDemoDepositInExternalBrowser,
         OpenDemoWithdrawalInExternalBrowser,
         NavigateToActivateAccount,
-        Fallback
+        Fallback,
+        SubmittedProfileAccessDisabled
     }
 }

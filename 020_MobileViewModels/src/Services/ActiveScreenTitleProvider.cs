@@ -68,7 +68,7 @@ namespace Mobile.ViewModels.Services
                 var titleProviderTitle = titleProvider.Title;
                 // Updates run at idle priority on the main thread, so a rapid series of changes is
                 // applied in order after other UI work.
-                _mainThreadDispatcher.ExecuteAsync(() => UpdateTitle(titleProviderTitle), DispatcherPriority.Idle, PublicCancellationToken.None);
+                _mainThreadDispatcher.ExecuteAsync(() => UpdateTitle(titleProviderTitle), DispatcherPriority.Low, PublicCancellationToken.None);
             }
         }
 

@@ -6,6 +6,8 @@ namespace Mobile.ViewModels.Services
     public enum TapTradeMode
     {
         Instantly,
-        WithConfirmation
+        WithConfirmation,
+        Disabled,
+        TapToChangeTradeParameters
     }
 }

@@ -109,7 +109,7 @@ namespace Mobile.ViewModels.Validation
 
 			// Posted rather than run inline because this can run from the constructor, before
 			// derived fields exist. The token drops the call if the view model is disposed first.
-			_mainThreadDispatcher.ExecuteAsync(InitializeErrors, DispatcherPriority.Normal, _cancellationToken);
+			_mainThreadDispatcher.ExecuteAsync(InitializeErrors, DispatcherPriority.Middle, _cancellationToken);
 		}
 
 		private void OnErrorChanged()
@@ -169,7 +169,7 @@ namespace Mobile.ViewModels.Validation
 		/// </summary>
 		private void OnPropertyChange(string propertyName = null)
 		{
-			_mainThreadDispatcher.ExecuteAsync(() => InvalidateErrorsForProperty(propertyName), DispatcherPriority.Normal, _cancellationToken);
+			_mainThreadDispatcher.ExecuteAsync(() => InvalidateErrorsForProperty(propertyName), DispatcherPriority.Middle, _cancellationToken);
 		}
 
 		private void InvalidateAllErrors()

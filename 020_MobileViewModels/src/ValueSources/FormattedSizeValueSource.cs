@@ -23,7 +23,7 @@ namespace Mobile.ViewModels.ValueSources
         private readonly ISymbol _symbol;
 
         public FormattedSizeValueSource(ISymbol symbol, Size size, IAssetClassSettingsService assetClassSettingsService, ITradingAccountInfo tradingAccountInfo, ISizeFormatter sizeFormatter)
-            : base(ThreadKind.MainThread)
+            : base(ThreadKind.Main)
         {
             _symbol = symbol;
             _size = size;

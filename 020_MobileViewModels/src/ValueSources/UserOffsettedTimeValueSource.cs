@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.ValueSources
         private readonly DateTime? _utcDateTime;
 
         public UserOffsettedTimeValueSource(DateTime? utcDateTime, IUserTimeOffsetService userTimeOffsetService)
-            : base(ThreadKind.MainThread)
+            : base(ThreadKind.Main)
         {
             _utcDateTime = utcDateTime;
             _userTimeOffsetService = userTimeOffsetService;

@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.ValueSources
         private readonly IValueSourcePerDependency<DateTime?> _userTimeValueSource;
 
         public UserTimeFormattedValueSource(DateTime utcDateTime, IUserOffsetTimeValueSourceFactory userOffsetTimeValueSourceFactory, IUserOffsetPostfixService userOffsetPostfixService)
-            : base(ThreadKind.MainThread)
+            : base(ThreadKind.Main)
         {
             _userOffsetPostfixService = userOffsetPostfixService;
             // This object creates the inner source and therefore disposes it in Dispose.

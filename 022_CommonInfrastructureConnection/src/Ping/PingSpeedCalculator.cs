@@ -36,9 +36,9 @@ namespace Common.Infrastructure.Connection.Ping
             }
             if (pingDeltaInMilliseconds <= LowPingDifference)
             {
-                return PingSpeed.Low;
+                return PingSpeed.Moderate;
             }
-            return PingSpeed.Unsatisfactory;
+            return PingSpeed.Low;
         }
 
         public double CalculateAverage(double? currentAverage, double newPing)

@@ -1,3 +1,5 @@
+using System;
+using Common.Domain;
 using Common.Domain.Trade;
 using Common.Domain.Trading.Protection;
 using Core.Connection.Protobuf.Server.Common;
@@ -40,6 +42,36 @@ namespace Common.Infrastructure.Server.Extensions
                     return OrderTriggerMethod.DoubleOpposite;
                 default:
                     return UnknownEnumHelper.HandleUnknownEnumValue(protoTriggerMethod, OrderTriggerMethod.Trade, nameof(ProtoOrderDomainExtensions));
+            }
+        }
+
+        public static ProtoOrderTriggerMethod ToProto(this OrderTriggerMethod triggerMethod)
+        {
+            switch (triggerMethod)
+            {
+                case OrderTriggerMethod.Trade:
+                    return ProtoOrderTriggerMethod.Trade;
+                case OrderTriggerMethod.Opposite:
+                    return ProtoOrderTriggerMethod.Opposite;
+                case OrderTriggerMethod.DoubleTrade:
+                    return ProtoOrderTriggerMethod.DoubleTrade;
+                case OrderTriggerMethod.DoubleOpposite:
+                    return ProtoOrderTriggerMethod.DoubleOpposite;
+                default:
+                    throw new ArgumentOutOfRangeException(nameof(triggerMethod), triggerMethod, null);
+            }
+        }
+
+        public static ProtoTradeSide ToProtoTradeSide(this TradeSide tradeSide)
+        {
+            switch (tradeSide)
+            {
+                case TradeSide.Buy:
+                    return ProtoTradeSide.Buy;
+                case TradeSide.Sell:
+                    return ProtoTradeSide.Sell;
+                default:
+                    throw new ArgumentOutOfRangeException(nameof(tradeSide), tradeSide, null);
             }
         }
     }

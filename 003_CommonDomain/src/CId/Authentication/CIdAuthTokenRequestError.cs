@@ -6,6 +6,8 @@ namespace Common.Domain.CId.Authentication
         Timeout,
         AuthenticationFailure,
         TraderAccountNotFound,
-        CServerIsNotReachable
+        CServerIsNotReachable,
+        NoInternetConnection,
+        SslHandshakeFailed
     }
 }

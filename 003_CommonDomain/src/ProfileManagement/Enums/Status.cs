@@ -9,6 +9,8 @@ namespace Common.Domain.ProfileManagement.Enums
         Submitted,
         Validated,
         Rejected,
-        RevisionRequired
+        RevisionRequired,
+        Accredited,
+        NotAccredited
     }
 }

@@ -231,7 +231,8 @@ namespace Mobile.Infrastructure.Connection.AutoConnect
 			_reconnectTimer =
 				_activeStateMainThreadTimerFactory.CreateActiveStateMainThreadTimer(OnReconnectTimerTick,
 				                                                                    nextDelay,
-				                                                                    schedule: ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
+				                                                                    started: true,
+				                                                                    scheduleMode: ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
 		}
 
 		private void OnCidConnectionLost()
@@ -313,8 +314,8 @@ namespace Mobile.Infrastructure.Connection.AutoConnect
 
 			_logger.Info("Disconnect from CId");
 
-			// Timeout comes from the static DisconnectReason import and is not Manually.
-			_connectionManager.DisconnectFromCId(Timeout);
+			// The reason is Timeout, not Manually.
+			_connectionManager.DisconnectFromCId(DisconnectReason.Timeout);
 		}
 
 		private void OnReconnectTimerTick()

@@ -1,7 +1,6 @@
 using Core.Container.Attributes;
 using ICopyAppOnceActivatedValueSource = Mobile.Infrastructure.Connection.Copy.ICopyAppOnceActivatedValueSource;
 using Mobile.ViewModels.Features;
-using Core.Framework.Extension.Framework;
 using Mobile.Domain.Services.App;
 using Mobile.Domain.Services.Apps;
 

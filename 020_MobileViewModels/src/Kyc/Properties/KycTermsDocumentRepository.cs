@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Kyc.Properties
 	public class KycTermsDocumentRepository : IKycTermsDocumentRepository
 	{
 		private readonly IKycSettingsProvider _settingsProvider;
-		private readonly RepositoryItemsCollection<KycTermsDocument> _profileManagementKycTermsDocuments = new RepositoryItemsCollection<KycTermsDocument>(ThreadKind.CallingThread);
+		private readonly RepositoryItemsCollection<KycTermsDocument> _profileManagementKycTermsDocuments = new RepositoryItemsCollection<KycTermsDocument>(ThreadKind.NotImportant);
 
 		public KycTermsDocumentRepository(IKycSettingsProvider settingsProvider)
 		{

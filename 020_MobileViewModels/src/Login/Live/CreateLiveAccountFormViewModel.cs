@@ -19,6 +19,7 @@ using Mobile.LocalizedStrings.Symbols;
 using Mobile.LocalizedStrings;
 using Mobile.Domain.Analytic.Events.AccountCreated;
 using Core.GuiSettings.Model;
+using Mobile.ViewModels.ValueSources.Threading;
 
 namespace Mobile.ViewModels.Login.Live
 {

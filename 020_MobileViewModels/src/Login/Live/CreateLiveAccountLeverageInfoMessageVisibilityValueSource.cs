@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Login.Live
 
         public CreateLiveAccountLeverageInfoMessageVisibilityValueSource(IBuildConfiguration buildConfiguration, 
             IKycProfileManagementAppropriatenessPassValueSource appropriatenessPassValueSource)
-            :base(ThreadKind.AnyBackground)
+            :base(ThreadKind.NotImportant)
         {
             _buildConfiguration = buildConfiguration;
             _appropriatenessPassValueSource = appropriatenessPassValueSource;

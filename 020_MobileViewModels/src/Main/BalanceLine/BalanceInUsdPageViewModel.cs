@@ -82,7 +82,7 @@ public class BalanceInUsdPageViewModel : ViewModel, IBalanceInUsdPageViewModel, 
             {
                 // Sign comes from the unconverted deposit-currency profit, so it needs only system
                 // readiness, not the exchanger; conversion does not change the sign.
-                return _systemReadyMonitor.IsReady ? _accountCalculatedInfoProvider.GrossProfit.ToProfitSign() : ProfitSign.Neutral;
+                return _systemReadyMonitor.IsReady ? _accountCalculatedInfoProvider.GrossProfit.ToProfitSign() : ProfitSign.Zero;
             }
         );
         _netProfit = CalculatedFields.CreateCalculatedField<string>(this, "NetProfit", 
@@ -94,7 +94,7 @@ public class BalanceInUsdPageViewModel : ViewModel, IBalanceInUsdPageViewModel, 
         _netProfitSign = CalculatedFields.CreateCalculatedField<ProfitSign>(this, "NetProfitSign", 
             () =>
             {
-                return _systemReadyMonitor.IsReady ? _accountCalculatedInfoProvider.NetProfit.ToProfitSign() : ProfitSign.Neutral;
+                return _systemReadyMonitor.IsReady ? _accountCalculatedInfoProvider.NetProfit.ToProfitSign() : ProfitSign.Zero;
             }
         );
         // Balance changes come from the account info, while equity and profit come from the

@@ -66,13 +66,13 @@ namespace Mobile.ViewModels.Main.BalanceLine
             // asset. Before that it is Neutral, so no gain or loss colour shows early.
             _grossProfitSign = CalculatedFields.CreateCalculatedField(this, "GrossProfitSign", () => _systemReadyMonitor.IsReady
                                                                                                          ? _accountCalculatedInfoProvider.GrossProfit.ToProfitSign()
-                                                                                                         : ProfitSign.Neutral);
+                                                                                                         : ProfitSign.Zero);
             _netProfit = CalculatedFields.CreateCalculatedField(this, "NetProfit", () => IsReadyForCalculateDepositRelatedValue()
                                                                                              ? FormatAsMoneyWithPrefix(_accountCalculatedInfoProvider.NetProfit)
                                                                                              : "");
             _netProfitSign = CalculatedFields.CreateCalculatedField(this, "NetProfitSign", () => _systemReadyMonitor.IsReady
                                                                                                      ? _accountCalculatedInfoProvider.NetProfit.ToProfitSign()
-                                                                                                     : ProfitSign.Neutral);
+                                                                                                     : ProfitSign.Zero);
             // Balance comes from account info; equity and profits come from the calculated info
             // provider. Each source refreshes only the fields it feeds, and readiness events
             // refresh all of them.

@@ -115,7 +115,7 @@ namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon
                         // zero or less asks for a deposit.
                         return _tradingAccountInfo.Balance > 0
                                    ? FluidOnboardingRibbonState.None
-                                   : FluidOnboardingRibbonState.NoDemoDepositAttention;
+                                   : FluidOnboardingRibbonState.DepositNow;
                     }
 
                     return FluidOnboardingRibbonState.SwitchToLiveAccount;

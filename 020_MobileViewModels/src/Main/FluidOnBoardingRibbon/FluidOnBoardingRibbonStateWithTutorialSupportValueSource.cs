@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon
 
     public FluidOnBoardingRibbonStateWithTutorialSupportValueSource(IFactory<bool, IFluidOnBoardingRibbonStateValueSource> fluidOnBoardingRibbonStateValueSourceFactory,
       ITutorialCurrentStepValueSource tutorialCurrentStepValueSource, ITutorialAvailabilityValueSource tutorialAvailabilityValueSource)
-      : base(ThreadKind.Any)
+      : base(ThreadKind.NotImportant)
     {
       // The flag passed to the factory is fixed to true here, so every instance wraps the same
       // kind of inner source.

@@ -226,7 +226,7 @@ namespace Mobile.ViewModels.Navigation.Factory
                 // raised from the main-thread dispatch at background priority rather than in this
                 // handler.
                 Core.Framework.Extension.Application.Resolver.Instance.Resolve<IMainThreadDispatcher>()
-                    .ExecuteAsync(() => { throw new Exception("FROM MAIN THREAD"); }, DispatcherPriority.Background, PublicCancellationToken.None);
+                    .ExecuteAsync(() => { throw new Exception("FROM MAIN THREAD"); }, DispatcherPriority.Low, PublicCancellationToken.None);
             }));
             // The same label constants are public, so other code can find these entries by title.
             // Renaming a string changes that contract.

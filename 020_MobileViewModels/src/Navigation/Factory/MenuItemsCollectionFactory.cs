@@ -19,6 +19,7 @@ using Mobile.ViewModels.Navigation.Items.Tutorial;
 using Mobile.ViewModels.TestTools.BugTemplate;
 using Mobile.ViewModels.TestTools.Memory;
 using Mobile.ViewModels.TestTools.UIThreadPolicyViolation;
+using Mobile.ViewModels.Navigation.Items.Commands;
 
 namespace Mobile.ViewModels.Navigation.Factory
 {

@@ -47,7 +47,7 @@ namespace Mobile.ViewModels.Settings.Alerts
             ICIdMarginCallRepository cIdMarginCallRepository,
             IReadyStatusMonitorFactory readyStatusMonitorFactory,
             IDialogService dialogService)
-            : base(ThreadKind.MainThread)
+            : base(ThreadKind.Main)
         {
             _elronexBuildConfiguration = elronexBuildConfiguration;
             _pushAndEmailAlertViewModelFactory = pushAndEmailAlertViewModelFactory;

@@ -22,7 +22,7 @@ namespace Mobile.ViewModels.Symbols.DailyChange
         /// Invalidation is delivered on the UI thread.
         /// </summary>
         public DailyChangeContextValueSource(ISymbolContext symbolContext,
-            IPriceDeviationValueSourceFactory priceDeviationValueSourceFactory) : base(ThreadKind.Ui)
+            IPriceDeviationValueSourceFactory priceDeviationValueSourceFactory) : base(ThreadKind.UI)
         {
             _symbolContext = symbolContext;
             _priceDeviationValueSourceFactory = priceDeviationValueSourceFactory;

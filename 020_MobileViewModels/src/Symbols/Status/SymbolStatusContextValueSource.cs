@@ -24,7 +24,7 @@ namespace Mobile.ViewModels.Symbols.Status
             ISymbolContext symbolContext,
             ISymbolStatusValueSourceFactory symbolStatusValueSourceFactory,
             IServerCommunicator serverCommunicator)
-            : base(ThreadKind.ViewModelThread)
+            : base(ThreadKind.Main)
         {
             _symbolContext = symbolContext;
             _symbolStatusValueSourceFactory = symbolStatusValueSourceFactory;

@@ -83,7 +83,7 @@ public sealed class TargetProtectionsViewModel : Base.ViewModel, ITargetProtecti
 		_stopLossSubtitleValueSource = subtitleValueSourceFactory.Create(symbolContext, sizeContext, _targetContext, _stopLossValueSource, ProfitSign.Negative);
 		_isGuaranteedStopLossAllowedValueSource = mobileIsGuaranteedStopLossAllowedValueSourceFactory.Create(symbolContext);
 		_guaranteedStopLossStateValueSource = guaranteedStopLossStateValueSourceFactory.Create(_isGuaranteedStopLossAllowedValueSource);
-		GuaranteedStopLossStateViewModel = _guaranteedStopLossStateValueSource.AsEager(ThreadKind.UIThread).ToThreadSafeViewModel();
+		GuaranteedStopLossStateViewModel = _guaranteedStopLossStateValueSource.AsEager(ThreadKind.UI).ToThreadSafeViewModel();
 		_isLimitedRiskAccountEagerValueSource = isLimitedRiskAccountEagerValueSource;
 	   _takeProfitSubtitle = CalculatedFields.CreateCalculatedField(this, nameof(TakeProfitSubtitle), () => _takeProfitSubtitleValueSource.Value);
 		// The checked fields are created before the calculated fields whose calculators read them.

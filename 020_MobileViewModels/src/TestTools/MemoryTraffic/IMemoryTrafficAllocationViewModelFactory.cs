@@ -1,4 +1,4 @@
-using Common.Domain.MemoryProfiling.MemoryTrafficService;
+using static Common.Domain.MemoryProfiling.MemoryTrafficService;
 
 namespace Mobile.ViewModels.TestTools.MemoryTraffic
 {

@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.ValueSources.Threading
     public class UIThreadValueSource<T> : IUIThreadValueSource<T>
     {
         private readonly IMainThreadDispatcher _mainThreadDispatcher;
-        private readonly Event<IInvalidatedEventListener> _invalidatedEvent = new Event<IInvalidatedEventListener>(ThreadKind.UIThread);
+        private readonly Event<IInvalidatedEventListener> _invalidatedEvent = new Event<IInvalidatedEventListener>(ThreadKind.UI);
         private readonly IValueSource<T> _mainThreadValueSource;
         private readonly object _syncObject = new object();
         private readonly IUIThreadDispatcher _uiThreadDispatcher;
@@ -85,12 +85,12 @@ namespace Mobile.ViewModels.ValueSources.Threading
 
         private void ScheduleToMainThread(Action action)
         {
-            _mainThreadDispatcher.ExecuteAsync(action, DispatcherPriority.Default, PublicCancellationToken.None);
+            _mainThreadDispatcher.ExecuteAsync(action, DispatcherPriority.Middle, PublicCancellationToken.None);
         }
 
         private void ScheduleToUIThread(Action action)
         {
-            _uiThreadDispatcher.ExecuteAsync(action, DispatcherPriority.Default, PublicCancellationToken.None);
+            _uiThreadDispatcher.ExecuteAsync(action, DispatcherPriority.Middle, PublicCancellationToken.None);
         }
     }
 }

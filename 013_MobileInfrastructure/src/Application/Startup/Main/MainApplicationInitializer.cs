@@ -15,7 +15,6 @@ using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Extensions;
 using Core.Framework.Extension.NotifyPropertyChanged;
 using Core.Framework.Extension.Threading;
-using Core.Threading;
 using Mobile.Domain.Application;
 using Mobile.Domain.Threading;
 using Mobile.Infrastructure.AgreementConfirm;

@@ -11,7 +11,6 @@ using Mobile.Infrastructure.Container.Troubleshooting;
 using Mobile.ViewModels.TestTools.Features;
 using System.Threading.Tasks;
 using Common.Domain.MemoryProfiling;
-using Mobile.Infrastructure.Clipboard;
 
 namespace Mobile.Infrastructure.Application.Startup.Main
 {

@@ -4,7 +4,6 @@ using Core.Container;
 using Core.Framework.Extension.Application.Instrumentation.Performance;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Threading;
-using Core.Threading;
 using Mobile.Domain.Application;
 using Mobile.Domain.Async;
 using Mobile.Domain.Extensions;

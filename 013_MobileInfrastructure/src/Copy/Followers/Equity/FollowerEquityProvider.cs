@@ -4,7 +4,6 @@ using Common.Domain.Extensions;
 using Core.Connection.Protobuf.Common.Extensions;
 using Core.Connection.Protobuf.JavaMirror.Messages;
 using Core.Container.Attributes;
-using Core.Framework.Extension.Asserts;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Extensions;
 using Core.Framework.Extension.Threading.Asserts;

@@ -8,7 +8,6 @@ using Core.Connection.Protobuf.JavaMirror.Messages;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Exceptions;
-using Core.Framework.Extension.Application.Extensions;
 using Core.Framework.Extension.Threading;
 using Mobile.Domain.Copy;
 using Mobile.Domain.Copy.Statuses;

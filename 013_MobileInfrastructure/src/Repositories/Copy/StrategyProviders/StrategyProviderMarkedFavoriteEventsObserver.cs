@@ -5,7 +5,6 @@ using Core.Container.Attributes;
 using Core.Connection.Protobuf.JavaMirror.Messages;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.Framework.Extension.Cancellation;
-using Core.Framework.Extension.CrossThreading;
 using Core.Framework.Extension.Extensions;
 using Mobile.Domain.Copy;
 using Mobile.Domain.Copy.StrategyProviders;

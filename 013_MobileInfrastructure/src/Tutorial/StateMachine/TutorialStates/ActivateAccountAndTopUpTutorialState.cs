@@ -14,6 +14,12 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     {
         private readonly ITutorialStateFactory _tutorialStateFactory;
 
+        public ActivateAccountAndTopUpTutorialState(ITutorialStateFactory tutorialStateFactory)
+            : base(TutorialStep.ActivateAccountAndTopUp)
+        {
+            _tutorialStateFactory = tutorialStateFactory;
+        }
+
         /// <summary>
         /// Leaving this state adds 25 percent of the remaining progress. For example, from 40 it
         /// adds (100 - 40) * 0.25 = 15, giving 55.

@@ -21,6 +21,18 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         private readonly ITradingAccountInfo _tradingAccountInfo;
         private readonly Lazy<ITutorialStateMachine> _tutorialStateMachineLazy;
 
+        public LetsSwitchToLiveAccountTutorialState(ITradingAccountInfoRepository tradingAccountInfoRepository,
+            ITradingAccountInfo tradingAccountInfo,
+            Lazy<ITutorialStateMachine> tutorialStateMachineLazy)
+            : base(TutorialStep.LetsSwitchToLiveAccount)
+        {
+            _tradingAccountInfoRepository = tradingAccountInfoRepository;
+            _tradingAccountInfo = tradingAccountInfo;
+            _tutorialStateMachineLazy = tutorialStateMachineLazy;
+            // Detached in Dispose.
+            _tradingAccountInfo.LoginChanged += OnLoginChanged;
+        }
+
         public override string Id => "16d";
 
         public override int? AbsoluteProgressBarValueIncrease => null;

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
-using Core.Framework.Extension.Constraints;
 using Core.Framework.Extension.Implementation.Threading.Timers;
 using Core.Framework.Extension.Threading.Timers;
 using Core.Framework.Extension.Threading.Timers.PowerConsuming;

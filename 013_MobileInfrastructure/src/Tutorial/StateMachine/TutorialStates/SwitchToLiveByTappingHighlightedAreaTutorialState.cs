@@ -27,6 +27,20 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         private readonly Lazy<ITutorialStateMachine> _tutorialStateMachineLazy;
         private readonly IKycProfileRepository _kycProfileRepository;
 
+        public SwitchToLiveByTappingHighlightedAreaTutorialState(ITradingAccountInfoRepository tradingAccountInfoRepository,
+            ITradingAccountInfo tradingAccountInfo,
+            Lazy<ITutorialStateMachine> tutorialStateMachineLazy,
+            IKycProfileRepository kycProfileRepository)
+            : base(TutorialStep.SwitchToLiveByTappingHighlightedArea)
+        {
+            _tradingAccountInfoRepository = tradingAccountInfoRepository;
+            _tradingAccountInfo = tradingAccountInfo;
+            _tutorialStateMachineLazy = tutorialStateMachineLazy;
+            _kycProfileRepository = kycProfileRepository;
+            // Detached in Dispose.
+            _tradingAccountInfo.LoginChanged += OnLoginChanged;
+        }
+
         public override string Id => "17b";
         
         public override int? AbsoluteProgressBarValueIncrease => default;

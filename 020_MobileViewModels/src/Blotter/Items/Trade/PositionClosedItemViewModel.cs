@@ -15,6 +15,7 @@ using Mobile.ViewModels.Blotter.Analytic.Events;
 using Mobile.ViewModels.Blotter.ValueSources;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Navigation;
+using Common.Domain;
 
 namespace Mobile.ViewModels.Blotter.Items.Trade
 {

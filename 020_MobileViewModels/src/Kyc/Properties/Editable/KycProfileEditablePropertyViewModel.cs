@@ -68,7 +68,7 @@ namespace Mobile.ViewModels.Kyc.Properties.Editable
         {
             // Before the first edit this reports no errors, even when the starting value is
             // invalid.
-            return !_isDirty ? Errors.Empty() : base.GetErrors();
+            return !_isDirty ? Mobile.ViewModels.Validation.Errors.Empty() : base.GetErrors();
         }
 
         protected override string NameOfValueProperty()

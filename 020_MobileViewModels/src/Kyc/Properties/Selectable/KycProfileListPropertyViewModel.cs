@@ -112,7 +112,7 @@ namespace Mobile.ViewModels.Kyc.Properties.Selectable
 		protected override IErrors GetErrors()
 		{
 			if (!_isDirty)
-				return Errors.Empty();
+				return Mobile.ViewModels.Validation.Errors.Empty();
 			
 			return base.GetErrors();
 		}

@@ -19,6 +19,7 @@ using Mobile.ViewModels.Kyc.Sections.State;
 using Mobile.ViewModels.Kyc.Updating;
 using Mobile.ViewModels.Login.Demo;
 using Mobile.ViewModels.Main;
+using Common.Domain.CId.ProfileManagement;
 
 namespace Mobile.ViewModels.Kyc.Sections.Final
 {

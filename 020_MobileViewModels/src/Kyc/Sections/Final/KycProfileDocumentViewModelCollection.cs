@@ -122,7 +122,7 @@ namespace Mobile.ViewModels.Kyc.Sections.Final
             var kycProfileSingleDocumentViewModel = _viewModelFactory.Create(item.Name);
             kycProfileSingleDocumentViewModel.State = item.IsValid
                 ? KycProfileDocumentState.Uploaded
-                : KycProfileDocumentState.Invalid;
+                : KycProfileDocumentState.HasWarning;
             kycProfileSingleDocumentViewModel.Warning = item.IsValid ? string.Empty : "Please upload a valid document";
             _collection.Add(kycProfileSingleDocumentViewModel);
         }

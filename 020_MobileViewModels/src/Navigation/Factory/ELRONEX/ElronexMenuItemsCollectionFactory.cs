@@ -16,6 +16,7 @@ using Mobile.ViewModels.Navigation.Items.Refer;
 using Mobile.ViewModels.TestTools.BugTemplate;
 using Mobile.ViewModels.TestTools.Memory;
 using Mobile.ViewModels.TestTools.UIThreadPolicyViolation;
+using Mobile.ViewModels.Navigation.Items.Commands;
 
 namespace Mobile.ViewModels.Navigation.Factory.ELRONEX
 {

@@ -10,6 +10,7 @@ using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Collections;
 using Mobile.ViewModels.TabToolbarItems;
+using Common.ViewModels.Collections;
 
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.History
 {

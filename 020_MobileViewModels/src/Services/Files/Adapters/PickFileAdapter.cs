@@ -35,7 +35,7 @@ namespace Mobile.ViewModels.Services.Files.Adapters
                 // If the dispatch is cancelled before running, or picking throws, this task never
                 // completes.
                 taskCompletionSource.SetResult(file);
-            }, DispatcherPriority.Normal, publicCancellationToken);
+            }, DispatcherPriority.Middle, publicCancellationToken);
         
             return taskCompletionSource.Task;
         }

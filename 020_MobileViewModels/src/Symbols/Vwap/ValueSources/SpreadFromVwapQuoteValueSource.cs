@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Symbols.Vwap.ValueSources
         private readonly IVwapQuoteValueSourceContextAwareWrapper _bidValueSource;
 
         public SpreadFromVwapQuoteValueSource(ISymbolContext symbolContext, ISizeContext sizeContext,
-            IVwapQuoteValueSourceFactory vwapQuoteValueSourceFactory) : base(ThreadKind.Any)
+            IVwapQuoteValueSourceFactory vwapQuoteValueSourceFactory) : base(ThreadKind.NotImportant)
         {
             // Both sides come from the same symbol and size contexts, so a change to either
             // rebuilds ask and bid together.

@@ -54,8 +54,8 @@ public class DefaultMarginCallsProvider : ReadyStatusWrapper, IDefaultMarginCall
             case EmailAlertType.MarginCall:
                 return CreateDefaultMarginCall(emailAlertType, _tradingAccountInfo.MarginStopoutLevel);
             default:
-                return emailAlertType.HandleUnknownEnumValue
-                 (CreateDefaultMarginCall(emailAlertType, _defaultMarginLevelsProvider.DefaultMarginLevels.Max()), nameof(DefaultMarginCallsProvider));
+                return UnknownEnumHelper.HandleUnknownEnumValue(emailAlertType,
+                 CreateDefaultMarginCall(emailAlertType, _defaultMarginLevelsProvider.DefaultMarginLevels.Max()), nameof(DefaultMarginCallsProvider));
         }
     }
 

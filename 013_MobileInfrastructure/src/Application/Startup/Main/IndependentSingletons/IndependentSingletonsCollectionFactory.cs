@@ -8,10 +8,8 @@ using Core.Framework.Extension;
 using Core.Framework.Extension.Application.Instrumentation.Performance;
 using Core.Framework.Extension.Serialization;
 using Core.Mapper.Configuration;
-using Core.Threading;
 using Mobile.Domain.Application;
 using Mobile.Domain.Threading;
-using Mobile.Infrastructure.CId.DataSource;
 using Mobile.Infrastructure.Connection.Mappings;
 using Mobile.Infrastructure.Persistence;
 

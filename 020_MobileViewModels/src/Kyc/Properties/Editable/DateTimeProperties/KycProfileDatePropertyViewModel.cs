@@ -83,7 +83,7 @@ namespace Mobile.ViewModels.Kyc.Properties.Editable.DateTimeProperties
             // once.
             if (!_isDirty)
             {
-                return Errors.Empty();
+                return Mobile.ViewModels.Validation.Errors.Empty();
             }
 
             return base.GetErrors();

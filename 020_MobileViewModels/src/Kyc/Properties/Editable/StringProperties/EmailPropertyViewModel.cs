@@ -73,7 +73,7 @@ namespace Mobile.ViewModels.Kyc.Properties.Editable.StringProperties
 
         protected override IErrors GetErrors()
         {
-            return !_isDirty ? Errors.Empty() : base.GetErrors();
+            return !_isDirty ? Mobile.ViewModels.Validation.Errors.Empty() : base.GetErrors();
         }
 
         protected override string NameOfValueProperty()

@@ -28,7 +28,7 @@ namespace Mobile.ViewModels.Symbols.Vwap.ValueSources.ContextWrappers
         public VwapQuoteValueSourceContextAwareWrapper(
             IVwapWithSpotQuoteFallbackValueSourceFactory vwapWithSpotQuoteFallbackValueSourceFactory, 
             ISymbolContext symbolContext, ISizeContext sizeContext, MarketDepthQuoteType marketDepthQuoteType)
-            : base(ThreadKind.Any)
+            : base(ThreadKind.NotImportant)
         {
             _vwapWithSpotQuoteFallbackValueSourceFactory = vwapWithSpotQuoteFallbackValueSourceFactory;
             _symbolContext = symbolContext;

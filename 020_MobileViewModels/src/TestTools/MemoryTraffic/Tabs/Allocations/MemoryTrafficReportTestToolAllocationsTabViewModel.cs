@@ -63,7 +63,7 @@ namespace Mobile.ViewModels.TestTools.MemoryTraffic.Tabs.Allocations
         {
             // Only two orders exist, so the toggle flips between them.
             SortingOrder = SortingOrder == MemoryTrafficTestToolAllocationsSortingOrder.TotalAllocations
-                               ? MemoryTrafficTestToolAllocationsSortingOrder.RemainingInMemory
+                               ? MemoryTrafficTestToolAllocationsSortingOrder.Remaining
                                : MemoryTrafficTestToolAllocationsSortingOrder.TotalAllocations;
         }
 

@@ -5,7 +5,7 @@ namespace Mobile.ViewModels.TestTools.MemoryTraffic.Tabs.Allocations
         /// <summary>
         /// Sort by total allocations or by objects still alive.
         /// </summary>
-        Allocations = 0,
+        TotalAllocations = 0,
         Remaining = 1,
     }
 }

@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Commands.Async;
+
+namespace Mobile.ViewModels.Apps.ChatApp.Attachments
+{
+    public interface IChatAttachmentCommand : IAsyncMobileCommand
+    {
+    }
+}

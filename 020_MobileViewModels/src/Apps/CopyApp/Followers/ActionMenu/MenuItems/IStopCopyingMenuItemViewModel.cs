@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Controls.ActionMenu;
+
+namespace Mobile.ViewModels.Apps.CopyApp.Followers.ActionMenu.MenuItems
+{
+    public interface IStopCopyingMenuItemViewModel : IActionMenuItemViewModel
+    {
+    }
+}

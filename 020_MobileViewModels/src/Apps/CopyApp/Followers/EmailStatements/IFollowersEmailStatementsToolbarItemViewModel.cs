@@ -1,0 +1,8 @@
+using Mobile.ViewModels.TabToolbarItems;
+
+namespace Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements
+{
+    public interface IFollowersEmailStatementsToolbarItemViewModel : IToolbarItemViewModel
+    {
+    }
+}

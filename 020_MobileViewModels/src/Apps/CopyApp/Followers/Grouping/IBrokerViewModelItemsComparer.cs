@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.CopyApp.Followers.Grouping
+{
+    public interface IBrokerViewModelItemsComparer
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Commands;
+
+namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds
+{
+    public interface IRemoveFundsFromFollowerCommand : INavigationCommand
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs
+{
+    public interface IStrategiesFilter
+    {
+    }
+}

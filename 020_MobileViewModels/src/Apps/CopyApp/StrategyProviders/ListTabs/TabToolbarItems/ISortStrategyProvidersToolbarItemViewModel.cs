@@ -1,0 +1,8 @@
+using Mobile.ViewModels.TabToolbarItems;
+
+namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.TabToolbarItems
+{
+    public interface ISortStrategyProvidersToolbarItemViewModel : IToolbarItemViewModel
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Tabs;
+
+namespace Mobile.ViewModels.Apps.FundsManagementApp
+{
+	public interface IFundsManagementViewModel : ITabbedPageViewModel
+	{
+	}
+}

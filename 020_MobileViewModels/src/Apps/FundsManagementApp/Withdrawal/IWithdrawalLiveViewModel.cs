@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal
+{
+    public interface IWithdrawalLiveViewModel
+    {
+    }
+}

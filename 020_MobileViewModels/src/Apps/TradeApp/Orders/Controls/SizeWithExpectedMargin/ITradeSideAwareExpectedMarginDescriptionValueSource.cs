@@ -1,0 +1,8 @@
+using Common.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin
+{
+    public interface ITradeSideAwareExpectedMarginDescriptionValueSource : IValueSourcePerDependency<string>
+    {
+    }
+}

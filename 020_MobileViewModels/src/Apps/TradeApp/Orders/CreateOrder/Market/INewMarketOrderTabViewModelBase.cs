@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market
+{
+	public interface INewMarketOrderTabViewModelBase : INewOrderTabViewModel, IDisposable
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ParametersFactory
+{
+	public interface ICreateMarketOrderParametersFromSymbolContextFactory
+	{
+	}
+}

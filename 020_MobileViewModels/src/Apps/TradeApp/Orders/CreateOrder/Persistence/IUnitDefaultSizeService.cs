@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence
+{
+    public interface IUnitDefaultSizeService : IDefaultSizeService
+    {
+    }
+}

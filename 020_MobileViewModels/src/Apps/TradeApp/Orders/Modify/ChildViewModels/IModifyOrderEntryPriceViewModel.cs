@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels
+{
+    public interface IModifyOrderEntryPriceViewModel : IEntryPriceViewModel
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Commands;
+
+namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
+{
+    public interface INavigateToExtendedCloseFilteredPositionsCommand : INavigationCommand
+    {
+    }
+}

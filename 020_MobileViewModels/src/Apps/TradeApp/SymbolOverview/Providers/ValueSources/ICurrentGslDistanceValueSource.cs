@@ -1,0 +1,8 @@
+using Common.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.Providers.ValueSources
+{
+    public interface ICurrentGslDistanceValueSource : IValueSourcePerDependency<decimal?>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Mobile.ViewModels.TabToolbarItems;
+
+namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems
+{
+    public interface IFindAndAddSymbolsToolbarItemViewModel : IToolbarItemViewModel
+    {
+    }
+}
