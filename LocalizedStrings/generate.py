@@ -78,7 +78,7 @@ def scan():
             r'using\s+(\w+)\s*=\s*(?:global::)?Mobile\.LocalizedStrings\.(\w+)\s*;', s)}
         refs = []  # (class, key, end position)
         for m in re.finditer(
-                r'(?<![\w.])((?:(?:global::)?Mobile\.)?LocalizedStrings\.)?(\w+)\.([A-Za-z_]\w*)\b', s):
+                r'(?<![\w.])((?:(?:global::)?Mobile\.)?LocalizedStrings\.)?(\w+)\s*\.\s*([A-Za-z_]\w*)\b', s):
             prefix, owner, key = m.groups()
             cls = owner if owner in CLASSES else (alias.get(owner) if not prefix else None)
             if cls not in CLASSES:

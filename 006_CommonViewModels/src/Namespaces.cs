@@ -4,3 +4,7 @@
 namespace Common.ViewModels.Repositories
 {
 }
+
+namespace Common.ViewModels.Common.Connection
+{
+}

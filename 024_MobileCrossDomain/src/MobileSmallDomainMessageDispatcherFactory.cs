@@ -1,4 +1,5 @@
 using System;
+using Core.Container.Attributes;
 using Mobile.CrossDomain.Dispatchers;
 using Mobile.CrossDomain.Threading;
 using Mobile.Domain.Dispatchers;
@@ -9,6 +10,7 @@ namespace Mobile.CrossDomain
     /// Builds the sandbox end of a dispatcher pair from strategy types, each made through its
     /// parameterless constructor.
     /// </summary>
+    [Export(InstanceKind.Single, typeof(MobileSmallDomainMessageDispatcherFactory))]
     public class MobileSmallDomainMessageDispatcherFactory : ISmallDomainMessageDispatcherFactory
     {
         public IMessageDispatcher Create(Type sendingStrategyType, Type handlingStrategyType, Type waitingStrategyHandlingType)

@@ -290,6 +290,7 @@ namespace Mobile.LocalizedStrings
         public static string Copy_YouAreNotAllowedToCopyStrategiesThatBelongToStrategyProvidersOfOtherBrokersBecauseYourBrokerIsAnIsolatedMemberBroker => "Copy You Are Not Allowed To Copy Strategies That Belong To Strategy Providers Of Other Brokers Because Your Broker Is An Isolated Member Broker";
         public static string Copy_YouAreNotAllowedToCopyStrategyThatAreNotStartedYet => "Copy You Are Not Allowed To Copy Strategy That Are Not Started Yet";
         public static string Copy_YouCanCopyOnlyFreeStrategies => "Copy You Can Copy Only Free Strategies";
+        public static string Copy_YouCanCopyOnlyStrategyProvidersOfTheParticularBrokerOfThisAccount => "Copy You Can Copy Only Strategy Providers Of The Particular Broker Of This Account";
         public static string Copy_YouCanFollowAnyLiveOrDemoStrategy => "Copy You Can Follow Any Live Or Demo Strategy";
         public static string Copy_YouCanOnlyCopyFreeStrategiesBecauseYourBrokerIsADemoMemberBroker => "Copy You Can Only Copy Free Strategies Because Your Broker Is A Demo Member Broker";
         public static string Copy_YouCannotCopyAnyStrategies => "Copy You Cannot Copy Any Strategies";
@@ -366,6 +367,8 @@ namespace Mobile.LocalizedStrings
         public static string DocumentType_AdditionalDocuments => "Document Type Additional Documents";
         public static string Done => "Done";
         public static string Double => "Double";
+        public static string DoublePosition => "Double Position";
+        public static string DoublePosition_0_1_of_2_PID_3 => "Double Position {0} {1} of {2} PID {3}";
         public static string Down => "Down";
         public static string Drawings => "Drawings";
         public static string Drawings_DueToMobileVersionPerformanceLimitationsYouCanOnlyUseUpTo__0__DrawingsInOneChart => "Drawings Due To Mobile Version Performance Limitations You Can Only Use Up To {0} Drawings In One Chart";
@@ -540,6 +543,7 @@ namespace Mobile.LocalizedStrings
         public static string InitialTrend => "Initial Trend";
         public static string Interval => "Interval";
         public static string InvestmentAmount => "Investment Amount";
+        public static string Investments => "Investments";
         public static string Investor => "Investor";
         public static string InvestorAddedFundsTo_0_Strategy => "Investor Added Funds To {0} Strategy";
         public static string InvestorResumedCopying_0_Strategy => "Investor Resumed Copying {0} Strategy";
@@ -1244,13 +1248,21 @@ namespace Mobile.LocalizedStrings
         public static string Trading_YourOrderWithID_0_WasSuccessfullyDeleted => "Trading Your Order With ID {0} Was Successfully Deleted";
         public static string Trading_YourOrderWithID_0_has_expired => "Trading Your Order With ID {0} has expired";
         public static string Trading_YourRequestToClosePosition_0_Of_1_FailedWithError_2_ => "Trading Your Request To Close Position {0} Of {1} Failed With Error {2}";
+        public static string Trading_YourRequestToClosePosition_0_Of_1_FromPositionWasNotSentBecauseMarketsAreClosed => "Trading Your Request To Close Position {0} Of {1} From Position Was Not Sent Because Markets Are Closed";
         public static string Trading_YourRequestToClosePosition_0_Of_1_IsBeingFilled => "Trading Your Request To Close Position {0} Of {1} Is Being Filled";
         public static string Trading_YourRequestToClosePosition_0_Of_1_WasFilledAtVWAP_2_ => "Trading Your Request To Close Position {0} Of {1} Was Filled At VWAP {2}";
         public static string Trading_YourRequestToClosePosition_0_Of_1_WasNotFilledBecauseitBeingReviewedByTheDealingDesk => "Trading Your Request To Close Position {0} Of {1} Was Not Filled Becauseit Being Reviewed By The Dealing Desk";
+        public static string Trading_YourRequestToClosePosition_0_Of_1_WasNotSentBecauseMarketsAreClosed => "Trading Your Request To Close Position {0} Of {1} Was Not Sent Because Markets Are Closed";
+        public static string Trading_YourRequestToClosePosition_0_Of_1_WasNotSentBecauseTheVolumeOfOrderWasAbnormal => "Trading Your Request To Close Position {0} Of {1} Was Not Sent Because The Volume Of Order Was Abnormal";
+        public static string Trading_YourRequestToClosePosition_0_Of_1_WasNotSentBecauseTradingForThisCurrencyPairIsCurrentlyDisabled => "Trading Your Request To Close Position {0} Of {1} Was Not Sent Because Trading For This Currency Pair Is Currently Disabled";
+        public static string Trading_YourRequestToClosePosition_0_Of_1_WasNotSentBecauseYouHaveSentTooManyRequests => "Trading Your Request To Close Position {0} Of {1} Was Not Sent Because You Have Sent Too Many Requests";
         public static string Trading_YourRequestToClosePosition_0_Of_1_WasPartiallyFilledAtVWAP_2_ => "Trading Your Request To Close Position {0} Of {1} Was Partially Filled At VWAP {2} {3}";
         public static string Trading_YourRequestToClose_0_Of_1_FromPositionFailedWithError_2_ => "Trading Your Request To Close {0} Of {1} From Position Failed With Error {2}";
         public static string Trading_YourRequestToClose_0_Of_1_FromPositionIsBeingFilled => "Trading Your Request To Close {0} Of {1} From Position Is Being Filled";
         public static string Trading_YourRequestToClose_0_Of_1_FromPositionWasFilledAtVWAP_2_ => "Trading Your Request To Close {0} Of {1} From Position Was Filled At VWAP {2}";
+        public static string Trading_YourRequestToClose_0_Of_1_FromPositionWasNotSentBecauseTheVolumeOfOrderWasAbnormal => "Trading Your Request To Close {0} Of {1} From Position Was Not Sent Because The Volume Of Order Was Abnormal";
+        public static string Trading_YourRequestToClose_0_Of_1_FromPositionWasNotSentBecauseTradingForThisCurrencyPairIsCurrentlyDisabled => "Trading Your Request To Close {0} Of {1} From Position Was Not Sent Because Trading For This Currency Pair Is Currently Disabled";
+        public static string Trading_YourRequestToClose_0_Of_1_FromPositionWasNotSentBecauseYouHaveSentTooManyRequests => "Trading Your Request To Close {0} Of {1} From Position Was Not Sent Because You Have Sent Too Many Requests";
         public static string Trading_YourRequestToDeleteOrderWithID_0_WasNotSuccessfulDueToATechnicalErrorPleaseTryAgain => "Trading Your Request To Delete Order With ID {0} Was Not Successful Due To A Technical Error Please Try Again";
         public static string Trading_YourRequestToModifyOrderOID_0_FailedWithError_1_ => "Trading Your Request To Modify Order OID {0} Failed With Error {1}";
         public static string Trading_YourRequestToModifyPosition_0_FailedWithError_1_ => "Trading Your Request To Modify Position {0} Failed With Error {1}";
@@ -1296,6 +1308,7 @@ namespace Mobile.LocalizedStrings
         public static string Tutorial => "Tutorial";
         public static string Tutorial_AsYouCanObserveRightHereYourRealizedPLHasBeenAddedToSubtractedFromYourBalance => "Tutorial As You Can Observe Right Here Your Realized PL Has Been Added To Subtracted From Your Balance";
         public static string Tutorial_AtSomePointWeHaveToCloseTheOpenPositionInOrderToRealizeTheProfitOrLoss => "Tutorial At Some Point We Have To Close The Open Position In Order To Realize The Profit Or Loss";
+        public static string Tutorial_BeforeYouCanDepositAndStartTradingLiveYouWillHaveToActivateYourAccountYouCanDoSoByTappingActivateAccount => "Tutorial Before You Can Deposit And Start Trading Live You Will Have To Activate Your Account You Can Do So By Tapping Activate Account";
         public static string Tutorial_BeforeYouCanStartTradingLiveYouWillHaveToActivateYourAccountAndTopUpYourBalanceLetsSeeHowItWorks => "Tutorial Before You Can Start Trading Live You Will Have To Activate Your Account And Top Up Your Balance Lets See How It Works";
         public static string Tutorial_EnjoyYourTradingExperienceIfNeededYouCanAlwaysAccessTheTutorialAgainViaMenuTutorial => "Tutorial Enjoy Your Trading Experience If Needed You Can Always Access The Tutorial Again Via Menu Tutorial";
         public static string Tutorial_ForThePurposeOfThisTutorialWeWillNowOpenDemoAccountForYouWithVirtualAmountOf__0__1__ => "Tutorial For The Purpose Of This Tutorial We Will Now Open Demo Account For You With Virtual Amount Of {0} {1}";
@@ -1303,12 +1316,16 @@ namespace Mobile.LocalizedStrings
         public static string Tutorial_LetsAssumeThatThePriceOfThisInstrumentWillContinueToFallThereforeWeSellTheAssetInTheHopeToMakeProfitPleaseTapSellToSendYourFirstOrder => "Tutorial Lets Assume That The Price Of This Instrument Will Continue To Fall Therefore We Sell The Asset In The Hope To Make Profit Please Tap Sell To Send Your First Order";
         public static string Tutorial_LetsAssumeThatThePriceOfThisInstrumentWillContinueToGrowThereforeWeBuyTheAssetInTheHopeToMakeProfitPleaseTapBuyToSendYourFirstOrder => "Tutorial Lets Assume That The Price Of This Instrument Will Continue To Grow Therefore We Buy The Asset In The Hope To Make Profit Please Tap Buy To Send Your First Order";
         public static string Tutorial_LetsTakeCloserLookAtOneOfThemPleaseTapOnTheHighlightedArea => "Tutorial Lets Take Closer Look At One Of Them Please Tap On The Highlighted Area";
+        public static string Tutorial_LetsWaitLittleBitForProfit => "Tutorial Lets Wait Little Bit For Profit";
         public static string Tutorial_NowChooseYourDesiredOptionActivateYourLiveAccountOrGoBackToDemoForMorePracticeThankYouAndBestOfLuck => "Tutorial Now Choose Your Desired Option Activate Your Live Account Or Go Back To Demo For More Practice Thank You And Best Of Luck";
         public static string Tutorial_NowThatYouAreDoneWithTheBasicsLetsSwitchToYourLiveAccount => "Tutorial Now That You Are Done With The Basics Lets Switch To Your Live Account";
         public static string Tutorial_OnceOurPositionBecomesProfitableTheNetPLNumberWillTurnGreen => "Tutorial Once Our Position Becomes Profitable The Net PL Number Will Turn Green";
         public static string Tutorial_PleaseChooseOneCurrencyForAllYourFutureDepositsAndConfirm => "Tutorial Please Choose One Currency For All Your Future Deposits And Confirm";
         public static string Tutorial_PleaseNoteThatRegulationRequiresAllTradersToFillInShortKycQuestionnaireForSecurityPurposes => "Tutorial Please Note That Regulation Requires All Traders To Fill In Short Kyc Questionnaire For Security Purposes";
+        public static string Tutorial_PleaseSwitchToYourLiveAccountByTappingOnTheHighlightedArea => "Tutorial Please Switch To Your Live Account By Tapping On The Highlighted Area";
         public static string Tutorial_SinceYouHaveSomeDepositedFundsYouAreFreeToStartTradingBestOfLuck => "Tutorial Since You Have Some Deposited Funds You Are Free To Start Trading Best Of Luck";
+        public static string Tutorial_TapXToCloseThePositionThenConfirmByTappingOK => "Tutorial Tap X To Close The Position Then Confirm By Tapping OK";
+        public static string Tutorial_ThankYouForSubmittingYourDetailsAndVerificationDocumentsPleaseBearWithUsYourAccountWillGetActivatedAsSoonAsPossible => "Tutorial Thank You For Submitting Your Details And Verification Documents Please Bear With Us Your Account Will Get Activated As Soon As Possible";
         public static string Tutorial_TheFastestWayToSendTradingOrderIsViaTheseButtonsJustOneTapAndYourOrderWillBeSentWithDefaultQuantityOf__0__1__ => "Tutorial The Fastest Way To Send Trading Order Is Via These Buttons Just One Tap And Your Order Will Be Sent With Default Quantity Of {0} {1}";
         public static string Tutorial_TheGreenColorIndicatesThatOurPositionIsNowProfitableLetsRealizeTheProfit => "Tutorial The Green Color Indicates That Our Position Is Now Profitable Lets Realize The Profit";
         public static string Tutorial_TheMarketDoesntAlwaysMoveAsWeWantItToLetsNotWasteTimeCloseThePositionAndRealizeOurLossForNow => "Tutorial The Market Doesnt Always Move As We Want It To Lets Not Waste Time Close The Position And Realize Our Loss For Now";
@@ -1318,6 +1335,7 @@ namespace Mobile.LocalizedStrings
         public static string Tutorial_ThisIsPriceChangeChartPricesCanMoveUpOrDownReflectingRealTimeMarketFluctuations => "Tutorial This Is Price Change Chart Prices Can Move Up Or Down Reflecting Real Time Market Fluctuations";
         public static string Tutorial_ThisIsTheEndOfThisTutorialThankYouAndBestOfLuck => "Tutorial This Is The End Of This Tutorial Thank You And Best Of Luck";
         public static string Tutorial_ToProceedWithTheTutorialWeWillLogYouIntoYourDemoAccount => "Tutorial To Proceed With The Tutorial We Will Log You Into Your Demo Account";
+        public static string Tutorial_ToStartTradingLiveYouNeedToTopUpTheBalanceOfYourLiveAccountLetsSeeHowItWorks => "Tutorial To Start Trading Live You Need To Top Up The Balance Of Your Live Account Lets See How It Works";
         public static string Tutorial_ToStartTradingLiveYouWillNeedToOpenLiveAccountAndTopUpYourBalanceLetsSeeHowItWorksPleaseTapSwitchToLive => "Tutorial To Start Trading Live You Will Need To Open Live Account And Top Up Your Balance Lets See How It Works Please Tap Switch To Live";
         public static string Tutorial_UnfortunatelyTheFinancialMarketIsNowClosed => "Tutorial Unfortunately The Financial Market Is Now Closed";
         public static string Tutorial_WelcomeToCTraderHowAboutSomeBasicsOfMakingYourFirstTrade => "Tutorial Welcome To C Trader How About Some Basics Of Making Your First Trade";
@@ -1358,6 +1376,7 @@ namespace Mobile.LocalizedStrings
         public static string WatchlistsTab_LowPrefix => "Watchlists Tab Low Prefix";
         public static string Watchlists_Delete_Watchlist => "Watchlists Delete Watchlist";
         public static string WeApologizeForTheInconveniencePleaseTryAgainLaterIfTheProblemPersistsPleaseContactSupport => "We Apologize For The Inconvenience Please Try Again Later If The Problem Persists Please Contact Support";
+        public static string WeAreNotAllowedToActivateYourAccountDueToStrictRegulationGuidelinesIfYouBelieveThereWasAMistakePleaseContactUsAt_0 => "We Are Not Allowed To Activate Your Account Due To Strict Regulation Guidelines If You Believe There Was A Mistake Please Contact Us At {0}";
         public static string WednesdayShortName => "Wednesday Short Name";
         public static string WhatAreYourRegularFinancialCommitments => "What Are Your Regular Financial Commitments";
         public static string WhatIsTheAmountThatYouExpectToDepositInTheNext12Months => "What Is The Amount That You Expect To Deposit In The Next 12 Months";
@@ -1395,6 +1414,7 @@ namespace Mobile.LocalizedStrings
         public static string YouStarted_0_Strategy => "You Started {0} Strategy";
         public static string YouStoppedFollowing_0_Strategy => "You Stopped Following {0} Strategy";
         public static string YouStopped_0_Strategy => "You Stopped {0} Strategy";
+        public static string YourAccountVerificationRequestIsBeingProcessed_WeWillNotifyYouOfItsStatusViaEmailAsSoonAsPossible => "Your Account Verification Request Is Being Processed We Will Notify You Of Its Status Via Email As Soon As Possible";
         public static string YourEquityStopLossWillBeRemoved => "Your Equity Stop Loss Will Be Removed";
         public static string YourFavoriteTimeframesPeriods => "Your Favorite Timeframes Periods";
         public static string YourOrderWithID_0_WasRejectedNotEnoughFunds => "Your Order With ID {0} Was Rejected Not Enough Funds";
@@ -1403,6 +1423,7 @@ namespace Mobile.LocalizedStrings
         public static string Your_0_PositionFor_1_Of_2_HasBeenClosedBySmartStopOutAtVwap_3 => "Your {0} Position For {1} Of {2} Has Been Closed By Smart Stop Out At Vwap {3}";
         public static string Your_0_PositionFor_1_Of_2_WasModifiedBySmartStopOut => "Your {0} Position For {1} Of {2} Was Modified By Smart Stop Out";
         public static string ZipPostalCode => "Zip Postal Code";
+        public static string _0_1_2_of_3_ => "{0} {1} {2} of {3}";
         public static string _0_1_of_2_ => "{0} {1} of {2}";
         public static string _0_Days => "{0} Days";
         public static string _0_DepositSuccessful => "{0} Deposit Successful";

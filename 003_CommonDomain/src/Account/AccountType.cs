@@ -13,7 +13,8 @@ public enum AccountType
 {
     Hedged,
     Netted,
-    SpreadBetting
+    SpreadBetting,
+    USFutures
 }
 
 public enum EnvironmentType

@@ -10,6 +10,11 @@ namespace Common.Domain.Deals
         Rejected,
         Error,
         Missed,
-        InternallyRejected
+        InternallyRejected,
+        New,
+        Open,
+        Closed,
+        Triggered,
+        NonExecuted
     }
 }

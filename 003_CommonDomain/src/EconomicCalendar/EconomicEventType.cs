@@ -21,6 +21,10 @@ namespace Common.Domain.EconomicCalendar
 
         CentralBanks = 8,
 
-        Holidays = 9
+        Holidays = 9,
+
+        Credit = 10,
+
+        Bonds = 11
     }
 }

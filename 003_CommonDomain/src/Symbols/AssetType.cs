@@ -12,6 +12,7 @@ namespace Common.Domain.Symbols
         Stock,
         Strategies,
         Crypto,
-        Other
+        Other,
+        Option
     }
 }

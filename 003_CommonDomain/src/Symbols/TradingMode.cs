@@ -8,6 +8,7 @@ namespace Common.Domain.Symbols
         FullAccess,
         CloseOnly,
         DisabledWithPendingOrderExecution,
-        FullyDisabled
+        FullyDisabled,
+        CloseModeOnly
     }
 }

@@ -9,6 +9,7 @@ namespace Common.Domain.Trade
 		GTC,
 		IOC,
 		FOK,
-	    MOO
+	    MOO,
+	    GTT
 	}
 }

@@ -14,6 +14,7 @@ namespace Common.Domain.Trade
 		StopLimit,
         MarketOnOpen,
 		PartialFillMarket,
-		LimitedRisk
+		LimitedRisk,
+		TrailingStop
     }
 }

@@ -7,6 +7,7 @@ namespace Common.Domain.Trade
     {
         Deposit = 0,
         Withdraw = 1,
-        ClosePosition = 2
+        ClosePosition = 2,
+        Neither = 3
     }
 }

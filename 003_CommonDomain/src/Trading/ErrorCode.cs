@@ -29,6 +29,10 @@ namespace Common.Domain.Trading
         IncompleteProfile,
         MaxExposureReached,
         UnknownError,
-        PellaroAuthFailure
+        PellaroAuthFailure,
+        UnknownSymbol,
+        UserIbIntroductionPending,
+        CH_LOGIN_ERROR,
+        INVALID_USER_ACCOUNT
     }
 }

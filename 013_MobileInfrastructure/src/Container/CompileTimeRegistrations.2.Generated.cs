@@ -4,7 +4,6 @@ using System;
 
 namespace Mobile.Infrastructure.Container
 {
-    [System.CodeDom.Compiler.GeneratedCode("cDeployer", null)]
     public partial class CompileTimeRegistrations : Core.Container.Registry.ICompileTimeRegistrations
     {
         #region 259

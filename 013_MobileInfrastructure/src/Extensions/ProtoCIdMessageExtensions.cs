@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Extensions
         {
             if (!protoCidMessage.ShouldSerializeManagerId())
             {
-                return ChatMessageSender.Client;
+                return ChatMessageSender.Trader;
             }
 
             return ChatMessageSender.Broker;

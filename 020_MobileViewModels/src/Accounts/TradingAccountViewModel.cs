@@ -15,6 +15,7 @@ using Common.Domain.Extensions;
 using Common.Domain.Repositories.Account;
 using Common.ViewModels.Threading;
 using Common.ViewModels.Validation;
+using Core.Framework.Extension.Extensions;
 
 namespace Mobile.ViewModels.Accounts
 {

@@ -12,6 +12,7 @@ using Common.Domain.CId.Account;
 using Common.Domain.Repositories.Account;
 using Common.ViewModels.Collections;
 using Common.ViewModels.Collections.Sorting;
+using Core.Framework.Extension.Extensions;
 
 namespace Mobile.ViewModels.Accounts
 {

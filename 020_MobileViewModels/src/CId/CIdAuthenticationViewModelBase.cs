@@ -236,7 +236,7 @@ namespace Mobile.ViewModels.CId
         /// </summary>
         protected override async Task OnCIdAuthenticationFailed(CIdAuthenticationFailedError error)
         {
-            DialogResult dialogResult = await DialogService.ShowDialogAsync(
+            DialogResult<DialogButton> dialogResult = await DialogService.ShowDialogAsync(
                 MobileStrings.Error,
                 MobileStrings.HubLoginView_IncorrectCredentialsPleaseTryAgainOrResetPassword,
                 MobileStrings.ResetPassword,

@@ -120,7 +120,7 @@ namespace Mobile.ViewModels.Collections
                 return ((IList)_originalCollection).IndexOf(value);
             }
 
-            return ((IEnumerable)_defaultCollection).IndexOf(value);
+            return ((IList)_defaultCollection).IndexOf(value);
         }
 
         void IList.Insert(int index, object value)

@@ -6,6 +6,20 @@ namespace Mobile.ViewModels.Extensions
 {
     public static class LazyExtensions
     {
+        /// <summary>
+        /// Disposes the value only if it was created, so an unused lazy value is never built just
+        /// to be disposed.
+        /// </summary>
+        public static void DisposeIfCreated<T>(this System.Lazy<T> lazy)
+        {
+            if (!lazy.IsValueCreated)
+            {
+                return;
+            }
+
+            lazy.Value.DisposeIfDisposable();
+        }
+
         public static void UnregisterAndDisposeIfCreated<T>(
             this System.Lazy<T> lazy,
             IActiveTabViewModelRegistry activeTabViewModelRegistry)

@@ -1,4 +1,5 @@
 using Core.Framework.Extension.Exceptions;
+using Core.Framework.Extension.Extensions;
 using static Core.Framework.Extension.Extensions.CastExtensions;
 
 namespace Mobile.ViewModels.Extensions

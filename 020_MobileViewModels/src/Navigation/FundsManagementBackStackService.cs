@@ -58,14 +58,14 @@ namespace Mobile.ViewModels.Navigation
             {
                 return new BackStackConfiguration(new IBackStackConfigurationItem[]
                 {
-                    new BackStackConfigurationItem(AppKind.TradeApp.ToViewModelType()),
-                    new BackStackConfigurationItem(AppKind.FundsManagementApp.ToViewModelType(), parameters)
+                    new BackStackConfigurationItem(AppKind.Trade.ToViewModelType()),
+                    new BackStackConfigurationItem(AppKind.FundsManagement.ToViewModelType(), parameters)
                 });
             }
 
             return new BackStackConfiguration(new IBackStackConfigurationItem[]
             {
-                new BackStackConfigurationItem(AppKind.FundsManagementApp.ToViewModelType(), parameters)
+                new BackStackConfigurationItem(AppKind.FundsManagement.ToViewModelType(), parameters)
             });
         }
 

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Navigation
 	{
 		public LastShownAppMemento()
 		{
-			AppKind = AppKind.TradeApp;
+			AppKind = AppKind.Trade;
 		}
 
 		public AppKind AppKind { get; set; }

@@ -38,11 +38,11 @@ namespace Mobile.ViewModels.Navigation
 
             switch (appKind)
             {
-                case AppKind.TradeApp:
+                case AppKind.Trade:
                     backStackConfiguration = 
                         BackStackConfigurationFactory.TradeApp.Create(appViewModelParameter as TradeAppViewModelParameters);
                     break;
-                case AppKind.FundsManagementApp:
+                case AppKind.FundsManagement:
                     backStackConfiguration = 
                         await _fundsManagementBackStackService.GetAvailableBackStack(appViewModelParameter, publicCancellationToken);
                     break;

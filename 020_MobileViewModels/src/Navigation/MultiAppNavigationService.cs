@@ -36,7 +36,7 @@ namespace Mobile.ViewModels.Navigation
 
             // The && operator short-circuits, so the browser check and its action lookup run only
             // for funds management.
-            if (appKind == AppKind.FundsManagementApp 
+            if (appKind == AppKind.FundsManagement 
                 && await _openFundsManagementInExternalBrowserService
                     .TryOpenFundsManagementInExternalBrowser(appKind, parameters, publicCancellationToken))
             {

@@ -39,7 +39,7 @@ namespace Mobile.ViewModels.Navigation
             // waits for it.
             var fundsManagementAction = await _fundsManagementActionCalculator.GetAvailableFundsManagementAction(parameters, publicCancellationToken);
             
-            if (appKind != AppKind.FundsManagementApp)
+            if (appKind != AppKind.FundsManagement)
             {
                 return false;
             }

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Services
 {
-    public interface IStopLossPipsDefaultValueService
+    public interface IStopLossPipsDefaultValueService : IPipsDefaultValueService
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Services
 {
-    public interface ITakeProfitPipsDefaultValueService
+    public interface ITakeProfitPipsDefaultValueService : IPipsDefaultValueService
     {
     }
 }

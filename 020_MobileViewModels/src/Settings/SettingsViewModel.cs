@@ -12,6 +12,7 @@ using Mobile.ViewModels.Analytic;
 using Mobile.ViewModels.Main.FluidOnBoardingRibbon;
 using Mobile.ViewModels.Settings.Tabs;
 using Mobile.ViewModels.Tabs;
+using Mobile.ViewModels.Extensions;
 
 namespace Mobile.ViewModels.Settings
 {

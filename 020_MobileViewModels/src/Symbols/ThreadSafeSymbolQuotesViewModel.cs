@@ -6,6 +6,7 @@ using Core.Container.Attributes;
 using Core.Framework.Extension.Extensions;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Base;
+using Common.Domain.Extensions;
 
 namespace Mobile.ViewModels.Symbols;
 

@@ -10,8 +10,8 @@ using Core.Framework.Extension.Threading;
 namespace Common.Infrastructure.Server.Account
 {
     /// <summary>
-    /// True only when the identity profile repository is ready and the profile status is Complete
-    /// or Approved. The value is calculated again whenever readiness or the profile changes.
+    /// True only when the identity profile repository is ready and the profile status is Validated
+    /// or Accredited. The value is calculated again whenever readiness or the profile changes.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IIsAccountActivatedValueSource))]
     public class IsAccountActivatedValueSource : ValueSourcePerDependency<bool>, IIsAccountActivatedValueSource
@@ -35,8 +35,8 @@ namespace Common.Infrastructure.Server.Account
                 return false;
             }
 
-            return _profileRepository.KycProfile.Status.In(Status.Complete,
-                Status.Approved);
+            return _profileRepository.KycProfile.Status.In(Status.Validated,
+                Status.Accredited);
         }
 
         private void OnProfileUpdated()

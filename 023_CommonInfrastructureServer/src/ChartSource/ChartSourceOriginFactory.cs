@@ -48,7 +48,7 @@ namespace Common.Infrastructure.Server.ChartSource
 				case RangeFramePeriod renkoFrame:
 					return _rangeBarsSourceOriginFactory(symbolName, renkoFrame);
 				// A one-tick period shows raw ticks rather than aggregated tick bars.
-				case TickFramePeriod { Value: Common.Domain.TickCharts.TickBarVolume.One }:
+				case TickFramePeriod { Value: Common.Domain.TickCharts.TickBarVolume.T1 }:
 					return _ticksSourceOriginFactory(symbolName);
 				case TickFramePeriod tickFrame:
 					return _tickBarsSourceOriginFactory(symbolName, tickFrame);

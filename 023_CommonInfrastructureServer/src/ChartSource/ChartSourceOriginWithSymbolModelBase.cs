@@ -89,7 +89,7 @@ namespace Common.Infrastructure.Server.ChartSource
                     result =>
                     {
                         if (!result.SymbolModel.IsEnabled)
-                            return Promise.WithResult(ChartSourcePromiseResult.CreateFailed(ChartSourceErrorType.SymbolNotEnabled));
+                            return Promise.WithResult(ChartSourcePromiseResult.CreateFailed(ChartSourceErrorType.SymbolDisabled));
 
                         return OnInitialLoad(result.SymbolModel, _cancellationToken.SystemThreadingToken);
                     },
@@ -138,7 +138,7 @@ namespace Common.Infrastructure.Server.ChartSource
                     result =>
                     {
                         if (!result.SymbolModel.IsEnabled)
-                            return Promise.WithResult(ChartSourcePromiseResult.CreateFailed(ChartSourceErrorType.SymbolNotEnabled));
+                            return Promise.WithResult(ChartSourcePromiseResult.CreateFailed(ChartSourceErrorType.SymbolDisabled));
 
                         return OnHistoryLoad(result.SymbolModel, _cancellationToken.SystemThreadingToken);
                     },

@@ -17,6 +17,8 @@ namespace Common.Infrastructure.Server.Deals
 					return DealStatus.New;
 				case ProtoDealStatus.Open:
 					return DealStatus.Open;
+				case ProtoDealStatus.Filled:
+					return DealStatus.Filled;
 				case ProtoDealStatus.Closed:
 					return DealStatus.Closed;
 				case ProtoDealStatus.Triggered:

@@ -103,7 +103,7 @@ namespace Common.Infrastructure.Server.EconomicCalendar
                     
                 // Spans three weeks: from last week's Monday through the end of the week that
                 // holds next week's Sunday.
-                case DateTimeFilter.Recent:
+                case DateTimeFilter.All:
                 {
                     var from1 = serverTimeNow.LastWeekMonday();
                     var to1 = serverTimeNow.NextWeekSunday();

@@ -19,10 +19,10 @@ namespace Common.Infrastructure.Server.EconomicCalendar
                     return EconomicEventType.Employment;
 
                 case ProtoCIDNewsType.ECONOMIC_ACTIVITY:
-                    return EconomicEventType.EconomicActivity;
+                    return EconomicEventType.IndustrialAndNonIndustrialActivity;
 
                 case ProtoCIDNewsType.INFLATION:
-                    return EconomicEventType.Inflation;
+                    return EconomicEventType.ConsumptionAndInflation;
 
                 case ProtoCIDNewsType.CREDIT:
                     return EconomicEventType.Credit;
@@ -31,16 +31,16 @@ namespace Common.Infrastructure.Server.EconomicCalendar
                     return EconomicEventType.CentralBanks;
 
                 case ProtoCIDNewsType.CONFIDENCE_INDEX:
-                    return EconomicEventType.ConfidenceIndex;
+                    return EconomicEventType.ConfidenceIndices;
 
                 case ProtoCIDNewsType.BALANCE:
-                    return EconomicEventType.Balance;
+                    return EconomicEventType.LiquidityAndBalance;
 
                 case ProtoCIDNewsType.BONDS:
                     return EconomicEventType.Bonds;
 
                 case ProtoCIDNewsType.HOLIDAY:
-                    return EconomicEventType.Holiday;
+                    return EconomicEventType.Holidays;
 
                 default:
                     return UnknownEnumHelper.HandleUnknownEnumValue(value, EconomicEventType.Employment, "ProtoNewsTypeExtensions");

@@ -16,15 +16,15 @@ namespace Common.Infrastructure.Server.Extensions
       switch (protoTradingMode)
       {
         case ProtoTradingMode.Enabled:
-          return TradingMode.Enabled;
+          return TradingMode.FullAccess;
         case ProtoTradingMode.Disabled:
-          return TradingMode.Limit;
+          return TradingMode.DisabledWithPendingOrderExecution;
         case ProtoTradingMode.CloseOnly:
           return TradingMode.CloseOnly;
         case ProtoTradingMode.CloseModeOnly:
           return TradingMode.CloseModeOnly;
         default:
-          return UnknownEnumHelper.HandleUnknownEnumValue(protoTradingMode, TradingMode.Limit, nameof(ExtendedSymbolStatusExtensions));
+          return UnknownEnumHelper.HandleUnknownEnumValue(protoTradingMode, TradingMode.DisabledWithPendingOrderExecution, nameof(ExtendedSymbolStatusExtensions));
       }
     }
   }

@@ -22,7 +22,7 @@ namespace Common.Infrastructure.Server.Extensions
                 case ProtoCHPellaroSignupType.ProtoCHIdApple:
                     return CIdAuthMethod.Apple;
                 case ProtoCHPellaroSignupType.ProtoCHIdLiveAccount:
-                    return CIdAuthMethod.Live;
+                    return CIdAuthMethod.Regular;
                 default:
                     return UnknownEnumHelper.HandleUnknownEnumValue(protoCHPellaroSignupType, CIdAuthMethod.Facebook, nameof(ProtoCHPellaroSignupTypeExtensions));
             }

@@ -14,11 +14,11 @@ namespace Common.Infrastructure.Server.Extensions
       switch (protoCHPriceAlertConditionType)
       {
         case ProtoCHPriceAlertConditionType.Greater:
-          return ConditionType.Greater;
+          return ConditionType.GreaterOrEqual;
         case ProtoCHPriceAlertConditionType.Less:
-          return ConditionType.Less;
+          return ConditionType.LessOrEqual;
         default:
-          return UnknownEnumHelper.HandleUnknownEnumValue(protoCHPriceAlertConditionType, ConditionType.Less, nameof(ProtoCHPriceAlertConditionTypeExtensions));
+          return UnknownEnumHelper.HandleUnknownEnumValue(protoCHPriceAlertConditionType, ConditionType.LessOrEqual, nameof(ProtoCHPriceAlertConditionTypeExtensions));
       }
     }
 
@@ -29,9 +29,9 @@ namespace Common.Infrastructure.Server.Extensions
     {
       switch (conditionType)
       {
-        case ConditionType.Greater:
+        case ConditionType.GreaterOrEqual:
           return ProtoCHPriceAlertConditionType.Greater;
-        case ConditionType.Less:
+        case ConditionType.LessOrEqual:
           return ProtoCHPriceAlertConditionType.Less;
         default:
           return UnknownEnumHelper.HandleUnknownEnumValue(conditionType, ProtoCHPriceAlertConditionType.Less, nameof(ProtoCHPriceAlertConditionTypeExtensions));

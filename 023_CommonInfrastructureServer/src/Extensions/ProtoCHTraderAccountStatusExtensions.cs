@@ -15,13 +15,13 @@ namespace Common.Infrastructure.Server.Extensions
             switch (protoAccountStatus)
             {
                 case ProtoCHPellaroTraderAccountStatus.ProtoCHPellaroTraderAccountCreated:
-                    return AccountStatus.AccountCreated;
+                    return AccountStatus.Created;
                 case ProtoCHPellaroTraderAccountStatus.ProtoCHPellaroTraderAccountActive:
-                    return AccountStatus.AccountActive;
+                    return AccountStatus.Active;
                 case ProtoCHPellaroTraderAccountStatus.ProtoCHPellaroTraderAccountArchived:
-                    return AccountStatus.AccountArchived;
+                    return AccountStatus.Inactive;
                 default:
-                    return UnknownEnumHelper.HandleUnknownEnumValue(protoAccountStatus, AccountStatus.AccountCreated, nameof(ProtoCHTraderAccountStatusExtensions));
+                    return UnknownEnumHelper.HandleUnknownEnumValue(protoAccountStatus, AccountStatus.Created, nameof(ProtoCHTraderAccountStatusExtensions));
             }
         }
     }

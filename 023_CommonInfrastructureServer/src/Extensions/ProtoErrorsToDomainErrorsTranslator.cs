@@ -36,7 +36,12 @@ namespace Common.Infrastructure.Server.Extensions
             [nameof(ProtoCSErrorCode.MAX_EXPOSURE_REACHED)] = ErrorCode.MaxExposureReached,
             [nameof(ProtoCSErrorCode.INVALID_DATA)] = ErrorCode.InvalidData,
             [nameof(ProtoCSErrorCode.SERVER_IS_UNDER_MAINTENANCE)] = ErrorCode.TechProblem,
-            [nameof(ProtoCSErrorCode.UNABLE_TO_FORWARD_COMMAND)] = ErrorCode.TechProblem
+            [nameof(ProtoCSErrorCode.UNABLE_TO_FORWARD_COMMAND)] = ErrorCode.TechProblem,
+            [nameof(ProtoCSErrorCode.UNKNOWN_SYMBOL)] = ErrorCode.UnknownSymbol,
+            // Codes of the identity server (hub) and of the partner requests.
+            ["CH_LOGIN_ERROR"] = ErrorCode.CH_LOGIN_ERROR,
+            ["INVALID_USER_ACCOUNT"] = ErrorCode.INVALID_USER_ACCOUNT,
+            ["USER_IB_INTRODUCTION_PENDING"] = ErrorCode.UserIbIntroductionPending
         };
 
         /// <summary>

@@ -14,82 +14,82 @@ namespace Common.Infrastructure.Server.Extensions
         {
             switch (tickBarVolume)
             {
-                case TickBarVolume.TickBarVolume_2T:
+                case TickBarVolume.T2:
                     return ProtoTickbarPeriod.TickbarPeriod_2T;
 
-                case TickBarVolume.TickBarVolume_3T:
+                case TickBarVolume.T3:
                     return ProtoTickbarPeriod.TickbarPeriod_3T;
 
-                case TickBarVolume.TickBarVolume_4T:
+                case TickBarVolume.T4:
                     return ProtoTickbarPeriod.TickbarPeriod_4T;
 
-                case TickBarVolume.TickBarVolume_5T:
+                case TickBarVolume.T5:
                     return ProtoTickbarPeriod.TickbarPeriod_5T;
 
-                case TickBarVolume.TickBarVolume_6T:
+                case TickBarVolume.T6:
                     return ProtoTickbarPeriod.TickbarPeriod_6T;
 
-                case TickBarVolume.TickBarVolume_7T:
+                case TickBarVolume.T7:
                     return ProtoTickbarPeriod.TickbarPeriod_7T;
 
-                case TickBarVolume.TickBarVolume_8T:
+                case TickBarVolume.T8:
                     return ProtoTickbarPeriod.TickbarPeriod_8T;
 
-                case TickBarVolume.TickBarVolume_9T:
+                case TickBarVolume.T9:
                     return ProtoTickbarPeriod.TickbarPeriod_9T;
 
-                case TickBarVolume.TickBarVolume_10T:
+                case TickBarVolume.T10:
                     return ProtoTickbarPeriod.TickbarPeriod_10T;
 
-                case TickBarVolume.TickBarVolume_15T:
+                case TickBarVolume.T15:
                     return ProtoTickbarPeriod.TickbarPeriod_15T;
 
-                case TickBarVolume.TickBarVolume_20T:
+                case TickBarVolume.T20:
                     return ProtoTickbarPeriod.TickbarPeriod_20T;
 
-                case TickBarVolume.TickBarVolume_25T:
+                case TickBarVolume.T25:
                     return ProtoTickbarPeriod.TickbarPeriod_25T;
 
-                case TickBarVolume.TickBarVolume_30T:
+                case TickBarVolume.T30:
                     return ProtoTickbarPeriod.TickbarPeriod_30T;
 
-                case TickBarVolume.TickBarVolume_40T:
+                case TickBarVolume.T40:
                     return ProtoTickbarPeriod.TickbarPeriod_40T;
 
-                case TickBarVolume.TickBarVolume_50T:
+                case TickBarVolume.T50:
                     return ProtoTickbarPeriod.TickbarPeriod_50T;
 
-                case TickBarVolume.TickBarVolume_60T:
+                case TickBarVolume.T60:
                     return ProtoTickbarPeriod.TickbarPeriod_60T;
 
-                case TickBarVolume.TickBarVolume_80T:
+                case TickBarVolume.T80:
                     return ProtoTickbarPeriod.TickbarPeriod_80T;
 
-                case TickBarVolume.TickBarVolume_90T:
+                case TickBarVolume.T90:
                     return ProtoTickbarPeriod.TickbarPeriod_90T;
 
-                case TickBarVolume.TickBarVolume_100T:
+                case TickBarVolume.T100:
                     return ProtoTickbarPeriod.TickbarPeriod_100T;
 
-                case TickBarVolume.TickBarVolume_150T:
+                case TickBarVolume.T150:
                     return ProtoTickbarPeriod.TickbarPeriod_150T;
 
-                case TickBarVolume.TickBarVolume_200T:
+                case TickBarVolume.T200:
                     return ProtoTickbarPeriod.TickbarPeriod_200T;
 
-                case TickBarVolume.TickBarVolume_250T:
+                case TickBarVolume.T250:
                     return ProtoTickbarPeriod.TickbarPeriod_250T;
 
-                case TickBarVolume.TickBarVolume_300T:
+                case TickBarVolume.T300:
                     return ProtoTickbarPeriod.TickbarPeriod_300T;
 
-                case TickBarVolume.TickBarVolume_500T:
+                case TickBarVolume.T500:
                     return ProtoTickbarPeriod.TickbarPeriod_500T;
 
-                case TickBarVolume.TickBarVolume_750T:
+                case TickBarVolume.T750:
                     return ProtoTickbarPeriod.TickbarPeriod_750T;
 
-                case TickBarVolume.TickBarVolume_1000T:
+                case TickBarVolume.T1000:
                     return ProtoTickbarPeriod.TickbarPeriod_1000T;
 
                 // Unlike the server-to-app enum mappings, a size this switch doesn't list throws

@@ -14,7 +14,7 @@ namespace Common.Infrastructure.Server.Repositories
             switch (executionType)
             {
                 case ProtoExecutionType.OrderReplaced:
-                    return OrderUpdateType.Modification;
+                    return OrderUpdateType.Update;
                 default:
                     return OrderUpdateType.New;
             }

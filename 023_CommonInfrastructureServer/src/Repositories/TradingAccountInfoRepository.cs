@@ -244,7 +244,7 @@ namespace Common.Infrastructure.Server.Repositories
       else
       {
         _tradingAccountInfo.BonusConversionRate = protoGroup.BonusConversionRate.ToMoneyFromCents();
-        _tradingAccountInfo.BonusConversionType = BonusConversionType.Money;
+        _tradingAccountInfo.BonusConversionType = BonusConversionType.UsdVolume;
       }
       _tradingAccountInfo.SetDynamicCommission(
         protoGroup.DynamicCommission.Select(dynamicCommission =>

@@ -169,10 +169,10 @@ namespace Common.Infrastructure.Server.Symbol
 
             switch (size.Kind)
             {
-                case DomainSizeKind.Units:
+                case DomainSizeKind.LotOrUnit:
                     return CacheRequest(size.Volume, size, sizeMap.ByVolume, toSendSizeMap.ByVolume);
 
-                case DomainSizeKind.Moneta:
+                case DomainSizeKind.Stake:
                     return CacheRequest(size.Stake, size, sizeMap.ByStake, toSendSizeMap.ByStake);
 
                 default:
@@ -285,12 +285,12 @@ namespace Common.Infrastructure.Server.Symbol
         {
             switch (size.Kind)
             {
-                case DomainSizeKind.Units:
+                case DomainSizeKind.LotOrUnit:
                     // The size is rebuilt from the server value, keeping the lot size of the
                     // requested size.
                     return new ExpectedMargin(Size.FromVolume(response.VolumeOrStake, size.LotSize), response.BuyMargin, response.SellMargin);
 
-                case DomainSizeKind.Moneta:
+                case DomainSizeKind.Stake:
                     return new ExpectedMargin(Size.FromStake(response.VolumeOrStake), response.BuyMargin, response.SellMargin);
 
                 default:

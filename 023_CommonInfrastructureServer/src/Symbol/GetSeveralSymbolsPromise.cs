@@ -46,7 +46,7 @@ namespace Common.Infrastructure.Server.Symbol
 			if (promiseResult.Succeed)
 				_symbols.Add(promiseResult.Symbol);
 			else
-				_getSymbolError = promiseResult.Error ?? GetSymbolError.TechnicalError;
+				_getSymbolError = promiseResult.Error ?? GetSymbolError.Other;
 
 			if (_requestedSymbolCount == _completedPromisesCount)
 				RaiseCompleted(_getSymbolError.HasValue ? GetSeveralSymbolModelsPromiseResult.CreatePartial(_symbols, _getSymbolError) : GetSeveralSymbolModelsPromiseResult.CreateSuccess(_symbols));

@@ -54,7 +54,7 @@ namespace Common.Infrastructure.Server.Symbol
 
 		private void OnDisconnected(DisconnectReason disconnectReason)
 		{
-			RaiseFailed(GetSymbolError.TechnicalError);
+			RaiseFailed(GetSymbolError.Other);
 		}
 
 		private void OnServerRequestFailed(PromiseResultWithResponse result)
@@ -67,7 +67,7 @@ namespace Common.Infrastructure.Server.Symbol
 			// Only this code is mapped to NoSuchSymbol. Any other code, an unparsable code or no
 			// error at all becomes TechnicalError.
 			const ProtoCSErrorCode protoCsSymbolCatalogDisplayIsNotSetForAccount = ProtoCSErrorCode.ERR_CS_SYMBOL_CATALOG_DISPLAY_IS_NOT_SET_FOR_ACCOUNT;
-			return Enum.TryParse(errorCode, out ProtoCSErrorCode result) && result == protoCsSymbolCatalogDisplayIsNotSetForAccount ? GetSymbolError.NoSuchSymbol : GetSymbolError.TechnicalError;
+			return Enum.TryParse(errorCode, out ProtoCSErrorCode result) && result == protoCsSymbolCatalogDisplayIsNotSetForAccount ? GetSymbolError.SymbolNotFound : GetSymbolError.Other;
 		}
 
 		private void RaiseFailed(GetSymbolError error)
@@ -77,14 +77,14 @@ namespace Common.Infrastructure.Server.Symbol
 			if (IsCompleted)
 				return;
 
-			RaiseCompleted(GetSymbolPromiseResult.CreateFailedResult(error));
+			RaiseCompleted(new GetSymbolPromiseResult(error));
 		}
 
 		private void OnSymbolsReceived(PromiseResultWithResponse serverAsyncResultWithResponse)
 		{
 			if (!TryGetProtoSymbol(serverAsyncResultWithResponse, out _protoSymbolOrProtoArchivedSymbol))
 			{
-				RaiseFailed(GetSymbolError.NoSuchSymbol);
+				RaiseFailed(GetSymbolError.SymbolNotFound);
 				return;
 			}
 
@@ -113,7 +113,7 @@ namespace Common.Infrastructure.Server.Symbol
 		private void TryTranslateArchivedSymbol(ProtoArchivedSymbol protoArchivedSymbol)
 		{
 			var symbol = _symbolTranslator.TranslateArchivedSymbol(protoArchivedSymbol);
-			RaiseCompleted(GetSymbolPromiseResult.CreateSuccessfulResult(symbol));
+			RaiseCompleted(new GetSymbolPromiseResult(true, symbol));
 		}
 
 		private void TryTranslateRegularSymbol(ProtoSymbol protoSymbol)
@@ -150,7 +150,7 @@ namespace Common.Infrastructure.Server.Symbol
 
 			var symbol = _symbolTranslator.Translate((ProtoSymbol)_protoSymbolOrProtoArchivedSymbol, _assetClass, _symbolCategory, _baseAsset, _quoteAsset);
 
-			RaiseCompleted(GetSymbolPromiseResult.CreateSuccessfulResult(symbol));
+			RaiseCompleted(new GetSymbolPromiseResult(true, symbol));
 		}
 
 		private void OnGetBaseAssetPromiseReceived(AssetPromiseResult assetPromiseResult)
@@ -167,7 +167,7 @@ namespace Common.Infrastructure.Server.Symbol
 
 		private void OnGetAssetPromiseFailed(AssetPromiseResult assetPromiseResult)
 		{
-			RaiseFailed(GetSymbolError.TechnicalError);
+			RaiseFailed(GetSymbolError.Other);
 		}
 
 		/// <summary>

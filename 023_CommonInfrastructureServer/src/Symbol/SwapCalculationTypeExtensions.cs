@@ -15,7 +15,7 @@ namespace Common.Infrastructure.Server.Symbol
             switch (protoSwapCalculationType)
             {
                 case ProtoSwapCalculationType.Pips:
-                    return SwapCalculationType.Pips;
+                    return SwapCalculationType.Points;
                 case ProtoSwapCalculationType.Percentage:
                     return SwapCalculationType.Percentage;
                 default:

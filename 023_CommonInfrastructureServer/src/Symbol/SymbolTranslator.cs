@@ -125,11 +125,11 @@ namespace Common.Infrastructure.Server.Symbol
             var decimalValue = (decimal)protoValue;
             switch (commissionType)
             {
-                case CommissionType.Amount:
-                case CommissionType.AmountPerMillionUsd:
-                case CommissionType.AmountPerLot:
+                case CommissionType.QuoteCurrencyPerOneLot:
+                case CommissionType.UsdPerMillionUsdVolume:
+                case CommissionType.UsdPerOneLot:
                     return protoValue.ToMoneyFromPrecise();
-                case CommissionType.Percentage:
+                case CommissionType.PercentageOfTradingVolume:
                     return decimalValue / PercentageMultiplier;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(commissionType), commissionType, null);

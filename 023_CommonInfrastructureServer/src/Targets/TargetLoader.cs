@@ -54,7 +54,7 @@ namespace Common.Infrastructure.Server.Targets
 
             var request = new ProtoCIDGetTradingCentralReq
             {
-                Term = targetTerm == TargetTerm.Short ? ProtoCIDAnalyticalDataTargetTerm.Short : ProtoCIDAnalyticalDataTargetTerm.Long,
+                Term = targetTerm == TargetTerm.Intraday ? ProtoCIDAnalyticalDataTargetTerm.Short : ProtoCIDAnalyticalDataTargetTerm.Long,
                 Culture = _currentCultureService.GetCurrentCultureName(),
                 BrokerName = _serverParametersService.ImmutableSimplifiedBrokerName
             };

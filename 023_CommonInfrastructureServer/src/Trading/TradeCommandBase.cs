@@ -130,7 +130,7 @@ namespace Common.Infrastructure.Server.Trading
 
         private void SentRequestOnFailed(object response)
         {
-            var errorCode = TradingErrorCode.Unknown;
+            var errorCode = TradingErrorCode.UnknownError;
             string rejectReason = null;
 
             var errorResponse = response as IErrorResponse;
@@ -142,7 +142,7 @@ namespace Common.Infrastructure.Server.Trading
                 rejectReason = !string.IsNullOrEmpty(errorResponse.Description) ? errorResponse.Description : errorResponse.ErrorCode;
             }
 
-            InvokeError(TradeCommandOrderErrorType.Internal, rejectReason, errorCode);
+            InvokeError(TradeCommandOrderErrorType.TradeError, rejectReason, errorCode);
         }
 
         protected abstract object GetOrderRequest();
@@ -174,9 +174,9 @@ namespace Common.Infrastructure.Server.Trading
 
             var errorCode = executionEvent.ErrorCode;
             var domainErrorCode = errorCode.TranslateToDomain();
-            // A TradingDisabled error overrides subclass handling for any event type that is not
+            // A TradeDisable error overrides subclass handling for any event type that is not
             // skipped.
-            if (domainErrorCode == TradingErrorCode.TradingDisabled)
+            if (domainErrorCode == TradingErrorCode.TradeDisable)
             {
                 InvokeTradeError(errorCode);
                 return;
@@ -205,7 +205,7 @@ namespace Common.Infrastructure.Server.Trading
 
         protected void InvokeDone(ProtoExecutionEvent executionEvent)
         {
-            State = TradeCommandState.Executed;
+            State = TradeCommandState.Complete;
             // The update time is stored before OnDone and Done run, so handlers can read
             // UpdateTimeFromDoneEvent.
             UpdateTimeFromDoneEvent = executionEvent.GetUpdateTimeAsString();
@@ -222,9 +222,9 @@ namespace Common.Infrastructure.Server.Trading
         {
             State = TradeCommandState.Rejected;
             ServerErrorMessage = errorCode;
-            // Rejection always reports TradingErrorCode.Unknown; the server text is kept in
+            // Rejection always reports TradingErrorCode.UnknownError; the server text is kept in
             // ServerErrorMessage.
-            Error.Raise(this, new OrderErrorEventArgs(TradeCommandOrderErrorType.Invalid, TradingErrorCode.Unknown, errorCode));
+            Error.Raise(this, new OrderErrorEventArgs(TradeCommandOrderErrorType.TradeError, TradingErrorCode.UnknownError, errorCode));
             Unsubscribe();
         }
 
@@ -244,7 +244,7 @@ namespace Common.Infrastructure.Server.Trading
         protected void InvokeTradeError(string errorCode)
         {
             var domainErrorCode = errorCode?.TranslateToDomain();
-            InvokeError(TradeCommandOrderErrorType.Invalid, errorCode, domainErrorCode);
+            InvokeError(TradeCommandOrderErrorType.TradeError, errorCode, domainErrorCode);
         }
 
         private void Unsubscribe()
@@ -276,7 +276,7 @@ namespace Common.Infrastructure.Server.Trading
             {
                 case TradeCommandState.InProgress:
                     return GetInProgressMessage();
-                case TradeCommandState.Executed:
+                case TradeCommandState.Complete:
                     return GetExecutedMessage();
                 case TradeCommandState.Error:
                     return GetErrorMessage();
@@ -323,7 +323,7 @@ namespace Common.Infrastructure.Server.Trading
             {
                 case TradeCommandState.InProgress:
                     return GetInProgressCaption();
-                case TradeCommandState.Executed:
+                case TradeCommandState.Complete:
                     return GetCompleteCaption();
                 case TradeCommandState.Error:
                     return GetErrorCaption();
@@ -347,7 +347,7 @@ namespace Common.Infrastructure.Server.Trading
         }
 
         /// <summary>
-        /// Only MarketClosed and NotEnoughMoney have specific captions; every other code, or no
+        /// Only TradeMarketClosed and TradeNoMoney have specific captions; every other code, or no
         /// code at all, falls back to the generic execution error caption.
         /// </summary>
         private string GetErrorCaption()
@@ -356,8 +356,8 @@ namespace Common.Infrastructure.Server.Trading
             {
                 switch (ErrorCode.Value)
                 {
-                    case TradingErrorCode.MarketClosed: return MobileStrings.Trading_MarketsClosed;
-                    case TradingErrorCode.NotEnoughMoney: return MobileStrings.Trading_InsufficientFunds;
+                    case TradingErrorCode.TradeMarketClosed: return MobileStrings.Trading_MarketsClosed;
+                    case TradingErrorCode.TradeNoMoney: return MobileStrings.Trading_InsufficientFunds;
                 }
             }
 

@@ -16,15 +16,15 @@ namespace Common.Infrastructure.Server.Translators
             switch (protoAssetType)
             {
                 case ProtoAssetType.PROTO_FOREX:
-                    return AssetType.Forex;
+                    return AssetType.Currency;
                 case ProtoAssetType.PROTO_STOCK:
-                    return AssetType.Cfd;
+                    return AssetType.Stock;
                 case ProtoAssetType.PROTO_COMMODITY:
                     return AssetType.Commodity;
                 case ProtoAssetType.PROTO_CRYPTO:
                     return AssetType.Crypto;
                 case ProtoAssetType.PROTO_INDICES:
-                    return AssetType.Index;
+                    return AssetType.Indices;
                 case ProtoAssetType.PROTO_OPTION:
                     return AssetType.Option;
                 default:

@@ -43,7 +43,7 @@ namespace Common.Infrastructure.Server.Translators
                 // Unknown incoming values are absorbed silently here, unlike the reverse
                 // direction, which goes through the unknown-enum handler.
                 default:
-                    return EmailAlertType.UNSPECIFIED;
+                    return EmailAlertType.Unknown;
             }
         }
 

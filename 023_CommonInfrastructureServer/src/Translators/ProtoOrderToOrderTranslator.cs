@@ -158,17 +158,17 @@ namespace Common.Infrastructure.Server.Translators
             switch (timeInForce)
             {
                 case ProtoTimeInForce.GoodTillCancel:
-                    return OrderTimeInForce.GoodTillCancel;
+                    return OrderTimeInForce.GTC;
                 case ProtoTimeInForce.GoodTillDate:
-                    return OrderTimeInForce.GoodTillDate;
+                    return OrderTimeInForce.GTD;
                 case ProtoTimeInForce.ImmediateOrCancel:
-                    return OrderTimeInForce.ImmediateOrCancel;
+                    return OrderTimeInForce.IOC;
                 case ProtoTimeInForce.FillOrKill:
-                    return OrderTimeInForce.FillOrKill;
+                    return OrderTimeInForce.FOK;
                 case ProtoTimeInForce.GoodTillTime:
-                    return OrderTimeInForce.GoodTillTime;
+                    return OrderTimeInForce.GTT;
                 default:
-                    return UnknownEnumHelper.HandleUnknownEnumValue(timeInForce, OrderTimeInForce.ImmediateOrCancel,
+                    return UnknownEnumHelper.HandleUnknownEnumValue(timeInForce, OrderTimeInForce.IOC,
                         nameof(ProtoOrderToOrderTranslator));
             }
         }

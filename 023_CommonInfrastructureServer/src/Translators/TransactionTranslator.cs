@@ -60,14 +60,14 @@ namespace Common.Infrastructure.Server.Translators
                 case ChangeBalanceType.StandardBonus:
                 case ChangeBalanceType.NewBonus:
                 case ChangeBalanceType.CorrectionBonus:
-                case ChangeBalanceType.DepositedCash:
-                case ChangeBalanceType.WithdrawnCash:
+                case ChangeBalanceType.Deposit:
+                case ChangeBalanceType.Withdraw:
                 case ChangeBalanceType.Profit:
                 case ChangeBalanceType.CommissionAdjustment:
                 case ChangeBalanceType.SwapAdjustment:
                 case ChangeBalanceType.BalanceRedefinition:
                 case ChangeBalanceType.DividendLock:
-                    return TransactionType.Plus;
+                    return TransactionType.Deposit;
                 case ChangeBalanceType.Loss:
                 case ChangeBalanceType.Commission:
                 case ChangeBalanceType.ReferralFee:
@@ -87,7 +87,7 @@ namespace Common.Infrastructure.Server.Translators
                 case ChangeBalanceType.GarantedStopLossFee:
                 case ChangeBalanceType.RedistributionEarnedBalancePosEquity:
                 case ChangeBalanceType.CorrespondentCommission:
-                    return TransactionType.Minus;
+                    return TransactionType.Withdraw;
                 // Credit facility moves neither up nor down in the history.
                 case ChangeBalanceType.CreditFacility:
                     return TransactionType.Neither;
@@ -124,9 +124,9 @@ namespace Common.Infrastructure.Server.Translators
                 case ProtoChangeBalanceType.CreditFacility:
                     return ChangeBalanceType.CreditFacility;
                 case ProtoChangeBalanceType.DepositedCash:
-                    return ChangeBalanceType.DepositedCash;
+                    return ChangeBalanceType.Deposit;
                 case ProtoChangeBalanceType.WithdrawnCash:
-                    return ChangeBalanceType.WithdrawnCash;
+                    return ChangeBalanceType.Withdraw;
                 case ProtoChangeBalanceType.WinningsWithdrawalCommission:
                     return ChangeBalanceType.WinningsWithdrawal;
                 case ProtoChangeBalanceType.Profit:

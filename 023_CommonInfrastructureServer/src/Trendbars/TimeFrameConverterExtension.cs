@@ -22,33 +22,33 @@ namespace Common.Infrastructure.Server.Trendbars
             // is outside them throws instead of being sent.
             switch (serverTimeFrame)
             {
-                case TimeFrame.M1:
+                case TimeFrame.Minute:
                     return ProtoTrendbarPeriod.M1;
-                case TimeFrame.M2:
+                case TimeFrame.Minute2:
                     return ProtoTrendbarPeriod.M2;
-                case TimeFrame.M3:
+                case TimeFrame.Minute3:
                     return ProtoTrendbarPeriod.M3;
-                case TimeFrame.M4:
+                case TimeFrame.Minute4:
                     return ProtoTrendbarPeriod.M4;
-                case TimeFrame.M5:
+                case TimeFrame.Minute5:
                     return ProtoTrendbarPeriod.M5;
-                case TimeFrame.M10:
+                case TimeFrame.Minute10:
                     return ProtoTrendbarPeriod.M10;
-                case TimeFrame.M15:
+                case TimeFrame.Minute15:
                     return ProtoTrendbarPeriod.M15;
-                case TimeFrame.M30:
+                case TimeFrame.Minute30:
                     return ProtoTrendbarPeriod.M30;
-                case TimeFrame.H1:
+                case TimeFrame.Hour:
                     return ProtoTrendbarPeriod.H1;
-                case TimeFrame.H4:
+                case TimeFrame.Hour4:
                     return ProtoTrendbarPeriod.H4;
-                case TimeFrame.H12:
+                case TimeFrame.Hour12:
                     return ProtoTrendbarPeriod.H12;
-                case TimeFrame.D1:
+                case TimeFrame.Daily:
                     return ProtoTrendbarPeriod.D1;
-                case TimeFrame.W1:
+                case TimeFrame.Weekly:
                     return ProtoTrendbarPeriod.W1;
-                case TimeFrame.MN1:
+                case TimeFrame.Monthly:
                     return ProtoTrendbarPeriod.MN1;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(serverTimeFrame), serverTimeFrame, $"Unexpected value: {serverTimeFrame}");
@@ -64,33 +64,33 @@ namespace Common.Infrastructure.Server.Trendbars
             switch (prodTrendbarPeriod)
             {
                 case ProtoTrendbarPeriod.M1:
-                    return TimeFrame.M1;
+                    return TimeFrame.Minute;
                 case ProtoTrendbarPeriod.M2:
-                    return TimeFrame.M2;
+                    return TimeFrame.Minute2;
                 case ProtoTrendbarPeriod.M3:
-                    return TimeFrame.M3;
+                    return TimeFrame.Minute3;
                 case ProtoTrendbarPeriod.M4:
-                    return TimeFrame.M4;
+                    return TimeFrame.Minute4;
                 case ProtoTrendbarPeriod.M5:
-                    return TimeFrame.M5;
+                    return TimeFrame.Minute5;
                 case ProtoTrendbarPeriod.M10:
-                    return TimeFrame.M10;
+                    return TimeFrame.Minute10;
                 case ProtoTrendbarPeriod.M15:
-                    return TimeFrame.M15;
+                    return TimeFrame.Minute15;
                 case ProtoTrendbarPeriod.M30:
-                    return TimeFrame.M30;
+                    return TimeFrame.Minute30;
                 case ProtoTrendbarPeriod.H1:
-                    return TimeFrame.H1;
+                    return TimeFrame.Hour;
                 case ProtoTrendbarPeriod.H4:
-                    return TimeFrame.H4;
+                    return TimeFrame.Hour4;
                 case ProtoTrendbarPeriod.H12:
-                    return TimeFrame.H12;
+                    return TimeFrame.Hour12;
                 case ProtoTrendbarPeriod.D1:
-                    return TimeFrame.D1;
+                    return TimeFrame.Daily;
                 case ProtoTrendbarPeriod.W1:
-                    return TimeFrame.W1;
+                    return TimeFrame.Weekly;
                 case ProtoTrendbarPeriod.MN1:
-                    return TimeFrame.MN1;
+                    return TimeFrame.Monthly;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(prodTrendbarPeriod), prodTrendbarPeriod, $"Unexpected value: {prodTrendbarPeriod}");
             }

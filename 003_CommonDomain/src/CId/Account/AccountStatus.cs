@@ -7,6 +7,7 @@ namespace Common.Domain.CId.Account
         /// </summary>
         Deleted = 0,
         Active = 1,
-        Inactive = 2
+        Inactive = 2,
+        Created = 3
     }
 }

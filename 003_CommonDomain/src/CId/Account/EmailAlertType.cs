@@ -20,5 +20,15 @@ namespace Common.Domain.CId.Account
         MarginLevelThreshold1 = 61,
         MarginLevelThreshold2 = 62,
         MarginLevelThreshold3 = 63,
+        EmailVerifySignup,
+        EmailVerifyNewEmail,
+        EmailVerifyChangePassword,
+        EmailInformPasswordChaged,
+        EmailInformChangedEmail,
+        EmailInformPasswordReset,
+        EmailVerifyNewDevice,
+        EmailPAMMSubscriptionClosed,
+        EmailPAMMManagerCloseNewInvestments,
+        EmailPAMMManagerAccountClosed
     }
 }

@@ -13,5 +13,7 @@ namespace Common.Domain.Chart.ChartSource
         /// The server refused because requests came too often.
         /// </summary>
         RequestFrequencyExceeded,
+        ConnectionError,
+        OriginRestriction
     }
 }

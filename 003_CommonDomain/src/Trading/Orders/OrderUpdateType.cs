@@ -7,5 +7,6 @@ namespace Common.Domain.Trading.Orders
     {
         Update,
         PartialFill,
+        New
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Threading;
+using Core.Container.Attributes;
 using Core.Framework.Extension.Threading;
 
 namespace Core.Framework.Extension.Implementation.Threading
@@ -8,6 +9,7 @@ namespace Core.Framework.Extension.Implementation.Threading
 	/// Runs each action on a thread of its own, started for it. The result of a function, or the
 	/// exception it ended with, is handed to the continuation on the main thread.
 	/// </summary>
+	[Export(InstanceKind.Single, typeof(IInvokeActionService), typeof(InvokeActionInSeparateThreadService))]
 	public class InvokeActionInSeparateThreadService : IInvokeActionService
 	{
 		private readonly IMainThreadDispatcher _mainThreadDispatcher;

@@ -44,7 +44,7 @@ namespace Mobile.Infrastructure.CId.Chat
 
         private void OnMessageAddedOrUpdated(IChatMessage newMessage)
         {
-            if (newMessage.Sender == ChatMessageSender.Me)
+            if (newMessage.Sender == ChatMessageSender.Trader)
             {
                 return;
             }
@@ -75,7 +75,7 @@ namespace Mobile.Infrastructure.CId.Chat
             }
 
             var messagesToAdd = messages
-                .Where(message => message.Sender == ChatMessageSender.Admin && !_messages.ContainsKey(message.Id))
+                .Where(message => message.Sender == ChatMessageSender.Broker && !_messages.ContainsKey(message.Id))
                 .ToArray();
 
             _messages.AddRange(messagesToAdd);

@@ -9,7 +9,7 @@ namespace Mobile.Domain.Copy.StrategyProviders
     /// <summary>
     /// Base contract shared by strategy provider repositories, with paged loading.
     /// </summary>
-    public interface IStrategyProviderRepositoryBase : IItemByIdProvider<IStrategyProvider>
+    public interface IStrategyProviderRepositoryBase : IItemByIdProvider<IStrategyProvider>, ILoadingStatusProvider
     {
         IRepositoryItems<IStrategyProvider> StrategyProviders { get; }
 

@@ -2,6 +2,7 @@ using Core.Framework.Extension;
 using Common.Domain.Account;
 using Common.Domain.CId.Account;
 using Common.ViewModels.Login;
+using Core.Framework.Extension.Extensions;
 
 namespace Mobile.ViewModels.Accounts.Selector
 {

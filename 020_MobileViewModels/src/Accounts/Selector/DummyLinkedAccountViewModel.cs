@@ -7,6 +7,7 @@ using Mobile.ViewModels.Services;
 using Common.Domain.Account;
 using Common.Domain.CId.Account;
 using Common.ViewModels.Threading;
+using Core.Framework.Extension.Extensions;
 
 namespace Mobile.ViewModels.Accounts.Selector
 {

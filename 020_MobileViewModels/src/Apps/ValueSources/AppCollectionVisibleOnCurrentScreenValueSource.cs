@@ -16,6 +16,22 @@ namespace Mobile.ViewModels.Apps.ValueSources
         private readonly Navigation.ITopViewModelService _topViewModelService;
         private readonly Domain.Tutorial.ITutorialAvailabilityValueSource _tutorialAvailabilityValueSource;
 
+        public AppCollectionVisibleOnCurrentScreenValueSource(
+            Common.Domain.Application.Configuration.IBuildConfiguration buildConfiguration,
+            ISoftKeyboardIsVisibleValueSource softKeyboardIsVisibleValueSource,
+            Navigation.ITopViewModelService topViewModelService,
+            Domain.Tutorial.ITutorialAvailabilityValueSource tutorialAvailabilityValueSource)
+        {
+            _buildConfiguration = buildConfiguration;
+            _softKeyboardIsVisibleValueSource = softKeyboardIsVisibleValueSource;
+            _topViewModelService = topViewModelService;
+            _tutorialAvailabilityValueSource = tutorialAvailabilityValueSource;
+
+            _topViewModelService.ViewModelTypeExceptDialogsChanged += Invalidate;
+            _softKeyboardIsVisibleValueSource.Invalidated += Invalidate;
+            _tutorialAvailabilityValueSource.Invalidated += Invalidate;
+        }
+
         /// <summary>
         /// Shows the menu only when it is enabled in the build, the top non-dialog screen is a root
         /// screen or the symbol overview, and the soft keyboard is hidden. When there is no top

@@ -23,6 +23,34 @@ namespace Mobile.ViewModels.Blotter.ValueSources
 		private readonly IUserTimeService _timeService;
 		private readonly IActiveStateMainThreadTimer _timer;
 
+		/// <summary>
+		/// The text shows whole minutes at best, so the timer refreshes it once a minute.
+		/// </summary>
+		public BlotterTimeValueSource(IBlotterItem item, IUserTimeService timeService,
+			IShortMonthFormatService shortMonthFormatService, IActiveStateMainThreadTimerFactory activeStateMainThreadTimerFactory)
+		{
+			this._item = item;
+			this._timeService = timeService;
+			this._shortMonthFormatService = shortMonthFormatService;
+
+			this._timeService.UserTimeOffsetChangedEvent.AddListener(this, true);
+			this._timeService.IsReadyChangedEvent.AddListener(this, true);
+
+			this._timer = activeStateMainThreadTimerFactory.Create();
+			this._timer.Interval = TimeSpan.FromMinutes(1);
+			this._timer.Tick += this.Invalidate;
+			this._timer.Start();
+		}
+
+		public override void Dispose()
+		{
+			this._timer.Tick -= this.Invalidate;
+			this._timer.Dispose();
+			this._timeService.UserTimeOffsetChangedEvent.RemoveListener(this);
+			this._timeService.IsReadyChangedEvent.RemoveListener(this);
+			base.Dispose();
+		}
+
 		protected override String CalculateValue()
 		{
 			var currentUtcTime = this._timeService.ServerUtcNow;

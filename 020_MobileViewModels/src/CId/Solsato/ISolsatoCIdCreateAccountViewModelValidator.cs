@@ -2,7 +2,7 @@ using Common.ViewModels.Validation;
 
 namespace Mobile.ViewModels.CId.Solsato
 {
-    public interface ISolsatoCIdCreateAccountViewModelValidator : IAbstractValidator
+    public interface ISolsatoCIdCreateAccountViewModelValidator : IAbstractValidator, ICIdCreateAccountViewModelValidator
     {
     }
 }

@@ -2,6 +2,7 @@ using Common.Domain;
 using Common.Domain.ValueSources;
 using Core.Container.Attributes;
 using Mobile.Domain.Context;
+using Core.Framework.Extension.Threading;
 
 namespace Mobile.ViewModels.Controls.Base
 {
@@ -14,6 +15,19 @@ namespace Mobile.ViewModels.Controls.Base
 	public class DigitsInfoValueSource : ValueSourcePerDependency<DigitsInfo>, IDigitsInfoValueSource
 	{
         private readonly ISymbolContext _symbolContext;
+
+        public DigitsInfoValueSource(ISymbolContext symbolContext)
+            : base(ThreadKind.Main)
+        {
+            _symbolContext = symbolContext;
+            _symbolContext.ValueChanged += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _symbolContext.ValueChanged -= Invalidate;
+            base.Dispose();
+        }
 
         protected override DigitsInfo CalculateValue()
         {

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Login.Demo
 {
-    public interface ICreateDemoAccountDefaultLeverageProvider
+    public interface ICreateDemoAccountDefaultLeverageProvider : ICreateAccountDefaultLeverageProvider
     {
     }
 }

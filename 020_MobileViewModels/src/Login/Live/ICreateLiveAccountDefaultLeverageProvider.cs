@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Login.Live
 {
-    public interface ICreateLiveAccountDefaultLeverageProvider
+    public interface ICreateLiveAccountDefaultLeverageProvider : ICreateAccountDefaultLeverageProvider
     {
     }
 }

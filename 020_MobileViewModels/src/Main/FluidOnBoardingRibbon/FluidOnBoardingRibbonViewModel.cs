@@ -5,7 +5,7 @@ using Common.ViewModels.Threading;
 using Core.Container;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Instrumentation.Log;
-using Core.Framework.Extension.Extensions.EnumerableExtensions;
+using static Core.Framework.Extension.Extensions.EnumerableExtensions;
 using Core.Framework.Extension.Threading;
 using JetBrains.Annotations;
 using Mobile.ViewModels.Base;

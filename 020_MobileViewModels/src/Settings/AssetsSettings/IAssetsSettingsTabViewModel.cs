@@ -1,6 +1,8 @@
+using Mobile.ViewModels.Tabs;
+
 namespace Mobile.ViewModels.Settings.AssetsSettings
 {
-    public interface IAssetsSettingsTabViewModel
+    public interface IAssetsSettingsTabViewModel : ITabViewModel
     {
     }
 }

@@ -3,6 +3,7 @@ using Common.Domain;
 using Common.Domain.ValueSources;
 using Mobile.Domain.Context;
 using Mobile.ViewModels.Controls.Protections.PriceLimitValueSource;
+using Mobile.ViewModels.Controls.Protections.Validation.Price;
 
 namespace Mobile.ViewModels.Targets.Trade
 {
@@ -14,6 +15,35 @@ namespace Mobile.ViewModels.Targets.Trade
         private readonly IPriceLimitValueSource _priceLimitValueSource;
         private readonly ITargetContext _targetContext;
         private readonly IContext<TradeSide> _tradeSideContext;
+
+        public GuaranteedStopLossValueSource(
+            ISymbolContext symbolContext,
+            ITargetContext targetContext,
+            IGslPriceLimitValueSourceFactory gslPriceLimitValueSourceFactory,
+            IContext<TradeSide> tradeSideContext)
+        {
+            _targetContext = targetContext;
+            _tradeSideContext = tradeSideContext;
+            _priceLimitValueSource = gslPriceLimitValueSourceFactory.CreateForMarketOrder(symbolContext, tradeSideContext);
+
+            _priceLimitValueSource.Invalidated += PriceLimitsValueSourceOnInvalidated;
+            _targetContext.Changed += Invalidate;
+            _tradeSideContext.ValueChanged += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _priceLimitValueSource.Invalidated -= PriceLimitsValueSourceOnInvalidated;
+            _targetContext.Changed -= Invalidate;
+            _tradeSideContext.ValueChanged -= Invalidate;
+            _priceLimitValueSource.Dispose();
+            base.Dispose();
+        }
+
+        private void PriceLimitsValueSourceOnInvalidated()
+        {
+            Invalidate();
+        }
 
         protected override decimal? CalculateValue()
         {

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Targets.Trade
 {
-    public interface ITargetConstantContext
+    public interface ITargetConstantContext : ITargetContext
     {
     }
 }

@@ -3,6 +3,7 @@ using Common.Domain;
 using Common.Domain.ValueSources;
 using Mobile.Domain.Context;
 using Mobile.ViewModels.Controls.Protections.PriceLimitValueSource;
+using Mobile.ViewModels.Controls.Protections.Validation.Price;
 
 namespace Mobile.ViewModels.Targets.Trade
 {
@@ -15,6 +16,30 @@ namespace Mobile.ViewModels.Targets.Trade
         private readonly IPriceLimitValueSource _priceLimitValueSource;
         private readonly ITargetContext         _targetContext;
         private readonly IContext<TradeSide>    _tradeSideContext;
+
+        public StopLossValueSource(
+            ISymbolContext symbolContext,
+            ITargetContext targetContext,
+            IStopLossPriceLimitValueSourceFactory stopLossPriceLimitValueSourceFactory,
+            IContext<TradeSide> tradeSideContext)
+        {
+            _targetContext = targetContext;
+            _tradeSideContext = tradeSideContext;
+            _priceLimitValueSource = stopLossPriceLimitValueSourceFactory.CreateForMarketOrder(symbolContext, tradeSideContext);
+
+            _priceLimitValueSource.Invalidated += PriceLimitsValueSourceOnInvalidated;
+            _targetContext.Changed += Invalidate;
+            _tradeSideContext.ValueChanged += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _priceLimitValueSource.Invalidated -= PriceLimitsValueSourceOnInvalidated;
+            _targetContext.Changed -= Invalidate;
+            _tradeSideContext.ValueChanged -= Invalidate;
+            _priceLimitValueSource.Dispose();
+            base.Dispose();
+        }
 
         /// <summary>
         /// Recalculates whenever the price limit source is invalidated.

@@ -102,7 +102,7 @@ namespace Common.Infrastructure.Server.ChartSource.FrequencyLimit
 		private void OnRetryFailed(ScheduledRetry scheduledRetry, IChartSourceError chartSourceError)
 		{
 			UnsubscribeFromEvents(scheduledRetry);
-			if (chartSourceError.Type == ChartSourceErrorType.FrequencyLimit)
+			if (chartSourceError.Type == ChartSourceErrorType.RequestFrequencyExceeded)
 			{
 				// Only FrequencyLimit errors lengthen the delay; other failures retry the next
 				// queued item at the same delay.

@@ -66,7 +66,7 @@ namespace Common.Infrastructure.Server.ChartSource.FrequencyLimit
 			_scheduledRetry?.SignalFailed(obj.Error);
 			_scheduledRetry = null;
 			// Only FrequencyLimit failures are retried; every other error completes this promise.
-			if (obj.Error?.Type != ChartSourceErrorType.FrequencyLimit)
+			if (obj.Error?.Type != ChartSourceErrorType.RequestFrequencyExceeded)
 			{
 				RaiseCompleted(obj);
 				return;

@@ -51,7 +51,7 @@ namespace Common.Infrastructure.Server.ChartSource.RangeBars
         public IPromise<ChartSourceWithLiveDataPromiseResult<TrendBar>> Begin()
         {
             _serverCommunicator.SendRequestAsPromise(_protoGetRangeReq, CancellationToken).OnSuccess(OnRequestSucceeded)
-                .OnFailure(result => RaiseCompleted(ChartSourceWithLiveDataPromiseResult<TrendBar>.CreateFail(ChartSourceErrorType.ToManyData)));
+                .OnFailure(result => RaiseCompleted(ChartSourceWithLiveDataPromiseResult<TrendBar>.CreateFail(ChartSourceErrorType.OriginRestriction)));
 
             return this;
         }

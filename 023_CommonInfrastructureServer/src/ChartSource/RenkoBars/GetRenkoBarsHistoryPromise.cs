@@ -65,7 +65,7 @@ namespace Common.Infrastructure.Server.ChartSource.RenkoBars
             if (protoGetRenkoRes.ShouldSerializeErrorCode())
             {
                 var error = protoGetRenkoRes.ErrorCode == "REQUEST_FREQUENCY_EXCEEDED"
-                    ? ChartSourceErrorType.RequestsFrequencyExceededError
+                    ? ChartSourceErrorType.RequestFrequencyExceeded
                     : ChartSourceErrorType.Unknown;
                 RaiseCompleted(ChartSourceWithLiveDataPromiseResult<ChartQuote?>.CreateFail(error));
                 return;

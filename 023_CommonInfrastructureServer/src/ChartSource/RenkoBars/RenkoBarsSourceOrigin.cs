@@ -113,9 +113,9 @@ namespace Common.Infrastructure.Server.ChartSource.RenkoBars
             // result instead of continuing.
             return _spotQuoteSubscription.SubscribedEvent
                 .WithCancellation(cancellationToken)
-                .ContinueWith(r => SubscribeToTimeStamps(symbolModel.Id, cancellationToken), r => ChartSourcePromiseResult.CreateFailed(ChartSourceErrorType.ToManyData))
+                .ContinueWith(r => SubscribeToTimeStamps(symbolModel.Id, cancellationToken), r => ChartSourcePromiseResult.CreateFailed(ChartSourceErrorType.OriginRestriction))
                 .ContinueWith(r => _chartSourcePromiseFactory.GetSymbolLiveQuote(symbolModel, cancellationToken), r => new GetSymbolLiveQuotePromiseResult(false, null))
-                .ContinueWith(r => GetHistory(r, symbolModel, cancellationToken), r => ChartSourceWithLiveDataPromiseResult<ChartQuote?>.CreateFail(ChartSourceErrorType.ToManyData))
+                .ContinueWith(r => GetHistory(r, symbolModel, cancellationToken), r => ChartSourceWithLiveDataPromiseResult<ChartQuote?>.CreateFail(ChartSourceErrorType.OriginRestriction))
                 .OnSuccess(r => InitializeAggregator(symbolModel, renkoFramePeriod, r.LiveData));
         }
 
@@ -202,7 +202,7 @@ namespace Common.Infrastructure.Server.ChartSource.RenkoBars
             }
             catch (OverflowException)
             {
-                Error = new ChartSourceError(ChartSourceErrorType.ToManyData, null);
+                Error = new ChartSourceError(ChartSourceErrorType.OriginRestriction, null);
             }
         }
 
@@ -212,7 +212,7 @@ namespace Common.Infrastructure.Server.ChartSource.RenkoBars
             // error state.
             if(result?.LoadedData?.Count > _originRestrictions.MaxRenkoBarsOnChart)
             {
-                Error = new ChartSourceError(ChartSourceErrorType.ToManyData, null);
+                Error = new ChartSourceError(ChartSourceErrorType.OriginRestriction, null);
             }
         }
 

@@ -14,7 +14,7 @@ namespace Common.Infrastructure.Server.ChartSource.TickBars
         public ITickBarAggregator Create(TickFramePeriod tickFramePeriod, TrendBar initialLiveTickBar)
         {
             // Single ticks are not aggregated; they use TicksSourceOrigin instead.
-            if (tickFramePeriod.Value == TickBarVolume.Tick1)
+            if (tickFramePeriod.Value == TickBarVolume.T1)
             {
                 throw new NotSupportedException();
             }

@@ -51,7 +51,7 @@ namespace Common.Infrastructure.Server.ChartSource.Ticks
             IFactory<IChartSourceOrigin, IChartSourceToken> chartSourceTokenFactory,
             IPrivateCancellationTokenFactory privateCancellationTokenFactory) : base(
             symbolName,
-            ChartFramePeriod.FromTickBarVolume(TickBarVolume.Tick1),
+            ChartFramePeriod.FromTickBarVolume(TickBarVolume.T1),
             new TicksSourceData(
                 LoadTicksCountPerRequest), cacheProvider, symbolRepository, chartSourceTokenFactory, privateCancellationTokenFactory)
         {

@@ -154,10 +154,10 @@ namespace Common.Infrastructure.Server.Connection.Server
 
 			if (_pipelineManager.State != ConnectionState.Connected)
 			{
-				RaiseAuthenticateFailed(AuthenticationError.ConnectionFailed);
+				RaiseAuthenticateFailed(AuthenticationError.Disconnected);
 			}
 
-			Disconnect(DisconnectReason.ConnectionFailed);
+			Disconnect(DisconnectReason.ConnectionError);
 		}
 
 		private void OnPipelineFailureMessage(PipelineFailureMessage message)
@@ -175,7 +175,7 @@ namespace Common.Infrastructure.Server.Connection.Server
 			{
 				ConnectToNextPoint();
 			}
-			else if (!(message.Exception is ProxyConnectionFailedExceptionBase) && _pipelineManager.State == ConnectionState.Connecting)
+			else if (!(message.Exception is ProxyConnectionFailedExceptionBase) && _pipelineManager.State == ConnectionState.Disconnected)
 			{
 				ConnectToNextPoint();
 			}
@@ -285,14 +285,14 @@ namespace Common.Infrastructure.Server.Connection.Server
 				_logger.Info("Authentication failed: there is no next point.");
 				_cIdAuthTokenStorage.ClearAuthToken(_credentials.Login);
 				
-				RaiseAuthenticateFailed(AuthenticationError.ConnectionFailed);
-				Disconnect(DisconnectReason.ConnectionFailed);
+				RaiseAuthenticateFailed(AuthenticationError.Disconnected);
+				Disconnect(DisconnectReason.ConnectionError);
 				_tradingConnectionProxyProvider.Value.Reset();
 				
 				return;
 			}
 
-			DisconnectSilently(DisconnectReason.ConnectionFailed);
+			DisconnectSilently(DisconnectReason.ConnectionError);
 			_pipelineManager.Connect(new ConnectToEndPointMessage(connectionEndPoint));
 		}
 

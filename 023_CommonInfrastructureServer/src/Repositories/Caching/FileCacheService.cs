@@ -102,8 +102,8 @@ namespace Common.Infrastructure.Server.Repositories.Caching
         {
             // Only a readable, non-empty cache yields a successful result with its items.
             return
-                result.InnerResult.State == CacheReadResultState.DoesNotExist ||
-                result.InnerResult.State == CacheReadResultState.ResultIsEmpty
+                result.InnerResult.State == CacheReadResultState.FileNotFound ||
+                result.InnerResult.State == CacheReadResultState.FileCorrupted
                     ? new LoadedCachePromiseResult<TProtoObject>()
                     : new LoadedCachePromiseResult<TProtoObject>(result.InnerResult.Items);
         }

@@ -238,21 +238,21 @@ namespace Common.Infrastructure.Server.Repositories.Orders
 					OrderFilled.Raise(new OrderFilledEventArgs(order, true));
 					break;
 				case ProtoExecutionType.OrderCancelled:
-					OrderCancelled.Raise(new OrderCancelledEventArgs(order, PendingOrderCancellationReason.Canceled));
+					OrderCancelled.Raise(new OrderCancelledEventArgs(order, PendingOrderCancellationReason.Cancelled));
 					break;
 				case ProtoExecutionType.OrderExpired:
 					OrderCancelled.Raise(new OrderCancelledEventArgs(order, PendingOrderCancellationReason.Expired));
 					break;
 				case ProtoExecutionType.OrderRejected:
-					// A rejected order is reported as cancelled from trader.
-					OrderCancelled.Raise(new OrderCancelledEventArgs(order, PendingOrderCancellationReason.CancelledFromTrader));
+					// A rejected order is reported with the Rejected reason.
+					OrderCancelled.Raise(new OrderCancelledEventArgs(order, PendingOrderCancellationReason.Rejected));
 					break;
 			}
 		}
 
 		private void RaiseOrderErrorIfNeeded(ProtoExecutionEvent protoExecutionEvent, IOrder order)
 		{
-			if (order.Status != OrderStatus.Rejected)
+			if (order.Status != OrderStatus.Error)
 				return;
 
 			var errorType = ProtoErrorsToDomainErrorsTranslator.TranslateToDomain(protoExecutionEvent.ErrorCode)

@@ -470,10 +470,10 @@ namespace Common.Infrastructure.Server.Repositories.Positions
             }
 
             var protoDeal = protoExecutionEvent.Deal;
-            var closeReason = PositionCloseReason.Unknown;
+            var closeReason = PositionCloseReason.Closed;
 
             // Stop-out takes priority. Stop-loss and take-profit are recognised only from a Closed
-            // order, and anything else stays Unknown.
+            // order, and anything else stays Closed.
             if (protoExecutionEvent.Order.IsStopOut)
             {
                 closeReason = PositionCloseReason.StopOut;

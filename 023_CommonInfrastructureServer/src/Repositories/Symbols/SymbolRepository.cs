@@ -95,7 +95,7 @@ namespace Common.Infrastructure.Server.Repositories.Symbols
             // error is reported as Unknown.
             GetSymbols(new[] { symbolAlias }, tryGetLoadedSymbolByAlias, loadSymbolsByAliases, aliasGetter, cancellationToken)
                 .OnSuccess(r => resultPromise.RaiseCompleted(GetSymbolModelPromiseResult.CreateSuccess(r.SymbolModels.Single())))
-                .OnFailure(r => resultPromise.RaiseCompleted(GetSymbolModelPromiseResult.CreateFailed(r.Error ?? GetSymbolError.Unknown)));
+                .OnFailure(r => resultPromise.RaiseCompleted(GetSymbolModelPromiseResult.CreateFailed(r.Error ?? GetSymbolError.Other)));
 
             return resultPromise;
         }

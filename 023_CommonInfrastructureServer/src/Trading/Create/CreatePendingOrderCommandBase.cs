@@ -178,10 +178,10 @@ namespace Common.Infrastructure.Server.Trading.Create
                 var takeProfitProtection = TakeProfitProtection.Value;
                 switch (takeProfitProtection.PriceMode)
                 {
-                    case ProtectionMode.Relative:
+                    case ProtectionMode.Pips:
                         AddRelativeTakeProfit(protoNewOrderReq, takeProfitProtection);
                         break;
-                    case ProtectionMode.Absolute:
+                    case ProtectionMode.Price:
                         AddAbsoluteTakeProfit(protoNewOrderReq, takeProfitProtection);
                         break;
                     default:

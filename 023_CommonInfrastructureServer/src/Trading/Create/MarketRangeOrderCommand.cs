@@ -140,7 +140,7 @@ namespace Common.Infrastructure.Server.Trading.Create
             }
             else if ((executionType == ProtoExecutionType.OrderExpired || executionType == ProtoExecutionType.OrderCancelled))
             {
-                InvokeError(TradeCommandOrderErrorType.OrderRequestParsingFailed, executionEvent.ErrorCode, ErrorCode.SuccessOrUnknown);
+                InvokeError(TradeCommandOrderErrorType.TradeError, executionEvent.ErrorCode, ErrorCode.SuccessOrUnknown);
             }
             else
             {

@@ -149,7 +149,7 @@ namespace Common.Infrastructure.Server.Trading.Delete
                 // trader still sees a reason.
                 if (string.IsNullOrWhiteSpace(executionEvent.ErrorCode))
                 {
-                    InvokeError(TradeCommandOrderErrorType.Other, executionEvent.ExecutionType.ToString());
+                    InvokeError(TradeCommandOrderErrorType.UnknownError, executionEvent.ExecutionType.ToString());
                     return;
                 }
 

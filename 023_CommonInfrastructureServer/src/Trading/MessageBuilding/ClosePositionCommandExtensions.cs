@@ -12,15 +12,15 @@ namespace Common.Infrastructure.Server.Trading.MessageBuilding
     {
         private static readonly Dictionary<ErrorCode, string> _closePositionCommandMessages = new Dictionary<ErrorCode, string>
         {
-            [ErrorCode.NoPriceAvailable] = MobileStrings
+            [ErrorCode.TradeOffQuotes] = MobileStrings
                 .Trading_YourRequestToClosePosition_0_Of_1_WasNotSentBecauseTheVolumeOfOrderWasAbnormal,
-            [ErrorCode.MarketClosed] = MobileStrings
+            [ErrorCode.TradeMarketClosed] = MobileStrings
                 .Trading_YourRequestToClosePosition_0_Of_1_WasNotSentBecauseMarketsAreClosed,
-            [ErrorCode.SymbolDisabled] = MobileStrings
+            [ErrorCode.TradeDisable] = MobileStrings
                 .Trading_YourRequestToClosePosition_0_Of_1_WasNotSentBecauseTradingForThisCurrencyPairIsCurrentlyDisabled,
             [ErrorCode.AccountDisabled] = MobileStrings
                 .TradeOrderCommandExtensions_TradingForThisAccountHasBeenDisabledPleaseContactYourBroker,
-            [ErrorCode.FrequentTrading] = MobileStrings
+            [ErrorCode.TooFrequent] = MobileStrings
                 .Trading_YourRequestToClosePosition_0_Of_1_WasNotSentBecauseYouHaveSentTooManyRequests
         };
 
@@ -29,15 +29,15 @@ namespace Common.Infrastructure.Server.Trading.MessageBuilding
         /// </summary>
         private static readonly Dictionary<ErrorCode, string> _partialClosePositionCommandMessages = new Dictionary<ErrorCode, string>
         {
-            [ErrorCode.NoPriceAvailable] = MobileStrings
+            [ErrorCode.TradeOffQuotes] = MobileStrings
                 .Trading_YourRequestToClose_0_Of_1_FromPositionWasNotSentBecauseTheVolumeOfOrderWasAbnormal,
-            [ErrorCode.MarketClosed] = MobileStrings
+            [ErrorCode.TradeMarketClosed] = MobileStrings
                 .Trading_YourRequestToClosePosition_0_Of_1_FromPositionWasNotSentBecauseMarketsAreClosed,
-            [ErrorCode.SymbolDisabled] = MobileStrings
+            [ErrorCode.TradeDisable] = MobileStrings
                 .Trading_YourRequestToClose_0_Of_1_FromPositionWasNotSentBecauseTradingForThisCurrencyPairIsCurrentlyDisabled,
             [ErrorCode.AccountDisabled] = MobileStrings
                 .TradeOrderCommandExtensions_TradingForThisAccountHasBeenDisabledPleaseContactYourBroker,
-            [ErrorCode.FrequentTrading] = MobileStrings
+            [ErrorCode.TooFrequent] = MobileStrings
                 .Trading_YourRequestToClose_0_Of_1_FromPositionWasNotSentBecauseYouHaveSentTooManyRequests
         };
 

@@ -12,21 +12,21 @@ namespace Common.Infrastructure.Server.Trading.MessageBuilding
     {
         private static readonly Dictionary<ErrorCode, string> _marketOrderCommandMessages = new Dictionary<ErrorCode, string>
         {
-            [ErrorCode.Margin] =
+            [ErrorCode.TradeNoMoney] =
                 MobileStrings.Trading_YourRequestTo_0__1_Of_2_WasNotSentBecauseOfInsufficientFundsInYourAccount,
-            [ErrorCode.NoPriceAvailable] =
+            [ErrorCode.TradeOffQuotes] =
                 MobileStrings.Trading_YourRequestTo_0__1_of_2_WasNotSentBecauseTheVolumeOfOrderWasAbnormal,
-            [ErrorCode.MarketClosed] =
+            [ErrorCode.TradeMarketClosed] =
                 MobileStrings.Trading_YourRequestTo_0__1_Of_2_WasNotSentBecauseMarketsAreClosed,
-            [ErrorCode.SymbolDisabled] =
+            [ErrorCode.TradeDisable] =
                 MobileStrings.Trading_YourRequestTo_0__1_Of_2_WasNotSentBecauseTradingForThisCurrencyPairIsCurrentlyDisabled,
             [ErrorCode.AccountDisabled] =
                 MobileStrings.TradeOrderCommandExtensions_TradingForThisAccountHasBeenDisabledPleaseContactYourBroker,
-            [ErrorCode.FrequentTrading] =
+            [ErrorCode.TooFrequent] =
                 MobileStrings.Trading_YourRequestTo_0__1_Of_2_WasNotSentBecauseYouHaveSentTooManyRequests,
-            [ErrorCode.TooManyOpenedPositionOrders] =
+            [ErrorCode.TooManyPositions] =
                 MobileStrings.Trading_YourRequestTo_0__1_Of_2_WasNotSentBecauseYouHaveToManyOpenPositionsAndOrders,
-            [ErrorCode.ExceedMaxExposure] =
+            [ErrorCode.MaxExposureReached] =
                 MobileStrings.Trading_YourOrderTo_0__1_of_2_WasNotFilledBecauseTheMaximumExposureForThisSymbolHasBeenReached
         };
 

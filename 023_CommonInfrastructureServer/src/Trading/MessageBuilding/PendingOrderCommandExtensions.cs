@@ -16,13 +16,13 @@ namespace Common.Infrastructure.Server.Trading.MessageBuilding
         /// </summary>
         private static readonly Dictionary<ErrorCode, string> _pendingOrderCommandMessages = new Dictionary<ErrorCode, string>
                     {
-                        {ErrorCode.BadVolume, MobileStrings.Trading_YourRequestTo_0__1_OrderFor_2_Of_3_WasNotSentBecauseTheVolumeOfOrderWasAbnormal},
-                        {ErrorCode.MarketClosed, MobileStrings.Trading_YourRequestTo_0__1_OrderFor_2_Of_3_WasNotSentBecauseMarketsAreClosed},
-                        {ErrorCode.BadSymbol, MobileStrings.Trading_YourRequestTo_0__1_OrderFor_2_Of_3_WasNotSentBecauseTradingForThisCurrencyPairIsCurrentlyDisabled},
-                        {ErrorCode.TradingDisabled, MobileStrings.TradeOrderCommandExtensions_TradingForThisAccountHasBeenDisabledPleaseContactYourBroker},
-                        {ErrorCode.NoMoney, MobileStrings.Trading_YourRequestTo_0__1_OrderFor_2_Of_3_WasNotSentBecauseOfInsufficientFundsInYourAccount},
-                        {ErrorCode.TooManySentRequests, MobileStrings.Trading_YourRequestTo_0__1_OrderFor_2_Of_3_WasNotSentBecauseYouHaveSentTooManyRequests},
-                        {ErrorCode.TooManyOpenOrderAndPositions, MobileStrings.Trading_YourRequestTo_0__1_OrderFor_2_Of_3_WasNotSentBecauseYouHaveTooManyOpenPositionsAndOrders}
+                        {ErrorCode.TradeBadVolume, MobileStrings.Trading_YourRequestTo_0__1_OrderFor_2_Of_3_WasNotSentBecauseTheVolumeOfOrderWasAbnormal},
+                        {ErrorCode.TradeMarketClosed, MobileStrings.Trading_YourRequestTo_0__1_OrderFor_2_Of_3_WasNotSentBecauseMarketsAreClosed},
+                        {ErrorCode.UnknownSymbol, MobileStrings.Trading_YourRequestTo_0__1_OrderFor_2_Of_3_WasNotSentBecauseTradingForThisCurrencyPairIsCurrentlyDisabled},
+                        {ErrorCode.TradeDisable, MobileStrings.TradeOrderCommandExtensions_TradingForThisAccountHasBeenDisabledPleaseContactYourBroker},
+                        {ErrorCode.TradeNoMoney, MobileStrings.Trading_YourRequestTo_0__1_OrderFor_2_Of_3_WasNotSentBecauseOfInsufficientFundsInYourAccount},
+                        {ErrorCode.TooFrequent, MobileStrings.Trading_YourRequestTo_0__1_OrderFor_2_Of_3_WasNotSentBecauseYouHaveSentTooManyRequests},
+                        {ErrorCode.TooManyPositions, MobileStrings.Trading_YourRequestTo_0__1_OrderFor_2_Of_3_WasNotSentBecauseYouHaveTooManyOpenPositionsAndOrders}
                     };
 
         public static string GetFormattedErrorMessage(this ICreatePendingOrderCommand command)

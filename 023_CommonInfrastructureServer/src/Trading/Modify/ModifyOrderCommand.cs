@@ -120,11 +120,11 @@ namespace Common.Infrastructure.Server.Trading.Modify
             {
                 var takeProfitProtection = TakeProfitProtection.Value;
 
-                if (takeProfitProtection.PriceMode == ProtectionMode.Relative)
+                if (takeProfitProtection.PriceMode == ProtectionMode.Pips)
                 {
                     AddRelativeTakeProfit(protoNewOrderReq, takeProfitProtection);
                 }
-                else if (takeProfitProtection.PriceMode == ProtectionMode.Absolute)
+                else if (takeProfitProtection.PriceMode == ProtectionMode.Price)
                 {
                     AddAbsoluteTakeProfit(protoNewOrderReq, takeProfitProtection);
                 }

@@ -116,7 +116,7 @@ namespace Common.Infrastructure.Server.Trading.Modify
                     errorCode = errorCodeString?.TranslateToDomain();
                 }
 
-                InvokeError(TradeCommandOrderErrorType.Execution, errorCodeString, errorCode);
+                InvokeError(TradeCommandOrderErrorType.TradeError, errorCodeString, errorCode);
             }
         }
 

@@ -1,5 +1,4 @@
 using Core.Container;
-using Core.Framework.Extension.Application.Instrumentation.Container.Troubleshooting;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.Framework.Extension.Application.Instrumentation.Performance;
 using Core.Framework.Extension.Weak;

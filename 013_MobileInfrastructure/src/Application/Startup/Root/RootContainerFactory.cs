@@ -7,7 +7,6 @@ using Common.ViewModels;
 using Core.Container;
 using Core.Container.Build;
 using Core.Framework.Extension;
-using Core.Framework.Extension.Application.Instrumentation.Container.Troubleshooting;
 using Core.Framework.Extension.Application.Instrumentation.Performance;
 using Core.Framework.Extension.Threading;
 using Mobile.ViewModels;

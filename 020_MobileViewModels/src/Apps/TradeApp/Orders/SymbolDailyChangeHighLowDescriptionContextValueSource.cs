@@ -26,7 +26,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders
         public SymbolDailyChangeHighLowDescriptionContextValueSource(
             ISymbolContext symbolContext,
             IPriceDeviationValueSourceFactory priceDeviationValueSourceFactory) 
-            : base(ThreadKind.Ui)
+            : base(ThreadKind.UI)
         {
             _symbolContext = symbolContext;
             _symbolContext.QuotesChanged += SymbolContextOnQuotesChanged;

@@ -4,6 +4,7 @@ using Common.Domain.Analytic;
 using Mobile.Domain.Blotter.Events.Trade;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Blotter.ValueSources;
+using Mobile.Domain.Blotter.Events;
 
 namespace Mobile.ViewModels.Blotter.Items.Trade
 {

@@ -6,6 +6,8 @@ using Common.Domain.ValueSources;
 using Mobile.Domain.Context;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl;
 using Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices;
+using Core.Framework.Extension.Threading;
+using Common.Domain.Symbols;
 
 namespace Mobile.ViewModels.Controls.Protections.PriceLimitValueSource
 {
@@ -19,6 +21,34 @@ namespace Mobile.ViewModels.Controls.Protections.PriceLimitValueSource
         private readonly IValueSourcePerDependency<decimal?> _priceDistanceValueSource;
         private readonly ISymbolContext _symbolContext;
         private readonly IContext<TradeSide> _tradeSideContext;
+
+        /// <summary>
+        /// The limit is recalculated when the minimum distance, the symbol, its quotes or the trade
+        /// side change or the entry price changes.
+        /// </summary>
+        public GuaranteedStopLossPendingOrderPriceLimitValueSource(
+            IGuaranteedStopLossMinDistanceValueSourceFactory guaranteedStopLossMinDistanceValueSourceFactory,
+            ISymbolContext symbolContext,
+            IContext<TradeSide> tradeSideContext,
+            IEntryPriceContext entryPriceContext)
+            : base(ThreadKind.Main)
+        {
+            _symbolContext = symbolContext;
+            _tradeSideContext = tradeSideContext;
+            _entryPriceContext = entryPriceContext;
+            _priceDistanceValueSource = guaranteedStopLossMinDistanceValueSourceFactory.CreateValueSourceForPendingOrder(symbolContext, tradeSideContext, entryPriceContext);
+
+            _priceDistanceValueSource.Invalidated += Invalidate;
+            _symbolContext.ValueChanged += Invalidate;
+            _symbolContext.QuotesChanged += OnQuotesChanged;
+            _tradeSideContext.ValueChanged += Invalidate;
+            _entryPriceContext.ValueChanged += Invalidate;
+        }
+
+        private void OnQuotesChanged(QuoteType quoteType)
+        {
+            Invalidate();
+        }
 
         protected override decimal CalculateValue()
         {
@@ -38,6 +68,17 @@ namespace Mobile.ViewModels.Controls.Protections.PriceLimitValueSource
                 basePrice?.Value ?? 0);
 
             return priceLimit;
+        }
+
+        public override void Dispose()
+        {
+            _priceDistanceValueSource.Invalidated -= Invalidate;
+            _symbolContext.ValueChanged -= Invalidate;
+            _symbolContext.QuotesChanged -= OnQuotesChanged;
+            _tradeSideContext.ValueChanged -= Invalidate;
+            _entryPriceContext.ValueChanged -= Invalidate;
+            _priceDistanceValueSource.Dispose();
+            base.Dispose();
         }
     }
 }

@@ -4,6 +4,7 @@ using Common.Domain.Symbols;
 using Common.Domain.ValueSources;
 using Mobile.Domain.Context;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.TakeProfit;
+using Core.Framework.Extension.Threading;
 
 namespace Mobile.ViewModels.Controls.Protections.PriceLimitValueSource
 {
@@ -17,6 +18,31 @@ namespace Mobile.ViewModels.Controls.Protections.PriceLimitValueSource
         private readonly ISymbolContext _symbolContext;
         private readonly IContext<TradeSide> _tradeSideContext;
 
+        /// <summary>
+        /// The limit is recalculated when the minimum distance, the symbol, its quotes or the trade
+        /// side change.
+        /// </summary>
+        public TakeProfitMarketOrderPriceLimitValueSource(
+            ITakeProfitMinDistanceValueSourceFactory takeProfitMinDistanceValueSourceFactory,
+            ISymbolContext symbolContext,
+            IContext<TradeSide> tradeSideContext)
+            : base(ThreadKind.Main)
+        {
+            _symbolContext = symbolContext;
+            _tradeSideContext = tradeSideContext;
+            _priceDistanceValueSource = takeProfitMinDistanceValueSourceFactory.CreateValueSourceForMarketOrder(symbolContext, tradeSideContext);
+
+            _priceDistanceValueSource.Invalidated += Invalidate;
+            _symbolContext.ValueChanged += Invalidate;
+            _symbolContext.QuotesChanged += OnQuotesChanged;
+            _tradeSideContext.ValueChanged += Invalidate;
+        }
+
+        private void OnQuotesChanged(QuoteType quoteType)
+        {
+            Invalidate();
+        }
+
         protected override decimal CalculateValue()
         {
             var symbol = _symbolContext.Value;
@@ -29,6 +55,16 @@ namespace Mobile.ViewModels.Controls.Protections.PriceLimitValueSource
                 takeProfitBasePrice?.Value ?? 0);
 
             return priceLimit;
+        }
+
+        public override void Dispose()
+        {
+            _priceDistanceValueSource.Invalidated -= Invalidate;
+            _symbolContext.ValueChanged -= Invalidate;
+            _symbolContext.QuotesChanged -= OnQuotesChanged;
+            _tradeSideContext.ValueChanged -= Invalidate;
+            _priceDistanceValueSource.Dispose();
+            base.Dispose();
         }
     }
 }

@@ -8,6 +8,7 @@ using Core.Container.Attributes;
 using Core.Framework.Extension;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Kyc.Properties.State;
+using Core.Framework.Extension.Extensions;
 
 namespace Mobile.ViewModels.Kyc.Sections.Final
 {

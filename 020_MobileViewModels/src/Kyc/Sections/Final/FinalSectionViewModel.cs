@@ -20,6 +20,7 @@ using Mobile.ViewModels.Kyc.Updating;
 using Mobile.ViewModels.Login.Demo;
 using Mobile.ViewModels.Main;
 using Common.Domain.CId.ProfileManagement;
+using Core.Framework.Extension.Extensions;
 
 namespace Mobile.ViewModels.Kyc.Sections.Final
 {

@@ -1,6 +1,8 @@
+using Mobile.ViewModels.Kyc.Properties.State;
+
 namespace Mobile.ViewModels.Kyc.Sections.Final
 {
-    public interface IDocumentsStateProvider
+    public interface IDocumentsStateProvider : IPropertyStateProvider
     {
     }
 }

@@ -4,6 +4,7 @@ using System.Linq;
 using Core.Container.Attributes;
 using Core.Framework.Extension;
 using Mobile.ViewModels.Kyc.Properties.State;
+using Core.Framework.Extension.Extensions;
 
 namespace Mobile.ViewModels.Kyc.Sections.State
 {

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon.FluidOnBoardingItems
 {
-    public interface IFluidOnBoardingActivateAccountKycAttentionViewModel
+    public interface IFluidOnBoardingActivateAccountKycAttentionViewModel : IFluidOnBoardingItemViewModel
     {
     }
 }

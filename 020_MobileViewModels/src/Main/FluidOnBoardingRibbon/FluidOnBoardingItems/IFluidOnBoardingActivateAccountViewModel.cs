@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon.FluidOnBoardingItems
 {
-    public interface IFluidOnBoardingActivateAccountViewModel
+    public interface IFluidOnBoardingActivateAccountViewModel : IFluidOnBoardingItemViewModel
     {
     }
 }

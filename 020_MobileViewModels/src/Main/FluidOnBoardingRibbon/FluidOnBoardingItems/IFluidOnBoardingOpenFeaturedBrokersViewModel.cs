@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon.FluidOnBoardingItems
 {
-    public interface IFluidOnBoardingOpenFeaturedBrokersViewModel
+    public interface IFluidOnBoardingOpenFeaturedBrokersViewModel : IFluidOnBoardingItemViewModel
     {
     }
 }

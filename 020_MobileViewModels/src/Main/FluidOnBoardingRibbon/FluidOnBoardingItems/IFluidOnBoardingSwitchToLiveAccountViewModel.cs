@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon.FluidOnBoardingItems
 {
-    public interface IFluidOnBoardingSwitchToLiveAccountViewModel
+    public interface IFluidOnBoardingSwitchToLiveAccountViewModel : IFluidOnBoardingItemViewModel
     {
     }
 }

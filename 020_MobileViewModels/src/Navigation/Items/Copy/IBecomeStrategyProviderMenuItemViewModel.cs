@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Navigation.Items.Copy
 {
-    public interface IBecomeStrategyProviderMenuItemViewModel
+    public interface IBecomeStrategyProviderMenuItemViewModel : IMenuItemViewModelBase
     {
     }
 }

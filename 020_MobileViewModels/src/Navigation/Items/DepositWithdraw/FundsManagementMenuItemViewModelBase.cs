@@ -93,7 +93,7 @@ namespace Mobile.ViewModels.Navigation.Items.DepositWithdraw
                     return default;
                 }
 
-                return MenuAdditionalIconType.OpenInExternalBrowser;
+                return Navigation.MenuAdditionalIconType.OpenInExternalBrowser;
             }
 
             // Until the settings section is ready, demo shows no marker; IsReadyChanged triggers a
@@ -111,7 +111,7 @@ namespace Mobile.ViewModels.Navigation.Items.DepositWithdraw
                 return default;
             }
 
-            return MenuAdditionalIconType.OpenInExternalBrowser;
+            return Navigation.MenuAdditionalIconType.OpenInExternalBrowser;
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Navigation.Items.DepositWithdraw
 {
-    public interface IDepositMenuItemViewModel
+    public interface IDepositMenuItemViewModel : IMenuItemViewModelBase
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Navigation.Items.DepositWithdraw
 {
-    public interface IWithdrawalMenuItemViewModel
+    public interface IWithdrawalMenuItemViewModel : IMenuItemViewModelBase
     {
     }
 }

@@ -5,6 +5,7 @@ using Mobile.ViewModels.Apps.FundsManagementApp;
 using Mobile.ViewModels.Cancellation;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Services;
+using Mobile.Domain.Services.App;
 
 namespace Mobile.ViewModels.Navigation.Items.DepositWithdraw
 {
@@ -46,7 +47,7 @@ namespace Mobile.ViewModels.Navigation.Items.DepositWithdraw
             _mainMenuVisibilityService.IsOpened = false;
             // Each tap cancels any navigation this command has in flight, so repeated taps leave
             // one active navigation.
-            _multiAppNavigationService.NavigateTo(FundsManagementApp.Id, parameters, _singularCancellationTokenProvider.CancelExistedAndCreateNew());
+            _multiAppNavigationService.NavigateTo(AppKind.FundsManagement, parameters, _singularCancellationTokenProvider.CancelExistedAndCreateNew());
         }
 
         /// <summary>

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Navigation.Items.LeverageChangeRequest
 {
-    public interface ILeverageChangeRequestMenuItemViewModel
+    public interface ILeverageChangeRequestMenuItemViewModel : IMenuItemViewModelBase
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Navigation.Items.LogLevels
 {
-    public interface IToggleLogLevelMenuItemViewModel
+    public interface IToggleLogLevelMenuItemViewModel : IMenuItemViewModelBase
     {
     }
 }

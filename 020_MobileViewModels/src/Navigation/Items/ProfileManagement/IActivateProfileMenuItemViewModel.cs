@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Navigation.Items.ProfileManagement
 {
-    public interface IActivateProfileMenuItemViewModel
+    public interface IActivateProfileMenuItemViewModel : IMenuItemViewModelBase
     {
     }
 }

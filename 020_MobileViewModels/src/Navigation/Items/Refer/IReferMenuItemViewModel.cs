@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Navigation.Items.Refer
 {
-    public interface IReferMenuItemViewModel
+    public interface IReferMenuItemViewModel : IMenuItemViewModelBase
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Navigation.Items.Tutorial
 {
-    public interface ITutorialMenuItemViewModel
+    public interface ITutorialMenuItemViewModel : IMenuItemViewModelBase
     {
     }
 }

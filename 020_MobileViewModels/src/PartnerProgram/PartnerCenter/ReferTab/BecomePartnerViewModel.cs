@@ -142,7 +142,7 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab
         {
             // Requires a Real account that has no pending request and is not already a partner;
             // Demo accounts can never send.
-            return _tradingAccountInfo.Type == Real && !IsIBRequestSent && !_tradingAccountInfo.IsPartner;
+            return _tradingAccountInfo.Type == Live && !IsIBRequestSent && !_tradingAccountInfo.IsPartner;
         }
 
         private string GetDescription()
@@ -156,7 +156,7 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab
                 case Demo:
                     return $"{LocalizedStrings.BecomeIntroductionBrokerViewModel_RequestIntroductionBrokerStatus} {LocalizedStrings.BecomeIntroductionBrokerViewModel_WorksOnlyForLiveAccounts}";
 
-                case Real:
+                case Live:
                     return LocalizedStrings.BecomeIntroductionBrokerViewModel_RequestIntroductionBrokerStatus;
 
                 // Only Demo and Real are handled; any other account type throws when the

@@ -1,6 +1,8 @@
+using Mobile.Domain.Services.Files;
+
 namespace Mobile.ViewModels.Services.Files.Adapters
 {
-    public interface IPickPhotoAdapter
+    public interface IPickPhotoAdapter : IFileAdapter
     {
     }
 }

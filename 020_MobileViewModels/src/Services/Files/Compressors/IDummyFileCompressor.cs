@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Services.Files.Compressors
 {
-    public interface IDummyFileCompressor
+    public interface IDummyFileCompressor : IFileCompressor
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Services.Files.Compressors
 {
-    public interface IMediaFileCompressor
+    public interface IMediaFileCompressor : IFileCompressor
     {
     }
 }

@@ -176,7 +176,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Alerts
             // A missing list yields null and leaves the collection empty but still ready;
             // NoEmailAlert entries are never stored.
             var emailAlerts = _notificationListProvider.NotificationList?.Notification
-                .Select(proto => _emailAlertTranslator.ToDomain(proto)).Where(domain => domain.NotificationType != EmailAlertType.NoEmailAlert);
+                .Select(proto => _emailAlertTranslator.ToDomain(proto)).Where(domain => domain.NotificationType != EmailAlertType.Unknown);
 
             // Clearing before adding replaces the whole set on each reload, so alerts absent from
             // the new list disappear.

@@ -15,8 +15,8 @@ public class DefaultMarginCallsProvider : ReadyStatusWrapper, IDefaultMarginCall
     private readonly IDefaultMarginLevelsProvider _defaultMarginLevelsProvider;
     private readonly EmailAlertType[] _marginLevelThresholds =
     {
-            EmailAlertType.MaintenanceMarginUsage,
-            EmailAlertType.RestrictedMarginUsage,
+            EmailAlertType.MarginLevelThreshold1,
+            EmailAlertType.MarginLevelThreshold2,
             EmailAlertType.MarginCall
         };
 
@@ -45,11 +45,11 @@ public class DefaultMarginCallsProvider : ReadyStatusWrapper, IDefaultMarginCall
     {
         switch (emailAlertType)
         {
-            case EmailAlertType.MaintenanceMarginUsage:
+            case EmailAlertType.MarginLevelThreshold1:
                 // Maintenance usage defaults to the highest of the default margin levels; Max
                 // throws if that sequence is empty.
                 return CreateDefaultMarginCall(emailAlertType, _defaultMarginLevelsProvider.DefaultMarginLevels.Max());
-            case EmailAlertType.RestrictedMarginUsage:
+            case EmailAlertType.MarginLevelThreshold2:
                 return CreateDefaultMarginCall(emailAlertType, _defaultMarginLevelsProvider.RestrictedMarginLevel);
             case EmailAlertType.MarginCall:
                 return CreateDefaultMarginCall(emailAlertType, _tradingAccountInfo.MarginStopoutLevel);

@@ -198,7 +198,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication
 				.CreateAuthenticateWithTokenPromise(_connection,
 					authToken, reconnectToken, _cancellationToken.PublicToken)
 				.OnCompleted(result => OnAuthenticationPromiseCompleted(result.Succeed, result.Profile, result.AuthToken,
-					result.ReconnectToken, result.Error, null, _cIdLoginPersistenceManager.IsAutoLoginNeededOnStart, CIdLoginMethod.AutoToken, true, false));
+					result.ReconnectToken, result.Error, null, _cIdLoginPersistenceManager.IsAutoLoginNeededOnStart, CIdLoginMethod.Token, true, false));
 		}
 
 		public IPromise<CIdCredentialsAuthenticationResult> SignInWithCredentials(string login, string password,
@@ -211,7 +211,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication
 					_connection, login, password, keepLoggedIn, _cancellationToken.PublicToken)
 				.OnCompleted(result => OnAuthenticationPromiseCompleted(result.Succeed, result.Profile, result.AuthToken,
 					result.ReconnectToken,
-					result.Error, result.OneTimeAuthToken, keepLoggedIn, CIdLoginMethod.Password, true, false));
+					result.Error, result.OneTimeAuthToken, keepLoggedIn, CIdLoginMethod.Email, true, false));
 		}
 
 		public IPromise<CIdSignUpResult> SignUp(string email, string password, bool reconnectAutomatically)
@@ -222,7 +222,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication
 			return _cIdAuthenticationPromisesFactory.CreateSignUpPromise(_connection, email, password,
 					_cancellationToken.PublicToken)
 				.OnCompleted(result => OnAuthenticationPromiseCompleted(result.Succeed, result.Profile, result.Profile?.AuthToken,
-					result.ReconnectToken, result.Error, null, reconnectAutomatically, CIdLoginMethod.Password, true, true));
+					result.ReconnectToken, result.Error, null, reconnectAutomatically, CIdLoginMethod.Email, true, true));
 		}
 
 		public IPromise<CIdExternalTokenAuthenticationResult> SignInWithExternalToken(string externalToken,
@@ -311,7 +311,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication
 			// remembered user id.
 			if (_connection.IsReady)
 			{
-				_connection.Disconnect(DisconnectReason.ClosedByUser);
+				_connection.Disconnect(DisconnectReason.Manually);
 			}
 
 			Status.SetValue(CIdMainConnectionStatus.Authenticating);
@@ -427,7 +427,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication
 			}
 			
 			// Only involuntary drops remember the user; ClosedByUser clears it.
-			_lastConnectionUserId = disconnectReason != DisconnectReason.ClosedByUser ? LoggedInUser?.UserId : default(long?);
+			_lastConnectionUserId = disconnectReason != DisconnectReason.Manually ? LoggedInUser?.UserId : default(long?);
 		}
 
 		private void OnAuthenticationPromiseCompleted(bool succeed, CIdUserProfile cIdUserProfile,
@@ -463,7 +463,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication
 
 				// Closes whatever the failed attempt opened; LoginError is raised last, after
 				// credentials may have been reset.
-				_connection.Disconnect(DisconnectReason.ClosedByUser);
+				_connection.Disconnect(DisconnectReason.Manually);
 
 				LoginError.Raise(error);
 			}
@@ -475,10 +475,10 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication
 			// whether or not the logout request succeeded.
 			Status.SetValue(CIdMainConnectionStatus.DisconnectedWithNoReason);
 
-			ResetLoggedInUser(DisconnectReason.ClosedByUser);
+			ResetLoggedInUser(DisconnectReason.Manually);
 			_cIdLoginPersistenceManager.OnSignedOut();
 
-			_connection.Disconnect(DisconnectReason.ClosedByUser);
+			_connection.Disconnect(DisconnectReason.Manually);
 			SignedOut.Raise();
 		}
 
@@ -500,7 +500,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication
 
 			if (_connection.IsReady)
 			{
-				_connection.Disconnect(DisconnectReason.ClosedByUser);
+				_connection.Disconnect(DisconnectReason.Manually);
 			}
 
 			_connection.Dispose();

@@ -73,7 +73,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Geo
             base.Cleanup();
 
             _connectionAllowanceService.AllowanceChanged -= SendRequestIfPossible;
-            _cIdConnection?.Disconnect(DisconnectReason.UserError);
+            _cIdConnection?.Disconnect(DisconnectReason.Manually);
             _cIdConnection?.Dispose();
             _cIdConnection = null;
         }

@@ -40,12 +40,12 @@ namespace Common.Infrastructure.Server.Connection.CId.GuiSettings
 
         public IPromise<PromiseResult> LoadAsync(ICIdConnection connection, IPublicCancellationToken publicCancellationToken)
         {
-            _connectionDiagnosticEvents.Raise(DiagnosticEvent.LoadGuiSettingsStarted);
+            _connectionDiagnosticEvents.Raise(DiagnosticEvent.BeginObtainingGuiSettings);
             var promise = new LoadGuiSettingsPromise(connection, publicCancellationToken,
                 _remoteGuiSettingsLoaderFactory, _cIdGuiSettingsStorage, _builtInGuiSettingsProvider,
                 _localGuiSettingsStorage, _inMemoryGuiSettingsSectionsProviderFactory);
             // The completed event is raised on success, failure or cancellation.
-            promise.OnCompleted(p => _connectionDiagnosticEvents.Raise(DiagnosticEvent.LoadGuiSettingsCompleted));
+            promise.OnCompleted(p => _connectionDiagnosticEvents.Raise(DiagnosticEvent.EndObtainingGuiSettings));
             return promise;
         }
     }

@@ -47,7 +47,7 @@ namespace Common.Infrastructure.Server.Repositories.MarketDepth.Storage
         {
             _bidModelPerQuoteTypeStorage.ClearModelForSymbol(symbolId);
             _askModelPerQuoteTypeStorage.ClearModelForSymbol(symbolId);
-            var eventArgs = new MarketDepthChangedArgs(symbolId, _emptyPricesSet, MarketDepthChangeType.Clear);
+            var eventArgs = new MarketDepthChangedArgs(symbolId, _emptyPricesSet, MarketDepthChangeType.Cleared);
             _symbolMarketDepthChangedEvent.Raise(eventArgs);
         }
 
@@ -73,7 +73,7 @@ namespace Common.Infrastructure.Server.Repositories.MarketDepth.Storage
             // Changed prices from both sides go into one set, and an Add event is raised even when
             // nothing changed.
             var changedPrices = askModelUpdateResult.ChangedPrices.Concat(bidModelUpdateResult.ChangedPrices);
-            var eventArgs = new MarketDepthChangedArgs(symbolModel.Id, new PricesSet(changedPrices), MarketDepthChangeType.Add);
+            var eventArgs = new MarketDepthChangedArgs(symbolModel.Id, new PricesSet(changedPrices), MarketDepthChangeType.Updated);
             _symbolMarketDepthChangedEvent.Raise(eventArgs);
         }
 

@@ -24,7 +24,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds
         public EquityStopLossDeactivationRequiredValueSource(IRepositoryItemProvider<IFollower> followerProvider,
                                                              IValueSource<decimal> amountValueSource,
                                                              IFollowerFundsManagementService followerFundsManagementService)
-            : base(ThreadKind.Any)
+            : base(ThreadKind.NotImportant)
         {
             _followerProvider = followerProvider;
             // Subscriptions are made before the first calculation so that a readiness change can

@@ -85,7 +85,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds
 			// Separate copy of Amount fed to the equity stop-loss warning source; it is only
 			// updated from UpdateFields, so any other path that changes Amount must go through the
 			// property to keep the warning in step.
-			_amountValueSource = new VariableValueSource<decimal>(decimal.Zero, ThreadKind.Any);
+			_amountValueSource = new VariableValueSource<decimal>(decimal.Zero, ThreadKind.NotImportant);
 			_followerFormattedEquityValueSourceFactory = followerFormattedEquityValueSourceFactory;
 			_followerRepository = followerRepository;
 			_removeFundsAmountValidator = removeFundsAmountValidator;

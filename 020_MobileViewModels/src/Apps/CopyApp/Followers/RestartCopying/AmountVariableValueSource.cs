@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RestartCopying
     [Export(InstanceKind.PerDependency, "Copy", typeof(IAmountVariableValueSource))]
     public class AmountVariableValueSource : VariableValueSource<decimal>, IAmountVariableValueSource
     {
-        public AmountVariableValueSource() : base(0m, ThreadKind.Any)
+        public AmountVariableValueSource() : base(0m, ThreadKind.NotImportant)
         {
         }
     }

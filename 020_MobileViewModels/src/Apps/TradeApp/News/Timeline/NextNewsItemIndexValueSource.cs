@@ -17,6 +17,15 @@ namespace Mobile.ViewModels.Apps.TradeApp.News.Timeline
 		private readonly IRepositoryItemsCollection<IEconomicCalendarItemInfo> _news;
 		private readonly ITimeService _timeService;
 
+		public NextNewsItemIndexValueSource(IRepositoryItemsCollection<IEconomicCalendarItemInfo> news, ITimeService timeService)
+		{
+			_news = news;
+			_timeService = timeService;
+
+			_news.Changed += Invalidate;
+			_timeService.IsReadyChanged += Invalidate;
+		}
+
 		/// <summary>
 		/// Yields the list index of the earliest event at or after server time, so the timeline can
 		/// scroll to it. Returns null when time is unavailable or every event is in the past.
@@ -42,6 +51,13 @@ namespace Mobile.ViewModels.Apps.TradeApp.News.Timeline
 			// The index is taken in the full list including group headers, matching the row
 			// positions shown.
 			return _news.IndexOf(nextNews);
+		}
+
+		public override void Dispose()
+		{
+			_news.Changed -= Invalidate;
+			_timeService.IsReadyChanged -= Invalidate;
+			base.Dispose();
 		}
 	}
 }

@@ -13,6 +13,13 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
     {
         private readonly IEntryPriceContext _entryPriceContext;
 
+        public EntryPriceContextValueSource(IEntryPriceContext entryPriceContext)
+        {
+            _entryPriceContext = entryPriceContext;
+
+            _entryPriceContext.ValueChanged += Invalidate;
+        }
+
         /// <summary>
         /// Returns null when no context is present. A null price inside a non-null context is not
         /// handled by this check.
@@ -20,6 +27,12 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
         protected override decimal? CalculateValue()
         {
             return _entryPriceContext?.Value.Value;
+        }
+
+        public override void Dispose()
+        {
+            _entryPriceContext.ValueChanged -= Invalidate;
+            base.Dispose();
         }
     }
 }

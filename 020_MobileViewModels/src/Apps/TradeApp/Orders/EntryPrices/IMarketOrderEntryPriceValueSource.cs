@@ -1,8 +1,6 @@
-using Common.Domain.ValueSources;
-
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
 {
-    public interface IMarketOrderEntryPriceValueSource : IValueSourcePerDependency<decimal?>
+    public interface IMarketOrderEntryPriceValueSource : IEntryPriceValueSource
     {
     }
 }

@@ -13,6 +13,15 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
         private readonly ISymbolContext _symbolContext;
         private readonly IContext<TradeSide> _tradeSideContext;
 
+        public MarketOrderEntryPriceValueSource(ISymbolContext symbolContext, IContext<TradeSide> tradeSideContext)
+        {
+            _symbolContext = symbolContext;
+            _tradeSideContext = tradeSideContext;
+
+            _symbolContext.QuotesChanged += SymbolContextOnQuotesChanged;
+            _tradeSideContext.ValueChanged += Invalidate;
+        }
+
         /// <summary>
         /// Any quote change recomputes the value, whatever quote type was passed.
         /// </summary>
@@ -29,6 +38,13 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
             return _tradeSideContext.Value == TradeSide.Buy
                 ? _symbolContext?.Value?.Bid?.Value
                 : _symbolContext?.Value?.Ask?.Value;
+        }
+
+        public override void Dispose()
+        {
+            _symbolContext.QuotesChanged -= SymbolContextOnQuotesChanged;
+            _tradeSideContext.ValueChanged -= Invalidate;
+            base.Dispose();
         }
     }
 }

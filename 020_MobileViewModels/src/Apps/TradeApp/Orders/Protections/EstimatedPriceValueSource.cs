@@ -21,6 +21,21 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Protections
         private readonly IContext<TradeSide> _tradeSideContext;
         private readonly IContext<Common.Domain.Symbols.ISymbol> _symbolContext;
 
+        public EstimatedPriceValueSource(IEntryPriceValueSource entryPriceValueSource, IPipsValueProvider pipsValueProvider,
+            IContext<TradeSide> tradeSideContext, IContext<Common.Domain.Symbols.ISymbol> symbolContext)
+            : base(ThreadKind.Main)
+        {
+            _entryPriceValueSource = entryPriceValueSource;
+            _pipsValueProvider = pipsValueProvider;
+            _tradeSideContext = tradeSideContext;
+            _symbolContext = symbolContext;
+
+            _entryPriceValueSource.Invalidated += OnEntryPriceInvalidated;
+            _pipsValueProvider.PipsChanged += Invalidate;
+            _tradeSideContext.ValueChanged += Invalidate;
+            _symbolContext.ValueChanged += Invalidate;
+        }
+
         private void OnEntryPriceInvalidated()
         {
             Invalidate();
@@ -40,6 +55,14 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Protections
             var symbol = _symbolContext.Value;
             var tradeSide = _tradeSideContext.Value;
             return PriceCalculationService.CalculatePriceService(_pipsValueProvider.PipsValue, tradeSide, symbol.DigitsInfo, entryPrice);
+        }
+
+        public void Dispose()
+        {
+            _entryPriceValueSource.Invalidated -= OnEntryPriceInvalidated;
+            _pipsValueProvider.PipsChanged -= Invalidate;
+            _tradeSideContext.ValueChanged -= Invalidate;
+            _symbolContext.ValueChanged -= Invalidate;
         }
     }
 }

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
 {
-    public interface IConnectionSettingsMenuItemViewModel
+    public interface IConnectionSettingsMenuItemViewModel : IMenuItemViewModelBase
     {
     }
 }

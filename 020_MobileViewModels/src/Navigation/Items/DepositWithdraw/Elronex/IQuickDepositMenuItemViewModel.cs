@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Navigation.Items.DepositWithdraw.Elronex
 {
-    public interface IQuickDepositMenuItemViewModel
+    public interface IQuickDepositMenuItemViewModel : IMenuItemViewModelBase
     {
     }
 }

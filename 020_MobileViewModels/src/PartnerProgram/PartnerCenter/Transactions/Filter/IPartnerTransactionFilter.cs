@@ -1,6 +1,9 @@
+using Common.Domain.Repositories.Collections.Filtering;
+using Common.Domain.Trade;
+
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.Transactions.Filter
 {
-    public interface IPartnerTransactionFilter
+    public interface IPartnerTransactionFilter : IRepositoryItemsFilter<ITransaction>
     {
     }
 }

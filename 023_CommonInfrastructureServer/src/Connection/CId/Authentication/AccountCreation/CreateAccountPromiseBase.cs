@@ -146,20 +146,20 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.AccountCrea
         }
 
         /// <summary>
-        /// Both and Margin map to Margin. An unrecognised value is handled by the helper, which
-        /// falls back to Margin.
+        /// Both and Hedging map to Hedging. An unrecognised value is handled by the helper, which
+        /// falls back to Hedging.
         /// </summary>
         protected AccountArrangementType GetAccountArrangementType(AccountType accountType)
         {
             switch (accountType)
             {
                 case AccountType.Both:
-                case AccountType.Margin:
-                    return AccountArrangementType.Margin;
-                case AccountType.CFD:
-                    return AccountArrangementType.CFD;
+                case AccountType.Hedging:
+                    return AccountArrangementType.Hedging;
+                case AccountType.Netting:
+                    return AccountArrangementType.Netting;
                 default:
-                    return UnknownEnumHelper.HandleUnknownEnumValue(accountType, AccountArrangementType.Margin, nameof(CreateAccountPromiseBase<TSection>));
+                    return UnknownEnumHelper.HandleUnknownEnumValue(accountType, AccountArrangementType.Hedging, nameof(CreateAccountPromiseBase<TSection>));
             }
         }
 

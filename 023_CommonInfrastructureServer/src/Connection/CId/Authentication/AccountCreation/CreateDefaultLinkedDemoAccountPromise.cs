@@ -41,7 +41,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.AccountCrea
             // value.
             _createDemoTraderAccountController.Create(guiSettingsSection.DefaultDeposit, parameters.Currency, guiSettingsSection.DefaultLeverage, 
                 GetAccountArrangementType(guiSettingsSection.AllowedAccountTypes), false, 
-                AccountCreationReason.ThirdPartyJoint);
+                AccountCreationReason.Auto);
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.AccountCrea
             ICreateLiveTraderAccountController createLiveTraderAccountController,
             ICIdMainConnectionStatusProvider cIdConnectionManager, IGuiSettings<CreateLiveAccountSettingsSection> guiSettings, 
             ICreateDefaultLinkedAccountParamsProvider defaultLinkedAccountParamsProvider) : 
-            base(EnvironmentType.Real, cancellationToken, createLiveTraderAccountController, guiSettings, cIdConnectionManager, defaultLinkedAccountParamsProvider)
+            base(EnvironmentType.Live, cancellationToken, createLiveTraderAccountController, guiSettings, cIdConnectionManager, defaultLinkedAccountParamsProvider)
         {
             _createLiveTraderAccountController = createLiveTraderAccountController;
 
@@ -37,7 +37,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.AccountCrea
         {
             _createLiveTraderAccountController.Create(parameters.Currency, guiSettingsSection.DefaultLeverage, 
                 GetAccountArrangementType(guiSettingsSection.AllowedAccountTypes), false, parameters.IsLimitedRisk, 
-                AccountCreationReason.ThirdPartyJoint);
+                AccountCreationReason.Auto);
         }
     }
 }

@@ -42,7 +42,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.AutoCreateA
 
         private IPromise<AuthenticationActionResult> LoginToCreatedAccount(AuthenticationActionResult result)
         {
-            return _connectionManager.LoginToServer(result.Credentials, AuthenticationMethod.AutoLogin);
+            return _connectionManager.LoginToServer(result.Credentials, AuthenticationMethod.Auto);
         }
     }
 }

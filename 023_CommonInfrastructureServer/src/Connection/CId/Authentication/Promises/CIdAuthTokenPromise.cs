@@ -52,11 +52,11 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.Promises
             switch (errorCode)
             {
                 case "CH_PELLARO_AUTH_FAILURE":
-                    return CIdAuthTokenRequestError.InvalidOAuth;
+                    return CIdAuthTokenRequestError.AuthenticationFailure;
                 case "CH_TRADER_ACCOUNT_NOT_FOUND":
-                    return CIdAuthTokenRequestError.InvalidAccountType;
+                    return CIdAuthTokenRequestError.TraderAccountNotFound;
                 case "CH_SERVER_NOT_REACHABLE":
-                    return CIdAuthTokenRequestError.ServerUnreachble;
+                    return CIdAuthTokenRequestError.CServerIsNotReachable;
                 default:
                     return CIdAuthTokenRequestError.Unknown;
             }

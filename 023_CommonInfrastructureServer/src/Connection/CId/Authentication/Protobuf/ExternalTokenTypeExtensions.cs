@@ -17,11 +17,11 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.Protobuf
         {
             switch (externalTokenType)
             {
-                case ExternalTokenType.GoogleAuth:
+                case ExternalTokenType.Google:
                     return ProtoCHSocialProvider.Google;
-                case ExternalTokenType.FacebookAuth:
+                case ExternalTokenType.Facebook:
                     return ProtoCHSocialProvider.Facebook;
-                case ExternalTokenType.AppleAuth:
+                case ExternalTokenType.Apple:
                     return ProtoCHSocialProvider.Apple;
                 default:
                     return UnknownEnumHelper.HandleUnknownEnumValue(externalTokenType, ProtoCHSocialProvider.Google, nameof(ExternalTokenTypeExtensions));
@@ -36,11 +36,11 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.Protobuf
         {
             switch (externalTokenType)
             {
-                case ExternalTokenType.GoogleAuth:
+                case ExternalTokenType.Google:
                    return CIdLoginMethod.Google;
-                case ExternalTokenType.FacebookAuth:
+                case ExternalTokenType.Facebook:
                    return CIdLoginMethod.Facebook;
-                case ExternalTokenType.AppleAuth:
+                case ExternalTokenType.Apple:
                    return CIdLoginMethod.Apple;
                 default:
                    throw new ArgumentOutOfRangeException(nameof(externalTokenType), externalTokenType, null);
@@ -54,11 +54,11 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.Protobuf
         {
             switch (externalTokenType)
             {
-                case ExternalTokenType.GoogleAuth:
+                case ExternalTokenType.Google:
                     return CIdAuthMethod.Google;
-                case ExternalTokenType.FacebookAuth:
+                case ExternalTokenType.Facebook:
                     return CIdAuthMethod.Facebook;
-                case ExternalTokenType.AppleAuth:
+                case ExternalTokenType.Apple:
                     return CIdAuthMethod.Apple;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(externalTokenType), externalTokenType, null);

@@ -30,7 +30,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Linking.Actions
             _cidAccountsTranslator = cidAccountsTranslator;
             _connectionDiagnosticEvents = connectionDiagnosticEvents;
             // Raised before sending so the start is recorded even if the send fails at once.
-            _connectionDiagnosticEvents.Raise(DiagnosticEvent.CIdGetLinkedAccountsList);
+            _connectionDiagnosticEvents.Raise(DiagnosticEvent.BeginDownloadingLinkedAccounts);
             cIdMainConnectionManager
                 .SendRequestAsPromise(new ProtoCHPellaroTraderAccountListReq {OnlyActiveAccounts = true, ReturnSubaccounts = returnSubAccounts})
                 .ConvertResult(ListReceived, OnFailure)
@@ -60,7 +60,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Linking.Actions
         /// </summary>
         protected override void Cleanup()
         {
-            _connectionDiagnosticEvents.Raise(DiagnosticEvent.LinkedAccountsListReceived);
+            _connectionDiagnosticEvents.Raise(DiagnosticEvent.EndDownloadingLinkedAccounts);
 
             base.Cleanup();
         }

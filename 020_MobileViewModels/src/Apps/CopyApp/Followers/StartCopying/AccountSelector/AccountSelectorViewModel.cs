@@ -250,7 +250,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.AccountSelector
         /// </summary>
         private class SelectedAccountDepositAssetNameValueSourceDummy : VariableValueSource<string>, IDepositAssetNameValueSource
         {
-            public SelectedAccountDepositAssetNameValueSourceDummy() : base(null, ThreadKind.Ui)
+            public SelectedAccountDepositAssetNameValueSourceDummy() : base(null, ThreadKind.UI)
             {
             }
         }
@@ -261,7 +261,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.AccountSelector
         /// </summary>
         private class SelectedAccountDepositAssetDigitsValueSourceDummy : VariableValueSource<int>, IDepositAssetDigitsEagerValueSource
         {
-            public SelectedAccountDepositAssetDigitsValueSourceDummy() : base(0, ThreadKind.Ui)
+            public SelectedAccountDepositAssetDigitsValueSourceDummy() : base(0, ThreadKind.UI)
             {
             }
         }

@@ -18,6 +18,16 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin
         private readonly IContext<ISymbol> _symbolContext;
         private readonly IMoneyFormatter _moneyFormatter;
 
+        public VolumeValueSource(ISizeContext sizeContext, IContext<ISymbol> symbolContext, IMoneyFormatter moneyFormatter)
+        {
+            _sizeContext = sizeContext;
+            _symbolContext = symbolContext;
+            _moneyFormatter = moneyFormatter;
+
+            _sizeContext.ValueChanged += Invalidate;
+            _symbolContext.ValueChanged += Invalidate;
+        }
+
         protected override string CalculateValue()
         {
             // Volume is shown in the symbol's measurement units, for example "Volume: 100 000

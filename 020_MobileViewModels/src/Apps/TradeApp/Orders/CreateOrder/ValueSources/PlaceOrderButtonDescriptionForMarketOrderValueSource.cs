@@ -15,6 +15,19 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ValueSources
 		private readonly ISizeContext _sizeContext;
 		private readonly ISizeFormatter _sizeFormatter;
 
+		public PlaceOrderButtonDescriptionForMarketOrderValueSource(IContext<Common.Domain.TradeSide> tradeSideContext,
+			ISymbolContext symbolContext, ISizeContext sizeContext, ISizeFormatter sizeFormatter)
+		{
+			_tradeSideContext = tradeSideContext;
+			_symbolContext = symbolContext;
+			_sizeContext = sizeContext;
+			_sizeFormatter = sizeFormatter;
+
+			_tradeSideContext.ValueChanged += Invalidate;
+			_symbolContext.ValueChanged += Invalidate;
+			_sizeContext.ValueChanged += Invalidate;
+		}
+
 		/// <summary>
 		/// For example, a sell of 1 lot on a symbol named EURUSD fills the format with the
 		/// upper-cased side, the formatted size and the name, in that order. It reads the current
@@ -26,6 +39,14 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ValueSources
 
 			return string.Format(MobileStrings._0_1_of_2_,
 				_tradeSideContext.Value.ToLocalizedString().ToUpper(), sizeFormatted, _symbolContext.Value.Name);
+		}
+
+		public override void Dispose()
+		{
+			_tradeSideContext.ValueChanged -= Invalidate;
+			_symbolContext.ValueChanged -= Invalidate;
+			_sizeContext.ValueChanged -= Invalidate;
+			base.Dispose();
 		}
 	}
 }

@@ -19,6 +19,21 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ValueSources
 		private readonly ISizeContext _sizeContext;
 		private readonly ISizeFormatter _sizeFormatter;
 
+		public PlaceOrderButtonDescriptionForPendingOrderValueSource(PendingOrderType pendingOrderType,
+			IContext<Common.Domain.TradeSide> tradeSideContext, ISymbolContext symbolContext, ISizeContext sizeContext,
+			ISizeFormatter sizeFormatter)
+		{
+			_pendingOrderType = pendingOrderType;
+			_tradeSideContext = tradeSideContext;
+			_symbolContext = symbolContext;
+			_sizeContext = sizeContext;
+			_sizeFormatter = sizeFormatter;
+
+			_tradeSideContext.ValueChanged += Invalidate;
+			_symbolContext.ValueChanged += Invalidate;
+			_sizeContext.ValueChanged += Invalidate;
+		}
+
 		/// <summary>
 		/// For example, a buy of 1 lot with a limit order type gives the upper-cased side, the
 		/// upper-cased order-type title, the size and the symbol name. This is the same as the
@@ -32,6 +47,14 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ValueSources
 				._0_1_2_of_3_,
 				_tradeSideContext.Value.ToLocalizedString().ToUpper(), _pendingOrderType.ToTitle().ToUpper(), sizeFormatted,
 				_symbolContext.Value.Name);
+		}
+
+		public override void Dispose()
+		{
+			_tradeSideContext.ValueChanged -= Invalidate;
+			_symbolContext.ValueChanged -= Invalidate;
+			_sizeContext.ValueChanged -= Invalidate;
+			base.Dispose();
 		}
 	}
 }

@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.Providers.ValueSources
         private readonly ISymbolContext _symbolContext;
 
         public CurrentGslDistanceValueSourceWrapper(ISymbolContext symbolContext, IFactory<ISymbol, ICurrentGslDistanceValueSource> gslDistanceScheduleMultiplierValueSourceFactory)
-            : base(ThreadKind.Ui)
+            : base(ThreadKind.UI)
         {
             _symbolContext = symbolContext;
             _gslDistanceScheduleMultiplierValueSourceFactory = gslDistanceScheduleMultiplierValueSourceFactory;

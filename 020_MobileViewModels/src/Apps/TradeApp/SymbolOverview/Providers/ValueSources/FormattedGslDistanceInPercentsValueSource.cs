@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.Providers.ValueSources
         private readonly IValueSourcePerDependency<decimal?> _gslDistanceValueSource;
 
         public FormattedGslDistanceInPercentsValueSource(IValueSourcePerDependency<decimal?> gslDistanceValueSource)
-            : base(ThreadKind.Ui)
+            : base(ThreadKind.UI)
         {
             _gslDistanceValueSource = gslDistanceValueSource;
             _gslDistanceValueSource.Invalidated += OnGslDistanceValueSourceInvalidated;

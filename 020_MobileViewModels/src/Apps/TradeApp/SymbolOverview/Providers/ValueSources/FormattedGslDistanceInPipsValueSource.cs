@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.Providers.ValueSources
 
         public FormattedGslDistanceInPipsValueSource(ISymbol symbolModel,
             IValueSourcePerDependency<decimal?> gslDistanceValueSource, IPointsToPipsConverter pointsToPipsConverter)
-            : base(ThreadKind.Ui)
+            : base(ThreadKind.UI)
         {
             _symbolModel = symbolModel;
             _gslDistanceValueSource = gslDistanceValueSource;

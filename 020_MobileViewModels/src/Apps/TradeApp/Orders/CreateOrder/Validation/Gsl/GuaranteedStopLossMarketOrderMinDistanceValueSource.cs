@@ -17,6 +17,21 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl
         private readonly ISymbolContext _symbolContext;
         private readonly IContext<Common.Domain.TradeSide> _tradeSideContext;
 
+        public GuaranteedStopLossMarketOrderMinDistanceValueSource(ISymbolContext symbolContext,
+                                                                   IContext<Common.Domain.TradeSide> tradeSideContext,
+                                                                   ICurrentGslDistanceValueSourceWrapperFactory currentGslDistanceValueSourceWrapperFactory,
+                                                                   IDistanceCalculationService distanceCalculationService)
+        {
+            _symbolContext = symbolContext;
+            _tradeSideContext = tradeSideContext;
+            _distanceCalculationService = distanceCalculationService;
+            _currentGslDistanceValueSourceWrapper = currentGslDistanceValueSourceWrapperFactory.Create(symbolContext);
+
+            _symbolContext.QuotesChanged += Invalidate;
+            _tradeSideContext.ValueChanged += Invalidate;
+            _currentGslDistanceValueSourceWrapper.Invalidated += Invalidate;
+        }
+
         private void Invalidate(QuoteType _)
         {
             Invalidate();
@@ -46,6 +61,15 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl
             // Negated so the value compares directly with stop-loss pips, which point away from
             // the price.
             return -distanceInPips;
+        }
+
+        public override void Dispose()
+        {
+            _symbolContext.QuotesChanged -= Invalidate;
+            _tradeSideContext.ValueChanged -= Invalidate;
+            _currentGslDistanceValueSourceWrapper.Invalidated -= Invalidate;
+            _currentGslDistanceValueSourceWrapper.Dispose();
+            base.Dispose();
         }
     }
 }

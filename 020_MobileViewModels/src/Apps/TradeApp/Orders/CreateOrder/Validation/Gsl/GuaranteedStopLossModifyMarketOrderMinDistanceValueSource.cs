@@ -18,6 +18,21 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl
         private readonly IPositionContext _positionContext;
         private readonly ISymbolContext _symbolContext;
 
+        public GuaranteedStopLossModifyMarketOrderMinDistanceValueSource(ISymbolContext symbolContext,
+                                                                         IPositionContext positionContext,
+                                                                         IDistanceCalculationService distanceCalculationService,
+                                                                         ICurrentGslDistanceValueSourceWrapperFactory currentGslDistanceValueSourceWrapperFactory)
+        {
+            _symbolContext = symbolContext;
+            _positionContext = positionContext;
+            _distanceCalculationService = distanceCalculationService;
+            _currentGslDistanceValueSourceWrapper = currentGslDistanceValueSourceWrapperFactory.Create(symbolContext);
+
+            _symbolContext.QuotesChanged += Invalidate;
+            _positionContext.ValueChanged += Invalidate;
+            _currentGslDistanceValueSourceWrapper.Invalidated += Invalidate;
+        }
+
         private void Invalidate(QuoteType _)
         {
             Invalidate();
@@ -52,6 +67,15 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl
             // Shifts the minimum from the current price to the entry price; for example, a 10-pip
             // minimum with the price 4 pips in favour gives -10 + 4 = -6.
             return -distanceInPips + currentPriceIndentInPips;
+        }
+
+        public override void Dispose()
+        {
+            _symbolContext.QuotesChanged -= Invalidate;
+            _positionContext.ValueChanged -= Invalidate;
+            _currentGslDistanceValueSourceWrapper.Invalidated -= Invalidate;
+            _currentGslDistanceValueSourceWrapper.Dispose();
+            base.Dispose();
         }
     }
 }

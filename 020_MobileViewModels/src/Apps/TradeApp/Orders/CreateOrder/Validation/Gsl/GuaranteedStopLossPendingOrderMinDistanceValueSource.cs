@@ -20,6 +20,24 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl
         private readonly ISymbolContext _symbolContext;
         private readonly IContext<Common.Domain.TradeSide> _tradeSideContext;
 
+        public GuaranteedStopLossPendingOrderMinDistanceValueSource(ISymbolContext symbolContext,
+                                                                    IContext<Common.Domain.TradeSide> tradeSideContext,
+                                                                    IEntryPriceContext entryPriceContext,
+                                                                    ICurrentGslDistanceValueSourceWrapperFactory currentGslDistanceValueSourceWrapperFactory,
+                                                                    IDistanceCalculationService distanceCalculationService)
+        {
+            _symbolContext = symbolContext;
+            _tradeSideContext = tradeSideContext;
+            _entryPriceContext = entryPriceContext;
+            _distanceCalculationService = distanceCalculationService;
+            _currentGslDistanceValueSourceWrapper = currentGslDistanceValueSourceWrapperFactory.Create(symbolContext);
+
+            _symbolContext.QuotesChanged += Invalidate;
+            _tradeSideContext.ValueChanged += Invalidate;
+            _entryPriceContext.ValueChanged += Invalidate;
+            _currentGslDistanceValueSourceWrapper.Invalidated += Invalidate;
+        }
+
         private void Invalidate(QuoteType _)
         {
             Invalidate();
@@ -56,6 +74,16 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl
             }
 
             return default;
+        }
+
+        public override void Dispose()
+        {
+            _symbolContext.QuotesChanged -= Invalidate;
+            _tradeSideContext.ValueChanged -= Invalidate;
+            _entryPriceContext.ValueChanged -= Invalidate;
+            _currentGslDistanceValueSourceWrapper.Invalidated -= Invalidate;
+            _currentGslDistanceValueSourceWrapper.Dispose();
+            base.Dispose();
         }
     }
 }

@@ -16,6 +16,17 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.StopLoss
         readonly ISymbolContext _symbolContext;
         readonly IContext<Common.Domain.TradeSide> _tradeSideContext;
 
+        public StopLossMarketOrderMinDistanceValueSource(ISymbolContext symbolContext, IContext<Common.Domain.TradeSide> tradeSideContext,
+            IDistanceCalculationService distanceCalculationService)
+        {
+            _symbolContext = symbolContext;
+            _tradeSideContext = tradeSideContext;
+            _distanceCalculationService = distanceCalculationService;
+
+            _symbolContext.QuotesChanged += Invalidate;
+            _tradeSideContext.ValueChanged += Invalidate;
+        }
+
         void Invalidate(Common.Domain.Symbols.QuoteType _)
         {
             Invalidate();
@@ -31,6 +42,13 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.StopLoss
             // The negation keeps the same sign convention that MinStopLossPipsValueValidator's
             // greater-than test relies on.
             return -_distanceCalculationService.CalculationDistanceInPips(_symbolContext.Value.DistanceType, distanceValue, stopBasePrice.Value);
+        }
+
+        public override void Dispose()
+        {
+            _symbolContext.QuotesChanged -= Invalidate;
+            _tradeSideContext.ValueChanged -= Invalidate;
+            base.Dispose();
         }
     }
 }

@@ -21,6 +21,19 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.StopLoss
         private readonly ISymbolContext _symbolContext;
         private readonly IContext<TradeSide> _tradeSideContext;
 
+        public StopLossPendingOrderMinDistanceValueSource(ISymbolContext symbolContext, IContext<TradeSide> tradeSideContext,
+            IEntryPriceContext entryPriceContext, IDistanceCalculationService distanceCalculationService)
+        {
+            _symbolContext = symbolContext;
+            _tradeSideContext = tradeSideContext;
+            _entryPriceContext = entryPriceContext;
+            _distanceCalculationService = distanceCalculationService;
+
+            _symbolContext.QuotesChanged += Invalidate;
+            _tradeSideContext.ValueChanged += Invalidate;
+            _entryPriceContext.ValueChanged += Invalidate;
+        }
+
         protected override decimal? CalculateValue()
         {
             var distance = _symbolContext.Value.MinStopLossDistance;
@@ -54,6 +67,14 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.StopLoss
         private void Invalidate(QuoteType _)
         {
             Invalidate();
+        }
+
+        public override void Dispose()
+        {
+            _symbolContext.QuotesChanged -= Invalidate;
+            _tradeSideContext.ValueChanged -= Invalidate;
+            _entryPriceContext.ValueChanged -= Invalidate;
+            base.Dispose();
         }
     }
 }

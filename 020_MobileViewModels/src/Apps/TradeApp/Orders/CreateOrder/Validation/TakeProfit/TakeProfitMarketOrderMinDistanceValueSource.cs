@@ -17,6 +17,17 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.TakeProf
         readonly ISymbolContext _symbolContext;
         readonly IContext<Common.Domain.TradeSide> _tradeSideContext;
 
+        public TakeProfitMarketOrderMinDistanceValueSource(ISymbolContext symbolContext, IContext<Common.Domain.TradeSide> tradeSideContext,
+            IDistanceCalculationService distanceCalculationService)
+        {
+            _symbolContext = symbolContext;
+            _tradeSideContext = tradeSideContext;
+            _distanceCalculationService = distanceCalculationService;
+
+            _symbolContext.QuotesChanged += Invalidate;
+            _tradeSideContext.ValueChanged += Invalidate;
+        }
+
         void Invalidate(Common.Domain.Symbols.QuoteType _)
         {
             Invalidate();
@@ -34,6 +45,13 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.TakeProf
                 return null;
 
             return _distanceCalculationService.CalculationDistanceInPips(symbol.DistanceType, distanceValue, takeBasePrice.Value);
+        }
+
+        public override void Dispose()
+        {
+            _symbolContext.QuotesChanged -= Invalidate;
+            _tradeSideContext.ValueChanged -= Invalidate;
+            base.Dispose();
         }
     }
 }

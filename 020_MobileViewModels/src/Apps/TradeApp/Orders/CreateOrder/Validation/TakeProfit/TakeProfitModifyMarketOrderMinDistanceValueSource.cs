@@ -17,6 +17,17 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.TakeProf
         readonly IPositionContext _positionContext;
         readonly ISymbolContext _symbolContext;
 
+        public TakeProfitModifyMarketOrderMinDistanceValueSource(ISymbolContext symbolContext, IPositionContext positionContext,
+            IDistanceCalculationService distanceCalculationService)
+        {
+            _symbolContext = symbolContext;
+            _positionContext = positionContext;
+            _distanceCalculationService = distanceCalculationService;
+
+            _symbolContext.QuotesChanged += Invalidate;
+            _positionContext.ValueChanged += Invalidate;
+        }
+
         void Invalidate(Common.Domain.Symbols.QuoteType _)
         {
             Invalidate();
@@ -41,6 +52,13 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.TakeProf
             // same way for both sides.
             var sourceValue = tradeSide == Common.Domain.TradeSide.Sell ? -currentDistanceInPips : currentDistanceInPips;
             return distanceInPips + sourceValue;
+        }
+
+        public override void Dispose()
+        {
+            _symbolContext.QuotesChanged -= Invalidate;
+            _positionContext.ValueChanged -= Invalidate;
+            base.Dispose();
         }
     }
 }

@@ -18,6 +18,19 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.TakeProf
         readonly ISymbolContext _symbolContext;
         readonly IContext<Common.Domain.TradeSide> _tradeSideContext;
 
+        public TakeProfitPendingOrderMinDistanceValueSource(ISymbolContext symbolContext, IContext<Common.Domain.TradeSide> tradeSideContext,
+            IEntryPriceContext entryPriceContext, IDistanceCalculationService distanceCalculationService)
+        {
+            _symbolContext = symbolContext;
+            _tradeSideContext = tradeSideContext;
+            _entryPriceContext = entryPriceContext;
+            _distanceCalculationService = distanceCalculationService;
+
+            _symbolContext.QuotesChanged += Invalidate;
+            _tradeSideContext.ValueChanged += Invalidate;
+            _entryPriceContext.ValueChanged += Invalidate;
+        }
+
         void Invalidate(Common.Domain.Symbols.QuoteType _)
         {
             Invalidate();
@@ -33,6 +46,14 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.TakeProf
                 return null;
 
             return _distanceCalculationService.CalculationDistanceInPips(symbol.DistanceType, distanceValue, quote.Value);
+        }
+
+        public override void Dispose()
+        {
+            _symbolContext.QuotesChanged -= Invalidate;
+            _tradeSideContext.ValueChanged -= Invalidate;
+            _entryPriceContext.ValueChanged -= Invalidate;
+            base.Dispose();
         }
     }
 }

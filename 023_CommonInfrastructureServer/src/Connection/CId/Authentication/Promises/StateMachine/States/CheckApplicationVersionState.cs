@@ -47,7 +47,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Authentication.Promises.St
             var value = result.Value;
             switch (value)
             {
-                case ApplicationVersionConsistencyPromiseResult.Inconsistent:
+                case ApplicationVersionConsistencyPromiseResult.VersionMismatch:
                     return new VersionMismatchError();
 
                 default:

@@ -1,11 +1,10 @@
 using System;
 using Core.Container;
 using Core.Container.EventArgs;
-using Core.Framework.Extension.Application.Instrumentation.Performance;
 using Core.Framework.Extension.Implementation;
 using Core.Framework.Extension.Threading.Asserts;
 
-namespace Core.Framework.Extension.Application.Instrumentation.Container.Troubleshooting
+namespace Core.Framework.Extension.Application.Instrumentation.Performance
 {
 	/// <summary>
 	/// While performance tracing is on, times every instance a container creates on the main thread

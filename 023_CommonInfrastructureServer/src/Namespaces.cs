@@ -1,0 +1,6 @@
+// Namespaces that files of this part name in using directives but that hold no type of this
+// build. Declaring them keeps those using directives valid.
+
+namespace Common.Infrastructure.Server.GuiSettings.Migration
+{
+}
