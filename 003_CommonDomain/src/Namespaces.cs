@@ -116,3 +116,11 @@ namespace Common.Domain.Trading.Fees
 namespace Common.Domain.Transport
 {
 }
+
+namespace Common.Domain.Trading.Requests
+{
+}
+
+namespace Common.Domain.Trade.Orders.Calculations
+{
+}

@@ -4,7 +4,3 @@
 namespace Common.ViewModels.Repositories
 {
 }
-
-namespace Common.ViewModels.Common.Connection
-{
-}

@@ -25,6 +25,7 @@ using Common.Infrastructure.Server.Symbol.Symbol;
 using Common.Infrastructure.Server.Symbol.Troubleshooting;
 using Common.Infrastructure.Server.Symbol;
 using Common.Infrastructure.Server.Troubleshooting;
+using Core.Container;
 using Core.Container.Build;
 using Core.Container.Modules;
 using Common.Domain.Trading.Positions;

@@ -14,7 +14,9 @@ public enum AccountType
     Hedged,
     Netted,
     SpreadBetting,
-    USFutures
+    USFutures,
+    MamTrading,
+    PammTrading
 }
 
 public enum EnvironmentType

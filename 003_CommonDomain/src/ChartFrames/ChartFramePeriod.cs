@@ -6,7 +6,9 @@ namespace Common.Domain.ChartFrames
 {
 	/// <summary>
 	/// The period of one chart bar: a time frame, a tick count, a Renko brick or a range height.
-	/// The members below pass each call on to the extensions of the concrete period type.
+	/// The members below pass each call on to the extensions of the concrete period type, called
+	/// by their class name: called as extensions on the concrete period, these members would find
+	/// themselves first and call themselves without end.
 	/// </summary>
 	public abstract class ChartFramePeriod : IEquatable<ChartFramePeriod>
 	{
@@ -37,13 +39,33 @@ namespace Common.Domain.ChartFrames
 			switch (FramePeriodType)
 			{
 				case ChartFramePeriodType.TimeFrame:
-					return this.ToTimeFramePeriod().ToShortName();
+					return TimeFramePeriodExtensions.ToShortName(this.ToTimeFramePeriod());
 				case ChartFramePeriodType.TickFrame:
-					return this.ToTickFramePeriod().ToShortName();
+					return TickFramePeriodExtensions.ToShortName(this.ToTickFramePeriod());
 				case ChartFramePeriodType.RenkoFrame:
-					return this.ToRenkoFramePeriod().ToShortName();
+					return RenkoFramePeriodExtensions.ToShortName(this.ToRenkoFramePeriod());
 				case ChartFramePeriodType.RangeFrame:
-					return this.ToRangeFramePeriod().ToShortName();
+					return RangeFramePeriodExtensions.ToShortName(this.ToRangeFramePeriod());
+				default:
+					throw new ArgumentOutOfRangeException(nameof(FramePeriodType), FramePeriodType, null);
+			}
+		}
+
+		/// <summary>
+		/// The name of the cache file of this period.
+		/// </summary>
+		public string ToCacheName()
+		{
+			switch (FramePeriodType)
+			{
+				case ChartFramePeriodType.TimeFrame:
+					return TimeFramePeriodExtensions.ToCacheName(this.ToTimeFramePeriod());
+				case ChartFramePeriodType.TickFrame:
+					return TickFramePeriodExtensions.ToCacheName(this.ToTickFramePeriod());
+				case ChartFramePeriodType.RenkoFrame:
+					return RenkoFramePeriodExtensions.ToCacheName(this.ToRenkoFramePeriod());
+				case ChartFramePeriodType.RangeFrame:
+					return RangeFramePeriodExtensions.ToCacheName(this.ToRangeFramePeriod());
 				default:
 					throw new ArgumentOutOfRangeException(nameof(FramePeriodType), FramePeriodType, null);
 			}
@@ -57,7 +79,7 @@ namespace Common.Domain.ChartFrames
 			switch (FramePeriodType)
 			{
 				case ChartFramePeriodType.TimeFrame:
-					return this.ToTimeFramePeriod().ToLoadingTimeSpan();
+					return TimeFramePeriodExtensions.ToLoadingTimeSpan(this.ToTimeFramePeriod());
 				case ChartFramePeriodType.TickFrame:
 					return TickFramePeriodExtensions.ToLoadingTimeSpan();
 				case ChartFramePeriodType.RenkoFrame:
@@ -114,13 +136,13 @@ namespace Common.Domain.ChartFrames
 			switch (FramePeriodType)
 			{
 				case ChartFramePeriodType.TimeFrame:
-					return this.ToTimeFramePeriod().AddToDateByNYRegardlessInvalidTime(date, count, sourceTimeZone);
+					return TimeFramePeriodExtensions.AddToDateByNYRegardlessInvalidTime(this.ToTimeFramePeriod(), date, count, sourceTimeZone);
 				case ChartFramePeriodType.TickFrame:
-					return this.ToTickFramePeriod().AddToDateByNYRegardlessInvalidTime(date, count, sourceTimeZone);
+					return TickFramePeriodExtensions.AddToDateByNYRegardlessInvalidTime(this.ToTickFramePeriod(), date, count, sourceTimeZone);
 				case ChartFramePeriodType.RenkoFrame:
-					return this.ToRenkoFramePeriod().AddToDateByNYRegardlessInvalidTime(date, count, sourceTimeZone);
+					return RenkoFramePeriodExtensions.AddToDateByNYRegardlessInvalidTime(this.ToRenkoFramePeriod(), date, count, sourceTimeZone);
 				case ChartFramePeriodType.RangeFrame:
-					return this.ToRangeFramePeriod().AddToDateByNYRegardlessInvalidTime(date, count, sourceTimeZone);
+					return RangeFramePeriodExtensions.AddToDateByNYRegardlessInvalidTime(this.ToRangeFramePeriod(), date, count, sourceTimeZone);
 				default:
 					throw new ArgumentOutOfRangeException(nameof(FramePeriodType), FramePeriodType, null);
 			}
@@ -131,7 +153,7 @@ namespace Common.Domain.ChartFrames
 			switch (FramePeriodType)
 			{
 				case ChartFramePeriodType.TimeFrame:
-					return this.ToTimeFramePeriod().CutToOpenByNewYorkRegardlessIsInvalidTime(date);
+					return TimeFramePeriodExtensions.CutToOpenByNewYorkRegardlessIsInvalidTime(this.ToTimeFramePeriod(), date);
 				case ChartFramePeriodType.TickFrame:
 					return TickFramePeriodExtensions.CutToOpenByNewYorkRegardlessIsInvalidTime(date);
 				case ChartFramePeriodType.RenkoFrame:

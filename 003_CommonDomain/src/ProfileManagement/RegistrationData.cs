@@ -1,8 +1,8 @@
 namespace Common.Domain.ProfileManagement
 {
     /// <summary>
-    /// The client's registration details, kept on the server as a profile document. The type names the
-    /// document kind whose preference keys IProfileKeysProvider gives.
+    /// The client's registration details, kept on the server as a profile document. The type names
+    /// the document kind whose preference keys IProfileKeysProvider gives.
     /// </summary>
     public class RegistrationData
     {

@@ -33,6 +33,7 @@ namespace Common.Domain.Trading
         UnknownSymbol,
         UserIbIntroductionPending,
         CH_LOGIN_ERROR,
-        INVALID_USER_ACCOUNT
+        INVALID_USER_ACCOUNT,
+        SlippageHit
     }
 }

@@ -7,7 +7,7 @@ namespace Common.Infrastructure.Persistence.Mappings
   {
     public ProxyEnvironmentMementoMap()
     {
-      ((IConverterPropertyMapOptions)Map( "EnvironmentType", _ => _.EnvironmentType, (objectToMap, value) => objectToMap.EnvironmentType = value )).UseTypeConverter<EnumToStringConverter<Common.Domain.Account.EnvironmentType>>();
+      ((IConverterPropertyMapOptions)Map( "EnvironmentType", _ => _.EnvironmentType, (objectToMap, value) => objectToMap.EnvironmentType = value )).UseTypeConverter<EnumToStringConverter<global::Common.Domain.Account.EnvironmentType>>();
       Map( "EnvironmentName", _ => _.EnvironmentName, (objectToMap, value) => objectToMap.EnvironmentName = value );
       // RangeStart and RangeEnd are kept as two separate keys.
       Map( "RangeStart", _ => _.RangeStart, (objectToMap, value) => objectToMap.RangeStart = value );

@@ -70,6 +70,22 @@ namespace Core.Framework.Extension.Extensions
         }
 
         /// <summary>
+        /// The earlier of the two dates; on a tie the first is returned.
+        /// </summary>
+        public static DateTime Min(this DateTime dateTime, DateTime other)
+        {
+            return other < dateTime ? other : dateTime;
+        }
+
+        /// <summary>
+        /// The later of the two dates; on a tie the first is returned.
+        /// </summary>
+        public static DateTime Max(this DateTime dateTime, DateTime other)
+        {
+            return other > dateTime ? other : dateTime;
+        }
+
+        /// <summary>
         /// Reads the date as a time in sourceTimeZone whatever its Kind, and returns the same
         /// moment in destinationTimeZone. A time that does not exist in sourceTimeZone throws
         /// ArgumentException.

@@ -61,6 +61,22 @@ namespace Core.Framework.Extension.Extensions
         }
 
         /// <summary>
+        /// The values of the items that have one.
+        /// </summary>
+        public static IEnumerable<T> ExceptNull<T>(this IEnumerable<T?> source) where T : struct
+        {
+            return source.Where(item => item.HasValue).Select(item => item.Value);
+        }
+
+        /// <summary>
+        /// The items, without every one equal to the given item.
+        /// </summary>
+        public static IEnumerable<T> Except<T>(this IEnumerable<T> source, T item)
+        {
+            return source.Where(sourceItem => !EqualityComparer<T>.Default.Equals(sourceItem, item));
+        }
+
+        /// <summary>
         /// Disposes the items that implement IDisposable and leaves the others.
         /// </summary>
         public static void DisposeAllDisposable<T>(this IEnumerable<T> source)

@@ -54,6 +54,10 @@ namespace Core.Framework.Extension.Extensions {
             return Convert.ToDecimal(number);
         }
 
+        public static decimal ToAbsDecimal(this decimal number) {
+            return Math.Abs(number);
+        }
+
         public static double ToDouble(this decimal number) {
             return Convert.ToDouble(number);
         }

@@ -49,14 +49,14 @@ namespace Mobile.Infrastructure.Account
       }
       _cIdMainConnectionManager.LogOut().OnCompleted(promiseResult =>
       {
-        _serverConnectionManager.Disconnect(DisconnectReason.UserLogOut);
+        _serverConnectionManager.Disconnect(DisconnectReason.Manually);
       });
 
       _loginScreenService.ShowLogInScreen();
 
       // InvalidDepositCurrency gets its own message. Every other failure gets the generic
       // service-unavailable message.
-      if (result.ConnectionFailedResult != ConnectionFailedResult.InvalidDepositCurrency)
+      if (result.ConnectionFailedResult != ConnectionFailedResult.DepositCurrencyInvalid)
       {
         ShowCommonErrorMessage();
       }

@@ -48,7 +48,7 @@ namespace Mobile.Infrastructure.Account
       RequestExternalTokenResult requestTokenResult = await _facebookTokenProvider.RequestToken();
       _logger.Info("End await RequestToken");
 
-      return await HandleThirdPartyAuthenticationResult(ExternalTokenType.FACEBOOK, requestTokenResult, keepLoggedIn);
+      return await HandleThirdPartyAuthenticationResult(ExternalTokenType.Facebook, requestTokenResult, keepLoggedIn);
     }
 
     public async Task<CIdAuthenticationResult> LoginWithGoogleAccountAsync(bool keepLoggedIn)
@@ -56,7 +56,7 @@ namespace Mobile.Infrastructure.Account
       _currentRegistrationMethodService.RegistrationMethod = CIdAccountRegistrationMethod.Google;
 
       RequestExternalTokenResult requestTokenResult = await _googleTokenProvider.RequestToken();
-      return await HandleThirdPartyAuthenticationResult(ExternalTokenType.GOOGLE, requestTokenResult, keepLoggedIn);
+      return await HandleThirdPartyAuthenticationResult(ExternalTokenType.Google, requestTokenResult, keepLoggedIn);
     }
 
     public async Task<CIdAuthenticationResult> LoginWithAppleAccountAsync(bool keepLoggedIn)
@@ -64,7 +64,7 @@ namespace Mobile.Infrastructure.Account
       _currentRegistrationMethodService.RegistrationMethod = CIdAccountRegistrationMethod.Apple;
 
       var requestTokenResult = await _appleTokenProvider.RequestToken();
-      return await HandleThirdPartyAuthenticationResult(ExternalTokenType.APPLE, requestTokenResult, keepLoggedIn);
+      return await HandleThirdPartyAuthenticationResult(ExternalTokenType.Apple, requestTokenResult, keepLoggedIn);
     }
 
     /// <summary>

@@ -102,7 +102,7 @@ namespace Mobile.Infrastructure.CId
 								.Add("oneTimeAuthToken", oneTimeToken)
 								.Add("sessionId", Uri.EscapeDataString(sessionId))
 								.ToString();
-			return new GetUrlActionResult(baseUrl + "?" + queryString);
+			return new GetUrlActionResult(baseUrl + "?" + queryString, null, null);
 		}
 	}
 }

@@ -11,13 +11,13 @@ namespace Mobile.Infrastructure.Chart
         {
             switch (memento.ChartFramePeriodType)
             {
-                case ChartFramePeriodType.Renko:
+                case ChartFramePeriodType.RenkoFrame:
                     return ChartFramePeriod.FromRenkoHeightValue(memento.ChartFramePeriodValue);
-                case ChartFramePeriodType.Range:
+                case ChartFramePeriodType.RangeFrame:
                     return ChartFramePeriod.FromRangeHeightValue(memento.ChartFramePeriodValue);
-                case ChartFramePeriodType.Time:
+                case ChartFramePeriodType.TimeFrame:
                     return ChartFramePeriod.FromTimeFrame((TimeFrame)memento.ChartFramePeriodValue);
-                case ChartFramePeriodType.Tick:
+                case ChartFramePeriodType.TickFrame:
                     return ChartFramePeriod.FromTickBarVolume((TickBarVolume)memento.ChartFramePeriodValue);
                 default:
                     throw new InvalidOperationException();

@@ -18,52 +18,52 @@ namespace Mobile.Infrastructure.Chart
             {
                 new ChartFramePeriodMemento
                 {
-                    ChartFramePeriodType = ChartFramePeriodType.Time,
+                    ChartFramePeriodType = ChartFramePeriodType.TimeFrame,
                     ChartFramePeriodValue = 0,
                 },
                 new ChartFramePeriodMemento
                 {
-                    ChartFramePeriodType = ChartFramePeriodType.Time,
+                    ChartFramePeriodType = ChartFramePeriodType.TimeFrame,
                     ChartFramePeriodValue = 6,
                 },
                 new ChartFramePeriodMemento
                 {
-                    ChartFramePeriodType = ChartFramePeriodType.Time,
+                    ChartFramePeriodType = ChartFramePeriodType.TimeFrame,
                     ChartFramePeriodValue = 8,
                 },
                 new ChartFramePeriodMemento
                 {
-                    ChartFramePeriodType = ChartFramePeriodType.Time,
+                    ChartFramePeriodType = ChartFramePeriodType.TimeFrame,
                     ChartFramePeriodValue = 11,
                 },
                 new ChartFramePeriodMemento
                 {
-                    ChartFramePeriodType = ChartFramePeriodType.Ticks,
+                    ChartFramePeriodType = ChartFramePeriodType.TickFrame,
                     ChartFramePeriodValue = 1,
                 },
                 new ChartFramePeriodMemento
                 {
-                    ChartFramePeriodType = ChartFramePeriodType.Ticks,
+                    ChartFramePeriodType = ChartFramePeriodType.TickFrame,
                     ChartFramePeriodValue = 1000,
                 },
                 new ChartFramePeriodMemento
                 {
-                    ChartFramePeriodType = ChartFramePeriodType.RenkoByDynamicRange,
+                    ChartFramePeriodType = ChartFramePeriodType.RenkoFrame,
                     ChartFramePeriodValue = 50,
                 },
                 new ChartFramePeriodMemento
                 {
-                    ChartFramePeriodType = ChartFramePeriodType.RenkoByDynamicRange,
+                    ChartFramePeriodType = ChartFramePeriodType.RenkoFrame,
                     ChartFramePeriodValue = 100,
                 },
                 new ChartFramePeriodMemento
                 {
-                    ChartFramePeriodType = ChartFramePeriodType.Range,
+                    ChartFramePeriodType = ChartFramePeriodType.RangeFrame,
                     ChartFramePeriodValue = 1,
                 },
                 new ChartFramePeriodMemento
                 {
-                    ChartFramePeriodType = ChartFramePeriodType.Range,
+                    ChartFramePeriodType = ChartFramePeriodType.RangeFrame,
                     ChartFramePeriodValue = 10,
                 },
             };

@@ -45,7 +45,7 @@ namespace Mobile.Infrastructure.Connection {
 
 		private void ExecuteDisconnect() {
 			// This reason is used for every disallowed state, whatever caused it.
-			_connectionTumblerSwitch.TurnOff(DisconnectReason.InternetConnectionLost);
+			_connectionTumblerSwitch.TurnOff(DisconnectReason.NoInternetConnection);
         }
 
 		public void Dispose() {

@@ -38,15 +38,15 @@ namespace Mobile.Infrastructure.Connection
 
     private void OnNetworkStateChanged()
     {
-      // Changes while inactive are skipped, and so is a change to NotConnected, since there is no
+      // Changes while inactive are skipped, and so is a change to Disconnected, since there is no
       // network to reconnect over.
-      if (!_activeApplicationState.Value.IsActive || _networkStateProvider.NetworkState == ConnectionState.NotConnected)
+      if (!_activeApplicationState.Value.IsActive || _networkStateProvider.NetworkState == NetworkState.Disconnected)
       {
         return;
       }
 
       _logger.Info("Reconnecting due to NetworkStateChanged");
-      _reconnectionService.Value.Reconnect(DisconnectReason.NetworkChanged);
+      _reconnectionService.Value.Reconnect(DisconnectReason.NetworkStateChanged);
     }
 
     public void Dispose()

@@ -41,7 +41,7 @@ namespace Mobile.Infrastructure.Connection
       await InformUser(symbolNameChangedArgs);
       // Subscribes before calling Reconnect, so a Reconnected raised synchronously is not missed.
       _reconnectionService.Reconnected += OnReconnected;
-      _reconnectionService.Reconnect(DisconnectReason.SymbolsChanged);
+      _reconnectionService.Reconnect(DisconnectReason.SymbolRenamed);
     }
 
     private void OnReconnected()

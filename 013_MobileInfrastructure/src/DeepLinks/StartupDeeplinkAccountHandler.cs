@@ -63,7 +63,7 @@ namespace Mobile.Infrastructure.DeepLinks
             // Failure comes back in the result rather than as an exception, and is rethrown below
             // as the same not-found exception.
             var result = await _connectionManager.Value
-                .LoginToServer(login, AuthenticationMethod.FullCredentials)
+                .LoginToServer(login, AuthenticationMethod.Password)
                 .AsTaskWithoutException(cancellationToken);
             if (!result.Succeed) throw new AccountNotFoundStartupException($"{result}");
         }

@@ -14,13 +14,13 @@ namespace Mobile.Infrastructure.Extensions
         {
             switch (protoTimeFrameRoi)
             {
-                case ProtoTimeFrameRoi.OneWeek: return StrategyRoiPeriod.Week;
-                case ProtoTimeFrameRoi.OneMonth: return StrategyRoiPeriod.Month;
+                case ProtoTimeFrameRoi.OneWeek: return StrategyRoiPeriod.OneWeek;
+                case ProtoTimeFrameRoi.OneMonth: return StrategyRoiPeriod.OneMonth;
                 case ProtoTimeFrameRoi.ThreeMonths: return StrategyRoiPeriod.ThreeMonths;
                 case ProtoTimeFrameRoi.SixMonths: return StrategyRoiPeriod.SixMonths;
-                case ProtoTimeFrameRoi.OneYear: return StrategyRoiPeriod.Year;
+                case ProtoTimeFrameRoi.OneYear: return StrategyRoiPeriod.OneYear;
                 case ProtoTimeFrameRoi.TwoYears: return StrategyRoiPeriod.TwoYears;
-                case ProtoTimeFrameRoi.AllHistory: return StrategyRoiPeriod.AllHistory;
+                case ProtoTimeFrameRoi.AllHistory: return StrategyRoiPeriod.All;
                 // Unmapped values throw.
                 default: throw new ArgumentOutOfRangeException(nameof(protoTimeFrameRoi), protoTimeFrameRoi, null);
             }

@@ -21,12 +21,12 @@ namespace Mobile.Infrastructure.Extensions
             {
                 // All becomes a zero minimum age, which sets no lower limit instead of leaving the
                 // value unset.
-                case StrategyAge.All: return TimeSpan.Zero;
-                case StrategyAge.MoreThenWeek: return _moreThenOneWeekTimeSpan;
-                case StrategyAge.MoreThenMonth: return _moreThenOneMonthTimeSpan;
-                case StrategyAge.MoreThenThreeMonths: return _moreThenThreeMonthsTimeSpan;
-                case StrategyAge.MoreThenSixMonths: return _moreThenSixMonthsTimeSpan;
-                case StrategyAge.MoreThenYear: return _moreThenOneYearTimeSpan;
+                case StrategyAge.Any: return TimeSpan.Zero;
+                case StrategyAge.MoreThanOneWeek: return _moreThenOneWeekTimeSpan;
+                case StrategyAge.MoreThanOneMonth: return _moreThenOneMonthTimeSpan;
+                case StrategyAge.MoreThanThreeMonths: return _moreThenThreeMonthsTimeSpan;
+                case StrategyAge.MoreThanSixMonths: return _moreThenSixMonthsTimeSpan;
+                case StrategyAge.MoreThanOneYear: return _moreThenOneYearTimeSpan;
                 default: throw new ArgumentOutOfRangeException(nameof(strategyAge), strategyAge, null);
             }
         }

@@ -14,21 +14,21 @@ namespace Mobile.Infrastructure.Extensions
         {
             switch (followersAmount)
             {
-                case StrategyFollowersAmount.All:
-                    // All still sends a range starting at 0, unlike StrategyRoi.All, which sends
+                case StrategyFollowersAmount.FromZero:
+                    // All still sends a range starting at 0, unlike StrategyRoi.Any, which sends
                     // null.
                     return new ProtoIntRange { From = 0 };
-                case StrategyFollowersAmount.MoreThenTen:
+                case StrategyFollowersAmount.FromTen:
                     // Here the bound is the option's number itself (10), not one above it as in
                     // StrategyRoiExtensions.
                     return new ProtoIntRange { From = 10 };
-                case StrategyFollowersAmount.MoreThenFifty:
+                case StrategyFollowersAmount.FromFifty:
                     return new ProtoIntRange { From = 50 };
-                case StrategyFollowersAmount.MoreThenOneHundred:
+                case StrategyFollowersAmount.FromOneHundred:
                     return new ProtoIntRange { From = 100 };
-                case StrategyFollowersAmount.MoreThenTwoHundredFifty:
+                case StrategyFollowersAmount.FromTwoHundredAndFifty:
                     return new ProtoIntRange { From = 250 };
-                case StrategyFollowersAmount.MoreThenFiveHundred:
+                case StrategyFollowersAmount.FromFiveHundred:
                     return new ProtoIntRange { From = 500 };
                 default:
                     throw new ArgumentOutOfRangeException(nameof(followersAmount), followersAmount, null);

@@ -16,21 +16,21 @@ namespace Mobile.Infrastructure.Extensions
         {
             switch (fundsInManagement)
             {
-                case StrategyFundsInManagement.All:
+                case StrategyFundsInManagement.FromZero:
                     // All passes a raw 0 without ToProtoMoney. The other cases must keep going
                     // through the conversion, or the bounds would be on a different scale.
                     return new ProtoLongRange { From = 0 };
-                case StrategyFundsInManagement.MoreThenThousand:
+                case StrategyFundsInManagement.FromOneThousand:
                     return new ProtoLongRange { From = 1000m.ToProtoMoney() };
-                case StrategyFundsInManagement.MoreThenTenThousands:
+                case StrategyFundsInManagement.FromTenThousand:
                     return new ProtoLongRange { From = 10_000m.ToProtoMoney() };
-                case StrategyFundsInManagement.MoreThenFiftyThousands:
+                case StrategyFundsInManagement.FromFiftyThousand:
                     return new ProtoLongRange { From = 50_000m.ToProtoMoney() };
-                case StrategyFundsInManagement.MoreThenOneHundredThousands:
+                case StrategyFundsInManagement.FromOneHundredThousand:
                     return new ProtoLongRange { From = 100_000m.ToProtoMoney() };
-                case StrategyFundsInManagement.MoreThenFiveHundredThousands:
+                case StrategyFundsInManagement.FromFiveHundredThousand:
                     return new ProtoLongRange { From = 500_000m.ToProtoMoney() };
-                case StrategyFundsInManagement.MoreThenMillion:
+                case StrategyFundsInManagement.FromOneMillion:
                     return new ProtoLongRange { From = 1_000_000m.ToProtoMoney() };
                 default: 
                     throw new ArgumentOutOfRangeException(nameof(fundsInManagement), fundsInManagement, null);

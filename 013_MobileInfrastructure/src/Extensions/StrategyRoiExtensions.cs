@@ -14,22 +14,22 @@ namespace Mobile.Infrastructure.Extensions
         {
             switch (strategyRoi)
             {
-                case StrategyRoi.All:
+                case StrategyRoi.Any:
                     return null;
-                case StrategyRoi.MoreThenZero:
+                case StrategyRoi.MoreThanZeroPercent:
                     // Each From is one above the option's named threshold. For example,
                     // MoreThenFiveHundred sends 501 and MoreThenZero sends 1, so the threshold
                     // value itself is excluded.
                     return new ProtoLongRange { From = 1 };
-                case StrategyRoi.MoreThenFiveHundred:
+                case StrategyRoi.MoreThanFivePercents:
                     return new ProtoLongRange { From = 501 };
-                case StrategyRoi.MoreThenOneThousand:
+                case StrategyRoi.MoreThanTenPercents:
                     return new ProtoLongRange { From = 1001 };
-                case StrategyRoi.MoreThenOneThousand500:
+                case StrategyRoi.MoreThanFifteenPercents:
                     return new ProtoLongRange { From = 1501 };
-                case StrategyRoi.MoreThenTwoThousand500:
+                case StrategyRoi.MoreThanTwentyFiveFivePercents:
                     return new ProtoLongRange { From = 2501 };
-                case StrategyRoi.MoreThenFiveThousand:
+                case StrategyRoi.MoreThanFiftyPercents:
                     return new ProtoLongRange { From = 5001 };
                 default:
                     throw new ArgumentOutOfRangeException(nameof(strategyRoi), strategyRoi, null);

@@ -14,13 +14,13 @@ namespace Mobile.Infrastructure.Extensions
         {
             switch (strategyRoiPeriod)
             {
-                case StrategyRoiPeriod.Week: return ProtoTimeFrameRoi.OneWeek;
-                case StrategyRoiPeriod.Month: return ProtoTimeFrameRoi.OneMonth;
+                case StrategyRoiPeriod.OneWeek: return ProtoTimeFrameRoi.OneWeek;
+                case StrategyRoiPeriod.OneMonth: return ProtoTimeFrameRoi.OneMonth;
                 case StrategyRoiPeriod.ThreeMonths: return ProtoTimeFrameRoi.ThreeMonths;
                 case StrategyRoiPeriod.SixMonths: return ProtoTimeFrameRoi.SixMonths;
-                case StrategyRoiPeriod.Year: return ProtoTimeFrameRoi.OneYear;
+                case StrategyRoiPeriod.OneYear: return ProtoTimeFrameRoi.OneYear;
                 case StrategyRoiPeriod.TwoYears: return ProtoTimeFrameRoi.TwoYears;
-                case StrategyRoiPeriod.AllHistory: return ProtoTimeFrameRoi.AllHistory;
+                case StrategyRoiPeriod.All: return ProtoTimeFrameRoi.AllHistory;
                 // Unmapped values throw.
                 default: throw new ArgumentOutOfRangeException(nameof(strategyRoiPeriod), strategyRoiPeriod, null);
             }

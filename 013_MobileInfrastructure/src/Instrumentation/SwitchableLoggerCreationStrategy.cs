@@ -60,8 +60,8 @@ namespace Mobile.Infrastructure.Instrumentation
 
             foreach (var loggerInfo in loggerInfos)
             {
-                // Relays already collected have a null Target and are skipped.
-                loggerInfo.Target?.SwitchTo(_currentLoggerCreationStrategy);
+                // Relays already collected have no target and are skipped.
+                if (loggerInfo.TryGetTarget(out var relayLogger)) relayLogger.SwitchTo(_currentLoggerCreationStrategy);
             }
         }
     }

@@ -21,7 +21,7 @@ namespace Mobile.Infrastructure.ValueSources
 		private IKeyboardUIThreadEventsSource _keyboardUIThreadEventsSource;
 
 		public SoftKeyboardIsVisibleValueSource(IKeyboardUIThreadEventsSource keyboardUIThreadEventsSource,
-			IMainThreadDispatcher mainThreadDispatcher) : base(ThreadKind.Undefined)
+			IMainThreadDispatcher mainThreadDispatcher) : base(ThreadKind.NotImportant)
 		{
 			_keyboardUIThreadEventsSource = keyboardUIThreadEventsSource;
 			_mainThreadDispatcher = mainThreadDispatcher;

@@ -29,7 +29,7 @@ namespace Mobile.Droid.Infrastructure.Extensions
 			var mainThreadDispatcher = Resolver.Instance.Resolve<IMainThreadDispatcher>();
 			try
 			{
-				await mainThreadDispatcher.ExecuteAsync(action, DispatcherPriority.Normal, cancellationToken);
+				await mainThreadDispatcher.ExecuteAsync(action, DispatcherPriority.Middle, cancellationToken);
 			}
 			catch (OperationCanceledException)
 			{

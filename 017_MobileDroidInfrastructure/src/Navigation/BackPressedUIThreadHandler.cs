@@ -98,7 +98,7 @@ namespace Mobile.Droid.Infrastructure.Navigation
             if (topFragmentViewModel is ICustomBackPressedHandlerViewModel viewModel && IsNeedCustomBackPressForRootApps(viewModel))
             {
                 _logger.Info($"{nameof(CloseTopFragmentViewModel)} rejected. {topFragmentViewModel.GetType()} handles back pressed event itself");
-                await _mainThreadDispatcher.ExecuteAsync(viewModel.HandleBackPressed, DispatcherPriority.Normal, PublicCancellationToken.None);
+                await _mainThreadDispatcher.ExecuteAsync(viewModel.HandleBackPressed, DispatcherPriority.Middle, PublicCancellationToken.None);
                 return;
             }
 
@@ -142,7 +142,7 @@ namespace Mobile.Droid.Infrastructure.Navigation
             }
 
             _logger.Info("Closing top fragment " + topFragmentViewModel.GetType().Name);
-            await _mainThreadDispatcher.ExecuteAsync(() => _lazyNavigationService.Value.Close(topFragmentViewModel), DispatcherPriority.Normal, PublicCancellationToken.None);
+            await _mainThreadDispatcher.ExecuteAsync(() => _lazyNavigationService.Value.Close((INavigatableViewModel) topFragmentViewModel), DispatcherPriority.Middle, PublicCancellationToken.None);
         }
     }
 }

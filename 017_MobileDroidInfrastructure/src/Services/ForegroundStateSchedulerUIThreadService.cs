@@ -70,7 +70,7 @@ namespace Mobile.Droid.Infrastructure.Services
 
         private void ScheduleNextActionToUIThreadDispatcher()
         {
-            _uiThreadDispatcher.ExecuteAsync(TryToExecuteNextAction, DispatcherPriority.Normal, PublicCancellationToken.None);
+            _uiThreadDispatcher.ExecuteAsync(TryToExecuteNextAction, DispatcherPriority.Middle, PublicCancellationToken.None);
         }
 
         private void TryToExecuteNextAction()

@@ -35,8 +35,8 @@ namespace Mobile.Droid.ViewModels.Dialogs
             _taskCompletionSource = taskCompletionSource;
             _navigationService = navigationService;
 
-            OkCommand = new MobileRelayCommand(() => Complete(DialogButton.Ok));
-            CancelCommand = new MobileRelayCommand(() => Complete(DialogButton.Cancel));
+            OkCommand = new MobileRelayCommand(() => Complete(DialogButton.Positive));
+            CancelCommand = new MobileRelayCommand(() => Complete(DialogButton.Negative));
         }
 
         public string Title { get; }

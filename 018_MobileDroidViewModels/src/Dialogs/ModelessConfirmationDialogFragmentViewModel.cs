@@ -21,14 +21,14 @@ namespace Mobile.Droid.ViewModels.Dialogs
             navigationService)
         {
             // A touch outside counts as the most dismissive visible button: Cancel if it is shown,
-            // otherwise Ok, and None when neither is shown.
+            // otherwise Ok, and Neutral when neither is shown.
             TouchedOutsideCommand = new MobileRelayCommand(() =>
             {
                 var dialogButton = IsCancelButtonVisible
-                    ? DialogButton.Cancel
+                    ? DialogButton.Negative
                     : IsOkButtonVisible
-                        ? DialogButton.Ok
-                        : DialogButton.None;
+                        ? DialogButton.Positive
+                        : DialogButton.Neutral;
                 Complete(dialogButton);
             });
         }

@@ -103,7 +103,7 @@ namespace Mobile.Droid.ViewModels.Navigation
 			_logger.Info("Schedule to MainThread creation of ViewModel");
 			// Creation is deferred, so ViewModel stays null until it runs; callers should wait for
 			// ViewModelCreated. Dispose cancels work that has not started yet.
-			_mainThreadDispatcher.ExecuteAsync(CreateViewModel, DispatcherPriority.Background, _cancellationToken);
+			_mainThreadDispatcher.ExecuteAsync(CreateViewModel, DispatcherPriority.Low, _cancellationToken);
 		}
 
 		#endregion
@@ -142,7 +142,7 @@ namespace Mobile.Droid.ViewModels.Navigation
 
 			// Initialisation is a separate queued step, so other main-thread work can run between
 			// creation and initialisation.
-			_mainThreadDispatcher.ExecuteAsync(InitializeViewModelIfNeeded, DispatcherPriority.Background, _cancellationToken);
+			_mainThreadDispatcher.ExecuteAsync(InitializeViewModelIfNeeded, DispatcherPriority.Low, _cancellationToken);
 		}
 
 		private void InitializeViewModelIfNeeded()

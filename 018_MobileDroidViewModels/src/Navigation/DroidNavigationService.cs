@@ -142,7 +142,7 @@ namespace Mobile.Droid.ViewModels.Navigation
             {
                 _uiThreadDispatcher.ExecuteAsync(
                     () => _killApplicationService.KillApplication(),
-                    DispatcherPriority.Default,
+                    DispatcherPriority.Middle,
                     PublicCancellationToken.None);
             }
         }

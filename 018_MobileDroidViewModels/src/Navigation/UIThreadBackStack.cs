@@ -30,7 +30,7 @@ namespace Mobile.Droid.ViewModels.Navigation
             _cancellationToken = _cancellationTokenSource.Token;
 
             // mainThreadBackStack access should be performed on main thread
-            mainThreadDispatcher.ExecuteAsync(InitializeInMainThread, DispatcherPriority.Default, _cancellationToken);
+            mainThreadDispatcher.ExecuteAsync(InitializeInMainThread, DispatcherPriority.Middle, _cancellationToken);
         }
 
         public bool IsInitialized { get; private set; }
@@ -45,7 +45,7 @@ namespace Mobile.Droid.ViewModels.Navigation
         {
             BackStack = _mainThreadBackStack.Value.BackStack.AsUIThreadCollection();
 
-            _uiThreadDispatcher.ExecuteAsync(MarkAsInitialized, DispatcherPriority.Default, _cancellationToken);
+            _uiThreadDispatcher.ExecuteAsync(MarkAsInitialized, DispatcherPriority.Middle, _cancellationToken);
         }
 
         private void MarkAsInitialized()

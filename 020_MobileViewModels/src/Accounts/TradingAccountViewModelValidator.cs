@@ -3,6 +3,7 @@ using Common.ViewModels.Validation;
 using Core.Container.Attributes;
 using Core.Framework.Extension;
 using Mobile.ViewModels.Validation;
+using Core.Framework.Extension.Extensions;
 
 namespace Mobile.ViewModels.Accounts
 {

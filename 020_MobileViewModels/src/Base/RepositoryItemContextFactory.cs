@@ -5,6 +5,7 @@ using Core.Container;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Connection;
 using Mobile.ViewModels.Extensions;
+using JetBrains.Annotations;
 
 namespace Mobile.ViewModels.Base
 {

@@ -20,6 +20,7 @@ using Mobile.ViewModels.Services.Progress;
 using Mobile.ViewModels.Validation;
 using Common.ViewModels.Validation;
 using MvvmCross.Core.ViewModels;
+using Core.Framework.Extension.Cancellation;
 
 namespace Mobile.ViewModels.CId
 {
@@ -95,7 +96,7 @@ namespace Mobile.ViewModels.CId
         /// Maintenance mode drops the loader and clears ProgressItem, so a login still in flight
         /// finds it null and HandleLoginResult skips all result handling.
         /// </summary>
-        private void OnMaintenanceModeChanged(MaintenanceMode maintenanceMode)
+        private void OnMaintenanceModeChanged(Common.Domain.MaintenanceMode.MaintenanceMode maintenanceMode)
         {
             if (maintenanceMode.IsMaintenanceMode)
                 TryStopProgress();
@@ -148,7 +149,7 @@ namespace Mobile.ViewModels.CId
 
         private Task ShowErrorMessageBoxAsync(Error error)
         {
-            return DialogService.ShowMessageBoxAsync(MobileStrings.Error, error.Description, MobileStrings.OK);
+            return DialogService.ShowMessageBoxAsync(MobileStrings.Error, error.Description, MobileStrings.OK, PublicCancellationToken.None);
         }
 
         /// <summary>
@@ -167,7 +168,8 @@ namespace Mobile.ViewModels.CId
                     return DialogService.ShowMessageBoxAsync(
                         MobileStrings.TechnicalError,
                         MobileStrings.TechnicalErrorCode4Description,
-                        MobileStrings.OK);
+                        MobileStrings.OK,
+                        PublicCancellationToken.None);
                 default:
                     return ShowErrorMessageBoxAsync(authenticationResult.Error);
             }

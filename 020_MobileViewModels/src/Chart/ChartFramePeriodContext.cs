@@ -66,7 +66,7 @@ namespace Mobile.ViewModels.Chart
                 _uiThreadDispatcher.ExecuteAsync(() =>
                 {
                     UpdatedInUIThread.Raise();
-                }, DispatcherPriority.Background, PublicCancellationToken.None);
+                }, DispatcherPriority.Low, PublicCancellationToken.None);
 
                 _mainThreadDispatcher.ExecuteAsync(() =>
                 {
@@ -76,7 +76,7 @@ namespace Mobile.ViewModels.Chart
                     _chartFramePeriodPersistenceService.Period = value;
 
                     UpdatedInMainThread.Raise();
-                }, DispatcherPriority.Background, PublicCancellationToken.None);
+                }, DispatcherPriority.Low, PublicCancellationToken.None);
             }
         }
 
@@ -91,7 +91,7 @@ namespace Mobile.ViewModels.Chart
                 return _chartFramePeriodPersistenceService.Period;
             }
 
-            const TimeFrame timeFrameForTutorial = TimeFrame.Tick;
+            const TimeFrame timeFrameForTutorial = TimeFrame.Minute;
 
             return ChartFramePeriod.FromTimeFrame(timeFrameForTutorial);
         }
@@ -107,12 +107,12 @@ namespace Mobile.ViewModels.Chart
             _uiThreadDispatcher.ExecuteAsync(() =>
             {
                 UpdatedInUIThread.Raise();
-            }, DispatcherPriority.Background, PublicCancellationToken.None);
+            }, DispatcherPriority.Low, PublicCancellationToken.None);
 
             _mainThreadDispatcher.ExecuteAsync(() =>
             {
                 UpdatedInMainThread.Raise();
-            }, DispatcherPriority.Background, PublicCancellationToken.None);
+            }, DispatcherPriority.Low, PublicCancellationToken.None);
         }
 
         /// <summary>
@@ -131,12 +131,12 @@ namespace Mobile.ViewModels.Chart
             _uiThreadDispatcher.ExecuteAsync(() =>
             {
                 UpdatedInUIThread.Raise();
-            }, DispatcherPriority.Background, PublicCancellationToken.None);
+            }, DispatcherPriority.Low, PublicCancellationToken.None);
 
             _mainThreadDispatcher.ExecuteAsync(() =>
             {
                 UpdatedInMainThread.Raise();
-            }, DispatcherPriority.Background, PublicCancellationToken.None);
+            }, DispatcherPriority.Low, PublicCancellationToken.None);
         }
 
         /// <summary>

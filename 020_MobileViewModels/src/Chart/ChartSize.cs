@@ -6,6 +6,10 @@ namespace Mobile.ViewModels.Chart
     public enum ChartSize
     {
         Embedded,
-        FullScreen
+        FullScreen,
+        /// <summary>
+        /// A chart with no panel titles: its title collection holds nothing and subscribes to nothing.
+        /// </summary>
+        Empty
     }
 }

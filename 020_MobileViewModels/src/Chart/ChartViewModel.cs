@@ -9,7 +9,6 @@ using Core.Container;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Attributes;
 using Core.Framework.Extension.Threading.Asserts;
-using Mobile.AlgoModel.Bar.AutoScroll;
 using Mobile.AlgoModel.Chart;
 using Mobile.AlgoModel.DataManager;
 using Mobile.AlgoModel.Extensions;
@@ -24,9 +23,7 @@ using Mobile.ViewModels.Chart.LazyLoading;
 using Mobile.ViewModels.Chart.Panels;
 using Mobile.ViewModels.Chart.Settings;
 using Mobile.ViewModels.Chart.Symbol;
-using Mobile.ViewModels.Chart.ToolsPanel.Crosshair;
 using Mobile.ViewModels.Extensions;
-using Mobile.ViewModels.Extensions.DataManager;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Services.Performance;
 

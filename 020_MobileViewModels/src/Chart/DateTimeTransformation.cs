@@ -131,7 +131,7 @@ namespace Mobile.ViewModels.Chart
 
         public double GetPixelByDateTime(IDateTimeTransformation dateTimeTransformation, DateTime dateTime)
         {
-            return GetPixelByDateTime(dateTimeTransformation, dateTime, RoundedTo.Nothing);
+            return GetPixelByDateTime(dateTimeTransformation, dateTime, RoundedTo.Left);
         }
 
         public double GetPixelByDateTime(IDateTimeTransformation dateTimeTransformation, DateTime dateTime, RoundedTo roundedTo)
@@ -197,12 +197,12 @@ namespace Mobile.ViewModels.Chart
             }
 
             // Rounds down, so a time inside a bar maps to that bar.
-            return _dateTimeCalculationService.GetIndexByInterpolatedOpenTime(dateTime.Value, RoundedTo.Below);
+            return _dateTimeCalculationService.GetIndexByInterpolatedOpenTime(dateTime.Value, RoundedTo.Left);
         }
 
         public double? GetAbsolutePixelByDateTime(IDateTimeTransformation dateTimeTransformation, DateTime dateTime)
         {
-            var index = _dateTimeCalculationService.GetIndexByInterpolatedOpenTime(dateTime, RoundedTo.Above);
+            var index = _dateTimeCalculationService.GetIndexByInterpolatedOpenTime(dateTime, RoundedTo.Right);
 
             // A null index stays null and yields null; checked guards the subtraction.
             var indexBelow = checked(index - 1);

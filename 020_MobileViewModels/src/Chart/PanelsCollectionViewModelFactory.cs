@@ -1,7 +1,5 @@
-using Common.Infrastructure.Persistence.Objects;
 using Core.Container;
 using Core.Container.Attributes;
-using Core.Container.Constants;
 using Core.Framework.Extension.Threading.Asserts;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Panels;

@@ -1,8 +1,6 @@
 using System;
-using Common.Infrastructure.Persistence.Objects;
 using Core.Container;
 using Core.Container.Attributes;
-using Core.Container.Constants;
 using Core.Framework.Extension.Extensions;
 using Mobile.ViewModels.Chart.Panels;
 

@@ -13,6 +13,7 @@ using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Services.Dialogs;
 using System;
 using System.Threading.Tasks;
+using Core.Framework.Extension.Cancellation;
 
 namespace Mobile.ViewModels.Commands
 {
@@ -65,7 +66,7 @@ namespace Mobile.ViewModels.Commands
                 _order.TypeString, formattedSize, _order.SymbolName, _order.EntryPrice, _order.Id);
             // The dialog text shows the order type, formatted size, symbol, entry price and order
             // id.
-            var confirmResult = await _dialogService.ShowConfirmationAsync(LocalizedStrings.MobileStrings.Orders_CancelOneConfirmationTitle, message, LocalizedStrings.MobileStrings.YesCancelOrder, LocalizedStrings.MobileStrings.NoKeepIt);
+            var confirmResult = await _dialogService.ShowConfirmationAsync(LocalizedStrings.MobileStrings.Orders_CancelOneConfirmationTitle, message, LocalizedStrings.MobileStrings.YesCancelOrder, LocalizedStrings.MobileStrings.NoKeepIt, PublicCancellationToken.None);
 
             // Anything other than an explicit yes, including a failed dialog, leaves the order
             // untouched.

@@ -14,6 +14,19 @@ namespace Mobile.ViewModels.Kyc
 		private readonly IFluidOnBoardingAvailabilityValueSource _fluidOnBoardingAvailabilityValueSource;
 		private readonly IKycProfileStatusProvider _kycProfile;
 
+		public KycProfileDepositAvailabilityValueSource(
+			IFluidOnBoardingAvailabilityValueSource fluidOnBoardingAvailabilityValueSource,
+			IKycProfileStatusProvider kycProfile)
+		{
+			_fluidOnBoardingAvailabilityValueSource = fluidOnBoardingAvailabilityValueSource;
+			_kycProfile = kycProfile;
+
+			// A single instance for the whole session, so the subscriptions are never removed.
+			_fluidOnBoardingAvailabilityValueSource.Invalidated += Invalidate;
+			_kycProfile.Changed += Invalidate;
+			_kycProfile.IsReadyChanged += Invalidate;
+		}
+
 		protected override bool? CalculateValue()
 		{
 			// An unknown onboarding setting or a profile that is not ready yields null (undecided)

@@ -49,7 +49,7 @@ namespace Mobile.ViewModels.Lazy
 		/// </summary>
 		private void OnFeatureRequested(IFeatureReportItem featureReportItem)
 		{
-			_mainThreadDispatcher.ExecuteAsync(() => { FeatureRequested.Raise(featureReportItem); }, cancellationToken: _cancellationToken);
+			_mainThreadDispatcher.ExecuteAsync(() => { FeatureRequested.Raise(featureReportItem); }, DispatcherPriority.Middle, _cancellationToken);
 		}
 
 		public void Dispose()

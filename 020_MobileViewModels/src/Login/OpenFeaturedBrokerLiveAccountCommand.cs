@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.Login
 		/// runs while one execution is still in progress.
 		/// </summary>
 		public OpenFeaturedBrokerLiveAccountCommand(IOpenFeaturedBrokerLiveAccountPageService openFeaturedBrokerLiveAccountPageService)
-			: base(isSingle: true)
+			: base(true)
 		{
 			_openFeaturedBrokerLiveAccountPageService = openFeaturedBrokerLiveAccountPageService;
 		}

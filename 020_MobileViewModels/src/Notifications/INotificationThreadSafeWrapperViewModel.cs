@@ -1,9 +1,10 @@
 using System;
 using Common.Domain.PopupNotifications;
+using Common.ViewModels.Threading;
 
 namespace Mobile.ViewModels.Notifications
 {
-    public interface INotificationThreadSafeWrapperViewModel : IDisposable
+    public interface INotificationThreadSafeWrapperViewModel : IViewModelWithRaisePropertyChanged, IDisposable
     {
         string Caption { get; }
 

@@ -11,6 +11,14 @@ namespace Mobile.ViewModels.Settings
     {
         private readonly IGuiSettings<ProfileManagementSettingsSection> _settings;
 
+        public FluidOnBoardingAvailabilityValueSource(IGuiSettings<ProfileManagementSettingsSection> settings)
+        {
+            _settings = settings;
+
+            // A single instance for the whole session, so the subscription is never removed.
+            _settings.IsReadyChanged += Invalidate;
+        }
+
         /// <summary>
         /// Null means the settings are not loaded yet, distinct from false meaning unavailable.
         /// </summary>

@@ -54,7 +54,7 @@ namespace Mobile.ViewModels.Settings
             // Recalculated on every second tick and on each offset change to show the live user
             // time.
             _userTime = CalculatedFields.CreateCalculatedField(this, nameof(UserTime), () => timeService.UserNow);
-            _timezoneOffset = MobileThreadSafeFields.CreateMutable(this, _userTimeOffsetService.UserTimeOffset,
+            _timezoneOffset = MobileThreadSafeFields.CreateMutable<TimeSpan>(this, _userTimeOffsetService.UserTimeOffset,
                 OnTimeZoneOffsetChanged);
             _userTimeOffsetService.TimeOffsetChanged += UpdateUserTime;
             _activeStateClockService.SecondPassed += UpdateUserTime;
@@ -64,13 +64,13 @@ namespace Mobile.ViewModels.Settings
 
             // Starts at the language matching the current culture, or null when the culture is not
             // in the supported list.
-            _selectedLanguage = MobileThreadSafeFields.CreateMutable(this,
+            _selectedLanguage = MobileThreadSafeFields.CreateMutable<LanguageViewModel>(this,
                 Languages.FirstOrDefault(l => l.CultureName == _currentCultureService.GetCurrentCultureName()),
                 OnSelectedLanguageChanged);
 
             // The setter pushes values to the receiver service, so copying the reporter's value
             // here also writes it back once.
-            _showStatusPanel = MobileThreadSafeFields.CreateMutable(this, OnShowStatusPanelValueChanged);
+            _showStatusPanel = MobileThreadSafeFields.CreateMutable<bool>(this, OnShowStatusPanelValueChanged);
             // Called after the field is created because the setter writes through it.
             SetShowStatusPanelFieldValueFromReporterService();
 

@@ -1,3 +1,5 @@
+using System;
+using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using Common.ViewModels.Threading;
 using Core.Framework.Extension.Threading;
@@ -23,6 +25,11 @@ namespace Mobile.ViewModels.Threading
             [CallerMemberName] string propertyName = null)
         {
             base.Set(newValue, propertyName);
+        }
+
+        public void Set<TProperty>(TValue newValue, Expression<Func<TProperty>> property)
+        {
+            base.Set(newValue, ((MemberExpression)property.Body).Member.Name);
         }
     }
 }

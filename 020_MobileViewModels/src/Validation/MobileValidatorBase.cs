@@ -97,7 +97,7 @@ namespace Mobile.ViewModels.Validation
 		protected void AddRule<TResult>(Expression<Func<TViewModel, TResult>> propertyExpression,
 			ErrorFunc errorFunction)
 		{
-			AddRule(propertyExpression.GetPropertyName(), errorFunction);
+			AddRule(propertyExpression.GetName(), errorFunction);
 		}
 
 		protected virtual void RaiseRulesChanged()

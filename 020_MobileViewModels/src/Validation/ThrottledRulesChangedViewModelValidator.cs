@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Validation
 
 		public ThrottledRulesChangedViewModelValidator(IDeferredEventsFactory deferredEventsFactory)
 		{
-			_deferredEvent = deferredEventsFactory.Create(ThrottlingInterval, priority: 1);
+			_deferredEvent = deferredEventsFactory.Create(ThrottlingInterval, 1);
 			_deferredEvent.Raised += DeferredEventOnRaised;
 		}
 

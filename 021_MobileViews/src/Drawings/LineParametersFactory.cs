@@ -21,7 +21,7 @@ namespace Mobile.Views.Drawings
         public LineParameters CreateForPivotLine(IUIThreadFibonacciRetracement fibonacciRetracement)
         {
             // Pivot lines always use width 1 and dash 1, whatever the drawing's own style is.
-            return new LineParameters(fibonacciRetracement.Color, width: 1, dash: 1);
+            return new LineParameters(fibonacciRetracement.Color, widthInDiu: 1, dash: 1);
         }
 
         /// <summary>

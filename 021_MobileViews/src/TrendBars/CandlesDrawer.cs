@@ -24,7 +24,7 @@ namespace Mobile.Views.TrendBars
         public void Draw(ref DrawingArgs drawingArgs)
         {
             // The whole drawing pass is timed and logged to the console.
-            using (SystemTrace.Measure(loggingMode: SystemTraceLoggingMode.Console))
+            using (SystemTrace.Measure(loggingMode: SystemTraceLoggingMode.LogStart | SystemTraceLoggingMode.LogEnd))
             {
                 var yTransform = drawingArgs.YTransformation;
                 var viewPort = drawingArgs.ViewPort;

@@ -23,7 +23,7 @@ namespace Mobile.Views.TrendBars
         public DotsDrawer(IChartColorConfiguration colorConfiguration)
         {
             var color = colorConfiguration.DotsChartStroke;
-            _paintKey = new PaintKey(color, FillType: FillType.FillAndStroke);
+            _paintKey = new PaintKey(color, fillType: FillType.FillAndStroke);
         }
 
         public void Draw(ref DrawingArgs drawingArgs)

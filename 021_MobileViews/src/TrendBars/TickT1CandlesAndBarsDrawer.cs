@@ -28,7 +28,7 @@ namespace Mobile.Views.TrendBars
 
         public void Draw(ref DrawingArgs drawingArgs)
         {
-            using (SystemTrace.Measure(loggingMode: SystemTraceLoggingMode.Console))
+            using (SystemTrace.Measure(loggingMode: SystemTraceLoggingMode.LogStart | SystemTraceLoggingMode.LogEnd))
             {
                 var yTransform = drawingArgs.YTransformation;
                 var viewPort = drawingArgs.ViewPort;

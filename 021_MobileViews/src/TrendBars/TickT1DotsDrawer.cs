@@ -22,8 +22,8 @@ namespace Mobile.Views.TrendBars
 
         public TickT1DotsDrawer(IChartColorConfiguration chartColorConfiguration)
         {
-            _bidPaintKey = new PaintKey(chartColorConfiguration.TickT1DotsBidChartStroke, FillType: FillType.FillAndStroke);
-            _askPaintKey = new PaintKey(chartColorConfiguration.TickT1DotsAskChartStroke, FillType: FillType.FillAndStroke);
+            _bidPaintKey = new PaintKey(chartColorConfiguration.TickT1DotsBidChartStroke, fillType: FillType.FillAndStroke);
+            _askPaintKey = new PaintKey(chartColorConfiguration.TickT1DotsAskChartStroke, fillType: FillType.FillAndStroke);
         }
 
         public void Draw(ref DrawingArgs drawingArgs)

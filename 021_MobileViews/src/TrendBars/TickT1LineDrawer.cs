@@ -19,8 +19,8 @@ namespace Mobile.Views.TrendBars
             // One scaled unit converted to pixels, so the stroke keeps the same physical thickness
             // on every screen density.
             var strokeWidth = ViewModels.Extensions.ScaleExtensions.ToPixels(1).ToFloat();
-            _bidPaintKey = new Canvas.PaintKey(bidColor, strokeWidth, Canvas.FillType.Stroke, antialiasing: true);
-            _askPaintKey = new Canvas.PaintKey(askColor, strokeWidth, Canvas.FillType.Stroke, antialiasing: true);
+            _bidPaintKey = new Canvas.PaintKey(bidColor, strokeWidth, Canvas.FillType.Stroke, antiAlias: true);
+            _askPaintKey = new Canvas.PaintKey(askColor, strokeWidth, Canvas.FillType.Stroke, antiAlias: true);
         }
 
         public void Draw(ref DrawingArgs drawingArgs)

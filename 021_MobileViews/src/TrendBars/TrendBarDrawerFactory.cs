@@ -39,7 +39,7 @@ namespace Mobile.Views.TrendBars
             // needs a case in both switches, otherwise creation throws.
             return chartPlotType switch
             {
-                ChartPlotType.Candles => new TickT1CandlesAndBarsDrawer(chartColorConfiguration),
+                ChartPlotType.CandleSticks => new TickT1CandlesAndBarsDrawer(chartColorConfiguration),
                 ChartPlotType.Bars => new TickT1CandlesAndBarsDrawer(chartColorConfiguration),
                 ChartPlotType.Line => new TickT1LineDrawer(chartColorConfiguration),
                 ChartPlotType.Dots => new TickT1DotsDrawer(chartColorConfiguration),
@@ -53,7 +53,7 @@ namespace Mobile.Views.TrendBars
             return chartPlotType switch
             {
                 ChartPlotType.Bars => new BarsDrawer(chartColorConfiguration),
-                ChartPlotType.Candles => new CandlesDrawer(chartColorConfiguration),
+                ChartPlotType.CandleSticks => new CandlesDrawer(chartColorConfiguration),
                 ChartPlotType.Line => new LineDrawer(chartColorConfiguration),
                 ChartPlotType.Dots => new DotsDrawer(chartColorConfiguration),
                 ChartPlotType.Area => new AreaDrawer(chartColorConfiguration),

@@ -57,7 +57,7 @@ namespace Common.Infrastructure.Server.ChartSource
 			if (!spotQuote.Timestamp.HasValue)
 				throw new InvalidOperationException();
 
-			var chartQuote = new ChartQuote(spotQuote.Timestamp.Value.GetDateTimeFromMilliseconds(), (double?) spotQuote.Bid, (double?) spotQuote.Ask, isLive: true);
+			var chartQuote = new ChartQuote(spotQuote.Timestamp.Value.GetDateTimeFromMilliseconds(), (double?) spotQuote.Bid, (double?) spotQuote.Ask, isTrustedServerTime: true);
 
 			RaiseCompleted(new GetSymbolLiveQuotePromiseResult(true, chartQuote));
 		}

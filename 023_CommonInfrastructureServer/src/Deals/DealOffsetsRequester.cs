@@ -51,7 +51,7 @@ namespace Common.Infrastructure.Server.Deals
                 var offsetting = response.Offsetting.SelectArray(_translator.ToDomain);
 
                 var dealOffsetList = new DealOffsets(
-                    offsetBy: offsetBy,
+                    offsetsBy: offsetBy,
                     offsetting: offsetting
                 );
 

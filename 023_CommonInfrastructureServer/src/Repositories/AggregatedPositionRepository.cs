@@ -38,7 +38,7 @@ namespace Common.Infrastructure.Server.Repositories
             _aggregatedPositionsStorage.AggregatedPositions.ItemsAdded += OnAggregatedPositionsItemsAdded;
             _aggregatedPositionsStorage.AggregatedPositions.ItemsRemoved += OnAggregatedPositionsItemsRemoved;
 
-            _positionRepository.Positions.ItemsEvents.AddListener(this, replay: true);
+            _positionRepository.Positions.ItemsEvents.AddListener(this, verifyListenerIsUnique: true);
             _positionUpdateEventListener = new SimpleEventListener<PositionUpdatedArgs>(OnPositionUpdated);
             _positionRepository.PositionUpdatedEvent.AddListener(_positionUpdateEventListener, true);
 

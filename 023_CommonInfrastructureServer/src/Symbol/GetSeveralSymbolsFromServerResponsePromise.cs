@@ -36,7 +36,7 @@ namespace Common.Infrastructure.Server.Symbol
                 return;
             }
 
-            RaiseCompleted(new GetSeveralSymbolModelsPromiseResult(false, false, new ISymbol[0]));
+            RaiseCompleted(new GetSeveralSymbolModelsPromiseResult(false, false, new ISymbol[0], null));
         }
 
         private void OnProtoSymbolsReceived(Common.Domain.Connection.Promises.PromiseResultWithResponse obj)
@@ -64,7 +64,7 @@ namespace Common.Infrastructure.Server.Symbol
             // rather than response order.
             if (_translatedSymbolModels.Count == _symbolsCountToBeTranslated)
             {
-                RaiseCompleted(new GetSeveralSymbolModelsPromiseResult(true, false, _translatedSymbolModels));
+                RaiseCompleted(new GetSeveralSymbolModelsPromiseResult(true, false, _translatedSymbolModels, null));
             }
         }
     }

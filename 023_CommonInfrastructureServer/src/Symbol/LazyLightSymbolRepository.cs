@@ -3,6 +3,7 @@ using System.Linq;
 using Common.Domain.Application.Ready;
 using Common.Domain.Connection;
 using Common.Domain.Extensions;
+using Common.Domain.Promises;
 using Common.Domain.Repositories;
 using Common.Domain.Repositories.Collections;
 using Common.Domain.Repositories.Collections.Filtering;

@@ -4,6 +4,7 @@ using System.Linq;
 using Common.Domain;
 using Common.Domain.Application.Ready;
 using Common.Domain.Extensions;
+using Common.Domain.Promises;
 using Common.Domain.Symbols;
 using Common.Domain.Symbols.Promises;
 using Common.Infrastructure.Server.Symbol.Quotes;
@@ -105,7 +106,7 @@ namespace Common.Infrastructure.Server.Symbol
             {
                 _symbolRepository.GetSymbolModelById(
                         symbolId,
-                        token: _privateCancellationToken.NotNull().PublicToken)
+                        cancellationToken: _privateCancellationToken.NotNull().PublicToken)
                     .OnSuccess(r =>
                     {
                         var symbolModel = r.SymbolModel;

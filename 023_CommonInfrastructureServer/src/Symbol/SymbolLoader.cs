@@ -108,7 +108,7 @@ namespace Common.Infrastructure.Server.Symbol
 
         private static IPromise<GetSeveralSymbolModelsPromiseResult> CreateFailedPromise()
         {
-            return Promise.WithResult(GetSeveralSymbolModelsPromiseResult.CreateFailed());
+            return Promise.WithResult(GetSeveralSymbolModelsPromiseResult.CreateFailed(null));
         }
         private TKey[] GetSymbolKeysToRequest(IEnumerable<TKey> symbolKeys)
         {

@@ -84,7 +84,7 @@ namespace Common.Infrastructure.Server.Symbol
                 symbolSwap, lotValue, tradingCommission,
                 commissionType, protoSymbol.PreciseMinCommission.ToMoneyFromPrecise(),
                 protoSymbol.MinCommissionAsset, protoSymbol.MinCommissionType.ToMinCommissionType(),
-                protoSymbol.Favorite, protoSymbol.EnableShortSelling, protoSymbol.Tags, protoSymbol.InternalAlias,
+                protoSymbol.Favorite, protoSymbol.EnableShortSelling, string.Join(",", protoSymbol.Tags), protoSymbol.InternalAlias,
                 lastUpdateTime, protoSymbol.LpEnabled, protoSymbol.RolloverCommission.ToMoneyFromCents(),
                 new GracePeriod(protoSymbol.SkipRolloverDays), timeZoneInfo ?? TimeZoneInfo.Utc, 
                 protoSymbol.ShouldSerializeLeverageId() ? protoSymbol.LeverageId : (long?)null, 

@@ -48,7 +48,7 @@ namespace Common.Infrastructure.Server.Translators
                 protoLightSymbol.Enabled,
                 protoLightSymbol.Favorite,
                 (decimal)protoLightSymbol.SortingNumber,
-                protoLightSymbol.Tags,
+                string.Join(",", protoLightSymbol.Tags),
                 symbolCategory,
                 unifiedSymbolId);
         }

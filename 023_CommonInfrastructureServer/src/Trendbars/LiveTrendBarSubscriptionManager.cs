@@ -83,7 +83,7 @@ namespace Common.Infrastructure.Server.Trendbars
             else
             {
                 // Bars are requested only after the symbol's spot quotes are subscribed.
-                internalSubscription = new LiveTrendBarSubscription(_spotQuoteSubscriptionManager.SubscribeToSymbols(symbol.AsEnumerable()), symbol, timeFrame);
+                internalSubscription = new LiveTrendBarSubscription(_spotQuoteSubscriptionManager.SubscribeToSymbols(symbol.AsArray()), symbol, timeFrame);
                 _internalSubscriptions[subscriptionKey] = internalSubscription;
 
                 internalSubscription.SpotQuoteSubscription.SubscribedEvent.OnSuccess(result =>

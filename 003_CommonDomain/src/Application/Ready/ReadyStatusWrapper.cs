@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Common.Domain.Application.Events;
 using Core.Framework.Extension.Extensions;
@@ -7,16 +8,18 @@ namespace Common.Domain.Application.Ready
 {
     /// <summary>
     /// Ready while all the wrapped providers are ready; raises its own events when that changes.
+    /// A subclass may add a provider later (AddReadyDependency) or set the flag itself; a set flag
+    /// holds until a wrapped provider changes.
     /// </summary>
     public abstract class ReadyStatusWrapper : IReadyStatusProviderExtended, IDisposable
     {
-        private readonly IReadyStatusProviderBase[] _providers;
+        private readonly List<IReadyStatusProviderBase> _providers;
         private readonly Event<IIsReadyChangedListener> _isReadyChangedEvent = new Event<IIsReadyChangedListener>();
         private bool _isReady;
 
         protected ReadyStatusWrapper(params IReadyStatusProviderBase[] providers)
         {
-            _providers = providers;
+            _providers = providers.ToList();
             foreach (var provider in _providers)
             {
                 provider.IsReadyChanged += OnProviderIsReadyChanged;
@@ -25,7 +28,11 @@ namespace Common.Domain.Application.Ready
             _isReady = CalculateIsReady();
         }
 
-        public bool IsReady => _isReady;
+        public bool IsReady
+        {
+            get => _isReady;
+            protected set => SetIsReady(value);
+        }
 
         public IEvent<IIsReadyChangedListener> IsReadyChangedEvent => _isReadyChangedEvent;
 
@@ -47,9 +54,23 @@ namespace Common.Domain.Application.Ready
             return _providers.All(provider => provider.IsReady);
         }
 
+        /// <summary>
+        /// Wraps one more provider: from now on the wrapper is ready only while it is ready too.
+        /// </summary>
+        protected void AddReadyDependency(IReadyStatusProviderBase provider)
+        {
+            _providers.Add(provider);
+            provider.IsReadyChanged += OnProviderIsReadyChanged;
+            SetIsReady(CalculateIsReady());
+        }
+
         private void OnProviderIsReadyChanged()
         {
-            var isReady = CalculateIsReady();
+            SetIsReady(CalculateIsReady());
+        }
+
+        private void SetIsReady(bool isReady)
+        {
             if (_isReady == isReady)
             {
                 return;

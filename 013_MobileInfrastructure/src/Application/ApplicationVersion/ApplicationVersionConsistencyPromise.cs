@@ -34,7 +34,7 @@ namespace Mobile.Infrastructure.Application.ApplicationVersion
 			// A request failure maps to CanNotCheckVersion, distinct from AppVersionIsOld, so
 			// callers can tell an unreachable server from an outdated app.
 			allowedApplicationVersionPromise.OnFailure(response =>
-				RaiseCompleted(CreateFailedResult(ApplicationVersionConsistencyPromiseResult.CanNotCheckVersion)));
+				RaiseCompleted(CreateFailedResult(ApplicationVersionConsistencyPromiseResult.ConnectionError)));
 
 			allowedApplicationVersionPromise.OnSuccess(response =>
 			{
@@ -53,7 +53,7 @@ namespace Mobile.Infrastructure.Application.ApplicationVersion
 				bool isApplicationVersionAllowed = applicationVersionComparer.CheckApplicationVersion(applicationVersion, allowedApplicationVersion);
 				RaiseCompleted(isApplicationVersionAllowed
 					? CreateSuccessResult()
-					: CreateFailedResult(ApplicationVersionConsistencyPromiseResult.AppVersionIsOld));
+					: CreateFailedResult(ApplicationVersionConsistencyPromiseResult.VersionMismatch));
 			});
 		}
 

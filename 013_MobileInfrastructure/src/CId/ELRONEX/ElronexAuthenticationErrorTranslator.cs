@@ -34,7 +34,7 @@ namespace Mobile.Infrastructure.CId.ELRONEX
 
                 // Codes the domain cannot translate get the code-4 technical text. Known codes get
                 // the generic try-later text.
-                return domainErrorType == ErrorCode.UNKNOWN_ERROR
+                return domainErrorType == ErrorCode.UnknownError
                     ? new CIdAuthenticationUnknownError(response.ErrorCode, MobileStrings.TechnicalErrorCode4Description)
                     : new Error(response.ErrorCode, MobileStrings.ElronexLoginView_TechnicalErrorPleaseTryAgainLater);
             }

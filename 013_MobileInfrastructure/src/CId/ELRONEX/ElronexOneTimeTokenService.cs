@@ -56,7 +56,7 @@ namespace Mobile.Infrastructure.CId.ELRONEX
         {
             // Untranslatable codes become UnknownError, which ElronexBrowserService shows as a
             // technical error. A null error is returned as null.
-            if (error?.ErrorCode.TranslateToDomain() == ErrorCode.UNKNOWN_ERROR)
+            if (error?.ErrorCode.TranslateToDomain() == ErrorCode.UnknownError)
             {
                 return new UnknownError();
             }

@@ -101,7 +101,7 @@ namespace Mobile.Infrastructure.Connection.AutoConnect
 
 		private bool IsServerDisconnected => ServerConnectionState == ConnectionState.Disconnected;
 
-		private bool IsCIdConnectionReady => CIdConnectionState == CIdMainConnectionState.Ready;
+		private bool IsCIdConnectionReady => CIdConnectionState == CIdMainConnectionState.Authenticated;
 
 		private bool IsCIdDisconnectedManually => _connectionManager.CId.Status.Value.IsDisconnectedManually;
 
@@ -257,7 +257,7 @@ namespace Mobile.Infrastructure.Connection.AutoConnect
 
 			// Retries only a non-manual disconnect, while not paused, with a known user, and only
 			// while the server is not Ready again.
-			if (_latestServerDisconnectReason != Manually && !IsPaused && ServerCurrentUser != null && ServerConnectionState != ConnectionState.Ready)
+			if (_latestServerDisconnectReason != Manually && !IsPaused && ServerCurrentUser != null && ServerConnectionState != ConnectionState.Authenticated)
 			{
 				// A Ready CId connection is dropped first, so the retry starts from CId
 				// disconnected.

@@ -117,36 +117,36 @@ namespace Mobile.Infrastructure.Connection.Diagnostic
             {
                 Name = "connect to CID proxy",
                 Timeout = TimeSpan.FromSeconds(30),
-                BeginEvent = DiagnosticEvent.TryConnect,
-                EndEvents = DiagnosticEvent.ConnectionEstablished.AsArray()
+                BeginEvent = DiagnosticEvent.BeginConnectingToCIdProxy,
+                EndEvents = DiagnosticEvent.EndConnectingToCIdProxy.AsArray()
             },
             new DiagnosticPeriod
             {
                 Name = "obtain GUI settings",
                 Timeout = TimeSpan.FromSeconds(8),
-                BeginEvent = DiagnosticEvent.TryFetchGuiSettings,
-                EndEvents = new [] { DiagnosticEvent.FetchGuiSettings, DiagnosticEvent.ConnectionLost }
+                BeginEvent = DiagnosticEvent.BeginObtainingGuiSettings,
+                EndEvents = new [] { DiagnosticEvent.EndObtainingGuiSettings, DiagnosticEvent.CIdConnectionDisconnected }
             },
             new DiagnosticPeriod
             {
                 Name = "download linked accounts",
                 Timeout = TimeSpan.FromSeconds(8),
-                BeginEvent = DiagnosticEvent.TryLoadTradingAccounts,
-                EndEvents = new [] { DiagnosticEvent.LoadTradingAccounts, DiagnosticEvent.ConnectionLost }
+                BeginEvent = DiagnosticEvent.BeginDownloadingLinkedAccounts,
+                EndEvents = new [] { DiagnosticEvent.EndDownloadingLinkedAccounts, DiagnosticEvent.CIdConnectionDisconnected }
             },
             new DiagnosticPeriod
             {
                 Name = "request auth token from CID for cServer",
                 Timeout = TimeSpan.FromSeconds(3),
-                BeginEvent = DiagnosticEvent.TryGrantCIdToken,
-                EndEvents = new [] { DiagnosticEvent.GrantCIdToken, DiagnosticEvent.ConnectionLost }
+                BeginEvent = DiagnosticEvent.BeginRequestAuthToken,
+                EndEvents = new [] { DiagnosticEvent.EndRequestAuthToken, DiagnosticEvent.CIdConnectionDisconnected }
             },
             new DiagnosticPeriod
             {
                 Name = "connect and authenticate to cServer proxy",
                 Timeout = TimeSpan.FromSeconds(30),
-                BeginEvent = DiagnosticEvent.TryRequestCServerAuthToken,
-                EndEvents = DiagnosticEvent.RequestCServerAuthToken.AsArray()
+                BeginEvent = DiagnosticEvent.BeginConnectingToCServerProxy,
+                EndEvents = DiagnosticEvent.EndConnectingToCServerProxy.AsArray()
             }
         };
     }

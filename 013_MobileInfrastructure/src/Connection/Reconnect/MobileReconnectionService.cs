@@ -46,14 +46,14 @@ namespace Mobile.Infrastructure.Connection.Reconnect
     {
       _logger.Info($"cId Status: {_connectionManager.CId.Status.Value.State}");
 
-      if (_connectionManager.CId.Status.Value.State != CIdMainConnectionState.NotConnected)
+      if (_connectionManager.CId.Status.Value.State != CIdMainConnectionState.Disconnected)
       {
         _connectionManager.DisconnectFromCId(disconnectReason);
       }
 
       _logger.Info($"cServer Status: {_connectionManager.Server.State}");
 
-      if (_connectionManager.Server.State != ConnectionState.NotConnected)
+      if (_connectionManager.Server.State != ConnectionState.Disconnected)
       {
         _connectionManager.DisconnectFromServer(disconnectReason);
       }

@@ -22,7 +22,7 @@ namespace Mobile.Infrastructure.Connection.Reconnect
     private void OnPingTimeoutTick()
     {
       // Reconnect runs before Stop, so the timer is still running during the reconnect call.
-      _reconnectionService.Reconnect(DisconnectReason.PingResponseTimeout);
+      _reconnectionService.Reconnect(DisconnectReason.Timeout);
       _pingTimeoutTimer.Stop();
     }
 

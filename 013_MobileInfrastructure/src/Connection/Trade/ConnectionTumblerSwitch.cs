@@ -61,12 +61,12 @@ namespace Mobile.Infrastructure.Connection.Trade
 
       // Auto-connect is paused before anything is disconnected so it does not reconnect right
       // away. cID is disconnected before the server.
-      if (CIdState != Common.Domain.CId.CIdMainConnectionState.NotConnected)
+      if (CIdState != Common.Domain.CId.CIdMainConnectionState.Disconnected)
       {
         _connectionManager.DisconnectFromCId(disconnectReason);
       }
 
-      if (CServerState != ConnectionState.NotConnected)
+      if (CServerState != ConnectionState.Disconnected)
       {
         _connectionManager.DisconnectFromServer(disconnectReason);
       }

@@ -28,7 +28,7 @@ namespace Mobile.Infrastructure.Connection.Trade
     /// </summary>
     public void TurnOff(DisconnectReason disconnectReason)
     {
-      if (_copyConnectionManager.ConnectionState != Common.Domain.CId.CIdMainConnectionState.NotConnected)
+      if (_copyConnectionManager.ConnectionState != Common.Domain.CId.CIdMainConnectionState.Disconnected)
       {
         _copyConnectionManager.Disconnect();
       }

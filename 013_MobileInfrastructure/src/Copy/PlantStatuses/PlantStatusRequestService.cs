@@ -38,7 +38,7 @@ namespace Mobile.Infrastructure.Copy.PlantStatuses
 
         public PlantStatusRequestService(ICopyCommunicator copyCommunicator,
                                          ICopyAvailableRequestsStatusReader availableRequestsStatusReader) :
-            base(ThreadKind.Gui)
+            base(ThreadKind.UI)
         {
             _copyCommunicator = copyCommunicator;
             _availableRequestsStatusReader = availableRequestsStatusReader;
@@ -93,7 +93,7 @@ namespace Mobile.Infrastructure.Copy.PlantStatuses
 
             // Duplicates are removed before ToDictionary, which would throw on a repeated key.
             List<ProtoJMPlantStatus> distinctPlantStatuses =
-                plantStatuses.DistinctBy(status => status.PlantId).ToList();
+                Enumerable.DistinctBy(plantStatuses, status => status.PlantId).ToList();
 
             if (plantStatuses.Count != distinctPlantStatuses.Count)
             {

@@ -34,7 +34,7 @@ namespace Mobile.Infrastructure.DeepLinks.DeepLinkParserFactories
             // others are created here.
             _parsers = new Dictionary<string, ISpecificPrefixDeepLinkParser>
             {
-                { "watchlists", new TradeAppDeepLinkParser(TradeTabs.Trade) },
+                { "watchlists", new TradeAppDeepLinkParser(TradeTabs.Watchlists) },
                 { "history", new TradeAppDeepLinkParser(TradeTabs.History) },
                 { "transactions", new TradeAppDeepLinkParser(TradeTabs.Transactions) },
                 { "search", new SearchDeepLinkParser() },

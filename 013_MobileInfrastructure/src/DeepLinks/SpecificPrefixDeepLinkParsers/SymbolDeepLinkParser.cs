@@ -55,7 +55,7 @@ namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
 
             var parameters = new TradeAppViewModelParameters
             {
-                DesiredTabKind = TradeTabs.Trade,
+                DesiredTabKind = TradeTabs.Watchlists,
                 ExecuteAddSymbolToWatchlistCommand = true,
             };
 
@@ -92,7 +92,7 @@ namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
 
         private static IBackStackConfiguration ComposeMainWatchlistsTabLink()
         {
-            var parameters = new TradeAppViewModelParameters { DesiredTabKind = TradeTabs.Trade };
+            var parameters = new TradeAppViewModelParameters { DesiredTabKind = TradeTabs.Watchlists };
 
             return BackStackConfigurationFactory.TradeApp.Create(parameters);
         }
@@ -101,7 +101,7 @@ namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
         {
             var parameters = new SymbolOverviewViewModelParameters
             {
-                DesiredTabKind = SymbolOverviewTabs.SymbolInfo,
+                DesiredTabKind = SymbolOverviewTabs.Overview,
                 SymbolName = symbolName,
             };
 

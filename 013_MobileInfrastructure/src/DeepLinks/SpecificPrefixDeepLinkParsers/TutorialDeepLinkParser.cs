@@ -32,7 +32,7 @@ namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
         {
             MoveToTutorialStartStateIfNeeded();
 
-            var parameters = new TradeAppViewModelParameters { DesiredTabKind = TradeTabs.Trade };
+            var parameters = new TradeAppViewModelParameters { DesiredTabKind = TradeTabs.Watchlists };
             return Task.FromResult(BackStackConfigurationFactory.TradeApp.Create(parameters));
         }
 

@@ -44,9 +44,9 @@ namespace Mobile.Droid.ViewModels.Main.Progress
         /// Fire-and-forget. The returned task is not observed, and ordering between the two events
         /// depends on the dispatcher queue.
         /// </summary>
-        private void OnViewShown() => _mainThreadDispatcher.ExecuteAsync(() => ViewShown.Raise(), DispatcherPriority.Normal, _cancellationToken);
+        private void OnViewShown() => _mainThreadDispatcher.ExecuteAsync(() => ViewShown.Raise(), DispatcherPriority.Middle, _cancellationToken);
 
-        private void OnFragmentTransactionStarted() => _mainThreadDispatcher.ExecuteAsync(() => FragmentTransactionStarted.Raise(), DispatcherPriority.Normal, _cancellationToken);
+        private void OnFragmentTransactionStarted() => _mainThreadDispatcher.ExecuteAsync(() => FragmentTransactionStarted.Raise(), DispatcherPriority.Middle, _cancellationToken);
 
         public void Dispose()
         {

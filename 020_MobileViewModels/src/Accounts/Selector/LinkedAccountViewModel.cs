@@ -25,6 +25,28 @@ public sealed class LinkedAccountViewModel : CheckBoxItemViewModelBase, ILinkedA
     private readonly ICalculatedField<string> _shortDetailsText;
     private bool _isDisposed;
 
+    public LinkedAccountViewModel(ICIdTraderAccount account,
+        ICIdTraderAccountDisplayTextProvider cIdTraderAccountDisplayTextProvider,
+        IDevFailService devFailService,
+        ILastLoggedInUserInformationService lastLoggedInUserInformationService)
+    {
+        Account = account;
+        _cIdTraderAccountDisplayTextProvider = cIdTraderAccountDisplayTextProvider;
+        _devFailService = devFailService;
+        _lastLoggedInUserInformationService = lastLoggedInUserInformationService;
+
+        IsLive = account.IsLive;
+        IsSwapFree = account.IsSwapFree;
+        _shortDetailsText = CalculatedFields.CreateCalculatedField(this, nameof(ShortDetailsText), CalculateShortDetailsText);
+
+        UpdateTitle();
+        UpdateIsChecked();
+
+        // Dispose removes both subscriptions.
+        Account.Updated += OnAccountUpdated;
+        _lastLoggedInUserInformationService.LoginChanged += UpdateIsChecked;
+    }
+
     public ICIdTraderAccount Account { get; }
 
     public bool HasName => Account.AccountName.HasChars();

@@ -6,20 +6,13 @@ using Mobile.Domain.Chat;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Extensions;
 using Mobile.ViewModels.Services.Dialogs;
-using Mobile.ViewModels.Services.Smile;
 using Mobile.ViewModels.Commands;
 using Common.Domain.Application.Configuration;
 using Common.Domain.User;
 using Common.ViewModels;
-using Common.ViewModels.Commands;
-using Mobile.Domain.Chat.Attachments.Version.V1;
 using Mobile.ViewModels.Apps.ChatApp.Attachments;
-using Mobile.ViewModels.Apps.ChatApp.Parsers;
-using Mobile.ViewModels.Apps.ChatApp.Parsers.Painters;
-using Mobile.ViewModels.Helpers;
 using Mobile.ViewModels.Navigation;
 using Mobile.ViewModels.Services.Files;
-using Mobile.ViewModels.Shared.GDPR;
 namespace Mobile.ViewModels.Apps.ChatApp
 {
 	/// <summary>

@@ -1,7 +1,6 @@
 using Core.Container;
 using Mobile.Domain.Chat;
 using Common.Domain.User;
-using Mobile.ViewModels.Helpers;
 using Mobile.ViewModels.Analytic;
 using Mobile.ViewModels.Apps.ChatApp.Attachments;
 namespace Mobile.ViewModels.Apps.ChatApp

@@ -2,7 +2,6 @@ using Mobile.Domain.Async;
 using Mobile.ViewModels.Analytic;
 using Mobile.ViewModels.Collections;
 using Mobile.ViewModels.Commands;
-using Mobile.ViewModels.Infrastructure;
 using Mobile.ViewModels.Main;
 using Mobile.ViewModels.Main.ActionButton;
 using Mobile.ViewModels.Tabs;

@@ -44,7 +44,7 @@ namespace Mobile.ViewModels.CId.Elronex
             // away.
             _privateCancellationToken = privateCancellationTokenFactory.Create();
 
-            _email = MobileThreadSafeFields.CreateMutable(this, OnEmailChanged);
+            _email = MobileThreadSafeFields.CreateMutable<string>(this, OnEmailChanged);
             PromptText = string.Format(MobileStrings.ElronexResetPasswordView_PleaseEnterYour_0_Email, buildConfiguration.CTraderIdName);
             ResetPasswordCommand = new MobileRelayCommand(ResetPassword, CanResetPassword);
         }

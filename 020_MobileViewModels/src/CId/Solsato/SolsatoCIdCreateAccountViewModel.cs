@@ -68,8 +68,8 @@ namespace Mobile.ViewModels.CId.Solsato
             _userCountryProvider = userCountryProvider;
 
             // Recomputed when the country provider becomes ready; until then it is null.
-            _defaultPhoneCodeField = CalculatedFields.CreateCalculatedField(this, () => DefaultPhoneCode, CalculateDefaultPhoneCode);
-            _phoneNumberField = MobileThreadSafeFields.CreateMutable(this, OnPhoneNumberChanged);
+            _defaultPhoneCodeField = CalculatedFields.CreateCalculatedField(this, nameof(DefaultPhoneCode), CalculateDefaultPhoneCode);
+            _phoneNumberField = MobileThreadSafeFields.CreateMutable<string>(this, OnPhoneNumberChanged);
             _userCountryProvider.IsReadyChanged += OnUserCountryProviderIsReadyChanged;
         }
 

@@ -64,7 +64,7 @@ namespace Mobile.ViewModels.Chart.Animations
 
 		public void AnimateTo(IYTransformation yTransformation, int animationTimeMilliseconds)
 		{
-			using (SystemTrace.Measure(loggingMode: SystemTraceLoggingMode.Warn))
+			using (SystemTrace.Measure(loggingMode: SystemTraceLoggingMode.LogEnd))
 			{
 				// Applying one frame first makes a new animation start from where the scale
 				// currently is, not from the last applied frame.
@@ -79,7 +79,7 @@ namespace Mobile.ViewModels.Chart.Animations
 
 		private void StartAnimation(IYTransformation targetYTransformation, int animationTimeMilliseconds)
 		{
-			using (SystemTrace.Measure(loggingMode: SystemTraceLoggingMode.Warn))
+			using (SystemTrace.Measure(loggingMode: SystemTraceLoggingMode.LogEnd))
 			{
 				// Must run before _initial is read, so the animation starts from the shifted
 				// scale.
@@ -103,7 +103,7 @@ namespace Mobile.ViewModels.Chart.Animations
 		/// </summary>
 		private void MoveChartToVisibleAreaIfNeeded(IYTransformation targetYTransformation)
 		{
-			using (SystemTrace.Measure(loggingMode: SystemTraceLoggingMode.Warn))
+			using (SystemTrace.Measure(loggingMode: SystemTraceLoggingMode.LogEnd))
 			{
 				var currentYTransformation = _panelContext.YTransformation;
 				var panelHeightInPixels = _panelViewModel.SizeProvider.HeightInPixels;

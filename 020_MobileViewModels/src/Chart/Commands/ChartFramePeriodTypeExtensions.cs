@@ -13,13 +13,13 @@ namespace Mobile.ViewModels.Chart.Commands
         {
             switch (chartFramePeriodType)
             {
-                case ChartFramePeriodType.Standard:
+                case ChartFramePeriodType.TimeFrame:
                     return PeriodSelectorTabKind.Standard;
-                case ChartFramePeriodType.Tick:
+                case ChartFramePeriodType.TickFrame:
                     return PeriodSelectorTabKind.Tick;
-                case ChartFramePeriodType.Renko:
+                case ChartFramePeriodType.RenkoFrame:
                     return PeriodSelectorTabKind.Renko;
-                case ChartFramePeriodType.Range:
+                case ChartFramePeriodType.RangeFrame:
                     return PeriodSelectorTabKind.Range;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(chartFramePeriodType), chartFramePeriodType, null);

@@ -97,7 +97,7 @@ namespace Mobile.ViewModels.Chart.Controllers
             {
                 // Also refits while another panel is being scrolled, so a panel in manual scale
                 // mode follows a scroll it did not start.
-                if (_flingIsInProgress || _panelViewModel.ScaleMode == ScaleMode.Manual && IsAnotherPanelScrolling())
+                if (_flingIsInProgress || _panelViewModel.ScaleMode == ScaleMode.FreeMovement && IsAnotherPanelScrolling())
                 {
                     // Remaining fling time is the fling length minus the time since it started,
                     // e.g. 800 minus 300 elapsed gives 500 ms of animation. TimeSpan.Milliseconds

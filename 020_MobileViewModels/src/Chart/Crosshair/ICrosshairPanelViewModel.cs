@@ -1,6 +1,4 @@
-using Common.Domain.Mvvm;
 using Common.ViewModels.ValueSources;
-using Mobile.Domain.DataSource;
 using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.Colors;
 using Mobile.ViewModels.Chart.Context;

@@ -148,10 +148,10 @@ namespace Mobile.ViewModels.Chart.DataSource
 		}
 
 		private void ScheduleToMainThread(Action action) =>
-			_mainThreadDispatcher.ExecuteAsync(action, DispatcherPriority.Normal, PublicCancellationToken.None);
+			_mainThreadDispatcher.ExecuteAsync(action, DispatcherPriority.Middle, PublicCancellationToken.None);
 
 		private void ScheduleToUIThread(Action action) =>
-			_uiThreadDispatcher.ExecuteAsync(action, DispatcherPriority.Normal, PublicCancellationToken.None);
+			_uiThreadDispatcher.ExecuteAsync(action, DispatcherPriority.Middle, PublicCancellationToken.None);
 
 		public void Dispose()
 		{

@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Chart.Drawings
 					return MobileStrings.HorizontalLine;
 				case DrawingType.VerticalLine:
 					return MobileStrings.VerticalLine;
-				case DrawingType.Trendline:
+				case DrawingType.TrendLine:
 					return MobileStrings.TrendLine;
 				case DrawingType.Ray:
 					return MobileStrings.Ray;

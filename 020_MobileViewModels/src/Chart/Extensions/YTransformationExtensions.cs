@@ -1,4 +1,3 @@
-using dorlaTor.Extensions;
 using JetBrains.Annotations;
 
 namespace Mobile.ViewModels.Chart.Extensions

@@ -145,7 +145,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart {
       if (_isLastSlideAchieved) {
         _analyticService.Track(new ChartTutorialFinished());
       } else {
-        _analyticService.Track(new ChartTutorialSkipped(ChartTutorialSkippedMethod.Button));
+        _analyticService.Track(new ChartTutorialSkipped(ChartTutorialSkippedMethod.Skipped));
       }
       // Marked shown before closing so the tutorial is not offered again, even if the popup fails.
       _chartTutorialPersistenceService.IsShown = true;

@@ -20,7 +20,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
     using Domain.Context;
     using MvvmCross.Platform.Platform;
     using Navigation;
-    using ValueSources.Threading;
+    using Mobile.ViewModels.ValueSources.Threading;
     using ViewModels.Base;
     using ViewModels.Main.ConnectionStatus;
     using Settings;

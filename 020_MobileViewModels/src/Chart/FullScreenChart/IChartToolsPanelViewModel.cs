@@ -1,4 +1,3 @@
-using Common.Domain.Threading;
 using Common.ViewModels.Threading;
 using Mobile.ViewModels.Chart.Colors;
 using Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel;

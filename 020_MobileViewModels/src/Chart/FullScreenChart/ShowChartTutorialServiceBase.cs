@@ -60,17 +60,17 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
                     _chartTutorialPersistenceService.IsShown = true;
                     _singleStatePopupNotificationFactory.CreateInformation(MobileStrings.EnjoyYourChartTradingExperience,
                         MobileStrings.IfNeededYouCanAlwaysAccessTheTooltipsAgainInChartSettings).Show();
-                    _analyticService.Track(new ChartTutorialSkipped(ChartTutorialSkippedMethod.Forever));
+                    _analyticService.Track(new ChartTutorialSkipped(ChartTutorialSkippedMethod.Canceled));
                     break;
                 case ChartTutorialConfirmationResult.Later:
                     // Only the session flag is set, so the prompt comes back after the app
                     // restarts.
                     _chartTutorialPersistenceService.IsPressedLaterInCurrentApplicationSession = true;
-                    _analyticService.Track(new ChartTutorialSkipped(ChartTutorialSkippedMethod.ToContinueLater));
+                    _analyticService.Track(new ChartTutorialSkipped(ChartTutorialSkippedMethod.Postponed));
                     break;
                 case ChartTutorialConfirmationResult.Start:
                     _chartTutorialPersistenceService.IsShown = true;
-                    _analyticService.Track(new ChartTutorialStarted(ChartTutorialStartedMethod.WithTooltips));
+                    _analyticService.Track(new ChartTutorialStarted(ChartTutorialStartedMethod.Automatically));
                     // The flag is set before the tutorial runs, so an interrupted tutorial is not
                     // offered again.
                     await ShowTutorial(publicCancellationToken);

@@ -10,7 +10,6 @@ using Mobile.ViewModels.Chart.IndicatorList.AddIndicator;
 using Mobile.ViewModels.Chart.Services;
 using Mobile.ViewModels.Chart.Settings;
 using Mobile.ViewModels.Collections;
-using Mobile.ViewModels.Collections.ExpandableCollection;
 using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Main;
 using Mobile.ViewModels.Main.ActionButton;

@@ -26,7 +26,7 @@ namespace Mobile.ViewModels.Chart.Options
 			_privateCancellationToken = privateCancellationTokenFactory.Create();
 			Command = mobileRelayCommandFactory.Create(() =>
 			{
-				analyticService.Track(new ChartTutorialStarted(ChartTutorialStartedMethod.Tap));
+				analyticService.Track(new ChartTutorialStarted(ChartTutorialStartedMethod.Manual));
 				// Cancellation of the tutorial task is handled, so disposing the button while the
 				// tutorial shows does not surface an error.
 				showChartTutorialService.ShowTutorial(_privateCancellationToken.PublicToken).HandleCancellation();

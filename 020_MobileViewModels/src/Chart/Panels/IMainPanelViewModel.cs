@@ -1,15 +1,9 @@
-using Common.Domain.Canvas;
-using Common.Domain.Source;
 using Common.ViewModels;
 using Core.GuiSettings;
-using Mobile.Domain.ChartData;
 using Mobile.Domain.Drawings;
-using Mobile.Domain.Settings;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Chart.Panels.Drawings;
 using Mobile.ViewModels.Chart.Panels.Lines;
-using Mobile.ViewModels.Chart.Panels.OrdersAndPositions;
-using Mobile.ViewModels.Chart.Panels.OrdersAndPositions.Measuring;
 using Mobile.ViewModels.Chart.Targets;
 using Mobile.ViewModels.Chart.Trades;
 using Mobile.ViewModels.Chart.Warnings;

@@ -192,7 +192,7 @@ namespace Mobile.ViewModels.Chart.Panels
                 var yTransformation = GetYTransformationForScaleToFit();
 
                 PanelContext.YTransformation = yTransformation;
-                ScaleMode = ScaleMode.Auto;
+                ScaleMode = ScaleMode.AutoRescale;
                 ScaledToFit.Raise();
             }
         }
@@ -224,7 +224,7 @@ namespace Mobile.ViewModels.Chart.Panels
         {
             using (SystemTrace.Measure())
             {
-                if (ScaleMode == ScaleMode.Auto)
+                if (ScaleMode == ScaleMode.AutoRescale)
                 {
                     ScaleToFit();
                 }

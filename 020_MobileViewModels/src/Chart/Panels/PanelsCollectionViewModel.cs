@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Common.Domain.Repositories.Collections;
-using Core.Framework.Extension.Debug;
 using Core.Framework.Extension.Extensions;
 using Core.Framework.Extension.Threading.Asserts;
 using JetBrains.Annotations;

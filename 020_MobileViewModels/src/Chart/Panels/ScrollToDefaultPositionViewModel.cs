@@ -79,16 +79,16 @@ namespace Mobile.ViewModels.Chart.Panels
             if (defaultStartIndex < _viewPort.XCoordinate.Index)
             {
                 ScrollToDefaultPositionKind = isDarkTheme
-                    ? ScrollToDefaultPositionKind.LeftFromVisibleAreaDarkTheme
-                    : ScrollToDefaultPositionKind.LeftFromVisibleAreaLightTheme;
+                    ? ScrollToDefaultPositionKind.FromPastDark
+                    : ScrollToDefaultPositionKind.FromPastLight;
             }
             else
             {
                 if (defaultStartIndex > _viewPort.MaxVisibleIndex)
                 {
                     ScrollToDefaultPositionKind = isDarkTheme
-                        ? ScrollToDefaultPositionKind.RightFromVisibleAreaDarkTheme
-                        : ScrollToDefaultPositionKind.RightFromVisibleAreaLightTheme;
+                        ? ScrollToDefaultPositionKind.FromFutureDark
+                        : ScrollToDefaultPositionKind.FromFutureLight;
                 }
                 else
                 {

@@ -39,7 +39,7 @@ namespace Mobile.ViewModels.Chart.Services
 
             // In Limit mode the start cannot pass the default start index, so the chart cannot be
             // scrolled beyond its default right-hand position.
-            if (coercionMode == CoercionMode.Limit)
+            if (coercionMode == CoercionMode.Default)
             {
                 var maxIndex = chartContext.ViewPort.DefaultStartIndex;
 

@@ -67,7 +67,7 @@ namespace Mobile.ViewModels.Chart.Settings
 
 			_chartSettingsPersistenceService = chartSettingsPersistenceService;
 			_chartSettingsPersistenceService.IndicatorsUpdated += OnPersistenceServiceIndicatorsUpdated;
-			_indicators = new RepositoryItemsCollection<MainThreadIndicatorSettings>(ThreadKind.MainProcess);
+			_indicators = new RepositoryItemsCollection<MainThreadIndicatorSettings>(ThreadKind.Main);
 
 			_privateCancellationToken = cancellationTokenFactory.Create();
 
@@ -89,7 +89,7 @@ namespace Mobile.ViewModels.Chart.Settings
 				// result while the stored options keep it.
 				if (!_buildConfiguration.ShowTradingCentral)
 				{
-					resultOptions &= ~ChartOption.TradingCentralShapes;
+					resultOptions &= ~ChartOption.Targets;
 				}
 
 				return resultOptions;

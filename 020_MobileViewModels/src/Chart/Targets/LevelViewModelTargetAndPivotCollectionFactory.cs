@@ -35,7 +35,7 @@ namespace Mobile.ViewModels.Chart.Targets
                 {
                     // The level type follows direction: on a falling target a resistance-array
                     // entry is drawn as support. The support loop mirrors this.
-                    var levelType = target.IsRising.Value ? LevelType.Resistance : LevelType.Support;
+                    var levelType = target.IsRising.Value ? LevelType.TakeProfit : LevelType.StopLoss;
                     var resistanceLevel = CreateLevelViewModel(resistance, target.TargetPrice.Value, target.Pivot, levelType, title);
 
                     yield return resistanceLevel;
@@ -54,7 +54,7 @@ namespace Mobile.ViewModels.Chart.Targets
                 if (!IsNeedOnlyTargetAndPivot(target, support))
                 {
                     var title = "Support " + (i + 1);
-                    var levelType = target.IsRising.Value ? LevelType.Support : LevelType.Resistance;
+                    var levelType = target.IsRising.Value ? LevelType.StopLoss : LevelType.TakeProfit;
                     var supportLevel = CreateLevelViewModel(support, target.TargetPrice.Value, target.Pivot, levelType, title);
 
                     yield return supportLevel;

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.Threading;
 public abstract class CrossThreadViewModelAdapterBase<TViewModel> : ViewModel, IDisposable
     where TViewModel : IDisposable
 {
-    private const DispatcherPriority DispatcherPriority = Core.Framework.Extension.Threading.DispatcherPriority.Background;
+    private const DispatcherPriority DispatcherPriority = Core.Framework.Extension.Threading.DispatcherPriority.Low;
     private readonly IThreadDispatcher _dispatcher;
     private readonly IPrivateCancellationToken _privateCancellationToken;
     private readonly Func<TViewModel> _viewModelFactory;

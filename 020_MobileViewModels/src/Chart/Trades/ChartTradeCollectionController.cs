@@ -86,7 +86,7 @@ namespace Mobile.ViewModels.Chart.Trades
             // A long tap only acts when it hits the trade that is already selected.
             if (tappedTrade != null && tappedTrade.Equals(selectedChartTradeViewModel))
             {
-                _mainThreadDispatcher.ExecuteAsync(tappedTrade.HandleLongTap, DispatcherPriority.UI,
+                _mainThreadDispatcher.ExecuteAsync(tappedTrade.HandleLongTap, DispatcherPriority.High,
                     _privateCancellationToken.PublicToken);
             }
 
@@ -128,7 +128,7 @@ namespace Mobile.ViewModels.Chart.Trades
             // Any hit counts here, including on protection levels, unlike the long tap, which
             // needs a hit on the trade itself.
             var tappedTrade = chartTradeViewModels.FirstOrDefault(trade =>
-                _tradeTapService.GetTradeTap(pixelCoordinates, trade) != TradeTap.None);
+                _tradeTapService.GetTradeTap(pixelCoordinates, trade) != TradeTap.Undefined);
 
             if (tappedTrade != null)
             {
@@ -146,7 +146,7 @@ namespace Mobile.ViewModels.Chart.Trades
         /// </summary>
         private bool IsAllowedMode()
         {
-            return _panelContext.ChartContext.Mode.Value == ChartMode.None ||
+            return _panelContext.ChartContext.Mode.Value == ChartMode.DragOrZoom ||
                    _panelContext.ChartContext.Mode.Value == ChartMode.DragTrades;
         }
 
@@ -179,7 +179,7 @@ namespace Mobile.ViewModels.Chart.Trades
             {
                 _panelContext.ChartContext.Mode.SetValue(ChartMode.DragTrades);
                 _mainThreadDispatcher.ExecuteAsync(() => chartTradeViewModel.TouchDown(tradeTap),
-                    DispatcherPriority.UI, _privateCancellationToken.PublicToken);
+                    DispatcherPriority.High, _privateCancellationToken.PublicToken);
             }
             else
             {
@@ -268,7 +268,7 @@ namespace Mobile.ViewModels.Chart.Trades
             SetDragOrZoomChartModeAfterDragPositionProtections();
             // Every trade gets TouchUp, not just the selected one, so none is left mid-drag.
             ForEachTrade(chartTradeViewModel =>
-                _mainThreadDispatcher.ExecuteAsync(chartTradeViewModel.TouchUp, DispatcherPriority.UI,
+                _mainThreadDispatcher.ExecuteAsync(chartTradeViewModel.TouchUp, DispatcherPriority.High,
                     _privateCancellationToken.PublicToken));
         }
 

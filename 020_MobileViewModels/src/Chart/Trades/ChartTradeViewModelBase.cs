@@ -2,7 +2,6 @@ using Common.Domain;
 using Common.Domain.Trade;
 using Core.Framework.Extension.Application;
 using Core.Framework.Extension.Connection;
-using Core.Framework.Extension.Cqrs;
 using Core.Framework.Extension.Threading.Asserts;
 using Mobile.Domain.Protection;
 using Mobile.ViewModels.Base;

@@ -3,7 +3,6 @@ using Common.Domain.Symbols;
 using Mobile.Domain.Context;
 using Mobile.Domain.Protection;
 using Mobile.LocalizedStrings;
-using Mobile.ViewModels.Domain.Sizes;
 
 namespace Mobile.ViewModels.Chart.Trades
 {

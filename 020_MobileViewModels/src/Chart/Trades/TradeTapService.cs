@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Chart.Trades
 
             // A protection in the NotExistedHidden state has no line on screen, so its bounds are
             // skipped even if they happen to cover the tap.
-            if(chartTradeViewModel.TakeProfit.State != ProtectionViewModelState.NotExistedHidden)
+            if(chartTradeViewModel.TakeProfit.State != ProtectionViewModelState.NotExistedNotVisible)
             {
                 var takeProfitBounds = chartTradeViewModel.TakeProfit.Bounds.Inflate(gestureSensitivity);
 
@@ -29,7 +29,7 @@ namespace Mobile.ViewModels.Chart.Trades
                 }
             }
 
-            if (chartTradeViewModel.StopLoss.State != ProtectionViewModelState.NotExistedHidden)
+            if (chartTradeViewModel.StopLoss.State != ProtectionViewModelState.NotExistedNotVisible)
             {
                 var stopLossBounds = chartTradeViewModel.StopLoss.Bounds.Inflate(gestureSensitivity);
 

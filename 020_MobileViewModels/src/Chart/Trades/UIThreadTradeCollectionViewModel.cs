@@ -43,7 +43,7 @@ namespace Mobile.ViewModels.Chart.Trades
             _cancellationToken = privateCancellationTokenFactory.Create();
             // Creation is queued, so MainThreadViewModel stays null and IsReady false until the
             // main thread runs it; consumers should wait for the ready event.
-            _mainThreadDispatcher.ExecuteAsync(CreateMainThreadViewModel, DispatcherPriority.Foreground, _cancellationToken.PublicToken);
+            _mainThreadDispatcher.ExecuteAsync(CreateMainThreadViewModel, DispatcherPriority.High, _cancellationToken.PublicToken);
         }
 
         public IMainThreadTradeCollectionViewModel MainThreadViewModel
@@ -64,7 +64,7 @@ namespace Mobile.ViewModels.Chart.Trades
                 _uiThreadDispatcher.ExecuteAsync(() =>
                 {
                     _isReadyChangedEvent.ForEachListener(listener => listener.OnIsReadyChanged(this));
-                }, DispatcherPriority.Foreground, _cancellationToken.PublicToken);
+                }, DispatcherPriority.High, _cancellationToken.PublicToken);
             }
         }
 
@@ -100,7 +100,7 @@ namespace Mobile.ViewModels.Chart.Trades
             // Uses no token so the cleanup still runs after the cancel above; if creation never
             // ran, the null check makes this a no-op.
             _mainThreadDispatcher.ExecuteAsync(DisposeInMainThread
-                , DispatcherPriority.Foreground
+                , DispatcherPriority.High
                 , PublicCancellationToken.None);
         }
     }

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.Warnings
     using Mobile.ViewModels.Commands.Async;
     using Context;
     using Symbol;
-    using Services.Dialogs;
+    using Mobile.ViewModels.Services.Dialogs;
 
 
 
@@ -116,7 +116,7 @@ namespace Mobile.ViewModels.Chart.Warnings
                 MobileStrings.OK);
             // Only a successful dialog closed with the OK button logs; cancelling or a failed
             // dialog result does nothing.
-            if (result.IsSuccess && result.Value == DialogButton.OK)
+            if (result.IsSuccess && result.Value == DialogButton.Positive)
             {
                 // Logged at error level so the troubleshooting record is kept alongside other
                 // error reports.

@@ -39,7 +39,7 @@ namespace Mobile.ViewModels.Chart.Warnings
             // Creation is queued, so MainThreadViewModel stays null until the dispatcher runs it;
             // callers must handle null. The private token lets Dispose drop the creation if it has
             // not run yet.
-            _mainThreadDispatcher.ExecuteAsync(InitializeMainThreadViewModel, DispatcherPriority.UI,
+            _mainThreadDispatcher.ExecuteAsync(InitializeMainThreadViewModel, DispatcherPriority.High,
                 _privateCancellationToken.PublicToken);
         }
 
@@ -70,7 +70,7 @@ namespace Mobile.ViewModels.Chart.Warnings
             _privateCancellationToken.Cancel();
             // Queued after any creation already running, so the null check in DisposeInMainThread
             // covers the case where creation was cancelled.
-            _mainThreadDispatcher.ExecuteAsync(DisposeInMainThread, DispatcherPriority.UI, PublicCancellationToken.None);
+            _mainThreadDispatcher.ExecuteAsync(DisposeInMainThread, DispatcherPriority.High, PublicCancellationToken.None);
         }
 
         #endregion

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Controls.ActionMenu
     /// </summary>
     public abstract class ActionMenuItemViewModel : ViewModel, IActionMenuItemViewModel
     {
-        private readonly IThreadSafeField<bool> _isVisibleField;
+        private readonly IMobileThreadSafeField<bool> _isVisibleField;
 
         protected ActionMenuItemViewModel()
         {

@@ -40,11 +40,11 @@ namespace Mobile.ViewModels.Controls.Base
 
             _symbolContext.ValueChanged += OnSymbolChanged;
 
-            IsEnabledField = Mobile.ViewModels.Threading.MobileThreadSafeFields.CreateMutable(
+            IsEnabledField = Mobile.ViewModels.Threading.MobileThreadSafeFields.CreateMutable<bool>(
                     this,
                     OnIsEnabledChangedCallback);
 
-            PipsValueField = Mobile.ViewModels.Threading.MobileThreadSafeFields.CreateMutable(
+            PipsValueField = Mobile.ViewModels.Threading.MobileThreadSafeFields.CreateMutable<decimal>(
                     this,
                     pipsDefaultValue,
                     OnPipsValueChangedCallback);

@@ -32,12 +32,12 @@ namespace Mobile.ViewModels.Controls.Base
         {
             _quickTradePipsSettingsService = quickTradePipsSettingsService;
 
-            _isEnabledField = Mobile.ViewModels.Threading.MobileThreadSafeFields.CreateMutable(
+            _isEnabledField = Mobile.ViewModels.Threading.MobileThreadSafeFields.CreateMutable<bool>(
                     this,
                     OnIsEnabledChangedCallback);
 
             // Starts from the stored quick-trade pips, not a per-symbol default.
-            _pipsValueField = Mobile.ViewModels.Threading.MobileThreadSafeFields.CreateMutable(
+            _pipsValueField = Mobile.ViewModels.Threading.MobileThreadSafeFields.CreateMutable<decimal>(
                     this,
                     quickTradePipsSettingsService.Pips,
                     OnPipsValueChangedCallback);

@@ -82,12 +82,12 @@ namespace Mobile.ViewModels.Controls.Protections
             _defaultStringValue = threadSafeValueSourceViewModelFactory
 	            .Create(new ConstantValueSource<string>("-"));
 
-            _isEnabled = MobileThreadSafeFields.CreateMutable(this);
-            _price = MobileThreadSafeFields.CreateMutable(this, OnPriceChanged);
+            _isEnabled = MobileThreadSafeFields.CreateMutable<bool>(this);
+            _price = MobileThreadSafeFields.CreateMutable<decimal>(this, OnPriceChanged);
 
             // The starting pip distance comes from the position's current pips.
             var defaultPipsValue = pipsDefaultValueService.GetDefaultValueForModify(_positionContext.Value.Pips);
-            _pips = MobileThreadSafeFields.CreateMutable(this, defaultPipsValue, OnPipsChanged);
+            _pips = MobileThreadSafeFields.CreateMutable<decimal>(this, defaultPipsValue, OnPipsChanged);
             PipsDefaultValue = defaultPipsValue;
 
             // Derives the starting price from the default pips before the handlers are subscribed.

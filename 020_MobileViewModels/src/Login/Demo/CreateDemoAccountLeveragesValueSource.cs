@@ -13,6 +13,15 @@ namespace Mobile.ViewModels.Login.Demo
 	{
 		readonly ICachedGuiSettings<LeveragesSettingsSection> _leveragesSettings;
 
+		/// <summary>
+		/// A single instance for the whole session, so the subscription is never removed.
+		/// </summary>
+		public CreateDemoAccountLeveragesValueSource(ICachedGuiSettings<LeveragesSettingsSection> leveragesSettings)
+		{
+			_leveragesSettings = leveragesSettings;
+			_leveragesSettings.Updated += Invalidate;
+		}
+
 		protected override int[] CalculateValue()
 		{
 			return _leveragesSettings.Section.AllowedLeverages;

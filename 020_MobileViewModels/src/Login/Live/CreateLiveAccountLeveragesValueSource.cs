@@ -14,6 +14,25 @@ namespace Mobile.ViewModels.Login.Live
         private readonly ICachedGuiSettings<LeveragesSettingsSection> _leveragesSettings;
         private readonly IProfileManagementAvailabilityValueSource _profileManagementAvailabilityValueSource;
 
+        /// <summary>
+        /// A single instance for the whole session, so the subscriptions are never removed.
+        /// </summary>
+        public CreateLiveAccountLeveragesValueSource(
+            IAppropriatenessTestLeveragesFilter appropriatenessTestLeveragesFilter,
+            IKycProfileManagementAppropriatenessPassValueSource appropriatenessPassValueSource,
+            ICachedGuiSettings<LeveragesSettingsSection> leveragesSettings,
+            IProfileManagementAvailabilityValueSource profileManagementAvailabilityValueSource)
+        {
+            _appropriatenessTestLeveragesFilter = appropriatenessTestLeveragesFilter;
+            _appropriatenessPassValueSource = appropriatenessPassValueSource;
+            _leveragesSettings = leveragesSettings;
+            _profileManagementAvailabilityValueSource = profileManagementAvailabilityValueSource;
+
+            _appropriatenessPassValueSource.Invalidated += OnAppropriatenessPassValueSourceInvalidated;
+            _profileManagementAvailabilityValueSource.Invalidated += OnProfileManagementAvailabilityValueSourceInvalidated;
+            _leveragesSettings.Updated += Invalidate;
+        }
+
         private void OnAppropriatenessPassValueSourceInvalidated()
         {
             Invalidate();

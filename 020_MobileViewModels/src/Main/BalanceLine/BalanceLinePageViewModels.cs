@@ -297,6 +297,53 @@ namespace Mobile.ViewModels.Main.BalanceLine
         private readonly ICalculatedField<string> _tradingSessions;
         private readonly ICalculatedField<string> _tradingSessionsPrefix;
 
+        public TradingSessionsPageViewModel(
+            IActiveStateClockService activeStateClockService,
+            ICurrentCultureService currentCultureService,
+            IMarketSessionInfoService marketSessionInfoService,
+            ISystemReadyMonitor systemReadyMonitor,
+            IObsoleteUserTimeService timeService)
+        {
+            _activeStateClockService = activeStateClockService;
+            _currentCultureService = currentCultureService;
+            _marketSessionInfoService = marketSessionInfoService;
+            _systemReadyMonitor = systemReadyMonitor;
+            _timeService = timeService;
+
+            _tradingSessions = CalculatedFields.CreateCalculatedField(this, nameof(TradingSessions), CalculateTradingSessions);
+            _tradingSessionsPrefix = CalculatedFields.CreateCalculatedField(this, nameof(TradingSessionsPrefix), CalculateTradingSessionsPrefix);
+            _time = CalculatedFields.CreateCalculatedField(this, nameof(Time), CalculateTime);
+
+            // Dispose removes these subscriptions.
+            _currentCultureService.CurrentCultureChanged += OnCurrentCultureChanged;
+            _timeService.TimeOffsetChanged += OnTimeOffsetChanged;
+            _activeStateClockService.SecondPassed += OnSecondPassed;
+            _marketSessionInfoService.MarketSessionChanged += InitializeMarketSessionInfo;
+            _marketSessionInfoService.StateChanged += OnMarketStateChanged;
+            _systemReadyMonitor.IsReadyChanged += SystemReadyMonitorOnIsReadyChanged;
+        }
+
+        /// <summary>
+        /// Like the session text, the prefix already shown is kept while the system is not ready.
+        /// </summary>
+        private string CalculateTradingSessionsPrefix()
+        {
+            if (_systemReadyMonitor.IsReady == false)
+            {
+                return _tradingSessionsPrefix?.Value ?? "";
+            }
+
+            return _marketSessionInfoService.GetCurrentMarketSessionPrefix();
+        }
+
+        /// <summary>
+        /// The user's clock, refreshed every second.
+        /// </summary>
+        private string CalculateTime()
+        {
+            return _timeService.UserNow.ToString("HH:mm:ss");
+        }
+
         public string TradingSessionsPrefix => _tradingSessionsPrefix.Value;
         public string Time => _time.Value;
         public int CurrentCulture { get; set; }

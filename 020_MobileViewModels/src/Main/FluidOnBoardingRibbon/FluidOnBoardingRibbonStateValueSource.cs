@@ -35,6 +35,51 @@ namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon
         private readonly ITradingAccountInfo _tradingAccountInfo;
         private readonly ITradingAccountInfoRepository _tradingAccountInfoRepository;
 
+        /// <summary>
+        /// checkCurrentScreen limits the ribbon to the screens listed by the current-screen source.
+        /// </summary>
+        public FluidOnBoardingRibbonStateValueSource(
+            bool checkCurrentScreen,
+            IAccountCalculatedInfoProvider accountCalculatedInfoProvider,
+            IFeaturedBrokersRepository featuredBrokersRepository,
+            IFluidOnboardingShowOnCurrentScreenValueSource fluidOnboardingShowOnCurrentScreenValueSource,
+            IKycSettingsProvider kycSettingsProvider,
+            IGuiSettings<Core.GuiSettings.Model.ProfileManagementSettingsSection> profileManagementSettings,
+            IProfileStatusValueSource profileStatusValueSource,
+            ITradingAccountInfoRepository tradingAccountInfoRepository)
+        {
+            _checkCurrentScreen = checkCurrentScreen;
+            _accountCalculatedInfoProvider = accountCalculatedInfoProvider;
+            _featuredBrokersRepository = featuredBrokersRepository;
+            _fluidOnboardingShowOnCurrentScreenValueSource = fluidOnboardingShowOnCurrentScreenValueSource;
+            _kycSettingsProvider = kycSettingsProvider;
+            _profileManagementSettings = profileManagementSettings;
+            _profileStatusValueSource = profileStatusValueSource;
+            _tradingAccountInfoRepository = tradingAccountInfoRepository;
+            _tradingAccountInfo = tradingAccountInfoRepository.TradingAccountInfo;
+
+            _tradingAccountInfo.UpdatedEvent.AddListener(this, true);
+            _featuredBrokersRepository.Items.Changed += Invalidate;
+            _fluidOnboardingShowOnCurrentScreenValueSource.Invalidated += Invalidate;
+            _kycSettingsProvider.IsReadyChanged += Invalidate;
+            _profileManagementSettings.IsReadyChanged += Invalidate;
+            _profileStatusValueSource.Invalidated += Invalidate;
+            _tradingAccountInfoRepository.IsReadyChanged += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _tradingAccountInfo.UpdatedEvent.RemoveListener(this);
+            _featuredBrokersRepository.Items.Changed -= Invalidate;
+            _fluidOnboardingShowOnCurrentScreenValueSource.Invalidated -= Invalidate;
+            _kycSettingsProvider.IsReadyChanged -= Invalidate;
+            _profileManagementSettings.IsReadyChanged -= Invalidate;
+            _profileStatusValueSource.Invalidated -= Invalidate;
+            _tradingAccountInfoRepository.IsReadyChanged -= Invalidate;
+            _profileStatusValueSource.Dispose();
+            base.Dispose();
+        }
+
         public void OnUpdated()
         {
             this.Invalidate();

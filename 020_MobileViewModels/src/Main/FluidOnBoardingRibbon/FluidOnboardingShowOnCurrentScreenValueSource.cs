@@ -50,6 +50,21 @@ namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon
     private readonly ITopViewModelService _topViewModelService;
     private readonly ICurrentTabViewModelService _currentTabViewModelService;
 
+    /// <summary>
+    /// Recalculated when the current tab or the top screen changes; a single instance, so the
+    /// subscriptions stay for the whole session.
+    /// </summary>
+    public FluidOnboardingShowOnCurrentScreenValueSource(ITopViewModelService topViewModelService,
+      ICurrentTabViewModelService currentTabViewModelService)
+      : base(ThreadKind.Main)
+    {
+      _topViewModelService = topViewModelService;
+      _currentTabViewModelService = currentTabViewModelService;
+
+      _currentTabViewModelService.Invalidated += Invalidate;
+      _topViewModelService.ViewModelTypeChanged += Invalidate;
+    }
+
     protected override bool CalculateValue()
     {
       // A null current tab matches no type, which gives false.

@@ -210,7 +210,7 @@ namespace Mobile.ViewModels.Navigation.Factory
             if (_buildConfiguration is IDroidBuildConfiguration)
             {
                 menuItemsCollectionBuildingContext
-                    .AddNavigationItem<StartupPerformanceTestToolViewModel>(() => TestToolsStartupReport);
+                    .AddNavigationItem<StartupPerformanceTestToolViewModel>(() => TestToolsStartupReport, null);
             }
 
             // Throws synchronously inside the command handler, so the exception goes up the UI
@@ -270,7 +270,7 @@ namespace Mobile.ViewModels.Navigation.Factory
             if (_buildConfiguration is IDroidBuildConfiguration)
             {
                 menuItemsCollectionBuildingContext
-                    .AddNavigationItem<LoadedFeatureMonitorViewModel>(() => TestToolFeatureMonitor);
+                    .AddNavigationItem<LoadedFeatureMonitorViewModel>(() => TestToolFeatureMonitor, null);
             }
 
             menuItemsCollectionBuildingContext.AddSeparatorIfNeeded();

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Services.Browser
 {
 	public abstract class BrowserServiceBase : IBrowserService
 	{
-		private static readonly ILogger _logger = LoggerFactory.GetClassLogger();
+		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(BrowserServiceBase));
 		
 		private readonly INavigationService _navigationService;
 

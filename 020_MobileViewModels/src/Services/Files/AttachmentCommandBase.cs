@@ -20,7 +20,7 @@ namespace Mobile.ViewModels.Services.Files
         protected AttachmentCommandBase(Action actionOnSucceed,
             IAttachmentHandler attachmentHandler,
             IPrivateCancellationTokenFactory privateCancellationTokenFactory)
-        : base(isLongRunningCommand: true)
+        : base(true)
         {
             _actionOnSucceed = actionOnSucceed;
             _attachmentHandler = attachmentHandler;

@@ -66,7 +66,7 @@ namespace Mobile.ViewModels.Services.Performance
 
             // The file name stands in for the class name, e.g. "Views/ChartView.cs", member
             // "Load", sub-name "Bars" gives "ChartView.Load.Bars".
-            var className = callerFilePath.GetFileNameWithoutExtension();
+            var className = System.IO.Path.GetFileNameWithoutExtension(callerFilePath);
             var fullName = $"{className}.{callerMemberName}";
             if (subName != null)
                 fullName += $".{subName}";

@@ -1,5 +1,6 @@
 namespace Mobile.ViewModels.Settings.Alerts
 {
+    using Core.Framework.Extension.Cancellation;
     using System.Collections.Generic;
     using System.Linq;
 
@@ -81,7 +82,7 @@ namespace Mobile.ViewModels.Settings.Alerts
                 _logger.Error("CId error - missing alerts");
                 // The message box is shown without being awaited, so the partial list is returned
                 // at once while the dialog is still open.
-                _dialogService.ShowMessageBoxAsync(MobileStrings.Error_WithExclamationPoint, MobileStrings.ErrorReportHasBeenSent_PleaseRelaunchApplication, MobileStrings.OK);
+                _dialogService.ShowMessageBoxAsync(MobileStrings.Error_WithExclamationPoint, MobileStrings.ErrorReportHasBeenSent_PleaseRelaunchApplication, MobileStrings.OK, PublicCancellationToken.None);
             }
             return alertViewModels;
         }

@@ -24,7 +24,7 @@ namespace Mobile.ViewModels.TestTools.Memory
         public MarkMemoryCommand(
             ICollectGarbageTestToolService collectGarbageTestToolService,
             IToastService toastService)
-            : base(allowMultipleExecution: true)
+            : base(true)
         {
             _collectGarbageTestToolService = collectGarbageTestToolService;
             _toastService = toastService;

@@ -17,7 +17,7 @@ namespace Mobile.ViewModels.TestTools.Memory
 
         public MarkMemoryMeasurementEnableCommand(
             IToastService toastService)
-            : base(allowMultipleExecution: true)
+            : base(true)
         {
             _toastService = toastService;
         }

@@ -20,7 +20,7 @@ namespace Mobile.ViewModels.TestTools.Memory
         public MemoryReportCommand(
           ICollectGarbageTestToolService collectGarbageTestToolService,
           IDialogService dialogService)
-            : base(enableLogging: true)
+            : base(true)
         {
             _collectGarbageTestToolService = collectGarbageTestToolService;
             _dialogService = dialogService;

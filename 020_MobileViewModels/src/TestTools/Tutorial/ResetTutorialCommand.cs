@@ -21,7 +21,7 @@ namespace Mobile.ViewModels.TestTools.Tutorial
 			ITutorialStateMachine tutorialStateMachine,
 			IMainMenuVisibilityService mainMenuVisibilityService,
 			ITutorialPersistenceService tutorialPersistenceService)
-			: base (async: true)
+			: base (true)
 		{
 			_tutorialStateMachine = tutorialStateMachine;
 			_mainMenuVisibilityService = mainMenuVisibilityService;

@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.TestTools.UIThreadPolicyViolation
 		
 		public UIThreadPolicyViolationToggleCommand(
 			IUIThreadPolicyViolationSettingsService uiThreadPolicyViolationSettingsService)
-			: base(async: true)
+			: base(true)
 		{
 			_uiThreadPolicyViolationSettingsService = uiThreadPolicyViolationSettingsService;
 		}

@@ -38,7 +38,7 @@ namespace Mobile.Views.Drawings.ShapeRenderers
             else
             {
                 // A stroke width of 0 with Fill gives a solid disc of the fixed selected radius.
-                var paintKey = new Canvas.PaintKey(shape.Color, 0, Canvas.FillType.Fill, antialiasing: true);
+                var paintKey = new Canvas.PaintKey(shape.Color, 0, Canvas.FillType.Fill, antiAlias: true);
 
                 canvas.DrawCircle(point, _selectedDotRadiusInPixels, paintKey);
             }

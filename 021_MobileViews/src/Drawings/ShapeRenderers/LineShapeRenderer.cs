@@ -137,7 +137,7 @@ namespace Mobile.Views.Drawings.ShapeRenderers
                 lineParameters.Color,
                 (float)lineParameters.WidthInDiu.ToPixels(),
                 FillType.Stroke,
-                antialiasing: true,
+                antiAlias: true,
                 lineType: lineType);
         }
 
@@ -158,7 +158,7 @@ namespace Mobile.Views.Drawings.ShapeRenderers
             // caps is what marks a selected line.
             var auraColor = lineParameters.Color.WithAlpha(LineAuraAlpha);
 
-            return new PaintKey(auraColor, _auraWidthInPixels, FillType.Stroke, antialiasing: true, cap: Cap.Round);
+            return new PaintKey(auraColor, _auraWidthInPixels, FillType.Stroke, antiAlias: true, cap: Cap.Round);
         }
     }
 }

@@ -28,7 +28,7 @@ namespace Mobile.Views.Drawings.ShapeRenderers
             }
 
             var canvas = drawingArgs.PixelCanvas;
-            var paintKey = new Canvas.PaintKey(shape.Color, strokeWidth: 0, Canvas.FillType.Fill, antialiasing: true, textSize: _textSize);
+            var paintKey = new Canvas.PaintKey(shape.Color, strokeWidth: 0, Canvas.FillType.Fill, antiAlias: true, textSize: _textSize);
             // Measured with the same paint as drawing, so the size used for alignment matches what
             // is rendered.
             var textBounds = canvas.GetMaxTextBounds(shape.Text, paintKey);
@@ -71,10 +71,10 @@ namespace Mobile.Views.Drawings.ShapeRenderers
                     // it.
                     y += textBounds.Height / 2;
                     break;
-                case TextShapeVerticalAlignment.Top:
+                case TextShapeVerticalAlignment.Below:
                     y += textBounds.Height + shape.OffsetRadiusInPixels;
                     break;
-                case TextShapeVerticalAlignment.Bottom:
+                case TextShapeVerticalAlignment.Above:
                     y -= shape.OffsetRadiusInPixels;
                     break;
                 default:

@@ -149,13 +149,13 @@ namespace Common.Infrastructure.Server.ChartSource.RangeBars
 				// Without a live quote, HandleLiveQuote keeps ignoring quotes and the load
 				// succeeds with empty data.
 				_initialQuoteTime = DateTime.MinValue;
-				return Promise.WithResult(ChartSourceWithLiveDataPromiseResult<TrendBar>.CreateSuccess(TrendBarsSourceData.Empty));
+				return Promise.WithResult(ChartSourceWithLiveDataPromiseResult<TrendBar>.CreateSuccess(TrendBarsSourceData.Empty, null));
 			}
 
 			_pendingLiveData.Enqueue(result.ChartQuote.Value);
 			_initialQuoteTime = result.ChartQuote.Value.Time;
 			IGetHistoricalDataFromServerPromise<ChartSourceWithLiveDataPromiseResult<TrendBar>> promise = _chartSourcePromiseFactory.GetRangeBarsHistory(symbolModel, rangeFramePeriod,
-				_initialQuoteTime, LoadBarsCountPerRequest, cancellationToken);
+				_initialQuoteTime, LoadBarsCountPerRequest, cancellationToken, true);
 			return _getHistoricalDataQueueService.LoadInQueue(promise, cancellationToken);
 		}
 

@@ -196,7 +196,7 @@ namespace Common.Infrastructure.Server.ChartSource.RenkoBars
                     _aggregator.Apply(_pendingLiveData.Dequeue());
                 }
 
-                var aggregateResult = _aggregator.Flush(addAdditionalBar: true);
+                var aggregateResult = _aggregator.Flush(withLive: true);
 
                 OnLiveDataUpdated(aggregateResult.Result, aggregateResult.IsNewBar);
             }

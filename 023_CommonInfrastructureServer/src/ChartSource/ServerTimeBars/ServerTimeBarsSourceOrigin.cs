@@ -12,7 +12,6 @@ using Common.Domain.TrendBars;
 using Common.Infrastructure.Server.ChartSource.Cache;
 using Common.Infrastructure.Server.Repositories.TrendBars;
 using Common.Infrastructure.Server.Trendbars;
-using Common.ViewModels.Common.Connection;
 using Common.Domain.Symbols.Quotes;
 using Core.Container;
 using Core.Container.Attributes;

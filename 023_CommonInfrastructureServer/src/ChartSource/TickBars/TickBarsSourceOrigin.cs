@@ -118,10 +118,10 @@ namespace Common.Infrastructure.Server.ChartSource.TickBars
             return _spotQuoteSubscription.SubscribedEvent.WithCancellation(cancellationToken)
                 .ContinueWith(
                     r => { return SubscribeToTimeStamps(symbolModel.Id, cancellationToken); },
-                    r => ChartSourcePromiseResult.CreateFailed(Fail))
+                    r => ChartSourcePromiseResult.CreateFailed(ConnectionError))
                 .ContinueWith(result => _timeServiceReadyStatusPromiseFactory.Create(cancellationToken))
                 .ContinueWith(r => _chartSourcePromiseFactory.GetSymbolLiveTickBar(symbolModel, tickFramePeriod, cancellationToken), r => GetSymbolLiveTickBarPromiseResult.CreateFailed())
-                .ContinueWith(r => GetTickHistory(r, symbolModel, cancellationToken), r => ChartSourcePromiseResult.CreateFailed(Fail));
+                .ContinueWith(r => GetTickHistory(r, symbolModel, cancellationToken), r => ChartSourcePromiseResult.CreateFailed(ConnectionError));
         }
 
         private IPromise<PromiseResult> SubscribeToTimeStamps(long symbolId, CancellationToken cancellationToken)

@@ -66,7 +66,7 @@ namespace Common.Infrastructure.Server.ChartSource.Ticks
 			// Translation and sorting run on the thread pool; a failed request is turned into a
 			// failed result with an empty array.
 			_chunkyRequesterFactory.Create(requestFactory).RequestItemsAsync(_cancellationTokenSource.Token, startDateTime, endDateTime)
-				.ContinueWith(result => _backgroundPromiseExecutor.ExecuteInThreadPool(() => TranslateAndOrderPromiseResult(result.Value)), result => new BackgroundPromiseResult<Domain.ITickData[]>(false, new Domain.ITickData[0]))
+				.ContinueWith(result => _backgroundPromiseExecutor.ExecuteInThreadPool(() => TranslateAndOrderPromiseResult(result.Value)), result => new BackgroundPromiseResult<Domain.ITickData[]>(false, new Domain.ITickData[0], null))
 				.OnSuccess(OnChunkyRequesterItemsLoaded)
 				.OnFailure(OnChunkyRequesterItemsLoadFailed);
 		}

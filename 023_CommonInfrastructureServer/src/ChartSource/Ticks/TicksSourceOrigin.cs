@@ -131,9 +131,9 @@ namespace Common.Infrastructure.Server.ChartSource.Ticks
             return _spotQuoteSubscription.SubscribedEvent.WithCancellation(cancellationToken)
                 .ContinueWith(
                     r => { return SubscribeToTimeStamps(symbolModel.Id, cancellationToken); },
-                    r => ChartSourcePromiseResult.CreateFailed(Fail))
+                    r => ChartSourcePromiseResult.CreateFailed(ConnectionError))
                 .ContinueWith(r => _chartSourcePromiseFactory.GetSymbolLiveQuote(symbolModel, cancellationToken), r => new GetSymbolLiveQuotePromiseResult(false, null))
-                .ContinueWith(r => GetTickHistory(r, symbolModel, cancellationToken), r => ChartSourcePromiseResult.CreateFailed(Fail));
+                .ContinueWith(r => GetTickHistory(r, symbolModel, cancellationToken), r => ChartSourcePromiseResult.CreateFailed(ConnectionError));
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace Common.Infrastructure.Server.Symbol.Quotes
             double open = low + protoTrendbar.DeltaOpen.ToDoubleFromServerQuote();
             double high = low + protoTrendbar.DeltaHigh.ToDoubleFromServerQuote();
             TimeFrame timeFrame = protoTrendbar.Period.ToDomainTimeFrame();
-            return new SpotQuoteTimeBar(time, protoTrendbar.Volume, close: open, high, low, timeFrame);
+            return new SpotQuoteTimeBar(time, protoTrendbar.Volume, open, high, low, timeFrame);
         }
     }
 }

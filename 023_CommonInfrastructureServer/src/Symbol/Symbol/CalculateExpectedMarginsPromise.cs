@@ -53,7 +53,7 @@ namespace Common.Infrastructure.Server.Symbol.Symbol
 
             // Sending is deferred until the communicator is ready and happens once, so a promise
             // built while disconnected still gets its request out.
-            _communicator.InvokeOnceWhenReady(SendRequest);
+            _communicator.InvokeOnceWhenReady(SendRequest, CancellationToken);
         }
 
         private void SendRequest()

@@ -6,6 +6,7 @@ using Common.Domain.Symbols;
 using Common.Domain.Symbols.Quotes;
 using Common.Domain.Trade;
 using Common.Domain.Trading;
+using TradingErrorCode = Common.Domain.Trading.ErrorCode;
 using Common.Domain.Connection;
 using Common.Domain.Trading.Positions;
 using Common.Infrastructure.Server.Extensions;
@@ -120,7 +121,7 @@ namespace Common.Infrastructure.Server.Trading.Create
                 InvokeRejected(executionEvent.Deal.RejectReason);
             }
             else if ((executionType == ProtoExecutionType.OrderRejected || executionType == ProtoExecutionType.OrderExpired || executionType == ProtoExecutionType.OrderCancelled)
-                && order != null && order.ExecutedVolume == 0 && executionEvent.ErrorCode.TranslateToDomain() != ErrorCode.SlippageHit && executionEvent.ErrorCode.TranslateToDomain() != ErrorCode.NoQuotes)
+                && order != null && order.ExecutedVolume == 0 && executionEvent.ErrorCode.TranslateToDomain() != TradingErrorCode.SlippageHit && executionEvent.ErrorCode.TranslateToDomain() != TradingErrorCode.TradeOffQuotes)
             {
                 InvokeRejected(executionEvent.ErrorCode);
             }
@@ -140,7 +141,7 @@ namespace Common.Infrastructure.Server.Trading.Create
             }
             else if ((executionType == ProtoExecutionType.OrderExpired || executionType == ProtoExecutionType.OrderCancelled))
             {
-                InvokeError(TradeCommandOrderErrorType.TradeError, executionEvent.ErrorCode, ErrorCode.SuccessOrUnknown);
+                InvokeError(TradeCommandOrderErrorType.TradeError, executionEvent.ErrorCode, TradingErrorCode.UnknownError);
             }
             else
             {

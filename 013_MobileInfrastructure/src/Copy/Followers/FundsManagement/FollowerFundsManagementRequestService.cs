@@ -96,10 +96,10 @@ public class FollowerFundsManagementRequestService : ReadyStatusWrapper, IFollow
         // Error.
         if (resultTask.Error?.Description != null && resultTask.Error.Description.Contains("Insufficient funds"))
         {
-            return WithdrawInvestmentResult.NotEnoughMoney;
+            return WithdrawInvestmentResult.InsufficientFunds;
         }
         
-        return WithdrawInvestmentResult.Error;
+        return WithdrawInvestmentResult.UnspecifiedError;
     }
 
     private void CheckIsReady()

@@ -107,12 +107,12 @@ public class FollowerTimeWeightedRoiRequestService : ReadyStatusWrapper, IFollow
         // here throws.
         return strategyRoiPeriod switch
         {
-            StrategyRoiPeriod.Day => TimeSpan.FromDays(1),
-            StrategyRoiPeriod.Week => TimeSpan.FromDays(7),
-            StrategyRoiPeriod.Month => TimeSpan.FromDays(30),
-            StrategyRoiPeriod.Quarter => TimeSpan.FromDays(90),
-            StrategyRoiPeriod.HalfYear => TimeSpan.FromDays(180),
-            StrategyRoiPeriod.Year => TimeSpan.FromDays(365),
+            StrategyRoiPeriod.OneDay => TimeSpan.FromDays(1),
+            StrategyRoiPeriod.OneWeek => TimeSpan.FromDays(7),
+            StrategyRoiPeriod.OneMonth => TimeSpan.FromDays(30),
+            StrategyRoiPeriod.ThreeMonths => TimeSpan.FromDays(90),
+            StrategyRoiPeriod.SixMonths => TimeSpan.FromDays(180),
+            StrategyRoiPeriod.OneYear => TimeSpan.FromDays(365),
             StrategyRoiPeriod.All => timeSpanAll,
             _ => throw new InvalidOperationException()
         };

@@ -66,7 +66,7 @@ namespace Mobile.Infrastructure.Copy.StrategyProviders.Rois
                                                                  copyAvailableRequestsStatusService,
                                                              IMainThreadDispatcher mainThreadDispatcher,
                                                              ITimeService timeService)
-            : base(ThreadKind.Gui)
+            : base(ThreadKind.UI)
         {
             _copyCommunicator = copyCommunicator;
             _roiTranslator = roiTranslator;
@@ -179,7 +179,7 @@ namespace Mobile.Infrastructure.Copy.StrategyProviders.Rois
             // whole batch.
             StrategyProviderRoiRequestContext firstContext = requestsContexts.First();
 
-            DateTime fromDateTime = firstContext.StrategyRoiPeriod == StrategyRoiPeriod.FromRegistration
+            DateTime fromDateTime = firstContext.StrategyRoiPeriod == StrategyRoiPeriod.All
                 ? GetFromDateTimeForAllStatisticPeriod(requestsContexts)
                 : _timeService.ServerUtcNow.Value.Subtract(firstContext.StrategyRoiPeriod.ToTimeSpan());
 

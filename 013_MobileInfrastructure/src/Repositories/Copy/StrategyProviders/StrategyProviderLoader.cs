@@ -31,7 +31,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
 {
     /// <summary>
     /// Base for strategy loaders. Every request is linked to an instance token that Dispose
-    /// cancels. The base is constructed with ThreadKind.MainThread.
+    /// cancels. The base is constructed with ThreadKind.Main.
     /// </summary>
     public abstract class StrategyProviderLoader : ReadyStatusProviderBase
     {
@@ -64,7 +64,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
             ITimeService timeService,
             IServerParametersService serverParametersService, 
             IStrategyProvidersSearchTypeToProtoTypeConverter strategyProvidersSearchTypeToProtoTypeConverter)
-            : base(ThreadKind.MainThread)
+            : base(ThreadKind.Main)
         {
             _copyCommunicator = copyCommunicator;
             _translator = strategyProviderTranslator;
@@ -198,7 +198,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
             // All leaves Live unset. Real sends true, and any other type sends false.
             if (filterSettings.AccountType != StrategyProviderAccountType.All)
             {
-                request.Live = filterSettings.AccountType == StrategyProviderAccountType.Real;
+                request.Live = filterSettings.AccountType == StrategyProviderAccountType.Live;
             }
             var roi = filterSettings.Roi.ToProtoLongRange();
             // Roi is sent only when the filter yields a range.
@@ -225,7 +225,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
                 To = filterSettings.PerformanceFeeTo.RateToPercent()
             };
             // FromZero sends no ToTimestamp. Any other age sends server now minus that age.
-            if (filterSettings.Age != StrategyAge.FromZero)
+            if (filterSettings.Age != StrategyAge.Any)
             {
                 request.ToTimestamp = _timeService.ServerUtcNow.NotNull().Subtract(filterSettings.Age.ToTimeSpan())
                     .GetTotalMillisecondsFrom1970();

@@ -3,7 +3,7 @@ namespace Mobile.Domain.Tutorial.StateMachine.TutorialStates
     /// <summary>
     /// The tutorial state of the TransitionFromChooseCurrency step.
     /// </summary>
-    public interface ITransitionFromChooseCurrencyTutorialState : ITutorialState
+    public interface ITransitionFromChooseCurrencyTutorialState : ITransitionTutorialState
     {
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using Core.Framework.Extension.Threading;
 using Mobile.ViewModels.Threading;
 
 namespace Mobile.Droid.ViewModels.TestTools.Performance.QueueSize
@@ -43,17 +44,17 @@ namespace Mobile.Droid.ViewModels.TestTools.Performance.QueueSize
         }
 
         /// <summary>
-        /// Loading maps to High, Highest to Middle and Background to Low, as the code stands.
+        /// Each priority has its own counter.
         /// </summary>
         private int GetCounter(DispatcherPriority priority)
         {
             switch (priority)
             {
-                case DispatcherPriority.Background:
+                case DispatcherPriority.Low:
                     return LowCount;
-                case DispatcherPriority.Highest:
+                case DispatcherPriority.Middle:
                     return MiddleCount;
-                case DispatcherPriority.Loading:
+                case DispatcherPriority.High:
                     return HighCount;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(priority), priority, null);
@@ -64,13 +65,13 @@ namespace Mobile.Droid.ViewModels.TestTools.Performance.QueueSize
         {
             switch (priority)
             {
-                case DispatcherPriority.Background:
+                case DispatcherPriority.Low:
                     LowCount = counter;
                     break;
-                case DispatcherPriority.Highest:
+                case DispatcherPriority.Middle:
                     MiddleCount = counter;
                     break;
-                case DispatcherPriority.Loading:
+                case DispatcherPriority.High:
                     HighCount = counter;
                     break;
                 default:

@@ -79,7 +79,7 @@ namespace Mobile.Droid.ViewModels.TestTools.Performance.Sampling
             }
 
             // Posted outside the lock, since the probe itself takes the same lock when it runs.
-            _uiThreadDispatcher.ExecuteAsync(OnActionExecuted, DispatcherPriority.Loading, _privateCancellationToken.PublicToken);
+            _uiThreadDispatcher.ExecuteAsync(OnActionExecuted, DispatcherPriority.High, _privateCancellationToken.PublicToken);
         }
 
         private void OnActionExecuted()

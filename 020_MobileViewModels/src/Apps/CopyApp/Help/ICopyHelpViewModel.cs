@@ -1,5 +1,4 @@
 using System;
-using Common.ViewModels.Services.Navigation;
 using Mobile.ViewModels.Commands;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Help

@@ -4,7 +4,6 @@ using Common.Domain.Application.Configuration;
 using Common.Domain.Parameters;
 using Common.Domain.PopupNotifications;
 using Common.Domain.User;
-using Common.ViewModels.Notifications.Popup;
 using Common.ViewModels.Threading;
 using Core.Container.Attributes;
 using Mobile.Domain.Analytic;

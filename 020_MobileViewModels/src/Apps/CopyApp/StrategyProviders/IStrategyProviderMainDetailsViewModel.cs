@@ -1,8 +1,9 @@
 using Common.ViewModels.Threading;
+using System;
 
 namespace  Mobile.ViewModels.Apps.CopyApp.StrategyProviders
 {
-	public interface IStrategyProviderMainDetailsViewModel : IViewModelWithRaisePropertyChanged
+	public interface IStrategyProviderMainDetailsViewModel : IViewModelWithRaisePropertyChanged, IDisposable
 	{
 		bool IsLive { get; }
 

@@ -3,7 +3,6 @@ using Common.Domain.PopupNotifications;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
-using Mobile.ViewModels.PopupNotifications;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.TabToolbarItems;
 using System.Collections.Generic;

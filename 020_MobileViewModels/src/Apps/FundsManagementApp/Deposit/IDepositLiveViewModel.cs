@@ -1,6 +1,8 @@
+using System;
+
 namespace Mobile.ViewModels.Apps.FundsManagementApp.Deposit
 {
-    public interface IDepositLiveViewModel
+    public interface IDepositLiveViewModel : IDisposable
     {
     }
 }

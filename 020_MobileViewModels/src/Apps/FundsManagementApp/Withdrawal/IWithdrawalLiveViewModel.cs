@@ -1,6 +1,8 @@
+using System;
+
 namespace Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal
 {
-    public interface IWithdrawalLiveViewModel
+    public interface IWithdrawalLiveViewModel : IDisposable
     {
     }
 }

@@ -3,7 +3,6 @@ using Common.ViewModels;
 using Core.Connection.Protobuf.Server.Common;
 using Core.Container.Attributes;
 using Mobile.LocalizedStrings;
-using Mobile.ViewModels.Threading.ValueSources;
 using Mobile.ViewModels.Validation;
 using MvvmCross.Localization;
 

@@ -9,7 +9,6 @@ using Mobile.ViewModels.Analytic;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Kyc.Dialogs;
 using Mobile.ViewModels.TabToolbarItems;
-using Mobile.ViewModels.Threading.ValueSources;
 using Mobile.ViewModels.ValueSources.Threading;
 
 namespace Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal

@@ -7,7 +7,6 @@ using Core.Container.Attributes;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Analytic;
 using Mobile.ViewModels.TabToolbarItems;
-using Mobile.ViewModels.Threading.WebView;
 using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal

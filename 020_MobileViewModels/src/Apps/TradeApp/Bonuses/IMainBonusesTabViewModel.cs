@@ -1,6 +1,5 @@
 using Mobile.ViewModels.Analytic;
 using Mobile.ViewModels.Collections;
-using Mobile.ViewModels.LoadingStatus;
 using Mobile.ViewModels.Tabs;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Bonuses

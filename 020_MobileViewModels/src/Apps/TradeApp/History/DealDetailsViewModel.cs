@@ -187,13 +187,13 @@ namespace Mobile.ViewModels.Apps.TradeApp.History
 			string filledSizeTitle;
 			switch (tradingMode)
 			{
-				case AssetClassTradingMode.Unit:
-				case AssetClassTradingMode.Lot:
+				case AssetClassTradingMode.FakeSpreadBetting:
+				case AssetClassTradingMode.Lots:
 					requestedSizeTitle = _brokerSpecificStringsProvider.RequestedQuantity;
 					openingSizeTitle = _brokerSpecificStringsProvider.OpeningQuantity;
 					filledSizeTitle = _brokerSpecificStringsProvider.FilledQuantity;
 					break;
-				case AssetClassTradingMode.Volume:
+				case AssetClassTradingMode.Units:
 					requestedSizeTitle = _brokerSpecificStringsProvider.RequestedVolume;
 					openingSizeTitle = _brokerSpecificStringsProvider.OpeningVolume;
 					filledSizeTitle = _brokerSpecificStringsProvider.FilledVolume;

@@ -1,4 +1,5 @@
 using System;
+using Core.Container;
 using Core.Container.Attributes;
 using Core.Framework.Extension;
 using Common.Domain.Symbols;

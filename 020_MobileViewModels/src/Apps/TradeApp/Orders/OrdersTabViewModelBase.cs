@@ -166,9 +166,9 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders
         {
             var result = await _dialogService.ShowConfirmationAsync(
                 title: MobileStrings.CancelAllOrders,
-                message: MobileStrings.Orders_CancelAllConfirmationText,
-                positiveButton: MobileStrings.Yes,
-                negativeButton: MobileStrings.No,
+                content: MobileStrings.Orders_CancelAllConfirmationText,
+                okButton: MobileStrings.Yes,
+                cancelButton: MobileStrings.No,
                 cancellationToken: PublicCancellationToken.None);
 
             if (result.SucceededWith(true))

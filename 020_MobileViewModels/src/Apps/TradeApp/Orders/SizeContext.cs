@@ -4,7 +4,6 @@ using Core.Framework.Extension;
 using Core.Framework.Extension.Extensions;
 using Core.Framework.Extension.Instrumentation;
 using Common.Domain.Sizes;
-using Common.Domain.Threading;
 using Mobile.Domain.Context;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders

@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions
     using Common.Domain.Symbols.SymbolStatus;
     using Common.Domain.Trading.Positions;
     using Common.ViewModels.Threading;
-    using ValueSources.Threading;
+    using Mobile.ViewModels.ValueSources.Threading;
 
     /// <summary>
     /// One row in the positions list.

@@ -4,7 +4,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
     using Common.Domain.Symbols.SymbolStatus;
     using Commands;
     using Common.ViewModels.Threading;
-    using ValueSources.Threading;
+    using Mobile.ViewModels.ValueSources.Threading;
 
     /// <summary>
     /// One price alert row.

@@ -1,6 +1,8 @@
+using System;
+
 namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
 {
-    public interface ISymbolStatusMessageForSymbolOverviewViewModel : ISymbolStatusMessageViewModel
+    public interface ISymbolStatusMessageForSymbolOverviewViewModel : ISymbolStatusMessageViewModel, IDisposable
     {
     }
 }

@@ -9,7 +9,6 @@ using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Extensions;
 using Core.Framework.Extension.Threading;
 using Mobile.Domain.Context;
-using Mobile.Domain.Performance;
 using Mobile.Domain.Tutorial;
 using Mobile.ViewModels.Analytic;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab;

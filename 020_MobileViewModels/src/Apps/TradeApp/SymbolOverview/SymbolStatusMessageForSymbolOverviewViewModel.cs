@@ -21,6 +21,6 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
         /// Any icon other than Trading counts as restricted, including states CalculateMessage
         /// reports as limited.
         /// </summary>
-        protected override bool CalculateIfMessageVisibleFromStatus() => SymbolStatusContextValueSource.Value.SymbolStatusIcon != SymbolStatusIcon.Trading;
+        protected override bool CalculateIfMessageVisibleFromStatus() => SymbolStatusContextValueSource.Value.SymbolStatusIcon != SymbolStatusIcon.Open;
     }
 }

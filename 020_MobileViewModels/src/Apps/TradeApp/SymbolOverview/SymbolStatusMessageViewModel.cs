@@ -70,8 +70,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
             // as limited.
             switch (SymbolStatusContextValueSource.Value.SymbolStatusIcon)
             {
-                case Common.Domain.Symbols.SymbolStatusIcon.NoTrading:
-                case Common.Domain.Symbols.SymbolStatusIcon.StopActivities:
+                case Common.Domain.Symbols.SymbolStatusIcon.Closed:
+                case Common.Domain.Symbols.SymbolStatusIcon.PendingOrdersAvailable:
                     return MobileStrings.SymbolStatusMessageViewModel_Disabled;
                 default:
                     return MobileStrings.SymbolStatusMessageViewModel_Limited;

@@ -12,7 +12,6 @@ using Core.Container;
 using Core.Container.Attributes;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Analytic;
-using Mobile.ViewModels.Apps.TradeApp.Transactions.ToolbarItems.Aggregation;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Collections;
 using Mobile.ViewModels.Tabs;

@@ -67,7 +67,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
 			_logger.Info(message);
 
 			// The trace scope is disposed at once, so it records the message as a single point.
-			SystemTrace.Measure(message, SystemTraceLoggingMode.WriteToConsoleAndFile).Dispose();
+			SystemTrace.Measure(message, loggingMode: SystemTraceLoggingMode.LogStart | SystemTraceLoggingMode.LogEnd).Dispose();
 
 			// The toast is posted at low priority so it doesn't hold up drawing the overview.
 			_mainThreadDispatcher.ExecuteAsync(() => ShowToast(milliseconds + " ms"), DispatcherPriority.Low, PublicCancellationToken.None);

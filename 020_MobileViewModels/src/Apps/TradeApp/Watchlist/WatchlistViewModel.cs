@@ -10,7 +10,6 @@ using System.Linq;
 using Mobile.ViewModels.Base;
 using Core.Framework.Extension.Cancellation;
 using Common.Domain.CId.Watchlist;
-using Mobile.CrossDomain.MAPI.Protocol.CIdApi.General.Error;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
 {

@@ -12,6 +12,7 @@ using Mobile.ViewModels.Hints.CrossInfo.InfoContent;
 using Mobile.ViewModels.Navigation;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Blotter.Analytic.Events;
+using Mobile.Domain.Blotter.Events.FxStreetNews;
 
 namespace Mobile.ViewModels.Blotter.Items.FxStreetNews
 {

@@ -13,5 +13,6 @@ namespace Mobile.ViewModels.Chart.Context.ViewPort
         Position = 0x2,
         AtTheRightestPosition = 0x4,
         RecordCount=0x8,
+        Margins = 0x10,
     }
 }

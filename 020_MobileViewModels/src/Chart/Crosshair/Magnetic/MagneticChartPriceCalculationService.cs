@@ -3,7 +3,6 @@ using Core.Container;
 using Core.Container.Attributes;
 using Mobile.Domain.Chart;
 using Mobile.ViewModels.Chart.Context;
-using Mobile.ViewModels.Chart.Context.ThreadSafeContext;
 using Mobile.ViewModels.Chart.Panels.ScalePrecision;
 
 namespace Mobile.ViewModels.Chart.Crosshair.Magnetic

@@ -22,11 +22,11 @@ namespace Mobile.ViewModels.Chart.Crosshair.Magnetic
         {
             var closeMagneticStrategy = closeMagneticStrategyFactory.Create(dataManager, dateTimeCalculationService);
             var ohlcMagneticStrategy = ohlcMagneticStrategyFactory.Create(dataManager, dateTimeCalculationService);
-            _strategies.Add(ChartPlotType.Candlestick, ohlcMagneticStrategy);
-            _strategies.Add(ChartPlotType.OHLC, ohlcMagneticStrategy);
-            _strategies.Add(ChartPlotType.HeikinAshi, closeMagneticStrategy);
+            _strategies.Add(ChartPlotType.CandleSticks, ohlcMagneticStrategy);
+            _strategies.Add(ChartPlotType.Bars, ohlcMagneticStrategy);
+            _strategies.Add(ChartPlotType.Dots, closeMagneticStrategy);
             _strategies.Add(ChartPlotType.Line, closeMagneticStrategy);
-            _strategies.Add(ChartPlotType.StepLine, closeMagneticStrategy);
+            _strategies.Add(ChartPlotType.Area, closeMagneticStrategy);
         }
 
         /// <summary>

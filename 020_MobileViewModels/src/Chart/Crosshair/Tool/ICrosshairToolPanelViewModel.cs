@@ -1,4 +1,3 @@
-using Common.Domain.Mvvm;
 using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.Colors;
 using Mobile.ViewModels.Chart.Context;

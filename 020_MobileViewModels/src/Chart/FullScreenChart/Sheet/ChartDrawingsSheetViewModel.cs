@@ -3,7 +3,6 @@ using Core.Container.Attributes;
 using Core.Framework.Extension.Application;
 using Core.Framework.Extension.Cancellation;
 using Mobile.Domain.Analytic.Events;
-using Mobile.Domain.Chart.Events;
 using Mobile.Domain.Drawings;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Chart.Colors;
@@ -77,9 +76,9 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
             AddVerticalLineCommand = mobileRelayCommandFactory.Create(
                 async () => await AddDrawing(DrawingType.VerticalLine));
             AddTrendLineCommand = mobileRelayCommandFactory.Create(
-                async () => await AddDrawing(DrawingType.StraightLine));
+                async () => await AddDrawing(DrawingType.TrendLine));
             AddRayCommand = mobileRelayCommandFactory.Create(
-                async () => await AddDrawing(DrawingType.AnArrow));
+                async () => await AddDrawing(DrawingType.Ray));
             AddFibonacciRetracementCommand = mobileRelayCommandFactory.Create(
                 async () => await AddDrawing(DrawingType.FibonacciRetracement));
             AddEquidistantPriceChannelCommand = mobileRelayCommandFactory.Create(

@@ -1,7 +1,6 @@
 using Common.Domain.ChartFrames;
 using Common.Domain.TickCharts;
 using Common.Domain.TrendBars;
-using Common.Domain.TrendBars.Extensions;
 using Common.ViewModels.Collections.Sorting;
 using Core.Container.Attributes;
 
@@ -42,10 +41,10 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
 
             return xPeriod.FramePeriodType switch
             {
-                ChartFramePeriodType.Time => ((TimeFramePeriod)xPeriod).Value.CompareByMinutesTo(((TimeFramePeriod)yPeriod).Value),
-                ChartFramePeriodType.Tick => ((TickFramePeriod)xPeriod).Value.CompareTo(((TickFramePeriod)yPeriod).Value),
-                ChartFramePeriodType.Range => ((RangeFramePeriod)xPeriod).Value.CompareTo(((RangeFramePeriod)yPeriod).Value),
-                ChartFramePeriodType.Renko => ((RenkoFramePeriod)xPeriod).Value.CompareTo(((RenkoFramePeriod)yPeriod).Value),
+                ChartFramePeriodType.TimeFrame => ((TimeFramePeriod)xPeriod).Value.CompareByMinutesTo(((TimeFramePeriod)yPeriod).Value),
+                ChartFramePeriodType.TickFrame => ((TickFramePeriod)xPeriod).Value.CompareTo(((TickFramePeriod)yPeriod).Value),
+                ChartFramePeriodType.RangeFrame => ((RangeFramePeriod)xPeriod).Value.CompareTo(((RangeFramePeriod)yPeriod).Value),
+                ChartFramePeriodType.RenkoFrame => ((RenkoFramePeriod)xPeriod).Value.CompareTo(((RenkoFramePeriod)yPeriod).Value),
                 _ => 0
             };
         }

@@ -39,7 +39,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
             var jointCollection = jointRepositoryItemsCollectionFactory.Create<object>(new IRepositoryItems<object>[]
             {
                 favoriteChartFramePeriodPersistenceService.Items,
-                new RepositoryItemsCollection<object>(new object[] { new object() }, Core.Framework.Extension.Threading.ThreadKind.MainThread) // footer view model
+                new RepositoryItemsCollection<object>(new object[] { new object() }, Core.Framework.Extension.Threading.ThreadKind.Main) // footer view model
             });
 
             ISortedViewModelCollection<IChartFramePeriodViewModelBase> sortedCollection = viewModelCollectionFactory.CreateSorted(

@@ -58,7 +58,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
             ShowTutorialCommand = mobileRelayCommandFactory.Create(
                 async () =>
                 {
-                    analyticService.Track(new ChartTutorialStarted(ChartTutorialStartedMethod.SettingsButton));
+                    analyticService.Track(new ChartTutorialStarted(ChartTutorialStartedMethod.Manual));
                     threadSafeChartContext.SelectedSheetContext.SetValue(SelectedSheet.None);
                     // HandleCancellation lets the await end quietly when Dispose cancels the token
                     // instead of faulting the command.

@@ -132,7 +132,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
                 {
                     _hideKeyboardUIThreadService.HideKeyboard();
                 },
-                DispatcherPriority.Normal,
+                DispatcherPriority.Middle,
                 _privateCancellationToken.PublicToken);
         }
 

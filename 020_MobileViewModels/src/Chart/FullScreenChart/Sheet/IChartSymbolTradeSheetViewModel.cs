@@ -1,4 +1,3 @@
-using Common.Domain.Threading;
 using Common.ViewModels.Threading;
 using Mobile.ViewModels.Symbols.Trade;
 using System;

@@ -1,5 +1,4 @@
 using Common.Domain.ChartFrames;
-using Common.Domain.Threading;
 using Common.ViewModels.Threading;
 using Mobile.ViewModels.Chart.Colors;
 using Mobile.ViewModels.Commands;

@@ -163,7 +163,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
 
             // Close uses the default VWAP calculation mode.
             CloseCommand = _positionTradingCommandsFactory.CreateClosePositionConfirmationCommand(position,
-                _positionCommandExecutionContext, "modifyPositionOnChart_Close", VwapCalculationMode.Default);
+                _positionCommandExecutionContext, "modifyPositionOnChart_Close", VwapCalculationMode.CacheData);
         }
 
         /// <summary>

@@ -1,8 +1,6 @@
 using System;
 using Core.Framework.Extension.Application;
-using Mobile.CrossDomain.Analytics;
 using Mobile.CrossDomain.Metadata;
-using Mobile.ViewModels.Analytics;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Chart.IndicatorList.AddIndicator.RecentlyUsed;
 using Mobile.ViewModels.Chart.Services;

@@ -15,10 +15,10 @@ namespace Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings
 
         private readonly List<DrawingType> _notSupportedDrawingTypes = new List<DrawingType>
         {
-            DrawingType.Text,
+            DrawingType.EquidistantPriceChannel,
             DrawingType.HorizontalLine,
             DrawingType.VerticalLine,
-            DrawingType.Icon
+            DrawingType.Rectangle
         };
 
         public DrawingForUIThreadFilter(Func<string> symbolName)

@@ -25,7 +25,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings
             // The initial copy runs later on the main thread; until then SelectedDrawing is null.
             mainThreadDispatcher.ExecuteAsync(
                 CopySelectedDrawingInMainThread,
-                DispatcherPriority.Later);
+                DispatcherPriority.Low);
         }
 
         public IMainThreadDrawing SelectedDrawing { get; private set; }

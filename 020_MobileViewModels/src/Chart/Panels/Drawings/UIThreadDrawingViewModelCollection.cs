@@ -79,7 +79,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings
         {
             await _mainThreadDispatcher.ExecuteAsync(
                 CreateMainThreadViewModel,
-                DispatcherPriority.Later,
+                DispatcherPriority.Low,
                 _privateCancellationToken.PublicToken);
         }
 

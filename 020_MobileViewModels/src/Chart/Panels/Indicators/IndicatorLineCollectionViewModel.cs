@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Common.Domain.DataSeries;
 using Common.Domain.Repositories.Collections;
-using Common.Infrastructure.Annotations;
+using JetBrains.Annotations;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Extensions;
 using Mobile.AlgoModel.Extensions;

@@ -1,5 +1,5 @@
 using Common.Domain.DataSeries;
-using Common.Infrastructure.Annotations;
+using JetBrains.Annotations;
 using Core.Container.Attributes;
 using Mobile.AlgoModel;
 using Mobile.ViewModels.Chart.Context;

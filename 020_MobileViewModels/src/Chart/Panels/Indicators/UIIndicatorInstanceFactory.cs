@@ -1,6 +1,6 @@
 using System;
 using Common.Domain.DataSeries;
-using Common.Infrastructure.Annotations;
+using JetBrains.Annotations;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Threading;
 using Core.Framework.Extension.Threading.Asserts;

@@ -2,7 +2,6 @@ using Common.Domain.ChartFrames;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
 using Mobile.AlgoModel.Chart;
-using Mobile.ViewModels.Commands.Lifetime;
 
 namespace Mobile.ViewModels.Chart.Settings.Period;
 
@@ -20,7 +19,7 @@ public class PeriodSelectorRangeTabViewModel : PeriodSelectorTabViewModelBase, I
 	{
 	}
 
-	public override ChartFramePeriodType ChartFramePeriodType => ChartFramePeriodType.Range;
+	public override ChartFramePeriodType ChartFramePeriodType => ChartFramePeriodType.RangeFrame;
 
 	/// <summary>
 	/// Identifier sent to screen analytics; changing it splits reported data.

@@ -3,7 +3,6 @@ using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
 using Mobile.AlgoModel.Chart;
 using Mobile.LocalizedStrings;
-using Mobile.ViewModels.Commands.Lifetime;
 
 namespace Mobile.ViewModels.Chart.Settings.Period;
 
@@ -22,7 +21,7 @@ public class PeriodSelectorStandardTabViewModel : PeriodSelectorTabViewModelBase
 	{
 	}
 
-	public override ChartFramePeriodType ChartFramePeriodType => ChartFramePeriodType.Standard;
+	public override ChartFramePeriodType ChartFramePeriodType => ChartFramePeriodType.TimeFrame;
 
 	/// <summary>
 	/// Localized and read once when the instance is built, so a language change needs a new

@@ -22,7 +22,7 @@ namespace Mobile.ViewModels.Chart.Settings.Period
         /// <summary>
         /// This tab lists only tick-based periods.
         /// </summary>
-        public override ChartFramePeriodType ChartFramePeriodType => ChartFramePeriodType.TICK;
+        public override ChartFramePeriodType ChartFramePeriodType => ChartFramePeriodType.TickFrame;
 
         /// <summary>
         /// Screen id reported to analytics. Changing it splits the analytics history for this

@@ -21,6 +21,7 @@ using Mobile.ViewModels.Login.Demo;
 using Mobile.ViewModels.Main;
 using Common.Domain.CId.ProfileManagement;
 using Core.Framework.Extension.Extensions;
+using Core.Framework.Extension.Exceptions;
 
 namespace Mobile.ViewModels.Kyc.Sections.Final
 {

@@ -17,6 +17,20 @@ namespace Mobile.ViewModels.Navigation.Items.Refer
         private readonly IBuildConfiguration _buildConfiguration;
         private readonly ICachedGuiSettings<IntroducingBrokersSettingsSection> _introducingBrokersSettingsSection;
 
+        public ReferMenuTypeValueSource(IBuildConfiguration buildConfiguration,
+            ICachedGuiSettings<IntroducingBrokersSettingsSection> introducingBrokersSettingsSection)
+        {
+            _buildConfiguration = buildConfiguration;
+            _introducingBrokersSettingsSection = introducingBrokersSettingsSection;
+            _introducingBrokersSettingsSection.Updated += Invalidate;
+        }
+
+        public override void Dispose()
+        {
+            _introducingBrokersSettingsSection.Updated -= Invalidate;
+            base.Dispose();
+        }
+
 
         #region Overrides
 

@@ -334,7 +334,7 @@ namespace Mobile.ViewModels.Symbols.Trade.QuickTrade
                        ? null
                        : RelativeStopLoss.TryCreate(
                            stopLoss.Pips.ToAbsDecimal(),
-                           stopLoss.TriggerMethod,
+                           stopLoss.TriggerMethod.GetValueOrDefault(),
                            stopLoss.IsTrailingStopLoss,
                            false);
         }

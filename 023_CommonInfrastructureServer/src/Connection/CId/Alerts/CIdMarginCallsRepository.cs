@@ -153,7 +153,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Alerts
 
             // Unknown types are ignored; the entry is updated in place so existing references and
             // persisters stay attached.
-            var marginCall = _notifications.GetItemOrDefault((long)receivedMarginCall.NotificationType);
+            var marginCall = _notifications.GetItemOrDefault((long)receivedMarginCall.NotificationType, null);
             if (marginCall == null)
             {
                 return;

@@ -5,6 +5,8 @@ using Common.Domain.CId.Account;
 using Common.Domain.CId.Authentication;
 using Common.Domain.CId.EmailAlerts;
 using Common.Domain.Connection.Promises;
+using Common.Domain.Extensions;
+using Common.Domain.Promises;
 using Core.Connection.Protobuf.CId.Messages;
 
 namespace Common.Infrastructure.Server.Connection.CId.Alerts;

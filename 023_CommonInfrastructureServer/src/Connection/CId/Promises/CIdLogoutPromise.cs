@@ -17,7 +17,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Promises
 
         /// <exclude/>
         [Obsolete("Use async await instead")]
-        public CIdLogoutPromise(ICIdConnection cidConnection) : base(null)
+        public CIdLogoutPromise(ICIdConnection cidConnection) : base(System.Threading.CancellationToken.None)
         {
             _cidConnection = cidConnection;
             Revoke();

@@ -40,11 +40,11 @@ namespace Common.Infrastructure.Server.Connection.CId.Translators
 
             return new CIdAuthEventArgs(profile.AuthToken,
                                         externalTokenType.ToAuthMethod(),
-                                        authPeerAgentDescription: null,
+                                        clientAgent: null,
                                         userId: profile.UserId,
-                                        userEmail: profile.Email,
-                                        userPreferredLanguage: null,
-                                        isNew: result.IsNewlyCreated);
+                                        email: profile.Email,
+                                        preferredLanguage: null,
+                                        isFirstAuthentication: result.IsNewlyCreated);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Mobile.Infrastructure.Analytic.Events.Handlers.Extensions
     public static string GetFormattedAccountType(this StrategiesFilterAppliedEvent strategiesFilterAppliedEvent) =>
       strategiesFilterAppliedEvent.AccountType switch
       {
-        StrategyProviderAccountType.Null => "null",
+        StrategyProviderAccountType.All => "null",
         StrategyProviderAccountType.Demo => "demo",
         StrategyProviderAccountType.Live => "live",
         _ => "unknown",
@@ -29,24 +29,24 @@ namespace Mobile.Infrastructure.Analytic.Events.Handlers.Extensions
     public static string GetFormattedAge(this StrategiesFilterAppliedEvent strategiesFilterAppliedEvent) =>
       strategiesFilterAppliedEvent.Age switch
       {
-        StrategyAge.Null => "null",
-        StrategyAge.GreaterThanOneWeek => "> 1 week",
-        StrategyAge.GreaterThanOneMonth => "> 1 month",
-        StrategyAge.GreaterThanThreeMonths => "> 3 months",
-        StrategyAge.GreaterThanSixMonths => "> 6 months",
-        StrategyAge.GreaterThanOneYear => "> 1 year",
+        StrategyAge.Any => "null",
+        StrategyAge.MoreThanOneWeek => "> 1 week",
+        StrategyAge.MoreThanOneMonth => "> 1 month",
+        StrategyAge.MoreThanThreeMonths => "> 3 months",
+        StrategyAge.MoreThanSixMonths => "> 6 months",
+        StrategyAge.MoreThanOneYear => "> 1 year",
         _ => "unknown",
       };
 
     public static string GetFormattedRoiPeriod(this StrategiesFilterAppliedEvent strategiesFilterAppliedEvent) =>
       strategiesFilterAppliedEvent.RoiPeriod switch
       {
-        Domain.Copy.Roi.StrategyRoiPeriod.Null => "null",
-        Domain.Copy.Roi.StrategyRoiPeriod.LessThanOneWeek => "> 1 week",
-        Domain.Copy.Roi.StrategyRoiPeriod.LessThanOneMonth => "> 1 month",
-        Domain.Copy.Roi.StrategyRoiPeriod.LessThanThreeMonths => "> 3 months",
-        Domain.Copy.Roi.StrategyRoiPeriod.LessThanSixMonths => "> 6 months",
-        Domain.Copy.Roi.StrategyRoiPeriod.LessThanOneYear => "> 1 year",
+        Domain.Copy.Roi.StrategyRoiPeriod.All => "null",
+        Domain.Copy.Roi.StrategyRoiPeriod.OneWeek => "> 1 week",
+        Domain.Copy.Roi.StrategyRoiPeriod.OneMonth => "> 1 month",
+        Domain.Copy.Roi.StrategyRoiPeriod.ThreeMonths => "> 3 months",
+        Domain.Copy.Roi.StrategyRoiPeriod.SixMonths => "> 6 months",
+        Domain.Copy.Roi.StrategyRoiPeriod.OneYear => "> 1 year",
         _ => "unknown",
       };
 
@@ -56,13 +56,13 @@ namespace Mobile.Infrastructure.Analytic.Events.Handlers.Extensions
     public static string GetFormattedRoi(this StrategiesFilterAppliedEvent strategiesFilterAppliedEvent) =>
       strategiesFilterAppliedEvent.Roi switch
       {
-        StrategyRoi.Null => "null",
-        StrategyRoi.GreaterThanZero => "> 0%",
-        StrategyRoi.GreaterThanFive => "> 5%",
-        StrategyRoi.GreaterThanTen => "> 10%",
-        StrategyRoi.GreaterThanFifteen => "> 15%",
-        StrategyRoi.GreaterThanTwentyFive => "> 25%",
-        StrategyRoi.GreaterThanFifty => "> 50%",
+        StrategyRoi.Any => "null",
+        StrategyRoi.MoreThanZeroPercent => "> 0%",
+        StrategyRoi.MoreThanFivePercents => "> 5%",
+        StrategyRoi.MoreThanTenPercents => "> 10%",
+        StrategyRoi.MoreThanFifteenPercents => "> 15%",
+        StrategyRoi.MoreThanTwentyFiveFivePercents => "> 25%",
+        StrategyRoi.MoreThanFiftyPercents => "> 50%",
         _ => "unknown",
       };
 
@@ -73,12 +73,12 @@ namespace Mobile.Infrastructure.Analytic.Events.Handlers.Extensions
     public static string GetFormattedFollowersAmount(this StrategiesFilterAppliedEvent strategiesFilterAppliedEvent) =>
       strategiesFilterAppliedEvent.FollowersAmount switch
       {
-        StrategyFollowersAmount.Null => "null",
-        StrategyFollowersAmount.GreaterThanTen => "> 10",
-        StrategyFollowersAmount.GreaterThanFifty => "> 50",
-        StrategyFollowersAmount.GreaterThanOneHundred => "> 100",
-        StrategyFollowersAmount.GreaterThanTwoHundredFifty => "> 250",
-        StrategyFollowersAmount.GreaterThanFiveHundred => "> 500",
+        StrategyFollowersAmount.FromZero => "null",
+        StrategyFollowersAmount.FromTen => "> 10",
+        StrategyFollowersAmount.FromFifty => "> 50",
+        StrategyFollowersAmount.FromOneHundred => "> 100",
+        StrategyFollowersAmount.FromTwoHundredAndFifty => "> 250",
+        StrategyFollowersAmount.FromFiveHundred => "> 500",
         _ => "unknown",
       };
 
@@ -89,13 +89,13 @@ namespace Mobile.Infrastructure.Analytic.Events.Handlers.Extensions
     public static string GetFormattedFundsInManagement(this StrategiesFilterAppliedEvent strategiesFilterAppliedEvent) =>
       strategiesFilterAppliedEvent.FundsInManagement switch
       {
-        StrategyFundsInManagement.Null => "null",
-        StrategyFundsInManagement.GreaterThanOneK => "> 1k",
-        StrategyFundsInManagement.GreaterThanTenK => "> 10k",
-        StrategyFundsInManagement.GreaterThanFiftyK => "> 50k",
-        StrategyFundsInManagement.GreaterThanOneHundredK => "> 100k",
-        StrategyFundsInManagement.GreaterThanFiveHundredK => "> 500k",
-        StrategyFundsInManagement.GreaterThanOneM => "> 1M",
+        StrategyFundsInManagement.FromZero => "null",
+        StrategyFundsInManagement.FromOneThousand => "> 1k",
+        StrategyFundsInManagement.FromTenThousand => "> 10k",
+        StrategyFundsInManagement.FromFiftyThousand => "> 50k",
+        StrategyFundsInManagement.FromOneHundredThousand => "> 100k",
+        StrategyFundsInManagement.FromFiveHundredThousand => "> 500k",
+        StrategyFundsInManagement.FromOneMillion => "> 1M",
         _ => "unknown",
       };
   }

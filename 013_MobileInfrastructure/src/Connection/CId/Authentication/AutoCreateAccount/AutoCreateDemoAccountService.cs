@@ -46,7 +46,7 @@ namespace Mobile.Infrastructure.Connection.CId.Authentication.AutoCreateAccount
 
 		private IPromise<AuthenticationActionResult> LoginToCreatedAccount(AuthenticationActionResult result)
 		{
-		    return _connectionManager.LoginToServer(result.Credentials, AuthenticationMethod.CreatedAccount);
+		    return _connectionManager.LoginToServer(result.Credentials, AuthenticationMethod.Auto);
 		}
 	}
 }

@@ -53,7 +53,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.ListOfSymbo
                 // False means the tutorial symbol could not be confirmed as the first watchlist
                 // item.
                 var firstSymbolWasChanged = await waitingForFirstSymbolService.Task.HandleCancellationForValueTypeResult();
-                if (firstSymbolWasChanged)
+                if (firstSymbolWasChanged == true)
                 {
                     return _tutorialStateFactory.Create(TutorialStep.SymbolOverview);
                 }

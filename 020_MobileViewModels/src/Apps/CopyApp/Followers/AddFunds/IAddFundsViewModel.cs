@@ -2,7 +2,6 @@ using Common.ViewModels.ValueSources;
 using Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.AccountSelector;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Async;
-using Mobile.ViewModels.Infrastructure;
 using Mobile.ViewModels.Validation;
 using Mobile.ViewModels.Analytic;
 using Mobile.ViewModels.ValueSources.Threading;

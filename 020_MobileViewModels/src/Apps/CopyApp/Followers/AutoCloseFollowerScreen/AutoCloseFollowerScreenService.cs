@@ -1,6 +1,5 @@
 using System;
 using Common.Domain.Account;
-using Common.Domain.Orders;
 using Core.Framework.Extension.Threading.Asserts;
 using Mobile.Domain.Copy.Followers;
 using Mobile.Domain.Copy.StrategyProviders;

@@ -1,6 +1,8 @@
+using System;
+
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.AutoCloseFollowerScreen
 {
-	public interface IAutoCloseFollowerScreenService
+	public interface IAutoCloseFollowerScreenService : IDisposable
 	{
 	}
 }

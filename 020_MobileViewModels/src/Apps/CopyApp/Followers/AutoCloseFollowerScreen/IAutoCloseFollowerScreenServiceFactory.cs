@@ -1,6 +1,5 @@
 using Mobile.Domain.Copy.Followers;
 using Mobile.Domain.Repositories;
-using Mobile.ViewModels.Infrastructure;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.AutoCloseFollowerScreen
 {

@@ -3,7 +3,6 @@ using Mobile.ViewModels.Analytic;
 using Mobile.ViewModels.Collections;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Controls.ActionMenu;
-using Mobile.ViewModels.Infrastructure;
 using Mobile.ViewModels.Main;
 using Mobile.ViewModels.Main.ActionButton;
 using Mobile.ViewModels.Tabs;

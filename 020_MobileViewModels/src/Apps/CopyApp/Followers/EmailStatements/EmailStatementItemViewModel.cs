@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Common.Domain.CId.Account;
-using Common.Domain.CId.Broker;
 using Common.ViewModels.Threading;
 using Core.Framework.Extension.Cancellation;
 using Mobile.Domain.Copy.Followers;

@@ -4,7 +4,6 @@ using Core.Connection.Protobuf.JavaMirror.Messages;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Extensions;
-using Core.Framework.Extension.Guard;
 using Mobile.Domain.Copy;
 using Mobile.Domain.Copy.Followers;
 using Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.AccountSelector;

@@ -11,7 +11,6 @@ using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Async;
 using Mobile.ViewModels.Commands.Async.Factories;
 using Mobile.ViewModels.Controls.CheckBoxTree;
-using Mobile.ViewModels.Extension;
 using Mobile.ViewModels.Threading;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements

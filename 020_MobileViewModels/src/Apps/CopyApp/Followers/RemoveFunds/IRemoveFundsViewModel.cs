@@ -1,4 +1,3 @@
-using Mobile.ViewModels.Controls.Scroll;
 using Mobile.ViewModels.ValueSources.Threading;
 using Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.AccountSelector;
 using Mobile.ViewModels.Apps.CopyApp.RoiChart;

@@ -1,5 +1,4 @@
 using Mobile.ViewModels.Apps.CopyApp.Followers.RestartCopying;
-using Mobile.ViewModels.Controls.Scroll;
 using Mobile.ViewModels.ValueSources.Threading;
 using Mobile.ViewModels.Validation;
 using Mobile.ViewModels.Commands.Async;

@@ -1,8 +1,9 @@
 using Common.ViewModels.Validation;
+using System;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.SetEquityStopLoss
 {
-    public interface ISetEquityStopLossViewModelValidator : IAbstractValidator
+    public interface ISetEquityStopLossViewModelValidator : IAbstractValidator, IDisposable
     {
     }
 }

@@ -1,6 +1,8 @@
+using System;
+
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
 {
-    public interface IStartCopyingAccountFilter
+    public interface IStartCopyingAccountFilter : IDisposable
     {
     }
 }

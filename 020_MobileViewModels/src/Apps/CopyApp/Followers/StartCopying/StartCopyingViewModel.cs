@@ -32,11 +32,11 @@ using Mobile.ViewModels.Main;
 using Mobile.ViewModels.Services.Copy;
 using Mobile.ViewModels.Threading;
 using Mobile.ViewModels.Validation;
-using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 using IStrategyProviderTitleViewModel = Mobile.ViewModels.Apps.CopyApp.RoiChart.IStrategyProviderTitleViewModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
 {
+    using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
     [Export(InstanceKind.PerDependency, "Copy", typeof(IStartCopyingViewModel), typeof(StartCopyingViewModel))]
     public class StartCopyingViewModel : PageViewModel<StartCopyingViewModelParameters>, IStartCopyingViewModel
     {
@@ -292,7 +292,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
 
         private void ShowErrorNotification()
         {
-            ISinglePopupNotification notification = _popupNotificationFactory.CreateError(
+            ISingleStatePopupNotification notification = _popupNotificationFactory.CreateError(
                 LocalizedStrings.Error_WithExclamationPoint,
                 LocalizedStrings.AnErrorOccurredWeApologizeForTheInconvenience
             );

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using Core.Container.Attributes;
 using Common.ViewModels.Formatting;
 using Mobile.ViewModels.Validation;
-using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
 {
+    using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
     [Export(InstanceKind.PerDependency, "Copy", typeof(IStartCopyingViewModelValidator))]
     public class StartCopyingViewModelValidator : MobileValidatorBase<IStartCopyingViewModel>, IStartCopyingViewModelValidator
     {

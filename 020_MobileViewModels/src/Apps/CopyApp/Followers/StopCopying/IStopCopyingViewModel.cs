@@ -1,6 +1,5 @@
 using Mobile.Domain.Copy.Followers;
 using Mobile.ViewModels.Apps.CopyApp.RoiChart;
-using Mobile.ViewModels.Controls.Scroll;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Commands.Async;
 

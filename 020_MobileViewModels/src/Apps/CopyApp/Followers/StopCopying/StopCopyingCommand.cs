@@ -1,7 +1,6 @@
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.StopCopying
 {
     using Mobile.Domain.Copy.Followers;
-    using Mobile.Domain.Copy.Followers.CopyingManagement.StopCopying;
     using Mobile.Domain.Copy.StrategyProviders;
     using Mobile.ViewModels.Commands;
     using Mobile.ViewModels.Navigation;

@@ -1,6 +1,5 @@
 using Common.Domain.Application.Ready;
 using Common.Domain.Extensions;
-using Common.Domain.Linq.EnumerableExtensions;
 using Common.Domain.Repositories;
 using Common.Domain.Repositories.Collections.Filtering;
 using Common.ViewModels.Collections;
@@ -16,7 +15,6 @@ using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.TabToolbarItems;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.TabToolbarItems.ViewModels;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Collections;
-using Mobile.ViewModels.Collections.Sorting;
 using Mobile.ViewModels.TabToolbarItems;
 using System.Collections.Generic;
 using Common.Domain.Repositories.Collections;

@@ -1,7 +1,6 @@
 using Mobile.ViewModels.Analytic;
 using Mobile.ViewModels.Collections;
 using Mobile.ViewModels.Commands;
-using Mobile.ViewModels.LoadingStatus;
 using Mobile.ViewModels.Tabs;
 using ICommand = Mobile.ViewModels.Commands.IMobileCommand;
 

@@ -62,14 +62,14 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder {
         /// </summary>
         private void SetDefaultIsEnabled()
         {
-            IsEnabled = StopLossStateValueSource.Value == StopLossState.Enabled;
+            IsEnabled = StopLossStateValueSource.Value == StopLossState.FullAccess;
         }
 
         private void SetDefaultIsGuaranteedStopLoss()
         {
             // Only the Enabled state turns the guaranteed stop on. Every other state leaves it
             // off.
-            IsGuaranteedStopLoss = GuaranteedStopLossStateValueSource.Value == GuaranteedStopLossState.Enabled;
+            IsGuaranteedStopLoss = GuaranteedStopLossStateValueSource.Value == GuaranteedStopLossState.FullAccess;
         }
 
         private void OnStopLossStateInvalidated()

@@ -76,7 +76,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
 
             // The page title and the child scope are set up inside this timing block so that the
             // cost of building the constructor is traced.
-            using (SystemTrace.Measure(nameof(CreateOrderViewModel) + " ctor", loggingMode: SystemTraceLoggingMode.Debug))
+            using (SystemTrace.Measure(nameof(CreateOrderViewModel) + " ctor", loggingMode: SystemTraceLoggingMode.LogStart | SystemTraceLoggingMode.LogEnd))
             {
                 Title = brokerSpecificStringsProvider.CreateOrderPageTitle;
                 // This child scope owns every context and tab created for this screen, and Dispose
@@ -91,13 +91,13 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
 
         protected override async Task InitializeAsync(CreateOrderViewModelParameters parameters, IPublicCancellationToken cancellationToken)
         {
-            using (SystemTrace.Measure(nameof(CreateOrderViewModel) + " " + nameof(InitializeAsync), loggingMode: SystemTraceLoggingMode.Debug))
+            using (SystemTrace.Measure(nameof(CreateOrderViewModel) + " " + nameof(InitializeAsync), loggingMode: SystemTraceLoggingMode.LogStart | SystemTraceLoggingMode.LogEnd))
             {
                 // Must run on the main thread, because the tabs and the property notifications
                 // below are UI-bound.
                 ThreadAssert.IsMain();
 
-                using (SystemTrace.Measure(nameof(CreateOrderViewModel) + " base." + nameof(InitializeAsync), loggingMode: SystemTraceLoggingMode.Debug))
+                using (SystemTrace.Measure(nameof(CreateOrderViewModel) + " base." + nameof(InitializeAsync), loggingMode: SystemTraceLoggingMode.LogStart | SystemTraceLoggingMode.LogEnd))
                 {
                     await base.InitializeAsync(parameters, cancellationToken);
                 }
@@ -106,14 +106,14 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
                 // child models start resolving from the scope.
                 _lifetimeScope.CreateAndInitializeCloseScreenService(this);
 
-                using (SystemTrace.Measure(nameof(CreateOrderViewModel) + " " + nameof(InitializeContexts), loggingMode: SystemTraceLoggingMode.Debug))
+                using (SystemTrace.Measure(nameof(CreateOrderViewModel) + " " + nameof(InitializeContexts), loggingMode: SystemTraceLoggingMode.LogStart | SystemTraceLoggingMode.LogEnd))
                 {
                     // The contexts must exist before the tabs, because the tab view models resolve
                     // symbol, size, side and entry price from this scope.
                     await InitializeContexts(parameters, cancellationToken);
                 }
 
-                using (SystemTrace.Measure(nameof(CreateOrderViewModel) + " " + nameof(InitializeTabs), loggingMode: SystemTraceLoggingMode.Debug))
+                using (SystemTrace.Measure(nameof(CreateOrderViewModel) + " " + nameof(InitializeTabs), loggingMode: SystemTraceLoggingMode.LogStart | SystemTraceLoggingMode.LogEnd))
                 {
                     await InitializeTabs(parameters, cancellationToken);
                 }
@@ -209,7 +209,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
             }
 
             // Background priority lets queued UI work run before the remaining tabs load.
-            await _mainThreadDispatcher.ExecuteAsync(InitializeBackgroundTabs, DispatcherPriority.Background, cancellationToken);
+            await _mainThreadDispatcher.ExecuteAsync(InitializeBackgroundTabs, DispatcherPriority.Low, cancellationToken);
 
             await taskCompletionSource.Task;
         }

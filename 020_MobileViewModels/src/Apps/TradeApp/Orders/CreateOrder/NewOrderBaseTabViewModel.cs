@@ -69,7 +69,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
 		private readonly IFactory<ISymbolSelectorViewModel> _symbolSelectorViewModelFactory;
 		private readonly ISymbolStopLossViewModelFactory _symbolStopLossViewModelFactory;
 		private readonly ISymbolTakeProfitViewModelFactory _takeProfitViewModelFactory;
-		private readonly ITaskFactory _taskFactory;
+		private readonly Core.Framework.Extension.Tasks.ITaskFactory _taskFactory;
 		private readonly ITaskSchedulersProvider _taskSchedulersProvider;
 		private readonly IMobileThreadSafeField<TradeSide> _tradeSide;
 
@@ -108,10 +108,10 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
 			IFactory<ISizeWithExpectedMarginViewModel> sizeWithExpectedMarginViewModelFactory, ITaskSchedulersProvider taskSchedulersProvider,
 			ISymbolStatusContextValueSource symbolStatusContextValueSource, INavigationCommandFactory navigationCommandFactory,
 			IFactory<ISymbolDailyChangeHighLowDescriptionContextValueSource> symbolDailyChangeHighLowDescriptionValueSourceFactory,
-			IBrokerSpecificStringsProvider brokerSpecificStringsProvider, ITaskFactory taskFactory)
+			IBrokerSpecificStringsProvider brokerSpecificStringsProvider, Core.Framework.Extension.Tasks.ITaskFactory taskFactory)
 			: base(validator)
 		{
-			using (SystemTrace.Measure("NewMarketOrderTabViewModelBase base.ctor", SystemTraceLoggingMode.TimerOnly))
+			using (SystemTrace.Measure("NewMarketOrderTabViewModelBase base.ctor", loggingMode: SystemTraceLoggingMode.None))
 			{
 				_brokerSpecificStringsProvider = brokerSpecificStringsProvider;
 				_taskFactory = taskFactory;
@@ -480,8 +480,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
 		{
 			var statusIcon = SymbolStatusContextValueSource.Value.SymbolStatusIcon;
 			
-			return statusIcon != SymbolStatusIcon.ExecutionError
-				&& statusIcon != SymbolStatusIcon.TradingIsDisabled;
+			return statusIcon != SymbolStatusIcon.Open
+				&& statusIcon != SymbolStatusIcon.Closed;
 		}
 	}
 }

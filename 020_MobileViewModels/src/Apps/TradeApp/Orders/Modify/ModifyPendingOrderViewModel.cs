@@ -348,20 +348,20 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify
             _symbolContextWatcher = await _lifetimeScope.CreateSymbolContextWithWatchersAsync(PendingOrder.SymbolName, cancellationToken);
             _symbolContextWatcher.ItemNotFound += OnSymbolNotFound;
 
-            _symbolContext = _lifetimeScope.Create<Common.Domain.Symbols.ISymbol, Mobile.Domain.Context.ISymbolContext>(PendingOrder.SymbolModel);
+            _symbolContext = Core.Container.ComponentContextExtensions.Create<Common.Domain.Symbols.ISymbol, Mobile.Domain.Context.ISymbolContext>(_lifetimeScope, PendingOrder.SymbolModel);
             _symbolContext.ValueChanged += OnSymbolContextValueChanged;
 
             // The trade side, entry price, size and stop loss contexts are registered in the scope
             // so that child view models resolved later can pick them up. The entry price starts
             // empty.
             _lifetimeScope.CreateContext(PendingOrder.TradeSide);
-            _lifetimeScope.Create<Common.Domain.EntryPrice, Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices.IEntryPriceContext>(
+            Core.Container.ComponentContextExtensions.Create<Common.Domain.EntryPrice, Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices.IEntryPriceContext>(_lifetimeScope, 
                 new Common.Domain.EntryPrice(null));
 
             // Size starts at the order's submitted size; HasAnyChanges compares against that value
             // to detect an edit.
-            _sizeContext = _lifetimeScope.Create<Common.Domain.Sizes.Size, Mobile.Domain.Context.ISizeContext>(PendingOrder.SubmittedSize);
-            _lifetimeScope.Create<Mobile.Domain.Context.IStopLossContext>();
+            _sizeContext = Core.Container.ComponentContextExtensions.Create<Common.Domain.Sizes.Size, Mobile.Domain.Context.ISizeContext>(_lifetimeScope, PendingOrder.SubmittedSize);
+            Core.Container.ComponentContextExtensions.Create<Mobile.Domain.Context.IStopLossContext>(_lifetimeScope);
             _sizeKindValueSource = _lifetimeScope.Resolve<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence.IUISizeKindValueSource>();
             DigitsInfoViewModel = _digitsInfoValueSourceFactory.Create(_symbolContext).ToThreadSafeViewModel();
 

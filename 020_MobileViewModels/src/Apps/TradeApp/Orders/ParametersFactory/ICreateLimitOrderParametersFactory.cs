@@ -1,6 +1,8 @@
+using Mobile.ViewModels.Apps.TradeApp.Positions.ParametersFactory;
+
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.ParametersFactory
 {
-    public interface ICreateLimitOrderParametersFactory
+    public interface ICreateLimitOrderParametersFactory : ICreateOrderViewModelParametersFactory
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.ProtectionFactories
 {
-    using Controls.Base.StopLoss;
+    using Mobile.ViewModels.Controls.Base.StopLoss;
     using Domain.Context;
     using EntryPrices;
 

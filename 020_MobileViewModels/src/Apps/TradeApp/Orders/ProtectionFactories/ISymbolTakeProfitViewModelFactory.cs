@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.ProtectionFactories
 {
-    using Controls.Base.TakeProfit;
+    using Mobile.ViewModels.Controls.Base.TakeProfit;
     using Domain.Context;
     using EntryPrices;
 

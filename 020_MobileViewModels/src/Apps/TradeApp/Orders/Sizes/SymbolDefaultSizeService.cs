@@ -92,7 +92,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Sizes
         {
             // The account type overrides the asset class setting: every symbol on a Dallania
             // account uses stakes.
-            if (_tradingAccountInfo.TraderAccountType == AccountType.Dallania)
+            if (_tradingAccountInfo.TraderAccountType == AccountType.SpreadBetting)
             {
                 return UISizeKind.Stake;
             }
@@ -100,7 +100,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Sizes
             var tradingMode = _assetClassSettingsService.GetSettings(symbolModel.AssetClass).TradingMode;
             switch (tradingMode)
             {
-                case AssetClassTradingMode.Unit:
+                case AssetClassTradingMode.Units:
                     return UISizeKind.Unit;
                 // Every trading mode other than Unit falls back to lots.
                 default:

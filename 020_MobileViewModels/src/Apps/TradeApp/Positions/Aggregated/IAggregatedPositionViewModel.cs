@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Aggregated
     using Common.ViewModels.Collections;
     using Common.ViewModels.Threading;
     using System;
-    using ValueSources.Threading;
+    using Mobile.ViewModels.ValueSources.Threading;
 
     /// <summary>
     /// A group of positions that can expand to show its single-position rows.

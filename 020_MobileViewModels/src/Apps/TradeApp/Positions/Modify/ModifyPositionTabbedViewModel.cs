@@ -14,7 +14,6 @@ using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Main;
 using Mobile.ViewModels.Main.FluidOnBoardingRibbon;
 using Mobile.ViewModels.Navigation;
-using Mobile.Domain.Validation;
 using Mobile.ViewModels.Tabs;
 using Mobile.ViewModels.Threading;
 using Mobile.ViewModels.Validation;

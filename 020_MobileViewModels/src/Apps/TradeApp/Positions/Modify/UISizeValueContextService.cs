@@ -4,7 +4,6 @@ using Core.Container;
 using Mobile.Domain.Context;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence;
 using Common.Domain.Sizes;
-using Common.Domain.TradingPanel;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify
 {

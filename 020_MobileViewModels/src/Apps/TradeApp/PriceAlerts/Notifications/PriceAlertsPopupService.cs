@@ -2,7 +2,6 @@ using System;
 
 using Common.Domain.CId.EmailAlerts;
 using Common.Domain.CId.EmailAlerts.PriceAlerts;
-using Common.ViewModels.PriceAlerts;
 
 using Core.Container;
 using Core.Container.Attributes;

@@ -79,7 +79,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SetPriceAlert
 
             // New forms start on the bid side with a greater-than condition.
             this._spotPriceType = this.CreateMutable(Common.Domain.Symbols.SpotPriceType.Bid);
-            this._conditionType = this.CreateMutable(Common.Domain.CId.EmailAlerts.PriceAlerts.ConditionType.GreaterThan);
+            this._conditionType = this.CreateMutable(Common.Domain.CId.EmailAlerts.PriceAlerts.ConditionType.GreaterOrEqual);
 
             // Falls back to 0 while the symbol context has no value, so bindings never see a null
             // pip size.

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts.SetPriceAlert
     using Common.Domain.Symbols;
     using MvvmCross.Core.ViewModels;
     using SymbolSelector;
-    using ValueSources.Threading;
+    using Mobile.ViewModels.ValueSources.Threading;
     using Validation;
 
     /// <summary>

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Common.Domain.CId.Watchlist;
-using Common.ViewModels.Services.Threading;
 using Core.Container.Attributes;
 using Mobile.Domain.Watchlist;
 using Mobile.ViewModels.Apps.TradeApp.FindAndAddTree;

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Common.Domain.Application.Ready;
 using Common.Domain.CId.Watchlist;
-using Common.ViewModels.Services.Threading;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Mobile.Domain.Watchlist;
 using Mobile.ViewModels.Commands.Async;

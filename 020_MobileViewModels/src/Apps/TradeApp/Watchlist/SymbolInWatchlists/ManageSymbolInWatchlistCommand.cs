@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Common.Domain.Application.Ready;
-using Common.ViewModels.Services.Threading;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.Framework.Extension.Extensions;

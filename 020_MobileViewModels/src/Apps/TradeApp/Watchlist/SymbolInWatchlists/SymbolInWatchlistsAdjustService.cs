@@ -3,8 +3,6 @@ using System.Linq;
 using Common.Domain.Analytic;
 using Common.Domain.Application.Ready;
 using Common.Domain.CId.Watchlist;
-using Common.Domain.CId.Watchlist.Static;
-using Common.ViewModels.Services.Threading;
 using Core.Container.Attributes;
 using Mobile.Domain.Analytic.Events;
 using Mobile.Domain.Watchlist;

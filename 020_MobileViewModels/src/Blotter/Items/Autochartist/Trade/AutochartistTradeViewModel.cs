@@ -83,8 +83,8 @@ namespace Mobile.ViewModels.Blotter.Items.Autochartist.Trade
 
             // The commands do not raise CanExecuteChanged on their own. The status and quote
             // handlers below raise it instead.
-            BuyCommand = mobileRelayCommandFactory.Create(() => Trade(TradeSide.Buy), () => CanTrade(TradeSide.Buy), raiseCanExecutedChanged: false);
-            SellCommand = mobileRelayCommandFactory.Create(() => Trade(TradeSide.Sell), () => CanTrade(TradeSide.Sell), raiseCanExecutedChanged: false);
+            BuyCommand = mobileRelayCommandFactory.Create(() => Trade(TradeSide.Buy), () => CanTrade(TradeSide.Buy), false);
+            SellCommand = mobileRelayCommandFactory.Create(() => Trade(TradeSide.Sell), () => CanTrade(TradeSide.Sell), false);
 
             // The handlers are attached last, after both commands exist, because they call into
             // those commands.

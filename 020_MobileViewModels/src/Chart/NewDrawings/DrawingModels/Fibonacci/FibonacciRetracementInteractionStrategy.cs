@@ -24,7 +24,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.DrawingModels.Fibonacci
         private readonly IThreePointsLineInteractionStrategy _threePointsLineInteractionStrategy;
         private readonly double _maxDotsTapDistanceInPixels = 20d.ToPixels();
 
-        public FibonacciRetracementInteractionStrategy(IThreePointsLineInteractionStrategy threePointsLineInteractionStrategy, ILineParametersFactory lineParametersFactory, IFibonacciLevelsService levelsService) : base(UIThreadDrawingType.Fibonacci)
+        public FibonacciRetracementInteractionStrategy(IThreePointsLineInteractionStrategy threePointsLineInteractionStrategy, ILineParametersFactory lineParametersFactory, IFibonacciLevelsService levelsService) : base(UIThreadDrawingType.FibonacciRetracement)
         {
             _threePointsLineInteractionStrategy = threePointsLineInteractionStrategy;
             _lineParametersFactory = lineParametersFactory;

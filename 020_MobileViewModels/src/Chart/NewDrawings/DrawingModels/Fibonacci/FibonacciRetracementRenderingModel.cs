@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.DrawingModels.Fibonacci
     /// </summary>
     public class FibonacciRetracementRenderingModel : IFibonacciRetracementRenderingModel
     {
-        public UIThreadDrawingType DrawingType { get; } = UIThreadDrawingType.Fibonacci;
+        public UIThreadDrawingType DrawingType { get; } = UIThreadDrawingType.FibonacciRetracement;
 
         public ILevelRenderingModel[] Levels { get; set; } = new ILevelRenderingModel[0];
 

@@ -1,5 +1,5 @@
 using Core.Container.Attributes;
-using Core.Framework.Extension.Extensions.CastExtensions;
+using static Core.Framework.Extension.Extensions.CastExtensions;
 using Mobile.Domain.Drawings.Geometry;
 using Mobile.Domain.Geometry;
 using Mobile.ViewModels.Chart.NewDrawings.Shapes;

@@ -217,7 +217,7 @@ public class ChartEquidistantPriceChannelViewModel : ChartDrawingViewModel, ICha
     {
         this._uiThreadDispatcher.ExecuteAsync(
             () => this._panelContext.PriceTransformationChangedEvent.AddListener(this, raiseCurrentValue: true),
-            DispatcherPriority.Initialization,
+            DispatcherPriority.High,
             this._cancellationToken);
     }
 
@@ -225,7 +225,7 @@ public class ChartEquidistantPriceChannelViewModel : ChartDrawingViewModel, ICha
     {
         this._uiThreadDispatcher.ExecuteAsync(
             () => this._panelContext.ChartContext.DateTimeTransformationChangedEvent.AddListener(this, raiseCurrentValue: true),
-            DispatcherPriority.Initialization,
+            DispatcherPriority.High,
             this._cancellationToken);
     }
 
@@ -259,7 +259,7 @@ public class ChartEquidistantPriceChannelViewModel : ChartDrawingViewModel, ICha
 
     private void UpdateSegmentAndShapesInUiThread()
     {
-        this._uiThreadDispatcher.ExecuteAsync(this.UpdateSegmentAndShapes, DispatcherPriority.AsyncIoOrTimer, this._cancellationToken);
+        this._uiThreadDispatcher.ExecuteAsync(this.UpdateSegmentAndShapes, DispatcherPriority.Middle, this._cancellationToken);
     }
 
     /// <summary>
@@ -362,8 +362,8 @@ public class ChartEquidistantPriceChannelViewModel : ChartDrawingViewModel, ICha
 
         // Removal is queued with no cancellation token, so it still runs after the token above is
         // cancelled.
-        this._uiThreadDispatcher.ExecuteAsync(() => this._panelContext.PriceTransformationChangedEvent.RemoveListener(this), DispatcherPriority.Initialization, default);
-        this._uiThreadDispatcher.ExecuteAsync(() => this._panelContext.ChartContext.DateTimeTransformationChangedEvent.RemoveListener(this), DispatcherPriority.Initialization, default);
+        this._uiThreadDispatcher.ExecuteAsync(() => this._panelContext.PriceTransformationChangedEvent.RemoveListener(this), DispatcherPriority.High, default);
+        this._uiThreadDispatcher.ExecuteAsync(() => this._panelContext.ChartContext.DateTimeTransformationChangedEvent.RemoveListener(this), DispatcherPriority.High, default);
 
         this.Lines.DisposeAll();
 

@@ -26,7 +26,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.EquidistantPriceChannel
 		/// is cleared in EndScroll.
 		/// </summary>
 		private IShapeViewModel? _selectedShapeViewModel;
-		public override System.Collections.Generic.IEnumerable<DrawingType> SupportedDrawingTypes { get; } = new[] { DrawingType.EquidistantChannel };
+		public override System.Collections.Generic.IEnumerable<DrawingType> SupportedDrawingTypes { get; } = new[] { DrawingType.EquidistantPriceChannel };
 
 		public EquidistantPriceChannelInteractionStrategy(IPanelContext panelContext, IViewWithSize gridArea, IShapeTapCheckingService shapeTapCheckingService)
 			: base(panelContext, gridArea)

@@ -77,7 +77,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.VerticalLine
 
             return Math.Abs(
                        dateTimeTransformationCalculator.GetPixelByDateTime(dateTimeTransformation,
-                           verticalLineDateTime.Value, Common.Domain.TrendBars.RoundedTo.Nothing) -
+                           verticalLineDateTime.Value, Common.Domain.TrendBars.RoundedTo.Left) -
                        pixelCoordinates.X) <= 20d.ToPixels();
         }
 

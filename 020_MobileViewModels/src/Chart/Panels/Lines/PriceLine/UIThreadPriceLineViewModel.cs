@@ -1,5 +1,5 @@
 using Common.Domain.ValueSources;
-using Common.Infrastructure.Annotations;
+using JetBrains.Annotations;
 using Common.ViewModels.NotifyPropertyChanged;
 using Core.Framework.Extension.Threading.Asserts;
 using Mobile.ViewModels.Chart.Colors;

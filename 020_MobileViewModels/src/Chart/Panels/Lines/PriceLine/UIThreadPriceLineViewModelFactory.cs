@@ -1,5 +1,5 @@
 using Common.Domain.ValueSources;
-using Common.Infrastructure.Annotations;
+using JetBrains.Annotations;
 using Core.Container.Attributes;
 using Mobile.ViewModels.Chart.Context;
 

@@ -27,7 +27,7 @@ namespace Mobile.ViewModels.Chart.Panels.Title.CurrentBar
                 return ColorConfiguration.CrosshairPrimeStroke;
             switch (_chartContext.ThreadSafeChartContext.ChartPlotTypeContext.UiThreadValue)
             {
-                case Mobile.Domain.Chart.ChartPlotType.Lines:
+                case Mobile.Domain.Chart.ChartPlotType.Line:
                     return ColorConfiguration.LineChartStroke;
                 case Mobile.Domain.Chart.ChartPlotType.Dots:
                     return ColorConfiguration.DotsChartStroke;

@@ -86,7 +86,7 @@ namespace Mobile.ViewModels.Chart.Panels.Title.CurrentBar
                                      _barComponent == BarComponent.High ||
                                      _barComponent == BarComponent.Low;
             var uiThreadValue = _panelContext.ChartContext.ThreadSafeChartContext.ChartPlotTypeContext.UiThreadValue;
-            var isLineOrAreaOrDots = uiThreadValue == Mobile.Domain.Chart.ChartPlotType.Lines ||
+            var isLineOrAreaOrDots = uiThreadValue == Mobile.Domain.Chart.ChartPlotType.Line ||
                                      uiThreadValue == Mobile.Domain.Chart.ChartPlotType.Area ||
                                      uiThreadValue == Mobile.Domain.Chart.ChartPlotType.Dots;
             // With line, area or dots plots, open, high and low hide. Close and, if enabled, tick

@@ -1,5 +1,4 @@
 using Mobile.ViewModels.Chart.Context;
-using Mobile.ViewModels.Settings.Types.Trades.Chart;
 using System;
 
 namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Filter
@@ -20,7 +19,7 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Filter
             // All three conditions must hold: pending orders are switched on, the Orders chart
             // option flag is set, and the order belongs to this chart's symbol. The Changed event
             // is never raised here, so toggling these settings does not re-filter on its own.
-            return _chartContext.PendingOrdersVisibility == ChartPendingOrdersVisibility.On &&
+            return _chartContext.PendingOrdersVisibility == PendingOrdersVisibilityMode.Visible &&
                    _chartContext.ThreadSafeChartContext.ChartOptionContext.MainThreadValue.HasFlag(ChartOption.Orders) &&
                    order.SymbolName == _chartContext.SymbolName;
         }

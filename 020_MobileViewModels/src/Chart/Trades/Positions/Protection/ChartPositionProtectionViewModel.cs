@@ -9,16 +9,12 @@ using Mobile.ViewModels.Extensions;
 using Mobile.ViewModels.Chart.Colors;
 using Mobile.ViewModels.Chart.Context;
 using Core.Container;
-using Core.Promises.Extensions;
 using Mobile.ViewModels.Chart.Trades.Positions.EntryPrice;
 using Mobile.Domain.Context;
 using Mobile.Domain.Protection;
 using Common.Domain.Promises;
 using MvvmCross.Platform.Core;
-using Mobile.Domain.PellaroTraderProtection;
-using Mobile.Domain.PellaroTraderTradeProtection;
 using Mobile.ViewModels.Base;
-using Mobile.ViewModels.Base.SingleCopy;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
 {

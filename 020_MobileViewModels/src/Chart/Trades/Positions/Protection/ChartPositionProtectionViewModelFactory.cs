@@ -3,9 +3,6 @@ using Core.Container.Attributes;
 using Mobile.ViewModels.Chart.Trades.Positions.EntryPrice;
 using Mobile.Domain.Protection;
 using Mobile.ViewModels.Chart.Context;
-using Mobile.ViewModels.Chart.Common.Services;
-using Mobile.Domain.PellaroTraderProtection;
-using Mobile.ViewModels.Chart.Trades.Common;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
 {

@@ -155,7 +155,7 @@ namespace Mobile.ViewModels.Kyc.Properties.Selectable.Factories
                 title: title,
                 groupId: groupId,
                 kycProfileValueAdapter: kycProfileValueAdapter,
-                listOptionViewModelWithValues: listOptionViewModelWithValues,
+                options: listOptionViewModelWithValues,
                 validator: validator ?? EmptyValidator.Instance,
                 titleStyle: titleStyle,
                 isCommonPropertyDataProvider: isCommonPropertyDataProvider);
@@ -180,7 +180,7 @@ namespace Mobile.ViewModels.Kyc.Properties.Selectable.Factories
                 title: title,
                 groupId: groupId,
                 kycProfileValueAdapter: kycProfileValueAdapter,
-                listOptionViewModelWithValues: listOptionViewModelWithValues,
+                options: listOptionViewModelWithValues,
                 validator: validator ?? EmptyValidator.Instance,
                 commandFactory: commandFactory,
                 dialogService: dialogService,

@@ -1,6 +1,8 @@
+using Mobile.ViewModels.Commands.Async;
+
 namespace Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload
 {
-    public interface IKycAttachmentCommand
+    public interface IKycAttachmentCommand : IAsyncMobileCommand
     {
     }
 }

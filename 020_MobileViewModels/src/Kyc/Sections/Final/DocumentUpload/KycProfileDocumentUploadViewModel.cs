@@ -13,6 +13,7 @@ using Mobile.Domain.Kyc;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Services.Browser;
+using Core.Container;
 
 namespace Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload
 {
@@ -34,6 +35,44 @@ namespace Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload
         private readonly DocumentType _documentType;
         private readonly IKycProfileUploadDocumentErrorsProvider _errorsProvider;
         private bool _disposed;
+
+        /// <summary>
+        /// The upload form shares the repository items and the processing status with this view
+        /// model, so documents added through the form and their processing show here too.
+        /// </summary>
+        public KycProfileDocumentUploadViewModel(
+            KycFinalSectionProperty model,
+            DocumentType documentType,
+            IAnalyticService analyticService,
+            IBrowserService browserService,
+            IBuildConfiguration buildConfiguration,
+            IDevFailService devFailService,
+            IKycAttachmentProcessingStatusProvider kycAttachmentProcessingStatusProvider,
+            IFactory<DocumentType, IKycProfileDocumentRepositoryItems> repositoryItemsFactory,
+            IFactory<DocumentType, IKycProfileUploadDocumentErrorsProvider> errorsProviderFactory,
+            IFactory<IKycProfileDocumentRepositoryItems, IKycAttachmentProcessingStatusProvider, IKycProfileDocumentUploadFormViewModel> uploadFormViewModelFactory,
+            IMobileRelayCommandFactory mobileRelayCommandFactory)
+        {
+            Model = model;
+            _documentType = documentType;
+            _analyticService = analyticService;
+            _browserService = browserService;
+            _buildConfiguration = buildConfiguration;
+            _devFailService = devFailService;
+            _kycAttachmentProcessingStatusProvider = kycAttachmentProcessingStatusProvider;
+
+            _repositoryItems = repositoryItemsFactory.Create(documentType);
+            _errorsProvider = errorsProviderFactory.Create(documentType);
+            UploadFormViewModel = uploadFormViewModelFactory.Create(_repositoryItems, _kycAttachmentProcessingStatusProvider);
+            TitleInfoCommand = mobileRelayCommandFactory.Create(OpenTitleInfo);
+
+            _hasErrors = CalculatedFields.CreateCalculatedField(this, nameof(HasErrors), HasErrorsCalculatedField);
+            _isAttachmentProcessing = CalculatedFields.CreateCalculatedField(this, nameof(IsAttachmentProcessing), IsAttachmentProcessingCalculatedField);
+
+            // Dispose removes both subscriptions before the providers are disposed.
+            _errorsProvider.Invalidated += OnErrorsProviderInvalidated;
+            _kycAttachmentProcessingStatusProvider.IsProcessingChanged += OnKycAttachmentIsProcessingChanged;
+        }
 
         public string Title => DocumentTypeToTitleConverter.Convert(_documentType);
         public IMobileCommand TitleInfoCommand { get; }

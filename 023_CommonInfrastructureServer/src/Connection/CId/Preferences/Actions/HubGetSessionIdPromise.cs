@@ -20,7 +20,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Preferences.Actions
 
         [Obsolete("Use async await instead")]
         public HubGetSessionIdPromise(ICIdConnection connection, [NotNull] IPublicCancellationToken publicCancellationToken)
-        : base(default(System.Threading.CancellationToken?))
+        : base(System.Threading.CancellationToken.None)
         {
             _connection = connection;
             // The request is sent only on a ready connection; otherwise it connects first and

@@ -6,7 +6,6 @@ using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Threading.Asserts;
 using Mobile.Domain.Copy.Followers;
 using Mobile.Domain.Copy.StrategyProviders;
-using Mobile.Domain.CrossDomain;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Context
 {

@@ -6,6 +6,7 @@ using Mobile.Domain.Copy.Followers;
 using Mobile.ViewModels.Collections;
 using Mobile.ViewModels.Commands;
 using JetBrains.Annotations;
+using System;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.AccountSelector
 {
@@ -13,7 +14,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.AccountSelector
 	/// Lets the user pick the trader account to copy with and exposes the chosen account's deposit
 	/// asset.
 	/// </summary>
-	public interface IAccountSelectorViewModel: IViewModelWithRaisePropertyChanged, ISelectedAccountProvider
+	public interface IAccountSelectorViewModel : IViewModelWithRaisePropertyChanged, ISelectedAccountProvider, IDisposable
 	{
 		bool IsVisible { get; }
 		/// <summary>

@@ -4,7 +4,6 @@ using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.Search;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.TabToolbarItems;
-using Mobile.ViewModels.Utility;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.TabToolbarItems
 {

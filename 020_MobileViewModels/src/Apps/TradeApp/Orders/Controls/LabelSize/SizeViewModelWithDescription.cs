@@ -71,20 +71,20 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Controls.LabelSize
             string sizeKindDescription;
             switch (SizeViewModel.Kind.Value)
             {
-                case UISizeKind.Lots:
+                case UISizeKind.Lot:
                     sizeKindDescription = MobileStrings.LotsInPlural;
                     break;
-                case UISizeKind.Stakes:
+                case UISizeKind.Stake:
                     sizeKindDescription = MobileStrings.Stakes;
                     break;
-                case UISizeKind.Units:
+                case UISizeKind.Unit:
                     // With quick trade enabled the unit label is the symbol's own measurement unit
                     // instead of the generic "Units".
                     sizeKindDescription = _quickTradeService.IsQuickTradeEnabled
                         ? _symbolContext.Value.MeasurementUnits
                         : MobileStrings.Units;
                     break;
-                case UISizeKind.DepositCurrency:
+                case UISizeKind.FakeStake:
                     // Falls back to an empty string when the account has no deposit asset yet,
                     // leaving the label blank instead of throwing.
                     sizeKindDescription = _tradingAccountInfo.GetDepositAssetOrNull()?.DisplayName ?? string.Empty;
@@ -102,14 +102,14 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Controls.LabelSize
         {
             switch (SizeViewModel.Kind.Value)
             {
-                case UISizeKind.Lots:
+                case UISizeKind.Lot:
                 // Lots and stakes share the broker's quantity label.
-                case UISizeKind.Stakes:
+                case UISizeKind.Stake:
 
                     return _brokerSpecificStringsProvider.Quantity;
-                case UISizeKind.Units:
+                case UISizeKind.Unit:
                     return _brokerSpecificStringsProvider.Volume;
-                case UISizeKind.DepositCurrency:
+                case UISizeKind.FakeStake:
                     return MobileStrings.Size;
                 default:
                     throw new ArgumentOutOfRangeException("Unknown value of UISizeKind enum.");

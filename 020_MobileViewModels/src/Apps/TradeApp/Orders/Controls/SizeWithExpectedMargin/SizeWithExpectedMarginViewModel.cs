@@ -91,7 +91,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin
         private bool CalculateIsVolumeVisible()
         {
             // Volume is shown only for non-Elronex builds while the size is entered in lots.
-            return _elronexBuildConfiguration.IsElronexBroker == false && _sizeKindValueSource.Value == UISizeKind.Lots;
+            return _elronexBuildConfiguration.IsElronexBroker == false && _sizeKindValueSource.Value == UISizeKind.Lot;
         }
         
         /// <summary>

@@ -10,14 +10,12 @@ using Common.Domain.Symbols;
 using Common.Domain.Symbols.MarketDepth;
 using Common.Domain.Symbols.Quotes;
 using Common.Domain.Symbols.Quotes.ValueSources;
-using Common.Domain.Symbols.Status;
 using Common.Domain.Trading;
 using Common.Domain.Trading.Commands;
 using Common.Domain.Trading.Parameters;
 using Common.Domain.Trading.Protection;
 using Common.Domain.ValueSources;
 using Common.ViewModels.Threading;
-using Core.Connection.Protobuf.JavaMirror.Messages.Proxy;
 using Core.Connection.Protobuf.Server;
 using Core.Container;
 using Core.Container.Attributes;
@@ -117,7 +115,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market
 		/// </summary>
 		private string CalculateTabInfoMessage()
 		{
-			if (SymbolStatusContextValueSource.Value.SymbolStatusIcon != SymbolStatusIcon.MarketClosed)
+			if (SymbolStatusContextValueSource.Value.SymbolStatusIcon != SymbolStatusIcon.MarketBreak)
 				return null;
 			return MobileStrings.MarketClosedOnlyPendingOrdersAreAccepted;
 		}
@@ -134,7 +132,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market
 		/// </summary>
 		private void OnTradingCommandServiceCommandExecuted(ITradeCommand command, TradeOperationResult result)
 		{
-			if (result != TradeOperationResult.Success)
+			if (result != TradeOperationResult.Successful)
 				return;
 
 			// Uses the symbol selected at the moment the result arrives, which may differ from the
@@ -193,7 +191,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market
 		/// </summary>
 		protected virtual IMarketOrderCommand CreateMarketOrderCommand(TradeSide tradeSide, ISymbol symbol, Size size, RelativeStopLoss stopLoss, decimal? takeProfit)
 		{
-			var parameter = new MarketOrderParameter("orderWindow", tradeSide, symbol, size, VwapCalculationMode.Full)
+			var parameter = new MarketOrderParameter("orderWindow", tradeSide, symbol, size, VwapCalculationMode.LiveData)
 			{
 				Comment = Comment,
 				StopLoss = stopLoss,

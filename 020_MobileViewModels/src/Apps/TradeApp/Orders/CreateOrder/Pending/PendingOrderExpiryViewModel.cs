@@ -42,8 +42,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending
             _orderValuesFactory = orderValuesFactory;
             IsEnabledField = MobileThreadSafeFields.CreateMutable(this, isEnabledInitialValue, OnIsEnabledChanged);
 
-            ExpirationDateField = MobileThreadSafeFields.CreateMutable(this, OnDateChanged);
-			ExpirationTimeField = MobileThreadSafeFields.CreateMutable(this, OnTimeChanged);
+            ExpirationDateField = MobileThreadSafeFields.CreateMutable<DateTime>(this, OnDateChanged);
+			ExpirationTimeField = MobileThreadSafeFields.CreateMutable<TimeSpan>(this, OnTimeChanged);
 		}
 
 		#endregion //Constructors

@@ -1,6 +1,8 @@
+using Common.ViewModels.Orders.Create.Persistence;
+
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence
 {
-    public interface INewOrdersStakePersistenceService
+    public interface INewOrdersStakePersistenceService : INewOrdersPersistenceService
     {
     }
 }

@@ -1,6 +1,8 @@
+using System;
+
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence
 {
-    public interface ISizePersistenceService
+    public interface ISizePersistenceService : IDisposable
     {
     }
 }

@@ -45,18 +45,18 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence
         {
             if (_tradingAccountInfo.IsFakeSpreadBetting)
             {
-                return UISizeKind.FakeSpreadBetting;
+                return UISizeKind.FakeStake;
             }
             
-            if (_tradingAccountInfo.TraderAccountType == AccountType.CFD)
+            if (_tradingAccountInfo.TraderAccountType == AccountType.SpreadBetting)
             {
-                return UISizeKind.CFD;
+                return UISizeKind.Stake;
             }
-            if (_lotsOrUnitsValueSource.Value == AssetClassTradingMode.UnitsOnly)
+            if (_lotsOrUnitsValueSource.Value == AssetClassTradingMode.Units)
             {
-                return UISizeKind.Units;
+                return UISizeKind.Unit;
             }
-            return UISizeKind.Lots;
+            return UISizeKind.Lot;
         }
         public override void Dispose()
         {

@@ -67,12 +67,12 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation
 			// "Gte 1.1050" is accepted. Equal prices count as met.
 			return viewModel.ConditionType switch
 			{
-				ConditionType.Gte when spotPrice >= viewModel.SpotPrice =>
+				ConditionType.GreaterOrEqual when spotPrice >= viewModel.SpotPrice =>
 					MobileStrings.PriceValidation_TheConditionIsAlreadyMet,
-				ConditionType.Lte when spotPrice <= viewModel.SpotPrice =>
+				ConditionType.LessOrEqual when spotPrice <= viewModel.SpotPrice =>
 					MobileStrings.PriceValidation_TheConditionIsAlreadyMet,
-				ConditionType.Gte => null,
-				ConditionType.Lte => null,
+				ConditionType.GreaterOrEqual => null,
+				ConditionType.LessOrEqual => null,
 				_ => throw new ArgumentOutOfRangeException()
 			};
 		}

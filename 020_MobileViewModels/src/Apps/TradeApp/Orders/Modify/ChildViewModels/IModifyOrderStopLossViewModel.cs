@@ -1,3 +1,4 @@
+using Common.ViewModels.ChangesTracking;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Protections;
 using Mobile.ViewModels.Controls.Base;
 using Mobile.ViewModels.Controls.Base.StopLoss;
@@ -5,7 +6,7 @@ using Mobile.ViewModels.ValueSources.Threading;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels
 {
-    public interface IModifyOrderStopLossViewModel : ISymbolStopLossViewModel, IPipsValueProvider, IStopLossViewModel, ISelectedTriggerMethodProvider
+    public interface IModifyOrderStopLossViewModel : ISymbolStopLossViewModel, IPipsValueProvider, IStopLossViewModel, ISelectedTriggerMethodProvider, IHasChangesProvider
     {
         /// <summary>
         /// Distance to the market implied by the current stop loss, or null when it cannot be

@@ -1,3 +1,4 @@
+using Common.ViewModels.ChangesTracking;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Protections;
 using Mobile.ViewModels.Controls.Base;
 using Mobile.ViewModels.Controls.Base.TakeProfit;
@@ -5,7 +6,7 @@ using Mobile.ViewModels.ValueSources.Threading;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels
 {
-    public interface IModifyOrderTakeProfitViewModel : ISymbolTakeProfitViewModel, IPipsValueProvider, ISelectedTriggerMethodProvider
+    public interface IModifyOrderTakeProfitViewModel : ISymbolTakeProfitViewModel, IPipsValueProvider, ISelectedTriggerMethodProvider, IHasChangesProvider
     {
         /// <summary>
         /// Distance to the market implied by the current take profit, or null when it cannot be

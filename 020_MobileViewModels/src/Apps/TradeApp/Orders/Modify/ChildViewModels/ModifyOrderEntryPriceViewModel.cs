@@ -11,9 +11,10 @@ using Core.Container.Attributes;
 using Core.Framework.Extension.Extensions;
 using Mobile.Domain.Context;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
-using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Validation;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation;
 using Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices;
+using Mobile.ViewModels.Controls.ListOption;
 using Mobile.ViewModels.Controls.Protections;
 using Common.ViewModels.ValueSources.Orders;
 using Common.Domain.Account;
@@ -34,7 +35,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels
         public ModifyOrderEntryPriceViewModel(
             IContext<TradeSide> tradeSideContext,
             ISymbolContext symbolContext,
-            IFactory<ISymbolContext, Controls.Base.IDigitsInfoValueSource> digitsInfoValueSourceFactory,
+            IFactory<ISymbolContext, Mobile.ViewModels.Controls.Base.IDigitsInfoValueSource> digitsInfoValueSourceFactory,
             IOrderValuesFactory orderValuesFactory,
             ITradingAccountInfo trader,
             IFactory<ISymbolContext, IContext<TradeSide>, IEntryPriceViewModelValidator> entryPriceViewModelValidatorFactory,

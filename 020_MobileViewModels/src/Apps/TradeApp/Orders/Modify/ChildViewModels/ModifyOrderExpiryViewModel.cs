@@ -8,7 +8,7 @@ using Core.Container.Attributes;
 using Core.Framework.Extension.Extensions;
 using Mobile.Domain.Context;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending;
-using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Validation;
+using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending;
 using Common.ViewModels.ValueSources.Orders;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels

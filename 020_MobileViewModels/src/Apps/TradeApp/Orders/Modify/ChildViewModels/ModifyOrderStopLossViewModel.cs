@@ -18,6 +18,7 @@ using Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Protections;
 using Mobile.ViewModels.Controls.Base;
 using Mobile.ViewModels.Controls.Base.StopLoss;
+using Mobile.ViewModels.Controls.ListOption;
 using Mobile.ViewModels.Controls.Protections;
 using Mobile.ViewModels.Protection.StopLoss;
 using Mobile.ViewModels.Services;

@@ -1,4 +1,5 @@
 using System;
+using Common.Domain;
 using Common.Domain.Account;
 using Common.Domain.Extensions;
 using Common.Domain.Trading.Orders;

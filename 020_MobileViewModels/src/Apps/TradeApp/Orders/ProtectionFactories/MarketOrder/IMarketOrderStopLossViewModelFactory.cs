@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.ProtectionFactories.MarketOrder
 {
-    public interface IMarketOrderStopLossViewModelFactory
+    public interface IMarketOrderStopLossViewModelFactory : ISymbolStopLossViewModelFactory
     {
     }
 }

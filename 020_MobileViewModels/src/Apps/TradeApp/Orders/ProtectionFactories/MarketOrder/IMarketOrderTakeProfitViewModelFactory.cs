@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.ProtectionFactories.MarketOrder
 {
-    public interface IMarketOrderTakeProfitViewModelFactory
+    public interface IMarketOrderTakeProfitViewModelFactory : ISymbolTakeProfitViewModelFactory
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.ProtectionFactories.PendingOrder
 {
-    public interface INewPendingOrderStopLossViewModelFactory
+    public interface INewPendingOrderStopLossViewModelFactory : ISymbolStopLossViewModelFactory
     {
     }
 }

@@ -172,7 +172,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
         /// </summary>
         private void OnProtectionPropertyChanged(object sender, PropertyChangedEventArgs eventArgs)
         {
-            _mainThreadDispatcher.ExecuteAsync(RaiseModifyCommandAndStickyButtonState, DispatcherPriority.Normal,
+            _mainThreadDispatcher.ExecuteAsync(RaiseModifyCommandAndStickyButtonState, DispatcherPriority.Middle,
                 _cancellationToken.PublicToken);
         }
 

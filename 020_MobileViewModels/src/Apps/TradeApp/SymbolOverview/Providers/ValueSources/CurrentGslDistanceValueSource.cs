@@ -9,7 +9,6 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.Providers.ValueSources
     using Common.Domain.Symbols.GSL;
     using Common.Domain.Time;
     using Common.Domain.ValueSources;
-    using Mobile.Domain.Connection.Client;
 
     [Export(InstanceKind.PerDependency, typeof(ICurrentGslDistanceValueSource))]
     public partial class CurrentGslDistanceValueSource : ValueSourcePerDependency<decimal?>, ICurrentGslDistanceValueSource

@@ -1,8 +1,9 @@
 using Common.ViewModels.Threading;
+using System;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
 {
-	public interface IStrategyProviderDetailsCardViewModel : IViewModelWithRaisePropertyChanged
+	public interface IStrategyProviderDetailsCardViewModel : IViewModelWithRaisePropertyChanged, IDisposable
 	{
 		/// <summary>
 		/// Currency code used for amounts shown in USD.

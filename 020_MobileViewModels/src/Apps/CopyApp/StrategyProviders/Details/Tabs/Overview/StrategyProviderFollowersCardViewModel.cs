@@ -2,7 +2,6 @@ using System.Threading.Tasks;
 using Common.Domain.Async;
 using Common.Domain.Connection.Protobuf;
 using Common.Domain.Extensions;
-using Common.ViewModels.Failable;
 using Common.ViewModels.Formatting;
 using Common.ViewModels.Threading;
 using Core.Container.Attributes;

@@ -57,10 +57,10 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.Elronex
 
         public DailyChange.IDailyChangeValueSourceViewModel DailyChange => Content?.DailyChange;
         public Commands.INavigationCommand PlaceOrderCommand => Content?.PlaceOrderCommand;
-        public ValueSources.Threading.IThreadSafeValueSourceViewModel<string> PlaceOrderButtonDescriptionViewModel =>
+        public Mobile.ViewModels.ValueSources.Threading.IThreadSafeValueSourceViewModel<string> PlaceOrderButtonDescriptionViewModel =>
             Content?.PlaceOrderButtonDescriptionViewModel;
         public ISizeWithExpectedMarginViewModel SizeWithExpectedMarginViewModel => Content?.SizeWithExpectedMarginViewModel;
-        public ValueSources.Threading.IThreadSafeValueSourceViewModel<string> ChangeHighLowDescriptionViewModel =>
+        public Mobile.ViewModels.ValueSources.Threading.IThreadSafeValueSourceViewModel<string> ChangeHighLowDescriptionViewModel =>
             Content?.ChangeHighLowDescriptionViewModel;
         /// <summary>
         /// False until content exists, so sell stays disabled while the wrapped tab is still being
@@ -81,8 +81,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.Elronex
             }
         }
 
-        public ValueSources.Threading.IThreadSafeValueSourceViewModel<Common.Domain.Symbols.Quotes.Quote?> VwapBidViewModel => Content?.VwapBidViewModel;
-        public ValueSources.Threading.IThreadSafeValueSourceViewModel<Common.Domain.Symbols.Quotes.Quote?> VwapAskViewModel => Content?.VwapAskViewModel;
+        public Mobile.ViewModels.ValueSources.Threading.IThreadSafeValueSourceViewModel<Common.Domain.Symbols.Quotes.Quote?> VwapBidViewModel => Content?.VwapBidViewModel;
+        public Mobile.ViewModels.ValueSources.Threading.IThreadSafeValueSourceViewModel<Common.Domain.Symbols.Quotes.Quote?> VwapAskViewModel => Content?.VwapAskViewModel;
 
         /// <summary>
         /// The factory is resolved only on first use through the Lazy, so building the wrapper does

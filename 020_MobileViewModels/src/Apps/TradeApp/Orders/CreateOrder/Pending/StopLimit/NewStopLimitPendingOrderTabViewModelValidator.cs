@@ -2,7 +2,6 @@ using Common.Domain.Symbols;
 using Core.Container.Attributes;
 using Mobile.Domain.Context;
 using Mobile.ViewModels.Controls.Base.MarketRange;
-using Mobile.ViewModels.Controls.Base.WithPriceEntryPoint;
 using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit

@@ -24,8 +24,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.Gsl
                                                  Quote basePrice)
         {
             return _distanceFactory.CreateDistance(distanceType: distanceType,
-                                                   rawValue: distance,
-                                                   basePrice: basePrice).ValueInPips;
+                                                   distance: distance,
+                                                   price: basePrice).ValueInPips;
         }
     }
 }

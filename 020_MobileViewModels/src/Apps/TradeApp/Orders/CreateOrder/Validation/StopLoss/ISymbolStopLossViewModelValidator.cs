@@ -1,8 +1,8 @@
-using Common.ViewModels.Validation;
+using Mobile.ViewModels.Controls.Base;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.StopLoss
 {
-    public interface ISymbolStopLossViewModelValidator : IAbstractValidator
+    public interface ISymbolStopLossViewModelValidator : ISymbolProtectionViewModelValidator
     {
     }
 }

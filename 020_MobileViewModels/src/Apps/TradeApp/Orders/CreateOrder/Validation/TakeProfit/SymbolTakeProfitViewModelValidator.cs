@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.TakeProf
     /// Checks in a fixed order: range, then point size, then minimum distance. Only the first
     /// failure is reported.
     /// </summary>
-    public class SymbolTakeProfitViewModelValidator : MobileValidatorBase<Controls.Base.IProtectionViewModel>, ISymbolTakeProfitViewModelValidator
+    public class SymbolTakeProfitViewModelValidator : MobileValidatorBase<Mobile.ViewModels.Controls.Base.IProtectionViewModel>, ISymbolTakeProfitViewModelValidator
     {
         readonly IMinTakeProfitPipsValueValidator _minTakeProfitPipsValueValidator;
         readonly ITakeProfitPipsRangeValidator _pipsRangeValidator;
@@ -31,7 +31,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.TakeProf
             _minTakeProfitPipsValueValidator = minTakeProfitPipsValueValidator;
             _pointSizeValidator = pointSizeValidator;
 
-            AddRule(nameof(Controls.Base.IProtectionViewModel.PipsValue), Validate);
+            AddRule(nameof(Mobile.ViewModels.Controls.Base.IProtectionViewModel.PipsValue), Validate);
         }
 
         void Invalidate()
@@ -39,7 +39,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Validation.TakeProf
             RaiseRulesChanged();
         }
 
-        string Validate(Controls.Base.IProtectionViewModel viewModel)
+        string Validate(Mobile.ViewModels.Controls.Base.IProtectionViewModel viewModel)
         {
             // A disabled protection is never validated, whatever its value.
             if (!viewModel.IsEnabled)

@@ -1,5 +1,6 @@
 namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Details
 {
+    using System;
     using System.ComponentModel;
     using Common.Domain.Symbols.Trend;
     using Common.ViewModels.Threading;
@@ -8,7 +9,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Details
     /// <summary>
     /// Bid and ask of the inverted rate, each with its trend direction.
     /// </summary>
-    public interface IInvertedRateViewModel: IViewModelWithRaisePropertyChanged, INotifyPropertyChanged
+    public interface IInvertedRateViewModel : IViewModelWithRaisePropertyChanged, INotifyPropertyChanged, IDisposable
     {
         IValueSourceViewModel<string> Bid { get; }
         IValueSourceViewModel<string> Ask { get; }

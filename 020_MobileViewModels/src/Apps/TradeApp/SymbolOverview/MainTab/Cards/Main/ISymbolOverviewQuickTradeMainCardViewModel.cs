@@ -1,6 +1,7 @@
 using Common.ViewModels.SymbolInfo;
 using Mobile.ViewModels.Symbols.Trade;
 using Mobile.ViewModels.Symbols.Trade.QuickTrade;
+using System;
 
 namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Main;
 
@@ -8,7 +9,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards.Main;
 /// Main symbol overview card that trades through the quick-trade view model, and is switched on and
 /// off explicitly through Activate and Deactivate.
 /// </summary>
-public interface ISymbolOverviewQuickTradeMainCardViewModel : ISymbolOverviewCardViewModel
+public interface ISymbolOverviewQuickTradeMainCardViewModel : ISymbolOverviewCardViewModel, IDisposable
 {
 	ISymbolTradeHeaderViewModel SymbolTradeHeaderViewModel { get; }
 	ISymbolQuickTradeViewModel TradeViewModel { get; }

@@ -1,0 +1,33 @@
+using System.Linq;
+using Common.Domain.Sizes;
+using Core.Container.Attributes;
+
+namespace Common.Domain.Trading.Positions.Modification
+{
+    /// <summary>
+    /// Asks each action in turn whether it matches; between them they cover every desired size and
+    /// side, so exactly one answers.
+    /// </summary>
+    [Export(InstanceKind.Single, typeof(IModifyPositionActionService))]
+    public class ModifyPositionActionService : IModifyPositionActionService
+    {
+        private readonly IModifyAction[] _modifyActions;
+
+        public ModifyPositionActionService(IModifyPositionCommandFactory modifyPositionCommandFactory)
+        {
+            _modifyActions = new IModifyAction[]
+            {
+                new CloseModifyAction(modifyPositionCommandFactory),
+                new NoneModifyAction(),
+                new IncreaseSizeModifyAction(modifyPositionCommandFactory),
+                new PartialCloseModifyAction(modifyPositionCommandFactory),
+                new ReverseDirectionModifyAction(modifyPositionCommandFactory)
+            };
+        }
+
+        public IModifyAction GetModifyAction(IPosition position, Size desiredSize, TradeSide tradeSide)
+        {
+            return _modifyActions.First(action => action.IsMatch(position, desiredSize, tradeSide));
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Mobile.Domain.CId.ThirdPartyAuthentication
+{
+	/// <summary>
+	/// Requests a Apple sign-in token.
+	/// </summary>
+	public interface IAppleTokenProvider : IExternalTokenProvider
+	{
+	}
+}

@@ -1,0 +1,9 @@
+namespace Mobile.Domain.CId.ThirdPartyAuthentication
+{
+	/// <summary>
+	/// Requests a Facebook sign-in token.
+	/// </summary>
+	public interface IFacebookTokenProvider : IExternalTokenProvider
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Mobile.Droid.Infrastructure.Services.SharedPreferences
+{
+    /// <summary>
+    /// Copies the app culture into the UI thread culture cache while alive.
+    /// </summary>
+    public interface ISaveCurrentCultureToDroidSharedPreferencesMonitor : IDisposable
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Apps.ChatApp
+{
+    public interface IChatMarkMessagesAsReadMonitor : IDisposable
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Common.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal
+{
+    public interface IWithdrawalInitialUrlValueSource : IValueSourcePerDependency<string>
+    {
+    }
+}

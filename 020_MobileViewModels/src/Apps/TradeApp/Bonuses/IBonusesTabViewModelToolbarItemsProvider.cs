@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.TradeApp.Bonuses
+{
+    public interface IBonusesTabViewModelToolbarItemsProvider : ITabViewModelToolbarItemsProvider
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.TradeApp.Orders
+{
+    public interface IOrdersTabViewModelToolbarItemsProvider : ITabViewModelToolbarItemsProvider
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
+{
+    public interface IWatchlistTabViewModelToolbarItemsProvider : ITabViewModelToolbarItemsProvider
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.ChartDispatcher
+{
+    public interface IToMainThreadMessage
+    {
+    }
+}

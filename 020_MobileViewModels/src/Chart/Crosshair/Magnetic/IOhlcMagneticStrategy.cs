@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Crosshair.Magnetic
+{
+    public interface IOhlcMagneticStrategy : IMagneticPriceStrategy
+    {
+    }
+}

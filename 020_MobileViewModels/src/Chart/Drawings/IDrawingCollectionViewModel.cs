@@ -1,0 +1,8 @@
+using Mobile.ViewModels.Main.ActionButton;
+
+namespace Mobile.ViewModels.Chart.Drawings
+{
+    public interface IDrawingCollectionViewModel : IFullScreenViewModel, IActionButtonOwner
+    {
+    }
+}

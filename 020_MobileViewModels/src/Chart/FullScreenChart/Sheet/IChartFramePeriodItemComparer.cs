@@ -1,0 +1,8 @@
+using System.Collections.Generic;
+
+namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
+{
+    public interface IChartFramePeriodItemComparer : IComparer<IChartFramePeriodViewModelBase>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
+{
+    public interface IChartFramePeriodViewModelBase
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.LazyLoading
+{
+    public interface IMobileExtraDataDownloader : IDisposable
+    {
+    }
+}

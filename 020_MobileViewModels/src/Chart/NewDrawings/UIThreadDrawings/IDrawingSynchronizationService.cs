@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings
+{
+    public interface IDrawingSynchronizationService : IDisposable
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.MessageStrategies
+{
+    public interface IBeamMessageStrategy : IDrawingTypeMessageHandler
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.Panels.Drawings.Interaction
+{
+    public interface IDefaultChartDrawingLocationController : IDisposable
+    {
+    }
+}

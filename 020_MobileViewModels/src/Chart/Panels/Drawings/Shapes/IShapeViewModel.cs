@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Panels.Drawings.Shapes
+{
+    public interface IShapeViewModel
+    {
+    }
+}

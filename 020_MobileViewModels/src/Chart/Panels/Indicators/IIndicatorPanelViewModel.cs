@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Panels.Indicators
+{
+    public interface IIndicatorPanelViewModel : IPanelViewModel
+    {
+    }
+}

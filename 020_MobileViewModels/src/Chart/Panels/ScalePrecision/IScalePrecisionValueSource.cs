@@ -1,0 +1,8 @@
+using Common.Domain.ValueSources;
+
+namespace Mobile.ViewModels.Chart.Panels.ScalePrecision
+{
+    public interface IScalePrecisionValueSource : IValueSource<int>
+    {
+    }
+}

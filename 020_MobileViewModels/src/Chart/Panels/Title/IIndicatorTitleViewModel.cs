@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Chart.Panels.Title
+{
+    public interface IIndicatorTitleViewModel
+    {
+    }
+}

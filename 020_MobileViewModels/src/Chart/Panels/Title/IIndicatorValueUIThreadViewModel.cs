@@ -1,0 +1,9 @@
+using System;
+using Mobile.ViewModels.Chart.Panels;
+
+namespace Mobile.ViewModels.Chart.Panels.Title
+{
+    public interface IIndicatorValueUIThreadViewModel : IPanelValueViewModel, IDisposable
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace Mobile.ViewModels.Chart.Settings.Parameters
+{
+    public interface IParameterViewModel : IDisposable
+    {
+    }
+}

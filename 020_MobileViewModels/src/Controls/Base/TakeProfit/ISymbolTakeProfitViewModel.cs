@@ -1,0 +1,9 @@
+namespace Mobile.ViewModels.Controls.Base.TakeProfit
+{
+    /// <summary>
+    /// Take profit editor bound to one symbol.
+    /// </summary>
+    public interface ISymbolTakeProfitViewModel : ISymbolProtectionViewModel
+    {
+    }
+}

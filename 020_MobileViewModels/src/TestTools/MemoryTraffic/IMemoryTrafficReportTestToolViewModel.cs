@@ -1,0 +1,11 @@
+using Mobile.ViewModels.Tabs;
+
+namespace Mobile.ViewModels.TestTools.MemoryTraffic
+{
+    /// <summary>
+    /// Test tool screen with the memory traffic tabs.
+    /// </summary>
+    public interface IMemoryTrafficReportTestToolViewModel : ITabbedPageViewModel
+    {
+    }
+}
