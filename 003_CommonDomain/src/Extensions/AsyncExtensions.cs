@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using Common.Domain.Application.Ready;
 using Common.Domain.Async;
 using Common.Domain.Repositories;
+using Common.Domain.ValueSources;
 using Core.Framework.Extension.Cancellation;
 
 namespace Common.Domain.Extensions
@@ -86,6 +88,58 @@ namespace Common.Domain.Extensions
         public static Task<T?> HandleCancellationForValueTypeResult<T>(this Task<T?> task) where T : struct
         {
             return task.HandleCancellation();
+        }
+
+        /// <summary>
+        /// Waits for the task, but stops waiting with a cancellation when the token fires first;
+        /// the task itself keeps running in the background.
+        /// </summary>
+        public static Task ContinueInBackgroundWhenCancelled(this Task task, CancellationToken cancellationToken)
+        {
+            return task.WaitAsync(cancellationToken);
+        }
+
+        public static Task ContinueInBackgroundWhenCancelled(this Task task, IPublicCancellationToken cancellationToken)
+        {
+            return task.WaitAsync(cancellationToken.SystemThreadingToken);
+        }
+
+        /// <summary>
+        /// Completes once the source holds the given value (at once if it already does); canceled
+        /// when the token fires first. The value is read again on every Invalidated.
+        /// </summary>
+        public static Task WaitForValueAsync<T>(this IValueSource<T> valueSource, T value, IPublicCancellationToken cancellationToken)
+        {
+            var comparer = EqualityComparer<T>.Default;
+            if (comparer.Equals(valueSource.Value, value))
+            {
+                return Task.CompletedTask;
+            }
+
+            var taskCompletionSource = new TaskCompletionSource<object>();
+            CancellationTokenRegistration registration = default;
+            Action onInvalidated = null;
+            onInvalidated = () =>
+            {
+                if (!comparer.Equals(valueSource.Value, value))
+                {
+                    return;
+                }
+
+                valueSource.Invalidated -= onInvalidated;
+                registration.Dispose();
+                taskCompletionSource.TrySetResult(null);
+            };
+
+            valueSource.Invalidated += onInvalidated;
+            // An already-canceled token runs the callback at once and ends the wait.
+            registration = cancellationToken.Register(() =>
+            {
+                valueSource.Invalidated -= onInvalidated;
+                taskCompletionSource.TrySetCanceled();
+            });
+
+            return taskCompletionSource.Task;
         }
     }
 }

@@ -2,7 +2,10 @@ using System;
 
 namespace Common.Domain.ValueSources
 {
-    public interface IDisposableValueSource<out TValue> : IValueSource<TValue>, IDisposable
-    {
-    }
+	/// <summary>
+	///		A value source whose owner disposes it, which removes its subscriptions.
+	/// </summary>
+	public interface IDisposableValueSource<out TValue> : IValueSource<TValue>, IDisposable
+	{
+	}
 }

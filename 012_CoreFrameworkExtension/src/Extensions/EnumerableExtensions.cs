@@ -94,5 +94,26 @@ namespace Core.Framework.Extension.Extensions
         {
             return condition ? source.Append(item) : source;
         }
+
+        /// <summary>
+        /// Position of the first item equal to the given one (default equality), or -1 when there
+        /// is none.
+        /// </summary>
+        public static int IndexOf<T>(this IEnumerable<T> source, T item)
+        {
+            var comparer = EqualityComparer<T>.Default;
+            var index = 0;
+            foreach (var current in source)
+            {
+                if (comparer.Equals(current, item))
+                {
+                    return index;
+                }
+
+                index++;
+            }
+
+            return -1;
+        }
     }
 }

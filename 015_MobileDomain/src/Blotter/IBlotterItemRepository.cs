@@ -1,3 +1,4 @@
+using Common.Domain.Application.Ready;
 using Common.Domain.Repositories;
 using Common.Domain.Repositories.Collections;
 using Common.Domain.ValueSources;
@@ -9,7 +10,7 @@ namespace Mobile.Domain.Blotter
 	/// <summary>
 	/// Feed of blotter items with paged history and pending updates.
 	/// </summary>
-	public interface IBlotterItemRepository : ILoadingStatusProvider
+	public interface IBlotterItemRepository : ILoadingStatusProvider, IReadyStatusProvider
 	{
 		IRepositoryItems<IBlotterItem> Items { get; }
 		

@@ -53,7 +53,7 @@ namespace Mobile.Droid.ViewModels.AgreementConfirm
                     // The flag feeds CanExecute and blocks double taps while the request runs. It
                     // is also cleared after a cancelled request.
                     _isInProgress = true;
-                    await agreementConfirmationRepository.ConfirmAgreementAsync(AgreementType.TermsOfServices,
+                    await agreementConfirmationRepository.ConfirmAgreementAsync(AgreementType.CTraderEula,
                         _privateCancellationToken.PublicToken).HandleCancellation();
                     // Confirmation is judged by the repository's pending list, not by the call
                     // result. A failed or cancelled call leaves the screen open.
@@ -77,7 +77,7 @@ namespace Mobile.Droid.ViewModels.AgreementConfirm
         private static bool IsEulaConfirmed(IAgreementConfirmationRepository agreementConfirmationRepository)
         {
             return !agreementConfirmationRepository.GetAgreementsForConfirmation()
-                .Contains(AgreementType.TermsOfServices);
+                .Contains(AgreementType.CTraderEula);
         }
 
         public void Dispose()

@@ -40,7 +40,7 @@ namespace Mobile.Droid.ViewModels.CId
 
             // Each email change re-evaluates CanSubmit, so the submit button follows the
             // validator.
-            _email = MobileThreadSafeFields.CreateMutable(this, () => SubmitCommand.RaiseCanExecuteChanged());
+            _email = MobileThreadSafeFields.CreateMutable<string>(this, () => SubmitCommand.RaiseCanExecuteChanged());
             _forgotCIdPasswordService = forgotCIdPasswordService;
         }
 

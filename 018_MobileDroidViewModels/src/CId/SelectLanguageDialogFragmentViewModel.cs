@@ -5,6 +5,8 @@ using System.Threading.Tasks;
 using Common.Domain.Localization;
 using Common.ViewModels.Localization;
 using Mobile.ViewModels.Collections;
+using Mobile.ViewModels.Commands.Async.Factories;
+using Mobile.ViewModels.Navigation;
 using Mobile.ViewModels.Settings;
 using Mobile.ViewModels.Threading;
 
@@ -18,6 +20,24 @@ namespace Mobile.Droid.ViewModels.CId
         private readonly IEnumerable<LanguageViewModel> _languageViewModels;
         private readonly IMobileThreadSafeField<int?> _selectedLanguageIndex;
         private readonly IUIThreadCollection<LanguageViewModel> _uiThreadCollection;
+
+        public SelectLanguageDialogFragmentViewModel(IAsyncMobileRelayCommandFactory asyncMobileRelayCommandFactory,
+            INavigationService navigationService,
+            ISelectLanguageViewModelFactory selectLanguageViewModelFactory,
+            ILanguageRepository languageRepository,
+            ICurrentCultureService currentCultureService,
+            IUIThreadCollectionFactory uiThreadCollectionFactory)
+            : base(asyncMobileRelayCommandFactory, navigationService)
+        {
+            _languageViewModels = selectLanguageViewModelFactory.Create(languageRepository, currentCultureService);
+            // The UI collection is built from the same list, so an index means the same language in
+            // both.
+            _uiThreadCollection = uiThreadCollectionFactory.Create(_languageViewModels);
+            Languages = _uiThreadCollection;
+            // Nothing is selected at first; selecting a language closes the dialog and applies it.
+            _selectedLanguageIndex = MobileThreadSafeFields.CreateMutable<int?>(this,
+                selectedIndex => SetSelectedLanguageAndClose(currentCultureService, selectedIndex));
+        }
 
         public int? SelectedLanguageIndex
         {

@@ -51,10 +51,10 @@ namespace Mobile.Droid.ViewModels.Chart
                 // " followed by that name.
                 return (ChartFramePeriod.FramePeriodType switch
                        {
-                           ChartFramePeriodType.Standard => MobileStrings.StandardAsPluralAdjective,
-                           ChartFramePeriodType.Tick => nameof(ChartFramePeriodType.Tick),
-                           ChartFramePeriodType.Renko => nameof(ChartFramePeriodType.Renko),
-                           ChartFramePeriodType.Range => nameof(ChartFramePeriodType.Range),
+                           ChartFramePeriodType.TimeFrame => MobileStrings.StandardAsPluralAdjective,
+                           ChartFramePeriodType.TickFrame => "Tick",
+                           ChartFramePeriodType.RenkoFrame => "Renko",
+                           ChartFramePeriodType.RangeFrame => "Range",
                            _ => throw new ArgumentOutOfRangeException()
                        }) +
                        ": " + TimeFramesWithNames.Dictionary[ChartFramePeriod];

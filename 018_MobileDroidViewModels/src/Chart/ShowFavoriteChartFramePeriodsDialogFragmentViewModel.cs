@@ -1,5 +1,6 @@
 using Common.Domain.ChartFrames;
 using Common.ViewModels.Collections;
+using Core.Container;
 using Mobile.Domain.Chart;
 using Mobile.ViewModels.Analytic;
 using Mobile.ViewModels.Base;

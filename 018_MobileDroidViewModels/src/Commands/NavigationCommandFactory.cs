@@ -41,5 +41,14 @@ namespace Mobile.Droid.ViewModels.Commands
             return new NavigationCommand(() => _navigationService.Push(viewModelType, parameter),
                 _backStackMainThreadEventSource, _navigationService);
         }
+
+        /// <summary>
+        /// A navigation command already hands each execution over to the main thread, so a view
+        /// model that lives on the UI thread can execute it from there unchanged.
+        /// </summary>
+        public INavigationCommand CreateOnUiThread(Action execute)
+        {
+            return Create(execute);
+        }
     }
 }

@@ -84,8 +84,8 @@ namespace Mobile.Droid.ViewModels.PromptReview
 
 		protected override Task OnSubmit()
 		{
-			// useGoodReviews marks the accepted branch; OnCancel sends the same event with false.
-			var analyticEvent = new PromptReviewShownEvent(_promptReviewParameters.ProfitInUsd, useGoodReviews: true);
+			// reviewOpened marks the accepted branch; OnCancel sends the same event with false.
+			var analyticEvent = new PromptReviewShownEvent(_promptReviewParameters.ProfitInUsd, reviewOpened: true);
 			_analyticService.Track(analyticEvent);
 
 			// The redirect date is stored before the store opens, so it is recorded even when
@@ -99,7 +99,7 @@ namespace Mobile.Droid.ViewModels.PromptReview
 
 		protected override void OnCancel()
 		{
-			var analyticEvent = new PromptReviewShownEvent(_promptReviewParameters.ProfitInUsd, useGoodReviews: false);
+			var analyticEvent = new PromptReviewShownEvent(_promptReviewParameters.ProfitInUsd, reviewOpened: false);
 			_analyticService.Track(analyticEvent);
 		}
 

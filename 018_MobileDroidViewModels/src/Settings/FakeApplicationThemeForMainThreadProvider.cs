@@ -12,9 +12,9 @@ namespace Mobile.Droid.ViewModels.Settings
             get
             {
                 // Every read first goes through DevFailStaticService.FailIfNeeded. If that
-                // returns, Store is reported.
+                // returns, Light is reported.
                 DevFailStaticService.FailIfNeeded("This service should be never used");
-                return Theme.Store;
+                return Theme.Light;
             }
         }
 

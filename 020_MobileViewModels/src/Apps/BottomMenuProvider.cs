@@ -38,7 +38,7 @@ namespace Mobile.ViewModels.Apps
                 case AppKind.Blotter:
                     return LocString.Blotter;
 
-                case AppKind.Deposit:
+                case AppKind.FundsManagement:
                     return LocString.DepositAsVerb;
 
                 default:
@@ -62,7 +62,7 @@ namespace Mobile.ViewModels.Apps
                     yield return AppKind.Blotter;
 
                 if (_buildConfiguration.IsDepositAppEnabled && _buildConfiguration.IsFundsManagementEnabled)
-                    yield return AppKind.Deposit;
+                    yield return AppKind.FundsManagement;
 
                 if (_buildConfiguration.IsChatWithBrokerEnabled)
                     yield return AppKind.Chat;

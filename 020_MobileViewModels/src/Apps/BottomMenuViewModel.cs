@@ -113,7 +113,7 @@ namespace Mobile.ViewModels.Apps
         // whichever app the service now reports as current.
         private void SetItemBackWhenDepositClicked(AppKind selectedApp)
         {
-            if (selectedApp == AppKind.Deposit)
+            if (selectedApp == AppKind.FundsManagement)
                 _selectedApp.Set(_currentAppService.SelectedApp, nameof(SelectedBottomMenuItem));
         }
 

@@ -1,5 +1,4 @@
 using System.Runtime.CompilerServices;
-using Common.Domain.Annotations;
 using Common.Domain.Repositories;
 using Core.Container;
 using Core.Framework.Extension.Cancellation;

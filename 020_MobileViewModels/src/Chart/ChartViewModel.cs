@@ -86,7 +86,7 @@ namespace Mobile.ViewModels.Chart
 
             _currentBarUIThreadService = currentBarUIThreadServiceFactory.Create();
 
-            IViewPort viewPort = new ViewPort();
+            ViewPort viewPort = new ViewPort();
 
             IUIThreadDataManager uiThreadDataManager = uiThreadDataManagerFactory.Create();
             // The data manager starts with the shared period, so the first load and later reloads

@@ -357,7 +357,7 @@ namespace Mobile.ViewModels.Collections
 
             // Used when T is object: the type name is taken from the first item of the source, or
             // else of the copy. Returns null when both are empty.
-            if (_sourceCollection.Count() > 0)
+            if (_sourceCollection.Cast<object>().Count() > 0)
             {
                 return _sourceCollection.Cast<object>().First().GetType().FullName;
             }

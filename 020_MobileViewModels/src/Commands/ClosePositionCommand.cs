@@ -1,11 +1,9 @@
 using Common.Domain.Connection;
-using Common.Domain.ExecutionStatus.Base;
 using Common.Domain.Symbols;
 using Common.Domain.Symbols.SymbolStatus;
 using Common.Domain.Symbols.SymbolStatus.Factories;
 using Common.Domain.Trading;
 using Common.Domain.Trading.Commands;
-using Common.Domain.Trading.Exceptions;
 using Common.Domain.Trading.Parameters;
 using Common.Domain.Trading.Positions;
 using Common.Domain.Trading.Positions.Modification;

@@ -13,6 +13,7 @@ using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Controls.ListOption;
 using Mobile.ViewModels.Threading;
+using AccountType = Core.GuiSettings.Model.AccountCreation.AccountType;
 
 namespace Mobile.ViewModels.Login
 {

@@ -1,7 +1,6 @@
 using Common.ViewModels.Threading;
 using Mobile.ViewModels.Apps;
 using Mobile.ViewModels.ValueSources.Threading;
-using Mobile.ViewModels.Main.Balance;
 using Mobile.ViewModels.Main.BalanceLine;
 using Mobile.ViewModels.Main.FluidOnBoardingRibbon;
 using Mobile.ViewModels.Main.Progress;

@@ -7,7 +7,6 @@ namespace Mobile.ViewModels.Main
     using Core.Container.Attributes;
     using Core.Framework.Extension.Extensions;
 
-    using Mobile.ViewModels.Apps.TradeApp.TradeTabs.Interfaces;
     using Mobile.ViewModels.Base;
     using Mobile.ViewModels.Collections;
     using Mobile.ViewModels.Navigation;

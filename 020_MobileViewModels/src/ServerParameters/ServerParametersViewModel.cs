@@ -178,12 +178,12 @@ namespace Mobile.ViewModels.ServerParameters
                                                                             // SaveServerConfig arguments are left to their
                                                                             // defaults.
                                                                             _cloudParametersMementoWrapper.SaveServerConfig(
-                                                                                                                            host: newValue);
+                                                                                                                            hostName: newValue);
 
                                                                             _persistenceService.SaveAsync();
                                                                         });
 
-            _cServerPortField = MobileThreadSafeFields.CreateMutable(this,
+            _cServerPortField = MobileThreadSafeFields.CreateMutable<int?>(this,
                                                                      _serverParametersService
                                                                         .ServerWebSocketPort,
                                                                      newValue =>
@@ -191,7 +191,7 @@ namespace Mobile.ViewModels.ServerParameters
                                                                          // A cleared port is stored as 0, because the saved
                                                                          // config takes a non-nullable value.
                                                                          _cloudParametersMementoWrapper
-                                                                                 .SaveServerConfig(port: newValue.GetValueOrDefault());
+                                                                                 .SaveServerConfig(tradingPort: newValue.GetValueOrDefault());
                                                                          _persistenceService
                                                                              .SaveAsync();
                                                                      });

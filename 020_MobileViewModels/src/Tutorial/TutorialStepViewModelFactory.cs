@@ -1,5 +1,4 @@
 using Core.Container.Attributes;
-using Core.Container.Instantiation;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Threading.Asserts;
 using Common.ViewModels.Localization;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using Core.Framework.Extension.Extensions;
-using Core.Framework.Extension.Helpers;
 
 namespace Mobile.ViewModels.Validation
 {

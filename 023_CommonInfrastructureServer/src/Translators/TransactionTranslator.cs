@@ -61,7 +61,6 @@ namespace Common.Infrastructure.Server.Translators
                 case ChangeBalanceType.NewBonus:
                 case ChangeBalanceType.CorrectionBonus:
                 case ChangeBalanceType.Deposit:
-                case ChangeBalanceType.Withdraw:
                 case ChangeBalanceType.Profit:
                 case ChangeBalanceType.CommissionAdjustment:
                 case ChangeBalanceType.SwapAdjustment:
@@ -69,6 +68,7 @@ namespace Common.Infrastructure.Server.Translators
                 case ChangeBalanceType.DividendLock:
                     return TransactionType.Deposit;
                 case ChangeBalanceType.Loss:
+                case ChangeBalanceType.Withdraw:
                 case ChangeBalanceType.Commission:
                 case ChangeBalanceType.ReferralFee:
                 case ChangeBalanceType.ExternalFee:

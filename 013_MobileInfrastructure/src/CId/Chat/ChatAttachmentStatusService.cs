@@ -51,11 +51,11 @@ namespace Mobile.Infrastructure.CId.Chat
             }
 
             // With no upload or download status mapped, the presence of the stored file decides
-            // between Downloaded and NotDownloaded.
+            // between Exists and ReadyToDownload.
             var fileName = _chatAttachmentFileNameProvider.GetFileName(attachmentId, attachmentName);
 
             var fileExists = _chatAttachmentStorage.FileExists(fileName);
-            return fileExists ? AttachmentStatus.Downloaded : AttachmentStatus.NotDownloaded;
+            return fileExists ? AttachmentStatus.Exists : AttachmentStatus.ReadyToDownload;
         }
         
         public event Action<long> Changed;

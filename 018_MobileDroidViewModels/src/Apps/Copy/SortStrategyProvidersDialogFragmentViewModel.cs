@@ -44,9 +44,9 @@ namespace Mobile.Droid.ViewModels.Apps.Copy
                 () => _filterSettings.SortDirection);
 
             ToggleDirectionCommand = new MobileRelayCommand(ToggleDirection);
-            SortByRoiCommand = navigationCommandFactory.Create(() => SortStrategyProvidersAndClose(StrategyProvidersSortingType.RoiPercent));
+            SortByRoiCommand = navigationCommandFactory.Create(() => SortStrategyProvidersAndClose(StrategyProvidersSortingType.Roi));
             SortByCopiersCommand = navigationCommandFactory.Create(() => SortStrategyProvidersAndClose(StrategyProvidersSortingType.Copiers));
-            SortByCopyingCapitalCommand = navigationCommandFactory.Create(() => SortStrategyProvidersAndClose(StrategyProvidersSortingType.CopyingCapital));
+            SortByCopyingCapitalCommand = navigationCommandFactory.Create(() => SortStrategyProvidersAndClose(StrategyProvidersSortingType.CopyingCapitals));
             CancelCommand = navigationCommandFactory.Create(Close);
         }
 
@@ -91,7 +91,7 @@ namespace Mobile.Droid.ViewModels.Apps.Copy
         private void ToggleDirection()
         {
             // Only two states. Any value other than Asc becomes Asc.
-            var newDirection = SortDirection == SortDirection.Asc ? SortDirection.Desc : SortDirection.Asc;
+            var newDirection = SortDirection == SortDirection.Ascending ? SortDirection.Descending : SortDirection.Ascending;
             _filterSettings = _filterSettings.WithSortingDirection(newDirection);
             // Without this refresh the view keeps showing the old direction.
             _sortDirectionField.Refresh();

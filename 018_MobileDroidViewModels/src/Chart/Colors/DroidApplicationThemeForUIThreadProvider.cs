@@ -10,7 +10,7 @@ using Core.GuiSettings.Container.Attributes;
 using Mobile.ViewModels.Chart.Colors;
 using Mobile.ViewModels.Chart.Settings;
 using MvvmCross.Platform;
-using Option = Mobile.ViewModels.Chart.Settings.Option;
+using Option = Mobile.ViewModels.Chart.ChartOption;
 namespace Mobile.Droid.ViewModels.Chart.Colors {
     /// <summary>
     /// Exposes a Light or Dark theme that follows the NightMode chart option. The option is read on
@@ -36,7 +36,7 @@ namespace Mobile.Droid.ViewModels.Chart.Colors {
             // Must be built on the UI thread. The settings service is first resolved and
             // subscribed on the main thread through the queued call.
             ThreadAssert.IsUI();
-            _mainThreadDispatcher.ExecuteAsync(InitializeInMainThread, cancellation: _cancellationToken);
+            _mainThreadDispatcher.ExecuteAsync(InitializeInMainThread, DispatcherPriority.Middle, _cancellationToken);
         }
 
         private void InitializeInMainThread() {
@@ -48,7 +48,7 @@ namespace Mobile.Droid.ViewModels.Chart.Colors {
         /// Every options update re-reads the flag on the main thread. The token drops any queued
         /// update once Dispose has cancelled it.
         /// </summary>
-        private void ScheduleUpdateTheme() => _mainThreadDispatcher.ExecuteAsync(PrepareToUpdateThemeInUiThread, cancellation: _cancellationToken);
+        private void ScheduleUpdateTheme() => _mainThreadDispatcher.ExecuteAsync(PrepareToUpdateThemeInUiThread, DispatcherPriority.Middle, _cancellationToken);
 
         public Theme Theme {
             get { return _theme; }
@@ -69,8 +69,8 @@ namespace Mobile.Droid.ViewModels.Chart.Colors {
             ThreadAssert.IsMain();
             // The flag is captured here, so the UI-thread update applies the value as it was read
             // on the main thread.
-            var isOptionEnabled = _chartSettingsPersistenceService.Value.Options.HasFlag(Option.NightMode);
-            _uiThreadDispatcher.ExecuteAsync(() => Theme = isOptionEnabled ? Theme.Dark : Theme.Light, cancellation: _cancellationToken);
+            var isOptionEnabled = _chartSettingsPersistenceService.Value.Options.HasFlag(Option.DarkThemeForFullScreenChart);
+            _uiThreadDispatcher.ExecuteAsync(() => Theme = isOptionEnabled ? Theme.Dark : Theme.Light, DispatcherPriority.Middle, _cancellationToken);
         }
 
         public void Dispose() {

@@ -6,6 +6,8 @@ namespace Mobile.Droid.ViewModels.Services.ColorPicker
 	using System.Diagnostics;
 
 	using Core.Container;
+	using Core.Framework.Extension.Application.Instrumentation.Log;
+	using Core.Framework.Extension.Cancellation;
 	using Core.Framework.Extension.Exceptions;
 	using Core.Framework.Extension.System;
 
@@ -27,6 +29,8 @@ namespace Mobile.Droid.ViewModels.Services.ColorPicker
 		where TViewModel : IDialogWithButtonsViewModel<ColorPickerDialogResult>
 	{
 		#region Constants and Fields
+
+		private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(PlatformSpecificColorSelectionServiceBase<TViewModel>));
 
 		[NotNull]
 		private readonly ICustomDialogService _dialogService;
@@ -60,26 +64,21 @@ namespace Mobile.Droid.ViewModels.Services.ColorPicker
 
 			try
 			{
-				var parameters = new ColorPickerViewModelParameters(colorHolder);
+				// The owner's present colour is preselected in the palette.
+				var parameters = new ColorPickerViewModelParameters { CurrentColor = defaultColor };
 				viewModel = _dialogViewModelFactory.Create(parameters);
 
-				var dialogResult = await _dialogService.Show(viewModel);
-				if (dialogResult.IsSuccess)
+				var dialogResult = await _dialogService.ShowDialogAsync(viewModel).GetDialogResultAsync(PublicCancellationToken.None);
+				if (!dialogResult.IsSuccess)
 				{
-					var colorSettingResult = viewModel.Result.SetInto(colorHolder);
-
-					// The default color is applied only when the picked color was set successfully
-					// and a default was given.
-					if (colorSettingResult == ActionResult.Fail || defaultColor == null)
-					{
-						return;
-					}
-
-					// The default is written after the selected color, so the default is the value
-					// the owner ends up holding.
-					defaultColor.SetInto(colorHolder).DebugAssertIsSuccessful();
+					return;
 				}
-				else if (dialogResult.Result == DialogResult.Result.SwitchView)
+
+				if (dialogResult.Value is ColorPickerDialogResult.ColorSelected colorSelected)
+				{
+					colorHolder.SetColorThreadSafe(colorSelected.Color);
+				}
+				else if (dialogResult.Value is ColorPickerDialogResult.SwitchedToDifferentMode)
 				{
 					// Show another color palette
 					SwitchToAnotherColorPalette(colorHolder, defaultColor);
@@ -87,7 +86,7 @@ namespace Mobile.Droid.ViewModels.Services.ColorPicker
 			}
 			catch (Exception exception)
 			{
-				exception.LogAsFatal();
+				_logger.Error(exception);
 				// Breaks only when a debugger is attached. In normal runs the error is just
 				// logged.
 				Debugger.Break();

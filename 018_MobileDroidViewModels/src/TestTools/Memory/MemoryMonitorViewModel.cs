@@ -59,8 +59,8 @@ namespace Mobile.Droid.ViewModels.TestTools.Memory
             _refreshTimer = uiThreadTimerFactory.CreateUIThreadTimer(
                 OnRefreshTimerTick,
                 TimeSpan.FromSeconds(1),
-                immediate: true,
-                priority: TimerPriority.UserInterface);
+                started: true,
+                priority: TimerPriority.Normal);
 
             ResetTrafficStatisticsCommand =
                 relayCommandFactory.Create(ResetAllocatedAndCollected);

@@ -1,8 +1,13 @@
-using System;
+using Mobile.ViewModels.Commands;
 
 namespace Mobile.ViewModels.Accounts.Selector
 {
-    public interface IDummyLinkedAccountViewModel : IDisposable
+    /// <summary>
+    /// The row shown while no linked account is known yet: it describes the last logged-in account
+    /// and opens the account selector.
+    /// </summary>
+    public interface IDummyLinkedAccountViewModel : ILinkedAccountViewModel
     {
+        IMobileCommand ShowAccountSelectorCommand { get; }
     }
 }

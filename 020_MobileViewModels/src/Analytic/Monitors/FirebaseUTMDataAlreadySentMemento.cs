@@ -1,5 +1,4 @@
 using Common.Domain.Persistence;
-using Mobile.ViewModels.Helpers;
 
 namespace Mobile.ViewModels.Analytic.Monitors
 {

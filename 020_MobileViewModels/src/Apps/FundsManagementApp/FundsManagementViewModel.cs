@@ -80,7 +80,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp
 		public void HandleBackPressed()
 		{
 			if (SelectedTabViewModel is IDepositTabViewModel)
-				_multiAppNavigationService.NavigateTo(AppKind.Home, null);
+				_multiAppNavigationService.NavigateTo(AppKind.Trade, null);
 			else 
 				SetSelectedTab(FundsManagementTabKind.Deposits);
 		}

@@ -1,5 +1,4 @@
 using System;
-using Common.Domain.Application.App;
 using Common.Domain.ValueSources;
 
 namespace Mobile.ViewModels.Blotter.Filter;

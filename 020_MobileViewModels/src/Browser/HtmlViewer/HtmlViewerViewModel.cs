@@ -3,7 +3,6 @@ using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Threading;
 using Mobile.ViewModels.Analytic;
-using Mobile.ViewModels.FullScreenMenu;
 using Mobile.ViewModels.Main;
 using Mobile.ViewModels.WebView;
 

@@ -11,7 +11,6 @@ using Common.ViewModels.Localization;
 using Common.ViewModels.Threading;
 using Core.Container;
 using Core.Container.Attributes;
-using Core.Container.Attributes.Enumerations;
 using Mobile.Domain.CId.Configurations;
 using Mobile.Domain.Extensions;
 using Mobile.ViewModels.CId.ProfileManagement;

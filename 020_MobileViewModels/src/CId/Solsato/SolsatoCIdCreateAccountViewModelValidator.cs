@@ -1,7 +1,6 @@
 using System.Linq;
 using System.Text.RegularExpressions;
 using Core.Container.Attributes;
-using Core.Container.Attributes.Enumerations;
 using Core.Framework.Extension.Extensions;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Validation;

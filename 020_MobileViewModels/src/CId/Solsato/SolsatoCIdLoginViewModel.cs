@@ -8,24 +8,16 @@ using Common.Domain.Application;
 using Common.Domain.Application.Configuration;
 using Common.Domain.Connection;
 using Common.Domain.MaintenanceMode;
-using Mobile.CrossDomain.Platform;
 using Common.ViewModels.Localization;
 using Core.Container;
 using Core.Framework.Extension.Threading;
 using Mobile.Domain.CId;
-using Mobile.Domain.CId.Connection;
-using Mobile.Domain.CId.Storages;
-using Mobile.Domain.Subscriptions;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Main;
 using Mobile.ViewModels.Navigation;
 using Mobile.ViewModels.Services.Browser;
 using Mobile.ViewModels.Services.Dialogs;
 using Mobile.ViewModels.Services.Progress;
-using Mobile.ViewModels.Subscriptions.Configuration.PeriodDescriptionProvider;
-using Mobile.Domain.Environment;
-using Mobile.Domain.CId.Commands;
-using Mobile.Domain.CId.FormFilling;
 using Mobile.LocalizedStrings;
 
 namespace Mobile.ViewModels.CId.Solsato

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Chart.Context
     /// property notifications.
     /// </summary>
     [Export(InstanceKind.PerDependency, "Chart", typeof (IChartContextViewModel))]
-    public class ChartContextViewModel : NotificationObject, IChartContextViewModel
+    public class ChartContextViewModel : NotificationObject, IChartContextViewModel, IZoomParametersChangedListener, IDateTimeTransformationChangedListener
     {
         public ChartContextViewModel(IChartContext chartContext, 
             IChartFramePeriodContext chartFramePeriodContext)

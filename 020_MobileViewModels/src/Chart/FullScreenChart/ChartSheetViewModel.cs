@@ -56,7 +56,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart {
       ChartDrawingsSheetViewModel = chartDrawingsSheetViewModelFactory.Create(threadSafeChartContext);
       // Hiding means selecting SelectedSheet.None in the shared context; the view reacts through
       // the change event, not through this command.
-      HideCommand = mobileRelayCommandFactory.Create(() => _selectedSheetContext.SetValue(SelectedSheet.None), forceRunInMainThread: true);
+      HideCommand = mobileRelayCommandFactory.Create(() => _selectedSheetContext.SetValue(SelectedSheet.None));
       // Subscribed after the field exists so the handler never refreshes a null field.
       _selectedSheetContext.ChangedInMainThread += OnSelectedSheetContextValueChanged;
       MainThreadChartColorsViewModel = mainThreadChartColorsViewModelFactory.Create(ChartSize.FullScreen, threadSafeChartContext);

@@ -54,10 +54,10 @@ namespace Mobile.ViewModels.Chart.FullScreenChart {
           return;
         }
         CurrentSlideIndex++;
-      }, forceRunInMainThread: true);
+      });
       // On the first slide the index becomes -1, which the CurrentSlideIndex setter ignores.
-      PreviousCommand = mobileRelayCommandFactory.Create(() => CurrentSlideIndex--, forceRunInMainThread: true);
-      SkipOrDoneCommand = mobileRelayCommandFactory.Create(FinishTutorial, forceRunInMainThread: true);
+      PreviousCommand = mobileRelayCommandFactory.Create(() => CurrentSlideIndex--);
+      SkipOrDoneCommand = mobileRelayCommandFactory.Create(FinishTutorial);
       UpdateButtonsState();
     }
 

@@ -3,7 +3,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
     using System;
     using System.Threading;
     using System.Threading.Tasks;
-    using Commands;
+    using Mobile.ViewModels.Commands;
     using Common.Domain;
     using Common.Domain.Trading.Orders;
     using Common.Domain.Trading.Positions;

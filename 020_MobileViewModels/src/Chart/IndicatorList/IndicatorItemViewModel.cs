@@ -46,7 +46,7 @@ namespace Mobile.ViewModels.Chart.IndicatorList
 
             // Removal can be run once at most; the _removed flag keeps repeated taps from asking
             // the settings service to remove the same instance twice.
-            RemoveCommand = mobileRelayCommandFactory.Create(Remove, disposeOnUIThread: true);
+            RemoveCommand = mobileRelayCommandFactory.Create(Remove);
 
             var metadata = _mainThreadIndicatorSettings.Metadata;
             Name = metadata.Name;

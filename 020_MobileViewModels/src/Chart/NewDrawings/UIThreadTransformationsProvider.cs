@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings
     /// history is loaded and holds at least one record.
     /// </summary>
     [Export(InstanceKind.PerDependency, "Chart", typeof (IUIThreadTransformationsProvider))]
-    public class UIThreadTransformationsProvider : ReadyStatusProviderBase, IUIThreadTransformationsProvider
+    public class UIThreadTransformationsProvider : ReadyStatusProviderBase, IUIThreadTransformationsProvider, IPriceTransformationChangedListener, IDateTimeTransformationChangedListener
     {
         private readonly IPanelContext _panelContext;
 

@@ -95,7 +95,7 @@ namespace Mobile.ViewModels.Chart.Trades
             Items = viewModelsObservableCollection.AsUIThreadCollection();
             _isWarningImageVisibleField = CalculatedFields.CreateCalculatedField(this, nameof(IsWarningImageVisible), CalculateWarningImageVisibility);
 
-            ShowLimitWarningDialogCommand = new MobileRelayCommand(ShowLimitWarningDialog, isMainThreadBounded: true);
+            ShowLimitWarningDialogCommand = new MobileRelayCommand(ShowLimitWarningDialog);
 
             // Listens to the full merged list and not the capped one, because the warning compares
             // the total count with the cap.

@@ -3,7 +3,6 @@ using Mobile.ViewModels.Apps.TradeApp.Orders.Protections;
 using Mobile.ViewModels.ValueSources.Threading;
 using Common.Domain.Symbols;
 using Mobile.ViewModels.Controls.Base.MarketRange;
-using Mobile.ViewModels.Domain.Sizes;
 using Mobile.ViewModels.Validation;
 
 namespace Mobile.ViewModels.Controls.Base

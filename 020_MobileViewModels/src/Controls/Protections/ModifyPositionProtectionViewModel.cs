@@ -11,7 +11,6 @@ using Mobile.ViewModels.Controls.Base;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.Threading;
 using Mobile.ViewModels.ValueSources.Threading;
-using Mobile.ViewModels.ValueSources.ThreadSafe;
 using Common.Domain.Account;
 using Common.Domain.Trade.Calculations;
 using Common.Domain.Trading.Protection;

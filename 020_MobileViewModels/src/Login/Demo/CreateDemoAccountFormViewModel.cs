@@ -136,7 +136,8 @@ namespace Mobile.ViewModels.Login.Demo
 													  Currency,
 													  AdvancedAccountSettingsViewModel.Leverage.Value,
 													  AdvancedAccountSettingsViewModel.SelectedAccountArrangementType.Value,
-													  AdvancedAccountSettingsViewModel.IsSwapFree);
+													  AdvancedAccountSettingsViewModel.IsSwapFree,
+													  AccountCreationReason.Manual);
 		}
 
 		/// <summary>

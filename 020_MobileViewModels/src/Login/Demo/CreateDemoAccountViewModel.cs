@@ -5,7 +5,6 @@ using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Threading;
 using Mobile.Domain.Account;
-using Mobile.Domain.Main;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Main;
 using Mobile.ViewModels.Validation;

@@ -5,7 +5,6 @@ using Common.ViewModels;
 using Common.ViewModels.Threading;
 using Core.Container.Attributes;
 using Core.GuiSettings.Model;
-using Mobile.Domain.Configuration;
 using Mobile.ViewModels.Apps.TradeApp.TradeTabs;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;

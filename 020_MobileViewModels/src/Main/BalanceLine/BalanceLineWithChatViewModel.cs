@@ -7,7 +7,6 @@ using Mobile.Domain.Chat;
 using Mobile.Domain.Services.App;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
-using Mobile.ViewModels.Interfaces;
 using Mobile.ViewModels.Navigation;
 using Mobile.ViewModels.ValueSources.Threading;
 

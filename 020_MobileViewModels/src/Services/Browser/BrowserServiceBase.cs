@@ -1,4 +1,3 @@
-using Common.ViewModels.Browser;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.Framework.Extension.Extensions;
 using Mobile.ViewModels.Browser.Internal;

@@ -48,7 +48,7 @@ namespace Mobile.ViewModels.Services.Files
             // A cancelled run counts as not succeeded, so the success action is skipped.
             var actionSucceeded = await _attachmentHandler.GetAndHandleAsync(_privateCancellationToken.PublicToken)
                 .HandleCancellationForValueTypeResult();
-            if (actionSucceeded)
+            if (actionSucceeded == true)
                 _actionOnSucceed?.Invoke();
         }
 

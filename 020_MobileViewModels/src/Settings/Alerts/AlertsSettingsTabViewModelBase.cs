@@ -61,7 +61,7 @@ namespace Mobile.ViewModels.Settings.Alerts
             if (loggedInUserProfile == null)
                 return null;
             return string.Format(LocalizedStrings.MobileStrings.EmailAlertsView_miriNexIdEmail,
-                _buildConfiguration.MiriNexIdName,
+                _buildConfiguration.CTraderIdName,
                 loggedInUserProfile.Email);
         }
 

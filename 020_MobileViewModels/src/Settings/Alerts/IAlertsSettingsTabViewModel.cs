@@ -14,6 +14,6 @@ namespace Mobile.ViewModels.Settings.Alerts
 
         IEmailConfirmationViewModel EmailConfirmationViewModel { get; }
 
-        string CTraderIdEmail { get; }
+        string MiriNexIdEmail { get; }
     }
 }

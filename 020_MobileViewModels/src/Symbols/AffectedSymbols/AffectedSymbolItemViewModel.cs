@@ -4,6 +4,7 @@ using Core.Framework.Extension.Application;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Navigation;
+using System.ComponentModel;
 
 namespace Mobile.ViewModels.Symbols.AffectedSymbols
 {
@@ -34,6 +35,11 @@ namespace Mobile.ViewModels.Symbols.AffectedSymbols
         public string Name { get; }
         public string Description { get; }
         public IMobileCommand ShowSymbolOverviewCommand { get; }
+
+        /// <summary>
+        /// The row never changes after creation, so this is never raised.
+        /// </summary>
+        public event PropertyChangedEventHandler PropertyChanged;
 
         /// <summary>
         /// Navigation passes only the symbol name; the overview page resolves the symbol from it.

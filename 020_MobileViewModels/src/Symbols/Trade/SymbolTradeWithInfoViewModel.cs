@@ -6,7 +6,6 @@ using Core.GuiSettings.Extensions;
 using Mobile.Domain.Context;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence;
-using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Persistence.Reproducers;
 using Mobile.ViewModels.Apps.TradeApp.Orders.Sizes;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;

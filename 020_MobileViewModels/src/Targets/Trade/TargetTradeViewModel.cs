@@ -236,16 +236,16 @@ namespace Mobile.ViewModels.Targets.Trade
             _logger.Info($"Take size {size} from #{_sizeContext.RuntimeId}");
             // A cancelled confirmation, for example after Dispose, counts as a refusal and no
             // trade is sent.
-            if (!await _confirmationService.AskForConfirmationIfNeeded(TapTradeMode, tradeSide, size,
-                SymbolModel, _cancellationToken.PublicToken).HandleCancellationForValueTypeResult())
+            if (await _confirmationService.AskForConfirmationIfNeeded(TapTradeMode, tradeSide, size,
+                SymbolModel, _cancellationToken.PublicToken).HandleCancellationForValueTypeResult() != true)
                 return;
             
             _targetTradingService.Trade(tradeSide, 
                 SymbolModel, 
                 size,
-                stopLoss: stopLoss, 
-                takeProfit: takeProfit, 
-                guaranteedStopLoss: ProtectionsViewModel.IsGuaranteedStopLossChecked, 
+                stopLossPrice: stopLoss, 
+                takeProfitPrice: takeProfit, 
+                isGuaranteedStopLoss: ProtectionsViewModel.IsGuaranteedStopLossChecked, 
                 methodName: _methodName);
             // The listener is optional and is notified only after the trade request has been
             // handed to the trading service.

@@ -3,7 +3,6 @@ using Core.Container;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Instrumentation.Performance;
 using Mobile.ViewModels.Commands;
-using Mobile.ViewModels.Commands.Factories;
 using Mobile.ViewModels.Navigation;
 
 namespace Mobile.ViewModels.TestTools.StartupPerformance

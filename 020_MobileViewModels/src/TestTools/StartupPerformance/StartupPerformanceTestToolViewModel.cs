@@ -11,7 +11,6 @@ using Mobile.Domain.Instrumentation;
 using Mobile.Domain.Tutorial;
 using Mobile.ViewModels.Analytic;
 using Mobile.ViewModels.Extensions;
-using Mobile.ViewModels.Internal.Factories;
 using Mobile.ViewModels.Main.FluidOnBoardingRibbon;
 using Mobile.ViewModels.Navigation.Registry;
 using Mobile.ViewModels.Tabs;

@@ -4,7 +4,6 @@ using Common.Domain.Extensions;
 using Common.ViewModels.Localization;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
-using Core.Framework.Extension.Exceptions.Reporters;
 using Core.Framework.Extension.Threading.Asserts;
 using Mobile.Domain.Tutorial;
 using Mobile.Domain.Tutorial.Persistence;

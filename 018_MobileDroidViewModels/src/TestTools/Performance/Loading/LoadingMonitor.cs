@@ -28,7 +28,7 @@ namespace Mobile.Droid.ViewModels.TestTools.Performance.Loading
             _totalTimeStopwatch.Start();
             _threadDispatcherEvents.Started += OnStarted;
             _threadDispatcherEvents.Finished += OnFinished;
-            _timer = timerFactory.CreateActiveStateMainThreadTimer(OnTimerTick, TimeSpan.FromSeconds(1), true, ScheduleMode.Loading);
+            _timer = timerFactory.CreateActiveStateMainThreadTimer(OnTimerTick, TimeSpan.FromSeconds(1), true, ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
         }
 
         public int Loading { get; private set; }

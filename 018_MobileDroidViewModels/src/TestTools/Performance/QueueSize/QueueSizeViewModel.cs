@@ -25,7 +25,7 @@ namespace Mobile.Droid.ViewModels.TestTools.Performance.QueueSize
             _queueSizeMonitor = queueSizeMonitorFactory.Create(dispatcherEvents);
             // Polled on a timer, so the text reflects counts at tick time, not every change.
             _timer = timerFactory.CreateActiveStateMainThreadTimer(OnTimerTick, TimeSpan.FromSeconds(1),
-                true, ScheduleMode.Loading);
+                true, ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
         }
 
         public string High

@@ -74,7 +74,7 @@ namespace Mobile.ViewModels.Apps.ChatApp.Attachments
         private void UpdateImagePreview()
         {
 	        var status = _chatAttachmentStatusValueSource.Value;
-	        if (status is AttachmentStatus.Error || status is AttachmentStatus.NotDownloaded)
+	        if (status is AttachmentStatus.Failed || status is AttachmentStatus.ReadyToDownload)
 	        {
 		        ImagePreview = null;
 		        return;
@@ -95,7 +95,7 @@ namespace Mobile.ViewModels.Apps.ChatApp.Attachments
 
 	        // Once prepared, the stored file is read and compressed in the background; the
 	        // property is set when that completes.
-	        if (status is AttachmentStatus.Prepared)
+	        if (status is AttachmentStatus.Exists)
 	        {
 		        GetImageFromStorageAndCompressAsync();
 		        return;

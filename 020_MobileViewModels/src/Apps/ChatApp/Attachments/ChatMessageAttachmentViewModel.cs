@@ -117,7 +117,7 @@ namespace Mobile.ViewModels.Apps.ChatApp.Attachments
 		/// </summary>
 		private async void AttachmentAction()
 		{
-			if (Status.Value == AttachmentStatus.Prepared)
+			if (Status.Value == AttachmentStatus.Exists)
 			{
 				// A prepared status with the file gone from storage asks for a status refresh
 				// instead of opening.
@@ -130,7 +130,7 @@ namespace Mobile.ViewModels.Apps.ChatApp.Attachments
 				await OpenPreview();
 			}
 
-			if (Status.Value == AttachmentStatus.NotDownloaded)
+			if (Status.Value == AttachmentStatus.ReadyToDownload)
 			{
 				_downloadAttachmentOperation.Start();
 			}
@@ -156,7 +156,7 @@ namespace Mobile.ViewModels.Apps.ChatApp.Attachments
 
 				// Ready is reported only after the save completes, so a prepared status implies
 				// the file was written.
-				_chatAttachmentStatusUpdater.UpdateDownloadingStatus(Id, AttachmentDownloadingStatus.Ready);
+				_chatAttachmentStatusUpdater.UpdateDownloadingStatus(Id, AttachmentDownloadingStatus.None);
 			}
 		}
 

@@ -151,7 +151,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers
             // change in step.
             AllTimeRoiViewModel = followerAllTimeRoiValueSourceFactory.Create(follower).CreateViewModel(this, new PropertyChangingEventSubscription(PropertyChanging));
 
-            _actionMenuItemsProvider = followerActionMenuItemsProviderFactory.Create(follower, ActionMenuLocation.FromCopy);
+            _actionMenuItemsProvider = followerActionMenuItemsProviderFactory.Create(follower, ActionMenuLocation.CopyingTab);
 
             // The action menu items come from the provider, so the provider must live as long as
             // this row.
@@ -195,7 +195,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers
         {
             return Follower.StrategyProvider.Details == null
                    || Follower.StrategyProvider.Status == StrategyProviderStatus.Stopped
-                   || Follower.StrategyProvider.Status == StrategyProviderStatus.Removed;
+                   || Follower.StrategyProvider.Status == StrategyProviderStatus.Deleted;
         }
 
         /// <summary>

@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChart
         /// <summary>
         /// Compact charts default to one month; charts with axes default to one year.
         /// </summary>
-        public static StrategyRoiPeriod DefaultRoiChartStatisticPeriod => StrategyRoiPeriod.Month;
-        public static StrategyRoiPeriod DefaultExtendedRoiChartStatisticPeriod => StrategyRoiPeriod.Year;
+        public static StrategyRoiPeriod DefaultRoiChartStatisticPeriod => StrategyRoiPeriod.OneMonth;
+        public static StrategyRoiPeriod DefaultExtendedRoiChartStatisticPeriod => StrategyRoiPeriod.OneYear;
     }
 }

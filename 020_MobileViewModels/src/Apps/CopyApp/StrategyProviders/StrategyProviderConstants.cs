@@ -7,6 +7,6 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders
 		/// <summary>
 		/// Period selected first on the trade statistics views.
 		/// </summary>
-		public const TradeStatisticPeriod DefaultStatisticPeriod = TradeStatisticPeriod.Last3Month;
+		public const TradeStatisticPeriod DefaultStatisticPeriod = TradeStatisticPeriod.ThreeMonths;
 	}
 }

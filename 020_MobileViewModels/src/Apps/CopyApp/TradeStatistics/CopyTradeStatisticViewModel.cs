@@ -49,7 +49,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.TradeStatistics
 			_depositCurrencyField = MobileThreadSafeFields.CreateMutable<string>(this, null);
 			// The period starts as Month, so the drawdown label stays hidden until Overall is
 			// selected.
-			_statisticPeriodField = MobileThreadSafeFields.CreateMutable(this, TradeStatisticPeriod.Month, OnStatisticPeriodChanged);
+			_statisticPeriodField = MobileThreadSafeFields.CreateMutable(this, TradeStatisticPeriod.OneMonth, OnStatisticPeriodChanged);
 			// Assigning a new Statistic refreshes every statistic-derived field through
 			// RefreshStatisticFields.
 			_statisticField = MobileThreadSafeFields.CreateMutable<IAggregatedSymbolDayStatistic>(this, null, RefreshStatisticFields);
@@ -64,7 +64,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.TradeStatistics
 			_profitFactorField = CalculatedFields.CreateCalculatedField(this, nameof(ProfitFactorFormatted), () => FormatMoney(Statistic?.ProfitFactor.All, 8));
 			_commissionField = CalculatedFields.CreateCalculatedField(this, nameof(CommissionFormatted), () => FormatMoney(Statistic?.Commission.All, DepositCurrencyDigits));
 			_maxBalanceDrawdownField = CalculatedFields.CreateCalculatedField(this, nameof(MaxBalanceDrawdown), () => Statistic?.MaxBalanceDrawdown.All);
-			_maxBalanceDrawdownLabelVisibleField = CalculatedFields.CreateCalculatedField(this, nameof(IsMaxBalanceDrawdownLabelVisible), () => TradeStatisticPeriod == TradeStatisticPeriod.Overall);
+			_maxBalanceDrawdownLabelVisibleField = CalculatedFields.CreateCalculatedField(this, nameof(IsMaxBalanceDrawdownLabelVisible), () => TradeStatisticPeriod == TradeStatisticPeriod.All);
 			// Depends on both the period and the statistic, so it is refreshed by both change
 			// handlers.
 			_maxBalanceDrawdownValueVisibleField = CalculatedFields.CreateCalculatedField(this, nameof(IsMaxBalanceDrawdownValueVisible), () => IsMaxBalanceDrawdownLabelVisible && MaxBalanceDrawdown.HasValue);

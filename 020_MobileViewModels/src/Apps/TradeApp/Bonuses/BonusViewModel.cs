@@ -29,7 +29,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Bonuses
             // Outgoing bonuses are negated, so an Out of 50 shows as -50. The precision is
             // whatever the digits source holds at creation time.
             AmountText = moneyFormatter.FormatWithPrecision(
-                bonus.Value*((Type == BonusType.Out) ? -1 : 1), depositAssetDigitsEagerValueSource.Value);
+                bonus.Value*((Type == BonusType.Withdrawal) ? -1 : 1), depositAssetDigitsEagerValueSource.Value);
 
             ExternalNote = bonus.Note;
         }

@@ -161,7 +161,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Bonuses
 
             switch (TradingAccountInfo.BonusConversionType)
             {
-                case BonusConversionType.Percentage:
+                case BonusConversionType.UsdVolume:
                     if (DepositAssetNameOrNull == null)
                     {
                         return null;

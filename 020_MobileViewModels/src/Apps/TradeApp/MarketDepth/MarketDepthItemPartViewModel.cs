@@ -68,8 +68,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
 		{
 			// The third argument is true only for investment-mode asset classes.
 			return _sizeFormatter.Format(volume, _symbol,
-				_assetClassTradingMode == AssetClassTradingMode.Investment,
-				useAbbreviations: true);
+				_assetClassTradingMode == AssetClassTradingMode.Units,
+				unitsInTheEnd: true);
 		}
 	}
 }

@@ -27,7 +27,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Transactions
             Type = transaction.TransactionType;
             // Withdrawals are stored negative so they display with a minus sign; a withdrawal of
             // 50 becomes -50. The tab totals rely on this sign.
-            Amount = transaction.Amount * (decimal) (Type == TransactionType.Withdrawal ? -1 : 1);
+            Amount = transaction.Amount * (decimal) (Type == TransactionType.Withdraw ? -1 : 1);
             AmountText = moneyFormatter.FormatWithPrecision(Amount, depositAssetDigitsEagerValueSource.Value);
             ExternalNote = transaction.ExternalNote;
         }

@@ -150,7 +150,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Transactions
             decimal deposit = GetSumAmountForTransactionType(TransactionType.Deposit);
             // Withdrawal amounts are already negated in TransactionViewModel, so negating the sum
             // shows the total as positive: withdrawals of 50 and 30 sum to -80 and display as 80.
-            decimal withdrawal = -GetSumAmountForTransactionType(TransactionType.Withdrawal);
+            decimal withdrawal = -GetSumAmountForTransactionType(TransactionType.Withdraw);
 
             // Both totals use the deposit asset's digit count as precision, the same as each row's
             // AmountText.

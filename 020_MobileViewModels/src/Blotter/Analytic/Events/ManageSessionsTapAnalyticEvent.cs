@@ -1,5 +1,4 @@
 using Common.Domain.Analytic.Events;
-using Common.Infrastructure.Server.Commands.Analytic.Events.Blotter;
 
 namespace Mobile.ViewModels.Blotter.Analytic.Events
 {

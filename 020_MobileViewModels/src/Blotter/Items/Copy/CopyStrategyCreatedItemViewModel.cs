@@ -7,7 +7,6 @@ using Mobile.ViewModels.Blotter.Analytic.Events;
 using Mobile.ViewModels.Blotter.ValueSources;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Navigation;
-using Mobile.ViewModels.Navigation.BackStack;
 
 namespace Mobile.ViewModels.Blotter.Items.Copy
 {

@@ -6,7 +6,6 @@ using Mobile.ViewModels.Apps.CopyApp;
 using Mobile.ViewModels.Blotter.ValueSources;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Navigation;
-using Mobile.ViewModels.Navigation.BackStack;
 
 namespace Mobile.ViewModels.Blotter.Items.Copy
 {

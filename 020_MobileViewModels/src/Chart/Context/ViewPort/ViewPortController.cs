@@ -8,7 +8,7 @@ using Mobile.ViewModels.Services.Performance;
 namespace Mobile.ViewModels.Chart.Context.ViewPort
 {
     [Export(InstanceKind.PerDependency, "Chart", typeof (IViewPortController))]
-    public class ViewPortController : MemoryTrackingObject, IViewPortController
+    public class ViewPortController : MemoryTrackingObject, IViewPortController, IZoomParametersChangedListener
     {
         /// <summary>
         /// Subscribes to size, zoom and data changes; each triggers a full recalculation.

@@ -1,5 +1,6 @@
 using System;
 using Common.Domain.ValueSources;
+using Core.Framework.Extension.Threading;
 using Mobile.Domain.Chart.Crosshair;
 using Mobile.ViewModels.Chart.Context;
 
@@ -14,6 +15,13 @@ namespace Mobile.ViewModels.Chart.Crosshair.Tool
         private readonly ICrosshairModel _crosshairModel;
         private readonly IChartContext _chartContext;
 
+        public CrosshairDateTimeValueSource(ICrosshairModel crosshairModel, IChartContext chartContext) : base(ThreadKind.UI)
+        {
+            _crosshairModel = crosshairModel;
+            _chartContext = chartContext;
+            _crosshairModel.Updated += Invalidate;
+        }
+
         protected override DateTime? CalculateValue()
         {
             if (!_crosshairModel.IsActive)
@@ -24,6 +32,11 @@ namespace Mobile.ViewModels.Chart.Crosshair.Tool
             var dateTime = _chartContext.DateTimeTransformationCalculator.GetDateTimeByIndex(_crosshairModel.XIndex);
 
             return dateTime;
+        }
+
+        public void Dispose()
+        {
+            _crosshairModel.Updated -= Invalidate;
         }
     }
 }

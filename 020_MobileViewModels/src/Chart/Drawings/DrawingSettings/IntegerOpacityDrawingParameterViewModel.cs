@@ -43,8 +43,8 @@ namespace Mobile.ViewModels.Chart.Drawings.DrawingSettings
 
             _isEnabled = CalculatedFields.CreateCalculatedField(
                 viewModel: this,
-                field: "IsEnabled",
-                calculator: () => _rectangle.FillAreaWithColor,
+                propertyName: "IsEnabled",
+                valueFunc: () => _rectangle.FillAreaWithColor,
                 initialValue: _rectangle.FillAreaWithColor);
 
             // Fill can change from elsewhere, so the enabled state is recalculated on every

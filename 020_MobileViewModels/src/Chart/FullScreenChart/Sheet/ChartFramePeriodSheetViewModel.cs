@@ -43,8 +43,8 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
             });
 
             ISortedViewModelCollection<IChartFramePeriodViewModelBase> sortedCollection = viewModelCollectionFactory.CreateSorted(
-                repositoryItems: jointCollection,
-                factory: item =>
+                sourceCollection: jointCollection,
+                viewModelFactory: item =>
                 {
                     // Every non-period item, including the placeholder, gets a footer view model.
                     if (item is ChartFramePeriod favoriteChartFramePeriod)
@@ -54,7 +54,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
 
                     return chartFramePeriodFooterViewModelFactory.Create(MainThreadChartColorsViewModel, threadSafeChartContext);
                 },
-                sortingComparer: chartFramePeriodItemComparer
+                comparer: chartFramePeriodItemComparer
             );
 
             // Starts with the first favourite marked selected. The value is null if there is none,

@@ -1,8 +1,11 @@
-using System.Collections.Generic;
+using Common.ViewModels.Collections.Sorting;
 
 namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
 {
-    public interface IChartFramePeriodItemComparer : IComparer<IChartFramePeriodViewModelBase>
+    /// <summary>
+    /// Orders the rows of the time frame sheet.
+    /// </summary>
+    public interface IChartFramePeriodItemComparer : IItemsComparer<IChartFramePeriodViewModelBase>
     {
     }
 }

@@ -2,7 +2,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel
 {
     using Chart.Crosshair.Tool;
     using Colors;
-    using Commands;
+    using Mobile.ViewModels.Commands;
     using Context;
     using Core.Container;
     using Core.Container.Attributes;

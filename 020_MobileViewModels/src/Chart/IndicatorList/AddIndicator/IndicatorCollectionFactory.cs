@@ -15,7 +15,14 @@ namespace Mobile.ViewModels.Chart.IndicatorList.AddIndicator
     [Export(InstanceKind.Single, typeof(IIndicatorCollectionFactory))]
     public class IndicatorCollectionFactory : ReadyStatusWrapper, IIndicatorCollectionFactory
     {
-        private static readonly IndicatorGroupType[] _indicatorGroupTypes;
+        // The menu order of the groups; only groups that have a display name and hold indicators.
+        private static readonly IndicatorGroupType[] _indicatorGroupTypes =
+        {
+            IndicatorGroupType.Trend,
+            IndicatorGroupType.Oscillators,
+            IndicatorGroupType.Volatility,
+            IndicatorGroupType.Volume
+        };
         private readonly IIndicatorRegistry _indicatorRegistry;
         private readonly IRecentlyUsedIndicatorsService _recentlyUsedIndicatorsService;
         private readonly IIndicatorTreeViewModelFactory _viewModelFactory;

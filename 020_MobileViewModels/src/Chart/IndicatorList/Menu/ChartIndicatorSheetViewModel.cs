@@ -56,8 +56,8 @@ namespace Mobile.ViewModels.Chart.IndicatorList.Menu
 
             MainThreadChartColorsViewModel = mainThreadChartColorsViewModelFactory.Create(ChartSize.FullScreen, threadSafeChartContext);
 
-            Search = new MobileRelayCommand(ExecuteSearchCommand, disposeOnUIThread: true);
-            Edit = new MobileRelayCommand(ExecuteEditCommand, disposeOnUIThread: true);
+            Search = new MobileRelayCommand(ExecuteSearchCommand);
+            Edit = new MobileRelayCommand(ExecuteEditCommand);
         }
 
         /// <summary>

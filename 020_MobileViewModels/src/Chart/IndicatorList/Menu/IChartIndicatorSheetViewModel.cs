@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Chart.IndicatorList.Menu
     /// <summary>
     /// Bottom sheet listing recently used indicators, with search and edit actions.
     /// </summary>
-    public interface IChartIndicatorSheetViewModel : IViewModelWithRaisePropertyChanged
+    public interface IChartIndicatorSheetViewModel : IViewModelWithRaisePropertyChanged, IDisposable
     {
         UIThreadCollection<IChartRecentlyUsedIndicatorViewModel> RecentlyUsedIndicators { get; }
         IMobileCommand Search { get; }

@@ -15,6 +15,18 @@ namespace Mobile.ViewModels.Chart.Panels.ScalePrecision
         private readonly IScalePrecisionCalculator _scalePrecisionCalculator;
         private readonly IUIThreadIndicatorInstanceRepository _uiThreadIndicatorInstanceRepository;
 
+        public ScalePrecisionValueSource(IUIThreadIndicatorInstanceRepository uiThreadIndicatorInstanceRepository,
+            IChartContext chartContext, IScalePrecisionCalculator scalePrecisionCalculator)
+        {
+            _uiThreadIndicatorInstanceRepository = uiThreadIndicatorInstanceRepository;
+            _chartContext = chartContext;
+            _scalePrecisionCalculator = scalePrecisionCalculator;
+
+            _chartContext.SymbolWrapper.UIThreadReplaced += OnSymbolUIThreadReplaced;
+            // Adding or removing an indicator changes the set of metadata the precision depends on.
+            _uiThreadIndicatorInstanceRepository.Instances.Changed += Invalidate;
+        }
+
         /// <summary>
         /// Replacing the symbol can change its digits, so the precision must be recalculated.
         /// </summary>
@@ -34,6 +46,13 @@ namespace Mobile.ViewModels.Chart.Panels.ScalePrecision
                 .Select(i => i.Settings.Metadata)
                 .ToArray();
             return _scalePrecisionCalculator.GetScalePrecision(indicatorMetadatas, digitsInfo);
+        }
+
+        public override void Dispose()
+        {
+            _chartContext.SymbolWrapper.UIThreadReplaced -= OnSymbolUIThreadReplaced;
+            _uiThreadIndicatorInstanceRepository.Instances.Changed -= Invalidate;
+            base.Dispose();
         }
     }
 }

@@ -17,7 +17,7 @@ using Mobile.ViewModels.Targets.Trade;
 namespace Mobile.ViewModels.Chart.Targets.ActionSheet
 {
     [Export(InstanceKind.PerDependency, "Chart", typeof(IChartTargetSheetViewModel))]
-    public sealed class ChartTargetSheetViewModel : ViewModel, IChartTargetSheetViewModel
+    public sealed class ChartTargetSheetViewModel : ViewModel, IChartTargetSheetViewModel, ITargetTradeListener
     {
         private readonly IPrivateCancellationToken _cancellationToken;
         private readonly ICloseScreenService _closeScreenService;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Common.Domain.Symbols;
-using Common.Domain.Units;
 
 namespace Mobile.ViewModels.Controls.SizeControl.PredefinedSizes
 {

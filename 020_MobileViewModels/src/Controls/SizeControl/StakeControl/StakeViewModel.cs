@@ -1,5 +1,4 @@
 using Common.Domain.Account;
-using Common.Domain.Account.Volume;
 using Common.Domain.Sizes;
 using Common.Domain.Symbols;
 using Common.Domain.ValueSources;

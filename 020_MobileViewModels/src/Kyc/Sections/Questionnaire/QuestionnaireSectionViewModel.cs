@@ -7,7 +7,6 @@ using Mobile.ViewModels.Kyc.Properties.Selectable;
 using Mobile.ViewModels.Kyc.Properties.Selectable.Factories;
 using Mobile.ViewModels.Kyc.Properties.State;
 using Mobile.ViewModels.Kyc.Sections.State;
-using Mobile.ViewModels.Kyc.Updating;
 using Mobile.ViewModels.Services.Dialogs;
 using MvvmCross.Core.ViewModels;
 

@@ -4,7 +4,6 @@ using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Threading.Asserts;
 using Mobile.ViewModels.Commands;
-using Mobile.ViewModels.Commands.EventSources;
 using Common.ViewModels.Localization;
 using Mobile.Domain.Services.App;
 

@@ -11,13 +11,14 @@ using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Persistence;
 using System;
-using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 using IMobileRelayCommandFactory = Mobile.ViewModels.Commands.IMobileRelayCommandFactory;
 using static Core.Container.Attributes.InstanceKind;
 using static Common.Domain.Account.EnvironmentType;
 
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab
 {
+    using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
+
     /// <summary>
     /// Offers a request for partner status. It is visible only while the account is not a partner
     /// and can only be sent from live (Real) accounts.

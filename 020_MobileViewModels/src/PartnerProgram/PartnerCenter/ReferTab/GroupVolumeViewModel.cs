@@ -6,11 +6,12 @@ using Core.Container.Attributes;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Collections;
 using System.Collections.ObjectModel;
-using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 using static Core.Container.Attributes.InstanceKind;
 
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab
 {
+    using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
+
     /// <summary>
     /// Four-row volume table: the client's own volume, direct referrals, second-level referrals,
     /// and the group total.

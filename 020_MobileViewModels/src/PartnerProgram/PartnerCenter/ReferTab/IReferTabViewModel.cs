@@ -1,5 +1,4 @@
 using Common.ViewModels.Threading;
-using Mobile.ViewModels.PartnerProgram.Registration;
 using Mobile.ViewModels.Tabs;
 
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab

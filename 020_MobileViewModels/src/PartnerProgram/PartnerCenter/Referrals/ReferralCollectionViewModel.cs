@@ -3,7 +3,6 @@ using System.Linq;
 using Common.Domain.Partner;
 using Common.Domain.Repositories;
 using Common.Domain.Repositories.Collections;
-using Common.ViewModels.Base;
 using Common.ViewModels.Collections;
 using Common.ViewModels.Threading;
 using Core.Container;

@@ -12,10 +12,11 @@ using Mobile.ViewModels.Collections;
 using Mobile.ViewModels.PartnerProgram.PartnerCenter.Transactions.Filter;
 using Mobile.ViewModels.TabToolbarItems;
 using System.Collections.Generic;
-using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
 
 namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.Transactions
 {
+    using LocalizedStrings = Mobile.LocalizedStrings.MobileStrings;
+
     /// <summary>
     /// Transactions tab showing only partner-related transactions, filtered from the shared
     /// transaction repository.

@@ -1,10 +1,8 @@
 using Core.Container;
 using Core.Container.Attributes;
 using Common.Domain;
-using Common.Domain.Accounts;
 using Common.Domain.Protection;
 using Common.Domain.Symbols;
-using Common.Domain.Tick;
 using Common.Domain.ValueSources;
 using Common.Domain.Trading;
 using Common.Domain.Trading.Parameters;

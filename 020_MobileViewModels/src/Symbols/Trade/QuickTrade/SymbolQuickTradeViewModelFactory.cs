@@ -1,6 +1,5 @@
 using Core.Container;
 using Core.Container.Attributes;
-using Common.Domain.Pushes;
 using Common.Domain.ValueSources;
 using Common.Domain.Trading;
 using Mobile.Domain.Context;

@@ -34,8 +34,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds
 		private static bool CanExecuteForMainThread(IFollower follower)
 		{
 			// Enabled only when the provider status is not On and the follower is not stopped out.
-			return follower.StrategyProvider.Status != StrategyProviderStatus.On &&
-			       follower.FollowerStatus != FollowerStatus.StoppedOut;
+			return follower.StrategyProvider.Status != StrategyProviderStatus.Started &&
+			       follower.FollowerStatus != FollowerStatus.Stopped;
 		}
 
 		private static void Execute(IFollower follower,

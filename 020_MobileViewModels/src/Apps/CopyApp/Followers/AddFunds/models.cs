@@ -292,7 +292,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds {
             if (_followerProvider?.Item == null) {
                 return false;
             }
-            return _followerProvider.Item.FollowerStatus == FollowerStatus.Active;
+            return _followerProvider.Item.FollowerStatus == FollowerStatus.Started;
         }
 
         // All three inputs are needed for formatting: deposit currency, available funds and

@@ -62,7 +62,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.AutoCloseFollowerScreen
 				case AutoCloseFollowerScreenSettings.CloseIfFollowerAndStrategyProviderDetailsIsMissing:
 					// Closes when the follower is gone or its strategy provider status is anything
 					// other than On.
-					if ((_followerProvider.Item == null) || (_followerProvider.Item?.StrategyProvider.Status != StrategyProviderStatus.On))
+					if ((_followerProvider.Item == null) || (_followerProvider.Item?.StrategyProvider.Status != StrategyProviderStatus.Started))
 					{
 						_navigationService.Close(_screenViewModel);
 						return;

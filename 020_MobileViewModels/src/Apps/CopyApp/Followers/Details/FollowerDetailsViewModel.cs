@@ -149,7 +149,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details
             // A suspended strategy gets no strategy context, so _strategyProviderContext stays
             // null. The tabs provider and the performance tab must accept that null, which means
             // no strategy card is shown.
-            if (followerContext.Follower.StrategyProvider.Status != StrategyProviderStatus.Suspended)
+            if (followerContext.Follower.StrategyProvider.Status != StrategyProviderStatus.Disabled)
                 _strategyProviderContext =
                     await _strategyProviderContextFactory.CreateAsync(followerContext.Follower.StrategyProvider.Id,
                         cancellationToken);
@@ -177,7 +177,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details
             
             // A suspended strategy is tracked with the suspended flag set to true and every detail
             // null. Otherwise Details must be present, or NotNull fails.
-            if (provider.Status != StrategyProviderStatus.Suspended)
+            if (provider.Status != StrategyProviderStatus.Disabled)
             {
                 var providerDetails = provider.Details.NotNull();
                 var equity = await _followerEquityProvider.GetFollowerEquityAsync(follower, PublicCancellationToken.None);
@@ -225,11 +225,11 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details
             // adding a new FollowerStatus value requires a case here.
             switch (_followerContext.NotNull().Follower.FollowerStatus)
             {
-                case FollowerStatus.Active:
+                case FollowerStatus.Started:
                     _mainActionViewModel = menuItems.OfType<IAddFundsMenuItemViewModel>().Single();
                     DefaultActionButtonCommand = _mainActionViewModel.NotNull().Command;
                     break;
-                case FollowerStatus.Suspended:
+                case FollowerStatus.Stopped:
                     _mainActionViewModel = menuItems.OfType<IRestartCopyingMenuItemViewModel>().Single();
                     DefaultActionButtonCommand = _mainActionViewModel.NotNull().Command;
                     break;
@@ -271,9 +271,9 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details
         {
             switch (_followerContext?.Follower.FollowerStatus)
             {
-                case FollowerStatus.Active:
+                case FollowerStatus.Started:
                     return _mainActionViewModel.NotNull().Caption;
-                case FollowerStatus.Suspended:
+                case FollowerStatus.Stopped:
                     return _mainActionViewModel.NotNull().Caption;
                 case FollowerStatus.Stopping:
                     return MobileStrings.Stopping.ToUpper();
@@ -291,7 +291,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details
         private bool CalculateDefaultActionButtonVisible()
         {
             if (_followerContext == null) return false;
-            return _followerContext.Follower.StrategyProvider.Status != StrategyProviderStatus.Suspended;
+            return _followerContext.Follower.StrategyProvider.Status != StrategyProviderStatus.Disabled;
         }
 
         /// <summary>

@@ -14,15 +14,15 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.PlantStatuses
         {
             switch (plantStatus)
             {
-                case PlantStatus.FullMember:
+                case PlantStatus.Full:
                     return MobileStrings.Copy_FullMember;
-                case PlantStatus.DemoMember:
+                case PlantStatus.Demo:
                     return MobileStrings.Copy_DemoMember;
-                case PlantStatus.IsolatedMember:
+                case PlantStatus.Isolated:
                     return MobileStrings.Copy_IsolatedMember;
-                case PlantStatus.FreeMember:
+                case PlantStatus.Guest:
                     return MobileStrings.Copy_GuestMember;
-                case PlantStatus.Inactive:
+                case PlantStatus.Unknown:
                     return null;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(plantStatus));
@@ -37,15 +37,15 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.PlantStatuses
         {
             switch (plantStatus)
             {
-                case PlantStatus.FullMember:
+                case PlantStatus.Full:
                     return MobileStrings.Copy_FullMemberBrokerWithDescription;
-                case PlantStatus.DemoMember:
+                case PlantStatus.Demo:
                     return MobileStrings.Copy_DemoMemberBrokerWithDescription;
-                case PlantStatus.IsolatedMember:
+                case PlantStatus.Isolated:
                     return MobileStrings.Copy_IsolatedMemberBrokerWithDescription;
-                case PlantStatus.FreeMember:
+                case PlantStatus.Guest:
                     return MobileStrings.Copy_GuestBrokerWithDescription;
-                case PlantStatus.Inactive:
+                case PlantStatus.Unknown:
                     return null;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(plantStatus));
@@ -60,15 +60,15 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.PlantStatuses
         {
             switch (plantStatus)
             {
-                case PlantStatus.FullMember:
+                case PlantStatus.Full:
                     return MobileStrings.Copy_FullMemberBroker;
-                case PlantStatus.DemoMember:
+                case PlantStatus.Demo:
                     return MobileStrings.Copy_DemoMemberBroker;
-                case PlantStatus.IsolatedMember:
+                case PlantStatus.Isolated:
                     return MobileStrings.Copy_IsolatedMemberBroker;
-                case PlantStatus.FreeMember:
+                case PlantStatus.Guest:
                     return MobileStrings.Copy_GuestBroker;
-                case PlantStatus.Inactive:
+                case PlantStatus.Unknown:
                     return MobileStrings.Copy_BrokerServiceIsInactive;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(plantStatus));
@@ -83,16 +83,16 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.PlantStatuses
         {
             switch (plantStatus)
             {
-                case PlantStatus.FullMember:
+                case PlantStatus.Full:
                     return MobileStrings.Copy_YouCanFollowAnyLiveOrDemoStrategy;
-                case PlantStatus.DemoMember:
+                case PlantStatus.Demo:
                     return MobileStrings.Copy_YouCanCopyOnlyFreeStrategies;
-                case PlantStatus.IsolatedMember:
+                case PlantStatus.Isolated:
                     return MobileStrings.
                         Copy_YouCanCopyOnlyStrategyProvidersOfTheParticularBrokerOfThisAccount;
-                case PlantStatus.FreeMember:
+                case PlantStatus.Guest:
                     return MobileStrings.Copy_YouCannotCopyAnyStrategies;
-                case PlantStatus.Inactive:
+                case PlantStatus.Unknown:
                     return MobileStrings.Copy_PleaseContactYourBrokerForMoreInfo;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(plantStatus));

@@ -16,7 +16,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.PlantStatuses
         /// change for this instance.
         /// </summary>
         public PlantStatusTooltipNotification(PlantStatus plantStatus, IPopupNotificationService popupNotificationService) : 
-            base(popupNotificationService, PopupNotificationState.WarningDialog)
+            base(popupNotificationService, PopupNotificationState.Information)
         {
             Description = plantStatus.ToPlantStatusDescription();
             Caption = plantStatus.ToPlantStatusNotificationTitle();

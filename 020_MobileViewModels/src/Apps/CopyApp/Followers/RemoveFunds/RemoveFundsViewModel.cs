@@ -256,7 +256,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds
 			var follower = _followerProvider?.Item;
 
 			return follower != null &&
-					follower.FollowerStatus == FollowerStatus.Created;
+					follower.FollowerStatus == FollowerStatus.Started;
 		}
 
 		private void UpdateFields()
@@ -509,7 +509,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds
 
 			// When the strategy provider is no longer found only the id, amount and method are
 			// sent, flagged approximate.
-			if (strategyProvider.Status == StrategyProviderStatus.NotFound)
+			if (strategyProvider.Status == StrategyProviderStatus.Deleted)
 			{
 				_analyticService.Track(new StrategyRemoveFundsEvent(
 					strategyProviderId: strategyProvider.Id,

@@ -40,8 +40,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RestartCopying
         protected override bool CanExecuteForMainThread()
         {
             var canExecute = _follower.StrategyProvider.Details != null &&
-                             _follower.StrategyProvider.Status == StrategyProviderStatus.Live &&
-                             _follower.FollowerStatus == FollowerStatus.StoppedByTrader &&
+                             _follower.StrategyProvider.Status == StrategyProviderStatus.Started &&
+                             _follower.FollowerStatus == FollowerStatus.Stopped &&
                              !_follower.IsCollateralOver;
             return canExecute;
         }

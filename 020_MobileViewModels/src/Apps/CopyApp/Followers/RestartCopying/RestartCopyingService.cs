@@ -54,7 +54,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RestartCopying
         /// </summary>
         public async Task RestartCopyingAsync(IFollower follower, IPublicCancellationToken cancellationToken)
         {
-            if (follower.StrategyProvider.Status == StrategyProviderStatus.Inaccessible)
+            if (follower.StrategyProvider.Status == StrategyProviderStatus.Disabled)
                 return;
 
             // A missing equity or minimum investment becomes 0 through GetValueOrDefault. With

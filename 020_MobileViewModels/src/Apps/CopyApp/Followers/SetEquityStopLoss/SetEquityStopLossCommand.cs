@@ -58,7 +58,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.SetEquityStopLoss
 		{
 			// A disconnected strategy provider disables the command whatever the equity and
 			// follower state.
-			if (_strategyProvider.Status == StrategyProviderStatus.Disconnected)
+			if (_strategyProvider.Status == StrategyProviderStatus.Disabled)
 			{
 				return false;
 			}
@@ -66,7 +66,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.SetEquityStopLoss
 			// Equity must be strictly positive, so zero or negative equity disables the command.
 			// The follower must also be Connected.
 			return _followerEquityValueSource.Value > 0 &&
-			       _follower.FollowerStatus == FollowerStatus.Connected;
+			       _follower.FollowerStatus == FollowerStatus.Started;
 		}
 
 		/// <summary>

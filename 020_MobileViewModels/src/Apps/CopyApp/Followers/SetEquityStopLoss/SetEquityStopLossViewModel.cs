@@ -180,7 +180,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.SetEquityStopLoss
             // keep the screen open for a retry.
             var isSuccessResult = resultCode.In(new[]
             {
-                SetEquityThresholdResultCode.Success, SetEquityThresholdResultCode.EquityStopLossRemoveIsCompleted
+                SetEquityThresholdResultCode.SetSuccessfully, SetEquityThresholdResultCode.RemovedSuccessfully
             });
             if (isSuccessResult)
                 SendAnalytics(follower, lastEquityLevel, equityLevel);

@@ -58,7 +58,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
             // passes only if it is the strategy's own plant.
             if (_strategyContext.Value?.Details is not null &&
                 _strategyContext.Value.Details.PlantId != accountPlant.PlantId &&
-                accountPlant.PlantStatus == PlantStatus.NotDefault)
+                accountPlant.PlantStatus == PlantStatus.Isolated)
             {
                 return false;
             }

@@ -61,7 +61,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
 
         private string CalculateCommissionRateString()
         {
-            if (_strategyProvider.Status == StrategyProviderStatus.Unpublished || _strategyProvider.Details == null)
+            if (_strategyProvider.Status == StrategyProviderStatus.Deleted || _strategyProvider.Details == null)
                 return string.Empty;
 
             // N0 prints no decimals, so a commission rate of 12.6 shows as "USD 13" followed by
@@ -71,7 +71,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
 
         private string CalculateManagementFeeString()
         {
-            if (_strategyProvider.Status == StrategyProviderStatus.Unpublished || _strategyProvider.Details == null)
+            if (_strategyProvider.Status == StrategyProviderStatus.Deleted || _strategyProvider.Details == null)
                 return string.Empty;
 
             // The P format multiplies by 100, so ManagementFeePercent must be a fraction: 0.02
@@ -81,7 +81,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
 
         private string CalculatePerformanceFeeString()
         {
-            if (_strategyProvider.Status == StrategyProviderStatus.Unpublished || _strategyProvider.Details == null)
+            if (_strategyProvider.Status == StrategyProviderStatus.Deleted || _strategyProvider.Details == null)
                 return string.Empty;
 
             // Same fraction rule as the management fee: 0.2 shows as "20.00 %".
@@ -98,7 +98,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
 
         private string CalculateMinInvestmentString()
         {
-            if (_strategyProvider.Status == StrategyProviderStatus.Unpublished || _strategyProvider.Details == null)
+            if (_strategyProvider.Status == StrategyProviderStatus.Deleted || _strategyProvider.Details == null)
                 return string.Empty;
 
             // A published strategy with no minimum shows "-" instead of an empty string, so "no

@@ -52,7 +52,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
         /// Re-evaluated on every read.
         /// </summary>
         public IEnumerable<IStartCopyRule> CopyPreventingRules => CanStartCopy ? Enumerable.Empty<IStartCopyRule>() :
-            _canStartCopyValidator.ViolatedRules.Where(r => r.Result == RuleResult.Invalid);
+            _canStartCopyValidator.ViolatedRules.Where(r => r.Result == RuleResult.Error);
 
         public bool CanStartCopy => _canStartCopyValidator.CanStartCopy;
 
@@ -74,13 +74,13 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
 
             if (_canStartCopyValidator.CanStartCopy)
             {
-                var unviolatedRules = _canStartCopyValidator.ViolatedRules.Where(r => r.Result == RuleResult.Unviolated);
+                var unviolatedRules = _canStartCopyValidator.ViolatedRules.Where(r => r.Result == RuleResult.Valid);
                 _warningViewModels.AddRange(unviolatedRules.Select(r => _warningViewModelFactory.Create(r.RuleKind, false)));
                 _warningViewModels.Add(_warningViewModelFactory.CreatePositionsWillImmediatelyOpenWarningViewModel());
             }
             else
             {
-                var warnings = _canStartCopyValidator.ViolatedRules.Where(r => r.Result == RuleResult.Invalid);
+                var warnings = _canStartCopyValidator.ViolatedRules.Where(r => r.Result == RuleResult.Error);
                 _warningViewModels.AddRange(warnings.Select(r => _warningViewModelFactory.Create(r.RuleKind, true)));
             }
 

@@ -41,10 +41,10 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StopCopying
         /// </summary>
         private static bool CanExecute(IFollower follower)
         {
-            if (follower.StrategyProvider.Status == StrategyProviderStatus.Removed)
+            if (follower.StrategyProvider.Status == StrategyProviderStatus.Deleted)
                 return false;
 
-            return follower.FollowerStatus == FollowerStatus.Following;
+            return follower.FollowerStatus == FollowerStatus.Started;
         }
 
         public override void Dispose()

@@ -280,7 +280,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StopCopying
         /// </summary>
         private async Task RefreshFeesAsync()
         {
-            if (_followerProvider?.Item?.FollowerStatus != FollowerStatus.Coping)
+            if (_followerProvider?.Item?.FollowerStatus != FollowerStatus.Started)
                 return;
 
             _account = await GetCIdAccount();

@@ -27,9 +27,9 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.TabToolbarItems
             {
                 case FollowersFilterType.Active:
                     return MobileStrings.Copy_Active;
-                case FollowersFilterType.Stopped:
+                case FollowersFilterType.StoppedByMe:
                     return MobileStrings.Stopped;
-                case FollowersFilterType.RemovedByStrategyProvider:
+                case FollowersFilterType.RemovedByProvider:
                     return MobileStrings.RemovedByProvider;
                 case FollowersFilterType.None:
                 default:

@@ -147,8 +147,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details
         // The menu is shown only for an active provider whose existing follower is NotFollowing or
         // Stopped. With no follower, the pattern is false, so the menu stays hidden.
         private bool CalculateIsActionMenuVisible()
-            => _strategyProviderContext?.StrategyProvider.Status == StrategyProviderStatus.Active
-               && _follower?.FollowerStatus is FollowerStatus.NotFollowing or FollowerStatus.Stopped;
+            => _strategyProviderContext?.StrategyProvider.Status == StrategyProviderStatus.Started
+               && _follower?.FollowerStatus is FollowerStatus.Started or FollowerStatus.Stopped;
 
         // Copying may have started from another screen, so the follower is looked up again to pick
         // up a newly created follower.
@@ -169,7 +169,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details
             // If the provider is missing or removed, the page closes itself. No subscriptions,
             // tabs or analytics are set up for it.
             if (_strategyProviderContext == null
-                || _strategyProviderContext.StrategyProvider.Status == StrategyProviderStatus.Removed)
+                || _strategyProviderContext.StrategyProvider.Status == StrategyProviderStatus.Deleted)
             {
                 _navigationService.Close(this);
                 return;
@@ -229,7 +229,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details
         {
             if (_follower is not null)
             {
-                if (_follower.FollowerStatus == FollowerStatus.NotFollowing)
+                if (_follower.FollowerStatus == FollowerStatus.Started)
                 {
                     NavigateToAddFundsScreen();
                     return;
@@ -273,7 +273,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details
                {
                    StrategyProvider:
                    {
-                       Status: StrategyProviderStatus.Active
+                       Status: StrategyProviderStatus.Started
                    }
                }
                && _followerRepository.IsReady;
@@ -339,7 +339,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details
 
             switch (_strategyProviderContext.StrategyProvider.Status)
             {
-                case StrategyProviderStatus.Active:
+                case StrategyProviderStatus.Started:
                     if (_follower is null)
                     {
                         return MobileStrings.StartCopying.ToUpper();
@@ -347,7 +347,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details
                     
                     return _follower.FollowerStatus switch
                     {
-                        FollowerStatus.NotFollowing => MobileStrings.AddFunds.ToUpper(),
+                        FollowerStatus.Started => MobileStrings.AddFunds.ToUpper(),
                         FollowerStatus.Stopped => MobileStrings.RestartCopying.ToUpper(),
                         _ => MobileStrings.StartCopying.ToUpper()
                     };
@@ -355,7 +355,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details
                 case StrategyProviderStatus.Stopped:
                     return MobileStrings.Stopped.ToUpper();
 
-                case StrategyProviderStatus.Removed:
+                case StrategyProviderStatus.Deleted:
                     return MobileStrings.RemovedByProvider.ToUpper();
 
                 default:

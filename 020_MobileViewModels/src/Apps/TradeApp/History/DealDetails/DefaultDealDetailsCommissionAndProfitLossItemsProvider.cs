@@ -60,7 +60,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.History.DealDetails
 
                 // A closing deal shows its realized commissions; any other non-opening deal shows
                 // the commission still unrealized on the position.
-                commissionsViewModel.UpdateProperties(deal.PositionImpact == PositionImpact.Close ?
+                commissionsViewModel.UpdateProperties(deal.PositionImpact == PositionImpact.Closing ?
                     deal.Commissions :
                     deal.UnrealizedCommission);
 

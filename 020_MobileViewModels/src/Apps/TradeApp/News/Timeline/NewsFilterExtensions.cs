@@ -14,7 +14,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.News.Timeline
 		{
 			switch (dateTimeFilter)
 			{
-				case DateTimeFilter.AllEvents:
+				case DateTimeFilter.All:
 					return MobileStrings.AllEvents;
 				case DateTimeFilter.LastWeek:
 					return MobileStrings.LastWeek;

@@ -82,7 +82,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.News.Timeline
 
 			_cancellationToken = privateCancellationTokenFactory.Create();
 			// Starts with all events until the user picks a period in the dialog.
-			_filter = DateTimeFilter.AllEvents;
+			_filter = DateTimeFilter.All;
 
 			ActionButtonCommand = new ActionButtonCommand(new AsyncMobileRelayCommand(AddFilter), ActionButtonType.AddNewsFilter);
 

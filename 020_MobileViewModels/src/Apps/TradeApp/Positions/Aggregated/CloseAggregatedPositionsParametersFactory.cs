@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Aggregated
         {
             return aggregatedPosition.SourcePositions.Select(position =>
             {
-                return new ClosePositionParameter(position, methodName, VwapCalculationMode.Default);
+                return new ClosePositionParameter(position, methodName, VwapCalculationMode.LiveData);
             }).ToArray();
         }
     }

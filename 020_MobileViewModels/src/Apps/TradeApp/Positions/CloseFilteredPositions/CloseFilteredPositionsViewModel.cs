@@ -94,8 +94,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
         /// Zero profit counts as profitable here, matching the split PositionsFilter uses: anything
         /// not a loss.
         /// </summary>
-        private bool DefaultIsNetPnLProfitableSelected => AllPositions.Any(position => position.NetProfitSign != ProfitSign.Loss);
-        private bool DefaultIsNetPnLLosingSelected => AllPositions.Any(position => position.NetProfitSign == ProfitSign.Loss);
+        private bool DefaultIsNetPnLProfitableSelected => AllPositions.Any(position => position.NetProfitSign != ProfitSign.Negative);
+        private bool DefaultIsNetPnLLosingSelected => AllPositions.Any(position => position.NetProfitSign == ProfitSign.Negative);
 
         #region ICloseFilteredPositionsViewModel Members
 
@@ -236,7 +236,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
             // Materialized once, so later changes to the filter or repository do not alter the set
             // already sent for closing.
             var positionsToClose = FilteredPositions
-                .Select(position => new ClosePositionParameter(position, "tradeWatch_Close", VwapCalculationMode.FullVolume)
+                .Select(position => new ClosePositionParameter(position, "tradeWatch_Close", VwapCalculationMode.LiveData)
                 {
                     DesiredVwap = position.EstimatedClosePrice,
                     CheckTolerance = _checkToleranceSettingsService.CheckTolerance

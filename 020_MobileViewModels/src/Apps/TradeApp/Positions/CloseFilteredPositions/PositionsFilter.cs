@@ -37,8 +37,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
             var allPositionsFilterMatch = _allPositionsFilter.MatchesTheFilter(item);
             var isBuyMatch = IsBuyTradeSideSelected && item.TradeSide == TradeSide.Buy;
             var isSellMatch = IsSellTradeSideSelected && item.TradeSide == TradeSide.Sell;
-            var isPnLProfitableMatch = IsNetPnLProfitableSelected && item.NetProfitSign != ProfitSign.Loss;
-            var isPnLLosingMatch = IsNetPnLLosingSelected && item.NetProfitSign == ProfitSign.Loss;
+            var isPnLProfitableMatch = IsNetPnLProfitableSelected && item.NetProfitSign != ProfitSign.Negative;
+            var isPnLLosingMatch = IsNetPnLLosingSelected && item.NetProfitSign == ProfitSign.Negative;
             // A null list means no symbol restriction; an empty list matches nothing.
             var isSymbolModelIdSelected = (_selectedSymbolModelIds == null) || _selectedSymbolModelIds.Contains(item.Symbol.Id);
 

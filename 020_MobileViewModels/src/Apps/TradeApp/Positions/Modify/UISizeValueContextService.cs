@@ -31,13 +31,13 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify
                 var kind = _sizeKindValueSource.Value;
                 switch (kind)
                 {
-                    case UISizeKind.Volume:
+                    case UISizeKind.Unit:
                         return Size.Volume;
-                    case UISizeKind.Quantity:
+                    case UISizeKind.Lot:
                         return Size.Quantity;
                     case UISizeKind.Stake:
                         return Size.Stake;
-                    case UISizeKind.PipsCost:
+                    case UISizeKind.FakeStake:
                         return Size.Quantity;
                     default:
                         // A UISizeKind value not listed above throws instead of falling back to a

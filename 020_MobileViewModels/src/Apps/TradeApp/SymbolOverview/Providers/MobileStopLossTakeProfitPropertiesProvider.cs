@@ -61,7 +61,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.Providers
 
             // The distance type decides units. Pips values are converted from points using the
             // symbol digits; otherwise the raw values are formatted as percents.
-            if (SymbolModel.DistanceType == SymbolDistanceType.Pips)
+            if (SymbolModel.DistanceType == SymbolDistanceType.DistanceInPoints)
             {
                 var minStopLossDistanceInPips = _symbolOverviewPointsToPipsConverter.Value.PointsToPips(SymbolModel.DigitsInfo, SymbolModel.MinStopLossDistance);
                 yield return CreateSymbolProperty(_brokerSpecificStringsProvider.MinStopLossDistancePips, minStopLossDistanceInPips.ToString());

@@ -144,7 +144,7 @@ namespace Mobile.ViewModels.Blotter.Items.Autochartist.Trade
                 .AskForConfirmationIfNeeded(TapTradeMode, tradeSide, size, SymbolModel, _cancellationToken.PublicToken)
                 .HandleCancellationForValueTypeResult();
 
-            if (!askForConfirmationResult)
+            if (askForConfirmationResult != true)
             {
                 return;
             }

@@ -216,7 +216,7 @@ public class ChartEquidistantPriceChannelViewModel : ChartDrawingViewModel, ICha
     private void SubscribesToPriceTransformationChangedInUIThread()
     {
         this._uiThreadDispatcher.ExecuteAsync(
-            () => this._panelContext.PriceTransformationChangedEvent.AddListener(this, raiseCurrentValue: true),
+            () => this._panelContext.PriceTransformationChangedEvent.AddListener(this, true),
             DispatcherPriority.High,
             this._cancellationToken);
     }
@@ -224,7 +224,7 @@ public class ChartEquidistantPriceChannelViewModel : ChartDrawingViewModel, ICha
     private void SubscribesToDateTimeTransformationChangedInUIThread()
     {
         this._uiThreadDispatcher.ExecuteAsync(
-            () => this._panelContext.ChartContext.DateTimeTransformationChangedEvent.AddListener(this, raiseCurrentValue: true),
+            () => this._panelContext.ChartContext.DateTimeTransformationChangedEvent.AddListener(this, true),
             DispatcherPriority.High,
             this._cancellationToken);
     }
@@ -362,8 +362,8 @@ public class ChartEquidistantPriceChannelViewModel : ChartDrawingViewModel, ICha
 
         // Removal is queued with no cancellation token, so it still runs after the token above is
         // cancelled.
-        this._uiThreadDispatcher.ExecuteAsync(() => this._panelContext.PriceTransformationChangedEvent.RemoveListener(this), DispatcherPriority.High, default);
-        this._uiThreadDispatcher.ExecuteAsync(() => this._panelContext.ChartContext.DateTimeTransformationChangedEvent.RemoveListener(this), DispatcherPriority.High, default);
+        this._uiThreadDispatcher.ExecuteAsync(() => this._panelContext.PriceTransformationChangedEvent.RemoveListener(this), DispatcherPriority.High, CancellationToken.None);
+        this._uiThreadDispatcher.ExecuteAsync(() => this._panelContext.ChartContext.DateTimeTransformationChangedEvent.RemoveListener(this), DispatcherPriority.High, CancellationToken.None);
 
         this.Lines.DisposeAll();
 

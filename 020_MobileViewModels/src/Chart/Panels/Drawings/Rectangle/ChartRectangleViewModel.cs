@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.Rectangle
   using Domain.Drawings.Rectangle;
   using Context;
   using Common.ViewModels.Threading;
-  using Threading;
+  using Mobile.ViewModels.Threading;
 
   /// <summary>
   /// A rectangle drawing is stored as two corner points, TopLeftPoint and BottomRightPoint, and

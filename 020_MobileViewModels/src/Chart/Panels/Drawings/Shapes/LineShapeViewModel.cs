@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.Shapes
   using Mobile.ViewModels.Extensions;
   using Extensions;
   using Geometry;
-  using Threading;
+  using Mobile.ViewModels.Threading;
 
   public class LineShapeViewModel : NotificationObject, ILineShapeViewModel
   {

@@ -3,6 +3,8 @@ using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Services;
 using Common.Domain.ValueSources;
 using Mobile.AlgoModel.DataManager;
+using Core.Container;
+using Core.Framework.Extension.Threading;
 
 namespace Mobile.ViewModels.Chart.Panels.Title.CurrentBar
 {
@@ -17,6 +19,24 @@ namespace Mobile.ViewModels.Chart.Panels.Title.CurrentBar
         private readonly IColorConfigurationForCurrentThemeUIThreadProvider _configurationProvider;
         private readonly ICurrentBarUIThreadService _currentBarService;
         private readonly IUIThreadReadOnlyDataManager _dataManager;
+
+        public MarketSnapshotColorUIThreadValueSource(BarComponent barComponent, IChartContext chartContext,
+            IFactory<IChartContext, IColorConfigurationForCurrentThemeUIThreadProvider> configurationProviderFactory)
+            : base(ThreadKind.UI)
+        {
+            _barComponent = barComponent;
+            _chartContext = chartContext;
+            _configurationProvider = configurationProviderFactory.Create(chartContext);
+            _currentBarService = chartContext.CurrentBarUIThreadService;
+            _dataManager = chartContext.UIThreadDataManager;
+
+            // The colour depends on the theme, the plot type and, for bar plots, on the selected
+            // bar and its data.
+            _configurationProvider.Changed += Invalidate;
+            _chartContext.ThreadSafeChartContext.ChartPlotTypeContext.ChangedInUiThread += Invalidate;
+            _currentBarService.Changed += Invalidate;
+            _dataManager.DataChanged += Invalidate;
+        }
 
         private IChartColorConfiguration ColorConfiguration => _configurationProvider.Configuration;
 
@@ -46,6 +66,19 @@ namespace Mobile.ViewModels.Chart.Panels.Title.CurrentBar
             var uiThreadCurrentBarIndex = _currentBarService.Index;
             if (!uiThreadCurrentBarIndex.HasValue) return false;
             return _dataManager.Close[uiThreadCurrentBarIndex.Value] > _dataManager.Open[uiThreadCurrentBarIndex.Value];
+        }
+
+        /// <summary>
+        /// The configuration provider was created here, so it is disposed here.
+        /// </summary>
+        public override void Dispose()
+        {
+            _configurationProvider.Changed -= Invalidate;
+            _chartContext.ThreadSafeChartContext.ChartPlotTypeContext.ChangedInUiThread -= Invalidate;
+            _currentBarService.Changed -= Invalidate;
+            _dataManager.DataChanged -= Invalidate;
+            _configurationProvider.Dispose();
+            base.Dispose();
         }
     }
 }

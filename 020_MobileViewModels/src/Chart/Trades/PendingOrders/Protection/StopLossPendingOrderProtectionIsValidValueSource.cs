@@ -1,3 +1,4 @@
+using Core.Framework.Extension.Threading;
 using Common.Domain.ValueSources;
 using Mobile.Domain.Context;
 using Mobile.Domain.Protection.StopLoss;
@@ -22,6 +23,35 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Protection
 
         #endregion
 
+        #region Constructors
+
+        public StopLossPendingOrderProtectionIsValidValueSource(ISymbolContext symbolContext,
+            IContext<Common.Domain.TradeSide> tradeSideContext, IEntryPriceContextDisposable entryPriceContextDisposable,
+            IProtectionPriceValueSource protectionPriceValueSource,
+            IStopLossPriceLimitValueSourceFactory stopLossPriceLimitValueSourceFactory,
+            IGslPriceLimitValueSourceFactory gslPriceLimitValueSourceFactory,
+            IStopLossBuySellPriceValidator stopLossBuySellPriceValidator,
+            StopLossPendingOrderProtection stopLossPendingOrderProtection) : base(ThreadKind.Main)
+        {
+            _tradeSideContext = tradeSideContext;
+            _protectionPriceValueSource = protectionPriceValueSource;
+            _stopLossBuySellPriceValidator = stopLossBuySellPriceValidator;
+            _stopLossPendingOrderProtection = stopLossPendingOrderProtection;
+            // A pending order's protection is measured from its entry price, which follows the
+            // order line while it is dragged.
+            _stopLossPriceLimitValueSource = stopLossPriceLimitValueSourceFactory.CreateForPendingOrder(symbolContext,
+                tradeSideContext, entryPriceContextDisposable);
+            _guaranteedStopLossPriceLimitValueSource = gslPriceLimitValueSourceFactory.CreateForPendingOrder(symbolContext,
+                tradeSideContext, entryPriceContextDisposable);
+
+            _tradeSideContext.ValueChanged += Invalidate;
+            _protectionPriceValueSource.Invalidated += Invalidate;
+            _stopLossPriceLimitValueSource.Invalidated += Invalidate;
+            _guaranteedStopLossPriceLimitValueSource.Invalidated += Invalidate;
+        }
+
+        #endregion
+
         #region Base class overrides
 
         protected override bool CalculateValue()
@@ -38,6 +68,21 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Protection
                 _stopLossPendingOrderProtection.IsGuaranteedStopLoss,
                 (decimal) _protectionPriceValueSource.Value.Value, _guaranteedStopLossPriceLimitValueSource.Value,
                 _stopLossPriceLimitValueSource.Value) == null;
+        }
+
+        #endregion
+
+        #region IDisposable
+
+        public override void Dispose()
+        {
+            _tradeSideContext.ValueChanged -= Invalidate;
+            _protectionPriceValueSource.Invalidated -= Invalidate;
+            _stopLossPriceLimitValueSource.Invalidated -= Invalidate;
+            _guaranteedStopLossPriceLimitValueSource.Invalidated -= Invalidate;
+            _stopLossPriceLimitValueSource.Dispose();
+            _guaranteedStopLossPriceLimitValueSource.Dispose();
+            base.Dispose();
         }
 
         #endregion

@@ -1,3 +1,5 @@
+using Mobile.ViewModels.Controls.Protections.Validation.Price;
+using Core.Framework.Extension.Threading;
 using Common.Domain.ValueSources;
 using Mobile.Domain.Context;
 using Mobile.ViewModels.Chart.Trades.Positions.Protection;
@@ -19,6 +21,28 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Protection
 
         #endregion
 
+        #region Constructors
+
+        public TakeProfitPendingOrderProtectionIsValidValueSource(ISymbolContext symbolContext,
+            IContext<Common.Domain.TradeSide> tradeSideContext, IEntryPriceContextDisposable entryPriceContextDisposable,
+            IProtectionPriceValueSource protectionPriceValueSource,
+            ITakeProfitPriceLimitValueSourceFactory takeProfitPriceLimitValueSourceFactory,
+            ITakeProfitBuySellPriceValidator takeProfitBuySellPriceValidator) : base(ThreadKind.Main)
+        {
+            _tradeSideContext = tradeSideContext;
+            _entryPriceContextDisposable = entryPriceContextDisposable;
+            _protectionPriceValueSource = protectionPriceValueSource;
+            _takeProfitBuySellPriceValidator = takeProfitBuySellPriceValidator;
+            _takeProfitPriceLimitValueSource = takeProfitPriceLimitValueSourceFactory.CreateForPendingOrder(symbolContext,
+                tradeSideContext, entryPriceContextDisposable);
+
+            _tradeSideContext.ValueChanged += Invalidate;
+            _protectionPriceValueSource.Invalidated += Invalidate;
+            _takeProfitPriceLimitValueSource.Invalidated += Invalidate;
+        }
+
+        #endregion
+
         #region Base class overrides
 
         protected override bool CalculateValue()
@@ -31,6 +55,19 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Protection
             // Valid exactly when the validator reports no error for this side and limit.
             return _takeProfitBuySellPriceValidator.GetErrorOrNull(_tradeSideContext.Value, (decimal) protectionPrice.Value,
                 _takeProfitPriceLimitValueSource.Value) == null;
+        }
+
+        #endregion
+
+        #region IDisposable
+
+        public override void Dispose()
+        {
+            _tradeSideContext.ValueChanged -= Invalidate;
+            _protectionPriceValueSource.Invalidated -= Invalidate;
+            _takeProfitPriceLimitValueSource.Invalidated -= Invalidate;
+            _takeProfitPriceLimitValueSource.Dispose();
+            base.Dispose();
         }
 
         #endregion

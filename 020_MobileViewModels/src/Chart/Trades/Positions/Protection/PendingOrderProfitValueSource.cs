@@ -8,6 +8,7 @@ using Common.Domain.Symbols.Exchangers.Defer;
 using Common.Domain.Trade.Calculations;
 using Common.Domain.ValueSources;
 using Mobile.Domain.Protection;
+using Core.Framework.Extension.Threading;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
 {
@@ -26,6 +27,23 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
         private readonly IProtectionPriceValueSource _protectionPriceValueSource;
         private readonly ITradingAccountInfo _trader;
         private IDeferExchanger _deferExchanger;
+
+        public PendingOrderProfitValueSource(IProtection protection, IProfitCalculationService profitCalculationService,
+                                             IProtectionPriceValueSource protectionPriceValueSource,
+                                             IDeferExchangerFactory deferExchangerFactory,
+                                             IDepositAssetProvider depositAssetProvider, ITradingAccountInfo trader)
+            : base(ThreadKind.Main)
+        {
+            _protection = protection;
+            _profitCalculationService = profitCalculationService;
+            _protectionPriceValueSource = protectionPriceValueSource;
+            _deferExchangerFactory = deferExchangerFactory;
+            _depositAssetProvider = depositAssetProvider;
+            _trader = trader;
+
+            _protectionPriceValueSource.Invalidated += ProtectionPriceValueSourceOnInvalidated;
+            _depositAssetProvider.IsReadyChangedEvent.AddListener(this);
+        }
 
         public void OnDeferExchangerChanged(IDeferExchanger deferExchanger)
         {
@@ -74,13 +92,13 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
         }
 
         /// <summary>
-        /// Registering with runNow lets the listener fire at once, which invalidates this source
-        /// right after it is first computed.
+        /// The listener is added once, when the exchanger is built; later rate changes invalidate
+        /// this source.
         /// </summary>
         private IDeferExchanger CreateDeferExchanger(IAsset depositAsset)
         {
             _deferExchanger = _deferExchangerFactory.CreateExchanger(_protection.Symbol.QuoteAsset, depositAsset, _trader);
-            _deferExchanger.ChangedEvent.AddListener(this, runNow: true);
+            _deferExchanger.ChangedEvent.AddListener(this);
             return _deferExchanger;
         }
 
@@ -92,6 +110,15 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
 
             depositAsset = _depositAssetProvider.DepositAsset;
             return true;
+        }
+
+        public override void Dispose()
+        {
+            _protectionPriceValueSource.Invalidated -= ProtectionPriceValueSourceOnInvalidated;
+            _depositAssetProvider.IsReadyChangedEvent.RemoveListener(this);
+            _deferExchanger?.ChangedEvent.RemoveListener(this);
+            _deferExchanger?.Dispose();
+            base.Dispose();
         }
     }
 }

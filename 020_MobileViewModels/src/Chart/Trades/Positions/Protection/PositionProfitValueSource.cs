@@ -8,6 +8,7 @@ using Common.Domain.Trade.Calculations;
 using Common.Domain.Trading.Positions;
 using Common.Domain.ValueSources;
 using Mobile.Domain.Protection;
+using Core.Framework.Extension.Threading;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
 {
@@ -23,6 +24,20 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
         private readonly IPositionProtection _positionProtection;
         private readonly IProfitCalculationService _profitCalculationService;
         private readonly IProtectionPriceValueSource _protectionPriceValueSource;
+
+        public PositionProfitValueSource(IPositionProtection positionProtection, IProfitCalculationService profitCalculationService,
+                                         IProtectionPriceValueSource protectionPriceValueSource,
+                                         IDepositAssetProvider depositAssetProvider) : base(ThreadKind.Main)
+        {
+            _positionProtection = positionProtection;
+            _position = positionProtection.Position;
+            _profitCalculationService = profitCalculationService;
+            _protectionPriceValueSource = protectionPriceValueSource;
+            _depositAssetProvider = depositAssetProvider;
+
+            _protectionPriceValueSource.Invalidated += ProtectionPriceValueSourceOnInvalidated;
+            _depositAssetProvider.IsReadyChangedEvent.AddListener(this);
+        }
 
         public void OnDeferExchangerChanged(IDeferExchanger deferExchanger)
         {
@@ -65,6 +80,13 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
 
             depositAsset = _depositAssetProvider.DepositAsset;
             return true;
+        }
+
+        public override void Dispose()
+        {
+            _protectionPriceValueSource.Invalidated -= ProtectionPriceValueSourceOnInvalidated;
+            _depositAssetProvider.IsReadyChangedEvent.RemoveListener(this);
+            base.Dispose();
         }
     }
 }

@@ -1,3 +1,5 @@
+using Mobile.ViewModels.Controls.Protections.Validation.Price;
+using Core.Framework.Extension.Threading;
 using Mobile.Domain.Context;
 using Common.Domain;
 using Common.Domain.ValueSources;
@@ -20,6 +22,28 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
         private readonly IPriceLimitValueSource _stopLossPriceLimitValueSource;
         private readonly IContext<TradeSide> _tradeSideContext;
 
+        public StopLossPositionProtectionIsValidValueSource(ISymbolContext symbolContext, IContext<TradeSide> tradeSideContext,
+            IProtectionPriceValueSource protectionPriceValueSource,
+            IGslPriceLimitValueSourceFactory gslPriceLimitValueSourceFactory,
+            IStopLossPriceLimitValueSourceFactory stopLossPriceLimitValueSourceFactory,
+            IStopLossBuySellPriceValidator stopLossBuySellPriceValidator,
+            StopLossPositionProtection stopLossPositionProtection) : base(ThreadKind.Main)
+        {
+            _tradeSideContext = tradeSideContext;
+            _protectionPriceValueSource = protectionPriceValueSource;
+            _stopLossBuySellPriceValidator = stopLossBuySellPriceValidator;
+            _stopLossPositionProtection = stopLossPositionProtection;
+            // An open position is protected against the current market price, so the limits are
+            // the market-order ones.
+            _guaranteedStopLossPriceLimitValueSource = gslPriceLimitValueSourceFactory.CreateForMarketOrder(symbolContext, tradeSideContext);
+            _stopLossPriceLimitValueSource = stopLossPriceLimitValueSourceFactory.CreateForMarketOrder(symbolContext, tradeSideContext);
+
+            _tradeSideContext.ValueChanged += Invalidate;
+            _protectionPriceValueSource.Invalidated += Invalidate;
+            _guaranteedStopLossPriceLimitValueSource.Invalidated += Invalidate;
+            _stopLossPriceLimitValueSource.Invalidated += Invalidate;
+        }
+
         protected override bool CalculateValue()
         {
             TradeSide tradeSide = _tradeSideContext.Value;
@@ -32,6 +56,21 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
                 || _stopLossBuySellPriceValidator.GetErrorOrNull(tradeSide, _stopLossPositionProtection.IsGuaranteedStopLoss,
                                                                  (decimal) protectionPrice, guaranteedStopLossPriceLimit, stopLossPriceLimit)
                 == null;
+        }
+
+        /// <summary>
+        /// The limit sources were created here and are disposed here; the protection price source
+        /// belongs to the caller.
+        /// </summary>
+        public override void Dispose()
+        {
+            _tradeSideContext.ValueChanged -= Invalidate;
+            _protectionPriceValueSource.Invalidated -= Invalidate;
+            _guaranteedStopLossPriceLimitValueSource.Invalidated -= Invalidate;
+            _stopLossPriceLimitValueSource.Invalidated -= Invalidate;
+            _guaranteedStopLossPriceLimitValueSource.Dispose();
+            _stopLossPriceLimitValueSource.Dispose();
+            base.Dispose();
         }
     }
 }

@@ -1,3 +1,5 @@
+using Mobile.ViewModels.Controls.Protections.Validation.Price;
+using Core.Framework.Extension.Threading;
 using Mobile.Domain.Context;
 using Common.Domain;
 using Common.Domain.ValueSources;
@@ -17,6 +19,21 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
         private readonly IPriceLimitValueSource _takeProfitPriceLimitValueSource;
         private readonly IContext<TradeSide> _tradeSideContext;
 
+        public TakeProfitPositionProtectionIsValidValueSource(ISymbolContext symbolContext, IContext<TradeSide> tradeSideContext,
+            IProtectionPriceValueSource protectionPriceValueSource,
+            ITakeProfitPriceLimitValueSourceFactory takeProfitPriceLimitValueSourceFactory,
+            ITakeProfitBuySellPriceValidator takeProfitBuySellPriceValidator) : base(ThreadKind.Main)
+        {
+            _tradeSideContext = tradeSideContext;
+            _protectionPriceValueSource = protectionPriceValueSource;
+            _takeProfitBuySellPriceValidator = takeProfitBuySellPriceValidator;
+            _takeProfitPriceLimitValueSource = takeProfitPriceLimitValueSourceFactory.CreateForMarketOrder(symbolContext, tradeSideContext);
+
+            _tradeSideContext.ValueChanged += Invalidate;
+            _protectionPriceValueSource.Invalidated += Invalidate;
+            _takeProfitPriceLimitValueSource.Invalidated += Invalidate;
+        }
+
         protected override bool CalculateValue()
         {
             TradeSide tradeSide = _tradeSideContext.Value;
@@ -26,6 +43,15 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
             // As for stop-loss, a missing price is treated as valid.
             return protectionPrice == null
                 || _takeProfitBuySellPriceValidator.GetErrorOrNull(tradeSide, (decimal) protectionPrice, takeProfitPriceLimit) == null;
+        }
+
+        public override void Dispose()
+        {
+            _tradeSideContext.ValueChanged -= Invalidate;
+            _protectionPriceValueSource.Invalidated -= Invalidate;
+            _takeProfitPriceLimitValueSource.Invalidated -= Invalidate;
+            _takeProfitPriceLimitValueSource.Dispose();
+            base.Dispose();
         }
     }
 }

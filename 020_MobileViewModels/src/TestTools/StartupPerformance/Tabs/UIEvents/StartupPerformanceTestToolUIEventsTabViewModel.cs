@@ -1,4 +1,3 @@
-using Common.ViewModels.Base;
 using Core.Container;
 using Core.Container.Attributes;
 using Mobile.Domain.Instrumentation;

@@ -27,9 +27,9 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds.Notifications
             {
                 case WithdrawInvestmentResult.Success:
                     return CreateFundsRemovedNotification(amount, strategyProviderName, depositCurrency, traderLogin);
-                case WithdrawInvestmentResult.InsufficientMarginForWithdrawal:
+                case WithdrawInvestmentResult.InsufficientFunds:
                     return CreateInsufficientFundsToRemoveFundsNotification(traderLogin);
-                case WithdrawInvestmentResult.Failed:
+                case WithdrawInvestmentResult.UnspecifiedError:
                     return CreateCantRemoveFundsNotification(traderLogin);
                 default:
                     throw new ArgumentOutOfRangeException(nameof(withdrawInvestmentResult), withdrawInvestmentResult, null);

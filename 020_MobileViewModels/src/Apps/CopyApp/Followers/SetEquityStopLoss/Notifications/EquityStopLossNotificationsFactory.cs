@@ -29,16 +29,16 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.SetEquityStopLoss.Notificatio
         {
             switch (setEquityThresholdResult.Code)
             {
-                case SetEquityThresholdResultCode.Success:
+                case SetEquityThresholdResultCode.SetSuccessfully:
                     return CreateEquityStopLossUpdatedNotification(setEquityThresholdResult, strategyProviderName, depositCurrency, currencyDigits);
 
-                case SetEquityThresholdResultCode.EquityStopLossRemoveIsCompleted:
+                case SetEquityThresholdResultCode.RemovedSuccessfully:
                     return CreateEquityStopLossRemovedNotification(strategyProviderName);
 
                 case SetEquityThresholdResultCode.InvalidEquityThreshold:
                     return CreateInvalidEquityThresholdNotification(strategyProviderName);
 
-                case SetEquityThresholdResultCode.CantSetEquityStopLoss:
+                case SetEquityThresholdResultCode.UnknownError:
                     return CreateCantSetEquityStopLossNotification(strategyProviderName);
 
                 default:

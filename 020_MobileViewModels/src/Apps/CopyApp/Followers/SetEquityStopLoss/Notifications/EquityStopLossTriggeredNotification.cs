@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.SetEquityStopLoss.Notificatio
     public class EquityStopLossTriggeredNotification : SingleStatePopupNotificationBase, IEquityStopLossTriggeredNotification
     {
         public EquityStopLossTriggeredNotification(IFollower follower, IPopupNotificationService popupNotificationService)
-            : base(popupNotificationService, PopupNotificationState.EquityStopLossTriggered)
+            : base(popupNotificationService, PopupNotificationState.Information)
         {
             string providerName = follower.GetStrategyProviderName();
             Caption = Mobile.LocalizedStrings.MobileStrings.EquityStopLossTriggered;

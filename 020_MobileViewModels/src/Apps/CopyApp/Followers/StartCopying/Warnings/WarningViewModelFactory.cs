@@ -41,35 +41,35 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.Warnings
         {
             switch (startCopyRuleKind)
             {
-                case StartCopyRuleKind.CopyTradingForAccountIsAllowed:
+                case StartCopyRuleKind.CanCopyIfCopyingIsEnabledForParentAccount:
                     return new WarningViewModel
                     (
                         MobileStrings.Copy_CopyTradingIsDisabledForYourAccountPleaseContactYourBrokerToGetFullAccessToCTraderCopyFeatures,
                         isError
                     );
-                case StartCopyRuleKind.UserCannotCopyOwnStrategyProvider:
+                case StartCopyRuleKind.StrategyIsNotCopiedYet:
                     return new WarningViewModel(MobileStrings.Copy_YouAreAlreadyCopyingThisStrategy, isError);
-                case StartCopyRuleKind.CurrentBrokerIsNotGuestMemberBroker:
+                case StartCopyRuleKind.GuestMemberBrokersCantCopyStrategies:
                     return new WarningViewModel(MobileStrings.Copy_YouCannotCopyAnyStrategiesBecauseYourBrokerIsAGuestMemberBroker, isError);
-                case StartCopyRuleKind.CurrentBrokerServiceIsNotInactive:
+                case StartCopyRuleKind.UnknownMemberBrokersCantCopyStrategies:
                     return new WarningViewModel(MobileStrings.Copy_YouCannotCopyAnyStrategiesBecauseTheBrokerServiceIsInactive, isError);
-                case StartCopyRuleKind.FreeStrategiesCanBeCopiedByDemoMemberBroker:
+                case StartCopyRuleKind.DemoMemberBrokerCanCopyOnlyFreeStrategies:
                     return new WarningViewModel(MobileStrings.Copy_YouCanOnlyCopyFreeStrategiesBecauseYourBrokerIsADemoMemberBroker, isError);
-                case StartCopyRuleKind.AccountBrokerCannotCopyStrategiesFromOtherBrokersBecauseItIsIsolatedMemberBroker:
+                case StartCopyRuleKind.IsolatedBrokerCanCopyOnlyOwnStrategies:
                     return new WarningViewModel(MobileStrings.Copy_YouAreNotAllowedToCopyStrategiesThatBelongToStrategyProvidersOfOtherBrokersBecauseYourBrokerIsAnIsolatedMemberBroker, isError);
-                case StartCopyRuleKind.StrategyBrokerCannotBeCopiedByBrokersThatDoNotBelongToHisMemberBrokerGroupBecauseHeIsIsolatedMemberBroker:
+                case StartCopyRuleKind.CantCopyIsolatedStrategiesOfOtherBrokers:
                     return new WarningViewModel(MobileStrings.Copy_TheStrategyYouAreTryingToCopyBelongsToAnIsolatedMemberBroker, isError);
-                case StartCopyRuleKind.CannotCopyStrategyIfItIsNotStartedYet:
+                case StartCopyRuleKind.CanCopyOnlyStartedStrategies:
                     return new WarningViewModel(MobileStrings.Copy_YouAreNotAllowedToCopyStrategyThatAreNotStartedYet, isError);
                 // Only this rule kind gets a tooltip command. The popup is created anew on each
                 // tap rather than kept.
-                case StartCopyRuleKind.LeveragesShouldMatch:
+                case StartCopyRuleKind.AccountLeverageShouldBeEqualToStrategyProviderLeverageWarning:
                     var showLeveragesMismatchTooltipCommand = _mobileRelayCommandFactory
                         .Create(() => _startCopyingNotificationsFactory.CreateLeveragesMismatchNotification().Show());
                     return new WarningViewModel(MobileStrings.Copy_YourLeverageIsLessThanTheStrategyProvidersLeverage, isError, showLeveragesMismatchTooltipCommand);
-                case StartCopyRuleKind.NonspreadBettingAccountRequired:
+                case StartCopyRuleKind.NettedOrSpreadBettingAccountsAreNotAllowed:
                     return new WarningViewModel(MobileStrings.Copy_NettedOrSpreadBettingAccountsAreNotAllowed, isError);
-                case StartCopyRuleKind.LiveAccountRequired:
+                case StartCopyRuleKind.CopyLiveStrategyOnDemoAccountIsForbidden:
                     return new WarningViewModel(MobileStrings.OnlyLiveAccountsCanCopyThisStrategy, isError);
                 // Unmapped kinds throw rather than produce a warning with no text.
                 default:

@@ -31,7 +31,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Aggregated.Elronex
             {
                 // The aggregate's estimated close price is shared by all requests, so they target
                 // one combined price rather than one price per position.
-                var closePositionParameter = new ClosePositionParameter(position, methodName, VwapCalculationMode.Default)
+                var closePositionParameter = new ClosePositionParameter(position, methodName, VwapCalculationMode.LiveData)
                 {
                     DesiredVwap = aggregatedPosition.EstimatedClosePrice,
                     CheckTolerance = _quickTradeCheckToleranceSettingsService.CheckTolerance,

@@ -116,7 +116,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
       DoubleCommand = positionTradingCommandsFactory.CreateDoublePositionCommand(Position, _commandExecutionContext, "modifyPositionWindow_Double");
       ReverseCommand = positionTradingCommandsFactory.CreateReversePositionCommand(Position, _commandExecutionContext, "modifyPositionWindow_Reverse");
       CloseCommand = positionTradingCommandsFactory.CreateClosePositionCommand(Position, _commandExecutionContext, "modifyPositionWindow_Close",
-        VwapCalculationMode.ExcludePrimaryLevelBalance);
+        VwapCalculationMode.LiveData);
       _stickyButtonStateField = CalculatedFields.CreateCalculatedField(
         this, nameof(StickyButtonState), CalculateStickyButtonState);
       _tradingCommandService.CommandExecuted += OnTradeCommandExecuted;
@@ -258,7 +258,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
     {
       // A null action counts as modifiable here, since null is not equal to Nothing. Modify then
       // does nothing when the action is null.
-      return CanTrade() && _modifyAction?.ModifyActionType != ModifyActionType.Nothing && !HasErrors;
+      return CanTrade() && _modifyAction?.ModifyActionType != ModifyActionType.LeaveSize && !HasErrors;
     }
 
     private bool CanTrade()
@@ -267,7 +267,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
       // symbol's trading mode is not Disabled.
       return _commandExecutionContext.IsExecutionAllowed
              && _serverConnectionStatusProvider.IsReady
-             && _symbolContext.Value.TradingMode != Common.Domain.Symbols.TradingMode.Disabled;
+             && _symbolContext.Value.TradingMode != Common.Domain.Symbols.TradingMode.FullyDisabled;
     }
 
     private void OnTradeSideChanged()
@@ -345,7 +345,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
 
       // Built from the values at the moment of the tap. The tolerance check follows the current
       // quick-trade setting.
-      var modifyActionParams = new ModifyActionParams(Position, Size, Direction, "modifyPositionWindow", VwapCalculationMode.ExcludePrimaryLevelBalance)
+      var modifyActionParams = new ModifyActionParams(Position, Size, Direction, "modifyPositionWindow", VwapCalculationMode.LiveData)
       {
         CheckTolerance = _quickTradeCheckToleranceSettingsService.CheckTolerance
       };

@@ -4,6 +4,7 @@ using Common.Domain.Assets.DepositAsset;
 using Common.Domain.Listeners;
 using Common.ViewModels.Formatting;
 using Common.Domain.ValueSources;
+using Mobile.Domain.Protection;
 
 namespace Mobile.ViewModels.Chart.Trades.Positions.Protection.Details
 {
@@ -17,6 +18,22 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection.Details
         private readonly IDepositAssetProvider _depositAssetProvider;
         private readonly IMoneyFormatter _moneyFormatter;
         private readonly IValueSourcePerDependency<decimal?> _protectionProfitValueSource;
+
+        public ProtectionProfitFormattedWithPrefixValueSource(IProtection protection,
+                                                              IProtectionProfitValueSourceFactory protectionProfitValueSourceFactory,
+                                                              IProtectionPriceValueSource protectionPriceValueSource,
+                                                              IDepositAssetProvider depositAssetProvider, IMoneyFormatter moneyFormatter)
+            : base(ThreadKind.Main)
+        {
+            _depositAssetProvider = depositAssetProvider;
+            _moneyFormatter = moneyFormatter;
+            // The profit source is built here for this protection and price, so it is owned and
+            // disposed here.
+            _protectionProfitValueSource = protectionProfitValueSourceFactory.Create(protection, protectionPriceValueSource);
+
+            _protectionProfitValueSource.Invalidated += OnUpdated;
+            _depositAssetProvider.IsReadyChanged += OnUpdated;
+        }
 
         public void OnUpdated()
         {
@@ -35,6 +52,14 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection.Details
 
             return _moneyFormatter.FormatWithPrecisionAndPrefixAsSign(value.Value, _depositAssetProvider.DepositAsset.DisplayName,
                                                                       _depositAssetProvider.DepositAsset.Info.Digits);
+        }
+
+        public override void Dispose()
+        {
+            _protectionProfitValueSource.Invalidated -= OnUpdated;
+            _depositAssetProvider.IsReadyChanged -= OnUpdated;
+            _protectionProfitValueSource.Dispose();
+            base.Dispose();
         }
     }
 }

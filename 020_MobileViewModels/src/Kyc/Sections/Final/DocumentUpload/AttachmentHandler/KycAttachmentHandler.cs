@@ -10,7 +10,6 @@ using Mobile.ViewModels.Services.Dialogs;
 using Mobile.ViewModels.Services.Files;
 using Mobile.ViewModels.Services.Files.AttachmentHandlers;
 using Mobile.ViewModels.Services.Files.Compressors;
-using Mobile.ViewModels.Services.Logging;
 
 namespace Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.AttachmentHandler
 {

@@ -67,7 +67,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance
             // created.
             _canNavigateToRelatedStrategyProviderField = this.CreateCalculatedField(
                 nameof(CanNavigateToRelatedStrategyProvider),
-                () => _followerContext.Follower.StrategyProvider.Status != StrategyProviderStatus.Suspended);
+                () => _followerContext.Follower.StrategyProvider.Status != StrategyProviderStatus.Disabled);
 
             _followerContext.FollowerOrStrategyUpdated += _canNavigateToRelatedStrategyProviderField.Refresh;
         }
@@ -95,7 +95,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance
         /// </summary>
         private void NavigateToRelatedStrategyProvider()
         {
-            if (_followerContext.Follower.StrategyProvider.Status == StrategyProviderStatus.Suspended)
+            if (_followerContext.Follower.StrategyProvider.Status == StrategyProviderStatus.Disabled)
                 return;
             
             _analyticService.Track(new GoToStrategyTapEvent());

@@ -60,7 +60,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
             _dialogService = dialogService;
             _instanceCancellationToken = privateCancellationTokenFactory.Create();
             // Year is the initial period until the user picks another one.
-            _statisticPeriod = TradeStatisticPeriod.Year;
+            _statisticPeriod = TradeStatisticPeriod.OneYear;
             TradeStatisticViewModel = copyTradeStatisticViewModelFactory.Create();
             ChangeStatisticPeriodCommand = asyncMobileRelayCommandFactory.CreateSingularCommand(ChangeStatisticPeriod);
             // The subscription is made before the first load, so an update that arrives during
@@ -103,7 +103,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
         {
             // Closed strategies and strategies without details are skipped, leaving whatever was
             // shown before. Details is read unguarded further down.
-            if (_strategyProviderContext.StrategyProvider.Status == StrategyProviderStatus.Closed
+            if (_strategyProviderContext.StrategyProvider.Status == StrategyProviderStatus.Deleted
                 || _strategyProviderContext.StrategyProvider.Details == null)
             {
                 return;
@@ -122,7 +122,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
             DateTime from;
             // For a period, the start is the server date that many days back, truncated to
             // midnight. Example: server now 10 Mar 15:00 with a 7-day span gives 3 Mar 00:00.
-            if (_statisticPeriod != TradeStatisticPeriod.Global)
+            if (_statisticPeriod != TradeStatisticPeriod.All)
             {
                 DateTime serverUtcNow = _timeService.ServerUtcNow.NotNull();
                 DateTime serverDatePeriod = serverUtcNow.Subtract(_statisticPeriod.ToTimeSpan());

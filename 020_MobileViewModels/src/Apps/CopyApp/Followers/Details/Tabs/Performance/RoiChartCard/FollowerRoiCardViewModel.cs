@@ -82,8 +82,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.RoiC
             CreateStatisticPeriodsList() => new ObservableCollection<IListOptionViewModelWithValue<StrategyRoiPeriod>>(
                 Enum.GetValues(typeof(StrategyRoiPeriod))
                     .Cast<StrategyRoiPeriod>()
-                    .Except(StrategyRoiPeriod.AllTime)
-                    .Append(StrategyRoiPeriod.AllTime)
+                    .Except(StrategyRoiPeriod.All)
+                    .Append(StrategyRoiPeriod.All)
                     .Select(period => new ListOptionViewModelWithValue<StrategyRoiPeriod>(
                         period.ToShortDisplayName(), period))
                     .ToArray());

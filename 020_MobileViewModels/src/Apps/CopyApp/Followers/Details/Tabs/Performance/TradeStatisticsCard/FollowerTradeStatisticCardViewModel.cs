@@ -63,7 +63,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.Trad
             _timeService = timeService;
             _dialogService = dialogService;
             _instanceCancellationToken = privateCancellationTokenFactory.Create();
-            _statisticPeriod = TradeStatisticPeriod.Month;
+            _statisticPeriod = TradeStatisticPeriod.OneMonth;
 
             // The account provider is bound to the follower present at construction and is not
             // rebuilt if the context later swaps followers.
@@ -120,7 +120,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.Trad
             // The window starts at midnight of the day the period length before server now, e.g. a
             // 30-day span at 14:00 on the 31st gives 00:00 on the 1st. AllTime uses
             // DateTime.MinValue so nothing is cut off.
-            DateTime from = _statisticPeriod != TradeStatisticPeriod.AllTime
+            DateTime from = _statisticPeriod != TradeStatisticPeriod.All
                 ? _timeService.ServerUtcNow.NotNull().Subtract(_statisticPeriod.ToTimeSpan()).Date
                 : DateTime.MinValue;
             IAggregatedSymbolDayStatistic tradeStatistic =

@@ -1,0 +1,219 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Threading.Tasks;
+using Common.Domain.Analytic;
+using Common.Domain.Application.Configuration;
+using Common.Domain.CId.Authentication;
+using Common.Domain.Connection;
+using Common.Domain.MaintenanceMode;
+using Common.Domain.Promises;
+using Common.ViewModels.Localization;
+using Core.Container;
+using Core.Framework.Extension.Application;
+using Core.Framework.Extension.Cancellation;
+using Core.Framework.Extension.Threading;
+using Mobile.Domain.CId;
+using Mobile.Domain.CId.Configurations;
+using Mobile.LocalizedStrings;
+using Mobile.ViewModels.CId;
+using Mobile.ViewModels.Commands;
+using Mobile.ViewModels.Main;
+using Mobile.ViewModels.Navigation;
+using Mobile.ViewModels.Services.Browser;
+using Mobile.ViewModels.Services.Dialogs;
+using Mobile.ViewModels.Services.Progress;
+using Xunit;
+
+namespace Client.Tests.MobileViewModels.CId
+{
+    /// <summary>
+    /// The sign-in screen checks its fields with CIdLoginViewModelValidator before the login is
+    /// sent to the identity service through the connection manager.
+    /// </summary>
+    public class CIdLoginViewModelTests
+    {
+        private readonly Fake<IConnectionManager> _connectionManager;
+        private readonly CIdLoginViewModel _viewModel;
+
+        public CIdLoginViewModelTests()
+        {
+            MobileCommandDispatcherFactory.SetInstance(new SingleThreadMobileCommandDispatcherFactory());
+            var mainThreadDispatcher = new InlineMainThreadDispatcher();
+            var componentContext = Fake<IComponentContext>.Create((method, args) =>
+                method.Name == nameof(IComponentContext.Resolve) && (Type)args[0] == typeof(IMainThreadDispatcher)
+                    ? mainThreadDispatcher
+                    : null);
+            Resolver.Instance.Initialize(componentContext.Instance);
+
+            // The login request never completes here, so the screen stays busy after sending it.
+            _connectionManager = Fake<IConnectionManager>.Create((method, args) =>
+                method.Name == nameof(IConnectionManager.LoginToCIdWithCredentials)
+                    ? new Promise<CIdCredentialsAuthenticationResult>()
+                    : null);
+            var analyticService = Fake<IAnalyticService>.Create().Instance;
+
+            _viewModel = new CIdLoginViewModel(
+                Fake<IBuildConfiguration>.Create().Instance,
+                _connectionManager.Instance,
+                Fake<IFullScreenProgressService>.Create().Instance,
+                Fake<IDialogService>.Create().Instance,
+                Fake<IBrowserService>.Create().Instance,
+                Fake<ICIdUrlService>.Create().Instance,
+                Fake<IFactory<ITroubleshootingClickCommand>>.Create().Instance,
+                new CIdAuthenticationViewModelMemento(),
+                new CIdLoginViewModelValidator(),
+                Fake<IThirdPartyAuthenticationService>.Create().Instance,
+                Fake<INavigationService>.Create().Instance,
+                Fake<ICIdApplicationVersionMismatchHandler>.Create().Instance,
+                Fake<IMaintenanceModeInfoService>.Create().Instance,
+                Fake<ILoginScreenService>.Create().Instance,
+                new Lazy<IAnalyticService>(() => analyticService),
+                Fake<IFactory<ISelectLanguageControlViewModel>>.Create().Instance,
+                Fake<ICurrentCultureService>.Create().Instance,
+                mainThreadDispatcher,
+                Fake<IPlatformKindProvider>.Create().Instance,
+                Fake<IForgotPasswordDialogService>.Create().Instance);
+        }
+
+        [Fact]
+        public void EmptyLogin_IsRefusedByTheValidator_AndNothingIsSent()
+        {
+            _viewModel.EmailOrPellaro = "";
+            _viewModel.Password = "secret";
+
+            _viewModel.LoginCommand.Execute();
+
+            Assert.True(_viewModel.HasErrors);
+            Assert.Equal(MobileStrings.PELLARO_PleaseEnterYourEmailOrPELLARO, _viewModel.Errors[nameof(CIdLoginViewModel.EmailOrPellaro)]);
+            Assert.Empty(_connectionManager.CallsOf(nameof(IConnectionManager.LoginToCIdWithCredentials)));
+        }
+
+        [Fact]
+        public void FilledLogin_IsSentWithThePasswordAndTheKeepMeLoggedInChoice()
+        {
+            _viewModel.EmailOrPellaro = "trader@example.com";
+            _viewModel.Password = "secret";
+            _viewModel.IsKeepMeLoggedInSelected = false;
+
+            _viewModel.LoginCommand.Execute();
+
+            Assert.False(_viewModel.HasErrors);
+            var call = Assert.Single(_connectionManager.CallsOf(nameof(IConnectionManager.LoginToCIdWithCredentials)));
+            Assert.Equal(new object[] { "trader@example.com", "secret", false }, call);
+        }
+
+        [Fact]
+        public void PasswordShorterThanFiveCharacters_IsRefusedEvenWithALogin()
+        {
+            _viewModel.EmailOrPellaro = "trader@example.com";
+            _viewModel.Password = "1234";
+
+            _viewModel.LoginCommand.Execute();
+
+            Assert.Equal(MobileStrings.PELLARO_PleaseEnterAtLeast5LatinCharactersOrNumbers, _viewModel.Errors[nameof(CIdLoginViewModel.Password)]);
+            Assert.Empty(_connectionManager.CallsOf(nameof(IConnectionManager.LoginToCIdWithCredentials)));
+        }
+
+        [Fact]
+        public void ChangedLogin_ReachesAPropertyChangedSubscriber()
+        {
+            var changed = new List<string>();
+            ((INotifyPropertyChanged)_viewModel).PropertyChanged += (_, args) => changed.Add(args.PropertyName);
+
+            _viewModel.EmailOrPellaro = "trader@example.com";
+
+            Assert.Contains(nameof(CIdLoginViewModel.EmailOrPellaro), changed);
+            Assert.Equal("trader@example.com", _viewModel.EmailOrPellaro);
+        }
+
+        /// <summary>
+        /// Runs the work at once on the calling thread, which the test treats as the main thread.
+        /// </summary>
+        private sealed class InlineMainThreadDispatcher : IMainThreadDispatcher
+        {
+            public Task ExecuteAsync(Action actionToExecute, DispatcherPriority priority, CancellationToken cancellationToken)
+            {
+                if (!cancellationToken.IsCancellationRequested)
+                {
+                    actionToExecute();
+                }
+
+                return Task.CompletedTask;
+            }
+
+            public Task ExecuteAsync(Action actionToExecute, DispatcherPriority priority, IPublicCancellationToken cancellationToken)
+            {
+                return ExecuteAsync(actionToExecute, priority, cancellationToken.SystemThreadingToken);
+            }
+
+            public Task TryExecuteSyncOrSchedule(Action actionToExecute, IPublicCancellationToken cancellationToken)
+            {
+                return ExecuteAsync(actionToExecute, DispatcherPriority.High, cancellationToken);
+            }
+        }
+    }
+
+    /// <summary>
+    /// An interface stand-in that records its calls and answers with the handler's value, or with
+    /// an empty value: completed tasks, zero and null.
+    /// </summary>
+    public class Fake<T> : DispatchProxy where T : class
+    {
+        private readonly List<(string Name, object[] Args)> _calls = new List<(string Name, object[] Args)>();
+        private Func<MethodInfo, object[], object> _handler;
+
+        public T Instance => (T)(object)this;
+
+        public static Fake<T> Create(Func<MethodInfo, object[], object> handler = null)
+        {
+            var fake = (Fake<T>)(object)DispatchProxy.Create<T, Fake<T>>();
+            fake._handler = handler;
+            return fake;
+        }
+
+        public IReadOnlyList<object[]> CallsOf(string methodName)
+        {
+            lock (_calls)
+            {
+                return _calls.Where(call => call.Name == methodName).Select(call => call.Args).ToList();
+            }
+        }
+
+        protected override object Invoke(MethodInfo targetMethod, object[] args)
+        {
+            lock (_calls)
+            {
+                _calls.Add((targetMethod.Name, args));
+            }
+
+            return _handler?.Invoke(targetMethod, args) ?? EmptyValueOf(targetMethod.ReturnType);
+        }
+
+        private static object EmptyValueOf(Type type)
+        {
+            if (type == typeof(void))
+            {
+                return null;
+            }
+
+            if (type == typeof(Task))
+            {
+                return Task.CompletedTask;
+            }
+
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Task<>))
+            {
+                var resultType = type.GetGenericArguments()[0];
+                return typeof(Task).GetMethod(nameof(Task.FromResult))
+                    .MakeGenericMethod(resultType)
+                    .Invoke(null, new[] { EmptyValueOf(resultType) });
+            }
+
+            return type.IsValueType ? Activator.CreateInstance(type) : null;
+        }
+    }
+}
