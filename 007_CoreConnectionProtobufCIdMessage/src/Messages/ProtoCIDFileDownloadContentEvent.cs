@@ -21,6 +21,12 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "fileId", IsRequired = true)]
+        public long FileId { get; set; }
+
+        [ProtoMember(3, Name = "content", IsRequired = true)]
+        public byte[] Content { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -21,6 +21,15 @@ namespace Core.Connection.Protobuf.CId.Messages
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
 
+        [ProtoMember(2, Name = "brokerName", IsRequired = true)]
+        public string BrokerName { get; set; }
+
+        [ProtoMember(3, Name = "fileName", IsRequired = true)]
+        public string FileName { get; set; }
+
+        [ProtoMember(4, Name = "fileSize", IsRequired = true)]
+        public long FileSize { get; set; }
+
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }
 }

@@ -45,5 +45,20 @@ namespace Core.Framework.Extension.Extensions
 
             return value;
         }
+
+        /// <summary>
+        /// A new dictionary with the same pairs, so later changes to either one leave the other
+        /// as it was. The values themselves are not copied.
+        /// </summary>
+        public static Dictionary<TKey, TValue> CopyDictionary<TKey, TValue>(this IReadOnlyDictionary<TKey, TValue> dictionary)
+        {
+            var copy = new Dictionary<TKey, TValue>(dictionary.Count);
+            foreach (var pair in dictionary)
+            {
+                copy.Add(pair.Key, pair.Value);
+            }
+
+            return copy;
+        }
     }
 }

@@ -42,7 +42,7 @@ namespace Mobile.Droid.ViewModels.Chart
 
             // The sorted collection is built from the persisted items, so rows follow the saved
             // favourites.
-            var sortedFramePeriods = viewModelCollectionFactory.CreateSorted(
+            var sortedFramePeriods = viewModelCollectionFactory.CreateSorted<ChartFramePeriod, IShowFavoriteChartFramePeriodsDialogFragmentItemViewModel>(
                 chartFramePeriodItems,
                 item => showFavoriteChartFramePeriodsDialogFragmentItemViewModeFactory.Create(item,
                     _closeScreenService),

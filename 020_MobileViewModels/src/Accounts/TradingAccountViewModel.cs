@@ -6,7 +6,6 @@ using Core.Framework.Extension.Threading.Asserts;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Accounts.Selector;
 using Mobile.ViewModels.Commands.Async;
-using Mobile.ViewModels.Commands.Async.Abstract;
 using Mobile.ViewModels.Commands.Async.Factories;
 using Mobile.ViewModels.Threading;
 using Mobile.ViewModels.Validation;

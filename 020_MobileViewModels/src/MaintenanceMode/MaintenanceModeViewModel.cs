@@ -205,7 +205,7 @@ namespace Mobile.ViewModels.MaintenanceMode
 
         private void StartTimer()
         {
-            _timer = _activeStateMainThreadTimerFactory.Create(ScheduleMode.FromStart);
+            _timer = _activeStateMainThreadTimerFactory.Create(ScheduleMode.DoNotWaitForHandlerCompletion);
             _timer.Interval = TimeSpan.FromSeconds(1);
             _timer.Tick += TryUpdateTimeRelatedProperties;
             _timer.Start();

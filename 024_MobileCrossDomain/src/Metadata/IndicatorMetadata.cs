@@ -39,5 +39,10 @@ namespace Mobile.CrossDomain.Metadata
         public IndicatorGroupType Group { get; set; }
 
         public string ShortName { get; set; }
+
+        /// <summary>
+        /// UTC ticks of the last time the user picked this indicator; 0 when it was never picked.
+        /// </summary>
+        public long LastAccessTimestamp { get; set; }
     }
 }

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Common.Infrastructure.Application;
 using Core.Framework.Extension.Cancellation;
+using Core.Framework.Extension.Instrumentation;
 using Core.Framework.Extension.Threading;
 using Mobile.Droid.Infrastructure.ActivityLifecycle;
 using Mobile.Droid.Infrastructure.Application;
@@ -19,6 +20,12 @@ namespace Client.Tests.MobileDroid
     /// </summary>
     public class UIThreadSchedulingTests
     {
+        public UIThreadSchedulingTests()
+        {
+            // The app sets this at start; the schedulers read it to decide whether to time work.
+            TestTools.Initialize(false);
+        }
+
         [Fact]
         public void OneTimeOperationScheduler_RunsAKeyOnce_ButAgainAfterItsOperationThrew()
         {
@@ -29,7 +36,7 @@ namespace Client.Tests.MobileDroid
             // Both copies are queued before either runs: only the first one does the work.
             scheduler.EnqueueIfNotDone(() => runs.Add("a1"), "a", PublicCancellationToken.None);
             scheduler.EnqueueIfNotDone(() => runs.Add("a2"), "a", PublicCancellationToken.None);
-            scheduler.EnqueueIfNotDone(() => throw new InvalidOperationException(), "b", PublicCancellationToken.None);
+            scheduler.EnqueueIfNotDone(() => throw new OperationFailedException(), "b", PublicCancellationToken.None);
             dispatcher.RunAll();
             scheduler.EnqueueIfNotDone(() => runs.Add("b2"), "b", PublicCancellationToken.None);
             scheduler.EnqueueIfNotDone(() => runs.Add("a3"), "a", PublicCancellationToken.None);
@@ -113,7 +120,7 @@ namespace Client.Tests.MobileDroid
                 {
                     action();
                 }
-                catch (InvalidOperationException)
+                catch (OperationFailedException)
                 {
                     // A dispatcher keeps running after a failed action.
                 }
@@ -127,6 +134,10 @@ namespace Client.Tests.MobileDroid
                 {
                 }
             }
+        }
+
+        private sealed class OperationFailedException : Exception
+        {
         }
 
         private sealed class TestForegroundState : ApplicationStateBase, IForegroundUIThreadApplicationState

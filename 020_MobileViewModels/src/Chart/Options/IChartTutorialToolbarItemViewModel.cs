@@ -1,6 +1,11 @@
+using Mobile.ViewModels.TabToolbarItems;
+
 namespace Mobile.ViewModels.Chart.Options
 {
-    public interface IChartTutorialToolbarItemViewModel
+    /// <summary>
+    /// Toolbar button of the chart settings page that starts the chart tutorial.
+    /// </summary>
+    public interface IChartTutorialToolbarItemViewModel : IToolbarItemViewModel
     {
     }
 }

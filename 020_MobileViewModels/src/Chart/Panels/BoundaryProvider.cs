@@ -28,7 +28,7 @@ namespace Mobile.ViewModels.Chart.Panels
             _sizeProvider.SizeChanged += Update;
             // The first build is queued to the UI thread; until it runs, all segments are
             // zero-length and Boundaries is empty.
-            uiThreadDispatcher.ExecuteAsync(Update, cancellationToken: _cancellationTokenSource.Token);
+            uiThreadDispatcher.ExecuteAsync(Update, DispatcherPriority.Middle, _cancellationTokenSource.Token);
         }
 
         public override double WidthInPixels => _sizeProvider.WidthInPixels;

@@ -70,8 +70,8 @@ namespace Mobile.ViewModels.Chart.Services
                 return false;
             }
 
-            // An offset ratio of 0 puts the remembered bar exactly at the left edge.
-            var xCoordinate = new ChartXCoordinate(newIndex.Value, offsetRatio: 0);
+            // An offset of 0 pixels puts the remembered bar exactly at the left edge.
+            var xCoordinate = new ChartXCoordinate(newIndex.Value, offsetPixels: 0);
             _panelViewModel.ChangePosition(xCoordinate, CoercionMode.Default);
 
             return true;

@@ -18,6 +18,7 @@ using Mobile.AlgoModel.Indicators.LineStyles;
 using Mobile.AlgoModel.Indicators.Settings;
 using Mobile.AlgoModel.PluginSystem;
 using Mobile.CrossDomain.Metadata;
+using Mobile.Domain.Chart;
 using Mobile.ViewModels.Chart.ChartDispatcher;
 using Mobile.ViewModels.Chart.ChartDispatcher.Messages;
 using Mobile.ViewModels.Chart.ChartDispatcher.Messages.ToMainThread;

@@ -11,7 +11,6 @@ namespace Mobile.ViewModels.Controls.Base
     /// was given.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IDigitsInfoValueSource))]
-    [InstancePerDependency]
 	public class DigitsInfoValueSource : ValueSourcePerDependency<DigitsInfo>, IDigitsInfoValueSource
 	{
         private readonly ISymbolContext _symbolContext;

@@ -14,7 +14,6 @@ using Mobile.ViewModels.Services.Progress;
 using Mobile.ViewModels.Navigation;
 using Mobile.Domain.Account.Events;
 using Common.Domain.Analytic;
-using Mobile.ViewModels.Analytic.Model;
 using Mobile.LocalizedStrings.Symbols;
 using Mobile.LocalizedStrings;
 using Mobile.Domain.Analytic.Events.AccountCreated;

@@ -1,7 +1,6 @@
 using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Threading;
-using Mobile.ViewModels.Account.MobileForm;
 using Mobile.ViewModels.Main;
 using System;
 using System.Threading.Tasks;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Core.Container.Attributes;
-using Mobile.Domain.Tabs;
 using Mobile.ViewModels.Apps.TradeApp.History;
 using Mobile.ViewModels.Apps.TradeApp.Orders;
 using Mobile.ViewModels.Apps.TradeApp.Positions;

@@ -1,5 +1,7 @@
 using System.Linq;
 using Common.Domain.Analytic.Events;
+using Mobile.Domain.Blotter.Events;
+using Mobile.ViewModels.Blotter.Filter;
 
 namespace Mobile.ViewModels.Blotter.Analytic.Events
 {
@@ -52,6 +54,77 @@ namespace Mobile.ViewModels.Blotter.Analytic.Events
 		public bool LoginFilterValue { get; set; }
 
 		public bool AccountCreatedFilterValue { get; set; }
+
+		/// <summary>
+		/// Reads the filter the way the filter screen shows it: each option is on while none of its
+		/// item types is excluded (the same type sets as FilterGroupViewModelCollectionFactory),
+		/// and each group value is computed from its options by CalculateGroupValue.
+		/// </summary>
+		public static BlotterFilterAppliedAnalyticEvent FromMutableFilter(IMutableFilter filter)
+		{
+			bool IsOn(params BlotterItemType[] itemTypes) => filter.GetTypeOptionValue(itemTypes);
+
+			var analyticEvent = new BlotterFilterAppliedAnalyticEvent
+			{
+				CalendarFilterValue = IsOn(BlotterItemType.CalendarMarker),
+				AutochartistFilterValue = IsOn(BlotterItemType.AutochartistRepost),
+				TradingCentralFilterValue = IsOn(BlotterItemType.TradingCentralAnalyticsRepost),
+				FinancialNewsFilterValue = IsOn(BlotterItemType.MarketNews, BlotterItemType.MarketNewsRepost),
+				CryptoNewsFilterValue = IsOn(BlotterItemType.CryptoNews, BlotterItemType.CryptoNewsRepost),
+
+				MarketOrderFilledFilterValue = IsOn(BlotterItemType.MarketOrder),
+				PendingOrderFilledFilterValue = IsOn(BlotterItemType.PendingOrder),
+				PositionModifiedFilterValue = IsOn(BlotterItemType.PositionModified),
+				PositionClosedFilterValue = IsOn(BlotterItemType.PositionClosed),
+				PendingOrderRejectedFilterValue = IsOn(BlotterItemType.PendingOrderRejected),
+
+				DepositFilterValue = IsOn(BlotterItemType.BalanceOperation),
+				WithdrawalFilterValue = IsOn(BlotterItemType.OutgoingBalanceOperation),
+
+				ProviderAlertsFilterValue = IsOn(BlotterItemType.CopyStrategyProviderCreated,
+					BlotterItemType.CopyStrategyProviderChanged,
+					BlotterItemType.CopyStrategyProviderStarted,
+					BlotterItemType.CopyStrategyProviderStopped,
+					BlotterItemType.CopyStrategyProviderRemoved,
+					BlotterItemType.CopyReceivedCommissions),
+				InvestorAlertsFilterValue = IsOn(BlotterItemType.CopyFollowingStarted,
+					BlotterItemType.CopyFollowingStopped,
+					BlotterItemType.CopyFollowingStrategyProviderResumed,
+					BlotterItemType.CopyFollowingStrategyProviderStopped,
+					BlotterItemType.CopyFollowingStrategyProviderRemoved,
+					BlotterItemType.CopyPaidCommissions),
+
+				LoginFilterValue = IsOn(BlotterItemType.Login),
+				AccountCreatedFilterValue = IsOn(BlotterItemType.AccountCreated)
+			};
+
+			analyticEvent.MarketAnalysisFilterValue = CalculateGroupValue(analyticEvent.CalendarFilterValue,
+				analyticEvent.AutochartistFilterValue,
+				analyticEvent.TradingCentralFilterValue,
+				analyticEvent.FinancialNewsFilterValue,
+				analyticEvent.CryptoNewsFilterValue);
+
+			analyticEvent.AllTradingAccountsFilterValue = CalculateGroupValue(filter.FilterAccounts
+				.Select(account => filter.GetAccountEnability(account.TraderLogin))
+				.ToArray());
+
+			analyticEvent.TradingEventsFilterValue = CalculateGroupValue(analyticEvent.MarketOrderFilledFilterValue,
+				analyticEvent.PendingOrderFilledFilterValue,
+				analyticEvent.PositionModifiedFilterValue,
+				analyticEvent.PositionClosedFilterValue,
+				analyticEvent.PendingOrderRejectedFilterValue);
+
+			analyticEvent.TransactionsFilterValue = CalculateGroupValue(analyticEvent.DepositFilterValue,
+				analyticEvent.WithdrawalFilterValue);
+
+			analyticEvent.CopyEventsFilterValue = CalculateGroupValue(analyticEvent.ProviderAlertsFilterValue,
+				analyticEvent.InvestorAlertsFilterValue);
+
+			analyticEvent.PellaroEventsFilterValue = CalculateGroupValue(analyticEvent.LoginFilterValue,
+				analyticEvent.AccountCreatedFilterValue);
+
+			return analyticEvent;
+		}
 
 		/// <summary>
 		/// Example: {true, true} gives true, {false, false} gives false, {true, false} gives null.

@@ -8,7 +8,6 @@ using Mobile.Domain.Blotter.Events;
 using Mobile.ViewModels.Apps.TradeApp.Autochartists;
 using Mobile.ViewModels.Browser.HtmlViewer;
 using Mobile.ViewModels.Commands;
-using Mobile.ViewModels.Hints.CrossInfo.InfoContent;
 using Mobile.ViewModels.Navigation;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Blotter.Analytic.Events;

@@ -39,7 +39,7 @@ namespace Mobile.ViewModels.Chart.IndicatorList.Lines
         {
             return new NumberParameterViewModel<int>(_integerParameterViewModelValidator, indicatorLineStyle.LineDash,
                 LineDash, value => { _mainThreadChartSettingsService.UpdateLineDash(instanceId, indicatorLineStyle.Type, value); },
-                minValue:0, maxValue:5);
+                stepSize: 1, minValue:0, maxValue:5);
         }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace Mobile.ViewModels.Chart.IndicatorList.Lines
         {
             return new NumberParameterViewModel<int>(_integerParameterViewModelValidator, indicatorLineStyle.LineWidth,
                 LineWidth, value => { _mainThreadChartSettingsService.UpdateLineWidth(instanceId, indicatorLineStyle.Type, value); },
-                minValue:1, maxValue:5);
+                stepSize: 1, minValue:1, maxValue:5);
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using Core.Container.Attributes;
+using Mobile.CrossDomain.Extensions;
 using Mobile.CrossDomain.Metadata;
 using Mobile.ViewModels.Chart.Settings.Parameters;
 using dorlaTor.API;

@@ -1,6 +1,9 @@
 namespace Mobile.ViewModels.Chart.Panels.Title
 {
-    public interface IIndicatorTitleViewModel
+    /// <summary>
+    /// Title of one indicator instance with its current values.
+    /// </summary>
+    public interface IIndicatorTitleViewModel : IPanelTitleViewModel
     {
     }
 }

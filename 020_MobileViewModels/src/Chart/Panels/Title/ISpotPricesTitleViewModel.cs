@@ -1,6 +1,9 @@
 namespace Mobile.ViewModels.Chart.Panels.Title
 {
-    public interface ISpotPricesTitleViewModel
+    /// <summary>
+    /// Title of a panel that shows the symbol, its period and the spot prices.
+    /// </summary>
+    public interface ISpotPricesTitleViewModel : IPanelTitleViewModel
     {
     }
 }

@@ -16,7 +16,6 @@ using Mobile.ViewModels.Kyc.Properties.Selectable.Factories;
 using Mobile.ViewModels.Kyc.Properties.State;
 using Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload;
 using Mobile.ViewModels.Kyc.Sections.State;
-using Mobile.ViewModels.Kyc.Updating;
 using Mobile.ViewModels.Login.Demo;
 using Mobile.ViewModels.Main;
 using Common.Domain.CId.ProfileManagement;

@@ -37,7 +37,7 @@ namespace Mobile.ViewModels.Services.Files.Compressors
 
             // A null result from the compressor keeps the original file instead of failing the
             // attachment.
-            return compressedImageBytes != null ? new File(file.Name, compressedImageBytes) : file;
+            return compressedImageBytes != null ? new Mobile.Domain.Services.Files.File(file.Name, compressedImageBytes) : file;
         }
     }
 }

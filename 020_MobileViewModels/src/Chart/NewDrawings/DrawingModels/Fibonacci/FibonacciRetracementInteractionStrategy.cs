@@ -111,7 +111,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.DrawingModels.Fibonacci
 
         private IFibonacciRetracementRenderingModel CreateRenderingModel(IUIThreadFibonacciRetracement drawing, PixelCoordinates startCoordinates, PixelCoordinates endCoordinates, IPoint startPoint, IPoint endPoint, IThreadSafeChartSymbol threadSafeSymbol)
         {
-            var pivotLineModel = _threePointsLineInteractionStrategy.CreateRenderingModel(startCoordinates, endCoordinates, startPoint, endPoint, _lineParametersFactory.CreateForPivotLine(drawing), isDashed: false);
+            var pivotLineModel = _threePointsLineInteractionStrategy.CreateRenderingModel(startCoordinates, endCoordinates, startPoint, endPoint, _lineParametersFactory.CreateForPivotLine(drawing), extendToInfinity: false);
             var fibonacciRenderingModel = new FibonacciRetracementRenderingModel(drawing.DrawingId, pivotLineModel, threadSafeSymbol);
             _levelsService.UpdateRenderingModel(fibonacciRenderingModel, drawing);
             return fibonacciRenderingModel;

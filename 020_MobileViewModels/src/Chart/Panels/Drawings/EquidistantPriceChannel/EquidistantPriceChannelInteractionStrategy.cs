@@ -90,7 +90,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.EquidistantPriceChannel
 
 			// Markers are tested before lines, so a tap on a marker sitting on a line selects the
 			// marker.
-			_selectedShapeViewModel = equidistantPriceChannelViewModel.Markers.FirstOrDefault(m => _shapeTapCheckingService.IsTapped(m, pixelCoordinates))
+			_selectedShapeViewModel = (IShapeViewModel)equidistantPriceChannelViewModel.Markers.FirstOrDefault(m => _shapeTapCheckingService.IsTapped(m, pixelCoordinates))
 			                          ?? equidistantPriceChannelViewModel.Lines.FirstOrDefault(l => _shapeTapCheckingService.IsTapped(l, pixelCoordinates));
 			return _selectedShapeViewModel != null;
 		}

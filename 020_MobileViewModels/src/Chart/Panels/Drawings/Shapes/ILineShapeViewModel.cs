@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.Shapes
 	/// <summary>
 	/// A drawn line that is a segment, or a ray when ExtendToInfinity is set.
 	/// </summary>
-	public interface ILineShapeViewModel : IShapeViewModel
+	public interface ILineShapeViewModel : IShapeViewModel, IDisposable
 	{
 		Segment Segment { get; }
 

@@ -206,7 +206,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.Shapes
       }
 
       var segment = Segment;
-      if (segment.IsDot())
+      if (SegmentMath.IsDot(segment))
       {
         return _boundaryProvider.SegmentInsideScreen(segment);
       }
@@ -237,7 +237,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.Shapes
       }
 
       var auxiliarySegment = new Segment(Segment.StartPoint, crossPoint.Value);
-      var isBoundarySegmentWithTheSameDirection = Segment.AreSameDirection(auxiliarySegment);
+      var isBoundarySegmentWithTheSameDirection = SegmentMath.AreSameDirection(Segment, auxiliarySegment);
       var containsCrossPoint = SegmentMath.DoesPointBelongToVector(boundary, crossPoint.Value);
       return isBoundarySegmentWithTheSameDirection && containsCrossPoint;
     }

@@ -23,12 +23,14 @@ namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
 
         protected override void ExecuteForMainThread()
         {
-            // A single-perform timer fires once; the timer is not kept, so later taps each
+            // The timer fires once (stopped in its tick); it is not kept, so later taps each
             // schedule their own crash.
-            IPowerConsumingMainThreadTimer dispatcherTimer = _powerConsumingMainThreadTimerFactory.Create(ScheduleMode.SinglePerform);
+            IPowerConsumingMainThreadTimer dispatcherTimer = _powerConsumingMainThreadTimerFactory.Create(ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
             dispatcherTimer.Interval = CrashTestTimeoutSeconds.Seconds();
             dispatcherTimer.Tick += () =>
             {
+                dispatcherTimer.Stop();
+
                 // Thrown on the main thread from the timer tick so the crash reporter sees an
                 // unhandled exception.
                 throw new System.Exception("Crash test with timeout");
