@@ -58,6 +58,13 @@ namespace Core.Framework.Extension.Extensions {
             return Math.Abs(number);
         }
 
+        /// <summary>
+        /// Null stays null.
+        /// </summary>
+        public static decimal? ToAbsDecimal(this decimal? number) {
+            return number.HasValue ? Math.Abs(number.Value) : (decimal?) null;
+        }
+
         public static double ToDouble(this decimal number) {
             return Convert.ToDouble(number);
         }

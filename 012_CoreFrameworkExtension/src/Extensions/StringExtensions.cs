@@ -38,6 +38,13 @@ namespace Core.Framework.Extension.Extensions {
             return string.Format(value, args);
         }
 
+        /// <summary>
+        /// Formats with the invariant culture, so numbers read the same in every locale.
+        /// </summary>
+        public static string InvariantFormat(this string value, params object[] args) {
+            return string.Format(System.Globalization.CultureInfo.InvariantCulture, value, args);
+        }
+
         public static string RemoveSlashes(this string value) {
             // Removes forward and back slashes everywhere, not only at the ends.
             return value.Replace("/", string.Empty).Replace(@"\", string.Empty);

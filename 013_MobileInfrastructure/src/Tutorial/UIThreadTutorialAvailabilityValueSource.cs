@@ -5,6 +5,8 @@ using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Extensions;
 using Core.Framework.Extension.Threading.Asserts;
 using JetBrains.Annotations;
+using Mobile.Domain.Tutorial;
+using Mobile.Infrastructure.Extensions;
 using Mobile.ViewModels.ValueSources.Threading;
 
 namespace Mobile.Infrastructure.Tutorial
@@ -25,9 +27,9 @@ namespace Mobile.Infrastructure.Tutorial
             ThreadAssert.IsUI();
             // Cancelling this token drops the deferred creation if it has not run yet.
             _privateCancellationToken = new PrivateCancellationToken();
-            Resolver.Instance.ExecuteInMainThreadWhenInitialized(() => _uiThreadValueSource = uiThreadValueSourceFactory.Create((IResolver r) => r
-                                                                                                                                                   .Resolve<IUIThreadTutorialAvailabilityValueSource>()
-                                                                                                                                                   .Is<ValueSource<bool>, bool>(Predicate)), _privateCancellationToken.PublicToken);
+            Resolver.Instance.ExecuteInMainThreadWhenInitialized(() => OnUIThreadValueSourceCreated(_uiThreadValueSource = uiThreadValueSourceFactory.Create((IResolver r) => r
+                                                                                                                                                   .Resolve<ITutorialAvailabilityValueSource>()
+                                                                                                                                                   .Is<ValueSource<bool>, bool>(Predicate))), _privateCancellationToken.PublicToken);
         }
 
         /// <summary>

@@ -1,5 +1,7 @@
+using System;
 using Common.Domain.ValueSources;
 using Core.Container.Attributes;
+using Core.Framework.Extension.Application;
 using Core.Framework.Extension.Threading;
 
 namespace Mobile.ViewModels.ValueSources.Threading
@@ -22,6 +24,11 @@ namespace Mobile.ViewModels.ValueSources.Threading
         public IUIThreadValueSource<T> Create<T>(IValueSource<T> mainThreadValueSource)
         {
             return new UIThreadValueSource<T>(mainThreadValueSource, _mainThreadDispatcher, _uiThreadDispatcher);
+        }
+
+        public IUIThreadValueSource<T> Create<T>(Func<IResolver, IValueSource<T>> mainThreadValueSourceFactory)
+        {
+            return Create(mainThreadValueSourceFactory(Resolver.Instance));
         }
     }
 }

@@ -61,7 +61,7 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Protection
 			IPendingOrderProtection pendingOrderProtection,
 			IEntryPriceValidatableValueSource entryPriceValidatableValueSource,
 			IPanelContext panelContext,
-			IFactory<IPendingOrderProtection, IProtectionPriceValueSource> protectionPriceValueSourceFactory,
+			IFactory<IProtection, IProtectionPriceValueSource> protectionPriceValueSourceFactory,
 			IPendingOrderProtectionDetailsViewModelFactory protectionDetailsViewModelFactory,
 			IProtectionViewModelStateCalculator protectionViewModelStateCalculator,
 			IPendingOrderProtectionIsValidValueSourceFactory pendingOrderProtectionIsValidValueSourceFactory,
@@ -252,7 +252,7 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Protection
 				? (decimal) _entryPriceValidatableValueSource.Value.Value
 				: _pendingOrderProtection.EntryPrice;
 
-			_entryPriceContextDisposable.Value = new EntryPrice(entryPrice);
+			_entryPriceContextDisposable.Value = new Common.Domain.EntryPrice(entryPrice);
 		}
 
 		private ProtectionColor GetProtectionColor()

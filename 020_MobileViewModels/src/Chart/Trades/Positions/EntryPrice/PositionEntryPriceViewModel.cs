@@ -64,7 +64,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.EntryPrice
 
         private double GetPrice()
         {
-            return _position.EntryPrice;
+            return (double) _position.EntryPrice;
         }
 
         private TradeSide GetTradeSide()

@@ -45,7 +45,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
         public ChartPositionProtectionViewModel(IPositionProtection positionProtection,
             IEntryPriceValidatableValueSource entryPriceValidatableValueSource,
             IPanelContext panelContext,
-            IFactory<IPositionProtection, IProtectionPriceValueSource> protectionPriceValueSourceFactory,
+            IFactory<IProtection, IProtectionPriceValueSource> protectionPriceValueSourceFactory,
             IPositionProtectionDetailsViewModelFactory positionProtectionDetailsViewModelFactory,
             IProtectionViewModelStateCalculator protectionViewModelStateCalculator,
             IPositionProtectionIsValidValueSourceFactory positionProtectionIsValidValueSourceFactory,
@@ -192,7 +192,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
 
             if (entryPrice == null)
             {
-                return _positionProtection.EntryPrice;
+                return (double) _positionProtection.EntryPrice;
             }
 
             return entryPrice.Value;
