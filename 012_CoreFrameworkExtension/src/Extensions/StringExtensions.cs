@@ -42,7 +42,7 @@ namespace Core.Framework.Extension.Extensions {
         /// Formats with the invariant culture, so numbers read the same in every locale.
         /// </summary>
         public static string InvariantFormat(this string value, params object[] args) {
-            return string.Format(System.Globalization.CultureInfo.InvariantCulture, value, args);
+            return string.Format(global::System.Globalization.CultureInfo.InvariantCulture, value, args);
         }
 
         public static string RemoveSlashes(this string value) {

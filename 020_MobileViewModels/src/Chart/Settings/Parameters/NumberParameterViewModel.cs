@@ -24,7 +24,7 @@ namespace Mobile.ViewModels.Chart.Settings.Parameters
             T stepSize,
             T? minValue = null,
             T? maxValue = null)
-            : base(modelValidator, ValidationMode.Explicit)
+            : base(modelValidator, ValidationMode.OnExactPropertyChanged)
         {
             _setValue = setValue;
             Name = title;

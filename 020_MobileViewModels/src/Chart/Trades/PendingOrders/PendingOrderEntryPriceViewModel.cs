@@ -185,7 +185,7 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders
 			// Uses the absolute pip distance; the side of the stop relative to the entry is left
 			// to the command.
 			return RelativeStopLoss.TryCreate(_order.StopLossInPips.ToAbsDecimal(),
-				_order.StopLossTriggerMethod,
+				_order.StopLossTriggerMethod.GetValueOrDefault(),
 				_order.IsStopLossTrailing,
 				_order.IsGuaranteedStopLoss);
 		}
