@@ -7,8 +7,8 @@ using Common.Domain.Extensions;
 namespace Mobile.Infrastructure.Copy
 {
     /// <summary>
-    /// Tracks a fixed sequence of social-trading loads: NoRequests, then RequestFilteredStrategies,
-    /// then RequestFollowers, then AllRequested. It moves forward as the matching loads report
+    /// Tracks a fixed sequence of social-trading loads: RequestsDisabled, then FilteredStrategiesRequestsAllowed,
+    /// then FollowersRequestsAllowed, then AllRequestsAllowed. It moves forward as the matching loads report
     /// completion.
     /// </summary>
     [Export(InstanceKind.Single, "Copy", typeof(ICopyAvailableRequestsStatusReader), typeof(ICopyAvailableRequestsStatusService))]
@@ -87,7 +87,7 @@ namespace Mobile.Infrastructure.Copy
         /// <summary>
         /// Each call advances at most one stage. Flags set early are kept, but they only take
         /// effect on a later call. If followers load before ROI does, the status stops at
-        /// RequestFollowers until another notification arrives. AllRequested stays put until the
+        /// FollowersRequestsAllowed until another notification arrives. AllRequestsAllowed stays put until the
         /// communicator stops being ready.
         /// </summary>
         private void UpdateStatus()
@@ -96,7 +96,7 @@ namespace Mobile.Infrastructure.Copy
             // reconnect then do not count toward the next cycle.
             if (_copyCommunicator.IsNotReady())
             {
-                Status = AvailableStatus.NoRequests;
+                Status = AvailableStatus.RequestsDisabled;
                 ClearFlags();
 
                 return;
@@ -104,21 +104,21 @@ namespace Mobile.Infrastructure.Copy
 
             switch (Status)
             {
-                case AvailableStatus.NoRequests:
+                case AvailableStatus.RequestsDisabled:
                     if (_copyCommunicator.IsReady)
-                        Status = AvailableStatus.RequestFilteredStrategies;
+                        Status = AvailableStatus.FilteredStrategiesRequestsAllowed;
 
                     break;
 
-                case AvailableStatus.RequestFilteredStrategies:
+                case AvailableStatus.FilteredStrategiesRequestsAllowed:
                     if (_filteredStrategiesLoaded && _roiLoaded)
-                        Status = AvailableStatus.RequestFollowers;
+                        Status = AvailableStatus.FollowersRequestsAllowed;
 
                     break;
 
-                case AvailableStatus.RequestFollowers:
+                case AvailableStatus.FollowersRequestsAllowed:
                     if (_followersLoaded && _plantStatusListLoaded)
-                        Status = AvailableStatus.AllRequested;
+                        Status = AvailableStatus.AllRequestsAllowed;
 
                     break;
             }

@@ -13,8 +13,8 @@ namespace Mobile.Infrastructure.Extensions
         {
             switch (protoCidTradingCentralTargetTerm)
             {
-                case ProtoCIDAnalyticalDataTargetTerm.Short: return TargetTerm.Short;
-                case ProtoCIDAnalyticalDataTargetTerm.Long: return TargetTerm.Long;
+                case ProtoCIDAnalyticalDataTargetTerm.Short: return TargetTerm.Intraday;
+                case ProtoCIDAnalyticalDataTargetTerm.Long: return TargetTerm.ShortTerm;
                 // Any value not listed throws, so a new server value fails here instead of being
                 // guessed.
                 default: throw new ArgumentOutOfRangeException(nameof(protoCidTradingCentralTargetTerm), protoCidTradingCentralTargetTerm, null);

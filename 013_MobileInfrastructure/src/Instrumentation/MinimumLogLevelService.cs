@@ -26,8 +26,8 @@ namespace Mobile.Infrastructure.Instrumentation
 
         public void Initialize()
         {
-            // Full logging maps to Debug. Otherwise the level is Important.
-            SetMinimumLogLevel(_logLevelMemento.IsFullLogEnabled ? LogLevelEnum.Debug : LogLevelEnum.Important);
+            // Full logging maps to Debug. Otherwise the level is Info.
+            SetMinimumLogLevel(_logLevelMemento.IsFullLogEnabled ? LogLevelEnum.Debug : LogLevelEnum.Info);
         }
 
         /// <summary>

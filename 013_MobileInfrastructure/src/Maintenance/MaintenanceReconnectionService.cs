@@ -51,7 +51,7 @@ namespace Mobile.Infrastructure.Maintenance
                 return;
             }
 
-            _reconnectionService.DisconnectIfNeeded(DisconnectReason.MaintenanceMode);
+            _reconnectionService.DisconnectIfNeeded(DisconnectReason.MaintenancePeriodStarted);
 
             ScheduleReconnect(maintenanceMode);
         }
@@ -83,7 +83,7 @@ namespace Mobile.Infrastructure.Maintenance
         private void Reconnect()
         {
             _maintenanceModeExitEventSource.RaiseExit();
-            _reconnectionService.Reconnect(DisconnectReason.Reconnect);
+            _reconnectionService.Reconnect(DisconnectReason.MaintenancePeriodEnded);
         }
 
         public void Dispose()

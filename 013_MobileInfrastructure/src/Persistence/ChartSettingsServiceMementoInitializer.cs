@@ -25,7 +25,7 @@ namespace Mobile.Infrastructure.Persistence
             var rootMemento = (ChartSettingsServiceMemento)memento;
 
             // The build configuration picks the default: Area when flagged, otherwise Candle.
-            var chartPlotType = _buildConfiguration.IsAreaChartSelectedByDefault ? ChartPlotType.Area : ChartPlotType.Candle;
+            var chartPlotType = _buildConfiguration.IsAreaChartSelectedByDefault ? ChartPlotType.Area : ChartPlotType.CandleSticks;
             rootMemento.ChartPlotType = chartPlotType;
         }
     }

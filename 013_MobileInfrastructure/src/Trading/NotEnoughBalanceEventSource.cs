@@ -38,7 +38,7 @@ namespace Mobile.Infrastructure.Trading
         {
             // Events with a null or empty error code, or any code other than not-enough-money, are
             // ignored.
-            if (executionEvent.ErrorCode.IsNullOrEmpty() || executionEvent.ErrorCode.TranslateToDomain() != ErrorCode.NotEnoughMoney)
+            if (executionEvent.ErrorCode.IsNullOrEmpty() || executionEvent.ErrorCode.TranslateToDomain() != ErrorCode.TradeNoMoney)
             {
                 return;
             }

@@ -116,7 +116,7 @@ namespace Mobile.Infrastructure.Tutorial
             
             // All three must hold: market open now, short selling enabled and trading mode
             // Enabled. A null symbol is never tradable.
-            return isMarketOpenNow && symbolModel.IsShortSellingEnabled && symbolModel.TradingMode == TradingMode.Enabled;
+            return isMarketOpenNow && symbolModel.IsShortSellingEnabled && symbolModel.TradingMode == TradingMode.FullAccess;
         }
     }
 }

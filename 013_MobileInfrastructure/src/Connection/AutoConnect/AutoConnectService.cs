@@ -281,9 +281,9 @@ namespace Mobile.Infrastructure.Connection.AutoConnect
 			// Any other result is ignored, because the switch has no default.
 			switch (result)
 			{
-				case ConnectionFailedResult.Rejected:
-				case ConnectionFailedResult.Timeout:
-				case ConnectionFailedResult.Error:
+				case ConnectionFailedResult.AuthenticationFailed:
+				case ConnectionFailedResult.ConnectionFailed:
+				case ConnectionFailedResult.InternalError:
 				case ConnectionFailedResult.Unknown:
 					// If reconnection is paused, we should not handle any disconnects, use any timers.
 					// Also can't reconnect, if there is no current user.

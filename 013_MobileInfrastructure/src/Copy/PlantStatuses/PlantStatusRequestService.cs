@@ -115,8 +115,8 @@ namespace Mobile.Infrastructure.Copy.PlantStatuses
         {
             // RoiLoaded is checked as well because the ROI service may set it after
             // PlantStatusesLoaded.
-            IsReady = _availableRequestsStatusReader.Status == AvailableStatus.PlantStatusesLoaded ||
-                      _availableRequestsStatusReader.Status == AvailableStatus.RoiLoaded;
+            IsReady = _availableRequestsStatusReader.Status == AvailableStatus.AllRequestsAllowed ||
+                      _availableRequestsStatusReader.Status == AvailableStatus.FollowersRequestsAllowed;
         }
 
         #endregion Methods

@@ -33,7 +33,7 @@ namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
             // The back stack comes from the multi-app service with no parameters. A null result is
             // rejected by the base class.
             if (_buildConfiguration.IsChatWithBrokerEnabled)
-                return _multiAppBackStackService.Value.GetBackStack(AppKind.ChatWithBroker, null,
+                return _multiAppBackStackService.Value.GetBackStack(AppKind.Chat, null,
                     publicCancellationToken);
 
             // When the build disables chat, the link is logged and then rejected, so ParseAsync

@@ -30,7 +30,7 @@ namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
             if (_isElronexBroker) return BackStackConfigurationFactory.TradeApp.Create<ElronexQuickDepositViewModel>();
             var parameters = new FundsManagementViewModelParameters()
             {
-                DesiredTabKind = FundsManagementTabKind.Deposit
+                DesiredTabKind = FundsManagementTabKind.Deposits
             };
             return await _fundsManagementBackStackService.GetAvailableBackStack(parameters, publicCancellationToken);
         }

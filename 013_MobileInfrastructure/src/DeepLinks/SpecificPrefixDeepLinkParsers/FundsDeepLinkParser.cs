@@ -32,7 +32,7 @@ namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
             {
                 var parameters = new FundsManagementViewModelParameters()
                 {
-                    DesiredTabKind = FundsManagementTabKind.Deposit
+                    DesiredTabKind = FundsManagementTabKind.Deposits
                 };
 
                 return await _fundsManagementBackStackService.GetAvailableBackStack(parameters, publicCancellationToken);

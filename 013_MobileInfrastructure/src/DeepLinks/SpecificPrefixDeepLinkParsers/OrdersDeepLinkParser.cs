@@ -69,7 +69,7 @@ namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
         private IBackStackConfiguration TryParseCreateStopOrderDeepLink(string uri)
         {
             // A stop-order link selects the StopLoss tab kind.
-            return TryParseCreateOrderDeepLink(uri, _createStopOrderTabDeepLinkRegex, CreateOrderTabKind.StopLoss);
+            return TryParseCreateOrderDeepLink(uri, _createStopOrderTabDeepLinkRegex, CreateOrderTabKind.Stop);
         }
         
         private IBackStackConfiguration TryParseCreateLimitOrderDeepLink(string uri)

@@ -64,7 +64,7 @@ public class FollowerFundsManagementRequestService : ReadyStatusWrapper, IFollow
         // reported as Error.
         return resultTask.Error.ErrorCode == "JM_NOT_ENOUGH_MONEY"
             ? DepositInvestmentResult.NotEnoughMoney
-            : DepositInvestmentResult.Error;
+            : DepositInvestmentResult.UnspecifiedError;
     }
 
     public async Task<WithdrawInvestmentResult> SendRemoveFundsRequestAsync(IFollower follower, decimal amount, IPublicCancellationToken cancellationToken)

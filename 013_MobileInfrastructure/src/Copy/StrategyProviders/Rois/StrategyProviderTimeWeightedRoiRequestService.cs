@@ -318,7 +318,7 @@ namespace Mobile.Infrastructure.Copy.StrategyProviders.Rois
         private void UpdateIsReady()
         {
             // NotReady is the only status that blocks ROI requests.
-            IsReady = _timeService.IsReady && _copyAvailableRequestsStatusService.Status != AvailableStatus.NotReady;
+            IsReady = _timeService.IsReady && _copyAvailableRequestsStatusService.Status != AvailableStatus.RequestsDisabled;
         }
 
         #endregion Methods

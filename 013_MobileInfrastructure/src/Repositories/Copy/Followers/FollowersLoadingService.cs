@@ -81,8 +81,8 @@ namespace Mobile.Infrastructure.Repositories.Copy.Followers
             // Ready only when the translator is ready and requests are Available or Restricted.
             // Any other status makes it not ready.
             IsReady = _translator.IsReady &&
-                      (_availableRequestsStatusReader.Status == AvailableStatus.Available
-                       || _availableRequestsStatusReader.Status == AvailableStatus.Restricted);
+                      (_availableRequestsStatusReader.Status == AvailableStatus.AllRequestsAllowed
+                       || _availableRequestsStatusReader.Status == AvailableStatus.FollowersRequestsAllowed);
         }
 
         private async void ProcessProtoJMFollowerEventIfPossible(ProtoJMFollowerEvent protoJMFollowerEvent, string cmdId)

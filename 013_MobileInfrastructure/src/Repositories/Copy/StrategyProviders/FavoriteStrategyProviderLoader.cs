@@ -39,7 +39,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
 
         private void UpdateIsReady()
         {
-            IsReady = _availableRequestsStatusReader.Status == AvailableStatus.Available;
+            IsReady = _availableRequestsStatusReader.Status == AvailableStatus.AllRequestsAllowed;
         }
 
         public override void Dispose()

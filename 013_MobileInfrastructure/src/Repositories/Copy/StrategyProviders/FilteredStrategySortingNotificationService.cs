@@ -37,16 +37,16 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
             // The arrow goes into the title and the direction word goes into the message.
             switch (sortDirection)
             {
-                case SortDirection.asc:
+                case SortDirection.Ascending:
                     arrow = MobileStrings.ascPoint;
                     ascOrDesc = MobileStrings.ascending;
                     break;
-                case SortDirection.desc:
+                case SortDirection.Descending:
                     arrow = MobileStrings.descPoint;
                     ascOrDesc = MobileStrings.descending;
                     break;
                 default:
-                    // Only asc and desc are handled. Any other value throws before a notification
+                    // Only Ascending and Descending are handled. Any other value throws before a notification
                     // is built.
                     throw new ArgumentOutOfRangeException();
             }
@@ -58,15 +58,15 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
             // a case here, otherwise it throws.
             switch (sortingType)
             {
-                case StrategyProvidersSortingType.@byroi:
+                case StrategyProvidersSortingType.Roi:
                     title = string.Format(MobileStrings.SortedByROI_0_, arrow);
                     message = string.Format(MobileStrings.StrategiesHaveBeenSortedByTotalValueIn_0_Order, ascOrDesc);
                     break;
-                case StrategyProvidersSortingType.@bycopiers:
+                case StrategyProvidersSortingType.Copiers:
                     title = string.Format(MobileStrings.SortedByCopiers_0_, arrow);
                     message = string.Format(MobileStrings.StrategiesHaveBeenSortedByAmountOfCopiersIn_0_Order, ascOrDesc);
                     break;
-                case StrategyProvidersSortingType.@bynominalvalue:
+                case StrategyProvidersSortingType.CopyingCapitals:
                     title = string.Format(MobileStrings.SortedByNominalValue_0_, arrow);
                     message = string.Format(MobileStrings.StrategiesHaveBeenSortedByAmountOfCopyingCapitalIn_0_Order, ascOrDesc);
                     break;

@@ -30,7 +30,7 @@ namespace Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial
             // whatever tab type it names.
             if (topViewModelAndCurrentTabViewModel.TopViewModelType.IsAssignableTo<TradeAppViewModel>())
             {
-                return new TradeAppViewModelParameters { DesiredTabKind = TradeTabs.Watchlist };
+                return new TradeAppViewModelParameters { DesiredTabKind = TradeTabs.Watchlists };
             }
 
             var tabType = topViewModelAndCurrentTabViewModel.CurrentTabViewModelType;

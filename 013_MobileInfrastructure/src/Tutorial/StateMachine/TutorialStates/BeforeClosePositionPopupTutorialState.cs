@@ -100,7 +100,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
         private void OnTradingCommandServiceCommandExecuted(ITradeCommand tradeCommand, TradeOperationResult tradeOperationResult)
         {
-            if (tradeOperationResult == TradeOperationResult.Success)
+            if (tradeOperationResult == TradeOperationResult.Successful)
             {
                 _tutorialStateMachineLazy.Value.MoveTo(TutorialStep.TsClosePosition);
                 return;

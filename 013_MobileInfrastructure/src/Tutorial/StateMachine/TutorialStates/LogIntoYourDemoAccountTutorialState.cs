@@ -74,7 +74,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             // A failed login comes back as a result rather than an exception, so the Succeed check
             // below sees every outcome.
             var authenticationActionResult = await _connectionManager
-                .LoginToServer(traderCredentials, AuthenticationMethod.Manual)
+                .LoginToServer(traderCredentials, AuthenticationMethod.Auto)
                 .AsTaskWithoutException();
             if (authenticationActionResult.Succeed)
             {

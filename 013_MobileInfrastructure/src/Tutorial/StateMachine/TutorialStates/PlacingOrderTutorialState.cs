@@ -44,7 +44,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
 		private void OnTradingCommandServiceCommandExecuted(ITradeCommand tradeCommand, TradeOperationResult tradeOperationResult)
 		{
-			if (tradeOperationResult == TradeOperationResult.Succeeded)
+			if (tradeOperationResult == TradeOperationResult.Successful)
 			{
 				// The symbol is saved before the move so it is already set when the next step
 				// starts.

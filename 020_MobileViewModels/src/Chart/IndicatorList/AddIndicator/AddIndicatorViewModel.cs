@@ -157,7 +157,7 @@ namespace Mobile.ViewModels.Chart.IndicatorList.AddIndicator
                 return;
             }
             _groupViewModels = _indicatorCollectionFactory.CreateGroupedViewModels(_symbolName);
-            _mainThreadExpandableCollectionAdapter = _expandableCollectionAdapterFactory.Create(_groupViewModels);
+            _mainThreadExpandableCollectionAdapter = _expandableCollectionAdapterFactory.Create<object>(_groupViewModels);
             GroupedIndicators = _mainThreadExpandableCollectionAdapter.AsUIThreadCollection();
 
             // The filtered list works over a flat list of all indicators, using the same

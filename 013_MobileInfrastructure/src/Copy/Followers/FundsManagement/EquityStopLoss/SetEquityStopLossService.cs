@@ -87,15 +87,15 @@ public class SetEquityStopLossService : ReadyStatusWrapper, ISetEquityStopLossSe
                 // the threshold.
                 return desiredEquityValue switch
                 {
-                    null => SetEquityThresholdResultCode.StopMonitoringEquity,
-                    _ => SetEquityThresholdResultCode.Success
+                    null => SetEquityThresholdResultCode.RemovedSuccessfully,
+                    _ => SetEquityThresholdResultCode.SetSuccessfully
                 };
             // Matched on the exact server text. If the server changes the wording, this case
             // becomes TechnicalIssue.
             case Core.Connection.Protobuf.Common.ProtoErrorRes { Description: "Invalid Equity Threshold was specified" }:
-                return SetEquityThresholdResultCode.EquityValueIsLessThanMinimum;
+                return SetEquityThresholdResultCode.InvalidEquityThreshold;
             default:
-                return SetEquityThresholdResultCode.TechnicalIssue;
+                return SetEquityThresholdResultCode.UnknownError;
         }
     }
 }
