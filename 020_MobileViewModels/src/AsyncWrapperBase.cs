@@ -36,7 +36,7 @@ public abstract partial class AsyncWrapperBase<TViewModel> : ViewModelWithInitia
 	private bool _disposed;
 
 	protected AsyncWrapperBase(IMainThreadDispatcher mainThreadDispatcher)
-		: base(EmptyValidator.Instance, ValidationMode.Manual)
+		: base(EmptyValidator.Instance, ValidationMode.OnExactPropertyChanged)
 	{
 		_mainThreadDispatcher = mainThreadDispatcher;
 		_initializationCompletionSource = new TaskCompletionSource<object>();

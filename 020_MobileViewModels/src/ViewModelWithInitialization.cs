@@ -11,7 +11,7 @@ namespace Mobile.ViewModels
     /// </summary>
     public class ViewModelWithInitialization : ViewModelWithPropagatedValidation, IAsyncInitialization
     {
-        protected ViewModelWithInitialization(IAbstractValidator validator, ValidationMode validationMode = ValidationMode.Automatic)
+        protected ViewModelWithInitialization(IAbstractValidator validator, ValidationMode validationMode = ValidationMode.OnPropertyChanged)
             : base(validator, validationMode)
         {
         }

@@ -12,6 +12,8 @@ namespace Common.Domain.Performance
 
         LogStart = 1,
 
-        LogEnd = 2
+        LogEnd = 2,
+
+        All = LogStart | LogEnd
     }
 }

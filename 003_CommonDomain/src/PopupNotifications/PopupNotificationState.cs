@@ -20,6 +20,18 @@ namespace Common.Domain.PopupNotifications
 		/// </summary>
 		Partial,
 
-		Information
+		Information,
+
+		/// <summary>
+		/// Visibility states of a notification on screen: shown, being dismissed, dismissed, or kept
+		/// back without being shown.
+		/// </summary>
+		Opened,
+
+		Closing,
+
+		Closed,
+
+		Hidden
 	}
 }

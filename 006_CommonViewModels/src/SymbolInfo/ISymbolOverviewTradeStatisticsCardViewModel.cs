@@ -6,7 +6,7 @@ namespace Common.ViewModels.SymbolInfo
 	/// <summary>
 	/// Card listing server trade statistics rows.
 	/// </summary>
-	public interface ISymbolOverviewTradeStatisticsCardViewModel : ISymbolOverviewCardViewModel
+	public interface ISymbolOverviewTradeStatisticsCardViewModel : ISymbolOverviewCardViewModel, System.IDisposable
 	{
 		IEnumerable<IServerTradeStatisticItemViewModel> Items { get; }
 	}

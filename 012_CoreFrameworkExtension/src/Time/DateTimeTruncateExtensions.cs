@@ -17,6 +17,14 @@ namespace Core.Framework.Extension.Time
 			return Truncate(dateTime, TimeSpan.TicksPerMinute);
 		}
 
+		/// <summary>
+		/// The first moment of the dateTime's month.
+		/// </summary>
+		public static DateTime TruncateToMonth(this DateTime dateTime)
+		{
+			return new DateTime(dateTime.Year, dateTime.Month, 1, 0, 0, 0, dateTime.Kind);
+		}
+
 		private static DateTime Truncate(DateTime dateTime, long ticksPerUnit)
 		{
 			return new DateTime(dateTime.Ticks - dateTime.Ticks % ticksPerUnit, dateTime.Kind);

@@ -6,6 +6,7 @@ using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Mobile.Domain.CId;
 using Mobile.Domain.CId.ThirdPartyAuthentication;
+using Mobile.Infrastructure.Extensions;
 using Mobile.ViewModels.CId;
 
 namespace Mobile.Infrastructure.Account

@@ -40,9 +40,8 @@ namespace Mobile.Infrastructure.AlgoModel
       {
         // An ArgumentException from the setter means the value does not fit the property. It is
         // rethrown as an activation error that names the value and the parameter.
-        throw
-          (string.Format("Can not set {0} as a value for \"{1}\" parameter", value, propertyName))
-          .CreateAlgoActivationException(e);
+        throw AlgoExceptionExtensions.CreateAlgoActivationException(
+          string.Format("Can not set {0} as a value for \"{1}\" parameter", value, propertyName), e);
       }
     }
 

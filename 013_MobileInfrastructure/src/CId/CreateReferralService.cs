@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using Common.Domain.CId;
+using Common.Domain.Promises.Requests;
 using Common.Infrastructure.Connection.Connections.CId;
 using Core.Connection.Protobuf.CId.Messages;
 using Core.Container.Attributes;

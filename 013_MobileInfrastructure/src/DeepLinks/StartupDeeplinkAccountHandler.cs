@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using Common.Domain.Account;
 using Common.Domain.Connection;
 using Common.Domain.Extensions;
+using Common.Domain.Promises;
 using Common.Domain.Repositories.Account;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Instrumentation.Log;

@@ -110,7 +110,7 @@ namespace Mobile.Infrastructure.Translators
 			// Targets the message did not carry stay null inside the targets object.
 			var targets = new FibonacciAutochartistTargets( target3, target5, target6, target7, target10, target12, target16 );
 
-			return new Autochartist( type, proto.Interval, proto.Symbol, url, patternEndTime, direction, length,
+			return new Mobile.Domain.Autochartist.Autochartist( type, proto.Interval, proto.Symbol, url, patternEndTime, direction, length,
 				volumeIncrease, predictionPriceFrom,
 				pattern, trend, initialTrend, uniformity, breakout, quality, clarity, price,
 				timeSymmetry, priceSymmetry,

@@ -42,7 +42,7 @@ namespace Mobile.ViewModels.Accounts
 			IAsyncMobileRelayCommandWithBusyFactory asyncMobileRelayCommandWithBusyFactory,
 			IPrivateCancellationTokenFactory privateCancellationTokenFactory,
 			ITradingAccountViewModelValidator tradingAccountViewModelValidator
-		) : base(tradingAccountViewModelValidator, ValidationMode.Immediate)
+		) : base(tradingAccountViewModelValidator, ValidationMode.Always)
 		{
 			_cIdTraderAccountEditService = cIdTraderAccountEditService;
 			_cIdTraderAccountDisplayTextProvider = cIdTraderAccountDisplayTextProvider;

@@ -1,11 +1,8 @@
 using System;
 using System.Threading.Tasks;
 using Core.Container;
-using Core.Framework.Extension.Application.Instrumentation.Error.Warnings;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.Framework.Extension.Extensions;
-using Core.Framework.Extension.UI;
-using Core.Framework.Extension.UI.Forms;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Analytic;
 using Mobile.ViewModels.Apps.TradeApp.TradeTabs;
@@ -50,7 +47,7 @@ namespace Mobile.ViewModels.CId
             ICIdApplicationVersionMismatchHandler applicationVersionMismatchHandler,
             IMaintenanceModeInfoService maintenanceModeInfoService,
             IFactory<ISelectLanguageControlViewModel> selectLanguageControlViewModelFactory)
-            : base(validator, ValidationMode.OnPropertyChange)
+            : base(validator, ValidationMode.OnPropertyChanged)
         {
             NavigationService = navigationService;
             _applicationVersionMismatchHandler = applicationVersionMismatchHandler;

@@ -6,7 +6,6 @@ using Common.Domain.CId.Authentication;
 using Common.Domain.Connection;
 using Common.Domain.MaintenanceMode;
 using Common.Domain.Promises;
-using Common.Domain.Windows.Extensions;
 using Common.ViewModels.Localization;
 using Common.ViewModels.Threading;
 using Core.Container;
@@ -29,7 +28,6 @@ using Mobile.ViewModels.Services.Browser;
 using Mobile.ViewModels.Services.Dialogs;
 using Mobile.ViewModels.Services.Progress;
 using Mobile.ViewModels.Threading;
-using Core.Framework.Extension.Ensure;
 
 namespace Mobile.ViewModels.CId
 {
@@ -172,7 +170,7 @@ namespace Mobile.ViewModels.CId
 
         protected override void OnLoginWithAppleSignInClicked()
         {
-            LazyAnalyticService.Value.Track(new SignUpClickedAnalyticEvent(CIdAccountRegistrationMethod.AppleSignIn, GetMobileInputShownEventValue()));
+            LazyAnalyticService.Value.Track(new SignUpClickedAnalyticEvent(CIdAccountRegistrationMethod.Apple, GetMobileInputShownEventValue()));
         }
 
         /// <summary>

@@ -7,13 +7,10 @@ using Common.Domain.CId.Authentication;
 using Common.Domain.Connection;
 using Common.Domain.MaintenanceMode;
 using Common.Domain.Promises;
-using Common.Domain.Windows.Extensions;
-using Common.ViewModels.Commands.Async;
 using Common.ViewModels.Localization;
 using Common.ViewModels.Threading;
 using Core.Container;
 using Core.Container.Attributes;
-using Core.Framework.Extension.Ensure;
 using Core.Framework.Extension.Exceptions;
 using Core.Framework.Extension.Threading;
 using Core.Framework.Extension.Threading.Asserts;
@@ -167,7 +164,7 @@ namespace Mobile.ViewModels.CId
 
         protected override void OnLoginWithAppleSignInClicked()
         {
-            LazyAnalyticService.Value.Track(new SignInClickedAnalyticEvent(CIdAccountRegistrationMethod.AppleSignIn, GetMobileInputShownEventValue()));
+            LazyAnalyticService.Value.Track(new SignInClickedAnalyticEvent(CIdAccountRegistrationMethod.Apple, GetMobileInputShownEventValue()));
         }
 
         /// <summary>

@@ -21,7 +21,7 @@ namespace Mobile.ViewModels.Collections
     /// is replayed onto the copy on the UI thread, and subscribers are notified there, so readers
     /// never see the source mid-change.
     /// </summary>
-    public class UIThreadCollection<T> : MemoryTrackingObject, IUIThreadCollection<T>
+    public class UIThreadCollection<T> : MemoryTrackingObject, IUIThreadCollection<T>, IExpandableCollectionAdapter
     {
         private static readonly ILogger _logger = LoggerFactory.GetClassLogger("UIThreadCollection");
         private static readonly PropertyChangedEventArgs _countChangedArgs = new PropertyChangedEventArgs(nameof(Count));
@@ -217,7 +217,7 @@ namespace Mobile.ViewModels.Collections
             _internalList.CopyTo(array, arrayIndex);
         }
 
-        public IEnumerable OriginalCollection { get; }
+        public IEnumerable OriginalCollection => _sourceCollection;
 
         #region Work with internal collection
 

@@ -39,7 +39,7 @@ namespace Mobile.ViewModels.Commands
         protected override ITradeCommand GetPositionCommand()
         {
             // Always uses the Entire VWAP mode, unlike close, where the mode is passed in.
-            return ModifyPositionCommandFactory.DoublePositionCommand(Position, _methodName, VwapCalculationMode.Entire, QuickTradeCheckToleranceSettingsService.CheckTolerance);
+            return ModifyPositionCommandFactory.DoublePositionCommand(Position, _methodName, VwapCalculationMode.LiveData, QuickTradeCheckToleranceSettingsService.CheckTolerance);
         }
     }
 }

@@ -67,11 +67,11 @@ namespace Mobile.ViewModels.Commands
             Common.Domain.Trading.Parameters.VwapCalculationMode vwapCalculationMode)
         {
             // Here the caller's vwapCalculationMode is not passed on. The confirmation variant
-            // always gets VwapCalculationMode.Executed.
+            // always gets VwapCalculationMode.LiveData.
             return new ClosePositionConfirmationCommand(
                 position,
                 executionContext,
-                method, Common.Domain.Trading.Parameters.VwapCalculationMode.Executed,
+                method, Common.Domain.Trading.Parameters.VwapCalculationMode.LiveData,
                 _tradingCommandService,
                 _serverConnectionStatusProvider,
                 _modifyPositionCommandFactory,

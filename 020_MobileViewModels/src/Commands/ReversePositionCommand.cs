@@ -10,7 +10,7 @@ using Common.Domain.Connection;
 namespace Mobile.ViewModels.Commands
 {
     /// <summary>
-    /// Reverses the position with VwapCalculationMode.ExecutedOnReverse and the current quick-trade
+    /// Reverses the position with VwapCalculationMode.LiveData and the current quick-trade
     /// tolerance setting.
     /// </summary>
     public class ReversePositionCommand : PositionCommandBase, IReversePositionCommand
@@ -49,7 +49,7 @@ namespace Mobile.ViewModels.Commands
         {
             // The tolerance is read when the command is built, so a change to the setting applies
             // to the next execution.
-            return ModifyPositionCommandFactory.ReversePositionCommand(Position, _method, VwapCalculationMode.ExecutedOnReverse, QuickTradeCheckToleranceSettingsService.CheckTolerance);
+            return ModifyPositionCommandFactory.ReversePositionCommand(Position, _method, VwapCalculationMode.LiveData, QuickTradeCheckToleranceSettingsService.CheckTolerance);
         }
     }
 }

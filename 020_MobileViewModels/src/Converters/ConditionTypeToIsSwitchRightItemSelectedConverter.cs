@@ -15,10 +15,10 @@ namespace Mobile.ViewModels.Converters
 		{
 			switch (value)
 			{
-				case ConditionType.LessOrEquals:
+				case ConditionType.LessOrEqual:
 					return false;
 
-				case ConditionType.GreaterOrEquals:
+				case ConditionType.GreaterOrEqual:
 					return true;
 
 				default:
@@ -31,7 +31,7 @@ namespace Mobile.ViewModels.Converters
 		/// </summary>
 		protected override ConditionType ConvertBack(bool value, Type targetType, object parameter, CultureInfo culture)
 		{
-			return value ? ConditionType.GreaterOrEquals : ConditionType.LessOrEquals;
+			return value ? ConditionType.GreaterOrEqual : ConditionType.LessOrEqual;
 		}
 
 		public static readonly ConditionTypeToIsSwitchRightItemSelectedConverter Instance = new ConditionTypeToIsSwitchRightItemSelectedConverter();

@@ -28,10 +28,10 @@ namespace Mobile.ViewModels.Converters
 				case DealStatus.PartiallyFilled:
 					return _positiveColor;
 
-				case DealStatus.ParametersAreInvalid:
+				case DealStatus.InternallyRejected:
 				case DealStatus.Rejected:
-				case DealStatus.Expired:
-				case DealStatus.InternalError:
+				case DealStatus.NonExecuted:
+				case DealStatus.Error:
 					return _negativeColor;
 
 				default:

@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.Converters
 				case AssetClassTradingMode.Units:
 					return MobileStrings.Units;
 
-				case AssetClassTradingMode.Stakes:
+				case AssetClassTradingMode.FakeSpreadBetting:
 					return MobileStrings.Stakes;
 
 				default:
@@ -33,7 +33,7 @@ namespace Mobile.ViewModels.Converters
 		protected override AssetClassTradingMode ConvertBack(string value, Type targetType, object parameter, CultureInfo culture)
 		{
 			if (value == MobileStrings.Stakes)
-				return AssetClassTradingMode.Stakes;
+				return AssetClassTradingMode.FakeSpreadBetting;
 
 			if (value == MobileStrings.LotsInPlural)
 				return AssetClassTradingMode.Lots;

@@ -23,10 +23,10 @@ namespace Mobile.ViewModels.Converters
 			{
 				switch (value.Value)
 				{
-					case PositionImpact.Open:
+					case PositionImpact.Opening:
 						return MobileStrings.Opening;
 
-					case PositionImpact.Close:
+					case PositionImpact.Closing:
 						return MobileStrings.Closing;
 
 					default:

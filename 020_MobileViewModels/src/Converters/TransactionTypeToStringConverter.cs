@@ -21,10 +21,10 @@ namespace Mobile.ViewModels.Converters
                 case TransactionType.Deposit:
                     return MobileStrings.DepositAsNoun;
 
-                case TransactionType.Withdrawal:
+                case TransactionType.Withdraw:
                     return MobileStrings.WithdrawalAsNoun;
 
-                case TransactionType.BalanceClose:
+                case TransactionType.ClosePosition:
                     return MobileStrings.ClosePosition;
 
                 default:

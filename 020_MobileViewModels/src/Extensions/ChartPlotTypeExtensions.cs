@@ -12,9 +12,9 @@ namespace Mobile.ViewModels.Extensions
             {
                 case ChartPlotType.Bars:
                     return MobileStrings.Chart_BarChart;
-                case ChartPlotType.Candlesticks:
+                case ChartPlotType.CandleSticks:
                     return MobileStrings.Chart_Candlesticks;
-                case ChartPlotType.Lines:
+                case ChartPlotType.Line:
                     return MobileStrings.Chart_LineChart;
                 case ChartPlotType.Dots:
                     return MobileStrings.Chart_DotsChart;
@@ -35,11 +35,11 @@ namespace Mobile.ViewModels.Extensions
         {
             switch (chartPlotType)
             {
-                case ChartPlotType.Candlesticks:
+                case ChartPlotType.CandleSticks:
                 case ChartPlotType.Bars:
                     return false;
                 case ChartPlotType.Dots:
-                case ChartPlotType.Lines:
+                case ChartPlotType.Line:
                 case ChartPlotType.Area:
                     return true;
                 default:

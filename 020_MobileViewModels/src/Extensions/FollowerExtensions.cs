@@ -46,7 +46,7 @@ namespace Mobile.ViewModels.Extensions
             // A provider with no details or with Removed status takes precedence over the
             // follower's own status.
             if (strategyProvider.Details == null ||
-                strategyProvider.Status == StrategyProviderStatus.Removed)
+                strategyProvider.Status == StrategyProviderStatus.Deleted)
             {
                 return MobileStrings.RemovedByProvider;
             }
@@ -76,7 +76,7 @@ namespace Mobile.ViewModels.Extensions
         public static string GetStrategyProviderName(this IFollower follower)
         {
             // Only the Removed status hides the name; missing details alone do not.
-            return follower.StrategyProvider.Status != StrategyProviderStatus.Removed
+            return follower.StrategyProvider.Status != StrategyProviderStatus.Deleted
                 ? follower.StrategyProvider.Name
                 : MobileStrings.RemovedByProvider;
         }

@@ -72,9 +72,9 @@ namespace Mobile.ViewModels.Kyc
 
 			if (_kycProfileStatusProvider.IsReady)
 			{
-				if (_kycProfileStatusProvider.Status == Status.NotSubmitted || _kycProfileStatusProvider.Status == Status.Rejected)
+				if (_kycProfileStatusProvider.Status == Status.Draft || _kycProfileStatusProvider.Status == Status.Rejected)
 				{
-					return _trader.AccessRights == TraderAccessRights.Activation;
+					return _trader.AccessRights == TraderAccessRights.TradingDisabled;
 				}
 			}
 

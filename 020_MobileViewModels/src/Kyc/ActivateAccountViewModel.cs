@@ -112,7 +112,7 @@ namespace Mobile.ViewModels.Kyc
 			get
 			{
 				Status status = _kycProfileRepository.KycProfile.Status;
-				return status == Status.New || status == Status.Updateable;
+				return status == Status.Draft || status == Status.RevisionRequired;
 			}
 		}
 
@@ -300,12 +300,12 @@ namespace Mobile.ViewModels.Kyc
 
 			// Sections are added in screen order (details, questionnaire, final);
 			// SelectSectionToExpand and the continue flow follow the same order.
-			DetailsSectionViewModel = _lifetimeScope.Create<IDetailsSectionViewModel>();
+			DetailsSectionViewModel = ComponentContextExtensions.Create<IDetailsSectionViewModel>(_lifetimeScope);
 			_internalProfileSectionViewModels.Add(DetailsSectionViewModel);
 			_kycProfileSectionsManager.AddSection(DetailsSectionViewModel);
 			AddChildrenForValidation(DetailsSectionViewModel);
 
-			QuestionnaireSectionViewModel = _lifetimeScope.Create<IQuestionnaireSectionViewModel>();
+			QuestionnaireSectionViewModel = ComponentContextExtensions.Create<IQuestionnaireSectionViewModel>(_lifetimeScope);
 			_internalProfileSectionViewModels.Add(QuestionnaireSectionViewModel);
 			_kycProfileSectionsManager.AddSection(QuestionnaireSectionViewModel);
 			AddChildrenForValidation(QuestionnaireSectionViewModel);
@@ -315,7 +315,7 @@ namespace Mobile.ViewModels.Kyc
 				_toastService.ShowSingleToast(MobileStrings.CouldNotUploadPhoto);
 			}
 
-			FinalSectionViewModel = _lifetimeScope.Create<bool, IFinalSectionViewModel>(parameters.BackUserToDocumentUploading);
+			FinalSectionViewModel = ComponentContextExtensions.Create<bool, IFinalSectionViewModel>(_lifetimeScope, parameters.BackUserToDocumentUploading);
 			_internalProfileSectionViewModels.Add(FinalSectionViewModel);
 			_kycProfileSectionsManager.AddSection(FinalSectionViewModel);
 			AddChildrenForValidation(FinalSectionViewModel);

@@ -41,7 +41,7 @@ namespace Mobile.ViewModels.Kyc
 				return null;
 			}
 
-			return _fluidOnBoardingAvailabilityValueSource.Value == true && _kycProfile.Status == Status.WaitingForVerification;
+			return _fluidOnBoardingAvailabilityValueSource.Value == true && _kycProfile.Status == Status.Submitted;
 		}
 	}
 }

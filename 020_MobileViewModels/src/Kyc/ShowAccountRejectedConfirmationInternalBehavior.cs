@@ -36,7 +36,7 @@ namespace Mobile.ViewModels.Kyc
             {
                 // On the test environment the under-review notice is skipped, but only for the
                 // Submitted case; the rejection dialog above still shows.
-                if (tradingAccountInfoRepository.TradingAccountInfo.Type == EnvironmentType.Test)
+                if (tradingAccountInfoRepository.TradingAccountInfo.Type == EnvironmentType.Demo)
                 {
                     return;
                 }

@@ -30,11 +30,11 @@ namespace Mobile.ViewModels.Localization
 		/// The base asset is shown only outside this broker, and never for binary or fake
 		/// spread-betting accounts; the quote asset below drops the broker condition.
 		/// </summary>
-		public bool IsBaseAssetVisible => !_buildConfiguration.IsElronexBroker && _tradingAccountInfo.TraderAccountType != AccountType.Binary && !_tradingAccountInfo.IsFakeSpreadBetting;
+		public bool IsBaseAssetVisible => !_buildConfiguration.IsElronexBroker && _tradingAccountInfo.TraderAccountType != AccountType.SpreadBetting && !_tradingAccountInfo.IsFakeSpreadBetting;
 
 		public string MinimumChangeTitle => _brokerSpecificStringsProvider.SymbolInfoMinimumChange;
 
-		public bool IsQuoteAssetVisible => _tradingAccountInfo.TraderAccountType != AccountType.Binary && !_tradingAccountInfo.IsFakeSpreadBetting;
+		public bool IsQuoteAssetVisible => _tradingAccountInfo.TraderAccountType != AccountType.SpreadBetting && !_tradingAccountInfo.IsFakeSpreadBetting;
 
 		/// <summary>
 		/// Pip position and unit risk are mutually exclusive: exactly one of them is visible for

@@ -48,11 +48,11 @@ namespace Mobile.ViewModels.Localization
 		/// The lot size row is hidden only when both conditions hold: this broker and a binary
 		/// account. Any other build, or any non-binary account, shows it.
 		/// </summary>
-		public bool IsLotSizeVisible => !_buildConfiguration.IsElronexBroker || !(_tradingAccountInfo.TraderAccountType == AccountType.Binary);
+		public bool IsLotSizeVisible => !_buildConfiguration.IsElronexBroker || !(_tradingAccountInfo.TraderAccountType == AccountType.SpreadBetting);
 
 		/// <summary>
 		/// Binary accounts trade in stakes, so views switch to stake wording whenever this is true.
 		/// </summary>
-		public bool UseStakes => _tradingAccountInfo.TraderAccountType == AccountType.Binary;
+		public bool UseStakes => _tradingAccountInfo.TraderAccountType == AccountType.SpreadBetting;
 	}
 }

@@ -157,7 +157,7 @@ namespace Mobile.ViewModels.Login
             _progressItem?.Stop();
 
             var credentials = accountCreatedArgs.Credentials;
-            _connectionManager.LoginToServer(credentials, AuthenticationMethod.Automatic);
+            _connectionManager.LoginToServer(credentials, AuthenticationMethod.Auto);
             _accountCreatedEventSource.Raise(new AccountCreatedEventArgs(credentials));
             RaiseAccountSwitchedEventSource(credentials);
             // The back stack is replaced with the trading screen, so back navigation does not

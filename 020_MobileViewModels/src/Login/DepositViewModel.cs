@@ -25,7 +25,7 @@ namespace Mobile.ViewModels.Login
         /// </summary>
         public DepositViewModel(string depositAssetName) : base(
             new DepositViewModelValidator(0.00000001M, DepositConstants.GetDepositMax(depositAssetName)),
-            ValidationMode.Explicit)
+            ValidationMode.OnExactPropertyChanged)
         {
             PredefinedValues = DepositConstants.GetDefaultDeposits(depositAssetName);
             // The first predefined amount is the starting value. This requires GetDefaultDeposits

@@ -13,7 +13,6 @@ namespace Mobile.ViewModels.Main
     using Core.Framework.Extension.Threading.Asserts;
 
     using Mobile.Domain.Async;
-    using Mobile.Domain.Async.Common;
     using Mobile.ViewModels.Analytic;
     using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
     using Mobile.ViewModels.Apps.TradeApp.SymbolOverview;
@@ -71,7 +70,7 @@ namespace Mobile.ViewModels.Main
         protected PageViewModel(IMainThreadDispatcher mainThreadDispatcher,
                                 IPrivateCancellationTokenFactory privateCancellationTokenFactory,
                                 IAbstractValidator validator,
-                                ValidationMode validationMode = ValidationMode.ImmediateDataValidation)
+                                ValidationMode validationMode = ValidationMode.Always)
             : base(validator, validationMode)
         {
             _privateCancellationTokenFactory = privateCancellationTokenFactory;

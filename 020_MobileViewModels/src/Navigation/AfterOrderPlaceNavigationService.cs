@@ -45,7 +45,7 @@ namespace Mobile.ViewModels.Navigation
 			{
 				var tradeTabs = afterPlaceOrderNavigationAction == AfterPlaceOrderNavigationAction.NavigateToOrders
 					? TradeTabs.Orders
-					: TradeTabs.Activity;
+					: TradeTabs.History;
 
 				var parameters = new TradeAppViewModelParameters
 				{
@@ -65,7 +65,7 @@ namespace Mobile.ViewModels.Navigation
 
 			var desiredTabKind = afterPlaceOrderNavigationAction == AfterPlaceOrderNavigationAction.NavigateToOrders
 				? SymbolOverviewTabs.Orders
-				: SymbolOverviewTabs.Activity;
+				: SymbolOverviewTabs.History;
 
 			// The trade app sits beneath the symbol overview, so going back from the overview
 			// lands in the trade app.

@@ -141,11 +141,11 @@ namespace Mobile.ViewModels.Navigation
             // any unlisted status falls back.
             return _kycProfileRepository.KycProfile.Status switch
             {
-                Status.Unauthorized => FundsManagementAction.NavigateToActivateAccount,
-                Status.NotPresent => FundsManagementAction.NavigateToActivateAccount,
-                Status.UpdateRequired => FundsManagementAction.NavigateToActivateAccount,
+                Status.NotAccredited => FundsManagementAction.NavigateToActivateAccount,
+                Status.Draft => FundsManagementAction.NavigateToActivateAccount,
+                Status.RevisionRequired => FundsManagementAction.NavigateToActivateAccount,
                 Status.Submitted => await GetAvailableActionForSubmittedProfile(publicCancellationToken),
-                Status.Complete => FundsManagementAction.OpenEmbeddedFundsManagement,
+                Status.Validated => FundsManagementAction.OpenEmbeddedFundsManagement,
                 _ => FundsManagementAction.Fallback
             };
         }

@@ -12,9 +12,9 @@ namespace Mobile.ViewModels.Persistence
     {
         public MobileChartFramePeriodMemento()
         {
-            ChartFramePeriodType = ChartFramePeriodType.Time;
+            ChartFramePeriodType = ChartFramePeriodType.TimeFrame;
             TimeFrame = TimeFrame.Minute;
-            TickBarVolume = TickBarVolume.Tick1;
+            TickBarVolume = TickBarVolume.T1;
             RenkoHeight = 1;
             RangeHeight = 1;
         }

@@ -13,16 +13,16 @@ namespace Mobile.ViewModels.Persistence
         {
             switch (mobileChartFramePeriodMemento.ChartFramePeriodType)
             {
-                case ChartFramePeriodType.Time:
+                case ChartFramePeriodType.TimeFrame:
                     return ChartFramePeriod.FromTimeFrame(mobileChartFramePeriodMemento.TimeFrame);
                 
-                case ChartFramePeriodType.Tick:
+                case ChartFramePeriodType.TickFrame:
                     return ChartFramePeriod.FromTickBarVolume(mobileChartFramePeriodMemento.TickBarVolume);
                 
-                case ChartFramePeriodType.Renko:
+                case ChartFramePeriodType.RenkoFrame:
                     return ChartFramePeriod.FromRenkoHeightValue(mobileChartFramePeriodMemento.RenkoHeight);
                 
-                case ChartFramePeriodType.Range:
+                case ChartFramePeriodType.RangeFrame:
                     return ChartFramePeriod.FromRangeHeightValue(mobileChartFramePeriodMemento.RangeHeight);
                 
                 default:

@@ -10,7 +10,7 @@ namespace Mobile.ViewModels.Persistence
     /// </summary>
     public class StrategyProvidersFilterSettingsMemento : IRootMemento
     {
-        public StrategyProviderAccountType AccountType { get; set; } = StrategyProviderAccountType.Standard;
+        public StrategyProviderAccountType AccountType { get; set; } = StrategyProviderAccountType.All;
         
         public StrategyRoiPeriod RoiPeriod { get; set; } = StrategyRoiPeriod.SixMonths;
 

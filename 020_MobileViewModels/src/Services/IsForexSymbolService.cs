@@ -11,8 +11,8 @@ namespace Mobile.ViewModels.Services
         {
             // Both the base asset and the quote asset must be forex, so a pair with one side of
             // any other type is not treated as forex.
-            return symbol.BaseAsset.AssetType == AssetType.Forex
-                && symbol.QuoteAsset.AssetType == AssetType.Forex;
+            return symbol.BaseAsset.AssetType == AssetType.Currency
+                && symbol.QuoteAsset.AssetType == AssetType.Currency;
         }
     }
 }

@@ -1,5 +1,4 @@
 using System.Linq;
-using Common.Domain.Account.Ready;
 using Common.Domain.Application.Ready;
 using Common.Domain.CId.Account;
 using Common.Domain.Connection;
@@ -63,13 +62,13 @@ namespace Mobile.ViewModels.Services
 			if (_currentAccount == null)
 				return;
 
-			if (_currentAccount.AccountAccessRights != AccountAccessRights.None)
+			if (_currentAccount.AccountAccessRights != AccountAccessRights.NoLogin)
 				return;
 
 			// Both the server and the CId connections are closed, each tagged with the same
 			// suspension reason.
-			_connectionManager.DisconnectFromServer(DisconnectReason.TradingAccountSuspended);
-			_connectionManager.DisconnectFromCId(DisconnectReason.TradingAccountSuspended);
+			_connectionManager.DisconnectFromServer(DisconnectReason.TraderAccountLoginDisabled);
+			_connectionManager.DisconnectFromCId(DisconnectReason.TraderAccountLoginDisabled);
 		}
 
 		public void Dispose()

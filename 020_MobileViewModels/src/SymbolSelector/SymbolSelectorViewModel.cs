@@ -112,7 +112,7 @@ namespace Mobile.ViewModels.SymbolSelector
 
             // The context symbol is appended when missing so the current selection always has an
             // item to match.
-            Symbols = symbols.AppendIfNotContains(_symbolContext.Value)
+            Symbols = symbols.AppendIf(!symbols.Contains(_symbolContext.Value), _symbolContext.Value)
                 .OrderBy(s => s.SortingName)
                 .Select(symbol => _viewModelFactory.Create(symbol))
                 .ToArray();

@@ -33,7 +33,7 @@ public class ThreadSafeSymbolQuotesViewModel : ViewModel, IMobileSymbolQuotesVie
         _bid = CalculatedFields.CreateCalculatedField(this, nameof(Bid), () => _symbol.Bid);
         _high = CalculatedFields.CreateCalculatedField(this, nameof(High), () => _symbol.High);
         _low = CalculatedFields.CreateCalculatedField(this, nameof(Low), () => _symbol.Low);
-        _hasQuotes = CalculatedFields.CreateCalculatedField(this, nameof(HasQuotes), () => _symbol.HasQuotes);
+        _hasQuotes = CalculatedFields.CreateCalculatedField(this, nameof(HasQuotes), () => _symbol.HasQuotes());
         _spread = CalculatedFields.CreateCalculatedField(this, nameof(Spread), CalculateSpread);
 
         _bidAskDescription =

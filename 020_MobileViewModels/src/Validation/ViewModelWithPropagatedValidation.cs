@@ -8,12 +8,12 @@ namespace Mobile.ViewModels.Validation
 	{
 		private readonly HashSet<IViewModelWithValidation> _children = new HashSet<IViewModelWithValidation>();
 		
-		protected ViewModelWithPropagatedValidation() : base(EmptyValidator.Instance, ValidationMode.OnChangedProperties)
+		protected ViewModelWithPropagatedValidation() : base(EmptyValidator.Instance, ValidationMode.OnPropertyChanged)
 		{
 		}
 
 		protected ViewModelWithPropagatedValidation(IAbstractValidator validator,
-			ValidationMode validationMode = ValidationMode.OnChangedProperties) : base(validator, validationMode)
+			ValidationMode validationMode = ValidationMode.OnPropertyChanged) : base(validator, validationMode)
 		{
 		}
 		

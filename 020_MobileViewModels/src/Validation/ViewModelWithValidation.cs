@@ -2,7 +2,6 @@ using System;
 using System.Threading;
 using Mobile.ViewModels.Base;
 using Common.ViewModels.Validation;
-using Core.Container.Application;
 using Core.Framework.Extension.Application;
 using Core.Framework.Extension.Exceptions;
 using Core.Framework.Extension.Extensions;
@@ -67,7 +66,7 @@ namespace Mobile.ViewModels.Validation
 		/// The constructor must run on the main thread. In Immediate mode the first error read is
 		/// posted to the dispatcher, not done inline.
 		/// </summary>
-		protected ViewModelWithValidation(IAbstractValidator validator, ValidationMode validationMode = ValidationMode.OnUpdate)
+		protected ViewModelWithValidation(IAbstractValidator validator, ValidationMode validationMode = ValidationMode.OnPropertyChanged)
 		{
 			ThreadAssert.IsMain();
 
@@ -102,7 +101,7 @@ namespace Mobile.ViewModels.Validation
 			// property change or a refresh.
 			Errors = Validation.Errors.Empty();
 
-			if (_validationMode != ValidationMode.Immediate)
+			if (_validationMode != ValidationMode.Always)
 			{
 				return;
 			}

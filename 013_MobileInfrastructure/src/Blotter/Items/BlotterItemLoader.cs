@@ -123,7 +123,7 @@ namespace Mobile.Infrastructure.Blotter.Items
         /// </summary>
         private async void OnBlotterItemEvent(ProtoBlotterItemEvent protoEvent, string cmdId)
         {
-            if (IsNotReady())
+            if (this.IsNotReady())
             {
                 _blotterFilterRepository.Refresh();
                 return;

@@ -39,6 +39,7 @@ namespace Mobile.Domain.Blotter.Events
 		CopyFollowingStarted,
 		CopyFollowingStopped,
 		PositionModified,
-		PositionClosed
+		PositionClosed,
+		TradingCentralAlert
 	}
 }

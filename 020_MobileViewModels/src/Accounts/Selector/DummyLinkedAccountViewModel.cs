@@ -57,7 +57,7 @@ namespace Mobile.ViewModels.Accounts.Selector
 		{
 			var environmentType = _lastLoggedInUserInformationService.EnvironmentType;
 			// Any environment other than production counts as not live.
-			return environmentType == EnvironmentType.Production;
+			return environmentType == EnvironmentType.Live;
 		}
 
 		private string GenerateShortDetailsText()

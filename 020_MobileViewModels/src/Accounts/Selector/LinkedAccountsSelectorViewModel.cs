@@ -130,7 +130,7 @@ public class LinkedAccountsSelectorViewModel : ViewModel, ILinkedAccountsSelecto
         ICIdTraderAccount cIdTraderAccount = linkedAccountViewModel.Account;
 
         ITraderCredentials credentials = _cIdTraderAccountToTraderCredentialsTranslator.Translate(cIdTraderAccount);
-        var result = await _connectionManager.LoginToServer(credentials, AuthenticationMethod.CId).AsTaskWithoutException();
+        var result = await _connectionManager.LoginToServer(credentials, AuthenticationMethod.PellaRo).AsTaskWithoutException();
 
         // Only successful switches are tracked. A failed login leaves CurrentAccount on the chosen
         // row until the next LoginChanged or list change recomputes it.

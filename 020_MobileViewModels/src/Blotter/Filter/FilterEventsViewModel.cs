@@ -1,4 +1,3 @@
-using Common.ViewModels.Application.ViewModelState;
 using Common.ViewModels.Threading;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;

@@ -60,29 +60,29 @@ namespace Mobile.ViewModels.Blotter.Filter
 		{
 			yield return _filterOptionFactory.CreateTypeOption(filter,
 				MobileStrings.CalendarEvents,
-				BlotterItemType.CalendarMarker);
+				BlotterItemType.EconomicCalendar);
 
 			if (_buildConfiguration.ShowAutochartists)
 				yield return _filterOptionFactory.CreateSymbolAliasesOption(filter,
 					"Autochartist",
-					BlotterItemType.AutochartistRepost);
+					BlotterItemType.Autochartist);
 
 			if (_buildConfiguration.ShowTradingCentral)
 				yield return _filterOptionFactory.CreateSymbolAliasesOption(filter,
 					"Trading Central",
-					BlotterItemType.TradingCentralAnalyticsRepost);
+					BlotterItemType.TradingCentralAlert);
 
 			// One option covers both the original and the reposted item type, so a single check
 			// box shows or hides both.
 			yield return _filterOptionFactory.CreateTypeOption(filter,
 				MobileStrings.FinancialNews,
-				BlotterItemType.MarketNews,
-				BlotterItemType.MarketNewsRepost);
+				BlotterItemType.FinancialNews,
+				BlotterItemType.FinancialNewsWithImage);
 
 			yield return _filterOptionFactory.CreateTypeOption(filter,
 				MobileStrings.CryptoNews,
 				BlotterItemType.CryptoNews,
-				BlotterItemType.CryptoNewsRepost);
+				BlotterItemType.CryptoNewsWithImage);
 		}
 
 		/// <summary>
@@ -94,7 +94,7 @@ namespace Mobile.ViewModels.Blotter.Filter
 			var subOptions = _groupFactory.Create(MobileStrings.CTraderIdEvents,
 				_filterOptionFactory.CreateTypeOption(filter,
 					MobileStrings.LoginAsNoun,
-					BlotterItemType.Login),
+					BlotterItemType.PellaroLogin),
 				_filterOptionFactory.CreateTypeOption(filter,
 					MobileStrings.AccountCreated,
 					BlotterItemType.AccountCreated));
@@ -106,13 +106,13 @@ namespace Mobile.ViewModels.Blotter.Filter
 		{
 			// Lists are used because copy builds add allocation-manager operations to the same
 			// deposit and withdrawal check boxes.
-			var depositTypes = new List<BlotterItemType> {BlotterItemType.BalanceOperation};
-			var withdrawalTypes = new List<BlotterItemType> {BlotterItemType.OutgoingBalanceOperation};
+			var depositTypes = new List<BlotterItemType> {BlotterItemType.Deposit};
+			var withdrawalTypes = new List<BlotterItemType> {BlotterItemType.Withdrawal};
 
 			if (_buildConfiguration.IsCopyEnabled)
 			{
-				depositTypes.Add(BlotterItemType.AllocationManagerOperation);
-				withdrawalTypes.Add(BlotterItemType.AllocationManagerOutgoingOperation);
+				depositTypes.Add(BlotterItemType.Deposit);
+				withdrawalTypes.Add(BlotterItemType.Withdrawal);
 			}
 
 			return _groupFactory.Create(MobileStrings.Transactions,
@@ -129,10 +129,10 @@ namespace Mobile.ViewModels.Blotter.Filter
 			return _groupFactory.Create(MobileStrings.TradingNotification_TradingEvents,
 				_filterOptionFactory.CreateTypeOption(filter,
 					MobileStrings.MarketOrderFilled,
-					BlotterItemType.MarketOrder),
+					BlotterItemType.MarketOrderFilled),
 				_filterOptionFactory.CreateTypeOption(filter,
 					MobileStrings.PendingOrderFilled,
-					BlotterItemType.PendingOrder),
+					BlotterItemType.PendingOrderFilled),
 				_filterOptionFactory.CreateTypeOption(filter,
 					MobileStrings.PositionModified,
 					BlotterItemType.PositionModified),
@@ -141,7 +141,7 @@ namespace Mobile.ViewModels.Blotter.Filter
 					BlotterItemType.PositionClosed),
 				_filterOptionFactory.CreateTypeOption(filter,
 					MobileStrings.PendingOrderRejected,
-					BlotterItemType.PendingOrderRejected));
+					BlotterItemType.OrderRejected));
 		}
 
 		private ICheckBoxTreeGroupViewModel CreateMarketAnalysisGroup(IMutableFilter filter)

@@ -162,7 +162,7 @@ namespace Mobile.ViewModels.Blotter.Filter
                 case BlotterItemType.TradingCentralAlert:
                     aliasGetter = symbolAlias => symbolAlias.TradingCentralAlias;
                     return _tradingCentralAliases;
-                case BlotterItemType.AutochartistAlert:
+                case BlotterItemType.Autochartist:
                     aliasGetter = symbolAlias => symbolAlias.AutochartistAlias;
                     return _autochartistAliases;
                 default:

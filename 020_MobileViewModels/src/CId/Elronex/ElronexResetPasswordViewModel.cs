@@ -35,7 +35,7 @@ namespace Mobile.ViewModels.CId.Elronex
 
         public ElronexResetPasswordViewModel(IBuildConfiguration buildConfiguration, IForgotCIdPasswordService forgotCIdPasswordService,
             IDialogService dialogService, INavigationService navigationService, IPrivateCancellationTokenFactory privateCancellationTokenFactory)
-            : base(ElronexResetPasswordViewModelValidator.Instance, ValidationMode.OnLostFocus)
+            : base(ElronexResetPasswordViewModelValidator.Instance, ValidationMode.OnExactPropertyChanged)
         {
             _forgotCIdPasswordService = forgotCIdPasswordService;
             _dialogService = dialogService;
@@ -115,12 +115,12 @@ namespace Mobile.ViewModels.CId.Elronex
                 // AccessDenied is shown as a field error and not as a dialog. The flag makes the
                 // e-mail validator fail, and raising Email re-runs validation. The command
                 // re-query then clears the flag again.
-                case ErrorCode.AccessDenied:
+                case ErrorCode.NotEnoughRights:
                     IsRequestFailedWithError = true;
                     RaisePropertyChanged(() => Email);
                     ResetPasswordCommand.RaiseCanExecuteChanged();
                     break;
-                case ErrorCode.AccountNotFound:
+                case ErrorCode.INVALID_USER_ACCOUNT:
                     _dialogService.ShowMessageBoxAsync(MobileStrings.TechnicalError, MobileStrings.TechnicalErrorCode4Description,
                         MobileStrings.OK, PublicCancellationToken.None);
                     break;

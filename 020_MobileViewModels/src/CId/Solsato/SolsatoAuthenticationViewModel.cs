@@ -1,12 +1,10 @@
  using System.Threading.Tasks;
-using Common.Domain.Analytic.Enumerations;
 using Common.Domain.Application.Configuration;
 using Common.ViewModels.Localization;
 using Common.ViewModels.Threading;
 using Common.ViewModels.Validation;
 using Core.Container;
 using Core.Container.Attributes;
-using Core.Container.Attributes.Enumerations;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Threading;
 using Core.Framework.Extension.Threading.Asserts;
@@ -40,7 +38,7 @@ namespace Mobile.ViewModels.CId.Solsato
             IFactory<ISolsatoAuthenticationViewModelNavigationProvider, ISolsatoCIdCreateAccountViewModel> solsatoCIdCreateAccountViewModelFactory,
             IMainThreadDispatcher mainThreadDispatcher, IPrivateCancellationTokenFactory privateCancellationTokenFactory,
             ICurrentCultureService currentCultureService)
-            : base(mainThreadDispatcher, privateCancellationTokenFactory, validator, ValidationMode.OnLostFocus)
+            : base(mainThreadDispatcher, privateCancellationTokenFactory, validator, ValidationMode.OnExactPropertyChanged)
         {
             ThreadAssert.IsMain();
 

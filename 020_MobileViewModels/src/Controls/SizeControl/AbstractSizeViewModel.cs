@@ -39,7 +39,7 @@ namespace Mobile.ViewModels.Controls.SizeControl
             IFactory<ISymbolContext, ISymbolContextSizeConstraintsObserver> symbolContextSizeConstraintsObserver,
             ITutorialAvailabilityValueSource tutorialAvailabilityValueSource
             )
-            : base(abstractValidator, ValidationMode.Shallow)
+            : base(abstractValidator, ValidationMode.OnPropertyChanged)
         {
             SymbolContext = symbolContext;
             SymbolContextSizeConstraintsObserver = symbolContextSizeConstraintsObserver.Create(symbolContext);

@@ -96,10 +96,10 @@ namespace Mobile.ViewModels.Controls.SizeControl
         {
             switch (Kind.Value)
             {
-                case UISizeKind.Units:
+                case UISizeKind.Unit:
                     return _unitsViewModelLazy.Value;
 
-                case UISizeKind.Lots:
+                case UISizeKind.Lot:
                     return _lotsViewModelLazy.Value;
 
                 case UISizeKind.Stake:

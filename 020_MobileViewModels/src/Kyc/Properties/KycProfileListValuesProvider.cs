@@ -71,14 +71,14 @@ namespace Mobile.ViewModels.Kyc.Properties
             // text and the wrapped value always name the same enum member.
             return new ListOptionsArrayBuilder<IAnnualIncome>(_listOptionViewModelsFactory)
                 .Add(MobileStrings.PleaseSelect, default(IAnnualIncome), true)
-                .Add(EnumExtensions.AnnualIncomeExtensions.ToLocalizedString(Common.Domain.ProfileManagement.Enums.AnnualIncome.Up20K), 
-                    new AnnualIncome(Common.Domain.ProfileManagement.Enums.AnnualIncome.Up20K))
-                .Add(EnumExtensions.AnnualIncomeExtensions.ToLocalizedString(Common.Domain.ProfileManagement.Enums.AnnualIncome.From20Up50K), 
-                    new AnnualIncome(Common.Domain.ProfileManagement.Enums.AnnualIncome.From20Up50K))
-                .Add(EnumExtensions.AnnualIncomeExtensions.ToLocalizedString(Common.Domain.ProfileManagement.Enums.AnnualIncome.From50Up100K), 
-                    new AnnualIncome(Common.Domain.ProfileManagement.Enums.AnnualIncome.From50Up100K))
-                .Add(EnumExtensions.AnnualIncomeExtensions.ToLocalizedString(Common.Domain.ProfileManagement.Enums.AnnualIncome.From500K), 
-                    new AnnualIncome(Common.Domain.ProfileManagement.Enums.AnnualIncome.From500K))
+                .Add(EnumExtensions.AnnualIncomeExtensions.ToLocalizedString(Common.Domain.ProfileManagement.Enums.AnnualIncome.Range1), 
+                    new AnnualIncome(Common.Domain.ProfileManagement.Enums.AnnualIncome.Range1))
+                .Add(EnumExtensions.AnnualIncomeExtensions.ToLocalizedString(Common.Domain.ProfileManagement.Enums.AnnualIncome.Range2), 
+                    new AnnualIncome(Common.Domain.ProfileManagement.Enums.AnnualIncome.Range2))
+                .Add(EnumExtensions.AnnualIncomeExtensions.ToLocalizedString(Common.Domain.ProfileManagement.Enums.AnnualIncome.Range3), 
+                    new AnnualIncome(Common.Domain.ProfileManagement.Enums.AnnualIncome.Range3))
+                .Add(EnumExtensions.AnnualIncomeExtensions.ToLocalizedString(Common.Domain.ProfileManagement.Enums.AnnualIncome.Range5), 
+                    new AnnualIncome(Common.Domain.ProfileManagement.Enums.AnnualIncome.Range5))
                 .ToArray();
         }
 
@@ -88,9 +88,9 @@ namespace Mobile.ViewModels.Kyc.Properties
             // are the raw enum members, not wrapper objects as in most other lists.
             return new ListOptionsArrayBuilder<Common.Domain.ProfileManagement.Enums.SourceOfIncome?>(_listOptionViewModelsFactory)
                 .Add(MobileStrings.PleaseSelect, null, true)
-                .Add(MobileStrings.ProfileManagement_SavingsInvestments, Common.Domain.ProfileManagement.Enums.SourceOfIncome.SavingsAndInvestments)
-                .Add(MobileStrings.ProfileManagement_Employment, Common.Domain.ProfileManagement.Enums.SourceOfIncome.Salary)
-                .Add(MobileStrings.ProfileManagement_BenefitsBorrowing, Common.Domain.ProfileManagement.Enums.SourceOfIncome.BenefitsOrBorrowing)
+                .Add(MobileStrings.ProfileManagement_SavingsInvestments, Common.Domain.ProfileManagement.Enums.SourceOfIncome.SavingsInvestments)
+                .Add(MobileStrings.ProfileManagement_Employment, Common.Domain.ProfileManagement.Enums.SourceOfIncome.Employment)
+                .Add(MobileStrings.ProfileManagement_BenefitsBorrowing, Common.Domain.ProfileManagement.Enums.SourceOfIncome.BenefitsBorrowing)
                 .Add(MobileStrings.ProfileManagement_Inheritance, Common.Domain.ProfileManagement.Enums.SourceOfIncome.Inheritance)
                 .Add(MobileStrings.Other, Common.Domain.ProfileManagement.Enums.SourceOfIncome.Other)
                 .ToArray();
@@ -103,10 +103,10 @@ namespace Mobile.ViewModels.Kyc.Properties
             // type is a class or a struct.
             return new ListOptionsArrayBuilder<ITotalEstimatedNetWorth>(_listOptionViewModelsFactory)
                 .Add(MobileStrings.PleaseSelect, default(TotalEstimatedNetWorth), true)
-                .Add(EnumExtensions.TotalEstimatedNetWorthExtensions.ToText(Common.Domain.ProfileManagement.Enums.TotalEstimatedNetWorth.Up20K), new TotalEstimatedNetWorth(Common.Domain.ProfileManagement.Enums.TotalEstimatedNetWorth.Up20K))
-                .Add(EnumExtensions.TotalEstimatedNetWorthExtensions.ToText(Common.Domain.ProfileManagement.Enums.TotalEstimatedNetWorth.From20Up50K), new TotalEstimatedNetWorth(Common.Domain.ProfileManagement.Enums.TotalEstimatedNetWorth.From20Up50K))
-                .Add(EnumExtensions.TotalEstimatedNetWorthExtensions.ToText(Common.Domain.ProfileManagement.Enums.TotalEstimatedNetWorth.From50Up100K), new TotalEstimatedNetWorth(Common.Domain.ProfileManagement.Enums.TotalEstimatedNetWorth.From50Up100K))
-                .Add(EnumExtensions.TotalEstimatedNetWorthExtensions.ToText(Common.Domain.ProfileManagement.Enums.TotalEstimatedNetWorth.From100Up500K), new TotalEstimatedNetWorth(Common.Domain.ProfileManagement.Enums.TotalEstimatedNetWorth.From100Up500K))
+                .Add(EnumExtensions.TotalEstimatedNetWorthExtensions.ToText(Common.Domain.ProfileManagement.Enums.TotalEstimatedNetWorth.Range1), new TotalEstimatedNetWorth(Common.Domain.ProfileManagement.Enums.TotalEstimatedNetWorth.Range1))
+                .Add(EnumExtensions.TotalEstimatedNetWorthExtensions.ToText(Common.Domain.ProfileManagement.Enums.TotalEstimatedNetWorth.Range2), new TotalEstimatedNetWorth(Common.Domain.ProfileManagement.Enums.TotalEstimatedNetWorth.Range2))
+                .Add(EnumExtensions.TotalEstimatedNetWorthExtensions.ToText(Common.Domain.ProfileManagement.Enums.TotalEstimatedNetWorth.Range3), new TotalEstimatedNetWorth(Common.Domain.ProfileManagement.Enums.TotalEstimatedNetWorth.Range3))
+                .Add(EnumExtensions.TotalEstimatedNetWorthExtensions.ToText(Common.Domain.ProfileManagement.Enums.TotalEstimatedNetWorth.Range4), new TotalEstimatedNetWorth(Common.Domain.ProfileManagement.Enums.TotalEstimatedNetWorth.Range4))
                 .ToArray();
         }
 
@@ -119,8 +119,8 @@ namespace Mobile.ViewModels.Kyc.Properties
                 .Add(MobileStrings.PleaseSelect, default(MaritalStatusQuestion), true)
                 .Add(EnumExtensions.MaritalStatusExtensions.ToText(Common.Domain.ProfileManagement.Enums.MaritalStatus.Married), MaritalStatusQuestion.Married)
                 .Add(EnumExtensions.MaritalStatusExtensions.ToText(Common.Domain.ProfileManagement.Enums.MaritalStatus.MarriedWithKids), MaritalStatusQuestion.MarriedWithKids)
-                .Add(EnumExtensions.MaritalStatusExtensions.ToText(Common.Domain.ProfileManagement.Enums.MaritalStatus.Single), MaritalStatusQuestion.SingleParent)
-                .Add(EnumExtensions.MaritalStatusExtensions.ToText(Common.Domain.ProfileManagement.Enums.MaritalStatus.SingleWithoutKids), MaritalStatusQuestion.Single)
+                .Add(EnumExtensions.MaritalStatusExtensions.ToText(Common.Domain.ProfileManagement.Enums.MaritalStatus.SingleParent), MaritalStatusQuestion.SingleParent)
+                .Add(EnumExtensions.MaritalStatusExtensions.ToText(Common.Domain.ProfileManagement.Enums.MaritalStatus.Single), MaritalStatusQuestion.Single)
                 .ToArray();
         }
 
@@ -166,9 +166,9 @@ namespace Mobile.ViewModels.Kyc.Properties
             // Add call, not on matching names.
             return new ListOptionsArrayBuilder<IMaximumVolumeQuestion>(_listOptionViewModelsFactory)
                 .Add(MobileStrings.PleaseSelect, default(MaximumVolumeQuestion), true)
-                .Add(EnumExtensions.MaximumVolumeExtensions.ToText(Common.Domain.ProfileManagement.Enums.MaximumVolume.Up10K), MaximumVolumeQuestion.Euro10K)
-                .Add(EnumExtensions.MaximumVolumeExtensions.ToText(Common.Domain.ProfileManagement.Enums.MaximumVolume.Euro_Up13K), MaximumVolumeQuestion.Euro13K)
-                .Add(EnumExtensions.MaximumVolumeExtensions.ToText(Common.Domain.ProfileManagement.Enums.MaximumVolume.From30K), MaximumVolumeQuestion.Euro30K)
+                .Add(EnumExtensions.MaximumVolumeExtensions.ToText(Common.Domain.ProfileManagement.Enums.MaximumVolume.Euro10K), MaximumVolumeQuestion.Euro10K)
+                .Add(EnumExtensions.MaximumVolumeExtensions.ToText(Common.Domain.ProfileManagement.Enums.MaximumVolume.Euro13K), MaximumVolumeQuestion.Euro13K)
+                .Add(EnumExtensions.MaximumVolumeExtensions.ToText(Common.Domain.ProfileManagement.Enums.MaximumVolume.Euro30K), MaximumVolumeQuestion.Euro30K)
                 .ToArray();
         }
 
@@ -176,10 +176,10 @@ namespace Mobile.ViewModels.Kyc.Properties
         {
             return new ListOptionsArrayBuilder<IExpectedDepositQuestion>(_listOptionViewModelsFactory)
                 .Add(MobileStrings.PleaseSelect, default(ExpectedDepositQuestion), true)
-                .Add(EnumExtensions.ExpectedDepositExtensions.ToText(Common.Domain.ProfileManagement.Enums.ExpectedDeposit.Less10000), ExpectedDepositQuestion.Less10000)
-                .Add(EnumExtensions.ExpectedDepositExtensions.ToText(Common.Domain.ProfileManagement.Enums.ExpectedDeposit.Between10001And50000), ExpectedDepositQuestion.Between10001And50000)
-                .Add(EnumExtensions.ExpectedDepositExtensions.ToText(Common.Domain.ProfileManagement.Enums.ExpectedDeposit.Between50001And100000), ExpectedDepositQuestion.Between50001And100000)
-                .Add(EnumExtensions.ExpectedDepositExtensions.ToText(Common.Domain.ProfileManagement.Enums.ExpectedDeposit.More100001), ExpectedDepositQuestion.More100001)
+                .Add(EnumExtensions.ExpectedDepositExtensions.ToText(Common.Domain.ProfileManagement.Enums.ExpectedDeposit.Less10000Euro), ExpectedDepositQuestion.Less10000)
+                .Add(EnumExtensions.ExpectedDepositExtensions.ToText(Common.Domain.ProfileManagement.Enums.ExpectedDeposit.Between10001To50000Euro), ExpectedDepositQuestion.Between10001And50000)
+                .Add(EnumExtensions.ExpectedDepositExtensions.ToText(Common.Domain.ProfileManagement.Enums.ExpectedDeposit.Between50001To100000Euro), ExpectedDepositQuestion.Between50001And100000)
+                .Add(EnumExtensions.ExpectedDepositExtensions.ToText(Common.Domain.ProfileManagement.Enums.ExpectedDeposit.MoreThan100001Euro), ExpectedDepositQuestion.More100001)
                 .ToArray();
         }
 
@@ -267,32 +267,32 @@ namespace Mobile.ViewModels.Kyc.Properties
             return new ListOptionsArrayBuilder<IEmploymentArea>(_listOptionViewModelsFactory)
                 .Add(MobileStrings.PleaseSelect, EmploymentArea.NotSpecified, true)
                 .Add(MobileStrings.ProfileManagement_EmploymentArea_Administrative, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Administrative))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_ArchitectureAndEngineering, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.ArchitectureAndEngineering))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_ArtsEntertainmentSportAndMedia, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.ArtsEntertainmentSportAndMedia))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_ArchitectureAndEngineering, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Architecture))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_ArtsEntertainmentSportAndMedia, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Arts))
                 .Add(MobileStrings.ProfileManagement_Banking, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Banking))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_FinancialOperations, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.FinancialOperations))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_CommunityAndSocialServices, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.CommunityAndSocialServices))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_CleaningAndMaintenance, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.CleaningAndMaintenance))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_ComputersAndMathematics, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.ComputersAndMathematics))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_ConstructionAndExtraction, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.ConstructionAndExtraction))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_EducationAndLibrary, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.EducationAndLibrary))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_FarmingFishingAndForestry, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.FarmingFishingAndForestry))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_FoodPreparationAndServices, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.FoodPreparationAndServices))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_GovernmentEmployees, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Government))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_HealthcareAndMedical, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.HealthcareAndMedical))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_ITAndTechnical, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.InformationTechnology))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_InstallationAndRepair, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.InstallationAndRepair))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_FinancialOperations, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Business))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_CommunityAndSocialServices, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Community))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_CleaningAndMaintenance, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Cleaning))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_ComputersAndMathematics, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Computers))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_ConstructionAndExtraction, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Construction))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_EducationAndLibrary, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Education))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_FarmingFishingAndForestry, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Farming))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_FoodPreparationAndServices, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Food))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_GovernmentEmployees, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Governmen))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_HealthcareAndMedical, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Healthcare))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_ITAndTechnical, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.IT))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_InstallationAndRepair, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Installation))
                 .Add(MobileStrings.ProfileManagement_EmploymentArea_Legal, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Legal))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_LifePhysicalAndSocialScience, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.LifePhysicalAndSocialScience))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_LifePhysicalAndSocialScience, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Life))
                 .Add(MobileStrings.ProfileManagement_EmploymentArea_Management, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Management))
                 .Add(MobileStrings.ProfileManagement_EmploymentArea_Military, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Military))
                 .Add(MobileStrings.ProfileManagement_EmploymentArea_Nurses, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Nurses))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_PersonalCare, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.PersonalCare))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_PersonalCare, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Personal))
                 .Add(MobileStrings.ProfileManagement_EmploymentArea_Production, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Production))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_ProtectiveService, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.ProtectiveService))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_ProtectiveService, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Protective))
                 .Add(MobileStrings.ProfileManagement_EmploymentArea_Retail, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Retail))
                 .Add(MobileStrings.ProfileManagement_EmploymentArea_Sales, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Sales))
-                .Add(MobileStrings.ProfileManagement_EmploymentArea_TemporaryAndSeasonal, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.TemporaryAndSeasonal))
+                .Add(MobileStrings.ProfileManagement_EmploymentArea_TemporaryAndSeasonal, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.Temp))
                 .Add(MobileStrings.ProfileManagement_EmploymentArea_TransportOrLogistics, new EmploymentArea(Common.Domain.ProfileManagement.Enums.EmploymentArea.TransportOrLogistics))
                 .ToArray();
         }

@@ -26,7 +26,7 @@ namespace Mobile.ViewModels.Kyc.Properties
 			, IKycProfileValueAdapter<TValue> validityInformationAdapter
 			, IAbstractValidator validator
 			, TitleStyle titleStyle = TitleStyle.Primary
-			, ValidationMode validationMode = ValidationMode.Normal
+			, ValidationMode validationMode = ValidationMode.OnPropertyChanged
 			, bool isCommonPropertyDataProvider = false)
 			: base(validator, validationMode)
 		{

@@ -9,7 +9,6 @@ using Common.ViewModels.Threading;
 using Core.Container;
 using Core.Container.Attributes;
 using Mobile.Domain.Account;
-using Mobile.Domain.Account.Analytic.Events;
 using Mobile.Domain.Account.Events;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Navigation;

@@ -16,7 +16,6 @@ using Mobile.Domain.Account.Events;
 using Common.Domain.Analytic;
 using Mobile.LocalizedStrings.Symbols;
 using Mobile.LocalizedStrings;
-using Mobile.Domain.Analytic.Events.AccountCreated;
 using Core.GuiSettings.Model;
 using Mobile.ViewModels.ValueSources.Threading;
 
@@ -118,7 +117,7 @@ namespace Mobile.ViewModels.Login.Live
 	    protected override void OnCreateAccount()
 	    {
 		    _createLiveTraderAccountController.Create(Currency, AdvancedAccountSettingsViewModel.Leverage.Value, AdvancedAccountSettingsViewModel.SelectedAccountArrangementType.Value,
-			    AdvancedAccountSettingsViewModel.IsSwapFree, false, AccountCreationReason.AccountNotFound);
+			    AdvancedAccountSettingsViewModel.IsSwapFree, false, AccountCreationReason.Auto);
 	    }
 		
 		/// <summary>

@@ -48,7 +48,7 @@ namespace Mobile.ViewModels.Login.Live
 
 		public override string Title { get; } = MobileStrings.OpenLiveAccount;
 
-		public IEnumerable<TutorialStep> SupportedSteps { get; } = new[] { TutorialStep.OpenAccountPage };
+		public IEnumerable<TutorialStep> SupportedSteps { get; } = new[] { TutorialStep.NeedOpenLiveAccount };
 
 		/// <summary>
 		/// Settings must be ready before the form is built. The form is null until then, which is

@@ -142,13 +142,13 @@ namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon
 
             switch (status)
             {
-                case Status.MissingDocuments:
-                case Status.SelfieRequired:
+                case Status.Draft:
+                case Status.Rejected:
                     return FluidOnboardingRibbonState.ActivateAccount;
-                case Status.RequestMoreInfo:
+                case Status.RevisionRequired:
                     return FluidOnboardingRibbonState.ActivateAccountKycAttention;
                 case Status.Submitted:
-                case Status.Approved:
+                case Status.Validated:
                     // A submitted profile still counts as unactivated unless deposits are allowed
                     // in the submitted state.
                     if (status == Status.Submitted && !kycSettingsSection.IsDepositWhenStatusSubmittedEnabled)

@@ -38,7 +38,7 @@ namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon
       // The ribbon is suppressed only while the tutorial is available and its step is OnBoarding3
       // or earlier, or Finished. If the current step is null, both lifted comparisons are false,
       // so the wrapped state passes through.
-      if (_tutorialAvailabilityValueSource.Value && (_tutorialCurrentStepValueSource.Value?.TutorialStep <= TutorialStep.OnBoarding3 
+      if (_tutorialAvailabilityValueSource.Value && (_tutorialCurrentStepValueSource.Value?.TutorialStep <= TutorialStep.Start 
         || _tutorialCurrentStepValueSource.Value?.TutorialStep == TutorialStep.Finished))
         return FluidOnboardingRibbonState.None;
 

@@ -44,12 +44,12 @@ namespace Mobile.ViewModels.Services.AssetClasses
                 // writing the stored per-asset-class mode.
                 if (_tradingAccountInfo.IsFakeSpreadBetting)
                 {
-                    return AssetClassTradingMode.SpreadBetting;
+                    return AssetClassTradingMode.FakeSpreadBetting;
                 }
                 // On first read the default is persisted: Volume if the asset class trades in
                 // lots, otherwise Quantity. Later TradeInLots changes do not alter it.
                 return _assetsSettingsMemento.AssetClasses.GetOrCreateItem(_assetClass.Id, 
-                    (id) => new TradingModeMemento(){ AssetClassTradingMode = _assetClass.TradeInLots ? AssetClassTradingMode.Volume : AssetClassTradingMode.Quantity}).AssetClassTradingMode; 
+                    (id) => new TradingModeMemento(){ AssetClassTradingMode = _assetClass.TradeInLots ? AssetClassTradingMode.Lots : AssetClassTradingMode.Units}).AssetClassTradingMode; 
             }
             set 
             {

@@ -131,30 +131,30 @@ namespace Mobile.ViewModels.Settings.Alerts
 
             // The order of the calls sets the order shown on screen: take profit, stop loss,
             // filled orders, stop out, deposits, statement, then price alerts.
-            CreatePushAndEmailAlertViewModel(alertViewModels, missingAlertTypes, MobileStrings.EmailAlerts_TakeProfit, EmailAlertType.TakeProfit);
-            CreatePushAndEmailAlertViewModel(alertViewModels, missingAlertTypes, MobileStrings.EmailAlerts_StopLoss, EmailAlertType.StopLoss);
-            CreatePushAndEmailAlertViewModel(alertViewModels, missingAlertTypes, MobileStrings.PendingOrderFilled, EmailAlertType.PendingEntryOrderFilled);
-            if (TryFindEmailAlert(EmailAlertType.StopOut, out var stopOutAlert))
+            CreatePushAndEmailAlertViewModel(alertViewModels, missingAlertTypes, MobileStrings.EmailAlerts_TakeProfit, EmailAlertType.TakeProfitHit);
+            CreatePushAndEmailAlertViewModel(alertViewModels, missingAlertTypes, MobileStrings.EmailAlerts_StopLoss, EmailAlertType.StopLossHit);
+            CreatePushAndEmailAlertViewModel(alertViewModels, missingAlertTypes, MobileStrings.PendingOrderFilled, EmailAlertType.PendingOrderFilled);
+            if (TryFindEmailAlert(EmailAlertType.StopOutLevel, out var stopOutAlert))
             {
                 alertViewModels.Add(_stopOutAlertViewModelFactory.Create(stopOutAlert));
             }
             else
             {
-                missingAlertTypes.Add(EmailAlertType.StopOut);
+                missingAlertTypes.Add(EmailAlertType.StopOutLevel);
             }
 
             // Deposits and withdrawals are left out for ELRONEX brokers and are not reported as
             // missing in that case.
             if (!_elronexBuildConfiguration.IsElronexBroker)
             {
-                CreatePushAndEmailAlertViewModel(alertViewModels, missingAlertTypes, MobileStrings.EmailAlerts_DepositsWithdrawals, EmailAlertType.DepositsAndWithdrawals);
+                CreatePushAndEmailAlertViewModel(alertViewModels, missingAlertTypes, MobileStrings.EmailAlerts_DepositsWithdrawals, EmailAlertType.DepositWithdraw);
             }
 
             // The statement setting does not depend on the repository, so it is always added and
             // can never be reported as missing.
             alertViewModels.Add(_emailStatementAlertViewModelFactory.Create());
 
-            CreatePushAndEmailAlertViewModel(alertViewModels, missingAlertTypes, MobileStrings.PriceAlerts, EmailAlertType.PriceAlerts);
+            CreatePushAndEmailAlertViewModel(alertViewModels, missingAlertTypes, MobileStrings.PriceAlerts, EmailAlertType.PriceAlert);
 
             return (alertViewModels, missingAlertTypes);
         }

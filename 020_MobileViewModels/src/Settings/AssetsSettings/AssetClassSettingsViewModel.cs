@@ -15,12 +15,12 @@ namespace Mobile.ViewModels.Settings.AssetsSettings
     public class AssetClassSettingsViewModel : ViewModel, IAssetClassSettingsViewModel
     {
         /// <summary>
-        /// The user can choose only between scheduled trading and no trading for an asset class.
+        /// The user can choose only between lots and units for an asset class.
         /// Other modes are not offered.
         /// </summary>
         private static readonly AssetClassTradingMode[] _volumeSizes = {
-            AssetClassTradingMode.AllowedScheduled,
-            AssetClassTradingMode.NotAllowed
+            AssetClassTradingMode.Lots,
+            AssetClassTradingMode.Units
         };
 
         private readonly IMobileThreadSafeField<AssetClassTradingMode> _selectedOption;

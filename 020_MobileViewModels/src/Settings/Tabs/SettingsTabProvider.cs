@@ -95,7 +95,7 @@ namespace Mobile.ViewModels.Settings.Tabs
 			// The Assets tab is dropped for fake spread betting accounts and for the White account
 			// type; every other tab always passes.
 			return allTabs.Where(t => t.TabKind != SettingTabKind.Assets || (!_tradingAccountInfoRepository.TradingAccountInfo.IsFakeSpreadBetting &&
-				_tradingAccountInfoRepository.TradingAccountInfo.TraderAccountType != AccountType.White))
+				_tradingAccountInfoRepository.TradingAccountInfo.TraderAccountType != AccountType.SpreadBetting))
 				.Select(x => x.ViewModel)
 				.ToArray();
 		}

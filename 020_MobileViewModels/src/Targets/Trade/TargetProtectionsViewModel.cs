@@ -251,7 +251,7 @@ public sealed class TargetProtectionsViewModel : Base.ViewModel, ITargetProtecti
 	/// The stop-loss switch is locked only when the guaranteed stop state is Enabled and the
 	/// account is limited-risk, since that combination forces a guaranteed stop.
 	/// </summary>
-	private bool CalculateIsStopLossSwitchEnabled() => _guaranteedStopLossStateValueSource.Value is not GuaranteedStopLossState.Enabled || !_isLimitedRiskAccountEagerValueSource.Value;
+	private bool CalculateIsStopLossSwitchEnabled() => _guaranteedStopLossStateValueSource.Value is not GuaranteedStopLossState.FullAccess || !_isLimitedRiskAccountEagerValueSource.Value;
 
 	private void OnGuaranteedStopLossStateValueSourceInvalidated()
 	{
@@ -291,7 +291,7 @@ public sealed class TargetProtectionsViewModel : Base.ViewModel, ITargetProtecti
 	{
 		// Pips symbols show the charge as a number of points, and other symbols show it as a
 		// percentage.
-		var percentStr = SymbolModel.DistanceType == SymbolDistanceType.Pips
+		var percentStr = SymbolModel.DistanceType == SymbolDistanceType.DistanceInPoints
 			? $"{SymbolModel.GuaranteedCharge} {MobileStrings.Points.ToLower()}"
 			: PercentFormatHelper.PercentToString(SymbolModel.GuaranteedCharge);
 		return string.Format(MobileStrings.ExtraSpread_PlusMinus_0, percentStr);

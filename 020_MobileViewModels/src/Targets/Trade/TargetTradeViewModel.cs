@@ -4,7 +4,6 @@ using Common.Domain.Extensions;
 using Common.Domain.Sizes;
 using Common.Domain.Symbols;
 using Common.Domain.Targets;
-using Common.Domain.Targets.Exceptions;
 using Common.ViewModels.Threading;
 using Core.Container;
 using Core.Framework.Extension.Application.Instrumentation.Log;

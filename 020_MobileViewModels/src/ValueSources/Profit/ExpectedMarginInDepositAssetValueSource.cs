@@ -69,8 +69,8 @@ namespace Mobile.ViewModels.ValueSources.Profit
 			get
 			{
 				return _trader.IsLimitedRisk &&
-					(_trader.LimitedRiskMarginCalculationStrategy == LimitedRiskMarginCalculationStrategy.ActualMargin ||
-					 _trader.LimitedRiskMarginCalculationStrategy == LimitedRiskMarginCalculationStrategy.LeverageMargin);
+					(_trader.LimitedRiskMarginCalculationStrategy == LimitedRiskMarginCalculationStrategy.Gsl ||
+					 _trader.LimitedRiskMarginCalculationStrategy == LimitedRiskMarginCalculationStrategy.Leverage);
 			}
 		}
 
@@ -152,7 +152,7 @@ namespace Mobile.ViewModels.ValueSources.Profit
 			{
 				InvalidateProfitInDepositAssetValueSource(symbol);
 				
-				if (_trader.LimitedRiskMarginCalculationStrategy == LimitedRiskMarginCalculationStrategy.ActualMargin)
+				if (_trader.LimitedRiskMarginCalculationStrategy == LimitedRiskMarginCalculationStrategy.Gsl)
 				{
 					// ActualMargin needs only the stop-loss loss, so the repository is not asked.
 					SetValue(GetActualMargin());
@@ -215,7 +215,7 @@ namespace Mobile.ViewModels.ValueSources.Profit
 			var buyMargin = Math.Abs(profitInDepositAsset.Value);
 			var sellMargin = Math.Abs(profitInDepositAsset.Value);
 
-			if (_trader.LimitedRiskMarginCalculationStrategy == LimitedRiskMarginCalculationStrategy.LeverageMargin)
+			if (_trader.LimitedRiskMarginCalculationStrategy == LimitedRiskMarginCalculationStrategy.Leverage)
 			{
 				if (_leverageMargin == null)
 				{

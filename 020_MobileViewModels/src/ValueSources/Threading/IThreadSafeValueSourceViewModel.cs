@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.ValueSources.Threading
 	/// A value source's value that the UI can read on any thread; Value changes are notified
 	/// through PropertyChanged.
 	/// </summary>
-	public interface IThreadSafeValueSourceViewModel<out T> : INotifyPropertyChanged, IDisposable
+	public interface IThreadSafeValueSourceViewModel<out T> : Common.ViewModels.ValueSources.IValueSourceViewModel<T>, INotifyPropertyChanged, IDisposable
 	{
 		T Value { get; }
 

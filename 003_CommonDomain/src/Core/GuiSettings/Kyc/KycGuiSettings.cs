@@ -11,5 +11,6 @@ namespace Core.GuiSettings.Kyc
     {
         public KycPerCountrySettingsSection KycPerCountrySettingsSection { get; set; } = new KycPerCountrySettingsSection();
         public KycTermsSettingsSection KycTermsSettingsSection { get; set; } = new KycTermsSettingsSection();
+        public KycLocalizedExplanationSettingsSection KycLocalizedExplanationSettingsSection { get; set; } = new KycLocalizedExplanationSettingsSection();
     }
 }

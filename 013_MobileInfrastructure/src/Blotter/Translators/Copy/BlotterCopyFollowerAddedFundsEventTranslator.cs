@@ -45,17 +45,17 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
                 protoBlotterItem.ItemId,
                 protoBlotterItem.UtcItemTimestamp.GetDateTimeFromMilliseconds(),
                 protoBlotterItem.ItemType.ToString(),
-                roi: roi,
-                allTimeTWRoi: roiPercentValue,
+                rois: roi,
+                allTimeTwroiRate: roiPercentValue,
                 // Investment has same currency as deposit
                 investmentCurrency: protoPayload.InvestmentCurrency,
-                investmentCurrencyDigits: checked((int) protoPayload.DepositCurrencyDigits),
+                depositCurrencyDigits: checked((int) protoPayload.DepositCurrencyDigits),
                 strategyProviderName: protoPayload.StrategyProviderName,
-                followerNickname: protoPayload.FollowerNickname,
-                investmentAmount: protoPayload.ToMoneyWithPrecision(protoPayload.AdditionalInvestedAmount),
-                totalInvestmentLive: protoPayload.TotalInvestmentLive.ToMoneyFromCents(),
+                investorNickname: protoPayload.FollowerNickname,
+                additionalInvestment: protoPayload.ToMoneyWithPrecision(protoPayload.AdditionalInvestedAmount),
+                totalLiveInvestedFunds: protoPayload.TotalInvestmentLive.ToMoneyFromCents(),
                 strategyProviderId: protoPayload.StrategyProviderId,
-                environmentType: BlotterEnvironmentTypeTranslator.Translate(protoPayload.FollowerEnvironment),
+                followerEnvironmentType: BlotterEnvironmentTypeTranslator.Translate(protoPayload.FollowerEnvironment),
                 traderCredentials: traderCredentials);
 
             return blotterItem;

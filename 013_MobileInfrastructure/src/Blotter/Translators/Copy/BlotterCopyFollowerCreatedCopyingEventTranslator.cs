@@ -49,16 +49,16 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
                 protoBlotterItem.ItemId,
                 protoBlotterItem.UtcItemTimestamp.GetDateTimeFromMilliseconds(),
                 protoBlotterItem.ItemType.ToString(),
-                roi: roi,
-                allTimeTWRoi: roiValue,
+                rois: roi,
+                allTimeTwroiRate: roiValue,
                 investmentCurrency: protoPayload.InvestmentCurrency,
-                investmentCurrencyDigits: checked((int) protoPayload.DepositCurrencyDigits),
+                depositCurrencyDigits: checked((int) protoPayload.DepositCurrencyDigits),
                 strategyProviderName: protoPayload.StrategyProviderName,
-                followerNickname: protoPayload.FollowerNickname,
+                investorNickname: protoPayload.FollowerNickname,
                 investmentAmount: protoPayload.ToMoneyWithPrecision(protoPayload.InvestedAmount),
-                totalInvestmentLive: protoPayload.TotalInvestmentLive.ToMoneyFromCents(),
+                totalLiveInvestedFunds: protoPayload.TotalInvestmentLive.ToMoneyFromCents(),
                 strategyProviderId: protoPayload.StrategyProviderId,
-                environmentType: BlotterEnvironmentTypeTranslator.Translate(protoPayload.FollowerEnvironment),
+                followerEnvironmentType: BlotterEnvironmentTypeTranslator.Translate(protoPayload.FollowerEnvironment),
                 traderCredentials: traderCredentials);
 
             return blotterItem;

@@ -45,13 +45,13 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
                 protoBlotterItem.ItemId,
                 protoBlotterItem.UtcItemTimestamp.GetDateTimeFromMilliseconds(),
                 protoBlotterItem.ItemType.ToString(),
-                roi: roi,
-                allTimeTWRoi: roiValue,
+                rois: roi,
+                allTimeTwroiRate: roiValue,
                 strategyProviderName: protoPayload.StrategyProviderName,
-                followerNickname: protoPayload.FollowerNickname,
-                totalInvestmentLive: protoPayload.TotalInvestmentLive.ToMoneyFromCents(),
+                investorNickname: protoPayload.FollowerNickname,
+                totalLiveInvestedFunds: protoPayload.TotalInvestmentLive.ToMoneyFromCents(),
                 strategyProviderId: protoPayload.StrategyProviderId,
-                environmentType: BlotterEnvironmentTypeTranslator.Translate(protoPayload.FollowerEnvironment),
+                followerEnvironmentType: BlotterEnvironmentTypeTranslator.Translate(protoPayload.FollowerEnvironment),
                 traderCredentials: traderCredentials);
 
             return blotterItem;

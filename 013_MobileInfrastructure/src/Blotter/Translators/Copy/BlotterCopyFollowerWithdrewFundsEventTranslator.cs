@@ -45,17 +45,17 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
                 protoBlotterItem.ItemId,
                 protoBlotterItem.UtcItemTimestamp.GetDateTimeFromMilliseconds(),
                 protoBlotterItem.ItemType.ToString(),
-                roi: roi,
-                allTimeTWRoi: roiValue,
+                rois: roi,
+                allTimeTwroiRate: roiValue,
                 // Investment has same currency as deposit
                 investmentCurrency:protoPayload.InvestmentCurrency,
-                investmentCurrencyDigits: checked((int) protoPayload.DepositCurrencyDigits),
+                depositCurrencyDigits: checked((int) protoPayload.DepositCurrencyDigits),
                 strategyProviderName: protoPayload.StrategyProviderName,
-                followerNickname: protoPayload.FollowerNickname,
-                investmentAmount: protoPayload.ToMoneyWithPrecision(protoPayload.WithdrawnAmount),
-                totalInvestmentLive: protoPayload.TotalInvestmentLive.ToMoneyFromCents(),
+                investorNickname: protoPayload.FollowerNickname,
+                withdrawalAmount: protoPayload.ToMoneyWithPrecision(protoPayload.WithdrawnAmount),
+                totalLiveInvestedFunds: protoPayload.TotalInvestmentLive.ToMoneyFromCents(),
                 strategyProviderId: protoPayload.StrategyProviderId,
-                environmentType: BlotterEnvironmentTypeTranslator.Translate(protoPayload.FollowerEnvironment),
+                followerEnvironmentType: BlotterEnvironmentTypeTranslator.Translate(protoPayload.FollowerEnvironment),
                 traderCredentials: traderCredentials);
 
             return blotterItem;

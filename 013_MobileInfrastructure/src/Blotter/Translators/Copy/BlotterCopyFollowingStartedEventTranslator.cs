@@ -42,19 +42,19 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
 
             var investment = new CopyInvestmentEventInfo(
                 strategyProviderName: protoPayload.StrategyProviderName,
-                roi: roi,
-                allTimeTWRoi: roiPercentValue,
-                investmentCurrency: protoPayload.DepositCurrency,
-                investmentCurrencyDigits: credentials?.DepositAssetCurrencyDigits,
-                investmentAmount: protoPayload.ToMoneyWithPrecision(protoPayload.Investment),
-                strategyFollowerId: protoPayload.StrategyFollowerId,
-                traderCredentials: credentials);
+                rois: roi,
+                allTimeTwroiRate: roiPercentValue,
+                depositCurrency: protoPayload.DepositCurrency,
+                depositCurrencyDigits: credentials?.DepositAssetCurrencyDigits,
+                amount: protoPayload.ToMoneyWithPrecision(protoPayload.Investment),
+                followerId: protoPayload.StrategyFollowerId,
+                subAccountTraderCredentials: credentials);
 
             var blotterItem = new CopyFollowingStartedBlotterItem(
                 protoBlotterItem.ItemId,
                 protoBlotterItem.UtcItemTimestamp.GetDateTimeFromMilliseconds(),
                 protoBlotterItem.ItemType.ToString(),
-                info: investment);
+                copyInvestmentEventInfo: investment);
 
             return blotterItem;
         }

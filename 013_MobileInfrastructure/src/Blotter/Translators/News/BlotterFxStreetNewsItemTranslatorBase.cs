@@ -31,14 +31,14 @@ namespace Mobile.Infrastructure.Blotter.Translators.News
             var itemType = GetBlotterItemType(payload);
 
             var blotterItem = new FxStreetNewsItem(
-                itemId: protoBlotterItem.ItemId,
-                blotterItemType: itemType,
-                timestampUtc: protoBlotterItem.UtcItemTimestamp.GetDateTimeFromMilliseconds(),
-                protoBlotterItemType: protoItemType.ToString(),
+                dynamicAndNotUniqueId: protoBlotterItem.ItemId,
+                itemType: itemType,
+                utcItemTime: protoBlotterItem.UtcItemTimestamp.GetDateTimeFromMilliseconds(),
+                analyticItemType: protoItemType.ToString(),
                 title: payload.Title,
                 imageUrl: payload.ImageUrl,
                 summary: payload.Summary,
-                html: payload.Html);
+                htmlDescription: payload.Html);
 
             // The cast is needed because Task<T> is not covariant, so Task<FxStreetNewsItem> does
             // not convert to Task<IBlotterItem>.

@@ -47,7 +47,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.Trade
 				stopLoss: null,
 				positionId: payload.Position.PositionId,
 				measurementUnits: payload.Position.TradeData.MeasurementUnits,
-				price: payload.Position.Price,
+				positionPrice: payload.Position.Price,
 				traderCredentials: traderCredentials);
 				
 			// UtcItemTimestamp is in Unix milliseconds; for example, 60000 is one minute after the

@@ -45,7 +45,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.Trade
 			var orderPrice = payload.Order.GetEntryPrice();
 			var eventData = new OrderRejectedEventInfo(
 				size: payload.Order.TradeData.ToBlotterSize(),
-				stepVolume: payload.Order.TradeData.LotSize,
+				lotSize: payload.Order.TradeData.LotSize,
 				symbolName: payload.SymbolName,
 				tradeSide: payload.Order.TradeData.TradeSide.ToTradeSide(),
 				orderType: payload.Order.ToOrderType(),

@@ -51,7 +51,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.Trade
 				orderId: payload.Order.OrderId,
 				positionId: payload.Position.PositionId,
 				measurementUnits: payload.Position.TradeData.MeasurementUnits,
-				price: payload.Position.Price,
+				orderPrice: payload.Position.Price,
 				traderCredentials: traderCredentials);
 
 			var dateTime = UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoBlotterItem.UtcItemTimestamp);

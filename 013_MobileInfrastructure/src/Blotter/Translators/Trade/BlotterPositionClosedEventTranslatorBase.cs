@@ -55,7 +55,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.Trade
 				executionPrice: payloadDeal.ExecutionPrice,
 				dealType: payloadDeal.DealType.ToDealType(),
 				dealId: payloadDeal.DealId,
-				dealSize: payloadDeal.ToBlotterSize(),
+				size: payloadDeal.ToBlotterSize(),
 				symbolName: payload.SymbolName,
 				tradeSide: payloadPosition.TradeData.TradeSide.ToTradeSide(),
 				takeProfit: takeProfit,

@@ -45,8 +45,8 @@ namespace Mobile.Infrastructure.Blotter.Translators.Trade
 
             var info = new PositionModifiedEventInfo(
                 positionModifiedType: protoBlotterItem.ItemType.ToPositionModifiedType(),
-                blotterSize: payloadPosition.TradeData.ToBlotterSize(),
-                instrumentDisplayName: payload.SymbolName,
+                size: payloadPosition.TradeData.ToBlotterSize(),
+                symbolName: payload.SymbolName,
                 tradeSide: payloadPosition.TradeData.TradeSide.ToTradeSide(),
                 takeProfit: takeProfit,
                 stopLoss: stopLoss,
@@ -54,10 +54,10 @@ namespace Mobile.Infrastructure.Blotter.Translators.Trade
                 traderCredentials: traderCredentials);
 
             var blotterItem = new PositionModifiedBlotterItem(
-                itemId: protoBlotterItem.ItemId,
-                timestampUtc: protoBlotterItem.UtcItemTimestamp.GetDateTimeFromMilliseconds(),
-                protoBlotterItemType: protoBlotterItem.ItemType.ToString(),
-                info: info);
+                dynamicAndNotUniqueId: protoBlotterItem.ItemId,
+                utcItemTime: protoBlotterItem.UtcItemTimestamp.GetDateTimeFromMilliseconds(),
+                analyticItemType: protoBlotterItem.ItemType.ToString(),
+                eventInfo: info);
 
             return blotterItem;
         }

@@ -45,8 +45,8 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
 
         private void UpdateIsReady()
         {
-            // Any status other than NoData counts as ready.
-            IsReady = _availableRequestsStatusReader.Status != CopyAvailableRequestsStatus.NoData;
+            // Any status other than RequestsDisabled counts as ready.
+            IsReady = _availableRequestsStatusReader.Status != AvailableStatus.RequestsDisabled;
         }
 
         public override void Dispose()

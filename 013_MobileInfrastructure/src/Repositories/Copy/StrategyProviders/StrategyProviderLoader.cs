@@ -16,6 +16,7 @@ using Core.Connection.Protobuf.JavaMirror.Messages;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Exceptions;
+using Core.Framework.Extension.Extensions;
 using Core.Framework.Extension.Time;
 using Core.Framework.Extension.Threading;
 using Mobile.Domain.Async;

@@ -29,7 +29,7 @@ public sealed class ElronexCIdTraderAccountDisplayTextProvider : CIdTraderAccoun
     {
         return cIdTraderAccount.AccountType switch
                {
-                   AccountType.Gross or AccountType.Net => "CFD",
+                   AccountType.Hedged or AccountType.Netted => "CFD",
                    AccountType.SpreadBetting => "SB",
                    _ => throw new ArgumentOutOfRangeException()
                };

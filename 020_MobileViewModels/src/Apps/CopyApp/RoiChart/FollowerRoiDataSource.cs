@@ -54,9 +54,9 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChart
             UpdateRoi();
         }
 
-        public IReadOnlyList<Roi?> Rois { get; private set; }
+        public IReadOnlyList<Roi> Rois { get; private set; }
 
-        public Roi? PeriodRoi
+        public Roi PeriodRoi
         {
             get
             {
@@ -67,7 +67,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChart
                     return Rois.Last();
                 }
 
-                return null;
+                return default;
             }
         }
 
@@ -107,7 +107,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChart
             }
 
             DateTime requestTime = _timeService.ServerUtcNow.Value;
-            IReadOnlyList<Roi?>? result = await _followerRoiService.GetRoiAsync(_follower, StrategyRoiPeriod,
+            IReadOnlyList<Roi>? result = await _followerRoiService.GetRoiAsync(_follower, StrategyRoiPeriod,
                     requestTime, _privateCancellationToken.PublicToken)
                 .HandleCancellationForNullable();
 
@@ -126,7 +126,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChart
             Updated.Raise();
         }
 
-        private static bool AreRoisEmpty(IReadOnlyList<Roi?> rois)
+        private static bool AreRoisEmpty(IReadOnlyList<Roi> rois)
         {
             return rois.All(r => r!.RoiValueInPercent == 0);
         }
@@ -134,12 +134,12 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChart
         /// <summary>
         /// Copy start is converted to user time so both points share the user's clock.
         /// </summary>
-        private IReadOnlyList<Roi?> GetDefaultRoiWithValue()
+        private IReadOnlyList<Roi> GetDefaultRoiWithValue()
         {
             DateTime endTime = _localTimeService.LocalNow;
             DateTime startTime = _userTimeService.UtcToUserTime(_follower.StartCopyingUtcDateTime);
 
-            return new List<Roi?>
+            return new List<Roi>
             {
                 new Roi(startTime, 0),
                 new Roi(endTime, 0)
@@ -151,7 +151,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChart
         /// value becomes a line from 0 at copy start to that value now. Example: [5%] becomes
         /// [(start, 0), (now, 5)].
         /// </summary>
-        private IReadOnlyList<Roi?> UpdateRoiIfNeeded(IReadOnlyList<Roi?> rois)
+        private IReadOnlyList<Roi> UpdateRoiIfNeeded(IReadOnlyList<Roi> rois)
         {
             if (rois.Count > 1)
             {
@@ -167,7 +167,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChart
 
             DateTime now = _localTimeService.LocalNow;
             DateTime startCopyingTime = _userTimeService.UtcToUserTime(_follower.StartCopyingUtcDateTime);
-            return new List<Roi?>
+            return new List<Roi>
             {
                 new Roi(startCopyingTime, 0),
                 new Roi(now, value)

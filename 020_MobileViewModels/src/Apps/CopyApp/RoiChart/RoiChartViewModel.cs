@@ -13,7 +13,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChart
     public class RoiChartViewModel : ViewModel, IRoiChartViewModel
     {
         private readonly IRoiDataSource _roiDataSource;
-        private readonly ICalculatedField<IReadOnlyList<Roi?>> _roiField;
+        private readonly ICalculatedField<IReadOnlyList<Roi>> _roiField;
         private StrategyRoiPeriod _statisticPeriod;
 
         public RoiChartViewModel(IRoiDataSource roiDataSource, bool isLive,
@@ -48,7 +48,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChart
 
         public bool IsLive { get; }
 
-        public IReadOnlyList<Roi?> Rois => _roiField.Value;
+        public IReadOnlyList<Roi> Rois => _roiField.Value;
         public IRoiExtremumViewModel ExtremumViewModel { get; }
 
         protected virtual void OnRoiDataSourceUpdated()

@@ -5,6 +5,7 @@ using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
 using Mobile.Domain.Copy.Followers;
 using Mobile.Domain.Copy.Followers.Roi;
+using Mobile.Domain.Copy.Roi;
 using Mobile.Domain.Copy.StrategyProviders;
 using Mobile.Domain.Copy.StrategyProviders.Roi;
 using Mobile.ViewModels.Apps.CopyApp.RoiChartWithAxes;

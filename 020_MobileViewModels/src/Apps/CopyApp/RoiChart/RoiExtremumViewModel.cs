@@ -14,13 +14,13 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChart
     public class RoiExtremumViewModel : NotificationObject, IRoiExtremumViewModel
     {
         private readonly ICalculatedField<string> _formattedPeriodField;
-        private readonly IMobileThreadSafeField<Roi?> _roiField;
+        private readonly IMobileThreadSafeField<Roi> _roiField;
         private readonly IMobileThreadSafeField<StrategyRoiPeriod> _statisticPeriodField;
         private readonly ICalculatedField<decimal> _valueField;
 
         public RoiExtremumViewModel()
         {
-            _roiField = this.CreateMutable<Roi?>(OnRoiChanged);
+            _roiField = this.CreateMutable<Roi>(OnRoiChanged);
             _statisticPeriodField = this.CreateMutable<StrategyRoiPeriod>(OnPeriodChanged);
             // Assumes Roi is set; reading Value while Roi is null would throw.
             _valueField = this.CreateCalculatedField(nameof(Value), () => (decimal) Roi!.RoiValueInPercent);
@@ -36,7 +36,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChart
 
         public decimal Value => _valueField.Value;
 
-        public Roi? Roi
+        public Roi Roi
         {
             get => _roiField.Get();
             set => _roiField.Set(value, nameof(Roi));

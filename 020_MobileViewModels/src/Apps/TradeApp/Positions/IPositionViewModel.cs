@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions
     /// <summary>
     /// One row in the positions list.
     /// </summary>
-    public interface IPositionViewModel : IViewModelWithRaisePropertyChanged
+    public interface IPositionViewModel : IViewModelWithRaisePropertyChanged, IDisposable
     {
         string SymbolName { get; }
         /// <summary>

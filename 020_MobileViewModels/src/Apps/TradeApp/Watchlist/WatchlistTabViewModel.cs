@@ -1,11 +1,7 @@
 using Core.Connection.Protobuf.Server;
 using Core.Framework.Extension.Application;
-using Core.Framework.Logging;
-using Core.Connection.Protobuf.JavaMirror.Congestion;
 using Core.Container.Attributes;
 using Core.Container;
-using Core.Framework.Extension.ExecuteSafety;
-using Core.Framework.Extension.ExecuteSafety.LoggOnTooParallel;
 using Mobile.LocalizedStrings;
 using Mobile.Domain.Tutorial;
 using Mobile.Domain.Tutorial.StateMachine;
@@ -13,10 +9,7 @@ using Mobile.Domain.Tutorial.StateMachine.TutorialStates.ListOfSymbols;
 using Mobile.ViewModels.Analytic;
 using Mobile.ViewModels.Base;
 using Mobile.ViewModels.Main.ActionButton;
-using Mobile.ViewModels.Messengers.MessengerSubscription;
-using Mobile.ViewModels.Messengers.RequestMultiplexing;
 using Mobile.ViewModels.Tutorial;
-using Mobile.ViewModels.Watchlist;
 using System;
 using Core.Framework.Extension;
 using Common.ViewModels.Threading;
@@ -24,12 +17,11 @@ using Common.Domain.ValueSources;
 using System.Collections.Generic;
 using Common.ViewModels;
 using Mobile.Domain.Application;
-using Common.Domain.Repositories.User;
 using Common.Domain.User;
 using Mobile.ViewModels.TabToolbarItems;
-using Mobile.Domain.Properties.SubscriptionChecks;
-using Mobile.CrossDomain.MAPI.Protocol.UserApi.Asynchronous.Parts;
-using Mobile.CrossDomain.MAPI.Protocol.UserApi.Asynchronous;
+using Mobile.ViewModels.Apps.TradeApp.Orders;
+using Mobile.ViewModels.Apps.TradeApp.Positions.ParametersFactory;
+using TutorialStates = Mobile.Domain.Tutorial.StateMachine.TutorialStates;
 
 namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
 {
@@ -48,6 +40,30 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
         private readonly IEagerValueSource<ITutorialState> _tutorialCurrentStepValueSource;
         private readonly IFactory<IWatchlistHeaderViewModel> _watchlistHeaderFactory;
         private bool _isDisposed;
+
+        public WatchlistTabViewModel(IDevFailService devFailService,
+            IMainApplicationInitializedSignalService mainApplicationInitializedSignalService,
+            IFactory<IWatchlistSymbolListViewModel> symbolListFactory,
+            IFactory<IWatchlistHeaderViewModel> watchlistHeaderFactory,
+            IFactory<IWatchlistTabViewModelToolbarItemsProvider> toolbarItemsProviderFactory,
+            ITutorialCurrentStepValueSource tutorialCurrentStepValueSource,
+            ICreateOrderActionButtonCommandFactory createOrderActionButtonCommandFactory)
+        {
+            _devFailService = devFailService;
+            _mainApplicationInitializedSignalService = mainApplicationInitializedSignalService;
+            _symbolListFactory = symbolListFactory;
+            _watchlistHeaderFactory = watchlistHeaderFactory;
+            _toolbarItemsProvider = toolbarItemsProviderFactory.Create();
+
+            SupportedSteps = new[] { TutorialStep.ListOfSymbols, TutorialStep.CloserLookAtSymbol };
+            ActionButtonCommand = createOrderActionButtonCommandFactory.Create(new NotSpecifiedSymbolMarketOrderParametersFactory());
+
+            _tutorialCurrentStepValueSource = tutorialCurrentStepValueSource.AsEager();
+            _showHeaderAndFooter = this.CreateCalculatedField(nameof(ShowHeaderAndFooter), CalculateShowHeaderAndFooter);
+            _tutorialCurrentStepValueSource.Invalidated += OnTutorialCurrentStepValueSourceInvalidated;
+
+            InitializePrivate();
+        }
 
         public string AnalyticScreenId => "Watchlist";
         public IWatchlistSymbolListViewModel WatchlistSymbolList { get; private set; }

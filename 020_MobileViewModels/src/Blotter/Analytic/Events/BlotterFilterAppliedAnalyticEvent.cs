@@ -66,20 +66,20 @@ namespace Mobile.ViewModels.Blotter.Analytic.Events
 
 			var analyticEvent = new BlotterFilterAppliedAnalyticEvent
 			{
-				CalendarFilterValue = IsOn(BlotterItemType.CalendarMarker),
-				AutochartistFilterValue = IsOn(BlotterItemType.AutochartistRepost),
-				TradingCentralFilterValue = IsOn(BlotterItemType.TradingCentralAnalyticsRepost),
-				FinancialNewsFilterValue = IsOn(BlotterItemType.MarketNews, BlotterItemType.MarketNewsRepost),
-				CryptoNewsFilterValue = IsOn(BlotterItemType.CryptoNews, BlotterItemType.CryptoNewsRepost),
+				CalendarFilterValue = IsOn(BlotterItemType.EconomicCalendar),
+				AutochartistFilterValue = IsOn(BlotterItemType.Autochartist),
+				TradingCentralFilterValue = IsOn(BlotterItemType.TradingCentralAlert),
+				FinancialNewsFilterValue = IsOn(BlotterItemType.FinancialNews, BlotterItemType.FinancialNewsWithImage),
+				CryptoNewsFilterValue = IsOn(BlotterItemType.CryptoNews, BlotterItemType.CryptoNewsWithImage),
 
-				MarketOrderFilledFilterValue = IsOn(BlotterItemType.MarketOrder),
-				PendingOrderFilledFilterValue = IsOn(BlotterItemType.PendingOrder),
+				MarketOrderFilledFilterValue = IsOn(BlotterItemType.MarketOrderFilled),
+				PendingOrderFilledFilterValue = IsOn(BlotterItemType.PendingOrderFilled),
 				PositionModifiedFilterValue = IsOn(BlotterItemType.PositionModified),
 				PositionClosedFilterValue = IsOn(BlotterItemType.PositionClosed),
-				PendingOrderRejectedFilterValue = IsOn(BlotterItemType.PendingOrderRejected),
+				PendingOrderRejectedFilterValue = IsOn(BlotterItemType.OrderRejected),
 
-				DepositFilterValue = IsOn(BlotterItemType.BalanceOperation),
-				WithdrawalFilterValue = IsOn(BlotterItemType.OutgoingBalanceOperation),
+				DepositFilterValue = IsOn(BlotterItemType.Deposit),
+				WithdrawalFilterValue = IsOn(BlotterItemType.Withdrawal),
 
 				ProviderAlertsFilterValue = IsOn(BlotterItemType.CopyStrategyProviderCreated,
 					BlotterItemType.CopyStrategyProviderChanged,
@@ -94,7 +94,7 @@ namespace Mobile.ViewModels.Blotter.Analytic.Events
 					BlotterItemType.CopyFollowingStrategyProviderRemoved,
 					BlotterItemType.CopyPaidCommissions),
 
-				LoginFilterValue = IsOn(BlotterItemType.Login),
+				LoginFilterValue = IsOn(BlotterItemType.PellaroLogin),
 				AccountCreatedFilterValue = IsOn(BlotterItemType.AccountCreated)
 			};
 

@@ -21,7 +21,7 @@ namespace Mobile.ViewModels.Blotter.Filter.Options
                 case BlotterItemType.TradingCentralAlert:
                     symbolViewModelType = typeof( TradingCentralSymbolAliasesViewModel );
                     break;
-                case BlotterItemType.AutochartistAlert:
+                case BlotterItemType.Autochartist:
                     symbolViewModelType = typeof( AutochartistSymbolAliasesViewModel );
                     break;
                 default:

@@ -59,6 +59,6 @@ namespace Mobile.ViewModels.Blotter.Filter.SymbolAliases
         /// Selects the alias list in MutableFilter. It must be a type that GetAliasContainer
         /// supports, or creating options throws.
         /// </summary>
-        protected override BlotterItemType ItemType { get; } = BlotterItemType.AutochartistAlert;
+        protected override BlotterItemType ItemType { get; } = BlotterItemType.Autochartist;
     }
 }

@@ -56,12 +56,12 @@ namespace Mobile.ViewModels.Blotter.Items.FxStreetNews
             string title;
             switch (_fxStreetNewsItem.ItemType)
             {
-                case BlotterItemType.FxStreetFxNews:
-                case BlotterItemType.FxStreetFxTopNews:
+                case BlotterItemType.FinancialNews:
+                case BlotterItemType.FinancialNewsWithImage:
                     title = MobileStrings.FXStreetNews;
                     break;
-                case BlotterItemType.FxStreetCryptoNews:
-                case BlotterItemType.FxStreetCryptoTopNews:
+                case BlotterItemType.CryptoNews:
+                case BlotterItemType.CryptoNewsWithImage:
                     title = MobileStrings.FXStreetCryptoNews;
                     break;
                 default:

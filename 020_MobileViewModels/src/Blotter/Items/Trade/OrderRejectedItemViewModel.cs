@@ -163,7 +163,7 @@ namespace Mobile.ViewModels.Blotter.Items.Trade
                 }
 
                 _connectionManager
-                    .LoginToServer(credentials, AuthenticationMethod.NoAuthentication)
+                    .LoginToServer(credentials, AuthenticationMethod.Auto)
                     .OnSuccess(
                         _ => AnalyticService.Track(new MobileAccountSwitchedAnalyticEvent(
                             credentials,

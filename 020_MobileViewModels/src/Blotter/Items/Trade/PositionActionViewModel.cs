@@ -155,7 +155,7 @@ namespace Mobile.ViewModels.Blotter.Items.Trade
                     return;
 
                 _connectionManager
-                    .LoginToServer(credentials, AuthenticationMethod.NoAuthentication)
+                    .LoginToServer(credentials, AuthenticationMethod.Auto)
                     .OnSuccess(_ => _analyticService.Track(new MobileAccountSwitchedAnalyticEvent(credentials,
                         _blotterItem.DynamicAndNotUniqueId,
                         _blotterItem.AnalyticItemType)));

@@ -130,7 +130,7 @@ namespace Mobile.ViewModels.Blotter.Items.Trade
             else if (_eventInfo.TraderCredentials != null)
             {
                 _connectionManager
-                    .LoginToServer(_eventInfo.TraderCredentials, AuthenticationMethod.NoAuthentication)
+                    .LoginToServer(_eventInfo.TraderCredentials, AuthenticationMethod.Auto)
                     .OnSuccess(_ => AnalyticService.Track(new MobileAccountSwitchedAnalyticEvent(
                         _eventInfo.TraderCredentials,
                         ItemId,
@@ -152,10 +152,10 @@ namespace Mobile.ViewModels.Blotter.Items.Trade
                     // case uses the order side, quantity, symbol and execution price.
                     return string.Format(MobileStrings.YouHaveSuccessfullyClosedYour_0_PositionFor_1_Of_2_AtVwap_3,
                         TradeSide, QuantityValueText, SymbolName, _eventInfo.ExecutionPrice);
-                case PositionClosedType.ClosedBySmartStopOut:
+                case PositionClosedType.ClosedByStopOut:
                     return string.Format(MobileStrings.Your_0_PositionFor_1_Of_2_HasBeenClosedBySmartStopOutAtVwap_3,
                         TradeSide, QuantityValueText, SymbolName, _eventInfo.ExecutionPrice);
-                case PositionClosedType.ClosedByBrokerage:
+                case PositionClosedType.ClosedByProtection:
                     switch (_eventInfo.DealType)
                     {
                         case DealType.DealIsStopLoss:

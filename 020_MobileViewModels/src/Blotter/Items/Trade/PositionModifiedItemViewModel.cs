@@ -83,24 +83,24 @@ namespace Mobile.ViewModels.Blotter.Items.Trade
         {
             switch (_eventInfo.PositionModifiedType)
             {
-                case PositionModifiedType.SizeIncreasedBySmartStopOut:
+                case PositionModifiedType.VolumeIncreased:
                     // Here the placeholder order is side, symbol, size. The close and trade-side
                     // messages instead use side, size, symbol.
                     return string.Format(MobileStrings.TheSizeOfYour_0_PositionOf_1_WasIncreasedTo_2, TradeSide,
                         SymbolName, QuantityValueText);
 
-                case PositionModifiedType.SizeDecreased:
+                case PositionModifiedType.VolumeDecreased:
                     return string.Format(MobileStrings.TheSizeOfYour_0_PositionOf_1_WasDecreasedTo_2, TradeSide,
                         SymbolName, QuantityValueText);
 
-                case PositionModifiedType.TradeSideUpdated:
+                case PositionModifiedType.Reversed:
                     // TradeSide holds the side after the change, so the previous side is its
                     // inverse. For example, a position that is now Buy is shown as changed from
                     // Sell to Buy.
                     return string.Format(MobileStrings.TradeSideOfYour_0_PositionFor_1_Of_2_WasChangedTo_3,
                         TradeSide.Invert(), QuantityValueText, SymbolName, TradeSide);
 
-                case PositionModifiedType.ClosedOut:
+                case PositionModifiedType.ByStopOut:
                     return string.Format(MobileStrings.Your_0_PositionFor_1_Of_2_WasModifiedBySmartStopOut, TradeSide,
                         QuantityValueText,
                         SymbolName);

@@ -23,7 +23,7 @@ namespace Mobile.ViewModels.Controls.Base.MarketRange
         /// Validation is manual, so edits are not checked until validation is requested.
         /// </summary>
         protected MarketRangeViewModelBase(MarketRangeViewModelMemento memento, IAbstractValidator validator)
-            : base(validator, ValidationMode.Manual)
+            : base(validator, ValidationMode.OnExactPropertyChanged)
         {
             _memento = memento;
             // The memento value is cast to decimal before it seeds the field.

@@ -40,6 +40,6 @@ namespace Mobile.ViewModels.Controls.SizeControl.FakeStakeControl
         /// <summary>
         /// Reports Quantity as its size kind while its values are still built from lots.
         /// </summary>
-        protected override UISizeKind GetUISizeKind() => UISizeKind.Quantity;
+        protected override UISizeKind GetUISizeKind() => UISizeKind.FakeStake;
     }
 }

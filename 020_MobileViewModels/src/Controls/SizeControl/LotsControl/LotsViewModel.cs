@@ -55,7 +55,7 @@ namespace Mobile.ViewModels.Controls.SizeControl.LotsControl
         
         public override string Label { get; } = MobileStrings.LotsAsObjective;
         
-        protected override UISizeKind GetUISizeKind() => UISizeKind.Lots;
+        protected override UISizeKind GetUISizeKind() => UISizeKind.Lot;
         
         protected override ISizeConstraints GetConstraints(ISymbol symbolModel) => symbolModel.LotsConstraints;
         

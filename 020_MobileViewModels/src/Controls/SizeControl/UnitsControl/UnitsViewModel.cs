@@ -1,4 +1,3 @@
-using Common.Domain.Account.Volume;
 using Common.Domain.Sizes;
 using Common.Domain.Symbols;
 using Common.Domain.ValueSources;
@@ -61,7 +60,7 @@ namespace Mobile.ViewModels.Controls.SizeControl.UnitsControl
 
         protected override UISizeKind GetUISizeKind()
         {
-            return UISizeKind.Volume;
+            return UISizeKind.Unit;
         }
 
         protected override ISizeConstraints GetConstraints(ISymbol symbolModel)

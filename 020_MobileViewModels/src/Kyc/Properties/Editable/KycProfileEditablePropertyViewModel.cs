@@ -20,7 +20,7 @@ namespace Mobile.ViewModels.Kyc.Properties.Editable
             int? groupId,
             IKycProfileValueAdapter<TValue> valueAdapter,
             IAbstractValidator validator) :
-            base(title, groupId, valueAdapter, validator, TitleStyle.Primary, ValidationMode.Deferred, false)
+            base(title, groupId, valueAdapter, validator, TitleStyle.Primary, ValidationMode.OnExactPropertyChanged, false)
         {
             _valueAdapter = valueAdapter;
 

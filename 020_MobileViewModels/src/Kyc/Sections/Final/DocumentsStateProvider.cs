@@ -123,7 +123,7 @@ namespace Mobile.ViewModels.Kyc.Sections.Final
 					return MobileStrings.ProfileManagement_UploadAddressFormDescription;
 				case DocumentType.Id:
 					return MobileStrings.ProfileManagement_UploadIdFormDescription;
-				case DocumentType.AdditionalDocuments:
+				case DocumentType.Other:
 					return string.Empty;
 				default:
 					throw new ArgumentException("Unknown DocumentType");
@@ -141,7 +141,7 @@ namespace Mobile.ViewModels.Kyc.Sections.Final
 					return MobileStrings.ProfileManagement_UploadIdFormTitle;
 				case DocumentType.Address:
 					return MobileStrings.ProfileManagement_UploadAddressFormTitle;
-				case DocumentType.AdditionalDocuments:
+				case DocumentType.Other:
 					return MobileStrings.DocumentType_AdditionalDocuments;
 				default:
 					throw new ArgumentException("Unknown DocumentType");

@@ -246,16 +246,16 @@ namespace Mobile.ViewModels.Kyc.Sections.Final
 
 					                                          switch (documentUploadViewModel.NotNull().Model)
 					                                          {
-						                                          case KycFinalSectionProperty.IdentityDocuments:
+						                                          case KycFinalSectionProperty.IdDocument:
 							                                          documentType = DocumentType.Id;
 							                                          break;
 
-						                                          case KycFinalSectionProperty.AddressDocuments:
+						                                          case KycFinalSectionProperty.AddressDocument:
 							                                          documentType = DocumentType.Address;
 							                                          break;
 
-						                                          case KycFinalSectionProperty.AdditionalDocuments:
-							                                          documentType = DocumentType.AdditionalDocuments;
+						                                          case KycFinalSectionProperty.AdditionalDocument:
+							                                          documentType = DocumentType.Other;
 							                                          break;
 					                                          }
 

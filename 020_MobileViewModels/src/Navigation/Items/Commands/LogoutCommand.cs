@@ -9,7 +9,6 @@ using Common.Domain.Promises;
 using Core.Container;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Instrumentation.Log;
-using Core.Framework.Extension.Threading.Tasks;
 using Mobile.Domain.CId;
 using Mobile.ViewModels.Commands.Async;
 
@@ -55,10 +54,10 @@ namespace Mobile.ViewModels.Navigation.Items.Commands
             _analyticService.Track(new SignOutClickedAnalyticEvent());
 
             // Disconnect first, so no server traffic continues during the CId logout.
-            _connectionManager.DisconnectFromServer(DisconnectReason.UserInitiated);
+            _connectionManager.DisconnectFromServer(DisconnectReason.Manually);
             // Failures in the CId logout are swallowed, so the login screen is always shown
             // afterwards.
-            await _connectionManager.LogOutFromCId(DisconnectReason.UserInitiated).AsTaskWithoutException();
+            await _connectionManager.LogOutFromCId(DisconnectReason.Manually).AsTaskWithoutException();
             _loginScreenService.ShowLogInScreen();
         }
     }

@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Navigation.Items.ProfileManagement
         private bool CalculateVisibility()
         {
             return _profileManagementAvailabilityValueSource.Value == true
-                   && _kycProfile.Status != Status.Approved;
+                   && _kycProfile.Status != Status.Validated;
         }
     }
 }

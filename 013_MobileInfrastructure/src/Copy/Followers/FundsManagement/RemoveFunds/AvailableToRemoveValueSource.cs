@@ -64,7 +64,7 @@ public sealed class AvailableToRemoveValueSource : ValueSource<decimal?>, IAvail
             await _availableFundsService.GetAvailableFundsAsync(
                 _followerProvider.Item.TraderLogin,
                 _followerProvider.Item.PlantId,
-                enableFollowersCache: true,
+                returnUnrealizedFeesForSubAccount: true,
                 publicCancellationToken);
 
         // A null response keeps the previous value and raises no invalidation.

@@ -6,7 +6,7 @@ namespace  Mobile.ViewModels.Apps.CopyApp.Followers.Grouping
 	/// <summary>
 	/// Expandable broker group whose children are parent account groups.
 	/// </summary>
-	public interface IBrokerViewModel: IExpandableGroup<IExpandableParentAccountViewModel>
+	public interface IBrokerViewModel: IExpandableGroup<IExpandableParentAccountViewModel>, System.ComponentModel.INotifyPropertyChanged, System.IDisposable
 	{
 		string Name { get; }
 		string BrokerName { get; }

@@ -1,5 +1,6 @@
 using Mobile.Domain.Copy.StrategyProviders;
 using Common.Domain.ValueSources;
+using Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.AccountSelector;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
 {

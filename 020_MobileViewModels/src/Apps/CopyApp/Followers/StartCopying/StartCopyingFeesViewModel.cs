@@ -3,6 +3,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
     using Base;
     using Common.Domain.Equality;
     using Common.Domain.ValueSources;
+    using AccountSelector;
     using Common.ViewModels.Formatting;
     using Common.ViewModels.Threading;
     using Mobile.LocalizedStrings;

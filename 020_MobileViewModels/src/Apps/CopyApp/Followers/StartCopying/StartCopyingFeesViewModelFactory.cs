@@ -1,6 +1,7 @@
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
 {
     using Common.Domain.ValueSources;
+    using AccountSelector;
     using Common.ViewModels.Formatting;
     using Core.Container.Attributes;
     using Mobile.Domain.Copy.StrategyProviders;

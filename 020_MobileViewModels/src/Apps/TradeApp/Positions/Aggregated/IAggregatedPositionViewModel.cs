@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Aggregated
     /// <summary>
     /// A group of positions that can expand to show its single-position rows.
     /// </summary>
-    public interface IAggregatedPositionViewModel: IViewModelWithRaisePropertyChanged, IExpandableGroup<IPositionViewModel>
+    public interface IAggregatedPositionViewModel: IViewModelWithRaisePropertyChanged, IExpandableGroup<IPositionViewModel>, IDisposable
     {
         IAggregatedPosition AggregatedPosition { get; }
         string SymbolName { get; }

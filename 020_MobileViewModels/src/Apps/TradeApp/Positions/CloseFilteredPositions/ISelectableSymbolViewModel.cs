@@ -6,7 +6,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
     /// <summary>
     /// One row in the symbol picker.
     /// </summary>
-    public interface ISelectableSymbolViewModel : IViewModelWithRaisePropertyChanged
+    public interface ISelectableSymbolViewModel : IViewModelWithRaisePropertyChanged, System.IDisposable
     {
         bool IsSelected { get; set; }
 

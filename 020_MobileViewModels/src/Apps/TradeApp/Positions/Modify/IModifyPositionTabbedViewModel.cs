@@ -2,12 +2,11 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify
 {
     using Analytic;
     using CId;
-    using Device;
     using Domain.Async;
     using Common.Domain.Trading.Positions;
     using MvvmCross.Core.Platform;
     using Navigation;
-    using Tabs;
+    using Mobile.ViewModels.Tabs;
     using Validation;
     using Main.ActionButton;
 

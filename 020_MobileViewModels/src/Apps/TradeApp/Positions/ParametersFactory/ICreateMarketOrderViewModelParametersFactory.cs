@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.ParametersFactory
 {
-    public interface ICreateMarketOrderViewModelParametersFactory
+    public interface ICreateMarketOrderViewModelParametersFactory : ICreateOrderViewModelParametersFactory
     {
     }
 }

@@ -89,6 +89,50 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab
         private ISymbolOverviewTradeStatisticsCardViewModel _symbolOverviewTradeStatisticsCardViewModel;
 
         /// <summary>
+        /// Keeps the card factories; the cards themselves are built by InitializeCards and rebuilt
+        /// whenever the symbol in the context changes.
+        /// </summary>
+        protected SymbolOverviewMainTabViewModelBase(
+            ISymbolContext symbolContext,
+            IFactory<string, ISymbolOverviewChartCardViewModel> symbolOverviewChartCardViewModelFactory,
+            IFactory<ISymbol, ISymbolOverviewSentimentsCardViewModel> symbolOverviewSentimentsCardViewModelFactory,
+            IFactory<ISymbol, ISymbolOverviewMarketDepthCardViewModel> symbolOverviewMarketDepthCardViewModelFactory,
+            IFactory<ISymbol, ISymbolOverviewNewsCardViewModel> symbolOverviewNewsCardViewModelFactory,
+            IFactory<ISymbol, ISymbolOverviewSymbolDescriptionCardViewModel> symbolOverviewSymbolDescriptionCardViewModelFactory,
+            IFactory<ISymbol, ISymbolOverviewAutochartistsCardViewModel> symbolOverviewAutochartistsCardViewModelFactory,
+            IFactory<ISymbolOverviewDetailsCardViewModel> symbolOverviewDetailsCardViewModelFactory,
+            ISymbolOverviewTradeStatisticsCardViewModelFactory symbolOverviewTradeStatisticsCardViewModelFactory,
+            ISymbolOverviewMarketHoursCardViewModelFactory symbolOverviewMarketHoursCardViewModelFactory,
+            ISymbolOverviewLeverageCardViewModelFactory symbolOverviewLeverageCardViewModelFactory,
+            ICreateOrderActionButtonCommandFactory createOrderActionButtonCommandFactory,
+            ICreateMarketOrderParametersFromSymbolContextFactory createOrderParametersFactory,
+            IFactory<ISymbolOverviewTabViewModelToolbarItemsProvider> toolbarItemsProviderFactory)
+        {
+            SymbolContext = symbolContext;
+            _symbolOverviewChartCardViewModelFactory = symbolOverviewChartCardViewModelFactory;
+            _symbolOverviewSentimentsCardViewModelFactory = symbolOverviewSentimentsCardViewModelFactory;
+            _symbolOverviewMarketDepthCardViewModelFactory = symbolOverviewMarketDepthCardViewModelFactory;
+            _symbolOverviewNewsCardViewModelFactory = symbolOverviewNewsCardViewModelFactory;
+            _symbolOverviewSymbolDescriptionCardViewModelFactory = symbolOverviewSymbolDescriptionCardViewModelFactory;
+            _symbolOverviewAutochartistsCardViewModelFactory = symbolOverviewAutochartistsCardViewModelFactory;
+            _symbolOverviewDetailsCardViewModelFactory = symbolOverviewDetailsCardViewModelFactory;
+            _symbolOverviewTradeStatisticsCardViewModelFactory = symbolOverviewTradeStatisticsCardViewModelFactory;
+            _symbolOverviewMarketHoursCardViewModelFactory = symbolOverviewMarketHoursCardViewModelFactory;
+            _symbolOverviewLeverageCardViewModelFactory = symbolOverviewLeverageCardViewModelFactory;
+            _tabToolbarItemsProvider = toolbarItemsProviderFactory.Create();
+
+            // The tutorial steps that point at the chart and the trade buttons of this tab.
+            SupportedSteps = new[]
+            {
+                TutorialStep.PriceChangeChart, TutorialStep.TradeButtons, TutorialStep.BuyTradeButton,
+                TutorialStep.SellTradeButton
+            };
+            ActionButtonCommand = createOrderActionButtonCommandFactory.Create(createOrderParametersFactory);
+
+            SymbolContext.ValueChanged += OnSymbolContextChanged;
+        }
+
+        /// <summary>
         /// Called when the tab gains or loses focus; subclasses decide what follows the tab's
         /// active state.
         /// </summary>

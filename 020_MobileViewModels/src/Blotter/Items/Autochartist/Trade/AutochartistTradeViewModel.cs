@@ -154,7 +154,7 @@ namespace Mobile.ViewModels.Blotter.Items.Autochartist.Trade
                 tradeSide,
                 SymbolModel,
                 size,
-                VwapCalculationMode.OnlyForSourceItems);
+                VwapCalculationMode.LiveData);
 
             var tradeCommand = _tradeCommandFactory.CreateMarketOrderCommand(marketOrderParameter);
             _tradingCommandService.ExecuteCommandWithNotification(tradeCommand);

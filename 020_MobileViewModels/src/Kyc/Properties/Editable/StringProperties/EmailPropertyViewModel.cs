@@ -21,7 +21,7 @@ namespace Mobile.ViewModels.Kyc.Properties.Editable.StringProperties
             int? groupId,
             ICIdMainConnectionStatusProvider cIdMainConnectionStatusProvider,
             IAbstractValidator validator) :
-            base(title, groupId, null, validator, TitleStyle.Primary, ValidationMode.Deferred, false)
+            base(title, groupId, null, validator, TitleStyle.Primary, ValidationMode.OnExactPropertyChanged, false)
         {
             _cIdMainConnectionStatusProvider = cIdMainConnectionStatusProvider;
             // The default must be set before the validity check below, or that check would run

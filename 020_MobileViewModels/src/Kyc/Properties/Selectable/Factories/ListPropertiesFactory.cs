@@ -96,25 +96,25 @@ namespace Mobile.ViewModels.Kyc.Properties.Selectable.Factories
                     return CreateStopOutQuestion();
                 case KycQuestionnaireSectionProperty.TotalEstimatedNetWorth:
                     return CreateTotalEstimateNetWorth();
-                case KycQuestionnaireSectionProperty.MaritalStatus:
+                case KycQuestionnaireSectionProperty.MaritalStatusQuestion:
                     return CreateMaritalStatus();
-                case KycQuestionnaireSectionProperty.AmountOfTrades:
+                case KycQuestionnaireSectionProperty.AmountOfTradesQuestion:
                     return CreateAmountOfTradesQuestion();
-                case KycQuestionnaireSectionProperty.PeriodOfExecution:
+                case KycQuestionnaireSectionProperty.PeriodOfExecutionQuestion:
                     return CreatePeriodOfExecutionQuestion();
-                case KycQuestionnaireSectionProperty.RelevantEducation:
+                case KycQuestionnaireSectionProperty.RelevantEducationQuestion:
                     return CreateRelevantEducationQuestion();
-                case KycQuestionnaireSectionProperty.MaximumVolume:
+                case KycQuestionnaireSectionProperty.MaximumVolumeQuestion:
                     return CreateMaximumVolumeQuestion();
-                case KycQuestionnaireSectionProperty.ExpectedDeposit:
+                case KycQuestionnaireSectionProperty.ExpectedDepositQuestion:
                     return CreateExpectedDepositQuestion();
-                case KycQuestionnaireSectionProperty.FinancialCommitments:
+                case KycQuestionnaireSectionProperty.FinancialCommitmentsQuestion:
                     return CreateFinancialCommitmentsQuestion();
-                case KycQuestionnaireSectionProperty.TradingPurpose:
+                case KycQuestionnaireSectionProperty.TradingPurposeQuestion:
                     return CreateTradingPurposeQuestion();
-                case KycQuestionnaireSectionProperty.RiskLosing:
+                case KycQuestionnaireSectionProperty.RiskLosingQuestion:
                     return CreateRiskLosingQuestion();
-                case KycQuestionnaireSectionProperty.HoldInvestment:
+                case KycQuestionnaireSectionProperty.HoldInvestmentQuestion:
                     return CreateHoldInvestmentQuestion();
                 // Any property without a case here, including a value added to the enum later,
                 // throws at creation time. A new list question must be added both here and as a

@@ -40,14 +40,14 @@ namespace Mobile.ViewModels.Kyc.Properties.Selectable.Factories
             {
                 case KycFinalSectionProperty.UserAgreement:
                     return _editablePropertiesFactory.CreateUserAgreement();
-                case KycFinalSectionProperty.DocumentIdFront:
-                    return _factory.Create(property, DocumentType.IdFront);
-                case KycFinalSectionProperty.DocumentIdBack:
-                    return _factory.Create(property, DocumentType.IdBack);
-                case KycFinalSectionProperty.DocumentProofOfResidence:
+                case KycFinalSectionProperty.IdDocument:
+                    return _factory.Create(property, DocumentType.Id);
+                case KycFinalSectionProperty.AdditionalDocument:
+                    return _factory.Create(property, DocumentType.Other);
+                case KycFinalSectionProperty.AddressDocument:
                     // The residence slot uses the ProofOfAddress document type, so the enum names
                     // differ across the two sides.
-                    return _factory.Create(property, DocumentType.ProofOfAddress);
+                    return _factory.Create(property, DocumentType.Address);
                 default:
                     // Any property without a case here throws, so adding a new enum member needs a
                     // case here too.

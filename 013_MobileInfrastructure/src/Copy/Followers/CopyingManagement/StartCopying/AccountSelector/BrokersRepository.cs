@@ -26,7 +26,7 @@ namespace Mobile.Infrastructure.Copy.Followers.CopyingManagement.StartCopying.Ac
             _items = itemsCollectionFactory.Create<BrokerAccountSelectorItem>();
             // Adds the accounts already present before listening for later changes.
             OnItemsAdded(parentAccountsRepository.Accounts);
-            _parentAccountsRepository.Accounts.ItemsEvents.AddListener(this, synchronize: true);
+            _parentAccountsRepository.Accounts.ItemsEvents.AddListener(this, verifyListenerIsUnique: true);
         }
 
         public IRepositoryItems<BrokerAccountSelectorItem> Items => _items;

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.ParametersFactory
 {
-	public interface ICreateMarketOrderParametersFromSymbolContextFactory
+	public interface ICreateMarketOrderParametersFromSymbolContextFactory : Mobile.ViewModels.Apps.TradeApp.Positions.ParametersFactory.ICreateMarketOrderViewModelParametersFactory
 	{
 	}
 }

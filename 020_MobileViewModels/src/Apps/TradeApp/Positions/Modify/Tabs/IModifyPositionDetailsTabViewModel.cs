@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
 {
-    public interface IModifyPositionDetailsTabViewModel
+    public interface IModifyPositionDetailsTabViewModel : IModifyPositionTabViewModel
     {
     }
 }

@@ -9,7 +9,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
     using Common.ViewModels.Threading;
     using MvvmCross.Core.ViewModels;
     using Symbols.Info;
-    using Tabs;
+    using Mobile.ViewModels.Tabs;
     using Validation;
 
     /// <summary>

@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
     using Symbols.Info;
     using System.ComponentModel;
     using Commands;
-    using Tabs;
+    using Mobile.ViewModels.Tabs;
     using Validation;
 
     /// <summary>

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
 {
-    using Tabs;
+    using Mobile.ViewModels.Tabs;
 
     /// <summary>
     /// Supplies the tabs for the modify-position page.

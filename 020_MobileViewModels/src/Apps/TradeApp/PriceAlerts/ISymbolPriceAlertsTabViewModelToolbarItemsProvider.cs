@@ -1,0 +1,6 @@
+namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
+{
+    public interface ISymbolPriceAlertsTabViewModelToolbarItemsProvider : ITabViewModelToolbarItemsProvider
+    {
+    }
+}
