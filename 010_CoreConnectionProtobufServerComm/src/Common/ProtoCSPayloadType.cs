@@ -352,6 +352,10 @@ namespace Core.Connection.Protobuf.Server.Common
 		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_SERVER_TIME_REQ")]
 		PROTO_SERVER_TIME_REQ = 302,
 		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_SERVER_TIME_RES")]
-		PROTO_SERVER_TIME_RES = 303
+		PROTO_SERVER_TIME_RES = 303,
+		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_WITHDRAW_RES")]
+		PROTO_WITHDRAW_RES = 304,
+		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_CHANGE_BALANCE_BY_TRADER_RES")]
+		PROTO_CHANGE_BALANCE_BY_TRADER_RES = 305
 	}
 }

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Core.Connection.Protobuf.Common;
+using Core.Framework.Extension.Application.Configuration;
 
 namespace Common.Connection.Implementation.Log
 {
@@ -13,10 +14,21 @@ namespace Common.Connection.Implementation.Log
     {
         private readonly bool _isFullLog;
         private readonly List<string> _properties = new List<string>();
+        private readonly object _protoObject;
 
         public ProtoLogBuilder(bool isFullLog)
         {
             _isFullLog = isFullLog;
+        }
+
+        /// <summary>
+        /// For one object, in full when verbose logging or development features are on; Build
+        /// gives its log text.
+        /// </summary>
+        public ProtoLogBuilder(object protoObject, IShowDevelopmentFeatures showDevelopmentFeatures, IVerboseLoggingProvider verboseLoggingProvider)
+            : this(verboseLoggingProvider.IsFullLogEnabled || showDevelopmentFeatures.ShowDevelopmentFeatures)
+        {
+            _protoObject = protoObject;
         }
 
         public IProtoLogBuilder Property<T>(T value, string name)
@@ -38,6 +50,21 @@ namespace Common.Connection.Implementation.Log
                 ? $"{name}: [{string.Join(", ", items)}]"
                 : $"{name}: {items.Length} items");
             return this;
+        }
+
+        /// <summary>
+        /// The object's type name, then the fields written so far, as PostponedStringBuilderWrapper
+        /// shows them; an object that logs no field gives its name alone.
+        /// </summary>
+        public string Build()
+        {
+            if (_protoObject == null)
+            {
+                return "null";
+            }
+
+            var name = _protoObject.GetType().Name;
+            return _protoObject is ILoggableProtoObject ? $"{name} {{{this}}}" : name;
         }
 
         public override string ToString()

@@ -8,5 +8,10 @@ namespace Common.ViewModels.Orders.Modify.Position
 		EnabledSell,
 		EnabledBuy,
 		Disabled,
+
+		/// <summary>
+		/// Enabled with no side, for a modification that does not trade (protection changes).
+		/// </summary>
+		Enabled,
 	}
 }

@@ -27,6 +27,7 @@ using Mobile.Domain.Context;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Commands;
 using Mobile.ViewModels.Controls.Protections;
+using Mobile.ViewModels.Controls.ListOption;
 using Mobile.ViewModels.Extensions;
 using Mobile.ViewModels.Main;
 using Mobile.ViewModels.Navigation.Registry;
