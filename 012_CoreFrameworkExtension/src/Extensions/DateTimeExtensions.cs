@@ -21,6 +21,24 @@ namespace Core.Framework.Extension.Extensions
         }
 
         /// <summary>
+        /// Whether dateTime falls on the calendar day before now's day.
+        /// </summary>
+        public static bool IsYesterday(this DateTime dateTime, DateTime now)
+        {
+            return dateTime.Date == now.Yesterday();
+        }
+
+        public static bool IsToday(this DateTime dateTime, DateTime now)
+        {
+            return dateTime.Date == now.Date;
+        }
+
+        public static bool IsTomorrow(this DateTime dateTime, DateTime now)
+        {
+            return dateTime.Date == now.Tomorrow();
+        }
+
+        /// <summary>
         /// The last tick of the day: 2024-05-03 10:00 gives 2024-05-03 23:59:59.9999999.
         /// </summary>
         public static DateTime EndOfTheDay(this DateTime dateTime)

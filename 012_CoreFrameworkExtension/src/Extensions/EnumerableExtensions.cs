@@ -115,5 +115,31 @@ namespace Core.Framework.Extension.Extensions
 
             return -1;
         }
+
+        /// <summary>
+        /// True when both hold the same items the same number of times, in any order: [1, 2, 2]
+        /// and [2, 1, 2] are equivalent, [1, 2] and [1, 2, 2] are not.
+        /// </summary>
+        public static bool AreEquivalent<T>(this IEnumerable<T> first, IEnumerable<T> second)
+        {
+            var counts = new Dictionary<T, int>();
+            foreach (var item in first)
+            {
+                counts.TryGetValue(item, out var count);
+                counts[item] = count + 1;
+            }
+
+            foreach (var item in second)
+            {
+                if (!counts.TryGetValue(item, out var count) || count == 0)
+                {
+                    return false;
+                }
+
+                counts[item] = count - 1;
+            }
+
+            return counts.Values.All(count => count == 0);
+        }
     }
 }

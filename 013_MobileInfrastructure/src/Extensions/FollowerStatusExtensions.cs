@@ -7,7 +7,7 @@ namespace Mobile.Infrastructure.Extensions
     public static class FollowerStatusExtensions
     {
         /// <summary>
-        /// CHFS_ACTIVE maps to Activating, and both revoke states map to Flushing. Any unlisted
+        /// CHFS_ACTIVE maps to Started, and both revoke states map to Stopping. Any unlisted
         /// value throws, so a new proto status must be added here.
         /// </summary>
         public static FollowerStatus ToDomain(this ProtoCHStrategyFollowerStatus protoStatus)
@@ -15,15 +15,15 @@ namespace Mobile.Infrastructure.Extensions
             switch (protoStatus)
             {
                 case ProtoCHStrategyFollowerStatus.CHFS_ACTIVE:
-                    return FollowerStatus.Activating;
+                    return FollowerStatus.Started;
                 case ProtoCHStrategyFollowerStatus.CHFS_REVOKE_REQ:
-                    return FollowerStatus.Flushing;
+                    return FollowerStatus.Stopping;
                 case ProtoCHStrategyFollowerStatus.CHFS_REVOKE_SYNC:
-                    return FollowerStatus.Flushing;
+                    return FollowerStatus.Stopping;
                 case ProtoCHStrategyFollowerStatus.CHFS_STOPPED:
                     return FollowerStatus.Stopped;
                 case ProtoCHStrategyFollowerStatus.CHFS_REMOVED:
-                    return FollowerStatus.Removed;
+                    return FollowerStatus.Deleted;
                 case ProtoCHStrategyFollowerStatus.CHFS_DORMANT:
                     return FollowerStatus.Dormant;
                 default:

@@ -12,21 +12,21 @@ namespace Mobile.Infrastructure.Extensions
         {
             if (position.Profits.NetProfit > 0)
             {
-                return TutorialStep.GainAfterWaiting;
+                return TutorialStep.LetsRealizeProfit;
             }
-            return TutorialStep.LossAfterWaiting;
+            return TutorialStep.RealizeOurLoss;
         }
         
         /// <summary>
-        /// Positive net profit gives GainAfterWaiting. Zero or negative gives LossClosingPosition.
+        /// Positive net profit gives LetsRealizeProfit. Zero or negative gives TapXToClosePosition.
         /// </summary>
         public static TutorialStep GetClosingPositionTutorialStep(this IPosition position)
         {
             if (position.Profits.NetProfit > 0)
             {
-                return TutorialStep.GainAfterWaiting;
+                return TutorialStep.LetsRealizeProfit;
             }
-            return TutorialStep.LossClosingPosition;
+            return TutorialStep.TapXToClosePosition;
         }
     }
 }

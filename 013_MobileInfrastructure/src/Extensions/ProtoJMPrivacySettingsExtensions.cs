@@ -7,16 +7,16 @@ namespace Mobile.Infrastructure.Extensions
     public static class ProtoJMPrivacySettingsExtensions
     {
         /// <summary>
-        /// The names do not line up: Public maps to StrategyProvider and Private maps to Investor.
+        /// The names do not line up: Public maps to NoLimits and Private maps to InviteLink.
         /// </summary>
         public static PrivacySettings ToDomain(this ProtoJMPrivacySettings proto)
         {
             switch (proto)
             {
                 case ProtoJMPrivacySettings.Public:
-                    return PrivacySettings.StrategyProvider;
+                    return PrivacySettings.NoLimits;
                 case ProtoJMPrivacySettings.Private:
-                    return PrivacySettings.Investor;
+                    return PrivacySettings.InviteLink;
                 // Unlisted values throw rather than fall back to a default.
                 default: throw new ArgumentOutOfRangeException(nameof(proto), proto, null);
             }

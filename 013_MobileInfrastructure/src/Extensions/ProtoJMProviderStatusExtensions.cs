@@ -17,7 +17,7 @@ namespace Mobile.Infrastructure.Extensions
                 case ProtoJMProviderStatus.Updated: return StrategyProviderStatus.StrategyProvider;
                 case ProtoJMProviderStatus.NotUpdated: return StrategyProviderStatus.NotStrategyProvider;
                 case ProtoJMProviderStatus.NotActivated: return StrategyProviderStatus.NotActivated;
-                case ProtoJMProviderStatus.Blocked: return StrategyProviderStatus.Blocked;
+                case ProtoJMProviderStatus.Blocked: return StrategyProviderStatus.Disabled;
                 // Any new server status throws here until it is mapped.
                 default: throw new ArgumentOutOfRangeException(nameof(protoJMProviderStatus), protoJMProviderStatus, null);
             }

@@ -56,7 +56,7 @@ namespace Mobile.Infrastructure.Services
             DialogResult dialogResult = await _dialogService.ShowDialogAsync(MobileStrings.NotEnoughMoneyDialogService_DialogTitle, MobileStrings.NotEnoughMoneyDialogService_DialogMessage, MobileStrings.OK, MobileStrings.Cancel);
             if (dialogResult.SucceededWith(DialogButton.Positive))
             {
-                await _multiAppNavigationService.NavigateTo(AppKind.FundsManagement, new FundsManagementViewModelParameters { DesiredTabKind = FundsManagementTabKind.Transfer }, PublicCancellationToken.None);
+                await _multiAppNavigationService.NavigateTo(AppKind.FundsManagement, new FundsManagementViewModelParameters { DesiredTabKind = FundsManagementTabKind.Deposits }, PublicCancellationToken.None);
             }
         }
 

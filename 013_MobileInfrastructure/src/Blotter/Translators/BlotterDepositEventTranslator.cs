@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Blotter.Translators
 {
     /// <summary>
     /// Only the DepositWithdraw part of an execution event becomes an item.
-    /// BlotterItemType.DepositWithdraw covers both directions.
+    /// BlotterItemType.Deposit covers both directions.
     /// </summary>
     public class BlotterDepositEventTranslator : BlotterPayloadTranslatorBase<ProtoCSBlotterExecutionEvent>
     {
@@ -20,7 +20,7 @@ namespace Mobile.Infrastructure.Blotter.Translators
 
         public override ProtoBlotterItemType ProtoItemType { get; } = ProtoBlotterItemType.Deposit;
 
-        public override BlotterItemType[] DomainItemTypes { get; } = { BlotterItemType.DepositWithdraw };
+        public override BlotterItemType[] DomainItemTypes { get; } = { BlotterItemType.Deposit };
 
         public BlotterDepositEventTranslator(ICloudCredentialsRepository cloudCredentialsRepository)
         {

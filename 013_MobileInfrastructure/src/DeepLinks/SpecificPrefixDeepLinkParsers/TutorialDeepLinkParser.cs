@@ -51,7 +51,7 @@ namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
                     // The source is recorded before the move, so it is already set when the
                     // machine changes step.
                     _tutorialPersistenceService.ShownFrom = "deeplink";
-                    stateMachine.MoveTo(Domain.Tutorial.TutorialStep.TapOnTheSymbolButton);
+                    stateMachine.MoveTo(Domain.Tutorial.TutorialStep.ListOfSymbols);
                     break;
                 }
             }

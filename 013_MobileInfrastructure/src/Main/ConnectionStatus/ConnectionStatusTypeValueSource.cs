@@ -161,15 +161,15 @@ namespace Mobile.Infrastructure.Main.ConnectionStatus
         }
 
         /// <summary>
-        /// No network wins over server state. The status is NetworkFailure even if both managers
+        /// No network wins over server state. The status is WaitingForNetwork even if both managers
         /// still report ready.
         /// </summary>
         private ConnectionStatusType CalculateValue()
         {
             if (!IsNetworkPresented())
-                return ConnectionStatusType.NetworkFailure;
+                return ConnectionStatusType.WaitingForNetwork;
 
-            return HasConnectionToServers() ? ConnectionStatusType.Connected : ConnectionStatusType.NetworkOnly;
+            return HasConnectionToServers() ? ConnectionStatusType.Connected : ConnectionStatusType.Connecting;
         }
 
         public void Dispose()

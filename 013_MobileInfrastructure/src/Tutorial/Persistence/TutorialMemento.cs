@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Tutorial.Persistence
 	{
 		public TutorialMemento()
 		{
-			LastStep = TutorialStep.Introduction;
+			LastStep = TutorialStep.Start;
 			SelectedTradeSide = null;
 			SelectedSymbolForPosition = null;
 			ProgressBarValue = 0;

@@ -20,7 +20,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine
         /// of the state machine restores the saved step through Create, and a missing key throws
         /// KeyNotFoundException. Each entry maps to an interface that is resolved from the
         /// container, not to a concrete class. Several steps share a naming pattern with their
-        /// interface but not always: ListOfDemoSymbols resolves IListOfSymbolsTutorialState. The
+        /// interface but not always: ListOfSymbols resolves IListOfSymbolsTutorialState. The
         /// order of entries does not define the tutorial flow, because each state picks its
         /// successor in MoveToNextStep. Adding a step means adding the enum value, its state
         /// interface, an exported implementation and an entry here.
@@ -30,7 +30,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine
                                                                                   { TutorialStep.Start, typeof(IStartTutorialState) },
                                                                                   { TutorialStep.OpenDemoAccount, typeof(IOpenDemoAccountTutorialState) },
                                                                                   { TutorialStep.LogIntoYourDemoAccount, typeof(ILogIntoYourDemoAccountTutorialState) },
-                                                                                  { TutorialStep.ListOfDemoSymbols, typeof(IListOfSymbolsTutorialState) },
+                                                                                  { TutorialStep.ListOfSymbols, typeof(IListOfSymbolsTutorialState) },
                                                                                   { TutorialStep.PriceChangeChart, typeof(IPriceChangeChartTutorialState) },
                                                                                   { TutorialStep.TradeButtons, typeof(ITradeButtonsTutorialState) },
                                                                                   { TutorialStep.NetProfitLossColumn, typeof(INetProfitLossColumnTutorialState) },

@@ -40,6 +40,25 @@ namespace Mobile.Domain.Blotter.Events
 		CopyFollowingStopped,
 		PositionModified,
 		PositionClosed,
-		TradingCentralAlert
+		TradingCentralAlert,
+		LeaderPublished,
+		LeaderStopOut,
+		CopyOrderTakeProfitTargetReached,
+		CopyOrderTakeProfitTargetNotReached,
+		CopyOrderStopLossTargetNotReached,
+		CopyOrderStopLossTargetReached,
+		CopyOrderTakeProfitRangeReached,
+		CopyOrderStopLossRangeReached,
+		CopyOrderTakeProfitPriceOutsideOfTargetRange,
+		CopyOrderStopLossPriceOutsideOfTargetRange,
+		CopyOrderTakeProfitPriceOutsideOfUserTarget,
+		CopyOrderStopLossPriceOutsideOfUserTarget,
+		CopiedTradeClosed,
+		OrderWasNotPlaced,
+		OpenTradeWasNotClosed,
+		OpenTradeWasPartiallyClosed,
+		PositionOpened,
+		CopiedTradeTradingCentralMessage,
+		LeaderTradeAutochartistMessage
 	}
 }

@@ -9,6 +9,9 @@ namespace Mobile.Domain.Copy.Followers
 		Stopping,
 		Stopped,
 		Error,
-		Deleted
+		Deleted,
+		Dormant,
+		Paused,
+		Pending
 	}
 }

@@ -9,6 +9,10 @@ namespace Mobile.Domain.Copy.PlantStatuses
         Full,
         Isolated,
         Guest,
-        Unknown
+        Unknown,
+        Registered,
+        Moderated,
+        NotModerated,
+        Removed
     }
 }

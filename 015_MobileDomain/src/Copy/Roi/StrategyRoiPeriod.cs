@@ -11,6 +11,7 @@ namespace Mobile.Domain.Copy.Roi
         OneMonth,
         ThreeMonths,
         SixMonths,
-        OneYear
+        OneYear,
+        TwoYears
     }
 }

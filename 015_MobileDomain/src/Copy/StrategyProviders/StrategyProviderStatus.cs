@@ -8,6 +8,14 @@ namespace Mobile.Domain.Copy.StrategyProviders
         Started,
         Stopped,
         Deleted,
-        Disabled
+        Disabled,
+        Unknown,
+        Unescorted,
+        BlockedAlreadyExists,
+        Pending,
+        Copied,
+        StrategyProvider,
+        NotStrategyProvider,
+        NotActivated
     }
 }

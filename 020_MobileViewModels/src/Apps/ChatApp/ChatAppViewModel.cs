@@ -292,7 +292,7 @@ namespace Mobile.ViewModels.Apps.ChatApp
         public void HandleBackPressed ()
         {
             // Back leaves the chat app and goes to the main app instead of popping a page.
-            _multiAppNavigationService.NavigateTo (AppKind.Trade);
+            _multiAppNavigationService.NavigateTo (AppKind.Trade, null, Core.Framework.Extension.Cancellation.PublicCancellationToken.None);
         }
 
         #endregion

@@ -62,7 +62,7 @@ namespace Mobile.ViewModels.Apps.CopyApp
             // to the strategy provider tab.
             if (SelectedTabViewModel is IFilteredStrategyProvidersTabViewModel)
             {
-                _multiAppNavigationService.NavigateTo(Mobile.Domain.Services.App.AppKind.Trade, null);
+                _multiAppNavigationService.NavigateTo(Mobile.Domain.Services.App.AppKind.Trade, null, Core.Framework.Extension.Cancellation.PublicCancellationToken.None);
             }
             else
             {

@@ -80,7 +80,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp
 		public void HandleBackPressed()
 		{
 			if (SelectedTabViewModel is IDepositTabViewModel)
-				_multiAppNavigationService.NavigateTo(AppKind.Trade, null);
+				_multiAppNavigationService.NavigateTo(AppKind.Trade, null, Core.Framework.Extension.Cancellation.PublicCancellationToken.None);
 			else 
 				SetSelectedTab(FundsManagementTabKind.Deposits);
 		}

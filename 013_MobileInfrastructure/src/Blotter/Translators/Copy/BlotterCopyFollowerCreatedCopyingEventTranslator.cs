@@ -23,7 +23,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
         /// The domain type is CopyFollowerCreateCopying, even though the proto type is named
         /// CopyFollowerCreatedCopying.
         /// </summary>
-        public override BlotterItemType[] DomainItemTypes { get; } = {BlotterItemType.CopyFollowerCreateCopying};
+        public override BlotterItemType[] DomainItemTypes { get; } = {BlotterItemType.CopyFollowerCreatedCopying};
 
         public BlotterCopyFollowerCreatedCopyingEventTranslator(
             ICloudCredentialsRepository cloudCredentialsRepository,

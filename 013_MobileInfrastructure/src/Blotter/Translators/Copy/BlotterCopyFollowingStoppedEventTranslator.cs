@@ -27,7 +27,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
         }
 
         public override ProtoBlotterItemType ProtoItemType { get; } = ProtoBlotterItemType.PbItCopyFollwingStopped;
-        public override BlotterItemType[] DomainItemTypes { get; } = { BlotterItemType.StopFollowing };
+        public override BlotterItemType[] DomainItemTypes { get; } = { BlotterItemType.CopyFollowingStopped };
 
         protected override async Task<IBlotterItem> TranslateAsync(ProtoBlotterItem protoBlotterItem,
             ProtoFollowingStoppedItem protoPayload, IPublicCancellationToken cancellationToken)

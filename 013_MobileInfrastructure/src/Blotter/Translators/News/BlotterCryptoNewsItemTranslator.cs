@@ -13,7 +13,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.News
         {
             // A null or empty URL gives the text-only variant.
             return !string.IsNullOrEmpty(protoItem.ImageUrl)
-                ? BlotterItemType.CryptoNewsImage
+                ? BlotterItemType.CryptoNewsWithImage
                 : BlotterItemType.CryptoNews;
         }
 
@@ -21,6 +21,6 @@ namespace Mobile.Infrastructure.Blotter.Translators.News
         /// <summary>
         /// Both variants are listed because either one can be produced.
         /// </summary>
-        public override BlotterItemType[] DomainItemTypes { get; } = {BlotterItemType.CryptoNewsImage, BlotterItemType.CryptoNews};
+        public override BlotterItemType[] DomainItemTypes { get; } = {BlotterItemType.CryptoNewsWithImage, BlotterItemType.CryptoNews};
     }
 }

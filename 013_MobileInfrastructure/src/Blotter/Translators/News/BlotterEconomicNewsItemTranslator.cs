@@ -13,14 +13,14 @@ namespace Mobile.Infrastructure.Blotter.Translators.News
         {
             // A null or empty URL gives the text-only variant.
             return !string.IsNullOrEmpty(protoItem.ImageUrl)
-                ? BlotterItemType.EconomicNewsImage
-                : BlotterItemType.EconomicNews;
+                ? BlotterItemType.FinancialNewsWithImage
+                : BlotterItemType.FinancialNews;
         }
 
         public override ProtoBlotterItemType ProtoItemType { get; } = ProtoBlotterItemType.EconomicNewsItem;
         /// <summary>
         /// Both variants are listed because either one can be produced.
         /// </summary>
-        public override BlotterItemType[] DomainItemTypes { get; } = {BlotterItemType.EconomicNewsImage, BlotterItemType.EconomicNews};
+        public override BlotterItemType[] DomainItemTypes { get; } = {BlotterItemType.FinancialNewsWithImage, BlotterItemType.FinancialNews};
     }
 }

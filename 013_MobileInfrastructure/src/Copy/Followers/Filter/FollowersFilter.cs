@@ -27,27 +27,27 @@ public class FollowersFilter : IFollowersFilter
     {
         switch(follower.FollowerStatus)
         {
-            // Both guarded cases share the return below. A Completed or Deleted follower whose
+            // Both guarded cases share the return below. A Stopped or Deleted follower whose
             // flag is off falls through to false.
-            case FollowerStatus.Completed when _followersFilterStorage.FilterTypes.HasFlag(FollowersFilterType.Completed):
-            case FollowerStatus.Deleted when _followersFilterStorage.FilterTypes.HasFlag(FollowersFilterType.Offline):
+            case FollowerStatus.Stopped when _followersFilterStorage.FilterTypes.HasFlag(FollowersFilterType.StoppedByMe):
+            case FollowerStatus.Deleted when _followersFilterStorage.FilterTypes.HasFlag(FollowersFilterType.RemovedByProvider):
                 return true;
             // Running and paused followers are sorted by their strategy provider's state. Any
-            // provider status other than Unknown, Active or Deleted never matches.
-            case FollowerStatus.Active or FollowerStatus.Paused:
+            // provider status other than Unknown, Started or Deleted never matches.
+            case FollowerStatus.Started or FollowerStatus.Paused:
             {
-                if(follower.StrategyProvider.Status.In(StrategyProviderStatus.Unknown, StrategyProviderStatus.Active) &&
-                   _followersFilterStorage.FilterTypes.HasFlag(FollowersFilterType.Working))
+                if(follower.StrategyProvider.Status.In(StrategyProviderStatus.Unknown, StrategyProviderStatus.Started) &&
+                   _followersFilterStorage.FilterTypes.HasFlag(FollowersFilterType.Active))
                     return true;
 
                 if(follower.StrategyProvider.Status == StrategyProviderStatus.Deleted &&
-                   _followersFilterStorage.FilterTypes.HasFlag(FollowersFilterType.Offline))
+                   _followersFilterStorage.FilterTypes.HasFlag(FollowersFilterType.RemovedByProvider))
                     return true;
 
                 return false;
             }
-            // Pending followers count as Working.
-            case FollowerStatus.Pending when _followersFilterStorage.FilterTypes.HasFlag(FollowersFilterType.Working):
+            // Pending followers count as Active.
+            case FollowerStatus.Pending when _followersFilterStorage.FilterTypes.HasFlag(FollowersFilterType.Active):
                 return true;
         }
         return false;

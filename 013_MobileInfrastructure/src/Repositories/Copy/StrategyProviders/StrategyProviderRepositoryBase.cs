@@ -172,7 +172,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
       // event.
       switch (strategyProvider.Status)
       {
-        case StrategyProviderStatus.Active:
+        case StrategyProviderStatus.Started:
         case StrategyProviderStatus.Pending:
         case StrategyProviderStatus.Copied:
           break;

@@ -33,7 +33,7 @@ namespace Mobile.Infrastructure.Tutorial.Daemons.Analytic
             return status switch
             {
                 Common.Domain.ProfileManagement.Enums.Status.Draft => "draft",
-                Common.Domain.ProfileManagement.Enums.Status.Revision => "revisionRequired",
+                Common.Domain.ProfileManagement.Enums.Status.RevisionRequired => "revisionRequired",
                 Common.Domain.ProfileManagement.Enums.Status.Validated => "validated",
                 Common.Domain.ProfileManagement.Enums.Status.Submitted => "submitted",
                 Common.Domain.ProfileManagement.Enums.Status.Rejected => "rejected",

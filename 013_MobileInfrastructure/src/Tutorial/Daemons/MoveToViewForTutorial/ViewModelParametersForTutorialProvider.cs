@@ -37,7 +37,7 @@ namespace Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial
 
             if (tabType is not null && tabType.IsAssignableTo<SymbolOverviewQuickTradeMainTabViewModel>())
             {
-                var parameters = new SymbolOverviewViewModelParameters { DesiredTabKind = SymbolOverviewTabs.QuickTrade };
+                var parameters = new SymbolOverviewViewModelParameters { DesiredTabKind = SymbolOverviewTabs.Overview };
 
                 await SetSymbolNameToParametersIfNeeded(parameters);
 

@@ -77,7 +77,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             // changes.
             if (!_symbolStatusValueSource.Value.IsMarketOrderCloseAllowed)
             {
-                _tutorialStateMachineLazy.Value.MoveTo(TutorialStep.TsSkipTrading);
+                _tutorialStateMachineLazy.Value.MoveTo(TutorialStep.FinancialMarketIsNowClosed);
 
                 return;
             }
@@ -94,7 +94,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             if (_symbolStatusValueSource != null
                 && !_symbolStatusValueSource.Value.IsMarketOrderCloseAllowed)
             {
-                _tutorialStateMachineLazy.Value.MoveTo(TutorialStep.TsSkipTrading);
+                _tutorialStateMachineLazy.Value.MoveTo(TutorialStep.FinancialMarketIsNowClosed);
             }
         }
 
@@ -102,7 +102,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         {
             if (tradeOperationResult == TradeOperationResult.Successful)
             {
-                _tutorialStateMachineLazy.Value.MoveTo(TutorialStep.TsClosePosition);
+                _tutorialStateMachineLazy.Value.MoveTo(TutorialStep.ClosingPosition);
                 return;
             }
 

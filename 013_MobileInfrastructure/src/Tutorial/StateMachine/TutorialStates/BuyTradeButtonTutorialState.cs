@@ -20,7 +20,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         public BuyTradeButtonTutorialState(
             ITradeButtonEventSource tradeButtonEventSource,
             Lazy<ITutorialStateMachine> tutorialStateMachineLazy)
-            : base(TutorialStep.TsBuyTrade, tradeButtonEventSource, tutorialStateMachineLazy)
+            : base(TutorialStep.BuyTradeButton, tradeButtonEventSource, tutorialStateMachineLazy)
         {
         }
 

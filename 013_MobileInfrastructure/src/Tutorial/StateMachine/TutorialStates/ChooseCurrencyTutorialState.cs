@@ -27,7 +27,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             ICreateLiveTraderAccountController createLiveTraderAccountController,
             ITutorialUnexpectedStateService tutorialUnexpectedStateService,
             Lazy<ITutorialStateMachine> tutorialStateMachineLazy)
-            : base(TutorialStep.TsChooseCurrency)
+            : base(TutorialStep.ChooseCurrency)
         {
             _createLiveTraderAccountController = createLiveTraderAccountController;
             _tutorialUnexpectedStateService = tutorialUnexpectedStateService;
@@ -56,7 +56,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
         private void OnCreateLiveTraderAccountControllerSucceeded(AccountCreatedArgs obj)
         {
-            _tutorialStateMachineLazy.Value.MoveTo(TutorialStep.TsStartOfTutorial2);
+            _tutorialStateMachineLazy.Value.MoveTo(TutorialStep.TransitionFromChooseCurrency);
         }
 
         private void OnCreateLiveTraderAccountControllerFailed(string errorCode)

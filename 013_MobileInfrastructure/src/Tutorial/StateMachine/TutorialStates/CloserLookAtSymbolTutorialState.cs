@@ -26,7 +26,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         public CloserLookAtSymbolTutorialState(
             ITopViewModelService topViewModelService,
             Lazy<ITutorialStateMachine> tutorialStateMachineLazy)
-            : base(TutorialStep.TsCloserLookAtTradingPlatform)
+            : base(TutorialStep.CloserLookAtSymbol)
         {
             _topViewModelService = topViewModelService;
             _tutorialStateMachineLazy = tutorialStateMachineLazy;

@@ -23,7 +23,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             IDevFailService devFailService,
             IMobileNotificationAggregator notificationAggregator,
             Lazy<ITutorialStateMachine> tutorialStateMachineLazy)
-            : base(TutorialStep.TsClosePosition)
+            : base(TutorialStep.ClosingPosition)
         {
             _notificationAggregator = notificationAggregator;
             _tutorialStateMachineLazy = tutorialStateMachineLazy;
@@ -39,7 +39,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
         private void OnNotificationRemoved(IPopupNotification obj)
         {
-            _tutorialStateMachineLazy.Value.MoveTo(TutorialStep.TsPositionClosed);
+            _tutorialStateMachineLazy.Value.MoveTo(TutorialStep.ProfitLossAddedToBalance);
         }
 
         public override void Dispose()

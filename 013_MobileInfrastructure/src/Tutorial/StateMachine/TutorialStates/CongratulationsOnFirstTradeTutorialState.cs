@@ -27,7 +27,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             ITutorialStateFactory tutorialStateFactory,
             ISwitchToLiveAccountProvider switchToLiveAccountProvider,
             IKycProfileRepository kycProfileRepository) 
-            : base(TutorialStep.TsCongratulationsOnFirstTrade)
+            : base(TutorialStep.CongratulationsOnFirstTrade)
         {
             _tutorialStateFactory = tutorialStateFactory;
             _switchToLiveAccountProvider = switchToLiveAccountProvider;
@@ -59,28 +59,28 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             Common.Domain.Account.ITraderCredentials liveAccount = _switchToLiveAccountProvider.Get();
             if (liveAccount == null)
             {
-                return _tutorialStateFactory.Create(TutorialStep.TsCreateLiveTraderAccount);
+                return _tutorialStateFactory.Create(TutorialStep.NeedOpenLiveAccount);
             }
 
             // Reached only when a live account exists. The profile must be ready before its Status
             // is read.
             await _kycProfileRepository.ReadyAsync(publicCancellationToken);
-            // These four statuses lead to TsKycUploadFailure. Any other status falls through to
-            // the balance check. A balance of exactly 0 goes to TsInfoNoMoneyOnCurrentAccount, and
-            // any other value, negative included, goes to TsClosingTutorial.
+            // These four statuses lead to FillInKycQuestionnaire. Any other status falls through to
+            // the balance check. A balance of exactly 0 goes to TopUpTheBalance, and
+            // any other value, negative included, goes to EndOfTutorial.
             switch (_kycProfileRepository.KycProfile.Status)
             {
                 case Status.Unverified:
-                case Status.Unsubmitted:
+                case Status.Draft:
                 case Status.AcceptedDeposits:
                 case Status.Rejected:
-                    return _tutorialStateFactory.Create(TutorialStep.TsKycUploadFailure);
+                    return _tutorialStateFactory.Create(TutorialStep.FillInKycQuestionnaire);
             }
 
             // Live account exists, but no money
             return _tutorialStateFactory.Create(liveAccount.Balance == 0
-                ? TutorialStep.TsInfoNoMoneyOnCurrentAccount
-                : TutorialStep.TsClosingTutorial);
+                ? TutorialStep.TopUpTheBalance
+                : TutorialStep.EndOfTutorial);
         }
     }
 }

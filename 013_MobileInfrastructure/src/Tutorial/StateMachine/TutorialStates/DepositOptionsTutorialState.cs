@@ -19,7 +19,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         private readonly ITutorialStateFactory _tutorialStateFactory;
 
         public DepositOptionsTutorialState(ITutorialStateFactory tutorialStateFactory)
-            : base(TutorialStep.TsDepositOptions)
+            : base(TutorialStep.DepositOptions)
         {
             _tutorialStateFactory = tutorialStateFactory;
         }
@@ -45,7 +45,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
         public Task<ITutorialState> MoveToNextStep(IPublicCancellationToken publicCancellationToken)
         {
-            return _tutorialStateFactory.Create(TutorialStep.TsEndOfTutorial).ToTaskWithParameter<ITutorialState>();
+            return _tutorialStateFactory.Create(TutorialStep.EndOfTutorial).ToTaskWithParameter<ITutorialState>();
         }
     }
 }

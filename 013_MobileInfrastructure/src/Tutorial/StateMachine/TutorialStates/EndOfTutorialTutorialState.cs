@@ -19,7 +19,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         private readonly ITutorialStateFactory _tutorialStateFactory;
         
         public EndOfTutorialTutorialState(ITutorialStateFactory tutorialStateFactory)
-            : base(TutorialStep.TsEndOfTutorial)
+            : base(TutorialStep.EndOfTutorial)
         {
             _tutorialStateFactory = tutorialStateFactory;
         }
@@ -43,7 +43,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         {
             // The next state is created synchronously and returned as an already completed task.
             // No account data is read.
-            return _tutorialStateFactory.Create(TutorialStep.TsEnjoyTradingExperience).ToTaskWithParameter<ITutorialState>();
+            return _tutorialStateFactory.Create(TutorialStep.EnjoyTradingExperience).ToTaskWithParameter<ITutorialState>();
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         private readonly ITutorialStateFactory _tutorialStateFactory;
         
         public EnjoyTradingExperienceTutorialState(ITutorialStateFactory tutorialStateFactory)
-            : base(TutorialStep.TsWelcome)
+            : base(TutorialStep.EnjoyTradingExperience)
         {
             _tutorialStateFactory = tutorialStateFactory;
         }
@@ -49,7 +49,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         {
             // Returned as an already completed task. Neither the account nor the profile is
             // consulted before restarting at TsStartOfTutorial1.
-            return _tutorialStateFactory.Create(TutorialStep.TsStartOfTutorial1).ToTaskWithParameter<ITutorialState>();
+            return _tutorialStateFactory.Create(TutorialStep.Start).ToTaskWithParameter<ITutorialState>();
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         private readonly ITutorialStateFactory _tutorialStateFactory;
 
         public FillInKycQuestionnaireTutorialState(ITutorialStateFactory tutorialStateFactory)
-            : base(TutorialStep.TsFillInKycQuestionnaire)
+            : base(TutorialStep.FillInKycQuestionnaire)
         {
             _tutorialStateFactory = tutorialStateFactory;
         }
@@ -45,7 +45,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
         public Task<ITutorialState> MoveToNextStep(IPublicCancellationToken publicCancellationToken)
         {
-            return _tutorialStateFactory.Create(TutorialStep.TsShowPaymentsMenu).ToTaskWithParameter<ITutorialState>();
+            return _tutorialStateFactory.Create(TutorialStep.MenuThenActivateAccount).ToTaskWithParameter<ITutorialState>();
         }
     }
 }

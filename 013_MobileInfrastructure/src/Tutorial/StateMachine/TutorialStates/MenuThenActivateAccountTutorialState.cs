@@ -10,7 +10,7 @@ using Mobile.LocalizedStrings;
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
     /// <summary>
-    /// Points the user to Menu &gt; Activate Account, then continues to RealTimeTime when the
+    /// Points the user to Menu &gt; Activate Account, then continues to ActivateLiveOrGoBackToDemo when the
     /// button is tapped.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IMenuThenActivateAccountTutorialState))]
@@ -44,7 +44,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
         public Task<ITutorialState> MoveToNextStep(IPublicCancellationToken publicCancellationToken)
         {
-            return _tutorialStateFactory.Create(TutorialStep.RealTimeTime).ToTaskWithParameter();
+            return _tutorialStateFactory.Create(TutorialStep.ActivateLiveOrGoBackToDemo).ToTaskWithParameter();
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             ICheckFluidOnBoardingStateService checkFluidOnBoardingStateService,
             ITopViewModelService topViewModelService,
             Lazy<ITutorialStateMachine> tutorialStateMachineLazy)
-            : base(TutorialStep.FluidOnboardingRibbon)
+            : base(TutorialStep.NeedOpenLiveAccount)
         {
             _topViewModelService = topViewModelService;
             _tutorialStateMachineLazy = tutorialStateMachineLazy;
@@ -56,7 +56,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             // ICreateLiveAccountViewModel moves the tutorial on.
             if (_topViewModelService.ViewModelType != null && _topViewModelService.ViewModelType.IsAssignableTo<ICreateLiveAccountViewModel>())
             {
-                _tutorialStateMachineLazy.Value.MoveTo(TutorialStep.LiveDemoAccountComparison);
+                _tutorialStateMachineLazy.Value.MoveTo(TutorialStep.ChooseCurrency);
             }
         }
 

@@ -58,8 +58,8 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
         public Task<ITutorialState> MoveToNextStep(IPublicCancellationToken publicCancellationToken)
         {
-            // Button leads to PowerUsers.
-            return _tutorialStateFactory.Create(TutorialStep.PowerUsers).ToTaskWithParameter();
+            // Button leads to RealizeProfitOrLoss.
+            return _tutorialStateFactory.Create(TutorialStep.RealizeProfitOrLoss).ToTaskWithParameter();
         }
     }
 }

@@ -76,7 +76,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
 		/// <summary>
 		/// Account creation and login count as one operation. Any failure goes to the Error step,
-		/// and success goes straight to GreetingBefore.
+		/// and success goes straight to ListOfSymbols.
 		/// </summary>
 		public async Task<ITutorialState> MoveToNextStep(IPublicCancellationToken publicCancellationToken)
 		{
@@ -87,10 +87,10 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 			if (!autoCreateAccountResult.Succeed)
 			{
 				_logger.Error($"Error during creating demo account or login {autoCreateAccountResult.ConnectionFailedResult}");
-				return _tutorialStateFactory.Create(TutorialStep.Error);
+				return _tutorialStateFactory.Create(TutorialStep.Finished);
 			}
 
-			return _tutorialStateFactory.Create(TutorialStep.GreetingBefore);
+			return _tutorialStateFactory.Create(TutorialStep.ListOfSymbols);
 		}
 	}
 }

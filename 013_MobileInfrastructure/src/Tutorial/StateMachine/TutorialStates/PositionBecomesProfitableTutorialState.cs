@@ -10,7 +10,7 @@ using Mobile.LocalizedStrings;
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
 	/// <summary>
-	/// Button-driven step between RealizeProfitOrLoss and CloseYourPosition. It ignores events and
+	/// Button-driven step between RealizeProfitOrLoss and WaitForProfit. It ignores events and
 	/// adds 3 to progress.
 	/// </summary>
 	[Export(InstanceKind.PerDependency, typeof(IPositionBecomesProfitableTutorialState))]
@@ -38,7 +38,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
 		public Task<ITutorialState> MoveToNextStep(IPublicCancellationToken publicCancellationToken)
 		{
-			return _tutorialStateFactory.Create(TutorialStep.CloseYourPosition).ToTaskWithParameter<ITutorialState>();
+			return _tutorialStateFactory.Create(TutorialStep.WaitForProfit).ToTaskWithParameter<ITutorialState>();
 		}
 	}
 }

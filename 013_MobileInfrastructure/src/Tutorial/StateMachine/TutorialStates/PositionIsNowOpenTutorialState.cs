@@ -89,7 +89,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
 			if (isPositionsTabViewCurrent)
 			{
-				_tutorialStateMachineLazy.Value.MoveTo(TutorialStep.PositionIsNowOpenSwitchToPositionTab);
+				_tutorialStateMachineLazy.Value.MoveTo(TutorialStep.NetProfitLossColumn);
 			}
 		}
 

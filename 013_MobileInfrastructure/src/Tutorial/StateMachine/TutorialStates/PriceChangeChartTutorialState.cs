@@ -10,7 +10,7 @@ using Mobile.LocalizedStrings;
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
 	/// <summary>
-	/// Button-driven step that explains the price chart, then goes to ChooseTradeDirection. It adds
+	/// Button-driven step that explains the price chart, then goes to TradeButtons. It adds
 	/// 3 to progress.
 	/// </summary>
 	[Export(InstanceKind.PerDependency, typeof(IPriceChangeChartTutorialState))]
@@ -39,7 +39,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
 		public Task<ITutorialState> MoveToNextStep(IPublicCancellationToken publicCancellationToken)
 		{
-			return _tutorialStateFactory.Create(TutorialStep.ChooseTradeDirection).ToTaskWithParameter<ITutorialState>();
+			return _tutorialStateFactory.Create(TutorialStep.TradeButtons).ToTaskWithParameter<ITutorialState>();
 		}
 	}
 }

@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
 	/// <summary>
 	/// Final explanatory step for both outcomes; it is the only state here that shows the balance
-	/// line. Its button always leads to EndOfProfitTutorial, whatever the trade result was.
+	/// line. Its button always leads to CongratulationsOnFirstTrade, whatever the trade result was.
 	/// </summary>
 	[Export(InstanceKind.PerDependency, typeof(IProfitLossAddedToBalanceTutorialState))]
 	public class ProfitLossAddedToBalanceTutorialState : TutorialStateBase, IProfitLossAddedToBalanceTutorialState
@@ -19,7 +19,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 		private readonly ITutorialStateFactory _tutorialStateFactory;
 
 		public ProfitLossAddedToBalanceTutorialState(ITutorialStateFactory tutorialStateFactory)
-			: base(TutorialStep.BalanceUpdated)
+			: base(TutorialStep.ProfitLossAddedToBalance)
 		{
 			_tutorialStateFactory = tutorialStateFactory;
 		}
@@ -40,7 +40,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
 		public Task<ITutorialState> MoveToNextStep(IPublicCancellationToken publicCancellationToken)
 		{
-			return _tutorialStateFactory.Create(TutorialStep.EndOfProfitTutorial).ToTaskWithParameter<ITutorialState>();
+			return _tutorialStateFactory.Create(TutorialStep.CongratulationsOnFirstTrade).ToTaskWithParameter<ITutorialState>();
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
 	/// <summary>
 	/// Loss branch: asks the user to close the losing position, then goes to
-	/// RealizingLossErrorInfo.
+	/// TapXToClosePosition.
 	/// </summary>
 	[Export(InstanceKind.PerDependency, typeof(IRealizeOurLossTutorialState))]
 	public class RealizeOurLossTutorialState : TutorialStateBase, IRealizeOurLossTutorialState
@@ -20,7 +20,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 		private readonly ITutorialStateFactory _tutorialStateFactory;
 
 		public RealizeOurLossTutorialState(ITutorialStateFactory tutorialStateFactory, ITutorialPersistenceService tutorialPersistenceService)
-			: base(TutorialStep.TheMarketDidntMoveAsWeWantedToToTurnYourLossIntoProfitOrLossBalanceRealizationWaiting)
+			: base(TutorialStep.RealizeOurLoss)
 		{
 			_tutorialStateFactory = tutorialStateFactory;
 			// Recorded on construction, so creating this state marks the trade as negative even if
@@ -41,7 +41,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
 		public Task<ITutorialState> MoveToNextStep(IPublicCancellationToken publicCancellationToken)
 		{
-			return _tutorialStateFactory.Create(TutorialStep.RealizingLossErrorInfo).ToTaskWithParameter<ITutorialState>();
+			return _tutorialStateFactory.Create(TutorialStep.TapXToClosePosition).ToTaskWithParameter<ITutorialState>();
 		}
 	}
 }

@@ -50,7 +50,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
 		/// <summary>
 		/// Order matters here: an already accepted account skips both setup steps and goes to
-		/// GreetingBefore. Otherwise an existing tutorial demo account must be accepted, and only
+		/// ListOfSymbols. Otherwise an existing tutorial demo account must be accepted, and only
 		/// when there is none is a new one opened.
 		/// </summary>
 		public async Task<ITutorialState> MoveToNextStep(IPublicCancellationToken publicCancellationToken)
@@ -60,13 +60,13 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
 			if (isTutorialAccepted)
 			{
-				return _tutorialStateFactory.Create(TutorialStep.GreetingBefore);
+				return _tutorialStateFactory.Create(TutorialStep.ListOfSymbols);
 			}
 
 			return _tutorialStateFactory.Create
 			(
 				_demoAccountForTutorialValueSource.Value != null
-					? TutorialStep.AcceptAccountForTutorial
+					? TutorialStep.LogIntoYourDemoAccount
 					: TutorialStep.OpenDemoAccount
 			);
 		}

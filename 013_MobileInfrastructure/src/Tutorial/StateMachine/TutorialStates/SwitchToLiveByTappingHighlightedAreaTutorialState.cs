@@ -87,7 +87,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
                 case Status.Accepted:
                     tutorialStateMachine.MoveTo(TutorialStep.YouHaveToActivateAccount);
                     break;
-                case Status.Verification:
+                case Status.Submitted:
                     tutorialStateMachine.MoveTo(TutorialStep.ActivationPending);
                     break;
                 case Status.Rejected:

@@ -40,12 +40,12 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         }
 
         /// <summary>
-        /// Pressing the button always goes to AfterActivationTransition, whatever the current KYC
+        /// Pressing the button always goes to OneStepAwayFromTradingLive, whatever the current KYC
         /// status is.
         /// </summary>
         public Task<ITutorialState> MoveToNextStep(IPublicCancellationToken publicCancellationToken)
         {
-            return _tutorialStateFactory.Create(TutorialStep.AfterActivationTransition).ToTaskWithParameter();
+            return _tutorialStateFactory.Create(TutorialStep.OneStepAwayFromTradingLive).ToTaskWithParameter();
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
     {
         private readonly ITutorialStateFactory _tutorialStateFactory;
 
-        public TopUpTheBalanceTutorialState(ITutorialStateFactory tutorialStateFactory) : base(TutorialStep.LiveAccountChosen)
+        public TopUpTheBalanceTutorialState(ITutorialStateFactory tutorialStateFactory) : base(TutorialStep.TopUpTheBalance)
         {
             _tutorialStateFactory = tutorialStateFactory;
         }
@@ -38,11 +38,11 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         }
 
         /// <summary>
-        /// The button always leads to DepositHow. No account or balance check is made here.
+        /// The button always leads to DepositOptions. No account or balance check is made here.
         /// </summary>
         public Task<ITutorialState> MoveToNextStep(IPublicCancellationToken publicCancellationToken)
         {
-            return _tutorialStateFactory.Create(TutorialStep.DepositHow).ToTaskWithParameter();
+            return _tutorialStateFactory.Create(TutorialStep.DepositOptions).ToTaskWithParameter();
         }
     }
 }

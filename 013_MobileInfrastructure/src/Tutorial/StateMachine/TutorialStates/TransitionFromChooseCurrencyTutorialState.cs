@@ -29,7 +29,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             IKycProfileRepository kycProfileRepository,
             Lazy<ITutorialStateMachine> tutorialStateMachineLazy,
             ITradingAccountInfoRepository tradingAccountInfoRepository)
-            : base(TutorialStep.TransitioningTextShown)
+            : base(TutorialStep.TransitionFromChooseCurrency)
         {
             _tradingAccountInfo = tradingAccountInfo;
             _kycProfileRepository = kycProfileRepository;
@@ -77,7 +77,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
                 case Status.Accepted:
                     tutorialStateMachine.MoveTo(TutorialStep.YouHaveToActivateAccount);
                     break;
-                case Status.Verification:
+                case Status.Submitted:
                     tutorialStateMachine.MoveTo(TutorialStep.ActivationPending);
                     break;
                 case Status.Rejected:

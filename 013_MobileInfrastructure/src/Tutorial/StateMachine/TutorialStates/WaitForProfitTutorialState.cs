@@ -22,7 +22,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
     /// <summary>
     /// Once a position exists, waits TutorialInitialTimer seconds and then checks profit. A
-    /// positive net profit goes to AfterFirstPositionProfit. Otherwise it waits TutorialCommonTimer
+    /// positive net profit goes to LetsRealizeProfit. Otherwise it waits TutorialCommonTimer
     /// more seconds and goes to the step given by the position.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IWaitForProfitTutorialState))]
@@ -43,7 +43,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             Lazy<ITutorialStateMachine> tutorialStateMachineLazy,
             IMobileTutorialConfiguration mobileTutorialConfiguration,
             IPrivateCancellationTokenFactory privateCancellationTokenFactory)
-            : base(TutorialStep.WaitingForProfitAfterPositionOpened)
+            : base(TutorialStep.WaitForProfit)
         {
             _getPositionOrMoveToFinishedStateService = getPositionOrMoveToFinishedStateService;
             _timerFactory = timerFactory;
@@ -108,7 +108,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             // a loss does.
             if (netProfit > default(decimal) && netProfit != default)
             {
-                _tutorialStateMachineLazy.Value.MoveTo(TutorialStep.AfterFirstPositionProfit);
+                _tutorialStateMachineLazy.Value.MoveTo(TutorialStep.LetsRealizeProfit);
                 return;
             }
             

@@ -11,5 +11,6 @@ namespace Mobile.Domain.Copy.Followers.Filter
 		Active = 1 << 0,
 		StoppedByMe = 1 << 1,
 		RemovedByProvider = 1 << 2,
+		All = Active | StoppedByMe | RemovedByProvider,
 	}
 }

@@ -52,7 +52,7 @@ namespace Mobile.ViewModels.Apps.FundsManagementApp.Deposit
                                     IDepositAssetNameEagerValueSource depositAssetNameEagerValueSource,
                                     IDepositAssetDigitsEagerValueSource depositAssetDigitsEagerValueSource,
                                     IFundsManagementDefaultAmountProvider fundsManagementDefaultAmountProvider)
-            : base(validator, ValidationMode.InstantValueChanged)
+            : base(validator, ValidationMode.OnPropertyChanged)
         {
             _fundsManagementNotificationFactory = fundsManagementNotificationFactory;
             _tradingAccountInfo = tradingAccountInfo;

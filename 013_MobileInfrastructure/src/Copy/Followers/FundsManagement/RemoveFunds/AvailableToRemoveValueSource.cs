@@ -78,7 +78,7 @@ public sealed class AvailableToRemoveValueSource : ValueSource<decimal?>, IAvail
         // The check is repeated because readiness may change during the await. Example: with 1000
         // available and a minimum of 200, an Active follower gets 800, while other statuses get
         // the full 1000.
-        if (_followerProvider.IsReady && _followerProvider.Item.FollowerStatus == FollowerStatus.Active)
+        if (_followerProvider.IsReady && _followerProvider.Item.FollowerStatus == FollowerStatus.Started)
         {
             var minInvestmentValue =
                 await _minInvestmentService.CalculateMinInvestment(_followerProvider.Item, publicCancellationToken);

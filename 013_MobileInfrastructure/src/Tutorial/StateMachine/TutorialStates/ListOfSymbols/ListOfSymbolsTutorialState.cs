@@ -23,7 +23,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.ListOfSymbo
 
         public ListOfSymbolsTutorialState(
             ITutorialStateFactory tutorialStateFactory,
-            IFactory<IWaitingForFirstSymbolService> waitingForFirstSymbolServiceFactory) : base(TutorialStep.WatchListScreenContainSymbolsForTutorial)
+            IFactory<IWaitingForFirstSymbolService> waitingForFirstSymbolServiceFactory) : base(TutorialStep.ListOfSymbols)
         {
             _tutorialStateFactory = tutorialStateFactory;
             _waitingForFirstSymbolServiceFactory = waitingForFirstSymbolServiceFactory;
@@ -55,13 +55,13 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.ListOfSymbo
                 var firstSymbolWasChanged = await waitingForFirstSymbolService.Task.HandleCancellationForValueTypeResult();
                 if (firstSymbolWasChanged == true)
                 {
-                    return _tutorialStateFactory.Create(TutorialStep.SymbolOverview);
+                    return _tutorialStateFactory.Create(TutorialStep.CloserLookAtSymbol);
                 }
                 
                 _logger.Error("Can not set symbol for tutorial as first item in watchlist");
                 // Skips the symbol overview steps and goes straight to waiting for an open
                 // position.
-                return _tutorialStateFactory.Create(TutorialStep.WaitForOpenPosition);
+                return _tutorialStateFactory.Create(TutorialStep.PlacingOrder);
             }
         }
     }

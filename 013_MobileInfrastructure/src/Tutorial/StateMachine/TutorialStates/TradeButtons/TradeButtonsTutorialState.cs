@@ -26,7 +26,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.TradeButton
             ITutorialPersistenceService tutorialPersistenceService,
             IExpectedPriceDirectionService expectedPriceDirectionService,
             ITutorialStateFactory tutorialStateFactory,
-            ITextForTradeButtonsTutorialStateProvider textForTradeButtonsTutorialStateProvider) : base(TutorialStep.ChooseSymbolForPosition1Level)
+            ITextForTradeButtonsTutorialStateProvider textForTradeButtonsTutorialStateProvider) : base(TutorialStep.TradeButtons)
         {
             _tutorialPersistenceService = tutorialPersistenceService;
             _expectedPriceDirectionService = expectedPriceDirectionService;
@@ -59,9 +59,9 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.TradeButton
             // A null direction becomes default(TradeSide) and is stored as that value, not as
             // null.
             var tradeSide = (await _expectedPriceDirectionService.Get(publicCancellationToken)).GetValueOrDefault();
-            // Only Buy leads to AvailableVolume; every other side, including the default from a
-            // null direction, leads to MaximumVolume.
-            var nextStep = tradeSide == Common.Domain.TradeSide.Buy ? TutorialStep.AvailableVolume : TutorialStep.MaximumVolume;
+            // Only Buy leads to BuyTradeButton; every other side, including the default from a
+            // null direction, leads to SellTradeButton.
+            var nextStep = tradeSide == Common.Domain.TradeSide.Buy ? TutorialStep.BuyTradeButton : TutorialStep.SellTradeButton;
             // The side is persisted before the next state is created, and a save starts only if it
             // differs from the stored value.
             _tutorialPersistenceService.SelectedTradeSide = tradeSide;

@@ -116,7 +116,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Grouping
             // For Inactive this sets the title to null while still creating the tooltip command.
             PlantStatusTitle = plantStatus.Value.ToPlantStatusTitle();
             var plantStatusNotification = _plantStatusNotificationFactory.Create(plantStatus.Value);
-            InfoTooltipCommand = _mobileRelayCommandFactory.Create(plantStatusNotification.Show, canExecute: true);
+            InfoTooltipCommand = _mobileRelayCommandFactory.Create(plantStatusNotification.Show, canExecute: () => true);
         }
 
         /// <summary>

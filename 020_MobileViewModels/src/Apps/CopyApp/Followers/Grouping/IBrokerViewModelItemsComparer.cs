@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.Grouping
 {
-    public interface IBrokerViewModelItemsComparer
+    public interface IBrokerViewModelItemsComparer : Common.ViewModels.Collections.Sorting.IItemsComparer<IExpandableParentAccountViewModel>
     {
     }
 }

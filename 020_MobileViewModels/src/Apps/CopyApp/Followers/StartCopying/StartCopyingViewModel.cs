@@ -32,6 +32,7 @@ using Mobile.ViewModels.Main;
 using Mobile.ViewModels.Services.Copy;
 using Mobile.ViewModels.Threading;
 using Mobile.ViewModels.Validation;
+using Common.ViewModels.Validation;
 using IStrategyProviderTitleViewModel = Mobile.ViewModels.Apps.CopyApp.RoiChart.IStrategyProviderTitleViewModel;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
@@ -130,7 +131,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
             IMoneyFormatter moneyFormatter,
             ISingleStatePopupNotificationFactory popupNotificationFactory,
             IBuildConfiguration buildConfiguration
-        ) : base(mainThreadDispatcher, privateCancellationTokenFactory, EmptyValidator.Instance, ValidationModes.Manual)
+        ) : base(mainThreadDispatcher, privateCancellationTokenFactory, EmptyValidator.Instance, ValidationMode.OnExactPropertyChanged)
         {
             _strategyProviderItemProviderFactory = strategyProviderItemProviderFactory;
             _startCopyingFeesViewModelFactory = startCopyingFeesViewModelFactory;

@@ -9,6 +9,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
     using Core.Container.Attributes;
     using Core.Framework.Extension.Extensions;
     using Validation;
+    using Common.ViewModels.Validation;
     using Warnings;
     using Collections;
 
@@ -29,7 +30,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
             IStartCopyingWarningsViewModelValidator validator,
             ICanStartCopyValidator canStartCopyValidator,
             IWarningViewModelFactory warningViewModelFactory)
-            : base(validator, ValidationMode.Automatic)
+            : base(validator, ValidationMode.OnPropertyChanged)
         {
             _canStartCopyValidator = canStartCopyValidator;
             _warningViewModelFactory = warningViewModelFactory;

@@ -52,7 +52,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
             IFactory<ISymbolContext, IContext<TradeSide>, IEntryPriceViewModelValidator> entryPriceViewModelValidatorFactory,
             IEntryPriceContext entryPriceContext,
             IEntryPriceViewModelDefaultPriceService defaultPriceService)
-            : base(entryPriceViewModelValidatorFactory.Create(symbolContext, tradeSideContext), ValidationMode.Immediate)
+            : base(entryPriceViewModelValidatorFactory.Create(symbolContext, tradeSideContext), ValidationMode.Always)
         {
             _tradeSideContext = tradeSideContext;
             _orderValuesFactory = orderValuesFactory;

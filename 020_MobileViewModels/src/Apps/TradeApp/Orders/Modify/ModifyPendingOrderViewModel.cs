@@ -88,7 +88,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify
             Common.Domain.Trading.Orders.IOrderRepository orderRepository,
             Common.ViewModels.Formatting.ISizeFormatter sizeFormatter)
             : base(mainThreadDispatcher, privateCancellationTokenFactory, ModifyPendingOrderViewModelValidator.Instance,
-                   Common.ViewModels.Validation.ValidationMode.AfterInitialization)
+                   Common.ViewModels.Validation.ValidationMode.Always)
         {
             // This child scope must exist before InitializeContexts, because every context and
             // child view model is resolved from it.

@@ -65,10 +65,10 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
             FilteredPositions = filteredRepositoryItemsCollectionFactory.Create(positionRepository.Positions, PositionsFilter);
             // Writes go straight through to PositionsFilter, so each flag change re-filters
             // FilteredPositions.
-            _isBuyTradeSideSelectedField = MobileThreadSafeFields.CreateMutable(this, value => PositionsFilter.IsBuyTradeSideSelected = value);
-            _isSellTradeSideSelectedField = MobileThreadSafeFields.CreateMutable(this, value => PositionsFilter.IsSellTradeSideSelected = value);
-            _isNetPnLProfitableSelectedField = MobileThreadSafeFields.CreateMutable(this, value => PositionsFilter.IsNetPnLProfitableSelected = value);
-            _isNetPnLLosingSelectedField = MobileThreadSafeFields.CreateMutable(this, value => PositionsFilter.IsNetPnLLosingSelected = value);
+            _isBuyTradeSideSelectedField = MobileThreadSafeFields.CreateMutable<bool>(this, value => PositionsFilter.IsBuyTradeSideSelected = value);
+            _isSellTradeSideSelectedField = MobileThreadSafeFields.CreateMutable<bool>(this, value => PositionsFilter.IsSellTradeSideSelected = value);
+            _isNetPnLProfitableSelectedField = MobileThreadSafeFields.CreateMutable<bool>(this, value => PositionsFilter.IsNetPnLProfitableSelected = value);
+            _isNetPnLLosingSelectedField = MobileThreadSafeFields.CreateMutable<bool>(this, value => PositionsFilter.IsNetPnLLosingSelected = value);
             // The command text is computed here, before the flags are set, and later refreshed
             // from collection changes.
             _closePositionsCommandTextField = CalculatedFields.CreateCalculatedField(this, nameof(ClosePositionsCommandText), GetClosePositionsCommandText, GetClosePositionsCommandText());
@@ -226,7 +226,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
                 MobileStrings.Positions_CloseAllConfirmationTitle,
                 MobileStrings.Positions_CloseAllConfirmationText,
                 MobileStrings.Yes,
-                MobileStrings.Cancel);
+                MobileStrings.Cancel,
+                Core.Framework.Extension.Cancellation.PublicCancellationToken.None);
             // Anything other than a successful "Yes" leaves the filters and positions untouched.
             if (!result.SucceededWith(true))
             {

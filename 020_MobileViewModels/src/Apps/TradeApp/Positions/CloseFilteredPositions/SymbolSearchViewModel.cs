@@ -21,7 +21,7 @@ using Common.ViewModels.Threading;
 namespace Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions
 {
     [Export(InstanceKind.PerDependency, typeof(ISymbolSearchViewModel))]
-    public class SymbolSearchViewModel : ViewModel, ISymbolSearchViewModel
+    public class SymbolSearchViewModel : ViewModel, ISymbolSearchViewModel, IRepositoryItemsChangedEventListener
     {
         private readonly IMobileThreadSafeField<bool> _allSymbolsSelectedField;
         private readonly IBrokerSpecificStringsProvider _brokerSpecificStringsProvider;

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.AccountSelector
 {
-    public interface ICopyAccountSelectorItemViewModelComparer
+    public interface ICopyAccountSelectorItemViewModelComparer : Common.ViewModels.Collections.Sorting.IItemsComparer<Items.ICopyAccountSelectorItemViewModel>
     {
     }
 }

@@ -36,7 +36,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending
 		public PendingOrderExpiryViewModel(bool isEnabledInitialValue,
             PendingOrderExpiryViewModelValidator modelValidator,
             IObsoleteUserTimeService userTimeService, IOrderValuesFactory orderValuesFactory)
-			: base(modelValidator, ValidationMode.Automatic)
+			: base(modelValidator, ValidationMode.OnPropertyChanged)
 		{
             UserTimeService = userTimeService;
             _orderValuesFactory = orderValuesFactory;

@@ -25,6 +25,33 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
             _utcNow = timeService.ServerUtcNow ?? localTimeService.LocalUtcNow;
         }
 
+        /// <summary>
+        /// The current month and the two before it, oldest first. Months before the strategy was
+        /// created are left out, so a young strategy yields fewer than three.
+        /// </summary>
+        public IEnumerable<IStrategyProviderFollowersChartMonth> GetAverageFollowersForLastThreeMonth(
+            IStrategyProviderFollowersChart strategyProviderFollowersChart,
+            IStrategyProviderDetails strategyProviderDetails)
+        {
+            DateTime strategyCreationUtcTime = strategyProviderDetails.CreationUtcTime;
+            DateTime currentMonth = _utcNow.TruncateToMonth();
+
+            var months = new List<IStrategyProviderFollowersChartMonth>();
+            for (var monthsBack = 2; monthsBack >= 0; monthsBack--)
+            {
+                DateTime month = currentMonth.AddMonths(-monthsBack);
+                if (month < strategyCreationUtcTime.TruncateToMonth())
+                {
+                    continue;
+                }
+
+                months.Add(new StrategyProviderFollowersChartMonth(month,
+                    CalculateFollowersAverageCount(month, strategyProviderFollowersChart.Days, strategyCreationUtcTime)));
+            }
+
+            return months;
+        }
+
         private long CalculateFollowersAverageCount(DateTime month,
             IReadOnlyList<IStrategyProviderFollowersChartDay> followersChartDays, DateTime strategyCreationUtcTime)
         {
