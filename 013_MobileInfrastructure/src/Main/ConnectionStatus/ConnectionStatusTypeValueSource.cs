@@ -15,7 +15,7 @@ using Mobile.ViewModels.Main.ConnectionStatus;
 namespace Mobile.Infrastructure.Main.ConnectionStatus
 {
     /// <summary>
-    /// Reports NetworkFailure, NetworkOnly or Connected. A loss of connection while something is
+    /// Reports WaitingForNetwork, Connecting or Connected. A loss of connection while something is
     /// still up is published only after a 5-second grace period. Full recovery is published at
     /// once.
     /// </summary>

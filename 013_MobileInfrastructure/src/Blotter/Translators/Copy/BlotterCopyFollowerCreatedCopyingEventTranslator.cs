@@ -20,8 +20,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
 
         public override ProtoBlotterItemType ProtoItemType { get; } = ProtoBlotterItemType.CopyFollowerCreatedCopying;
         /// <summary>
-        /// The domain type is CopyFollowerCreateCopying, even though the proto type is named
-        /// CopyFollowerCreatedCopying.
+        /// The domain type is CopyFollowerCreatedCopying.
         /// </summary>
         public override BlotterItemType[] DomainItemTypes { get; } = {BlotterItemType.CopyFollowerCreatedCopying};
 

@@ -12,8 +12,8 @@ using Core.Framework.Extension.Cancellation;
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
     /// <summary>
-    /// Base for the step shown before the close-position popup. It moves to TsSkipTrading whenever
-    /// the position's symbol does not allow closing by market order. It moves to TsClosePosition
+    /// Base for the step shown before the close-position popup. It moves to FinancialMarketIsNowClosed whenever
+    /// the position's symbol does not allow closing by market order. It moves to ClosingPosition
     /// once any trade command succeeds.
     /// </summary>
     public abstract class BeforeClosePositionPopupTutorialState : TutorialStateBase

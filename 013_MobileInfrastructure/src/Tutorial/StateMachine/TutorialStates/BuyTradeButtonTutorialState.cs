@@ -11,7 +11,7 @@ using Mobile.Domain.Tutorial;
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
     /// <summary>
-    /// Step TsBuyTrade, which prompts the user to tap Buy. Only the Id, text and animation are set
+    /// Step BuyTradeButton, which prompts the user to tap Buy. Only the Id, text and animation are set
     /// here. The trade button source and the state machine are passed to the base class.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IBuyTradeButtonTutorialState))]

@@ -12,8 +12,8 @@ using Mobile.LocalizedStrings;
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
     /// <summary>
-    /// Step TsChooseCurrency, which is left only through the outcome of live account creation.
-    /// Success moves to TsStartOfTutorial2. Failure finishes the tutorial as failed and reports the
+    /// Step ChooseCurrency, which is left only through the outcome of live account creation.
+    /// Success moves to TransitionFromChooseCurrency. Failure finishes the tutorial as failed and reports the
     /// error code.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IChooseCurrencyTutorialState))]
@@ -45,7 +45,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 
         /// <summary>
         /// Progress grows by a percentage here, so the absolute increase is null. Compare 50 on
-        /// TsFillInKycQuestionnaire and 100 on TsDepositOptions.
+        /// FillInKycQuestionnaire and 100 on DepositOptions.
         /// </summary>
         public override double? PercentProgressBarValueIncrease => 33;
 

@@ -14,8 +14,8 @@ using Mobile.Domain.Tutorial;
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
     /// <summary>
-    /// Step TsCloserLookAtTradingPlatform. It waits for the user to open a symbol overview screen
-    /// and then moves to TsHighlightOverview.
+    /// Step CloserLookAtSymbol. It waits for the user to open a symbol overview screen
+    /// and then moves to PriceChangeChart.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(ICloserLookAtSymbolTutorialState))]
     public class CloserLookAtSymbolTutorialState : TutorialStateBase, ICloserLookAtSymbolTutorialState
@@ -55,7 +55,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             if (_topViewModelService.ViewModelType != null
                 && _topViewModelService.ViewModelType.IsAssignableTo<ISymbolOverviewViewModel>())
             {
-                _tutorialStateMachineLazy.Value.MoveTo(TutorialStep.TsHighlightOverview);
+                _tutorialStateMachineLazy.Value.MoveTo(TutorialStep.PriceChangeChart);
             }
         }
 

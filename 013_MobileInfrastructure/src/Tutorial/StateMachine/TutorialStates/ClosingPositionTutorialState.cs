@@ -10,8 +10,8 @@ using Mobile.ViewModels.Notifications;
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
     /// <summary>
-    /// Step TsClosePosition. The first popup notification removed for any reason moves to
-    /// TsPositionClosed.
+    /// Step ClosingPosition. The first popup notification removed for any reason moves to
+    /// ProfitLossAddedToBalance.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IClosingPositionTutorialState))]
     public class ClosingPositionTutorialState : TutorialStateBase, IClosingPositionTutorialState

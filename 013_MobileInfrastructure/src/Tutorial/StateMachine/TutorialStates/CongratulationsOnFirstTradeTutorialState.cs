@@ -13,7 +13,7 @@ using Mobile.Domain.Tutorial;
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
     /// <summary>
-    /// Step TsCongratulationsOnFirstTrade, shown with a button and the balance line. The next step
+    /// Step CongratulationsOnFirstTrade, shown with a button and the balance line. The next step
     /// depends on the live account, its profile status and its balance.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(ICongratulationsOnFirstTradeTutorialState))]

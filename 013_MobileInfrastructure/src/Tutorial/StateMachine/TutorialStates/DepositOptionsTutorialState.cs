@@ -10,8 +10,8 @@ using Mobile.Domain.Tutorial;
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
     /// <summary>
-    /// Step TsDepositOptions, a button-only step with HandleEvents false. Pressing the button goes
-    /// straight to TsEndOfTutorial.
+    /// Step DepositOptions, a button-only step with HandleEvents false. Pressing the button goes
+    /// straight to EndOfTutorial.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IDepositOptionsTutorialState))]
     public class DepositOptionsTutorialState : TutorialStateBase, IDepositOptionsTutorialState
@@ -33,8 +33,8 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         public override int? AbsoluteProgressBarValueIncrease => null;
 
         /// <summary>
-        /// The percent increase is 100, after 33 on TsChooseCurrency and 50 on
-        /// TsFillInKycQuestionnaire. The absolute increase stays null.
+        /// The percent increase is 100, after 33 on ChooseCurrency and 50 on
+        /// FillInKycQuestionnaire. The absolute increase stays null.
         /// </summary>
         public override double? PercentProgressBarValueIncrease => 100;
 

@@ -10,7 +10,7 @@ using Mobile.Domain.Tutorial;
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
     /// <summary>
-    /// Step TsEndOfTutorial with a Finish button. Both progress increases are null, so this step
+    /// Step EndOfTutorial with a Finish button. Both progress increases are null, so this step
     /// adds nothing to the bar.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IEndOfTutorialTutorialState))]

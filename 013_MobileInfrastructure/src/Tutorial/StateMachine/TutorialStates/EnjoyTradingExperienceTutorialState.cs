@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
     /// <summary>
     /// Closing message with a Close button and no progress bar. HandleEvents is false, so only the
-    /// button moves it on, and it always leads to TsStartOfTutorial1.
+    /// button moves it on, and it always leads to Start.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IEnjoyTradingExperienceTutorialState))]
     public class EnjoyTradingExperienceTutorialState : TutorialStateBase, IEnjoyTradingExperienceTutorialState
@@ -48,7 +48,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         public Task<ITutorialState> MoveToNextStep(IPublicCancellationToken publicCancellationToken)
         {
             // Returned as an already completed task. Neither the account nor the profile is
-            // consulted before restarting at TsStartOfTutorial1.
+            // consulted before restarting at Start.
             return _tutorialStateFactory.Create(TutorialStep.Start).ToTaskWithParameter<ITutorialState>();
         }
     }

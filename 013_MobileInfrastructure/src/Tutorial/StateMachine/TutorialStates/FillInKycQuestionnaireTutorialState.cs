@@ -10,8 +10,8 @@ using Mobile.Domain.Tutorial;
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
     /// <summary>
-    /// Step TsFillInKycQuestionnaire, a button-only notice with HandleEvents false. Pressing the
-    /// button always moves to TsShowPaymentsMenu.
+    /// Step FillInKycQuestionnaire, a button-only notice with HandleEvents false. Pressing the
+    /// button always moves to MenuThenActivateAccount.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IFillInKycQuestionnaireTutorialState))]
     public class FillInKycQuestionnaireTutorialState : TutorialStateBase, IFillInKycQuestionnaireTutorialState
@@ -33,7 +33,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         public override int? AbsoluteProgressBarValueIncrease => null;
 
         /// <summary>
-        /// The percent increase is 50, between 33 on TsChooseCurrency and 100 on TsDepositOptions.
+        /// The percent increase is 50, between 33 on ChooseCurrency and 100 on DepositOptions.
         /// The absolute increase is null.
         /// </summary>
         public override double? PercentProgressBarValueIncrease => 50;

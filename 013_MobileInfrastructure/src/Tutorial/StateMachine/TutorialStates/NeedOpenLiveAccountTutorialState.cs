@@ -13,7 +13,7 @@ using Mobile.ViewModels.Navigation;
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
     /// <summary>
-    /// Registers as the FluidOnboardingRibbon step, and TutorialStep below passes that value. It
+    /// Registers as the NeedOpenLiveAccount step, and TutorialStep below passes that value. It
     /// advances when the create-live-account screen comes to the top.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(INeedOpenLiveAccountTutorialState))]

@@ -10,8 +10,7 @@ using Mobile.LocalizedStrings;
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
     /// <summary>
-    /// Explains that the live balance must be topped up. Its TutorialStep is LiveAccountChosen, not
-    /// TopUpTheBalance.
+    /// Explains that the live balance must be topped up. Its TutorialStep is TopUpTheBalance.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(ITopUpTheBalanceTutorialState))]
     public class TopUpTheBalanceTutorialState : TutorialStateBase, ITopUpTheBalanceTutorialState

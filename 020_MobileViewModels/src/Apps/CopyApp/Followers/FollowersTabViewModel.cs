@@ -130,6 +130,27 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers
         }
 
         /// <summary>
+        /// A broker gets a group only when one of its parent accounts has a visible follower, the
+        /// same rule the broker group applies to its accounts.
+        /// </summary>
+        private bool HasSubItems(BrokerAccountSelectorItem brokerItem)
+        {
+            return _parentAccountsRepository.Accounts.Any(account =>
+                account.BrokerName == brokerItem.Account.BrokerName &&
+                _visibleFollowerRepository.HasVisibleFollower(account));
+        }
+
+        /// <summary>
+        /// No badge without visible followers; otherwise their number, e.g. "3".
+        /// </summary>
+        private string CalculateBadgeText()
+        {
+            var followersCount = _visibleFollowerRepository.Followers.Count();
+
+            return followersCount <= 0 ? null : followersCount.ToString();
+        }
+
+        /// <summary>
         /// Comparer for broker groups. The user's broker sorts before every other; the rest sort by
         /// ordinal comparison, which is case-sensitive, so "b" sorts after "Z".
         /// </summary>
