@@ -22,7 +22,7 @@ namespace Mobile.ViewModels.Apps.ChatApp.Attachments
 		public ChatAttachmentStatusValueSource(
 			IChatMessageAttachment chatMessageAttachment,
 			IChatAttachmentStatusProvider chatAttachmentStatusProvider)
-			: base(ThreadKind.Task)
+			: base(ThreadKind.NotImportant)
 		{
 			_fileId = chatMessageAttachment.Id;
 			_attachmentName = chatMessageAttachment.Name;

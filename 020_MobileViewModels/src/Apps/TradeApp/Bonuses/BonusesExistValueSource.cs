@@ -26,7 +26,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Bonuses
         #region Constructors
 
         public BonusesExistValueSource(IBonusTransactionRepository bonusTransactionRepository) :
-            base(ThreadKind.CurrentThread)
+            base(ThreadKind.NotImportant)
         {
             _bonusTransactionRepository = bonusTransactionRepository;
 

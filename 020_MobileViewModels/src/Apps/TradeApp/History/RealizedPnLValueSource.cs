@@ -19,7 +19,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.History
 		private readonly IRepositoryItems<IHistoricalTrade> _repositoryItems;
 
 		public RealizedPnLValueSource(IRepositoryItems<IHistoricalTrade> repositoryItems)
-			: base(ThreadKind.MainThread)
+			: base(ThreadKind.Main)
 		{
 			_repositoryItems = repositoryItems;
 			_repositoryItems.Changed += OnItemsChanged;

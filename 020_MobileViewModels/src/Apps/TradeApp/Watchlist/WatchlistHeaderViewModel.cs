@@ -69,9 +69,9 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
 			EditSymbolsCommand = editSymbolsCommand;
 			AddSymbolsCommand = addSymbolsCommand;
 			_analyticService = analyticService;
-			// canExecuteInProgress lets the command stay executable while an earlier create is
-			// still awaiting the dialog.
-			CreateWatchlistCommand = new MobileRelayCommand(CreateWatchlist, () => WatchlistsAreReady, canExecuteInProgress: true);
+			// The command answers CanExecute true until the dispatcher has first computed
+			// WatchlistsAreReady on the main thread.
+			CreateWatchlistCommand = new MobileRelayCommand(CreateWatchlist, () => WatchlistsAreReady, defaultCanExecuteValueBeforeCalculationInMainThread: true);
 
 			_watchlists = new ResettableViewModelCollection<IWatchlistModel, IWatchlistViewModel>(allWatchlistRepository.Items, viewModelFactory.Create);
 
