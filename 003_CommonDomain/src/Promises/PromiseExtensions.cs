@@ -3,6 +3,7 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
 using Common.Domain.Promises.Subscriptions;
+using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Threading.Timers.PowerConsuming;
 
 namespace Common.Domain.Promises
@@ -121,6 +122,21 @@ namespace Common.Domain.Promises
         {
             var taskCompletionSource = new TaskCompletionSource<TResult>();
             promise.OnCompleted(r => taskCompletionSource.SetResult(r));
+            return taskCompletionSource.Task;
+        }
+
+        /// <summary>
+        /// As above; a cancel of the token before the promise completes cancels the task.
+        /// </summary>
+        public static Task<TResult> AsTaskWithoutException<TResult>(this IPromise<TResult> promise, IPublicCancellationToken cancellationToken) where TResult : PromiseResult
+        {
+            var taskCompletionSource = new TaskCompletionSource<TResult>();
+            CancellationTokenRegistration registration = cancellationToken.Register(() => taskCompletionSource.TrySetCanceled());
+            promise.OnCompleted(r =>
+            {
+                registration.Dispose();
+                taskCompletionSource.TrySetResult(r);
+            });
             return taskCompletionSource.Task;
         }
 

@@ -17,5 +17,10 @@ namespace Core.Framework.Extension.Extensions {
             // The cast truncates: 1.5 gives 1572864 bytes.
             return (long) (size * MbSize);
         }
+
+        public static decimal BytesToMegabytesWithPrecision(this long bytes) {
+            // Rounded to one decimal place, the precision shown to the user ("2.5 MB").
+            return decimal.Round((decimal) bytes / MbSize, 1);
+        }
     }
 }

@@ -16,6 +16,11 @@ namespace Mobile.ViewModels.Extensions
             return Path.GetExtension(fileName).Replace(".", String.Empty);
         }
 
+        public static string GetFileNameWithoutExtension(this string path)
+        {
+            return Path.GetFileNameWithoutExtension(path);
+        }
+
         public static bool IsImage(this string fileName)
         {
             // Lowercased so that "PHOTO.JPG" matches "jpg".

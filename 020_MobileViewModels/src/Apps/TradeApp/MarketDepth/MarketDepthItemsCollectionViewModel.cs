@@ -5,7 +5,7 @@ using Common.Domain.Symbols;
 using Common.Domain.Symbols.MarketDepth;
 using Common.ViewModels.Extensions;
 using Core.Container.Attributes;
-using Core.Framework.Extension.Extensions.CollectionExtensions;
+using static Core.Framework.Extension.Extensions.CollectionExtensions;
 using Core.Framework.Extension.Threading.Asserts;
 using Mobile.ViewModels.Apps.TradeApp.MarketDepth.Services;
 using Mobile.ViewModels.Base;

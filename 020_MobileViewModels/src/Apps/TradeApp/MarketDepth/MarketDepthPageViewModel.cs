@@ -1,5 +1,6 @@
 using System.Threading.Tasks;
 using Common.Domain.Extensions;
+using Common.Domain.Promises;
 using Common.Domain.Symbols;
 using Common.Domain.Symbols.Promises;
 using Core.Container.Attributes;

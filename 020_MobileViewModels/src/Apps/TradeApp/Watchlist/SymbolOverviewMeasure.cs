@@ -3,7 +3,7 @@ using Common.Domain.Performance;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Configuration;
 using Core.Framework.Extension.Application.Instrumentation.Log;
-using Core.Framework.Extension.Application.Resolver;
+using Core.Framework.Extension.Application;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Threading;
 using Mobile.ViewModels.Services;

@@ -2,7 +2,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Common.Domain.Symbols;
 using Core.Container.Attributes;
-using Core.Framework.Extension.Extensions.CollectionExtensions;
+using static Core.Framework.Extension.Extensions.CollectionExtensions;
 using Core.Framework.Extension.Threading.Asserts;
 
 namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth.Services
