@@ -1,37 +1,15 @@
-using System.Collections.Generic;
-using System.Linq;
-using System.Threading;
-using System.Threading.Tasks;
 using Core.Framework.Extension.Threading;
 
 namespace Core.Framework.Extension.Implementation.Tasks
 {
 	/// <summary>
-	/// Runs the tasks given to it on the UI thread, through its dispatcher. A task
-	/// is never run inline on the caller's thread.
+	/// Runs the tasks given to it on the UI thread, through its dispatcher.
 	/// </summary>
-	public class UIThreadTaskScheduler : TaskScheduler
+	public class UIThreadTaskScheduler : ThreadDispatcherTaskScheduler
 	{
-		private readonly IUIThreadDispatcher _uiThreadDispatcher;
-
 		public UIThreadTaskScheduler(IUIThreadDispatcher uiThreadDispatcher)
+			: base(uiThreadDispatcher)
 		{
-			_uiThreadDispatcher = uiThreadDispatcher;
-		}
-
-		protected override void QueueTask(Task task)
-		{
-			_uiThreadDispatcher.ExecuteAsync(() => TryExecuteTask(task), DispatcherPriority.Middle, CancellationToken.None);
-		}
-
-		protected override bool TryExecuteTaskInline(Task task, bool taskWasPreviouslyQueued)
-		{
-			return false;
-		}
-
-		protected override IEnumerable<Task> GetScheduledTasks()
-		{
-			return Enumerable.Empty<Task>();
 		}
 	}
 }
