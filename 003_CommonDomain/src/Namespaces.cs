@@ -124,3 +124,103 @@ namespace Common.Domain.Trading.Requests
 namespace Common.Domain.Trade.Orders.Calculations
 {
 }
+
+namespace Common.Domain.Repositories.Collections.Filter
+{
+}
+
+namespace Common.Domain.Repositories.Collections.Indexer
+{
+}
+
+namespace Common.Domain.Repositories.Collections.Indexer.ClassCatalog
+{
+}
+
+namespace Common.Domain.Repositories.Collections.Indexer.Exceptions
+{
+}
+
+namespace Common.Domain.Repositories.Collections.Indexer.IndexCatalog
+{
+}
+
+namespace Common.Domain.Repositories.Collections.Indexer.ValueFilter
+{
+}
+
+namespace Common.Domain.Repositories.Collections.PartialAccess
+{
+}
+
+namespace Common.Domain.Repositories.Collections.ReadOnly
+{
+}
+
+namespace Common.Domain.Repositories.Collections.SortFilter.FilterValueLists
+{
+}
+
+namespace Common.Domain.ResourceLoader
+{
+}
+
+namespace Common.Domain.Symbols.Time
+{
+}
+
+namespace Common.Domain.Symbols.Time.MarketSession
+{
+}
+
+namespace Common.Domain.Trading.Orders.Aggregation
+{
+}
+
+namespace Common.Domain.Trading.Orders.Filter
+{
+}
+
+namespace Common.Domain.Trading.Orders.Validation
+{
+}
+
+namespace Common.Domain.Trading.Orders.Validation.Error
+{
+}
+
+namespace Common.Domain.Trading.Sltp
+{
+}
+
+namespace Common.Domain.Symbols.Exchangers.Extensions
+{
+}
+
+namespace Common.Domain.Application.Ready.Parts
+{
+}
+
+namespace Common.Domain.Application.Startup
+{
+}
+
+namespace Common.Domain.Services
+{
+}
+
+namespace Common.Domain.Communicators
+{
+}
+
+namespace Common.Domain.Connection.Repositories
+{
+}
+
+namespace Common.Domain.Async.AsyncTimer
+{
+}
+
+namespace Common.Domain.Repositories.Multimids
+{
+}

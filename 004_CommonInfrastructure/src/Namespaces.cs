@@ -4,3 +4,15 @@
 namespace Common.Infrastructure.Translations
 {
 }
+
+namespace Common.Infrastructure.Marketplace
+{
+}
+
+namespace Common.Infrastructure.Notifications
+{
+}
+
+namespace Common.Infrastructure.Positions
+{
+}

@@ -4,3 +4,27 @@
 namespace Common.ViewModels.Repositories
 {
 }
+
+namespace Common.ViewModels.Extension.Sizing
+{
+}
+
+namespace Common.ViewModels.Layout.Sizing
+{
+}
+
+namespace Common.ViewModels.Navigations
+{
+}
+
+namespace Common.ViewModels.Orders.Calculations
+{
+}
+
+namespace Common.ViewModels.Orders.Validation.Error.Toast
+{
+}
+
+namespace Common.ViewModels.Time
+{
+}

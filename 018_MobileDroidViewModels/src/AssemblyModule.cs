@@ -36,6 +36,7 @@ using Mobile.Droid.ViewModels.TestTools.Performance.Sampling;
 using Mobile.Droid.ViewModels.ThreadZone;
 using Mobile.Droid.ViewModels.ViewModels.ColorPicker.Custom;
 using Mobile.Droid.ViewModels.ViewModels.ColorPicker.Standard;
+using Mobile.Infrastructure.AgreementConfirm;
 using Mobile.ViewModels.Apps.ChatApp.Attachments;
 using Mobile.ViewModels.Apps.TradeApp.Bonuses;
 using Mobile.ViewModels.Apps.TradeApp.History;
@@ -141,6 +142,7 @@ namespace Mobile.Droid.ViewModels
                 IDuplicatePopularMarketWatchlistDialogFragmentViewModel>().AsSelf();
 
             builder.RegisterInstancePerDependency<EulaViewModel, IEulaViewModel>().AsSelf();
+            builder.RegisterSingleInstance<DroidEulaConfirmationService, IEulaConfirmationService>();
 
             // The main page view model is a single instance, so every consumer shares one main
             // page state.

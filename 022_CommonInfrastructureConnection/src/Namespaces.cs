@@ -36,3 +36,11 @@ namespace Common.Connection.Handlers.Inbound.BytesToProto
 namespace Common.Connection.Handlers.Outbound.ProtoToBytes
 {
 }
+
+namespace Common.Infrastructure.Connection.Network
+{
+}
+
+namespace Common.Infrastructure.Connection.Socket
+{
+}

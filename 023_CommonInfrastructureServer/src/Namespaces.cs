@@ -4,3 +4,23 @@
 namespace Common.Infrastructure.Server.GuiSettings.Migration
 {
 }
+
+namespace Common.Infrastructure.Server.Repositories.Orders.ConversionCollection
+{
+}
+
+namespace Common.Infrastructure.Server.Repositories.Orders.Invalid
+{
+}
+
+namespace Common.Infrastructure.Server.Repositories.Sltp
+{
+}
+
+namespace Common.Infrastructure.Server.Results
+{
+}
+
+namespace Common.Infrastructure.Server.Time
+{
+}

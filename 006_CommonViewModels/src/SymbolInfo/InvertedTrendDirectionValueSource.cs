@@ -9,6 +9,17 @@ namespace Common.ViewModels.SymbolInfo {
     public class InvertedTrendDirectionValueSource : ValueSourcePerDependency<TrendDirection> {
         private readonly ISymbol _symbolModel;
         private readonly QuoteType _quoteType;
+
+        public InvertedTrendDirectionValueSource(ISymbol symbolModel, QuoteType quoteType) : base(ThreadKind.Main) {
+            _symbolModel = symbolModel;
+            _quoteType = quoteType;
+            // Either direction change recalculates the value. Invalidate in the constructor
+            // computes the first value.
+            _symbolModel.BidDirectionChanged += Invalidate;
+            _symbolModel.AskDirectionChanged += Invalidate;
+            Invalidate();
+        }
+
         /// <summary>
         /// Mirrors the pairing used for rates: bid reads the ask direction and ask reads the bid
         /// direction, each inverted.
@@ -37,6 +48,12 @@ namespace Common.ViewModels.SymbolInfo {
                 default:
                     throw new ArgumentOutOfRangeException(nameof(trendDirection), trendDirection, null);
             }
+        }
+
+        public override void Dispose() {
+            _symbolModel.BidDirectionChanged -= Invalidate;
+            _symbolModel.AskDirectionChanged -= Invalidate;
+            base.Dispose();
         }
     }
 }

@@ -5,7 +5,7 @@ using Core.Connection.Protobuf.Common;
 namespace Core.Connection.Protobuf.CId.Messages
 {
     [ProtoContract]
-    public class ProtoCHElronexGetOneTimeTokenReq : IExtensible, IHasPayloadType
+    public class ProtoCHElronexGetOneTimeTokenReq : IExtensible, IHasPayloadType, IElronexRequestWithBrokerId, IElronexRequestWithClientId
     {
         private IExtension __pbn__extensionData;
         ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing) => Extensible.GetExtensionObject(ref this.__pbn__extensionData, createIfMissing);
@@ -20,6 +20,22 @@ namespace Core.Connection.Protobuf.CId.Messages
         }
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
+
+        // Field 2 is chosen here, as no other place gives it.
+        private string __pbn__BrokerId;
+        [ProtoMember(2, Name = "brokerId")]
+        [DefaultValue("")]
+        public string BrokerId { get => this.__pbn__BrokerId ?? ""; set => this.__pbn__BrokerId = value; }
+        public bool ShouldSerializeBrokerId() => this.__pbn__BrokerId != null;
+        public void ResetBrokerId() => this.__pbn__BrokerId = null;
+
+        // Field 3 is chosen here, as no other place gives it.
+        private string __pbn__ClientId;
+        [ProtoMember(3, Name = "clientId")]
+        [DefaultValue("")]
+        public string ClientId { get => this.__pbn__ClientId ?? ""; set => this.__pbn__ClientId = value; }
+        public bool ShouldSerializeClientId() => this.__pbn__ClientId != null;
+        public void ResetClientId() => this.__pbn__ClientId = null;
 
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }

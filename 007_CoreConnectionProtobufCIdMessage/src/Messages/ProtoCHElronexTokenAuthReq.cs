@@ -5,7 +5,7 @@ using Core.Connection.Protobuf.Common;
 namespace Core.Connection.Protobuf.CId.Messages
 {
     [ProtoContract]
-    public class ProtoCHElronexTokenAuthReq : IExtensible, IHasPayloadType
+    public class ProtoCHElronexTokenAuthReq : IExtensible, IHasPayloadType, IElronexRequestWithBrokerId
     {
         private IExtension __pbn__extensionData;
         ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing) => Extensible.GetExtensionObject(ref this.__pbn__extensionData, createIfMissing);
@@ -23,6 +23,14 @@ namespace Core.Connection.Protobuf.CId.Messages
 
         [ProtoMember(2, Name = "elronexRefreshToken", IsRequired = true)]
         public string ElronexRefreshToken { get; set; }
+
+        // Field 3 is chosen here, as no other place gives it.
+        private string __pbn__BrokerId;
+        [ProtoMember(3, Name = "brokerId")]
+        [DefaultValue("")]
+        public string BrokerId { get => this.__pbn__BrokerId ?? ""; set => this.__pbn__BrokerId = value; }
+        public bool ShouldSerializeBrokerId() => this.__pbn__BrokerId != null;
+        public void ResetBrokerId() => this.__pbn__BrokerId = null;
 
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }

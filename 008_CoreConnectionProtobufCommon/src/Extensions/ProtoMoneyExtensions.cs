@@ -22,6 +22,11 @@ namespace Core.Connection.Protobuf.Common.Extensions
             return Scale(cents, CentsDigits);
         }
 
+        public static decimal ToMoneyFromCents(this ulong cents)
+        {
+            return Scale(cents, CentsDigits);
+        }
+
         /// <summary>
         /// Null when the optional field was not set on the message.
         /// </summary>
@@ -52,7 +57,7 @@ namespace Core.Connection.Protobuf.Common.Extensions
             return isSpecified ? message.ToMoneyWithPrecision(value) : (decimal?)null;
         }
 
-        private static decimal Scale(long value, int digits)
+        private static decimal Scale(decimal value, int digits)
         {
             // decimal keeps the exact scaled value; dividing by a power of ten built as decimal
             // avoids the rounding a double would bring.

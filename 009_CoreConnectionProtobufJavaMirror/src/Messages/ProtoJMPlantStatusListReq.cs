@@ -1,4 +1,5 @@
 using ProtoBuf;
+using System.Collections.Generic;
 using System.ComponentModel;
 using Core.Connection.Protobuf.Common;
 
@@ -20,6 +21,10 @@ namespace Core.Connection.Protobuf.JavaMirror.Messages
         }
         public bool ShouldSerializePayloadType() => this.__pbn__PayloadType != null;
         public void ResetPayloadType() => this.__pbn__PayloadType = null;
+
+        // Field 2 is chosen here (no other place gives it), as in the reply's plantStatus list.
+        [ProtoMember(2, Name = "plantId")]
+        public List<string> PlantId { get; } = new List<string>();
 
         uint IHasPayloadType.PayloadType => checked((uint)this.PayloadType);
     }

@@ -179,5 +179,38 @@ namespace Core.Connection.Protobuf.Server.Common
         }
         public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
         public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
+
+        // Fields 21 to 23 are chosen here (no number is given elsewhere): the protection the
+        // position had when it closed, and the profit after swap and commission, in units of
+        // 10^-MoneyDigits.
+        private double? __pbn__StopLoss;
+        [ProtoMember(21, Name = @"stopLoss")]
+        public double StopLoss
+        {
+            get => __pbn__StopLoss ?? default;
+            set => __pbn__StopLoss = value;
+        }
+        public bool ShouldSerializeStopLoss() => __pbn__StopLoss != null;
+        public void ResetStopLoss() => __pbn__StopLoss = null;
+
+        private double? __pbn__TakeProfit;
+        [ProtoMember(22, Name = @"takeProfit")]
+        public double TakeProfit
+        {
+            get => __pbn__TakeProfit ?? default;
+            set => __pbn__TakeProfit = value;
+        }
+        public bool ShouldSerializeTakeProfit() => __pbn__TakeProfit != null;
+        public void ResetTakeProfit() => __pbn__TakeProfit = null;
+
+        private long? __pbn__NetProfit;
+        [ProtoMember(23, Name = @"netProfit")]
+        public long NetProfit
+        {
+            get => __pbn__NetProfit ?? default;
+            set => __pbn__NetProfit = value;
+        }
+        public bool ShouldSerializeNetProfit() => __pbn__NetProfit != null;
+        public void ResetNetProfit() => __pbn__NetProfit = null;
     }
 }

@@ -224,6 +224,29 @@ namespace Core.Connection.Protobuf.Server.Common
         public bool ShouldSerializeMoneyDigits() => __pbn__MoneyDigits != null;
         public void ResetMoneyDigits() => __pbn__MoneyDigits = null;
 
+        // Fields 29 and 30 are chosen here (no number is given elsewhere); they carry what
+        // ProtoTradeData carries under the same names, so a deal can be sized on its own.
+        private bool? __pbn__SpreadBetting;
+        [ProtoMember(29, Name = @"spreadBetting")]
+        public bool SpreadBetting
+        {
+            get => __pbn__SpreadBetting ?? default;
+            set => __pbn__SpreadBetting = value;
+        }
+        public bool ShouldSerializeSpreadBetting() => __pbn__SpreadBetting != null;
+        public void ResetSpreadBetting() => __pbn__SpreadBetting = null;
+
+        private string __pbn__MeasurementUnits;
+        [ProtoMember(30, Name = @"measurementUnits")]
+        [DefaultValue("")]
+        public string MeasurementUnits
+        {
+            get => __pbn__MeasurementUnits ?? "";
+            set => __pbn__MeasurementUnits = value;
+        }
+        public bool ShouldSerializeMeasurementUnits() => __pbn__MeasurementUnits != null;
+        public void ResetMeasurementUnits() => __pbn__MeasurementUnits = null;
+
         public long Id => DealId;
 
         public DateTime CreationStamp => Core.Framework.Extension.Time.UnixTimeFormatHelper.GetDateTimeFromMilliseconds(ExecutionTimestamp);

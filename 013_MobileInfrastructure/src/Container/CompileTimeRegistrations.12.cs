@@ -217,9 +217,9 @@ namespace Mobile.Infrastructure.Container
 
         private static SingleThreadComponentRegistration[] GetRegistrations162(System.Type serviceType)
         {
-            if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.Symbols.ISymbolByIdLoader")
+            if (serviceType.FullName == "Common.Infrastructure.Server.Symbol.ISymbolByIdLoader")
             {
-                return CreateRegistrations(typeof(Common.Infrastructure.Server.Symbol.SymbolByIdLoader), InstanceKind.Single, Owned.ByContainer, typeof(Common.Infrastructure.Server.Repositories.Symbols.ISymbolByIdLoader));
+                return CreateRegistrations(typeof(Common.Infrastructure.Server.Symbol.SymbolByIdLoader), InstanceKind.Single, Owned.ByContainer, typeof(Common.Infrastructure.Server.Symbol.ISymbolByIdLoader));
             }
             else if (serviceType.FullName == "Common.Domain.Account.IKnownPhoneTradingLoginsStorage")
             {

@@ -245,7 +245,7 @@ namespace Mobile.Infrastructure.Container
                      );
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.IStrategyProviderItemProviderFactory") 
                 return CreateRegistrations(
-                     typeof(Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.StrategyProviderItemProviderFactory),
+                     typeof(Mobile.ViewModels.Apps.CopyApp.Followers.Repositories.StrategyProviderItemProviderFactory),
                      InstanceKind.Single,
                      Owned.ByContainer,
                      new Type[] { typeof(Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.IStrategyProviderItemProviderFactory) }

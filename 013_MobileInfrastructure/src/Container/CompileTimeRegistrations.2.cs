@@ -69,7 +69,7 @@ namespace Mobile.Infrastructure.Container
 		{
 		    if (serviceType.FullName == "Common.Domain.Time.ITimeSynchronizeStrategy")
 			{
-			    return CreateRegistrations(typeof (Common.Infrastructure.Connection.TimeSynchronizeStrategy), InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, typeof(Common.Domain.Time.ITimeSynchronizeStrategy));
+			    return CreateRegistrations(typeof (Common.Infrastructure.Connection.Time.TimeSynchronizeStrategy), InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, typeof(Common.Domain.Time.ITimeSynchronizeStrategy));
 			}
 		    if (serviceType.FullName == "Mobile.Domain.Copy.Followers.IFollowerRepository")
 			{

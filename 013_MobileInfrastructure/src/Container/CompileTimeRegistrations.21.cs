@@ -132,7 +132,7 @@ namespace Mobile.Infrastructure.Container
                 // IPositionDetailsTranslator<IPositionDetails> does not reach this branch. Unlike
                 // the string key, the typeof list is checked by the compiler, so it follows
                 // renames.
-                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Translators.PositionDetailsTranslator), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Infrastructure.Server.Deals.IPositionDetailsTranslator<global::Common.Domain.Trading.Orders.IPositionDetails>), typeof(global::Common.Infrastructure.Server.Translators.IAsyncTranslator<global::Core.Connection.Protobuf.Server.Common.ProtoPositionDetailsRes, global::Common.Domain.Trading.Orders.IPositionDetails>) });
+                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Translators.PositionDetailsTranslator), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Common.Infrastructure.Server.Translators.IPositionDetailsTranslator<global::Common.Domain.Trading.Orders.IPositionDetails>), typeof(global::Common.Infrastructure.Server.Translators.IAsyncTranslator<global::Core.Connection.Protobuf.Server.Common.ProtoPositionDetailsRes, global::Common.Domain.Trading.Orders.IPositionDetails>) });
             }
             if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.ICIdAuthEventTranslator")
             {

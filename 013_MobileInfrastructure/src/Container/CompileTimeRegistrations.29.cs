@@ -173,7 +173,7 @@ namespace Mobile.Infrastructure.Container
                 // ISpotQuoteReceiveClient in one singleton registration. This method only matches
                 // the subscription interface's name, so a request for ISpotQuoteReceiveClient
                 // alone falls through to EmptyArray here.
-                return CreateRegistrations(typeof(Common.Infrastructure.Server.Symbol.SpotQuoteClient), InstanceKind.Single, Owned.ByContainer, new Type[] { typeof(Common.Infrastructure.Server.Symbol.Quotes.ISpotQuoteSubscriptionClient), typeof(Common.Infrastructure.Server.Symbol.Quotes.ISpotQuoteReceiveClient) });
+                return CreateRegistrations(typeof(Common.Infrastructure.Server.Symbol.Quotes.SpotQuoteClient), InstanceKind.Single, Owned.ByContainer, new Type[] { typeof(Common.Infrastructure.Server.Symbol.Quotes.ISpotQuoteSubscriptionClient), typeof(Common.Infrastructure.Server.Symbol.Quotes.ISpotQuoteReceiveClient) });
             }
             if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.SymbolAliases.ILazySymbolAliasesRepository") {
                 return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.SymbolAliases.LazySymbolAliasesRepository), InstanceKind.Single, Owned.ByContainer, new Type[] { typeof(Common.Infrastructure.Server.Repositories.SymbolAliases.ILazySymbolAliasesRepository) });

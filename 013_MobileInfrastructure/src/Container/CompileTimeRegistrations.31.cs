@@ -87,12 +87,9 @@ namespace Mobile.Infrastructure.Container
                 return CreateRegistrations(typeof(Mobile.ViewModels.Kyc.Properties.Editable.DateTimeProperties.Validation.DateOfBirthPropertyValidator), InstanceKind.Single, Owned.ByContainer, typeof(Mobile.ViewModels.Kyc.Properties.Editable.DateTimeProperties.Validation.IDateOfBirthPropertyValidator));
             }
 
-            if (serviceType.FullName == "Common.ViewModels.PriceAlerts.IPriceAlertsPopupService")
+            if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.PriceAlerts.Notifications.IPriceAlertsPopupService")
             {
-                // The interface lives in a Common namespace while the class built for it lives in
-                // a Mobile namespace. Which implementation a shared interface gets is decided by
-                // this line.
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.Notifications.PriceAlertsPopupService), InstanceKind.Single, Owned.ByContainer, typeof(Common.ViewModels.PriceAlerts.IPriceAlertsPopupService));
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.Notifications.PriceAlertsPopupService), InstanceKind.Single, Owned.ByContainer, typeof(Mobile.ViewModels.Apps.TradeApp.PriceAlerts.Notifications.IPriceAlertsPopupService));
             }
 
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels.IModifyOrderStopLossViewModel")

@@ -317,7 +317,7 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Common.Infrastructure.Connection.ICIdAndServerConnectionsReadyObserver")
             {
-                return CreateRegistrations(typeof(Common.Infrastructure.Connection.CIdAndServerConnectionsReadyObserver), InstanceKind.Single, Owned.ByContainer, typeof(Common.Infrastructure.Connection.ICIdAndServerConnectionsReadyObserver));
+                return CreateRegistrations(typeof(Common.Infrastructure.Connection.Ready.CIdAndServerConnectionsReadyObserver), InstanceKind.Single, Owned.ByContainer, typeof(Common.Infrastructure.Connection.ICIdAndServerConnectionsReadyObserver));
             }
             if (serviceType.FullName == "Common.Infrastructure.Connection.Connections.Server.ITradingConnectionProxyProvider")
             {

@@ -299,15 +299,14 @@ namespace Mobile.Infrastructure.Container
 			{
 				return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Translators.ClosingDealOffsetTranslator), InstanceKind.Single, Owned.ByContainer, new[] {typeof(global::Common.Infrastructure.Server.Translators.IClosingDealOffsetTranslator)});
 			}
-			else if (serviceType.FullName == "Common.Infrastructure.Server.Deals.IPositionDetailsTranslator`1[[Common.Domain.Trading.Orders.IPositionDetails, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IPositionDetailsTranslator`1[[Common.Domain.Trading.Orders.IPositionDetails, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 				// The same generic-name rule applies as for IEntitiesMap: the key embeds the
 				// Common.Domain assembly version. The translator is registered for both
 				// IPositionDetailsTranslator<IPositionDetails> and
-				// IAsyncTranslator<ProtoPositionDetailsRes, IPositionDetails>. The implementation
-				// sits in the Translators namespace while the interface sits in Deals, so the key
-				// must use the interface's namespace.
-				return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Translators.PositionDetailsTranslator), InstanceKind.Single, Owned.ByContainer, new[] {typeof(global::Common.Infrastructure.Server.Deals.IPositionDetailsTranslator<global::Common.Domain.Trading.Orders.IPositionDetails>), typeof(global::Common.Infrastructure.Server.Translators.IAsyncTranslator<global::Core.Connection.Protobuf.Server.Common.ProtoPositionDetailsRes, global::Common.Domain.Trading.Orders.IPositionDetails>)});
+				// IAsyncTranslator<ProtoPositionDetailsRes, IPositionDetails>. The key must use the
+				// interface's namespace.
+				return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Translators.PositionDetailsTranslator), InstanceKind.Single, Owned.ByContainer, new[] {typeof(global::Common.Infrastructure.Server.Translators.IPositionDetailsTranslator<global::Common.Domain.Trading.Orders.IPositionDetails>), typeof(global::Common.Infrastructure.Server.Translators.IAsyncTranslator<global::Core.Connection.Protobuf.Server.Common.ProtoPositionDetailsRes, global::Common.Domain.Trading.Orders.IPositionDetails>)});
 			}
 			else if (serviceType.FullName == "Mobile.Domain.Watchlist.ICurrentWatchlistRepository")
 			{

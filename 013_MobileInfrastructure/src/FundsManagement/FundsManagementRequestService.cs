@@ -46,7 +46,7 @@ namespace Mobile.Infrastructure.FundsManagement
 
         /// <summary>
         /// Demo withdrawal and demo deposit share one request type and differ only in Type
-        /// (TCBT_WITHDRAWAL versus TCBT_FUNDING). The comment travels as ExternalNote.
+        /// (WithdrawnCash versus DepositedCash). The comment travels as ExternalNote.
         /// </summary>
         public async Task<RequestResult<ProtoChangeBalanceByTraderRes>> SendWithdrawalDemoAsync(decimal amount, string comment)
         {
@@ -55,7 +55,7 @@ namespace Mobile.Infrastructure.FundsManagement
             {
                 Amount = amount.ToProtoMoneyWithPrecision(digitsCount),
                 ExternalNote = comment,
-                Type = ProtoChangeBalanceType.TCBT_WITHDRAWAL,
+                Type = ProtoChangeBalanceType.WithdrawnCash,
                 NewWay = true
             };
             return await _serverCommunicator.SendRequestAsTask<ProtoChangeBalanceByTraderRes>(request, PublicCancellationToken.None);
@@ -68,7 +68,7 @@ namespace Mobile.Infrastructure.FundsManagement
             {
                 Amount = amount.ToProtoMoneyWithPrecision(digitsCount),
                 ExternalNote = comment,
-                Type = ProtoChangeBalanceType.TCBT_FUNDING,
+                Type = ProtoChangeBalanceType.DepositedCash,
                 NewWay = true
             };
             return await _serverCommunicator.SendRequestAsTask<ProtoChangeBalanceByTraderRes>(request, PublicCancellationToken.None);

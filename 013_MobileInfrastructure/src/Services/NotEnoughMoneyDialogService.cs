@@ -53,7 +53,7 @@ namespace Mobile.Infrastructure.Services
             {
                 return;
             }
-            DialogResult dialogResult = await _dialogService.ShowDialogAsync(MobileStrings.NotEnoughMoneyDialogService_DialogTitle, MobileStrings.NotEnoughMoneyDialogService_DialogMessage, MobileStrings.OK, MobileStrings.Cancel);
+            DialogResult<DialogButton> dialogResult = await _dialogService.ShowDialogAsync(MobileStrings.NotEnoughMoneyDialogService_DialogTitle, MobileStrings.NotEnoughMoneyDialogService_DialogMessage, MobileStrings.OK, MobileStrings.Cancel);
             if (dialogResult.SucceededWith(DialogButton.Positive))
             {
                 await _multiAppNavigationService.NavigateTo(AppKind.FundsManagement, new FundsManagementViewModelParameters { DesiredTabKind = FundsManagementTabKind.Deposits }, PublicCancellationToken.None);

@@ -88,10 +88,6 @@ namespace Mobile.Domain.Tutorial
         CalendarDeviationIndication,
         CalendarHistoryIndication,
         CreateAccountIndication,
-        TradeUsingLiveAccountSecondTime,
-        ChartTimeFrame,
-        HistoryPageOnboarding,
-        ActivationPending,
-        ActivatingAccount
+        TradeUsingLiveAccountSecondTime
     }
 }

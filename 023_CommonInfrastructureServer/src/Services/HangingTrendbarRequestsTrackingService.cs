@@ -17,7 +17,7 @@ namespace Common.Infrastructure.Server.Services
 	/// tracker per application.
 	/// </summary>
 	[Export(InstanceKind.Single, typeof(IHangingTrendbarRequestsTrackingService), typeof(IHangingTrendbarRequestsInfoProvider))]
-	public class HangingTrendbarRequestsTrackingService : ReadyStatusWrapper, IHangingTrendbarRequestsTrackingService
+	public class HangingTrendbarRequestsTrackingService : ReadyStatusWrapper, IHangingTrendbarRequestsTrackingService, IHangingTrendbarRequestsInfoProvider
 	{
 		private readonly IActiveStateClockService _activeStateClockService;
 		private readonly IStopwatchFactory _stopwatchFactory;

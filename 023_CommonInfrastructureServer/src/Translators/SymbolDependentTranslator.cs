@@ -17,7 +17,7 @@ namespace Common.Infrastructure.Server.Translators
     /// </summary>
     /// <typeparam name="TProto">The proto that is the source of data.</typeparam>
     /// <typeparam name="TDomain">The domain model that is produced.</typeparam>
-    public abstract class SymbolDependentTranslator<TProto, TDomain> : IDisposable
+    public abstract class SymbolDependentTranslator<TProto, TDomain> : IAsyncMultiTranslator<TProto, TDomain>, IDisposable
     {
         #region Fields
 

@@ -11,13 +11,13 @@ namespace Common.Domain.Application.Ready
     /// A subclass may add a provider later (AddReadyDependency) or set the flag itself; a set flag
     /// holds until a wrapped provider changes.
     /// </summary>
-    public abstract class ReadyStatusWrapper : IReadyStatusProviderExtended, IDisposable
+    public class ReadyStatusWrapper : IReadyStatusProviderExtended, IDisposable
     {
         private readonly List<IReadyStatusProviderBase> _providers;
         private readonly Event<IIsReadyChangedListener> _isReadyChangedEvent = new Event<IIsReadyChangedListener>();
         private bool _isReady;
 
-        protected ReadyStatusWrapper(params IReadyStatusProviderBase[] providers)
+        public ReadyStatusWrapper(params IReadyStatusProviderBase[] providers)
         {
             _providers = providers.ToList();
             foreach (var provider in _providers)

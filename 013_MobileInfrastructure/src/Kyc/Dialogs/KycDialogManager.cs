@@ -78,8 +78,8 @@ namespace Mobile.Infrastructure.Kyc.Dialogs
                     break;
                 // These statuses are known values that show no dialog. Any status not listed here
                 // throws.
-                case Status.Unknown:
-                case Status.Confirmed:
+                case Status.Draft:
+                case Status.RevisionRequired:
                     break;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(KycProfileStatus), KycProfileStatus, null);

@@ -127,7 +127,7 @@ namespace Mobile.ViewModels.Apps.ChatApp
             SendMessageCommand = asyncMobileRelayCommandWithBusyFactory.Create
                 (SendMessage, CanSendMessage, true);
             _isSendingMessage = MobileThreadSafeFields.CreateMutable (this, false);
-            _draftMessage = MobileThreadSafeFields.CreateMutable (this, OnDraftMessageChanged);
+            _draftMessage = MobileThreadSafeFields.CreateMutable<string> (this, OnDraftMessageChanged);
 
             _analyticService.Track (new ChatOpenedEvent ());
 

@@ -1,8 +1,9 @@
-using System;
+using Common.Domain.Symbols;
+using Mobile.ViewModels.Base;
 
 namespace Mobile.ViewModels.Symbols.Watcher
 {
-    public interface ISymbolContextWatcher : IDisposable
+    public interface ISymbolContextWatcher : IRepositoryContextWatcher<ISymbol>
     {
     }
 }

@@ -16,7 +16,7 @@ using Core.Framework.Extension.Threading.Asserts;
 namespace Common.Infrastructure.Server.Repositories.Symbols
 {
     [Export(InstanceKind.Single, typeof(ISymbolRepository), typeof(ISymbolNameChangedProvider))]
-    public partial class SymbolRepository : RepositoryBase, ISymbolRepository
+    public partial class SymbolRepository : RepositoryBase, ISymbolRepository, ISymbolNameChangedProvider
     {
         #region Fields
 

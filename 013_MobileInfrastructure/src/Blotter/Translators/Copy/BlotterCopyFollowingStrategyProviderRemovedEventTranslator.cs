@@ -32,7 +32,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
         public override ProtoBlotterItemType ProtoItemType { get; } =
             ProtoBlotterItemType.PbItCopyFollowingStrategyRemoved;
 
-        public override BlotterItemType[] DomainItemTypes { get; } = { FollowingStrategyRemoved };
+        public override BlotterItemType[] DomainItemTypes { get; } = { CopyFollowingStrategyProviderRemoved };
 
         protected override async Task<IBlotterItem> TranslateAsync(ProtoBlotterItem protoBlotterItem,
             ProtoFollowingStrategyProviderRemovedItem protoPayload,

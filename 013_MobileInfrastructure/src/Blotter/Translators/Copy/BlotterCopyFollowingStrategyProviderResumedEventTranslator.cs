@@ -32,7 +32,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
         public override ProtoBlotterItemType ProtoItemType { get; } =
             ProtoBlotterItemType.PbItCopyFollowingStrategyResumed;
 
-        public override BlotterItemType[] DomainItemTypes { get; } = { StrategyResumed };
+        public override BlotterItemType[] DomainItemTypes { get; } = { CopyFollowingStrategyProviderResumed };
 
         protected override async Task<IBlotterItem> TranslateAsync(ProtoBlotterItem protoBlotterItem,
             ProtoFollowingStrategyProviderResumedItem protoPayload,

@@ -32,7 +32,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
         public override ProtoBlotterItemType ProtoItemType { get; } =
             ProtoBlotterItemType.PbItCopyFollowingStrategyStopped;
 
-        public override BlotterItemType[] DomainItemTypes { get; } = { FollowingStrategyStopped };
+        public override BlotterItemType[] DomainItemTypes { get; } = { CopyFollowingStrategyProviderStopped };
 
         protected override async Task<IBlotterItem> TranslateAsync(ProtoBlotterItem protoBlotterItem,
             ProtoFollowingStrategyProviderStoppedItem protoPayload,

@@ -26,7 +26,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
         public override ProtoBlotterItemType ProtoItemType { get; } =
             ProtoBlotterItemType.PbItCopyPaidCommissions;
 
-        public override BlotterItemType[] DomainItemTypes { get; } = {PaidCommissions};
+        public override BlotterItemType[] DomainItemTypes { get; } = {CopyPaidCommissions};
 
         protected override async Task<IBlotterItem> TranslateAsync(ProtoBlotterItem protoBlotterItem,
             ProtoPaidCommissionsItem protoPayload,

@@ -26,7 +26,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
         public override ProtoBlotterItemType ProtoItemType { get; } =
             ProtoBlotterItemType.PbItCopyReceivedCommissions;
 
-        public override BlotterItemType[] DomainItemTypes { get; } = {ReceivedCommissions};
+        public override BlotterItemType[] DomainItemTypes { get; } = {CopyReceivedCommissions};
 
         protected override async Task<IBlotterItem> TranslateAsync(ProtoBlotterItem protoBlotterItem,
             ProtoReceivedCommissionsItem protoPayload,

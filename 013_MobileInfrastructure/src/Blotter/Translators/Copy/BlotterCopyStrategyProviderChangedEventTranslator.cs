@@ -29,7 +29,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
 
         public override ProtoBlotterItemType ProtoItemType { get; } = ProtoBlotterItemType.PbItCopyStrategyChanged;
 
-        public override BlotterItemType[] DomainItemTypes { get; } = {StrategyChanged};
+        public override BlotterItemType[] DomainItemTypes { get; } = {CopyStrategyProviderChanged};
 
         protected override async Task<IBlotterItem> TranslateAsync(ProtoBlotterItem protoBlotterItem,
             ProtoProviderItem protoPayload,

@@ -29,7 +29,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
 
         public override ProtoBlotterItemType ProtoItemType { get; } = ProtoBlotterItemType.PbItCopyStrategyCreated;
 
-        public override BlotterItemType[] DomainItemTypes { get; } = {StrategyCreated};
+        public override BlotterItemType[] DomainItemTypes { get; } = {CopyStrategyProviderCreated};
 
         protected override async Task<IBlotterItem> TranslateAsync(ProtoBlotterItem protoBlotterItem,
             ProtoProviderItem protoPayload,

@@ -29,7 +29,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
 
         public override ProtoBlotterItemType ProtoItemType { get; } = ProtoBlotterItemType.PbItCopyStrategyRemoved;
 
-        public override BlotterItemType[] DomainItemTypes { get; } = {StrategyRemoved};
+        public override BlotterItemType[] DomainItemTypes { get; } = {CopyStrategyProviderRemoved};
 
         protected override async Task<IBlotterItem> TranslateAsync(ProtoBlotterItem protoBlotterItem,
             ProtoProviderItem protoPayload,

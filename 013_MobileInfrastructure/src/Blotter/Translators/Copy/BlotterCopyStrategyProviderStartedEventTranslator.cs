@@ -29,7 +29,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
 
         public override ProtoBlotterItemType ProtoItemType { get; } = ProtoBlotterItemType.PbItCopyStrategyStarted;
 
-        public override BlotterItemType[] DomainItemTypes { get; } = {StrategyStarted};
+        public override BlotterItemType[] DomainItemTypes { get; } = {CopyStrategyProviderStarted};
 
         protected override async Task<IBlotterItem> TranslateAsync(ProtoBlotterItem protoBlotterItem,
             ProtoProviderItem protoPayload,

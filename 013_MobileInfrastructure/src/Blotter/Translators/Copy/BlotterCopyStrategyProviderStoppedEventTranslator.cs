@@ -29,7 +29,7 @@ namespace Mobile.Infrastructure.Blotter.Translators.Copy
 
         public override ProtoBlotterItemType ProtoItemType { get; } = ProtoBlotterItemType.PbItCopyStrategyStopped;
 
-        public override BlotterItemType[] DomainItemTypes { get; } = {StrategyStopped};
+        public override BlotterItemType[] DomainItemTypes { get; } = {CopyStrategyProviderStopped};
 
         protected override async Task<IBlotterItem> TranslateAsync(ProtoBlotterItem protoBlotterItem,
             ProtoProviderItem protoPayload,

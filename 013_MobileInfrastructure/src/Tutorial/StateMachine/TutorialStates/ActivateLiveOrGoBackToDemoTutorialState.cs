@@ -45,8 +45,8 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             // check in the machine's MoveTo.
             checkFluidOnBoardingStateService.CheckFluidOnBoardingState(new[]
                                                                        {
-                                                                           FluidOnboardingRibbonState.ShowEndOfTutorialButton,
-                                                                           FluidOnboardingRibbonState.ShowEndOfTutorialAtStart
+                                                                           FluidOnboardingRibbonState.ActivateAccount,
+                                                                           FluidOnboardingRibbonState.ActivateAccountKycAttention
                                                                        }, TutorialStep, PublicCancellationToken.None);
         }
 

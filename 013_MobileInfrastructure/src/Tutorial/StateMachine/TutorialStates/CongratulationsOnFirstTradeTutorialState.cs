@@ -70,9 +70,9 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             // any other value, negative included, goes to EndOfTutorial.
             switch (_kycProfileRepository.KycProfile.Status)
             {
-                case Status.Unverified:
+                case Status.NotAccredited:
                 case Status.Draft:
-                case Status.AcceptedDeposits:
+                case Status.RevisionRequired:
                 case Status.Rejected:
                     return _tutorialStateFactory.Create(TutorialStep.FillInKycQuestionnaire);
             }

@@ -79,13 +79,13 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             if (authenticationActionResult.Succeed)
             {
                 // After a successful login, the account's acceptance of the tutorial decides the
-                // branch. Accepted accounts go to ChartTimeFrame, others to HistoryPageOnboarding.
+                // branch. Accepted accounts go to ListOfSymbols, others to OpenDemoAccount.
                 var acceptTutorialOnDemoAccount = await _accountAcceptanceForTutorialService.Get(publicCancellationToken);
                 if (acceptTutorialOnDemoAccount)
                 {
-                    return _tutorialStateFactory.Create(TutorialStep.ChartTimeFrame);
+                    return _tutorialStateFactory.Create(TutorialStep.ListOfSymbols);
                 }
-                return _tutorialStateFactory.Create(TutorialStep.HistoryPageOnboarding);
+                return _tutorialStateFactory.Create(TutorialStep.OpenDemoAccount);
             }
 
             // A failed login is logged with its connection failure, and the tutorial ends instead

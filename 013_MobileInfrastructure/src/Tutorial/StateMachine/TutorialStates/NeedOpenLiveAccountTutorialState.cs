@@ -32,8 +32,8 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             _tutorialStateMachineLazy = tutorialStateMachineLazy;
             // Subscribed in the constructor and detached in Dispose.
             _topViewModelService.ViewModelTypeChanged += OnViewModelTypeChanged;
-            // Runs the ribbon check for the NoLiveAccount ribbon state against this state's step.
-            checkFluidOnBoardingStateService.CheckFluidOnBoardingState(new[] { FluidOnboardingRibbonState.NoLiveAccount}, TutorialStep);
+            // Runs the ribbon check for the OpenFeaturedBrokerLiveAccount ribbon state against this state's step.
+            checkFluidOnBoardingStateService.CheckFluidOnBoardingState(new[] { FluidOnboardingRibbonState.OpenFeaturedBrokerLiveAccount}, TutorialStep, PublicCancellationToken.None);
         }
 
         public override string Id => "16a";

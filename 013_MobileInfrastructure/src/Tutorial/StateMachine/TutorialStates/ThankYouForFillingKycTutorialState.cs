@@ -10,7 +10,7 @@ using Mobile.LocalizedStrings;
 namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
 {
     /// <summary>
-    /// Shown for the Rejected and Pending KYC statuses. It sets the progress bar to 100 percent and
+    /// Shown for the Submitted, Rejected and Validated KYC statuses. It sets the progress bar to 100 percent and
     /// offers a button to move on.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IThankYouForFillingKycTutorialState))]

@@ -74,14 +74,14 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             switch (state)
             {
                 case Status.Draft:
-                case Status.Accepted:
+                case Status.RevisionRequired:
                     tutorialStateMachine.MoveTo(TutorialStep.YouHaveToActivateAccount);
                     break;
                 case Status.Submitted:
-                    tutorialStateMachine.MoveTo(TutorialStep.ActivationPending);
+                    tutorialStateMachine.MoveTo(TutorialStep.ThankYouForFillingKyc);
                     break;
                 case Status.Rejected:
-                case Status.Pending:
+                case Status.Validated:
                     tutorialStateMachine.MoveTo(TutorialStep.ThankYouForFillingKyc);
                     break;
                 default:

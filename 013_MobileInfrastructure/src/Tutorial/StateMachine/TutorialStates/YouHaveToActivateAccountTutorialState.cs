@@ -17,7 +17,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         private readonly ITutorialStateFactory _tutorialStateFactory;
 
         /// <summary>
-        /// Triggers an onboarding check for the Accepted and Rejected ribbon states under this
+        /// Triggers an onboarding check for the two activate-account ribbon states under this
         /// step. It uses no cancellation, so the check is not tied to this state's lifetime.
         /// </summary>
         public YouHaveToActivateAccountTutorialState(
@@ -25,7 +25,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
             : base(TutorialStep.YouHaveToActivateAccount)
         {
             _tutorialStateFactory = tutorialStateFactory;
-            checkFluidOnBoardingStateService.CheckFluidOnBoardingState(new[] { FluidOnboardingRibbonState.Accepted, FluidOnboardingRibbonState.Rejected }, TutorialStep, PublicCancellationToken.None);
+            checkFluidOnBoardingStateService.CheckFluidOnBoardingState(new[] { FluidOnboardingRibbonState.ActivateAccountKycAttention, FluidOnboardingRibbonState.ActivateAccount }, TutorialStep, PublicCancellationToken.None);
         }
 
         public override string Id => "18b";
@@ -48,11 +48,11 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates
         }
 
         /// <summary>
-        /// The button always leads to ActivatingAccount.
+        /// The button always leads to FillInKycQuestionnaire.
         /// </summary>
         public Task<ITutorialState> MoveToNextStep(IPublicCancellationToken publicCancellationToken)
         {
-            return _tutorialStateFactory.Create(TutorialStep.ActivatingAccount).ToTaskWithParameter();
+            return _tutorialStateFactory.Create(TutorialStep.FillInKycQuestionnaire).ToTaskWithParameter();
         }
     }
 }

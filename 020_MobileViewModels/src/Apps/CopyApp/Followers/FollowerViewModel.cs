@@ -138,7 +138,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers
             _copyingStatusDescriptionField = CalculatedFields.CreateCalculatedField(
                                                                                      this,
                                                                                      nameof(CopyingStatusDescription),
-                                                                                     () => follower.CalculateCopyingStatus().GetDescription().Replace("\n", " "));
+                                                                                     () => follower.CalculateCopyingStatusDescription().Replace("\n", " "));
 
             // Until equity is known, it is shown as zero instead of empty. Refreshed only when the
             // equity source is invalidated, not on follower updates.
@@ -147,15 +147,13 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers
                                                                        nameof(EquityText),
                                                                        () => moneyFormatter.FormatWithPrecisionAndPrefixAsSign(_followerEquityValueSource.Value ?? 0, depositCurrency, depositCurrencyDigits));
 
-            // The return view model is tied to this object's PropertyChanging event so the two
-            // change in step.
-            AllTimeRoiViewModel = followerAllTimeRoiValueSourceFactory.Create(follower).CreateViewModel(this, new PropertyChangingEventSubscription(PropertyChanging));
+            AllTimeRoiViewModel = followerAllTimeRoiValueSourceFactory.Create(follower).ToThreadSafeViewModel();
 
             _actionMenuItemsProvider = followerActionMenuItemsProviderFactory.Create(follower, ActionMenuLocation.CopyingTab);
 
             // The action menu items come from the provider, so the provider must live as long as
             // this row.
-            ActionMenuItems = _actionMenuItemsProvider.AndriodActionMenuItemCollection;
+            ActionMenuItems = _actionMenuItemsProvider.MenuItems;
             ShowDetailsCommand = navigationCommandFactory.CreateOnUiThread(ShowDetails);
             ((INotifyUpdated)follower).Updated += OnFollowerUpdated;
             ((INotifyUpdated)_strategyProvider).Updated += OnStrategyProviderUpdated;

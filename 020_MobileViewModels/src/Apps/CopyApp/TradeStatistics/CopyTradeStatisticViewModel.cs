@@ -46,7 +46,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.TradeStatistics
 		public CopyTradeStatisticViewModel(IMoneyFormatter moneyFormatter)
 		{
 			_moneyFormatter = moneyFormatter;
-			_depositCurrencyField = MobileThreadSafeFields.CreateMutable<string>(this, null);
+			_depositCurrencyField = MobileThreadSafeFields.CreateMutable<string>(this);
 			// The period starts as Month, so the drawdown label stays hidden until Overall is
 			// selected.
 			_statisticPeriodField = MobileThreadSafeFields.CreateMutable(this, TradeStatisticPeriod.OneMonth, OnStatisticPeriodChanged);

@@ -135,8 +135,11 @@ namespace Mobile.ViewModels.Apps.TradeApp.FindAndAddTree
         /// Write-only for the view model itself; bindings pick up the new value through the
         /// property-changed notification.
         /// </summary>
+        public IEnumerable<ILightSymbolViewModel> Symbols => _uiThreadSymbolViewModels;
+
         public IExpandableCollectionAdapter GroupedSymbols
         {
+            get => _threadSafeGroupedSymbols;
             private set
             {
                 _threadSafeGroupedSymbols = value;
@@ -303,7 +306,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.FindAndAddTree
             // Grouping can return null, and then the screen gets no grouped list.
             if (groupedSymbolList != null)
             {
-                _groupedSymbols = _expandableCollectionAdapterFactory.Create(groupedSymbolList);
+                _groupedSymbols = _expandableCollectionAdapterFactory.Create<object>(groupedSymbolList);
                 GroupedSymbols = _groupedSymbols.AsUIThreadCollection();
             }
             else

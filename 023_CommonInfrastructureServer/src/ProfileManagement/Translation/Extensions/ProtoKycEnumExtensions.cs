@@ -19,6 +19,11 @@ namespace Common.Infrastructure.Server.ProfileManagement.Translation.Extensions
                 : UnknownEnumHelper.HandleUnknownEnumValue(protoStatus, Status.Draft, nameof(ProtoKycEnumExtensions));
         }
 
+        public static ProtoCIDPellaroKycStatus ToProto(this Status status)
+        {
+            return (ProtoCIDPellaroKycStatus)(int)status;
+        }
+
         /// <summary>
         /// 0 is the unset answer and gives null.
         /// </summary>

@@ -17,7 +17,7 @@ using Mobile.ViewModels.Vibration;
 using global::Common.Domain.Connection.Logging;
 using global::Common.Infrastructure.Connection.Reconnect;
 using global::Common.ViewModels.PopupNotifications;
-using global::Common.ViewModels.PriceAlerts;
+using Mobile.ViewModels.Apps.TradeApp.PriceAlerts.Notifications;
 
 namespace Mobile.Infrastructure.Application.Startup.Main.ConnectionDependent
 {

@@ -322,7 +322,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds {
             // is closing.
             using (_addFundsAmountValidator.CreateValidationSuppressionScope()) {
                 IFollower follower = _followerProvider?.Item;
-                DepositInvestmentResult result = await _followerFundsManagementService.AddFundsAsync(follower, Amount, _instanceCancellationToken.PublicToken).HandleCancellationForValueTypeResult();
+                DepositInvestmentResult result = await _followerFundsManagementService.AddFundsAsync(follower, Amount, _instanceCancellationToken.PublicToken).HandleCancellationForValueTypeResult() ?? DepositInvestmentResult.UnspecifiedError;
                 // A cancelled instance token means the view model was disposed during the request.
                 // No popup, analytics or navigation then happens.
                 if (_instanceCancellationToken.IsCanceled) {

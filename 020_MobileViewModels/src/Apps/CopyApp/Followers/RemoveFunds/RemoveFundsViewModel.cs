@@ -277,7 +277,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds
 				var follower = _followerProvider?.Item;
 				// A cancelled request is turned into a default result instead of an exception; the
 				// IsCanceled check below then stops before any notification.
-				var result = await _followerFundsManagementService.RemoveFundsAsync(follower, Amount, _instanceCancellationToken.PublicToken).HandleCancellationForValueTypeResult();
+				var result = await _followerFundsManagementService.RemoveFundsAsync(follower, Amount, _instanceCancellationToken.PublicToken).HandleCancellationForValueTypeResult() ?? WithdrawInvestmentResult.UnspecifiedError;
 
 				// The token is cancelled in Dispose, so a screen closed mid-request shows no
 				// result and sends no analytics.
@@ -508,14 +508,14 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds
 			var strategyProvider = follower.StrategyProvider;
 
 			// When the strategy provider is no longer found only the id, amount and method are
-			// sent, flagged approximate.
+			// sent, flagged deleted.
 			if (strategyProvider.Status == StrategyProviderStatus.Deleted)
 			{
 				_analyticService.Track(new StrategyRemoveFundsEvent(
 					strategyProviderId: strategyProvider.Id,
-					isApproximate: true,
+					strategyDeleted: true,
 					method: _actionMenuLocation.ToAnalyticMethod(),
-					removeAmount: amount));
+					amountInFollowerCurrency: amount));
 
 				return;
 			}
@@ -531,15 +531,15 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds
 
 			_analyticService.Track(new StrategyRemoveFundsEvent(
 				strategyProviderId: strategyProvider.Id,
-				isApproximate: false,
+				strategyDeleted: false,
 				method: _actionMenuLocation.ToAnalyticMethod(),
-				removeAmount: amount,
-				followTime: details.CreationUtcTime,
-				profitability: details.ProviderAllTimeTwroi,
-				totalLeverage: details.Leverage,
+				amountInFollowerCurrency: amount,
+				creationUtcTime: details.CreationUtcTime,
+				roi: details.ProviderAllTimeTwroi,
+				leverage: details.Leverage,
 				depositCurrency: details.DepositCurrency,
-				isReal: details.IsLive,
-				equity: currentEquity.Value));
+				isLive: details.IsLive,
+				equityInFollowerCurrency: currentEquity.Value));
 		}
 
 		private void UnsubscribeAndDisposeFollowerEquityValueSource()

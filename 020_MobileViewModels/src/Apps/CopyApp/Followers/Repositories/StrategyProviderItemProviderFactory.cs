@@ -3,6 +3,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Repositories
     using Core.Container.Attributes;
     using Mobile.Domain.Copy.StrategyProviders;
     using Mobile.Domain.Repositories;
+    using Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying;
 
     /// <summary>
     /// Single; its only state is the repository reference.

@@ -21,6 +21,7 @@ using Mobile.Domain.Copy.Followers;
 using Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.AccountSelector;
 using Mobile.Domain.Copy.Followers.CopyingManagement.StartCopying.Validation;
 using Mobile.Domain.Copy.StrategyProviders;
+using Mobile.Domain.Repositories;
 using Mobile.ViewModels.Accounts;
 using Mobile.ViewModels.Analytic;
 using Mobile.ViewModels.Apps.CopyApp.Followers.RestartCopying;

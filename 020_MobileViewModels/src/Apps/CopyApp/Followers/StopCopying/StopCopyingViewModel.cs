@@ -288,7 +288,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StopCopying
             if (_account is not null)
             {
                 _availableFundsInfo = await _availableFundsService
-                    .GetAvailableFundsAsync(_account.TraderLogin, _account.PlantId, includeCalculatePerformanceFee: true, _instanceCancellationToken.PublicToken).HandleCancellationForNullable();
+                    .GetAvailableFundsAsync(_account.TraderLogin, _account.PlantId, returnUnrealizedFeesForSubAccount: true, _instanceCancellationToken.PublicToken).HandleCancellationForNullable();
              
 
                 // A null result shows the error popup. The fee strings are refreshed either way

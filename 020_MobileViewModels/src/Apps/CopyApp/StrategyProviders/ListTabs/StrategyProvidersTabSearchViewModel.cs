@@ -29,7 +29,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs
             _strategySearchModeService = strategySearchModeService;
             // Each change of the text raises SearchTextChanged, which the tab turns into filter
             // settings.
-            _searchText = MobileThreadSafeFields.CreateMutable(this, OnSearchTextChanged);
+            _searchText = MobileThreadSafeFields.CreateMutable<string>(this, OnSearchTextChanged);
             _isSearchVisible = CalculatedFields.CreateCalculatedField(this, nameof(IsSearchVisible), () => _strategySearchModeService.IsOn);
             Filter = strategiesFilterFactory.Create(() => _searchText.Get());
             HideFilterCommand = mobileRelayCommandFactory.Create(HideFilter);

@@ -1,5 +1,6 @@
 using Common.Domain.EconomicCalendar.TimeFilter;
 using Core.Container.Attributes;
+using Core.Framework.Extension.Extensions;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Services.Dialogs;
 using System.Linq;

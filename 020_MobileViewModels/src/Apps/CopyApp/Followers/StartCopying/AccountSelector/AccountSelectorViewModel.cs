@@ -264,6 +264,10 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.AccountSelector
             public SelectedAccountDepositAssetDigitsValueSourceDummy() : base(0, ThreadKind.UI)
             {
             }
+
+            public void Dispose()
+            {
+            }
         }
     }
 }

@@ -40,8 +40,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.AccountSelector
 		IDepositAssetDigitsEagerValueSource SelectedAccountDepositAssetDigitsValueSource { get; }
 
 		/// <summary>
-		/// Selects the account matching the given parameters; the parameters may be null.
+		/// Selects the account matching the given parameters.
 		/// </summary>
-		void SetSelectedAccountByAccountParameters(ParentAccountParameters? parameters);
+		void SetSelectedAccountByAccountParameters(ParentAccountParameters parameters);
 	}
 }

@@ -39,7 +39,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.Cards
             IMobileRelayCommandFactory mobileRelayCommandFactory)
             : base(
                 symbolName,
-                accountId: null,
+                positionId: null,
                 ScaleToFitMode.FitPriceGraph,
                 PendingOrdersVisibilityMode.Visible,
                   chartViewModelFactory,

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying.AccountSelector.Items
 {
-	public interface IBrokerAccountSelectorItemViewModel
+	public interface IBrokerAccountSelectorItemViewModel : ICopyAccountSelectorItemViewModel
 	{
 	}
 }
