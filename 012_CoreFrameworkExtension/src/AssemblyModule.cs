@@ -1,6 +1,8 @@
 using Core.Container.Build;
 using Core.Container.Modules;
+using Core.Framework.Extension.Implementation.Tasks;
 using Core.Framework.Extension.Implementation.Time;
+using Core.Framework.Extension.Tasks;
 using Core.Framework.Extension.Time;
 
 namespace Core.Framework.Extension
@@ -14,6 +16,7 @@ namespace Core.Framework.Extension
 		{
 			builder.RegisterInstancePerDependency<StopwatchImplementation, IStopwatch>();
 			builder.RegisterSingleInstance<TimeZoneInfoProvider, ITimeZoneInfoProvider>();
+			builder.RegisterSingleInstance<TaskFactoryImplementation, ITaskFactory>();
 		}
 	}
 }
