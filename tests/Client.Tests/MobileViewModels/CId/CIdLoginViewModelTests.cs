@@ -38,6 +38,7 @@ namespace Client.Tests.MobileViewModels.CId
     {
         private readonly Fake<IConnectionManager> _connectionManager;
         private readonly CIdLoginViewModel _viewModel;
+        private Promise<CIdCredentialsAuthenticationResult> _loginRequest;
 
         public CIdLoginViewModelTests()
         {
@@ -49,10 +50,10 @@ namespace Client.Tests.MobileViewModels.CId
                     : null);
             Resolver.Instance.Initialize(componentContext.Instance);
 
-            // The login request never completes here, so the screen stays busy after sending it.
+            // The login request stays pending until the test answers it, as the identity service would.
             _connectionManager = Fake<IConnectionManager>.Create((method, args) =>
                 method.Name == nameof(IConnectionManager.LoginToCIdWithCredentials)
-                    ? new Promise<CIdCredentialsAuthenticationResult>()
+                    ? _loginRequest = new Promise<CIdCredentialsAuthenticationResult>()
                     : null);
             var analyticService = Fake<IAnalyticService>.Create().Instance;
 
@@ -100,10 +101,15 @@ namespace Client.Tests.MobileViewModels.CId
             _viewModel.IsKeepMeLoggedInSelected = false;
 
             _viewModel.LoginCommand.Execute();
+            var canLoginWhileSending = _viewModel.LoginCommand.CanExecute();
+            // Answered before the checks: xunit waits for the async void login to end.
+            _loginRequest.RaiseCompleted(new CIdCredentialsAuthenticationResult("token", "one-time token", null, "reconnect token"));
 
             Assert.False(_viewModel.HasErrors);
             var call = Assert.Single(_connectionManager.CallsOf(nameof(IConnectionManager.LoginToCIdWithCredentials)));
             Assert.Equal(new object[] { "trader@example.com", "secret", false }, call);
+            Assert.False(canLoginWhileSending);
+            Assert.True(_viewModel.LoginCommand.CanExecute());
         }
 
         [Fact]
