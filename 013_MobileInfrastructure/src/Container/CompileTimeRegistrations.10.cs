@@ -167,6 +167,12 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.SymbolInWatchlists.ManageSymbolInWatchlistCommand), Core.Container.Attributes.InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.SymbolInWatchlists.IManageSymbolInWatchlistCommand));
             }
+            if (serviceType.FullName == "Mobile.ViewModels.CId.Solsato.SolsatoAuthenticationViewModel")
+            {
+                // Matched by the concrete class name alone. The concrete class is also the only
+                // listed service.
+                return CreateRegistrations(typeof(Mobile.ViewModels.CId.Solsato.SolsatoAuthenticationViewModel), Core.Container.Attributes.InstanceKind.Single, Owned.ByContainer, typeof(Mobile.ViewModels.CId.Solsato.SolsatoAuthenticationViewModel));
+            }
 
             return EmptyArray;
         }
@@ -186,6 +192,10 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels.IModifyOrderTakeProfitViewModel")
             {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels.ModifyOrderTakeProfitViewModel), Core.Container.Attributes.InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.ViewModels.Apps.TradeApp.Orders.Modify.ChildViewModels.IModifyOrderTakeProfitViewModel));
+            }
+            if (serviceType.FullName == "Common.Domain.Repositories.Account.VisibleLinkedAccountRepository")
+            {
+                return CreateRegistrations(typeof(Common.Domain.Repositories.Account.VisibleLinkedAccountRepository), Core.Container.Attributes.InstanceKind.Single, Owned.ByContainer, typeof(Common.Domain.Repositories.Account.IVisibleLinkedAccountRepository), typeof(Common.Domain.Repositories.Account.VisibleLinkedAccountRepository));
             }
 
             return EmptyArray;

@@ -179,11 +179,6 @@ namespace Mobile.Infrastructure.Container
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Navigation.MultiAppNavigationService), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, typeof(global::Mobile.ViewModels.Navigation.IMultiAppNavigationService));
             }
 
-            if (serviceType.FullName == "Mobile.ViewModels.CId.Solsato.ISolsatoCIdCreateAccountViewModel")
-            {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.CId.Solsato.SolsatoCIdCreateAccountViewModel), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally, typeof(global::Mobile.ViewModels.CId.Solsato.ISolsatoCIdCreateAccountViewModel));
-            }
-
             return EmptyArray;
         }
 

@@ -147,13 +147,13 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Lazy.LazyRepositoryRequestSenderFactory), InstanceKind.Single, Owned.ByContainer, typeof(Common.Infrastructure.Server.Repositories.Lazy.ILazyRepositoryRequestSenderFactory));
             }
-            else if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.ICIdNotificationTranslatorBase`2[[Core.Connection.Protobuf.CId.Messages.ProtoCHNotification, Core.Connection.Protobuf.CId, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.CId.EmailAlerts.ICIdEmailAlert, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            else if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.ICIdNotificationTranslatorBase`2[[Core.Connection.Protobuf.CId.Messages.ProtoCHNotification, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.CId.EmailAlerts.ICIdEmailAlert, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 // This entry is keyed by the generic base but also answers to
                 // ICIdEmailAlertTranslator. Only the base name is matched in this method.
                 return CreateRegistrations(typeof(Common.Infrastructure.Server.Connection.CId.Translators.CIdEmailAlertTranslator), InstanceKind.Single, Owned.ByContainer, typeof(Common.Infrastructure.Server.Connection.CId.Translators.ICIdEmailAlertTranslator), typeof(Common.Infrastructure.Server.Connection.CId.Translators.ICIdNotificationTranslatorBase<Core.Connection.Protobuf.CId.Messages.ProtoCHNotification, Common.Domain.CId.EmailAlerts.ICIdEmailAlert>));
             }
-            else if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.ICIdNotificationTranslatorBase`2[[Core.Connection.Protobuf.CId.Messages.ProtoCHMarginCall, Core.Connection.Protobuf.CId, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.CId.EmailAlerts.CIdMarginCall, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            else if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.ICIdNotificationTranslatorBase`2[[Core.Connection.Protobuf.CId.Messages.ProtoCHMarginCall, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.CId.EmailAlerts.CIdMarginCall, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 return CreateRegistrations(typeof(Common.Infrastructure.Server.Connection.CId.Translators.CIdMarginCallNotificationTranslator), InstanceKind.Single, Owned.ByContainer, typeof(Common.Infrastructure.Server.Connection.CId.Translators.ICIdMarginCallNotificationTranslator), typeof(Common.Infrastructure.Server.Connection.CId.Translators.ICIdNotificationTranslatorBase<Core.Connection.Protobuf.CId.Messages.ProtoCHMarginCall, Common.Domain.CId.EmailAlerts.CIdMarginCall>));
             }
@@ -263,11 +263,11 @@ namespace Mobile.Infrastructure.Container
 
         private static SingleThreadComponentRegistration[] GetRegistrations164(System.Type serviceType)
         {
-            if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.TrendBars.IGetHistoricalDataQueueService`1[[Common.Domain.TrendBars.HistoricalTrendBarsPromiseResult, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.TrendBars.IGetHistoricalDataQueueService`1[[Common.Domain.TrendBars.HistoricalTrendBarsPromiseResult, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.TrendBars.GetHistoricalTrendBarsQueueService), InstanceKind.Single, Owned.ByContainer, typeof(Common.Infrastructure.Server.Repositories.TrendBars.IGetHistoricalDataQueueService<Common.Domain.TrendBars.HistoricalTrendBarsPromiseResult>));
             }
-            else if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.TrendBars.IGetHistoricalDataQueueService`1[[Common.Infrastructure.Server.ChartSource.ChartSourceWithLiveDataPromiseResult`1[[Common.Domain.TrendBars.TrendBar, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]], Common.Infrastructure.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            else if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.TrendBars.IGetHistoricalDataQueueService`1[[Common.Infrastructure.Server.ChartSource.ChartSourceWithLiveDataPromiseResult`1[[Common.Domain.TrendBars.TrendBar, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]], Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 // A second closed form of IGetHistoricalDataQueueService maps to a range-bar
                 // implementation. Which queue service is built depends entirely on the type

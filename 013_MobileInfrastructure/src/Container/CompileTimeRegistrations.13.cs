@@ -134,7 +134,7 @@ namespace Mobile.Infrastructure.Container
       // Infrastructure.Server symbol namespace.
       if (serviceType.FullName == "Common.Domain.Repositories.Assets.IAssetRepository")
         return CreateRegistrations(typeof(Common.Infrastructure.Server.Symbol.CTraderAssetRepository), InstanceKind.Single, Owned.ByContainer, typeof(Common.Domain.Repositories.Assets.IAssetRepository));
-      if (serviceType.FullName == "Common.Domain.Deals.IDealByIdService`1[[Common.Domain.Deals.IDeal, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+      if (serviceType.FullName == "Common.Domain.Deals.IDealByIdService`1[[Common.Domain.Deals.IDeal, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
         return CreateRegistrations(typeof(Common.Infrastructure.Server.Deals.DealByIdService), InstanceKind.Single, Owned.ByContainer, typeof(Common.Domain.Deals.IDealByIdService<Common.Domain.Deals.IDeal>), typeof(Common.Domain.Trade.IDomainEntityByIdService<Common.Domain.Deals.IDeal>));
       if (serviceType.FullName == "Mobile.CrossDomain.MobileSmallDomainMessageDispatcherFactory")
         return CreateRegistrations(typeof(Mobile.CrossDomain.MobileSmallDomainMessageDispatcherFactory), InstanceKind.Single, Owned.ByContainer, typeof(Mobile.CrossDomain.MobileSmallDomainMessageDispatcherFactory));

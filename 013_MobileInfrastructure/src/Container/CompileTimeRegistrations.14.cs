@@ -220,7 +220,7 @@ namespace Mobile.Infrastructure.Container
 		{
 			if (serviceType.FullName == "Common.Domain.Repositories.Account.IWhiteLabelFilteredAccountRepository")
 			{
-				return CreateRegistrations(typeof(Common.Domain.Repositories.Account.WhiteLabelFilteredAccountRepository), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new[] { typeof(Common.Domain.Repositories.Account.IWhiteLabelFilteredAccountRepository) });
+				return CreateRegistrations(typeof(Common.Domain.Repositories.Account.WhiteLabelFilteredAccountRepository), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new[] { typeof(Common.Domain.Repositories.Account.IWhiteLabelFilteredAccountRepository), typeof(Common.Domain.Repositories.Account.WhiteLabelFilteredAccountRepository) });
 			}
 
 			if (serviceType.FullName == "Common.ViewModels.PartnerCenter.IPartnerGroupCalculationService")

@@ -178,8 +178,8 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(
                     typeof(global::Mobile.ViewModels.Apps.TradeApp.Autochartists.Details.AutochartistDetailsViewModelFactory),
-                    InstanceKind.Single,
-                    Owned.ByContainer,
+                    InstanceKind.PerDependency,
+                    Owned.Externally,
                     new[] {
                         typeof(global::Mobile.ViewModels.Apps.TradeApp.Autochartists.Details.IAutochartistDetailsViewModelFactory)});
             }
@@ -197,7 +197,8 @@ namespace Mobile.Infrastructure.Container
                     InstanceKind.Single,
                     Owned.ByContainer,
                     new[] {
-                        typeof(global::Common.Domain.Repositories.Account.IVisibleLinkedAccountRepository)});
+                        typeof(global::Common.Domain.Repositories.Account.IVisibleLinkedAccountRepository),
+                        typeof(global::Common.Domain.Repositories.Account.VisibleLinkedAccountRepository)});
             }
 
             // The lookup key is the listener interface, but the implementation is
@@ -585,14 +586,14 @@ namespace Mobile.Infrastructure.Container
 
         private static SingleThreadComponentRegistration[] GetRegistrations203(Type serviceType)
         {
-            // PerDependency with Owned.Externally, unlike the Single entries further down this
-            // group. Each requester gets its own PositionRecalculationScheduler.
+            // PerLifetimeScope with Owned.ByContainer, unlike the Single entries further down this
+            // group. The requesters in one lifetime scope share its PositionRecalculationScheduler.
             if (serviceType.FullName == typeof(global::Common.Infrastructure.Server.Repositories.Positions.Calculations.IPositionRecalculationScheduler).FullName)
             {
                 return CreateRegistrations(
                     typeof(global::Common.Infrastructure.Server.Repositories.Positions.Calculations.PositionRecalculationScheduler),
-                    InstanceKind.PerDependency,
-                    Owned.Externally,
+                    InstanceKind.PerLifetimeScope,
+                    Owned.ByContainer,
                     new[] {
                         typeof(global::Common.Infrastructure.Server.Repositories.Positions.Calculations.IPositionRecalculationScheduler)});
             }

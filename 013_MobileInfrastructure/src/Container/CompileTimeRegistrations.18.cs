@@ -176,7 +176,7 @@ namespace Mobile.Infrastructure.Container
                 return CreateRegistrations(typeof(global::Mobile.Infrastructure.Copy.Conversions.ConversionRateService), InstanceKind.Single, Owned.ByContainer, new [] { typeof(global::Mobile.Domain.Copy.Conversions.IConversionRateService) });
 
             if (serviceType.FullName == "Mobile.ViewModels.Kyc.Properties.Selectable.Factories.IUploadDocumentsPropertyViewModelsFactory")
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Kyc.Properties.Selectable.Factories.UploadDocumentsPropertyViewModelsFactory), InstanceKind.Single, Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Kyc.Properties.Selectable.Factories.IUploadDocumentsPropertyViewModelsFactory) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Kyc.Properties.Selectable.Factories.UploadDocumentsPropertyViewModelsFactory), InstanceKind.PerDependency, Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Kyc.Properties.Selectable.Factories.IUploadDocumentsPropertyViewModelsFactory) });
 
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Panels.IBoundaryProvider")
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Panels.BoundaryProvider), InstanceKind.PerDependency, Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Chart.Panels.IBoundaryProvider) });

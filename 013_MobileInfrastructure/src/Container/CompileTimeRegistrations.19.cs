@@ -90,7 +90,7 @@ namespace Mobile.Infrastructure.Container
                 return CreateRegistrations(typeof(AggregatedTradingNotificationsFilter), InstanceKind.Single, Owned.ByContainer, typeof(IAggregatedTradingNotificationsFilter));
 
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.IFindAndAddSymbolsToolbarItemViewModel")
-                return CreateRegistrations(typeof(FindAndAddSymbolsToolbarItemViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IFindAndAddSymbolsToolbarItemViewModel));
+                return CreateRegistrations(typeof(FindAndAddSymbolsToolbarItemViewModel), InstanceKind.PerLifetimeScope, Owned.ByContainer, typeof(IFindAndAddSymbolsToolbarItemViewModel));
 
             // When nothing matches, the method returns the empty array rather than null, so an
             // unknown contract reads as zero registrations instead of an error.
@@ -132,6 +132,9 @@ namespace Mobile.Infrastructure.Container
 
             if (serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal.IWithdrawalInitialUrlValueSource")
                 return CreateRegistrations(typeof(WithdrawalInitialUrlValueSource), InstanceKind.PerDependency, Owned.Externally, typeof(IWithdrawalInitialUrlValueSource));
+
+            if (serviceType.FullName == "Mobile.ViewModels.CId.Solsato.ISolsatoCIdCreateAccountViewModel")
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.CId.Solsato.SolsatoCIdCreateAccountViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(global::Mobile.ViewModels.CId.Solsato.ISolsatoCIdCreateAccountViewModel));
 
             return EmptyArray;
         }
@@ -299,9 +302,8 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.TutorialStates.ILetsSwitchToLiveAccountTutorialState")
                 return CreateRegistrations(typeof(LetsSwitchToLiveAccountTutorialState), InstanceKind.PerDependency, Owned.Externally, typeof(ILetsSwitchToLiveAccountTutorialState));
 
-            // Unlike the other value source factories in this file, this one is PerDependency.
             if (serviceType.FullName == "Mobile.ViewModels.Controls.Protections.Validation.Price.IStopLossPriceLimitValueSourceFactory")
-                return CreateRegistrations(typeof(StopLossPriceLimitValueSourceFactory), InstanceKind.PerDependency, Owned.Externally, typeof(IStopLossPriceLimitValueSourceFactory));
+                return CreateRegistrations(typeof(StopLossPriceLimitValueSourceFactory), InstanceKind.Single, Owned.ByContainer, typeof(IStopLossPriceLimitValueSourceFactory));
 
             if (serviceType.FullName == "Mobile.ViewModels.Chart.NewDrawings.IUIThreadTransformationsProvider")
                 return CreateRegistrations(typeof(UIThreadTransformationsProvider), InstanceKind.PerDependency, Owned.Externally, typeof(IUIThreadTransformationsProvider));

@@ -189,7 +189,7 @@ namespace Mobile.Infrastructure.Container
                     Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.Domain.Chat.IChatMessageLoader) });
 
-            if (serviceType.FullName == "Mobile.ViewModels.Base.IRepositoryContextWatcher`1[[Common.Domain.Symbols.ISymbol, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            if (serviceType.FullName == "Mobile.ViewModels.Base.IRepositoryContextWatcher`1[[Common.Domain.Symbols.ISymbol, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
                 return CreateRegistrations(typeof(Mobile.ViewModels.Symbols.Watcher.SymbolContextWatcher),
                     Core.Container.Attributes.InstanceKind.PerLifetimeScope, Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.ViewModels.Base.IRepositoryContextWatcher<Common.Domain.Symbols.ISymbol>) });

@@ -294,13 +294,13 @@ namespace Mobile.Infrastructure.Container
 		    // arity. A version change in either argument's assembly changes FullName, so this
 		    // literal stops matching and the lookup returns EmptyArray. Keep the embedded versions
 		    // in step with the referenced assemblies.
-		    if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IProtoDomainOneWayTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoDealOffset, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Deals.IOffset, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+		    if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IProtoDomainOneWayTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoDealOffset, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Deals.IOffset, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 			    // OffsetTranslator is listed under both the one-way contract and ITranslator with
 			    // the same type arguments. Only the one-way name is a key here.
 			    return CreateRegistrations(typeof (Common.Infrastructure.Server.Translators.OffsetTranslator), InstanceKind.Single, Core.Container.Build.Owned.ByContainer, typeof(Common.Infrastructure.Server.Translators.IProtoDomainOneWayTranslator<Core.Connection.Protobuf.Server.Common.ProtoDealOffset, Common.Domain.Deals.IOffset>), typeof(Common.Infrastructure.Server.Translators.ITranslator<Core.Connection.Protobuf.Server.Common.ProtoDealOffset, Common.Domain.Deals.IOffset>));
 			}
-		    if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IProtoDomainOneWayTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoSymbolCategory, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Symbols.ISymbolCategory, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+		    if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IProtoDomainOneWayTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoSymbolCategory, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Symbols.ISymbolCategory, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 			    // This implementation is reached only through the one-way translator key, yet it
 			    // is listed under five contracts. These include ISymbolCategoryTranslator and
@@ -314,7 +314,7 @@ namespace Mobile.Infrastructure.Container
 			}
 		    // The key's literal carries the same assembly versions as the two above. Bumping one
 		    // assembly means updating every literal that embeds it.
-		    if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IProtoDomainOneWayTranslator`2[[Core.Connection.Protobuf.Server.Common.ITickDataInServerFormat, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.ITickData, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+		    if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IProtoDomainOneWayTranslator`2[[Core.Connection.Protobuf.Server.Common.ITickDataInServerFormat, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.ITickData, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 			    // Unlike the two translators above, only the one-way contract is listed. The
 			    // implementation lives under ChartSource.Ticks while the key names the Translators

@@ -22,7 +22,7 @@ namespace Mobile.Infrastructure.Container
                         typeof(Common.ViewModels.SymbolInfo.Providers.Factories.ISymbolInfoProvidersFactory)
                     });
             }
-            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoDepthSnapshotEntry, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.PriceSnapshot.DepthSnapshotEntry, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoDepthSnapshotEntry, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.PriceSnapshot.DepthSnapshotEntry, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 // The key above is the FullName of a closed generic type, and each type argument
                 // in it is assembly-qualified with name, version, culture and public key token.
@@ -33,7 +33,7 @@ namespace Mobile.Infrastructure.Container
                         typeof(Common.Infrastructure.Server.Translators.ITranslator<Core.Connection.Protobuf.Server.Common.ProtoDepthSnapshotEntry, Common.Domain.PriceSnapshot.DepthSnapshotEntry>)
                     });
             }
-            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoDealOffset, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Deals.IOffset, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoDealOffset, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Deals.IOffset, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 // The service list is wider than the key, because the same implementation also
                 // provides IProtoDomainOneWayTranslator. This method tests only the ITranslator
@@ -43,13 +43,13 @@ namespace Mobile.Infrastructure.Container
                         typeof(Common.Infrastructure.Server.Translators.ITranslator<Core.Connection.Protobuf.Server.Common.ProtoDealOffset, Common.Domain.Deals.IOffset>)
                     });
             }
-            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoSwapCalculationRecord, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.NewPositions.ISwapCalculationRecord, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoSwapCalculationRecord, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.NewPositions.ISwapCalculationRecord, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 return CreateRegistrations(typeof(Common.Infrastructure.Server.Translators.SwapCalculationRecordTranslator), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new Type[]{
                         typeof(Common.Infrastructure.Server.Translators.ITranslator<Core.Connection.Protobuf.Server.Common.ProtoSwapCalculationRecord, Common.Domain.NewPositions.ISwapCalculationRecord>)
                     });
             }
-            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoSymbolCategory, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Symbols.ISymbolCategory, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoSymbolCategory, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Symbols.ISymbolCategory, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 // One implementation is listed under five services: the non-generic
                 // ISymbolCategoryTranslator, the proto-to-domain interfaces and
@@ -63,13 +63,13 @@ namespace Mobile.Infrastructure.Container
                         typeof(Common.Infrastructure.Server.Translators.ITranslator<Core.Connection.Protobuf.Server.Common.ProtoSymbolCategory, Common.Domain.Symbols.ISymbolCategory>)
                     });
             }
-            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoDepositWithdraw, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Trade.ITransaction, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoDepositWithdraw, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Trade.ITransaction, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 return CreateRegistrations(typeof(Common.Infrastructure.Server.Translators.TransactionTranslator), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new Type[]{
                         typeof(Common.Infrastructure.Server.Translators.ITranslator<Core.Connection.Protobuf.Server.Common.ProtoDepositWithdraw, Common.Domain.Trade.ITransaction>)
                     });
             }
-            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoBonusDepositWithdraw, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Bonuses.IBonusTransaction, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoBonusDepositWithdraw, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Bonuses.IBonusTransaction, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 // Throughout this file, Owned.Externally appears only together with PerDependency,
                 // and Owned.ByContainer only with Single or PerLifetimeScope. Keep that pairing
@@ -78,7 +78,7 @@ namespace Mobile.Infrastructure.Container
                         typeof(Common.Infrastructure.Server.Translators.ITranslator<Core.Connection.Protobuf.Server.Common.ProtoBonusDepositWithdraw, Common.Domain.Bonuses.IBonusTransaction>)
                     });
             }
-            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.CId.Messages.ProtoHubCloudCreateRes, Core.Connection.Protobuf.CId, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.CId.Watchlist.HubCloudObjectVersion, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.CId.Messages.ProtoHubCloudCreateRes, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.CId.Watchlist.HubCloudObjectVersion, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 // HubCloudCrudTranslator provides two closed ITranslator interfaces, one for
                 // create responses and one for update responses, so two keys lead to it. Both
@@ -91,7 +91,7 @@ namespace Mobile.Infrastructure.Container
                         typeof(Common.Infrastructure.Server.Translators.ITranslator<Core.Connection.Protobuf.CId.Messages.ProtoHubCloudUpdateRes, Common.Domain.CId.Watchlist.HubCloudObjectVersion>)
                     });
             }
-            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.CId.Messages.ProtoHubCloudUpdateRes, Core.Connection.Protobuf.CId, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.CId.Watchlist.HubCloudObjectVersion, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.CId.Messages.ProtoHubCloudUpdateRes, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.CId.Watchlist.HubCloudObjectVersion, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 // This branch mirrors the create-response branch above and must stay identical to
                 // it.
@@ -101,7 +101,7 @@ namespace Mobile.Infrastructure.Container
                         typeof(Common.Infrastructure.Server.Translators.ITranslator<Core.Connection.Protobuf.CId.Messages.ProtoHubCloudUpdateRes, Common.Domain.CId.Watchlist.HubCloudObjectVersion>)
                     });
             }
-            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.CId.Messages.ProtoHubCloudGetAllRes, Core.Connection.Protobuf.CId, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[System.Collections.Generic.IList`1[[Common.Domain.CId.Watchlist.HubCloudWatchlist, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]], System.Private.CoreLib, Version=4.0.0.0, Culture=neutral, PublicKeyToken=7cec85d7bea7798e]]")
+            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.CId.Messages.ProtoHubCloudGetAllRes, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[System.Collections.Generic.IList`1[[Common.Domain.CId.Watchlist.HubCloudWatchlist, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]], System.Private.CoreLib, Version=10.0.0.0, Culture=neutral, PublicKeyToken=7cec85d7bea7798e]]")
             {
                 // The second type argument is the interface IList<T>, not a concrete list. A
                 // request for ITranslator with List<T> or IEnumerable<T> has a different FullName
@@ -112,7 +112,7 @@ namespace Mobile.Infrastructure.Container
                         typeof(Common.Infrastructure.Server.Translators.ITranslator<Core.Connection.Protobuf.CId.Messages.ProtoHubCloudGetAllRes, System.Collections.Generic.IList<Common.Domain.CId.Watchlist.HubCloudWatchlist>>)
                     });
             }
-            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.CId.Messages.ProtoHubCloudSearchRes, Core.Connection.Protobuf.CId, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[System.Collections.Generic.IList`1[[Common.Domain.CId.Watchlist.HubCloudWatchlistOrder, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]], System.Private.CoreLib, Version=4.0.0.0, Culture=neutral, PublicKeyToken=7cec85d7bea7798e]]")
+            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.CId.Messages.ProtoHubCloudSearchRes, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[System.Collections.Generic.IList`1[[Common.Domain.CId.Watchlist.HubCloudWatchlistOrder, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]], System.Private.CoreLib, Version=10.0.0.0, Culture=neutral, PublicKeyToken=7cec85d7bea7798e]]")
             {
                 // This branch and the next share ProtoHubCloudSearchRes as the source type. Only
                 // the list element type in the key differs, HubCloudWatchlistOrder here and
@@ -122,7 +122,7 @@ namespace Mobile.Infrastructure.Container
                         typeof(Common.Infrastructure.Server.Translators.ITranslator<Core.Connection.Protobuf.CId.Messages.ProtoHubCloudSearchRes, System.Collections.Generic.IList<Common.Domain.CId.Watchlist.HubCloudWatchlistOrder>>)
                     });
             }
-            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.CId.Messages.ProtoHubCloudSearchRes, Core.Connection.Protobuf.CId, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[System.Collections.Generic.IList`1[[Common.Domain.CId.Watchlist.HubCloudWatchlist, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]], System.Private.CoreLib, Version=4.0.0.0, Culture=neutral, PublicKeyToken=7cec85d7bea7798e]]")
+            else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.ITranslator`2[[Core.Connection.Protobuf.CId.Messages.ProtoHubCloudSearchRes, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[System.Collections.Generic.IList`1[[Common.Domain.CId.Watchlist.HubCloudWatchlist, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]], System.Private.CoreLib, Version=10.0.0.0, Culture=neutral, PublicKeyToken=7cec85d7bea7798e]]")
             {
                 return CreateRegistrations(typeof(Common.Infrastructure.Server.Connection.CId.Translators.WatchlistSearchResponseToDomainTranslator), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new Type[]{
                         typeof(Common.Infrastructure.Server.Connection.CId.Translators.IWatchlistSearchResponseToDomainTranslator),
@@ -254,7 +254,7 @@ namespace Mobile.Infrastructure.Container
                         typeof(Common.Domain.Targets.ITargetLoader)
                     });
             }
-            else if (serviceType.FullName == "Common.Domain.Repositories.Collections.IRepositoryItemsEventsListener`1[[Common.Domain.Trading.Positions.IPosition, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            else if (serviceType.FullName == "Common.Domain.Repositories.Collections.IRepositoryItemsEventsListener`1[[Common.Domain.Trading.Positions.IPosition, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 // AggregatedPositionRepository is found through its listener interface for
                 // IPosition repository events. The listed services also include

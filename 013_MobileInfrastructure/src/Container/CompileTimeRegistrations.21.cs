@@ -125,7 +125,7 @@ namespace Mobile.Infrastructure.Container
             // therefore matches only while both argument assemblies keep exactly that identity. If
             // either assembly's version changes, this branch stops matching and the request falls
             // through to EmptyArray, and nothing fails at compile time.
-            if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IAsyncTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoPositionDetailsRes, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Trading.Orders.IPositionDetails, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IAsyncTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoPositionDetailsRes, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Trading.Orders.IPositionDetails, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 // The implementation is non-generic and serves two closed generic interfaces. Only
                 // the IAsyncTranslator form above is used as a lookup key here; a request for
@@ -161,9 +161,9 @@ namespace Mobile.Infrastructure.Container
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolOverviewTabsProvider")
             {
-                // This is a PerDependency entry with Owned.Externally; its key and its only
+                // This is a PerLifetimeScope entry with Owned.ByContainer; its key and its only
                 // service are the same interface.
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewTabsProvider), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolOverviewTabsProvider) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewTabsProvider), global::Core.Container.Attributes.InstanceKind.PerLifetimeScope, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolOverviewTabsProvider) });
             }
             return EmptyArray;
         }
@@ -363,7 +363,7 @@ namespace Mobile.Infrastructure.Container
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.ChatApp.IChatMessageViewModelFactory")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.ChatApp.ChatMessageViewModelFactory), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Apps.ChatApp.IChatMessageViewModelFactory) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.ChatApp.ChatMessageViewModelFactory), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Apps.ChatApp.IChatMessageViewModelFactory) });
             }
             return EmptyArray;
         }

@@ -34,23 +34,23 @@ namespace Mobile.Infrastructure.Container
             }
             
             // For a closed generic type, FullName embeds each type argument's assembly-qualified
-            // name, including Version=4.2.0.0. If Core.Connection.Protobuf.Server or Common.Domain
+            // name, including Version=0.0.0.0. If the Client assembly
             // changes version or name, this string no longer matches. A request for the open
             // generic IAsyncMultiTranslator`2 has no bracketed arguments, so it never matches
             // here.
-            if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IAsyncMultiTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoDeal, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Deals.IFrontendClosingLightDeal, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IAsyncMultiTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoDeal, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Deals.IFrontendClosingLightDeal, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 return CreateRegistrations(typeof(Common.Infrastructure.Server.Translators.ClosingProtoDealToLightDealTranslator), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, serviceType);
             }
 
-            if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IAsyncMultiTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoDeal, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Deals.IDeal, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IAsyncMultiTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoDeal, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Deals.IDeal, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 // DealTranslator also lists IProtoDealToDealTranslator as a served type, after the
                 // requested type.
                 return CreateRegistrations(typeof(Common.Infrastructure.Server.Translators.DealTranslator), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, serviceType, typeof(Common.Infrastructure.Server.Translators.IProtoDealToDealTranslator));
             }
 
-            if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IAsyncMultiTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoTraderGetPriceSnapshotRes, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Deals.IDepthSnapshot, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IAsyncMultiTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoTraderGetPriceSnapshotRes, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Deals.IDepthSnapshot, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 return CreateRegistrations(typeof(Common.Infrastructure.Server.Translators.DepthSnapshotAsyncMultiTranslator), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, serviceType);
             }
@@ -58,12 +58,12 @@ namespace Mobile.Infrastructure.Container
             // This key shares its target type IFrontendClosingLightDeal with the
             // ClosingProtoDealToLightDealTranslator entry. It differs only in the source type
             // ProtoLightClosingDeal, so both keys stay distinct and neither shadows the other.
-            if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IAsyncMultiTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoLightClosingDeal, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Deals.IFrontendClosingLightDeal, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IAsyncMultiTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoLightClosingDeal, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Deals.IFrontendClosingLightDeal, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 return CreateRegistrations(typeof(Common.Infrastructure.Server.Translators.LightDealTranslator), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, serviceType);
             }
 
-            if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IAsyncMultiTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoOrder, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Trading.Orders.IOrder, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IAsyncMultiTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoOrder, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Trading.Orders.IOrder, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 // The extra interface IProtoOrderToOrderTranslator is passed before the requested
                 // type here, the reverse of the DealTranslator entry. Both are still listed as
@@ -392,7 +392,7 @@ namespace Mobile.Infrastructure.Container
         /// </summary>
         private static Core.Container.Build.SingleThreadComponentRegistration[] GetRegistrations326(System.Type serviceType)
         {
-            if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.Deals.Caching.IBackgroundProtoObjectConverter`2[[Core.Connection.Protobuf.Server.Common.ProtoDeal, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Core.Connection.Protobuf.Server.Common.ProtoLightClosingDeal, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.Deals.Caching.IBackgroundProtoObjectConverter`2[[Core.Connection.Protobuf.Server.Common.ProtoDeal, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Core.Connection.Protobuf.Server.Common.ProtoLightClosingDeal, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Deals.Caching.BackgroundProtoDealToLightDealConverter), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, serviceType);
             }

@@ -127,7 +127,7 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations328(Type serviceType)
         {
             if (serviceType.FullName == "Mobile.ViewModels.Settings.Alerts.IAlertViewModelsFactory")
-                return CreateRegistrations(typeof(AlertViewModelsFactory), InstanceKind.Single, Owned.ByContainer,
+                return CreateRegistrations(typeof(AlertViewModelsFactory), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(IAlertViewModelsFactory)});
             if (serviceType.FullName == "Mobile.ViewModels.Kyc.IActivateAccountService")
                 return CreateRegistrations(typeof(ActivateAccountService), InstanceKind.Single, Owned.ByContainer,
@@ -154,9 +154,9 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Symbols.Trade.RegularTrade.ISymbolRegularTradeViewModel")
                 return CreateRegistrations(typeof(SymbolRegularTradeViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(ISymbolRegularTradeViewModel)});
-            // A PerDependency command; each requester gets its own instance.
+            // A PerLifetimeScope command; the requesters in one lifetime scope share it.
             if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.Commands.TestTools.IToggleChartTestToolsCommand")
-                return CreateRegistrations(typeof(ToggleChartTestToolsCommand), InstanceKind.PerDependency, Owned.Externally,
+                return CreateRegistrations(typeof(ToggleChartTestToolsCommand), InstanceKind.PerLifetimeScope, Owned.ByContainer,
                     new Type[] {typeof(IToggleChartTestToolsCommand)});
             return EmptyArray;
         }
@@ -196,7 +196,7 @@ namespace Mobile.Infrastructure.Container
                     new Type[] {typeof(IChartTutorialViewModel)});
             // Only the concrete type is registered; no interface maps to this view model.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.Filter.StrategyProvidersFilterViewModel")
-                return CreateRegistrations(typeof(StrategyProvidersFilterViewModel), InstanceKind.PerDependency, Owned.Externally,
+                return CreateRegistrations(typeof(StrategyProvidersFilterViewModel), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(StrategyProvidersFilterViewModel)});
             return EmptyArray;
         }

@@ -176,7 +176,7 @@ public partial class CompileTimeRegistrations : Core.Container.Registry.ICompile
 			// One implementation is listed under two interfaces. Only IVerboseLoggingProvider is
 			// matched in this method, so a lookup by IVerboseLoggingService's name returns
 			// EmptyArray here even though that interface is in the service list.
-			return CreateRegistrations(typeof(Core.Framework.Extension.Application.Configuration.VerboseLoggingService), InstanceKind.PerDependency, Owned.Externally, new Type[] { typeof(Core.Framework.Extension.Application.Configuration.IVerboseLoggingProvider), typeof(Core.Framework.Extension.Application.Configuration.IVerboseLoggingService) });
+			return CreateRegistrations(typeof(Core.Framework.Extension.Application.Configuration.VerboseLoggingService), InstanceKind.Single, Owned.ByContainer, new Type[] { typeof(Core.Framework.Extension.Application.Configuration.IVerboseLoggingProvider), typeof(Core.Framework.Extension.Application.Configuration.IVerboseLoggingService) });
 		}
 
 		if (serviceType.FullName == "Common.Infrastructure.Server.ProfileManagement.Translation.IMaritalStatusQuestionTranslator")

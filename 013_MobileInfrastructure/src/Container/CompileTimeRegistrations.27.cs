@@ -118,7 +118,7 @@ namespace Mobile.Infrastructure.Container
             // The key and implementation names differ, TranslateSymbolPromise for
             // ITranslateSymbolModelPromise. Unlike the Single factories beside it, this one is
             // PerDependency.
-            if (serviceType.FullName == "Common.Infrastructure.Server.Symbol.ITranslateSymbolModelPromise") return CreateRegistrations(typeof(TranslateSymbolPromise), InstanceKind.PerDependency, Owned.Externally, typeof(ITranslateSymbolModelPromise));
+            if (serviceType.FullName == "Common.Infrastructure.Server.Symbol.Promises.ITranslateSymbolModelPromise") return CreateRegistrations(typeof(TranslateSymbolPromise), InstanceKind.PerDependency, Owned.Externally, typeof(ITranslateSymbolModelPromise));
             if (serviceType.FullName == "Common.Infrastructure.Server.GuiSettings.IGuiSettingsValidatorFactory") return CreateRegistrations(typeof(GuiSettingsValidatorFactory), InstanceKind.Single, Owned.ByContainer, typeof(IGuiSettingsValidatorFactory));
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Crosshair.Tool.ICrosshairValueSourceFactory") return CreateRegistrations(typeof(CrosshairValueSourceFactory), InstanceKind.Single, Owned.ByContainer, typeof(ICrosshairValueSourceFactory));
             // This factory is PerDependency, unlike most factories in this file, which are
@@ -156,7 +156,7 @@ namespace Mobile.Infrastructure.Container
         {
             // Same two-type pattern as above, with the concrete type listed before the interface.
             // The key is still the interface name.
-            if (serviceType.FullName == "Common.Domain.Protection.ITakeProfitProtectionFactory") return CreateRegistrations(typeof(TakeProfitProtectionFactory), InstanceKind.Single, Owned.ByContainer, typeof(TakeProfitProtectionFactory), typeof(ITakeProfitProtectionFactory));
+            if (serviceType.FullName == "Common.Domain.Protection.ITakeProfitProtectionFactory") return CreateRegistrations(typeof(TakeProfitProtectionFactory), InstanceKind.PerDependency, Owned.Externally, typeof(TakeProfitProtectionFactory), typeof(ITakeProfitProtectionFactory));
             if (serviceType.FullName == "Common.ViewModels.Positions.ICommissionsViewModelFactory") return CreateRegistrations(typeof(CommissionsViewModelFactory), InstanceKind.Single, Owned.ByContainer, typeof(ICommissionsViewModelFactory));
             if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.TutorialStates.IRealizeOurLossTutorialState") return CreateRegistrations(typeof(RealizeOurLossTutorialState), InstanceKind.PerDependency, Owned.Externally, typeof(IRealizeOurLossTutorialState));
             if (serviceType.FullName == "Mobile.Infrastructure.Connection.Trade.ICopyConnectionTumblerSwitch") return CreateRegistrations(typeof(CopyConnectionTumblerSwitch), InstanceKind.Single, Owned.ByContainer, typeof(ICopyConnectionTumblerSwitch));
@@ -218,7 +218,6 @@ namespace Mobile.Infrastructure.Container
 
         private static SingleThreadComponentRegistration[] GetRegistrations386(Type serviceType)
         {
-            if (serviceType.FullName == "Common.Infrastructure.Server.ProfileManagement.Translation.ElteFenExperienceInYearsTranslator") return CreateRegistrations(typeof(ForexExperienceInYearsTranslator), InstanceKind.Single, Owned.ByContainer, typeof(ElteFenExperienceInYearsTranslator));
             if (serviceType.FullName == "Common.Domain.Repositories.Account.ILoginableLinkedAccountRepository") return CreateRegistrations(typeof(LoginableLinkedAccountRepository), InstanceKind.Single, Owned.ByContainer, typeof(ILoginableLinkedAccountRepository));
             if (serviceType.FullName == "Mobile.AlgoModel.SymbolsApi.IBigSymbolSettingsController") return CreateRegistrations(typeof(BigSymbolSettingsController), InstanceKind.PerDependency, Owned.Externally, typeof(IBigSymbolSettingsController));
             if (serviceType.FullName == "Mobile.AlgoModel.DataManager.IDataManagerAdapterDispatcher") return CreateRegistrations(typeof(DataManagerAdapterDispatcher), InstanceKind.Single, Owned.ByContainer, typeof(IDataManagerAdapterDispatcher));

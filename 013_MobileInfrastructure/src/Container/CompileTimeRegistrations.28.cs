@@ -103,7 +103,7 @@ namespace Mobile.Infrastructure.Container
             }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.IChartMainToolsPanelViewModel")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.ChartMainToolsPanelViewModel), InstanceKind.PerDependency, Owned.Externally, new[]{typeof(global::Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.IChartMainToolsPanelViewModel)});
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.ChartMainToolsPanelViewModel), InstanceKind.Single, Owned.ByContainer, new[]{typeof(global::Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel.IChartMainToolsPanelViewModel)});
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewViewModel")
             {
@@ -237,14 +237,14 @@ namespace Mobile.Infrastructure.Container
             // If any of these changes for the assembly holding HubCloudWatchlistOrder, the runtime
             // FullName changes and this comparison stops matching, with no error raised. The open
             // generic has no bracketed argument list in its FullName, so it never matches here.
-            if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.IHubCloudDomainToProtoTranslator`1[[Common.Domain.CId.Watchlist.HubCloudWatchlistOrder, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.IHubCloudDomainToProtoTranslator`1[[Common.Domain.CId.Watchlist.HubCloudWatchlistOrder, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Connection.CId.Translators.HubCloudWatchlistOrderToProtoTranslator), InstanceKind.Single, Owned.ByContainer, new[]{typeof(global::Common.Infrastructure.Server.Connection.CId.Translators.IHubCloudDomainToProtoTranslator<global::Common.Domain.CId.Watchlist.HubCloudWatchlistOrder>)});
             }
             // This is the same open interface as the entry above, closed over a different
             // argument. Only the bracketed type argument tells the two apart, and each maps to its
             // own translator class. Keep each string in step with the typeof on its return line.
-            if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.IHubCloudDomainToProtoTranslator`1[[Common.Domain.CId.Watchlist.HubCloudWatchlist, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+            if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.IHubCloudDomainToProtoTranslator`1[[Common.Domain.CId.Watchlist.HubCloudWatchlist, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
             {
                 return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Connection.CId.Translators.HubCloudWatchlistToProtoTranslator), InstanceKind.Single, Owned.ByContainer, new[]{typeof(global::Common.Infrastructure.Server.Connection.CId.Translators.IHubCloudDomainToProtoTranslator<global::Common.Domain.CId.Watchlist.HubCloudWatchlist>)});
             }
@@ -273,9 +273,9 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.Deals.Offsets.IDealOffsetsStorage")
             {
-                // The storage is PerDependency, so it pairs with Owned.Externally like the
-                // other PerDependency entries.
-                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Repositories.Deals.Offsets.DealOffsetsStorage), InstanceKind.PerDependency, Owned.Externally, new[]{typeof(global::Common.Infrastructure.Server.Repositories.Deals.Offsets.IDealOffsetsStorage)});
+                // The storage is Single, so it pairs with Owned.ByContainer like the other
+                // Single entries.
+                return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Repositories.Deals.Offsets.DealOffsetsStorage), InstanceKind.Single, Owned.ByContainer, new[]{typeof(global::Common.Infrastructure.Server.Repositories.Deals.Offsets.IDealOffsetsStorage)});
             }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Panels.Indicators.IIndicatorPanelViewModel")
             {
@@ -338,7 +338,7 @@ namespace Mobile.Infrastructure.Container
             }
             if (serviceType.FullName == "Mobile.ViewModels.Main.ICloseScreenService")
             {
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Main.CloseScreenService), InstanceKind.PerDependency, Owned.Externally, new[]{typeof(global::Mobile.ViewModels.Main.ICloseScreenService)});
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Main.CloseScreenService), InstanceKind.PerLifetimeScope, Owned.ByContainer, new[]{typeof(global::Mobile.ViewModels.Main.ICloseScreenService)});
             }
             if (serviceType.FullName == "Mobile.ViewModels.Base.ICurrentSymbolContextService")
             {

@@ -26,7 +26,7 @@ namespace Mobile.Infrastructure.Container
       // assembly name, Version, Culture and PublicKeyToken. A different version or signing of
       // either assembly, or a swapped argument order, stops this string matching, even though the
       // typeof list below still compiles.
-      if(serviceType.FullName == "Common.Infrastructure.Server.Translators.IProtoDomainTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoSymbolCategory, Core.Connection.Protobuf.Server, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Symbols.ISymbolCategory, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+      if(serviceType.FullName == "Common.Infrastructure.Server.Translators.IProtoDomainTranslator`2[[Core.Connection.Protobuf.Server.Common.ProtoSymbolCategory, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[Common.Domain.Symbols.ISymbolCategory, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
       {
         // One Single registration serves five contracts: the translator interface and four generic
         // views over the same ProtoSymbolCategory and ISymbolCategory pair. The lookup key above
@@ -66,7 +66,7 @@ namespace Mobile.Infrastructure.Container
       }
       if(serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal.IWithdrawalDemoViewModel")
       {
-        return CreateRegistrations( typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal.WithdrawalDemoViewModel), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally
+        return CreateRegistrations( typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal.WithdrawalDemoViewModel), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer
                                   , new global::System.Type[]{typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal.IWithdrawalDemoViewModel)});
       }
       // Reached only when no name in this method matched. The caller then gets EmptyArray instead

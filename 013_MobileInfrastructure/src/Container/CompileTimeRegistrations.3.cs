@@ -170,7 +170,7 @@ namespace Mobile.Infrastructure.Container {
 				return CreateRegistrations(typeof(MenuItemViewModelFactory), InstanceKind.Single, Owned.ByContainer, typeof(IMenuItemViewModelFactory));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.DepositWithdraw.IDepositMenuItemViewModel") {
-				return CreateRegistrations(typeof(DepositMenuItemViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IDepositMenuItemViewModel));
+				return CreateRegistrations(typeof(DepositMenuItemViewModel), InstanceKind.Single, Owned.ByContainer, typeof(IDepositMenuItemViewModel));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Kyc.Sections.Final.IKycProfileUploadDocumentErrorsProvider") {
 				return CreateRegistrations(typeof(KycProfileUploadDocumentErrorsProvider), InstanceKind.PerDependency, Owned.Externally, typeof(IKycProfileUploadDocumentErrorsProvider));
@@ -182,7 +182,7 @@ namespace Mobile.Infrastructure.Container {
 				return CreateRegistrations(typeof(YTransformationCalculationService), InstanceKind.Single, Owned.ByContainer, typeof(IYTransformationCalculationService));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Watchlist.IWatchlistHeaderViewModel") {
-				return CreateRegistrations(typeof(WatchlistHeaderViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(IWatchlistHeaderViewModel));
+				return CreateRegistrations(typeof(WatchlistHeaderViewModel), InstanceKind.Single, Owned.ByContainer, typeof(IWatchlistHeaderViewModel));
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.ISymbolOrdersTabViewModel") {
 				// The concrete SymbolOrdersTabViewModel is also listed as a provided type, so the

@@ -109,7 +109,7 @@ namespace Mobile.Infrastructure.Container {
           typeof(Mobile.ViewModels.Chart.Services.IIndicatorPanelYTransformationCalculationService)
         });
       }
-      if (serviceType.FullName == "Common.Domain.Repositories.Collections.Filtering.IRepositoryItemsFilter`1[[Common.Domain.Symbols.ILightSymbol, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]") {
+      if (serviceType.FullName == "Common.Domain.Repositories.Collections.Filtering.IRepositoryItemsFilter`1[[Common.Domain.Symbols.ILightSymbol, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]") {
         // A Mobile class is registered for a generic interface from Common.Domain. The
         // ILightSymbolsFilter key in GetRegistrations436 returns the same list.
         return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.FindAndAddTree.LightSymbolsFilter), InstanceKind.PerDependency, Owned.Externally, new Type[]{
@@ -204,7 +204,7 @@ namespace Mobile.Infrastructure.Container {
       // This key embeds the Common.Domain assembly identity in the same way. It must equal
       // typeof(IEqualer<RegistrationData>).FullName character for character, because string == is
       // an ordinal, case-sensitive comparison.
-      if (serviceType.FullName == "Common.Domain.Equality.IEqualer`1[[Common.Domain.ProfileManagement.RegistrationData, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]") {
+      if (serviceType.FullName == "Common.Domain.Equality.IEqualer`1[[Common.Domain.ProfileManagement.RegistrationData, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]") {
         return CreateRegistrations(typeof(Common.Domain.ProfileManagement.RegistrationDataEqualer), InstanceKind.Single, Owned.ByContainer, new Type[]{
           typeof(Common.Domain.ProfileManagement.IRegistrationDataEqualer), 
           typeof(IEqualer<Common.Domain.ProfileManagement.RegistrationData>)

@@ -122,7 +122,7 @@ namespace Mobile.Infrastructure.Container
 			// only while the argument's assembly has exactly that identity. If that assembly's
 			// version changes, the string stops matching and the lookup falls through to
 			// EmptyArray with no compile error.
-			if(serviceType.FullName == "Mobile.Domain.Context.IContext`1[[Common.Domain.Trading.Positions.IPosition, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			if(serviceType.FullName == "Mobile.Domain.Context.IContext`1[[Common.Domain.Trading.Positions.IPosition, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 				// PositionContext is served under both IPositionContext and IContext<IPosition>,
 				// but only the IContext<IPosition> name is a key in this method. A request for
@@ -131,7 +131,7 @@ namespace Mobile.Infrastructure.Container
 			}
 			// Same assembly-identity dependence as the position context key above, here for the
 			// ISymbol argument.
-			if(serviceType.FullName == "Mobile.Domain.Context.IContext`1[[Common.Domain.Symbols.ISymbol, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			if(serviceType.FullName == "Mobile.Domain.Context.IContext`1[[Common.Domain.Symbols.ISymbol, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 				return CreateRegistrations(typeof(Mobile.Domain.Context.SymbolContext), Core.Container.Attributes.InstanceKind.PerLifetimeScope, Core.Container.Build.Owned.ByContainer, new System.Type[] {typeof(Mobile.Domain.Context.ISymbolContext), typeof(Mobile.Domain.Context.IContext<Common.Domain.Symbols.ISymbol>)}	);
 			}
@@ -299,21 +299,21 @@ namespace Mobile.Infrastructure.Container
 			// type argument, so one version change to that assembly breaks all four matches at
 			// once. Each wrapper view model is served only as its closed IAsyncWrapper<T>, not as
 			// T itself.
-			if(serviceType.FullName == "Mobile.ViewModels.IAsyncWrapper`1[[Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Stop.INewStopPendingOrderTabViewModel, Mobile.ViewModels, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			if(serviceType.FullName == "Mobile.ViewModels.IAsyncWrapper`1[[Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Stop.INewStopPendingOrderTabViewModel, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Stop.NewStopPendingOrderTabWrapperViewModel), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, new System.Type[] {typeof(Mobile.ViewModels.IAsyncWrapper<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Stop.INewStopPendingOrderTabViewModel>)}	);
 			}
-			if(serviceType.FullName == "Mobile.ViewModels.IAsyncWrapper`1[[Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit.INewStopLimitPendingOrderTabViewModel, Mobile.ViewModels, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			if(serviceType.FullName == "Mobile.ViewModels.IAsyncWrapper`1[[Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit.INewStopLimitPendingOrderTabViewModel, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit.NewStopLimitPendingOrderTabWrapperViewModel), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new System.Type[] {typeof(Mobile.ViewModels.IAsyncWrapper<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit.INewStopLimitPendingOrderTabViewModel>)}	);
 			}
-			if(serviceType.FullName == "Mobile.ViewModels.IAsyncWrapper`1[[Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.INewLimitPendingOrderTabViewModel, Mobile.ViewModels, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			if(serviceType.FullName == "Mobile.ViewModels.IAsyncWrapper`1[[Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.INewLimitPendingOrderTabViewModel, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.NewLimitPendingOrderTabWrapperViewModel), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new System.Type[] {typeof(Mobile.ViewModels.IAsyncWrapper<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.INewLimitPendingOrderTabViewModel>)}	);
 			}
 			// The market-order wrapper follows the same closed-generic key rule as the
 			// pending-order wrappers above.
-			if(serviceType.FullName == "Mobile.ViewModels.IAsyncWrapper`1[[Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.INewMarketOrderTabViewModel, Mobile.ViewModels, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			if(serviceType.FullName == "Mobile.ViewModels.IAsyncWrapper`1[[Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.INewMarketOrderTabViewModel, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.NewMarketOrderTabWrapperViewModel), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, new System.Type[] {typeof(Mobile.ViewModels.IAsyncWrapper<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Market.INewMarketOrderTabViewModel>)}	);
 			}

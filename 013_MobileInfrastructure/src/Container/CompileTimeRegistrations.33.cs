@@ -107,6 +107,11 @@ namespace Mobile.Infrastructure.Container
             {
                 return CreateRegistrations(typeof(BonusesExistValueSource), InstanceKind.Single, Owned.ByContainer, typeof(IBonusesExistValueSource));
             }
+            if (serviceType.FullName == "Mobile.ViewModels.CId.Solsato.ISolsatoCIdLoginViewModel")
+            {
+                // This view model is created on every resolve and owned by its requester.
+                return CreateRegistrations(typeof(Mobile.ViewModels.CId.Solsato.SolsatoCIdLoginViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.ViewModels.CId.Solsato.ISolsatoCIdLoginViewModel));
+            }
             // Unmatched names return EmptyArray, so a name missing from this table gives an empty
             // result rather than an exception.
             return EmptyArray;
@@ -198,9 +203,7 @@ namespace Mobile.Infrastructure.Container
         {
             if (serviceType.FullName == "Common.ViewModels.Apps.TradeApp.SymbolQuickInfo.ISymbolAvailableForTradingValueSourceFactory")
             {
-                // Unlike the Single factories in these tables, this factory is PerDependency and
-                // externally owned. Each resolution gets a separate factory instance.
-                return CreateRegistrations(typeof(SymbolAvailableForTradingValueSourceFactory), InstanceKind.PerDependency, Owned.Externally, typeof(ISymbolAvailableForTradingValueSourceFactory));
+                return CreateRegistrations(typeof(SymbolAvailableForTradingValueSourceFactory), InstanceKind.Single, Owned.ByContainer, typeof(ISymbolAvailableForTradingValueSourceFactory));
             }
             if (serviceType.FullName == "Mobile.Domain.Tutorial.StateMachine.TutorialStates.ISellTradeButtonTutorialState")
             {
@@ -263,6 +266,10 @@ namespace Mobile.Infrastructure.Container
                 // The interface comes from the Common namespaces, but the implementation is the
                 // mobile-specific MobileBonusTransactionFolderPathService.
                 return CreateRegistrations(typeof(MobileBonusTransactionFolderPathService), InstanceKind.Single, Owned.ByContainer, typeof(IBonusTransactionFolderPathService));
+            }
+            if (serviceType.FullName == "Common.Infrastructure.Server.ProfileManagement.Translation.ElteFenExperienceInYearsTranslator")
+            {
+                return CreateRegistrations(typeof(Common.Infrastructure.Server.ProfileManagement.Translation.ForexExperienceInYearsTranslator), InstanceKind.Single, Owned.ByContainer, typeof(Common.Infrastructure.Server.ProfileManagement.Translation.ElteFenExperienceInYearsTranslator));
             }
             return EmptyArray;
         }

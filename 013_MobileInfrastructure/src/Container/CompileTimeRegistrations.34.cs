@@ -75,7 +75,7 @@ namespace Mobile.Infrastructure.Container
 		/// </summary>
 		private static SingleThreadComponentRegistration[] GetRegistrations482(Type serviceType)
 		{
-			if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.IHubCloudBinaryToDomainTranslator`1[[Common.Domain.CId.Watchlist.HubCloudWatchlist, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.IHubCloudBinaryToDomainTranslator`1[[Common.Domain.CId.Watchlist.HubCloudWatchlist, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 				// The specific translator interface is listed beside the generic one, but only the
 				// generic closed name leads to this branch.
@@ -83,7 +83,7 @@ namespace Mobile.Infrastructure.Container
 			}
 			// Only the type argument differs from the branch above, which is how watchlists and
 			// watchlist orders get separate translators behind one generic interface.
-			if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.IHubCloudBinaryToDomainTranslator`1[[Common.Domain.CId.Watchlist.HubCloudWatchlistOrder, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Translators.IHubCloudBinaryToDomainTranslator`1[[Common.Domain.CId.Watchlist.HubCloudWatchlistOrder, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 				return CreateRegistrations(typeof(Common.Infrastructure.Server.Connection.CId.Translators.WatchlistOrderHubCloudBinaryToDomainTranslator), InstanceKind.Single, Owned.ByContainer, new Type[]{typeof(Common.Infrastructure.Server.Connection.CId.Translators.IWatchlistOrderHubCloudBinaryToDomainTranslator), typeof(Common.Infrastructure.Server.Connection.CId.Translators.IHubCloudBinaryToDomainTranslator<Common.Domain.CId.Watchlist.HubCloudWatchlistOrder>)});
 			}
@@ -188,7 +188,7 @@ namespace Mobile.Infrastructure.Container
 			// Matching needs the exact assembly-qualified argument string, as with the
 			// translators. The adapter is also listed under IEntitiesMap<IAssetClass, long>, a
 			// name this method never tests, so requesting that map here returns EmptyArray.
-			if (serviceType.FullName == "Common.Infrastructure.IEntitiesContainer`1[[Common.Domain.Symbols.IAssetClass, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			if (serviceType.FullName == "Common.Infrastructure.IEntitiesContainer`1[[Common.Domain.Symbols.IAssetClass, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 				// The adapter's key type in the map is long, which fixes how asset classes are
 				// looked up through IEntitiesMap.
@@ -337,17 +337,11 @@ namespace Mobile.Infrastructure.Container
 		}
 		
 		/// <summary>
-		/// This method follows the same matching rules. Two of its three names are concrete
-		/// classes.
+		/// This method follows the same matching rules. One of its two names is a concrete
+		/// class.
 		/// </summary>
 		private static SingleThreadComponentRegistration[] GetRegistrations492(Type serviceType)
 		{
-			if (serviceType.FullName == "Mobile.ViewModels.CId.Solsato.SolsatoAuthenticationViewModel")
-			{
-				// Matched by the concrete class name alone. The concrete class is also the only
-				// listed service.
-				return CreateRegistrations(typeof(Mobile.ViewModels.CId.Solsato.SolsatoAuthenticationViewModel), InstanceKind.Single, Owned.ByContainer, new Type[]{typeof(Mobile.ViewModels.CId.Solsato.SolsatoAuthenticationViewModel)});
-			}
 			if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Watchlist.Chart.ISparkChartViewModel")
 			{
 				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.Chart.SparkChartViewModel), InstanceKind.PerDependency, Owned.Externally, new Type[]{typeof(Mobile.ViewModels.Apps.TradeApp.Watchlist.Chart.ISparkChartViewModel)});
@@ -374,11 +368,11 @@ namespace Mobile.Infrastructure.Container
 			// Each enum mapper is a separate closed type with its own full name, so PositionStatus
 			// and TradeSide each need their own branch, and both depend on the Common.Domain
 			// version text.
-			if (serviceType.FullName == "Common.ViewModels.Filters.IEnumLocalizationMapper`1[[Common.Domain.Trade.PositionStatus, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			if (serviceType.FullName == "Common.ViewModels.Filters.IEnumLocalizationMapper`1[[Common.Domain.Trade.PositionStatus, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 				return CreateRegistrations(typeof(Common.ViewModels.Filters.PositionStatusLocalizationMapper), InstanceKind.Single, Owned.ByContainer, new Type[]{typeof(Common.ViewModels.Filters.IEnumLocalizationMapper<Common.Domain.Trade.PositionStatus>)});
 			}
-			if (serviceType.FullName == "Common.ViewModels.Filters.IEnumLocalizationMapper`1[[Common.Domain.TradeSide, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			if (serviceType.FullName == "Common.ViewModels.Filters.IEnumLocalizationMapper`1[[Common.Domain.TradeSide, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 				return CreateRegistrations(typeof(Common.ViewModels.Filters.TradeSideLocalizationMapper), InstanceKind.Single, Owned.ByContainer, new Type[]{typeof(Common.ViewModels.Filters.IEnumLocalizationMapper<Common.Domain.TradeSide>)});
 			}

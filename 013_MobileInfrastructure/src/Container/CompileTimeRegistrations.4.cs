@@ -195,9 +195,9 @@ namespace Mobile.Infrastructure.Container
 		{
 			if (serviceType.FullName == "Common.Domain.Async.IPromiseFactory")
 				return CreateRegistrations(typeof(Common.Domain.Async.PromiseFactory), InstanceKind.Single, Owned.ByContainer, typeof(Common.Domain.Async.IPromiseFactory));
-			if (serviceType.FullName == "Common.Domain.Trade.IDomainEntityByIdService`1[[Common.Domain.Deals.IDeal, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			if (serviceType.FullName == "Common.Domain.Trade.IDomainEntityByIdService`1[[Common.Domain.Deals.IDeal, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 				return CreateRegistrations(typeof(Common.Infrastructure.Server.Deals.DealByIdService), InstanceKind.Single, Owned.ByContainer, typeof(Common.Domain.Deals.IDealByIdService<Common.Domain.Deals.IDeal>), typeof(Common.Domain.Trade.IDomainEntityByIdService<Common.Domain.Deals.IDeal>));
-			if (serviceType.FullName == "Common.Domain.Trade.IDomainEntityByIdService`1[[Common.Domain.Deals.IDepthSnapshot, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			if (serviceType.FullName == "Common.Domain.Trade.IDomainEntityByIdService`1[[Common.Domain.Deals.IDepthSnapshot, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 				return CreateRegistrations(typeof(Common.Infrastructure.Server.Deals.DepthSnapshotServiceWithCashing), InstanceKind.Single, Owned.ByContainer, typeof(Common.Infrastructure.Server.Deals.IDepthSnapshotServiceWithCashing), typeof(Common.Domain.Trade.IDomainEntityByIdService<Common.Domain.Deals.IDepthSnapshot>));
 			if (serviceType.FullName == "Mobile.AlgoModel.PluginSystem.IMainThreadIndicatorInstanceFactory")
 				return CreateRegistrations(typeof(Mobile.AlgoModel.PluginSystem.MainThreadIndicatorInstanceFactory), InstanceKind.PerLifetimeScope, Owned.ByContainer, typeof(Mobile.AlgoModel.PluginSystem.IMainThreadIndicatorInstanceFactory));

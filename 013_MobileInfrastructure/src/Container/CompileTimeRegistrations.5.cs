@@ -337,6 +337,11 @@ namespace Mobile.Infrastructure.Container
 				return CreateRegistrations(typeof(Common.Infrastructure.Server.Trading.DesiredVwapCalculationService), InstanceKind.Single, Owned.ByContainer, 
 					typeof(Common.Infrastructure.Server.Trading.IDesiredVwapCalculationService));
 			}
+			if (serviceType.FullName == "Core.Framework.Extension.FileManagement.IMemoryStreamService") 
+			{
+				return CreateRegistrations(typeof(Core.Framework.Extension.FileManagement.MemoryStreamService), InstanceKind.Single, Owned.ByContainer, 
+					typeof(Core.Framework.Extension.FileManagement.IMemoryStreamService));
+			}
 			return EmptyArray;
 		}
 		private static SingleThreadComponentRegistration[] GetRegistrations48(System.Type serviceType) 

@@ -292,6 +292,13 @@ namespace Mobile.Infrastructure.Container
                 return CreateRegistrations(typeof(IsPeriodSeparatorsVisibleViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.ViewModels.Chart.Panels.IIsPeriodSeparatorsVisibleViewModel));
             }
 
+            // Registered and matched by the concrete class name, with no interface. A rename of
+            // the class must update this literal as well.
+            if (serviceType.FullName == "Mobile.ViewModels.Accounts.ElronexManageAccountsViewModel")
+            {
+                return CreateRegistrations(typeof(Mobile.ViewModels.Accounts.ElronexManageAccountsViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.ViewModels.Accounts.ElronexManageAccountsViewModel));
+            }
+
             return EmptyArray;
         }
 

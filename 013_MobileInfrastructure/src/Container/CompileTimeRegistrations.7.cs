@@ -207,12 +207,12 @@ namespace Mobile.Infrastructure.Container
             // this string stops matching and the request falls through to EmptyArray with no
             // error. The comparison is ordinal and case-sensitive, so the spacing after each comma
             // must stay exactly as Type.FullName formats it.
-            if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.IFrontendItemSource`1[[Common.Domain.Deals.IFrontendClosingLightDeal, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")    //2                                           
+            if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.IFrontendItemSource`1[[Common.Domain.Deals.IFrontendClosingLightDeal, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")    //2                                           
                 return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Deals.LightDealSource), InstanceKind.PerLifetimeScope, Owned.ByContainer, new[] { typeof(Common.Infrastructure.Server.Repositories.IFrontendItemSource<Common.Domain.Deals.IFrontendClosingLightDeal>) });
             // This has the same shape as the light deal source above. Only the closed
             // IFrontendItemSource over IBonusTransaction matches, and the service-type array lists
             // that closed type, not the open generic.
-            if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.IFrontendItemSource`1[[Common.Domain.Bonuses.IBonusTransaction, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")    //3                                           
+            if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.IFrontendItemSource`1[[Common.Domain.Bonuses.IBonusTransaction, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")    //3                                           
                 return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Bonuses.BonusTransactionsSource), InstanceKind.PerDependency, Owned.Externally, new[] { typeof(Common.Infrastructure.Server.Repositories.IFrontendItemSource<Common.Domain.Bonuses.IBonusTransaction>) });
             if (serviceType.FullName == "Common.Domain.CId.Watchlist.IPopularMarketsWatchlistRepository")    //4                                           
                 return CreateRegistrations(typeof(Common.Infrastructure.Server.Connection.CId.Watchlist.PopularMarketsWatchlistRepository), InstanceKind.Single, Owned.ByContainer, new[] { typeof(Common.Domain.CId.Watchlist.IPopularMarketsWatchlistRepository) });

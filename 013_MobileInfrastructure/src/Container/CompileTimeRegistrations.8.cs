@@ -246,15 +246,6 @@ namespace Mobile.Infrastructure.Container
                     new [] { typeof(Mobile.ViewModels.Login.ICreateLiveAccountPropertiesStorage)}
                 );
             }
-            else if (serviceType.FullName == "Mobile.ViewModels.CId.Solsato.ISolsatoCIdCreateAccountViewModelValidator")
-            {
-                return CreateRegistrations(
-                    typeof(Mobile.ViewModels.CId.Solsato.SolsatoCIdCreateAccountViewModelValidator),
-                    InstanceKind.PerDependency,
-                    Owned.Externally,
-                    new [] { typeof(Mobile.ViewModels.CId.Solsato.ISolsatoCIdCreateAccountViewModelValidator)}
-                );
-            }
             else
             {
                 return EmptyArray;

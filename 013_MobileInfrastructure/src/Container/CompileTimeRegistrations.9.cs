@@ -64,7 +64,7 @@ namespace Mobile.Infrastructure.Container {
             // argument, including assembly version, culture and public key token. If the assembly
             // holding IFrontendClosingLightDeal changes version, FullName changes and this literal
             // stops matching, while the typeof below still compiles.
-            if(serviceType.FullName == "Common.Infrastructure.Server.Repositories.IFrontendPumpSource`1[[Common.Domain.Deals.IFrontendClosingLightDeal, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]") {
+            if(serviceType.FullName == "Common.Infrastructure.Server.Repositories.IFrontendPumpSource`1[[Common.Domain.Deals.IFrontendClosingLightDeal, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]") {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.Repositories.Deals.DealPumpSource),
                     Core.Container.Attributes.InstanceKind.Single,
@@ -76,7 +76,7 @@ namespace Mobile.Infrastructure.Container {
             // argument. Only the bracketed argument tells the two apart. The registration also
             // lists IBonusTransactionsPumpSource, but this method matches only the generic name,
             // so a request for IBonusTransactionsPumpSource does not reach this branch.
-            if(serviceType.FullName == "Common.Infrastructure.Server.Repositories.IFrontendPumpSource`1[[Common.Domain.Bonuses.IBonusTransaction, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]") {
+            if(serviceType.FullName == "Common.Infrastructure.Server.Repositories.IFrontendPumpSource`1[[Common.Domain.Bonuses.IBonusTransaction, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]") {
                 return CreateRegistrations(
                     typeof(Common.Infrastructure.Server.Repositories.Bonuses.BonusTransactionsPumpSource),
                     Core.Container.Attributes.InstanceKind.Single,
@@ -501,16 +501,6 @@ namespace Mobile.Infrastructure.Container {
                     new[] { typeof(Mobile.ViewModels.Kyc.Sections.Final.DocumentUpload.AttachmentHandler.IKycAttachmentHandler) });
             }
 
-            // Registered and matched by the concrete class name, with no interface. A rename of
-            // the class must update this literal as well.
-            if(serviceType.FullName == "Mobile.ViewModels.Accounts.ElronexManageAccountsViewModel") {
-                return CreateRegistrations(
-                    typeof(Mobile.ViewModels.Accounts.ElronexManageAccountsViewModel),
-                    Core.Container.Attributes.InstanceKind.PerDependency,
-                    Core.Container.Build.Owned.Externally,
-                    new[] { typeof(Mobile.ViewModels.Accounts.ElronexManageAccountsViewModel) });
-            }
-
             // No name in this group matched.
             return EmptyArray;
         }
@@ -598,6 +588,14 @@ namespace Mobile.Infrastructure.Container {
                     Core.Container.Attributes.InstanceKind.PerDependency,
                     Core.Container.Build.Owned.Externally,
                     new[] { typeof(Mobile.ViewModels.Chart.Services.IMainPanelVisibleMinMaxProvider) });
+            }
+
+            if(serviceType.FullName == "Core.Framework.Extension.Time.ITimeZoneService") {
+                return CreateRegistrations(
+                    typeof(Core.Framework.Extension.Implementation.Time.TimeZoneService),
+                    Core.Container.Attributes.InstanceKind.Single,
+                    Core.Container.Build.Owned.ByContainer,
+                    new[] { typeof(Core.Framework.Extension.Time.ITimeZoneService) });
             }
 
             // No name in this group matched.

@@ -202,7 +202,7 @@ namespace Mobile.Infrastructure.Container
 			}
 			if (serviceType.FullName == "Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.IUIThreadDrawingRepository")
 			{
-				return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.UIThreadDrawingRepository), InstanceKind.PerDependency, Owned.Externally, new[] { typeof(global::Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.IUIThreadDrawingRepository) } );
+				return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.UIThreadDrawingRepository), InstanceKind.Single, Owned.ByContainer, new[] { typeof(global::Mobile.ViewModels.Chart.NewDrawings.UIThreadDrawings.IUIThreadDrawingRepository) } );
 			}
 			
 			
@@ -273,11 +273,11 @@ namespace Mobile.Infrastructure.Container
 			}
 			// For a closed generic type, FullName writes each type argument assembly-qualified.
 			// For IFrontendRepository<IPosition> it reads
-			// IFrontendRepository`1[[Common.Domain.Trading.Positions.IPosition, Common.Domain,
+			// IFrontendRepository`1[[Common.Domain.Trading.Positions.IPosition, Client,
 			// Version=…, Culture=neutral, PublicKeyToken=null]]. The match therefore depends on
 			// the argument's assembly name and version as written in the string. If either
 			// changes, this branch stops matching and the method returns the empty result.
-			if (serviceType.FullName == "Common.Domain.Repositories.IFrontendRepository`1[[Common.Domain.Trading.Positions.IPosition, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			if (serviceType.FullName == "Common.Domain.Repositories.IFrontendRepository`1[[Common.Domain.Trading.Positions.IPosition, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 				// PositionRepository is exposed under three service types: the specific repository
 				// interface, the generic frontend repository and the proto-event interface. Only
@@ -287,7 +287,7 @@ namespace Mobile.Infrastructure.Container
 			// This entry uses the same assembly-qualified generic form as the position entry. The
 			// argument type comes from Common.Domain.Deals, while the exposed repository interface
 			// sits in Common.Domain.Trading.Deals.
-			if (serviceType.FullName == "Common.Domain.Repositories.IFrontendRepository`1[[Common.Domain.Deals.IFrontendClosingLightDeal, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			if (serviceType.FullName == "Common.Domain.Repositories.IFrontendRepository`1[[Common.Domain.Deals.IFrontendClosingLightDeal, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 				// LightDealRepository is exposed as ILightDealRepository and as the generic
 				// frontend repository. The lookup key is the generic form.
@@ -295,7 +295,7 @@ namespace Mobile.Infrastructure.Container
 			}
 			// The version in this string must match the Common.Domain assembly that defines
 			// IBonusTransaction. Otherwise the lookup returns empty.
-			if (serviceType.FullName == "Common.Domain.Repositories.IFrontendRepository`1[[Common.Domain.Bonuses.IBonusTransaction, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			if (serviceType.FullName == "Common.Domain.Repositories.IFrontendRepository`1[[Common.Domain.Bonuses.IBonusTransaction, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 				// BonusTransactionRepository is reachable here only through the generic frontend
 				// repository name, although it also exposes IBonusTransactionRepository.
@@ -358,7 +358,7 @@ namespace Mobile.Infrastructure.Container
 			{
 				// This entry is exposed as both the interface and the class. Only the interface
 				// name is checked.
-				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.SymbolOverviewQuickTradeMainTabViewModel), InstanceKind.PerDependency, Owned.Externally, new[] { typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.ISymbolOverviewQuickTradeMainTabViewModel), typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.SymbolOverviewQuickTradeMainTabViewModel) } );
+				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.SymbolOverviewQuickTradeMainTabViewModel), InstanceKind.Single, Owned.ByContainer, new[] { typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.ISymbolOverviewQuickTradeMainTabViewModel), typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.SymbolOverviewQuickTradeMainTabViewModel) } );
 			}
 			
 			

@@ -135,7 +135,7 @@ namespace Mobile.Infrastructure.Container
 
         /// <summary>
         /// Symbol status, chart source, copy-trading and navigation services. This method has the
-        /// most branches in the file, so an unknown name costs eight string comparisons before
+        /// most branches in the file, so an unknown name costs nine string comparisons before
         /// EmptyArray.
         /// </summary>
         private static SingleThreadComponentRegistration[] GetRegistrations209(Type serviceType)
@@ -175,6 +175,10 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions.ISymbolSearchViewModel")
             {
                 return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions.SymbolSearchViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions.ISymbolSearchViewModel));
+            }
+            if (serviceType.FullName == "Mobile.ViewModels.CId.Solsato.ISolsatoCIdCreateAccountViewModelValidator")
+            {
+                return CreateRegistrations(typeof(Mobile.ViewModels.CId.Solsato.SolsatoCIdCreateAccountViewModelValidator), InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.ViewModels.CId.Solsato.ISolsatoCIdCreateAccountViewModelValidator));
             }
 		    return EmptyArray;
         }

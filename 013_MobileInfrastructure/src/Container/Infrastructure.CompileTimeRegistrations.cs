@@ -35,12 +35,6 @@ namespace Mobile.Infrastructure.Container
 			{
 				return CreateRegistrations(typeof(global::Mobile.Infrastructure.AgreementConfirm.AgreementConfirmationRepository), InstanceKind.Single, Owned.ByContainer, new[] {typeof(global::Mobile.Domain.AgreementConfirmation.IAgreementConfirmationRepository)});
 			}
-			else if (serviceType.FullName == "Mobile.ViewModels.CId.Solsato.ISolsatoCIdLoginViewModel")
-			{
-				// This view model is created on every resolve and owned by its requester. The
-				// Single instances next to it are owned by the container.
-				return CreateRegistrations(typeof(global::Mobile.ViewModels.CId.Solsato.SolsatoCIdLoginViewModel), InstanceKind.PerDependency, Owned.Externally, new[] {typeof(global::Mobile.ViewModels.CId.Solsato.ISolsatoCIdLoginViewModel)});
-			}
 			else if (serviceType.FullName == "Mobile.ViewModels.Chart.FullScreenChart.Sheet.IChartSymbolTradeSheetViewModelFactory")
 			{
 				return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.FullScreenChart.Sheet.ChartSymbolTradeSheetViewModelFactory), InstanceKind.Single, Owned.ByContainer, new[] {typeof(global::Mobile.ViewModels.Chart.FullScreenChart.Sheet.IChartSymbolTradeSheetViewModelFactory)});
@@ -62,9 +56,9 @@ namespace Mobile.Infrastructure.Container
 			}
 			else if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin.IVolumeValueSource")
 			{
-				// PerLifetimeScope ties the instance to its lifetime scope instead of creating one
-				// per resolve, and Owned.ByContainer means the scope disposes it.
-				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin.VolumeValueSource), InstanceKind.PerLifetimeScope, Owned.ByContainer, new[] {typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin.IVolumeValueSource)});
+				// PerDependency creates one instance per resolve, and Owned.Externally means the
+				// requester disposes it.
+				return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin.VolumeValueSource), InstanceKind.PerDependency, Owned.Externally, new[] {typeof(global::Mobile.ViewModels.Apps.TradeApp.Orders.Controls.SizeWithExpectedMargin.IVolumeValueSource)});
 			}
 
 			return EmptyArray;
@@ -148,7 +142,7 @@ namespace Mobile.Infrastructure.Container
 			{
 				return CreateRegistrations(typeof(global::Common.Domain.Symbols.MarketDepth.Cached.MarketDepthCachedRepository), InstanceKind.Single, Owned.ByContainer, new[] {typeof(global::Common.Domain.Symbols.MarketDepth.Cached.IMarketDepthCachedRepository)});
 			}
-			else if (serviceType.FullName == "Common.Domain.Repositories.IEntitiesMap`2[[Common.Domain.Symbols.IAssetClass, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null],[System.Int64, System.Private.CoreLib, Version=4.0.0.0, Culture=neutral, PublicKeyToken=7cec85d7bea7798e]]")
+			else if (serviceType.FullName == "Common.Domain.Repositories.IEntitiesMap`2[[Common.Domain.Symbols.IAssetClass, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null],[System.Int64, System.Private.CoreLib, Version=10.0.0.0, Culture=neutral, PublicKeyToken=7cec85d7bea7798e]]")
 			{
 				// This branch is reached only when FullName equals the closed generic name above.
 				// For a constructed generic type, FullName embeds the assembly-qualified names of
@@ -299,7 +293,7 @@ namespace Mobile.Infrastructure.Container
 			{
 				return CreateRegistrations(typeof(global::Common.Infrastructure.Server.Translators.ClosingDealOffsetTranslator), InstanceKind.Single, Owned.ByContainer, new[] {typeof(global::Common.Infrastructure.Server.Translators.IClosingDealOffsetTranslator)});
 			}
-			else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IPositionDetailsTranslator`1[[Common.Domain.Trading.Orders.IPositionDetails, Common.Domain, Version=4.2.0.0, Culture=neutral, PublicKeyToken=null]]")
+			else if (serviceType.FullName == "Common.Infrastructure.Server.Translators.IPositionDetailsTranslator`1[[Common.Domain.Trading.Orders.IPositionDetails, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
 				// The same generic-name rule applies as for IEntitiesMap: the key embeds the
 				// Common.Domain assembly version. The translator is registered for both

@@ -5,10 +5,10 @@ namespace Mobile.Domain.Context
     using System;
 
     /// <summary>
-    /// Per-request state for a stop loss: a pips distance and whether it is switched on, both
-    /// reported through one ValueChanged event.
+    /// Stop loss state shared within a lifetime scope: a pips distance and whether it is switched
+    /// on, both reported through one ValueChanged event.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(IStopLossContext))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(IStopLossContext))]
     public class StopLossContext : IStopLossContext
     {
         private bool _isSet;

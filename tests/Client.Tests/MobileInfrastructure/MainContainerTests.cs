@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -19,7 +20,10 @@ using Mobile.Infrastructure;
 using Mobile.Infrastructure.Application.Startup.Main.IndependentSingletons;
 using Mobile.Infrastructure.Application.Startup.Root;
 using Mobile.Infrastructure.Container;
+using Mobile.Infrastructure.FileManagement;
+using Mobile.Infrastructure.Localization;
 using Mobile.Infrastructure.Threading;
+using Mobile.ViewModels.Commands;
 using MvvmCross.Core.Platform;
 using MvvmCross.Platform.IoC;
 using Xunit;
@@ -48,11 +52,14 @@ namespace Client.Tests.MobileInfrastructure
 
             RegistrationsValidator.ThrowExceptionIfNotValid(typeof(RootBootstrapper).Assembly.GetTypes());
 
-            var bootstrapper = mainContainer.Resolve<IRootBootstrapper>(Parameter.From<MvxSetup>(new TestMvxSetup()));
+            // DroidApplication resolves the bootstrapper from the root container with the setup it built.
+            var bootstrapper = rootContainer.Resolve<IRootBootstrapper>(Parameter.From<MvxSetup>(new TestMvxSetup()));
 
             var testBootstrapper = Assert.IsType<TestRootBootstrapper>(bootstrapper);
             Assert.Same(rootContainer, testBootstrapper.Container);
             Assert.Same(singletons.MapContainer, mainContainer.Resolve<Core.Mapper.Configuration.IMapContainer>());
+            Assert.IsType<MobileLocalizationService>(mainContainer.Resolve<IMobileLocalizationService>());
+            Assert.IsType<MobileMainThreadCommandDispatcherFactory>(mainContainer.Resolve<IMobileCommandDispatcherFactory>());
         }
 
         [Fact]
@@ -121,6 +128,7 @@ namespace Client.Tests.MobileInfrastructure
                 builder.RegisterSingleInstance<TestThreadExecutor, IMainThreadExecutor, IUIThreadExecutor>();
                 builder.RegisterSingleInstance<CancelableActionFactory, ICancelableActionFactory>();
                 builder.RegisterSingleInstance<ReadWriteFileService, IReadWriteFileService>();
+                builder.RegisterSingleInstance<TestAppDataDirectoryProvider, IAppDataDirectoryProvider>();
                 builder.RegisterSingleInstance<TestMainContainerFactory, IMainContainerFactory>();
                 builder.RegisterSingleInstance<TestRootBootstrapper, IRootBootstrapper>();
             }
@@ -141,6 +149,14 @@ namespace Client.Tests.MobileInfrastructure
             }
 
             public IContainer Container => RootContainer;
+        }
+
+        /// <summary>
+        /// The app's private data directory Android gives: a fresh temporary directory.
+        /// </summary>
+        private sealed class TestAppDataDirectoryProvider : IAppDataDirectoryProvider
+        {
+            public string AppDataDirectory { get; } = Directory.CreateTempSubdirectory().FullName;
         }
 
         private sealed class TestMvxSetup : MvxSetup
