@@ -20,6 +20,7 @@ namespace Mobile.ViewModels.Extensions
                 case StrategyRoiPeriod.ThreeMonths: return "3M";
                 case StrategyRoiPeriod.SixMonths: return "6M";
                 case StrategyRoiPeriod.OneYear: return "1Y";
+                case StrategyRoiPeriod.TwoYears: return "2Y";
                 default: throw new ArgumentOutOfRangeException(nameof(period), period, null);
             }
         }
@@ -38,6 +39,7 @@ namespace Mobile.ViewModels.Extensions
                 case StrategyRoiPeriod.ThreeMonths: return TimeSpan.FromDays(90);
                 case StrategyRoiPeriod.SixMonths: return TimeSpan.FromDays(180);
                 case StrategyRoiPeriod.OneYear: return TimeSpan.FromDays(365);
+                case StrategyRoiPeriod.TwoYears: return TimeSpan.FromDays(730);
                 default: throw new ArgumentOutOfRangeException(nameof(period), period, null);
             }
         }
