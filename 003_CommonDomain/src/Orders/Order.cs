@@ -234,8 +234,7 @@ namespace Common.Domain.Orders
 
         private void CalculateValues()
         {
-            var quote = TradeSide == TradeSide.Buy ? SymbolModel.Ask : SymbolModel.Bid;
-            SpotPrice = quote?.Value;
+            SpotPrice = SymbolModel.GetMarketOrderEntryPrice(TradeSide);
 
             Distance = SpotPrice.HasValue && OrderType.IsOrderTypePending()
                 ? _pipsCalculationService.CalculateProfitInPips(TradeSide, OrderType.ToPendingOrderType(), SpotPrice.Value,

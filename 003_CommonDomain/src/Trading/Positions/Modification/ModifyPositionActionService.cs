@@ -13,16 +13,12 @@ namespace Common.Domain.Trading.Positions.Modification
     {
         private readonly IModifyAction[] _modifyActions;
 
-        public ModifyPositionActionService(IModifyPositionCommandFactory modifyPositionCommandFactory)
+        /// <summary>
+        /// The actions are the ones the assembly module registers.
+        /// </summary>
+        public ModifyPositionActionService(IModifyAction[] modifyActions)
         {
-            _modifyActions = new IModifyAction[]
-            {
-                new CloseModifyAction(modifyPositionCommandFactory),
-                new NoneModifyAction(),
-                new IncreaseSizeModifyAction(modifyPositionCommandFactory),
-                new PartialCloseModifyAction(modifyPositionCommandFactory),
-                new ReverseDirectionModifyAction(modifyPositionCommandFactory)
-            };
+            _modifyActions = modifyActions;
         }
 
         public IModifyAction GetModifyAction(IPosition position, Size desiredSize, TradeSide tradeSide)
