@@ -29,7 +29,7 @@ namespace Common.Connection.Handlers.Inbound
             {
                 if (!_subscriptions.TryGetValue(typeof(T), out var subscription))
                 {
-                    subscription = (IMessageSubscriptionRaiser)Activator.CreateInstance(typeof(MessageSubscription<>).MakeGenericType(typeof(T)));
+                    subscription = new MessageSubscription<T>();
                     _subscriptions.Add(typeof(T), subscription);
                     _raisers = _raisers.Concat(new[] { subscription }).ToArray();
                 }

@@ -24,19 +24,9 @@ namespace Common.Connection.Implementation.Log
 
         public override string ToString()
         {
-            if (_protobufObject == null)
-            {
-                return "null";
-            }
-            var name = _protobufObject.GetType().Name;
-            if (!(_protobufObject is ILoggableProtoObject loggableProtoObject))
-            {
-                return name;
-            }
-            var isFullLog = _verboseLoggingProvider.IsFullLogEnabled || _showDevelopmentFeatures.ShowDevelopmentFeatures;
-            var builder = new ProtoLogBuilder(isFullLog);
-            loggableProtoObject.Log(builder);
-            return $"{name} {{{builder}}}";
+            var builder = new ProtoLogBuilder(_protobufObject, _showDevelopmentFeatures, _verboseLoggingProvider);
+            (_protobufObject as ILoggableProtoObject)?.Log(builder);
+            return builder.Build();
         }
     }
 }

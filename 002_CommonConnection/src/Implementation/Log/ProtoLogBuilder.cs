@@ -16,18 +16,13 @@ namespace Common.Connection.Implementation.Log
         private readonly List<string> _properties = new List<string>();
         private readonly object _protoObject;
 
-        public ProtoLogBuilder(bool isFullLog)
-        {
-            _isFullLog = isFullLog;
-        }
-
         /// <summary>
         /// For one object, in full when verbose logging or development features are on; Build
         /// gives its log text.
         /// </summary>
         public ProtoLogBuilder(object protoObject, IShowDevelopmentFeatures showDevelopmentFeatures, IVerboseLoggingProvider verboseLoggingProvider)
-            : this(verboseLoggingProvider.IsFullLogEnabled || showDevelopmentFeatures.ShowDevelopmentFeatures)
         {
+            _isFullLog = verboseLoggingProvider.IsFullLogEnabled || showDevelopmentFeatures.ShowDevelopmentFeatures;
             _protoObject = protoObject;
         }
 
@@ -53,8 +48,8 @@ namespace Common.Connection.Implementation.Log
         }
 
         /// <summary>
-        /// The object's type name, then the fields written so far, as PostponedStringBuilderWrapper
-        /// shows them; an object that logs no field gives its name alone.
+        /// The object's type name, then the fields written so far; an object that logs no field
+        /// gives its name alone.
         /// </summary>
         public string Build()
         {
