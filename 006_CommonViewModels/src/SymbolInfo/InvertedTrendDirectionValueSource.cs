@@ -13,11 +13,9 @@ namespace Common.ViewModels.SymbolInfo {
         public InvertedTrendDirectionValueSource(ISymbol symbolModel, QuoteType quoteType) : base(ThreadKind.Main) {
             _symbolModel = symbolModel;
             _quoteType = quoteType;
-            // Either direction change recalculates the value. Invalidate in the constructor
-            // computes the first value.
+            // Either direction change recalculates the value.
             _symbolModel.BidDirectionChanged += Invalidate;
             _symbolModel.AskDirectionChanged += Invalidate;
-            Invalidate();
         }
 
         /// <summary>

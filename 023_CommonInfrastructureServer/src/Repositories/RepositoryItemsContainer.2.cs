@@ -8,11 +8,7 @@ namespace Common.Infrastructure.Server.Repositories
         /// </summary>
         private void OnItemReceivedFromPump(TDomainObject item)
         {
-            if (_items.ContainsKey(item.Id))
-            {
-                _items.RemoveByKey(item.Id);
-            }
-
+            _items.RemoveByKey(item.Id);
             _items.Add(item);
             Received?.Invoke(item);
         }
