@@ -15,17 +15,16 @@ namespace Core.Container.AttributeRegistrations
 	{
 		public static void Register(IContainerBuilder builder, Assembly[] assemblies)
 		{
-			// Several marker types may stand in one assembly, which must be scanned once.
-			var types = assemblies.Distinct().SelectMany(assembly => assembly.GetTypes()).ToArray();
+			// Several marker types may stand in one assembly, which must be scanned once; only the
+			// exported types are kept, so the attributes of the others are looked at once.
+			var exportedTypes = assemblies.Distinct().SelectMany(assembly => assembly.GetTypes())
+				.Where(type => type.IsDefined(typeof(ExportAttribute), false)).ToArray();
 
-			RegistrationsValidator.ThrowExceptionIfNotValid(types);
+			RegistrationsValidator.ThrowExceptionIfNotValid(exportedTypes);
 
-			foreach (var type in types)
+			foreach (var type in exportedTypes)
 			{
 				var exportAttribute = type.GetCustomAttribute<ExportAttribute>(false);
-				if (exportAttribute == null)
-					continue;
-
 				var registration = builder.Register(type, exportAttribute.InstanceKind,
 					GetOwned(exportAttribute.InstanceKind), exportAttribute.FeatureKey);
 

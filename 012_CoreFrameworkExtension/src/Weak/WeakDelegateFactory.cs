@@ -4,11 +4,11 @@ namespace Core.Framework.Extension.Weak
 {
     /// <summary>
     /// Static entry point for weak delegates. A platform may set its own implementation once at
-    /// start up with Initialize; until then WeakDelegate itself is used.
+    /// start up with Initialize; until then the portable one is used.
     /// </summary>
     public static class WeakDelegateFactory
     {
-        private static IWeakDelegateImplementationFactory _implementationFactory;
+        private static IWeakDelegateImplementationFactory _implementationFactory = new PclWeakDelegateImplementationFactory();
 
         public static void Initialize(IWeakDelegateImplementationFactory implementationFactory)
         {
@@ -17,8 +17,7 @@ namespace Core.Framework.Extension.Weak
 
         public static WeakDelegate Create(Delegate source)
         {
-            var implementationFactory = _implementationFactory;
-            return implementationFactory != null ? implementationFactory.Create(source) : new WeakDelegate(source);
+            return _implementationFactory.Create(source);
         }
     }
 }

@@ -12,8 +12,6 @@ namespace Microsoft.AppCenter
 
         public static LogLevel LogLevel { get; set; } = LogLevel.Assert;
 
-        public static bool Configured { get; private set; }
-
         internal static string UserId { get; private set; }
 
         /// <summary>
@@ -28,7 +26,6 @@ namespace Microsoft.AppCenter
 
             lock (_sync)
             {
-                Configured = true;
                 foreach (var service in services)
                 {
                     _startedServices.Add(service);
