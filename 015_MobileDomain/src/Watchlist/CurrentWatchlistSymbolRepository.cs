@@ -153,9 +153,9 @@ namespace Mobile.Domain.Watchlist
         {
             foreach (var item in Items)
             {
-                // FindIndex gives -1 if a name is missing, though after UpdateItems every item is in
+                // IndexOf gives -1 if a name is missing, though after UpdateItems every item is in
                 // the list.
-                var index = symbols.ToList().FindIndex(s => s.Name == item.WatchlistSymbolItem.Name);
+                var index = symbols.Select(s => s.Name).IndexOf(item.WatchlistSymbolItem.Name);
                 item.WatchlistSymbolItem.SortOrder = index;
                 _watchlistSymbolsCacheService.UpdateSortOrder(item.WatchlistSymbolItem, index);
             }

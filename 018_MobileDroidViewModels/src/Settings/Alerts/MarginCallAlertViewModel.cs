@@ -101,7 +101,7 @@ namespace Mobile.Droid.ViewModels.Settings.Alerts
 				}
 
 				_defaultMarginLevels = value;
-				RaisePropertyChanged(this.GetPropertyName());
+				RaisePropertyChanged();
 			}
 		}
 

@@ -81,18 +81,8 @@ namespace Mobile.ViewModels.Blotter.Analytic.Events
 				DepositFilterValue = IsOn(BlotterItemType.Deposit),
 				WithdrawalFilterValue = IsOn(BlotterItemType.Withdrawal),
 
-				ProviderAlertsFilterValue = IsOn(BlotterItemType.CopyStrategyProviderCreated,
-					BlotterItemType.CopyStrategyProviderChanged,
-					BlotterItemType.CopyStrategyProviderStarted,
-					BlotterItemType.CopyStrategyProviderStopped,
-					BlotterItemType.CopyStrategyProviderRemoved,
-					BlotterItemType.CopyReceivedCommissions),
-				InvestorAlertsFilterValue = IsOn(BlotterItemType.CopyFollowingStarted,
-					BlotterItemType.CopyFollowingStopped,
-					BlotterItemType.CopyFollowingStrategyProviderResumed,
-					BlotterItemType.CopyFollowingStrategyProviderStopped,
-					BlotterItemType.CopyFollowingStrategyProviderRemoved,
-					BlotterItemType.CopyPaidCommissions),
+				ProviderAlertsFilterValue = IsOn(FilterGroupViewModelCollectionFactory.CopyStrategyItemTypes),
+				InvestorAlertsFilterValue = IsOn(FilterGroupViewModelCollectionFactory.CopyInvestmentItemTypes),
 
 				LoginFilterValue = IsOn(BlotterItemType.PellaroLogin),
 				AccountCreatedFilterValue = IsOn(BlotterItemType.AccountCreated)
