@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -9,9 +8,9 @@ using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.Linq;
-using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
+using Client.Tests.Support;
 using Common.Connection;
 using Common.Connection.Connection;
 using Common.Connection.Connection.Channel.Messages;
@@ -73,12 +72,12 @@ namespace Client.Tests.Connection
             var peer = Task.Run(() => Serve(listener, certificate, async (stream, request) =>
             {
                 var ping = Serializer.Deserialize<ProtoPingReq>(new MemoryStream(request.Payload));
-                Reply(stream, new ProtoPingRes { Timestamp = ping.Timestamp }, request.ClientMsgId);
+                LoopbackPeer.Reply(stream, new ProtoPingRes { Timestamp = ping.Timestamp }, request.ClientMsgId);
                 await WaitForClose(stream);
             }));
-            using var mainThread = new MainThread();
+            using var mainThread = new DedicatedThread();
             var manager = CreateTradingPipelineManager(certificate, mainThread);
-            ConnectAndWait(manager, listener);
+            LoopbackPeer.ConnectAndWait(manager, listener, "localhost", Wait);
 
             var completed = new TaskCompletionSource<(OperationResultArgs, bool)>();
             var serverRequest = manager.SendRequest(new TradingPingRequest());
@@ -103,14 +102,14 @@ namespace Client.Tests.Connection
             using var listener = Listen();
             var peer = Task.Run(() => Serve(listener, certificate, async (stream, request) =>
             {
-                Reply(stream, new ProtoTraderAuthRes(), request.ClientMsgId);
+                LoopbackPeer.Reply(stream, new ProtoTraderAuthRes(), request.ClientMsgId);
                 await WaitForClose(stream);
             }));
-            using var mainThread = new MainThread();
+            using var mainThread = new DedicatedThread();
             var manager = CreateTradingPipelineManager(certificate, mainThread);
             var order = new List<string>();
             manager.Authenticated += () => order.Add(manager.State.ToString());
-            ConnectAndWait(manager, listener);
+            LoopbackPeer.ConnectAndWait(manager, listener, "localhost", Wait);
 
             var completed = new TaskCompletionSource<OperationResultArgs>();
             manager.SendRequest(new ProtoPingReq { Timestamp = 1 }).Complete += args =>
@@ -160,15 +159,6 @@ namespace Client.Tests.Connection
             Assert.True(stopwatch.Elapsed < TimeSpan.FromSeconds(4), stopwatch.Elapsed.ToString());
         }
 
-        private static void ConnectAndWait(IPipelineManager manager, TcpListener listener)
-        {
-            using var connected = new ManualResetEventSlim();
-            manager.Connected += _ => connected.Set();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            manager.Connect(new ConnectToEndPointMessage(new ConnectionEndPoint("localhost", "127.0.0.1", port)));
-            Assert.True(connected.Wait(Wait));
-        }
-
         private static TcpListener Listen()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
@@ -186,7 +176,7 @@ namespace Client.Tests.Connection
             using var client = await listener.AcceptTcpClientAsync();
             using var stream = new SslStream(client.GetStream());
             await stream.AuthenticateAsServerAsync(certificate);
-            var handshake = ReadHandshake(stream);
+            var handshake = LoopbackPeer.ReadHandshake(stream);
             var request = Serializer.DeserializeWithLengthPrefix<ProtoMessage>(stream, PrefixStyle.Base128);
             await then(stream, request);
             return (handshake, request);
@@ -201,30 +191,6 @@ namespace Client.Tests.Connection
             catch (IOException)
             {
             }
-        }
-
-        private static string ReadHandshake(Stream stream)
-        {
-            var text = new StringBuilder();
-            while (!text.ToString().EndsWith("\n\n"))
-            {
-                var b = stream.ReadByte();
-                if (b < 0)
-                {
-                    break;
-                }
-                text.Append((char)b);
-            }
-            return text.ToString();
-        }
-
-        private static void Reply(Stream stream, IHasPayloadType response, string cmdId)
-        {
-            var payload = new MemoryStream();
-            Serializer.NonGeneric.Serialize(payload, response);
-            var envelope = new ProtoMessage { PayloadType = response.PayloadType, Payload = payload.ToArray(), ClientMsgId = cmdId };
-            Serializer.SerializeWithLengthPrefix(stream, envelope, PrefixStyle.Base128);
-            stream.Flush();
         }
 
         private static X509Certificate2 CreateCertificate()
@@ -246,7 +212,7 @@ namespace Client.Tests.Connection
                 mapper,
                 mainThread,
                 protoObjectLogger,
-                new TaskSchedulers(),
+                new DefaultTaskSchedulers(),
                 new Factory<IProtoMessageMapper, ILogger, IProtoToProtoMessageHandler>((m, l) => new ProtoToProtoMessageHandler(m, serializer, l)),
                 new Factory<IProtoMessageMapper, ILogger, IProtoMessageToProtoHandler>((m, l) => new ProtoMessageToProtoHandler(m, serializer, l)),
                 new Factory<LoggerFactory, ISentMessageLogHandler>(f => new SentMessageLogHandler(mapper, f, protoObjectLogger)),
@@ -256,11 +222,10 @@ namespace Client.Tests.Connection
                 new TradingPingResponses(),
                 new ServerUpgradeToProtobufHandshakeGenerator(),
                 new Factory<IReadLoopInboundHandler>(() => new ReadLoopInboundHandler()));
-            var commandIds = 0;
             return new PipelineManager(pipelineFactory, "Trading",
                 new Factory<IFinalInboundHandler>(() => new FinalInboundHandler()),
                 new ServerRequestFactory(new ProtoErrorCodeTranslator()),
-                new CommandIds(() => "cmd" + Interlocked.Increment(ref commandIds)));
+                new CountingCommandIds());
         }
 
         private static (ProtobufMessageMapper, ProtoMessageSerializer, ConnectionPipelineHandlerFactory, NetworkChannelFactory) CreateParts(
@@ -282,7 +247,7 @@ namespace Client.Tests.Connection
             var (mapper, serializer, handlerFactory, channelFactory) = CreateParts(trusted);
             var pipelineFactory = new ServerProxyLatencyMeasurePipelineFactory(
                 mapper,
-                new TaskSchedulers(),
+                new DefaultTaskSchedulers(),
                 new Factory<IProtoMessageMapper, ILogger, IProtoToProtoMessageHandler>((m, l) => new ProtoToProtoMessageHandler(m, serializer, l)),
                 new Factory<IProtoMessageMapper, ILogger, IProtoMessageToProtoHandler>((m, l) => new ProtoMessageToProtoHandler(m, serializer, l)),
                 channelFactory,
@@ -316,18 +281,6 @@ namespace Client.Tests.Connection
             }
         }
 
-        private sealed class MemoryStreamService : IMemoryStreamService
-        {
-            public byte[] GetBuffer(MemoryStream memoryStream) => memoryStream.GetBuffer();
-        }
-
-        private sealed class TaskSchedulers : ITaskSchedulersProvider
-        {
-            public TaskScheduler MainThread => TaskScheduler.Default;
-            public TaskScheduler ThreadPool => TaskScheduler.Default;
-            public TaskScheduler UIThread => TaskScheduler.Default;
-        }
-
         private sealed class Settings : IShowDevelopmentFeatures, IVerboseLoggingProvider
         {
             public bool ShowTestTools => false;
@@ -342,77 +295,6 @@ namespace Client.Tests.Connection
         private sealed class TradingPingResponses : ITradingPingResponseFactory
         {
             public object[] CreateResponse(TimeSpan pingTime) => new object[] { new TradingPingResponse(pingTime) };
-        }
-
-        private sealed class CommandIds : ICommandIdGenerator
-        {
-            private readonly Func<string> _next;
-            public CommandIds(Func<string> next) => _next = next;
-            public string GetNext() => _next();
-        }
-
-        /// <summary>
-        /// One thread that runs the dispatched actions in turn, in the place of the app's main
-        /// thread.
-        /// </summary>
-        private sealed class MainThread : IMainThreadDispatcher, IDisposable
-        {
-            private readonly BlockingCollection<Action> _actions = new BlockingCollection<Action>();
-            private readonly Thread _thread;
-
-            public MainThread()
-            {
-                _thread = new Thread(() =>
-                {
-                    foreach (var action in _actions.GetConsumingEnumerable())
-                    {
-                        action();
-                    }
-                }) { IsBackground = true };
-                _thread.Start();
-            }
-
-            public bool IsCurrent => Thread.CurrentThread == _thread;
-
-            public Task ExecuteAsync(Action actionToExecute, DispatcherPriority priority, CancellationToken cancellationToken)
-            {
-                var done = new TaskCompletionSource<bool>();
-                _actions.Add(() =>
-                {
-                    actionToExecute();
-                    done.SetResult(true);
-                });
-                return done.Task;
-            }
-
-            public Task ExecuteAsync(Action actionToExecute, DispatcherPriority priority, IPublicCancellationToken cancellationToken) =>
-                ExecuteAsync(actionToExecute, priority, CancellationToken.None);
-
-            public Task TryExecuteSyncOrSchedule(Action actionToExecute, IPublicCancellationToken cancellationToken) =>
-                ExecuteAsync(actionToExecute, DispatcherPriority.Middle, CancellationToken.None);
-
-            public void Dispose() => _actions.CompleteAdding();
-        }
-
-        private sealed class Factory<T> : IFactory<T>
-        {
-            private readonly Func<T> _create;
-            public Factory(Func<T> create) => _create = create;
-            public T Create() => _create();
-        }
-
-        private sealed class Factory<T1, T> : IFactory<T1, T>
-        {
-            private readonly Func<T1, T> _create;
-            public Factory(Func<T1, T> create) => _create = create;
-            public T Create(T1 parameter) => _create(parameter);
-        }
-
-        private sealed class Factory<T1, T2, T> : IFactory<T1, T2, T>
-        {
-            private readonly Func<T1, T2, T> _create;
-            public Factory(Func<T1, T2, T> create) => _create = create;
-            public T Create(T1 parameter1, T2 parameter2) => _create(parameter1, parameter2);
         }
 
         /// <summary>

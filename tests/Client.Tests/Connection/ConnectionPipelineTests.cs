@@ -3,9 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
+using Client.Tests.Support;
 using Common.Connection;
 using Common.Connection.Connection;
 using Common.Connection.Connection.Channel;
@@ -73,16 +72,16 @@ namespace Client.Tests.Connection
             {
                 using var client = await listener.AcceptTcpClientAsync();
                 var stream = client.GetStream();
-                var handshake = ReadHandshake(stream);
+                var handshake = LoopbackPeer.ReadHandshake(stream);
                 var request = Serializer.DeserializeWithLengthPrefix<ProtoMessage>(stream, PrefixStyle.Base128);
                 var ping = Serializer.Deserialize<ProtoPingReq>(new MemoryStream(request.Payload));
-                Reply(stream, new ProtoPingRes { Timestamp = 999 }, "someone-else");
-                Reply(stream, new ProtoPingRes { Timestamp = ping.Timestamp }, request.ClientMsgId);
+                LoopbackPeer.Reply(stream, new ProtoPingRes { Timestamp = 999 }, "someone-else");
+                LoopbackPeer.Reply(stream, new ProtoPingRes { Timestamp = ping.Timestamp }, request.ClientMsgId);
                 await Task.WhenAny(testDone.Task, Task.Delay(Wait));
                 return (handshake, request);
             });
             var manager = CreatePipelineManager();
-            ConnectAndWait(manager, listener);
+            LoopbackPeer.ConnectAndWait(manager, listener, "127.0.0.1", Wait);
 
             var completed = new TaskCompletionSource<OperationResultArgs>();
             var serverRequest = manager.SendRequest(new ProtoPingReq { Timestamp = 42 });
@@ -111,7 +110,7 @@ namespace Client.Tests.Connection
             {
                 using var client = await listener.AcceptTcpClientAsync();
                 var stream = client.GetStream();
-                ReadHandshake(stream);
+                LoopbackPeer.ReadHandshake(stream);
                 Serializer.DeserializeWithLengthPrefix<ProtoMessage>(stream, PrefixStyle.Base128);
                 requestReceived.TrySetResult(true);
                 await Task.WhenAny(testDone.Task, Task.Delay(Wait));
@@ -119,7 +118,7 @@ namespace Client.Tests.Connection
             var manager = CreatePipelineManager();
             DisconnectReason? disconnectReason = null;
             manager.Disconnected += reason => disconnectReason = reason;
-            ConnectAndWait(manager, listener);
+            LoopbackPeer.ConnectAndWait(manager, listener, "127.0.0.1", Wait);
 
             var completed = new TaskCompletionSource<OperationResultArgs>();
             manager.SendRequest(new ProtoPingReq { Timestamp = 7 }).Complete += args => completed.TrySetResult(args);
@@ -136,39 +135,6 @@ namespace Client.Tests.Connection
             Assert.Equal(ConnectionState.Disconnected, manager.State);
             testDone.SetResult(true);
             await peer.WaitAsync(Wait);
-        }
-
-        private static void ConnectAndWait(IPipelineManager manager, TcpListener listener)
-        {
-            using var connected = new ManualResetEventSlim();
-            manager.Connected += _ => connected.Set();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            manager.Connect(new ConnectToEndPointMessage(new ConnectionEndPoint("127.0.0.1", "127.0.0.1", port)));
-            Assert.True(connected.Wait(Wait));
-        }
-
-        private static string ReadHandshake(Stream stream)
-        {
-            var text = new StringBuilder();
-            while (!text.ToString().EndsWith("\n\n"))
-            {
-                var b = stream.ReadByte();
-                if (b < 0)
-                {
-                    break;
-                }
-                text.Append((char)b);
-            }
-            return text.ToString();
-        }
-
-        private static void Reply(Stream stream, IHasPayloadType response, string cmdId)
-        {
-            var payload = new MemoryStream();
-            Serializer.NonGeneric.Serialize(payload, response);
-            var envelope = new ProtoMessage { PayloadType = response.PayloadType, Payload = payload.ToArray(), ClientMsgId = cmdId };
-            Serializer.SerializeWithLengthPrefix(stream, envelope, PrefixStyle.Base128);
-            stream.Flush();
         }
 
         private static byte[] Frame(IProtoMessageSerializer serializer, IHasPayloadType message, string cmdId)
@@ -190,55 +156,21 @@ namespace Client.Tests.Connection
                 serializer, new UpgradeToProtobufHandshakeSerializer());
             var pipelineFactory = new ServerProxyLatencyMeasurePipelineFactory(
                 mapper,
-                new TaskSchedulers(),
+                new DefaultTaskSchedulers(),
                 new Factory<IProtoMessageMapper, ILogger, IProtoToProtoMessageHandler>((m, l) => new ProtoToProtoMessageHandler(m, serializer, l)),
                 new Factory<IProtoMessageMapper, ILogger, IProtoMessageToProtoHandler>((m, l) => new ProtoMessageToProtoHandler(m, serializer, l)),
                 new LoopbackChannelFactory(),
                 handlerFactory,
                 new ServerUpgradeToProtobufHandshakeGenerator(),
                 new Factory<IReadLoopInboundHandler>(() => new ReadLoopInboundHandler()));
-            var commandIds = 0;
             return new PipelineManager(pipelineFactory, "Test",
                 new Factory<IFinalInboundHandler>(() => new FinalInboundHandler()),
                 new ServerRequestFactory(new ProtoErrorCodeTranslator()),
-                new CommandIds(() => "cmd" + Interlocked.Increment(ref commandIds)));
+                new CountingCommandIds());
         }
 
         private sealed class TypesProvider : ProtoMessageTypesProviderBase
         {
-        }
-
-        private sealed class MemoryStreamService : IMemoryStreamService
-        {
-            public byte[] GetBuffer(MemoryStream memoryStream) => memoryStream.GetBuffer();
-        }
-
-        private sealed class TaskSchedulers : ITaskSchedulersProvider
-        {
-            public TaskScheduler MainThread => TaskScheduler.Default;
-            public TaskScheduler ThreadPool => TaskScheduler.Default;
-            public TaskScheduler UIThread => TaskScheduler.Default;
-        }
-
-        private sealed class CommandIds : ICommandIdGenerator
-        {
-            private readonly Func<string> _next;
-            public CommandIds(Func<string> next) => _next = next;
-            public string GetNext() => _next();
-        }
-
-        private sealed class Factory<T> : IFactory<T>
-        {
-            private readonly Func<T> _create;
-            public Factory(Func<T> create) => _create = create;
-            public T Create() => _create();
-        }
-
-        private sealed class Factory<T1, T2, T> : IFactory<T1, T2, T>
-        {
-            private readonly Func<T1, T2, T> _create;
-            public Factory(Func<T1, T2, T> create) => _create = create;
-            public T Create(T1 parameter1, T2 parameter2) => _create(parameter1, parameter2);
         }
 
         private sealed class LoopbackChannelFactory : INetworkChannelFactory

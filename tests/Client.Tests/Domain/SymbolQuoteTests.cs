@@ -1,4 +1,4 @@
-using System;
+using Client.Tests.Support;
 using Common.Domain;
 using Common.Domain.Symbols;
 using Common.Domain.Symbols.Quotes;
@@ -9,16 +9,14 @@ namespace Client.Tests.Domain
 {
     public class SymbolQuoteTests
     {
-        private static readonly TrendDirectionCalculator TrendDirectionCalculator = new TrendDirectionCalculator();
-
         [Fact]
         public void Quote_UpdatesBidAndAsk_SpreadAndPipsFollowTheSymbolDigits()
         {
-            var eurusd = CreateSymbol("EURUSD", new DigitsInfo(5, 4));
+            var eurusd = TestSymbols.Create("EURUSD", new DigitsInfo(5, 4));
             QuoteType? changed = null;
             eurusd.QuotesChanged += quoteType => changed = quoteType;
 
-            ApplyQuote(eurusd, bid: 1.10000m, ask: 1.10012m);
+            TestSymbols.ApplyQuote(eurusd, bid: 1.10000m, ask: 1.10012m);
 
             Assert.Equal(1.10000m, eurusd.Bid.Value.Value);
             Assert.Equal(1.10012m, eurusd.Ask.Value.Value);
@@ -28,8 +26,8 @@ namespace Client.Tests.Domain
             Assert.Equal(QuoteType.Bid | QuoteType.Ask, changed);
 
             // The same distance on a symbol with three digits and pips at the second decimal.
-            var usdjpy = CreateSymbol("USDJPY", new DigitsInfo(3, 2));
-            ApplyQuote(usdjpy, bid: 110.000m, ask: 110.012m);
+            var usdjpy = TestSymbols.Create("USDJPY", new DigitsInfo(3, 2));
+            TestSymbols.ApplyQuote(usdjpy, bid: 110.000m, ask: 110.012m);
 
             Assert.Equal(1.2m, usdjpy.Spread);
             Assert.Equal("110.012", usdjpy.Ask.Value.GetFormattedPrice());
@@ -38,10 +36,10 @@ namespace Client.Tests.Domain
         [Fact]
         public void NextQuote_SetsTrendDirectionAndSpread()
         {
-            var symbol = CreateSymbol("EURUSD", new DigitsInfo(5, 4));
-            ApplyQuote(symbol, bid: 1.10000m, ask: 1.10012m);
+            var symbol = TestSymbols.Create("EURUSD", new DigitsInfo(5, 4));
+            TestSymbols.ApplyQuote(symbol, bid: 1.10000m, ask: 1.10012m);
 
-            ApplyQuote(symbol, bid: 1.09990m, ask: 1.10020m);
+            TestSymbols.ApplyQuote(symbol, bid: 1.09990m, ask: 1.10020m);
 
             Assert.Equal(TrendDirection.Down, symbol.BidDirection);
             Assert.Equal(TrendDirection.Up, symbol.AskDirection);
@@ -58,29 +56,6 @@ namespace Client.Tests.Domain
             // The midpoint 1.100015 is rounded to five digits, half to even.
             Assert.Equal(1.10002m, Quote.Average(new Quote(digitsInfo, 1.10000m), new Quote(digitsInfo, 1.10003m)).Value.Value);
             Assert.Null(Quote.Average(new Quote(digitsInfo, 1.10000m), null));
-        }
-
-        /// <summary>
-        /// What the quote feed does with a new spot quote.
-        /// </summary>
-        private static void ApplyQuote(IWritableSymbol symbol, decimal bid, decimal ask)
-        {
-            var newBid = new Quote(symbol.DigitsInfo, bid);
-            var newAsk = new Quote(symbol.DigitsInfo, ask);
-            symbol.UpdateBid(newBid, TrendDirectionCalculator.CalculateTrendDirection(symbol.Bid, newBid));
-            symbol.UpdateAsk(newAsk, TrendDirectionCalculator.CalculateTrendDirection(symbol.Ask, newAsk));
-            symbol.RecalculateSpread();
-            symbol.UpdateIsReady();
-            symbol.RaiseQuotesChangedEvent(new QuoteChangedFlags { WasBidChanged = true, WasAskChanged = true });
-        }
-
-        internal static Symbol CreateSymbol(string name, DigitsInfo digitsInfo)
-        {
-            return new Symbol(1, name, null, null, new VolumeConstraints(1000, 10000000, 1000, 100000), null, digitsInfo,
-                new ISymbolTradingInterval[0], null, null, true, name, 0, string.Empty, new SymbolSwap(0, 0, null, null),
-                100000, 0, CommissionType.UsdPerOneLot, 0, "USD", MinCommissionType.Asset, false, true, string.Empty, name,
-                DateTime.UtcNow, true, 0, new GracePeriod(0), TimeZoneInfo.Utc, null, TradingMode.FullAccess, false, 0, 0, 0, 0,
-                SymbolDistanceType.DistanceInPoints, 0, SwapCalculationType.Points, null, name, name, false);
         }
     }
 }

@@ -1,3 +1,4 @@
+using Client.Tests.Support;
 using Common.Domain;
 using Common.Domain.Sizes;
 using Common.Domain.Symbols;
@@ -14,8 +15,8 @@ namespace Client.Tests.Domain
         [Fact]
         public void Profit_InDepositCurrency_FromOpenPriceVolumeAndCurrentQuote()
         {
-            var symbol = SymbolQuoteTests.CreateSymbol("EURUSD", new DigitsInfo(5, 4));
-            SetQuote(symbol, bid: 1.10120m, ask: 1.10132m);
+            var symbol = TestSymbols.Create("EURUSD", new DigitsInfo(5, 4));
+            TestSymbols.ApplyQuote(symbol, bid: 1.10120m, ask: 1.10132m);
             var oneLot = Size.FromVolume(100000, symbol.LotSize);
 
             // A buy opened at 1.10000 is valued at the bid: 12 pips on 100 000 units.
@@ -48,14 +49,6 @@ namespace Client.Tests.Domain
             var profit = _profitCalculationService.CalculateGrossProfit(TradeSide.Buy, 1.10000m, Size.FromStake(2m), 1.10500m, 0.5m, 2, 4);
 
             Assert.Equal(100.00m, profit);
-        }
-
-        private static void SetQuote(IWritableSymbol symbol, decimal bid, decimal ask)
-        {
-            symbol.UpdateBid(new Quote(symbol.DigitsInfo, bid), Common.Domain.Symbols.Trend.TrendDirection.Same);
-            symbol.UpdateAsk(new Quote(symbol.DigitsInfo, ask), Common.Domain.Symbols.Trend.TrendDirection.Same);
-            symbol.RecalculateSpread();
-            symbol.UpdateIsReady();
         }
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using System.Threading.Tasks;
+using Client.Tests.Support;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Implementation.Threading.Timers;
 using Core.Framework.Extension.Threading;
@@ -57,10 +57,10 @@ namespace Client.Tests.Framework
             Assert.Equal(Timeout.InfiniteTimeSpan, systemTimer.Period);
         }
 
-        private static (DispatcherTimer, FakeSystemTimer, QueueDispatcher) Create(ScheduleMode mode)
+        private static (DispatcherTimer, FakeSystemTimer, QueuedDispatcher) Create(ScheduleMode mode)
         {
             var systemTimer = new FakeSystemTimer();
-            var dispatcher = new QueueDispatcher();
+            var dispatcher = new QueuedDispatcher();
             var timer = new DispatcherTimer(dispatcher, new TimerSessionFactory(), systemTimer, mode);
             return (timer, systemTimer, dispatcher);
         }
@@ -96,33 +96,5 @@ namespace Client.Tests.Framework
             }
         }
 
-        private class QueueDispatcher : IThreadDispatcher
-        {
-            private readonly Queue<(Action, CancellationToken)> _queue = new Queue<(Action, CancellationToken)>();
-
-            public void RunAll()
-            {
-                while (_queue.Count > 0)
-                {
-                    var (action, token) = _queue.Dequeue();
-                    if (!token.IsCancellationRequested)
-                    {
-                        action();
-                    }
-                }
-            }
-
-            public Task ExecuteAsync(Action actionToExecute, DispatcherPriority priority, CancellationToken cancellationToken)
-            {
-                _queue.Enqueue((actionToExecute, cancellationToken));
-                return Task.CompletedTask;
-            }
-
-            public Task ExecuteAsync(Action actionToExecute, DispatcherPriority priority, IPublicCancellationToken cancellationToken)
-                => ExecuteAsync(actionToExecute, priority, cancellationToken.SystemThreadingToken);
-
-            public Task TryExecuteSyncOrSchedule(Action actionToExecute, IPublicCancellationToken cancellationToken)
-                => ExecuteAsync(actionToExecute, DispatcherPriority.High, cancellationToken);
-        }
     }
 }

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
+using Client.Tests.Support;
 using Common.Infrastructure.Connection;
-using Core.Framework.Extension.Application;
 using Xunit;
 
 namespace Client.Tests.Infrastructure
@@ -11,7 +11,7 @@ namespace Client.Tests.Infrastructure
         [Fact]
         public void UnregisterCallback_WithTheSameDelegateStopsDelivery()
         {
-            var publisher = new ResponsePublisher(new NoDevFail(), new NoMonitor());
+            var publisher = new ResponsePublisher(new ThrowingDevFailService(), new NoMonitor());
             var received = new List<string>();
             Action<string, string> callback = (response, cmdId) => received.Add(cmdId);
 
@@ -34,13 +34,5 @@ namespace Client.Tests.Infrastructure
             }
         }
 
-        private sealed class NoDevFail : IDevFailService
-        {
-            public void FailIfNeeded(string shortErrorDescriptionWithoutDynamicInfo, Exception exception) => throw exception;
-
-            public void FailIfNeeded(string shortErrorDescriptionWithoutDynamicInfo) => throw new InvalidOperationException(shortErrorDescriptionWithoutDynamicInfo);
-
-            public void FailIfNeeded(Exception exception) => throw exception;
-        }
     }
 }

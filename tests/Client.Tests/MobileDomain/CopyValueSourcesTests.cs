@@ -1,6 +1,6 @@
 using System;
-using System.Reflection;
 using System.Threading.Tasks;
+using Client.Tests.Support;
 using Common.Domain.Application.Events;
 using Common.Domain.Application.Ready;
 using Common.Domain.CId.Account;
@@ -73,12 +73,7 @@ namespace Client.Tests.MobileDomain
             source.Dispose();
         }
 
-        private static T Null<T>() where T : class => DispatchProxy.Create<T, NullProxy>();
-
-        public class NullProxy : DispatchProxy
-        {
-            protected override object Invoke(MethodInfo targetMethod, object[] args) => null;
-        }
+        private static T Null<T>() where T : class => Fake<T>.Create().Instance;
 
         private sealed class FollowerProvider : ReadyStatusProviderBase, IRepositoryItemProvider<IFollower>
         {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Threading;
-using System.Threading.Tasks;
+using Client.Tests.Support;
 using Common.Infrastructure.Application;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Instrumentation;
@@ -29,7 +28,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void OneTimeOperationScheduler_RunsAKeyOnce_ButAgainAfterItsOperationThrew()
         {
-            var dispatcher = new QueuedUIThreadDispatcher();
+            var dispatcher = new QueuedDispatcher();
             var scheduler = new OneTimeOperationScheduler("test", dispatcher);
             var runs = new List<string>();
 
@@ -37,7 +36,7 @@ namespace Client.Tests.MobileDroid
             scheduler.EnqueueIfNotDone(() => runs.Add("a1"), "a", PublicCancellationToken.None);
             scheduler.EnqueueIfNotDone(() => runs.Add("a2"), "a", PublicCancellationToken.None);
             scheduler.EnqueueIfNotDone(() => throw new OperationFailedException(), "b", PublicCancellationToken.None);
-            dispatcher.RunAll();
+            Assert.Throws<OperationFailedException>(dispatcher.RunAll);
             scheduler.EnqueueIfNotDone(() => runs.Add("b2"), "b", PublicCancellationToken.None);
             scheduler.EnqueueIfNotDone(() => runs.Add("a3"), "a", PublicCancellationToken.None);
             dispatcher.RunAll();
@@ -49,7 +48,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void ForegroundStateScheduler_QueuesWhileInactive_ThenRunsInOrderOnePerPass()
         {
-            var dispatcher = new QueuedUIThreadDispatcher();
+            var dispatcher = new QueuedDispatcher();
             var foreground = new TestForegroundState();
             var mainActivity = new TestMainActivityState();
             mainActivity.SetActive(true);
@@ -82,58 +81,6 @@ namespace Client.Tests.MobileDroid
             scheduler.ExecuteOrSchedule(() => runs.Add(4));
             Assert.Equal(new[] { 1, 2, 3, 4 }, runs);
             scheduler.Dispose();
-        }
-
-        private sealed class QueuedUIThreadDispatcher : IUIThreadDispatcher
-        {
-            private readonly Queue<Action> _queue = new Queue<Action>();
-
-            public DispatcherPriority LastPriority { get; private set; }
-
-            public Task ExecuteAsync(Action actionToExecute, DispatcherPriority priority, CancellationToken cancellationToken)
-            {
-                LastPriority = priority;
-                _queue.Enqueue(actionToExecute);
-                return Task.CompletedTask;
-            }
-
-            public Task ExecuteAsync(Action actionToExecute, DispatcherPriority priority, IPublicCancellationToken cancellationToken)
-            {
-                return ExecuteAsync(actionToExecute, priority, cancellationToken.SystemThreadingToken);
-            }
-
-            public Task TryExecuteSyncOrSchedule(Action actionToExecute, IPublicCancellationToken cancellationToken)
-            {
-                actionToExecute();
-                return Task.CompletedTask;
-            }
-
-            public bool RunNext()
-            {
-                if (_queue.Count == 0)
-                {
-                    return false;
-                }
-
-                var action = _queue.Dequeue();
-                try
-                {
-                    action();
-                }
-                catch (OperationFailedException)
-                {
-                    // A dispatcher keeps running after a failed action.
-                }
-
-                return true;
-            }
-
-            public void RunAll()
-            {
-                while (RunNext())
-                {
-                }
-            }
         }
 
         private sealed class OperationFailedException : Exception

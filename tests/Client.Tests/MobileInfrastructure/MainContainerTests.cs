@@ -1,10 +1,10 @@
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using Client.Tests.Support;
 using Common.Domain.Application.Configuration;
 using Common.Domain.Application.Configuration.Elronex;
 using Core.Container;
@@ -41,7 +41,10 @@ namespace Client.Tests.MobileInfrastructure
         [Fact]
         public void MainContainer_PassesRegistrationsValidator_AndResolvesRootBootstrapper()
         {
-            var configuration = BuildConfigurationProxy.Create();
+            // The build configuration Android generates: generated code for registrations, no broker
+            // specifics; every other setting keeps its default.
+            var configuration = Fake<IBuildConfiguration>.Create((method, args) =>
+                method.Name == "get_RegistrationAttributeHandlingMode" ? AttributeHandlingMode.UseGeneratedCode : null).Instance;
             using var rootContainer = new TestRootContainerFactory(configuration).Create();
             RootResolver.Initialize(rootContainer.Resolve<IComponentContextResolver>());
 
@@ -125,7 +128,7 @@ namespace Client.Tests.MobileInfrastructure
                     .As<IBuildConfiguration>()
                     .As<IGUISettingsBuildConfiguration>()
                     .As<IElronexBuildConfiguration>();
-                builder.RegisterSingleInstance<TestThreadExecutor, IMainThreadExecutor, IUIThreadExecutor>();
+                builder.RegisterSingleInstance<DedicatedThread, IMainThreadExecutor, IUIThreadExecutor>();
                 builder.RegisterSingleInstance<CancelableActionFactory, ICancelableActionFactory>();
                 builder.RegisterSingleInstance<ReadWriteFileService, IReadWriteFileService>();
                 builder.RegisterSingleInstance<TestAppDataDirectoryProvider, IAppDataDirectoryProvider>();
@@ -162,53 +165,6 @@ namespace Client.Tests.MobileInfrastructure
         private sealed class TestMvxSetup : MvxSetup
         {
             protected override IMvxIoCProvider CreateIocProvider() => null;
-        }
-
-        /// <summary>
-        /// Runs the actions one after another on a thread of its own, as the platform executors do.
-        /// </summary>
-        private sealed class TestThreadExecutor : IMainThreadExecutor, IUIThreadExecutor, IDisposable
-        {
-            private readonly BlockingCollection<Action> _actions = new BlockingCollection<Action>();
-
-            public TestThreadExecutor()
-            {
-                var thread = new Thread(() =>
-                {
-                    foreach (var action in _actions.GetConsumingEnumerable())
-                        action();
-                }) { IsBackground = true };
-                thread.Start();
-                ThreadId = thread.ManagedThreadId;
-            }
-
-            public int? ThreadId { get; }
-
-            public void Execute(Action action) => _actions.Add(action);
-
-            public void Dispose() => _actions.CompleteAdding();
-        }
-
-        /// <summary>
-        /// The build configuration Android generates: generated code for registrations, no broker
-        /// specifics; every other setting keeps its default.
-        /// </summary>
-        public class BuildConfigurationProxy : DispatchProxy
-        {
-            private static readonly Dictionary<string, object> Values = new Dictionary<string, object>
-            {
-                ["get_RegistrationAttributeHandlingMode"] = AttributeHandlingMode.UseGeneratedCode,
-            };
-
-            public static IBuildConfiguration Create() => Create<IBuildConfiguration, BuildConfigurationProxy>();
-
-            protected override object Invoke(MethodInfo targetMethod, object[] args)
-            {
-                if (Values.TryGetValue(targetMethod.Name, out var value))
-                    return value;
-                var returnType = targetMethod.ReturnType;
-                return returnType.IsValueType && returnType != typeof(void) ? Activator.CreateInstance(returnType) : null;
-            }
         }
     }
 }

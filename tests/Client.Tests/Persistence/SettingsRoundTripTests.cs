@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading.Tasks;
+using Client.Tests.Support;
 using Common.Domain.Persistence;
 using Common.Infrastructure.Persistence;
 using Common.Infrastructure.Persistence.Mappings;
@@ -34,7 +35,7 @@ namespace Client.Tests.Persistence
             mapContainer.RegisterModule<CommonPCLMapModule>();
             mapContainer.RegisterModule<UserMapModule>();
             var classMapper = new ClassMapper(new MapperRegistry(mapContainer), new ObjectStorageFactory());
-            _translator = new StorageTranslator(_identityMap, classMapper, new DevFail());
+            _translator = new StorageTranslator(_identityMap, classMapper, new ThrowingDevFailService());
             _fileStorage = new FileStorage(new FileService(new ReadWriteFileService()), new BinaryPersistenceFormatter());
         }
 
@@ -178,13 +179,5 @@ namespace Client.Tests.Persistence
             public Type GetMementoType(string identity) => _types[identity];
         }
 
-        private class DevFail : IDevFailService
-        {
-            public void FailIfNeeded(string shortErrorDescriptionWithoutDynamicInfo, Exception exception) => throw exception;
-
-            public void FailIfNeeded(string shortErrorDescriptionWithoutDynamicInfo) => throw new InvalidOperationException(shortErrorDescriptionWithoutDynamicInfo);
-
-            public void FailIfNeeded(Exception exception) => throw exception;
-        }
     }
 }

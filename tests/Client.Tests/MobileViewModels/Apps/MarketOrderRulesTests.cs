@@ -1,4 +1,4 @@
-using System;
+using Client.Tests.Support;
 using Common.Domain;
 using Common.Domain.Sizes;
 using Common.Domain.Symbols;
@@ -29,9 +29,9 @@ namespace Client.Tests.MobileViewModels.Apps
         public void MarketStopLoss_MinimumDistanceFollowsTheTradeSide_AndCloserStopsAreRejected()
         {
             // 0.1 % of the price; a buy is closed at Bid, a sell at Ask.
-            var symbol = CreateSymbol(minStopLossDistance: 0.1m, minTakeProfitDistance: 0m,
+            var symbol = TestSymbols.Create("EURUSD", new DigitsInfo(5, 4), minStopLossDistance: 0.1m,
                 distanceType: SymbolDistanceType.DistanceInPercentage);
-            ApplyQuote(symbol, bid: 1.10000m, ask: 1.10020m);
+            TestSymbols.ApplyQuote(symbol, bid: 1.10000m, ask: 1.10020m);
             var tradeSide = new Context<TradeSide>(TradeSide.Buy);
             var minDistance = new StopLossMinDistanceValueSourceFactory(DistanceCalculation)
                 .CreateValueSourceForMarketOrder(new SymbolContext(symbol), tradeSide);
@@ -58,9 +58,8 @@ namespace Client.Tests.MobileViewModels.Apps
         public void PendingTakeProfit_MinimumDistanceWaitsForTheEntryPrice()
         {
             // 30 points on a five-digit symbol are 3 pips.
-            var symbol = CreateSymbol(minStopLossDistance: 0m, minTakeProfitDistance: 30m,
-                distanceType: SymbolDistanceType.DistanceInPoints);
-            ApplyQuote(symbol, bid: 1.10000m, ask: 1.10020m);
+            var symbol = TestSymbols.Create("EURUSD", new DigitsInfo(5, 4), minTakeProfitDistance: 30m);
+            TestSymbols.ApplyQuote(symbol, bid: 1.10000m, ask: 1.10020m);
             var tradeSide = new Context<TradeSide>(TradeSide.Buy);
             var entryPrice = new EntryPriceContext(new EntryPrice(null));
             var minDistance = new TakeProfitMinDistanceValueSourceFactory(DistanceCalculation)
@@ -86,8 +85,7 @@ namespace Client.Tests.MobileViewModels.Apps
         public void DefaultLotSize_IsKeptWithinTheSymbolsMinimumAndMaximum()
         {
             // Volume from 1 000 to 10 000 000 with a lot of 100 000: 0.01 to 100 lots.
-            var symbol = CreateSymbol(minStopLossDistance: 0m, minTakeProfitDistance: 0m,
-                distanceType: SymbolDistanceType.DistanceInPoints);
+            var symbol = TestSymbols.Create("EURUSD", new DigitsInfo(5, 4));
             var store = new LotStore();
             var service = new LotDefaultSizeService(store);
 
@@ -103,32 +101,6 @@ namespace Client.Tests.MobileViewModels.Apps
             // What is saved is kept as it is; the limits apply when it is read.
             service.SetDefaultSizeForSymbol(symbol, Size.FromQuantity(250m, 100000m));
             Assert.Equal(250m, store.Value);
-        }
-
-        private static Symbol CreateSymbol(decimal minStopLossDistance, decimal minTakeProfitDistance,
-            SymbolDistanceType distanceType)
-        {
-            return new Symbol(1, "EURUSD", null, null, new VolumeConstraints(1000m, 10000000m, 1000m, 100000m), null,
-                new DigitsInfo(5, 4), new ISymbolTradingInterval[0], null, null, true, "EURUSD", 0, string.Empty,
-                new SymbolSwap(0, 0, null, null), 100000m, 0, CommissionType.UsdPerOneLot, 0, "USD",
-                MinCommissionType.Asset, false, true, string.Empty, "EURUSD", DateTime.UtcNow, true, 0,
-                new GracePeriod(0), TimeZoneInfo.Utc, null, TradingMode.FullAccess, false, minTakeProfitDistance,
-                minStopLossDistance, 0, 0, distanceType, 0, SwapCalculationType.Points, null, "EURUSD", "EURUSD", false);
-        }
-
-        /// <summary>
-        /// What the quote feed does with a new spot quote.
-        /// </summary>
-        private static void ApplyQuote(IWritableSymbol symbol, decimal bid, decimal ask)
-        {
-            var trend = new TrendDirectionCalculator();
-            var newBid = new Quote(symbol.DigitsInfo, bid);
-            var newAsk = new Quote(symbol.DigitsInfo, ask);
-            symbol.UpdateBid(newBid, trend.CalculateTrendDirection(symbol.Bid, newBid));
-            symbol.UpdateAsk(newAsk, trend.CalculateTrendDirection(symbol.Ask, newAsk));
-            symbol.RecalculateSpread();
-            symbol.UpdateIsReady();
-            symbol.RaiseQuotesChangedEvent(new QuoteChangedFlags { WasBidChanged = true, WasAskChanged = true });
         }
 
         private sealed class MessageProvider : IProtectionValidationMessageProvider

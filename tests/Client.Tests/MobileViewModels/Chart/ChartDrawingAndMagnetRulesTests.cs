@@ -1,9 +1,9 @@
 using System;
+using Client.Tests.Support;
 using Common.Domain.ChartFrames;
 using Common.Domain.DataSeries;
 using Common.Domain.TrendBars;
 using Common.Domain.TrendBars.ExtrapolationBars;
-using Core.Container;
 using Core.Framework.Extension.System;
 using Mobile.AlgoModel.DataManager;
 using Mobile.Domain.Chart;
@@ -28,10 +28,7 @@ namespace Client.Tests.MobileViewModels.Chart
         public void Crosshair_SnapsToOhlcOnBarPlots_AndOnlyToCloseOnSingleValuePlots(ChartPlotType plotType, double price, double expected)
         {
             var dataManager = new OneBarDataManager(open: 1.0, high: 1.5, low: 0.8, close: 1.2);
-            var dateTimeService = new OneBarDateTimeService();
-            var provider = new MagneticPriceStrategyProvider(dataManager, dateTimeService,
-                new Factory<ICloseMagneticStrategy>((d, s) => new CloseMagneticStrategy(d, s)),
-                new Factory<IOhlcMagneticStrategy>((d, s) => new OhlcMagneticStrategy(d, s)));
+            var provider = CreateProvider(dataManager);
 
             var snapped = provider.GetStrategy(plotType).SnapPriceIfNeeded(price, DateTime.UtcNow, 0.1);
 
@@ -42,9 +39,7 @@ namespace Client.Tests.MobileViewModels.Chart
         public void Crosshair_HasAMagnetForEveryPlotType()
         {
             var dataManager = new OneBarDataManager(1, 1, 1, 1);
-            var provider = new MagneticPriceStrategyProvider(dataManager, new OneBarDateTimeService(),
-                new Factory<ICloseMagneticStrategy>((d, s) => new CloseMagneticStrategy(d, s)),
-                new Factory<IOhlcMagneticStrategy>((d, s) => new OhlcMagneticStrategy(d, s)));
+            var provider = CreateProvider(dataManager);
 
             foreach (ChartPlotType plotType in Enum.GetValues(typeof(ChartPlotType)))
             {
@@ -74,13 +69,11 @@ namespace Client.Tests.MobileViewModels.Chart
             Assert.False(filter.Matches(new Drawing("GBPUSD", DrawingType.Ray)));
         }
 
-        private sealed class Factory<T> : IFactory<IUIThreadReadOnlyDataManager, IDateTimeCalculationService, T>
+        private static MagneticPriceStrategyProvider CreateProvider(OneBarDataManager dataManager)
         {
-            private readonly Func<IUIThreadReadOnlyDataManager, IDateTimeCalculationService, T> _create;
-
-            public Factory(Func<IUIThreadReadOnlyDataManager, IDateTimeCalculationService, T> create) => _create = create;
-
-            public T Create(IUIThreadReadOnlyDataManager parameter1, IDateTimeCalculationService parameter2) => _create(parameter1, parameter2);
+            return new MagneticPriceStrategyProvider(dataManager, new OneBarDateTimeService(),
+                new Factory<IUIThreadReadOnlyDataManager, IDateTimeCalculationService, ICloseMagneticStrategy>((d, s) => new CloseMagneticStrategy(d, s)),
+                new Factory<IUIThreadReadOnlyDataManager, IDateTimeCalculationService, IOhlcMagneticStrategy>((d, s) => new OhlcMagneticStrategy(d, s)));
         }
 
         private sealed class Series : IReadOnlyDataSeries<double>
