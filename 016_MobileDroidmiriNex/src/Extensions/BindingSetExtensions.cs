@@ -7,7 +7,7 @@ using Google.Android.Material.BottomNavigation;
 using Java.Lang;
 using Mobile.Droid.miriNex.Bindings;
 using Mobile.Droid.miriNex.Converters;
-using Mobile.Droid.miriNex.MvvmCross.Binding.Target;
+using MvvmCross.Binding.Droid.Target;
 using Mobile.Droid.miriNex.Views;
 using Mobile.Droid.miriNex.Views.Chart.Trades.Protection;
 using Mobile.Droid.miriNex.Views.Controls;

@@ -3,7 +3,7 @@ using MvvmCross.Binding;
 using MvvmCross.Binding.Bindings.Target;
 using System;
 
-namespace Mobile.Droid.miriNex.MvvmCross.Binding.Target
+namespace MvvmCross.Binding.Droid.Target
 {
     /// <summary>
     /// Target binding that forwards each source value to a delegate instead of to a property,

@@ -1,7 +1,7 @@
 using Android.Runtime;
 using System;
 
-namespace Mobile.Droid.miriNex.MvvmCross.Binding.Target
+namespace MvvmCross.Binding.Droid.Target
 {
     /// <summary>
     /// One-way action binding that pushes null into the action when disposed, so the target drops
