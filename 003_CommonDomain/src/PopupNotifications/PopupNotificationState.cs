@@ -32,6 +32,11 @@ namespace Common.Domain.PopupNotifications
 
 		Closed,
 
-		Hidden
+		Hidden,
+		Confirmed,
+		NotConfirmed,
+		Invalid,
+		NotFound,
+		Recommended
 	}
 }

@@ -11,6 +11,12 @@ namespace Common.Domain.Symbols
         Closed,
         PendingOrdersAvailable,
         ClosingOnly,
-        LongOnly
+        LongOnly,
+        Available,
+        Unavailable,
+        Auction,
+        OpeningSoon,
+        Weekend,
+        Invisible
     }
 }

@@ -10,5 +10,10 @@ namespace Mobile.Domain.Chart
 		Line,
 		Dots,
 		Area,
+		MovingAverage,
+		BollingerBands,
+		Envelopes,
+		DonchianChannel,
+		ParabolicSAR,
 	}
 }

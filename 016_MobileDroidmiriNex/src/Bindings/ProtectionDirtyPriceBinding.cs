@@ -35,7 +35,7 @@ namespace Mobile.Droid.miriNex.Bindings
             {
                 _mainThreadDispatcher.ExecuteAsync(
                     () => { _viewModel?.SetDirtyPrice(_view.DirtyPrice); },
-                    DispatcherPriority.AboveNormal,
+                    DispatcherPriority.High,
                     PublicCancellationToken.None);
             }
         }

@@ -6,6 +6,7 @@ using Android.Widget;
 using MvvmCross.Binding.Droid.Target;
 
 using Mobile.Droid.miriNex.Services;
+using Mobile.Droid.miriNex.Extensions;
 
 namespace Mobile.Droid.miriNex.Bindings
 {
@@ -44,7 +45,7 @@ namespace Mobile.Droid.miriNex.Bindings
 		
 			var targetView = (TextView) target;
 		
-			var textColor = ColorHelper.GetColorByResourceId(stringResourceId);
+			var textColor = ColorExtensions.ColorFromResourceId(stringResourceId);
 			
 			targetView.SetTextColor(textColor);
 		}

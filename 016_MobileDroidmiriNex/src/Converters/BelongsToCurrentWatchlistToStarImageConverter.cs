@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using JetBrains.Annotations;
 using MvvmCross.Platform.Converters;
-using Mobile.Droid.miriNex.Resources;
+using Mobile.Droid.miriNex;
 
 namespace Mobile.Droid.miriNex.Converters
 {

@@ -24,7 +24,7 @@ namespace Mobile.Droid.miriNex.Converters
                     return ViewStates.Gone;
 
                 case ConnectionStatusType.Connecting:
-                case ConnectionStatusType.Disconnected:
+                case ConnectionStatusType.WaitingForNetwork:
                     return ViewStates.Visible;
                     
                 // Any new status type throws until it is mapped here.

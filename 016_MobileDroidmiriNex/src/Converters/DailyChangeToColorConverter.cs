@@ -1,7 +1,7 @@
 using System.Globalization;
 using Mobile.ViewModels.Symbols.Info;
 using MvvmCross.Platform.Converters;
-using Mobile.Droid.miriNex.Resources;
+using Mobile.Droid.miriNex;
 
 namespace Mobile.Droid.miriNex.Converters
 {

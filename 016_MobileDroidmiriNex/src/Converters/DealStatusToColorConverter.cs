@@ -1,5 +1,5 @@
 using Common.Domain.Symbols.Trend;
-using Mobile.Droid.miriNex.Resources;
+using Mobile.Droid.miriNex;
 using Mobile.ViewModels.Converters;
 
 namespace Mobile.Droid.miriNex.Converters

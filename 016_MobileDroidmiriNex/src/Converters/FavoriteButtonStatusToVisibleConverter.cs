@@ -17,9 +17,9 @@ namespace Mobile.Droid.miriNex.Converters
         {
             switch (value)
             {
-                case FavoriteButtonStatus.Hidden:
+                case FavoriteButtonStatus.Disabled:
                     return ViewStates.Gone;
-                case FavoriteButtonStatus.Visible:
+                case FavoriteButtonStatus.Enabled:
                     return ViewStates.Visible;
 
                 default:

@@ -1,5 +1,5 @@
 using System;
-using Mobile.Droid.miriNex.Resources;
+using Mobile.Droid.miriNex;
 using Mobile.ViewModels.Main.ActionButton;
 using MvvmCross.Platform.Converters;
 

@@ -23,7 +23,7 @@ namespace Mobile.Droid.miriNex.Converters
         {
             switch (value)
             {
-                case FluidOnBoardingColor.Red:
+                case FluidOnBoardingColor.NegativeAccentColor:
                     return Resource.Color.c_red.ColorFromResourceId();
 
                 case FluidOnBoardingColor.Khaki:

@@ -52,7 +52,7 @@ namespace Mobile.Droid.miriNex.Converters
             switch (copyingStatus)
             {
                 // Collateral over the limit turns an active follow into a warning.
-                case FollowerStatus.Following:
+                case FollowerStatus.Started:
                     return isCollateralOver ? Resource.Color.c_warning : Resource.Color.c_positive_green;
                 case FollowerStatus.Paused:
                     return Resource.Color.c_warning;

@@ -1,7 +1,7 @@
 using System;
 using System.Globalization;
 using JetBrains.Annotations;
-using Mobile.Droid.miriNex.Resources;
+using Mobile.Droid.miriNex;
 using MvvmCross.Platform.Converters;
 
 namespace Mobile.Droid.miriNex.Converters

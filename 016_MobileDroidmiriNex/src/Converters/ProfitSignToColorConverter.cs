@@ -1,5 +1,5 @@
 using MvvmCross.Platform.Converters;
-using Mobile.Droid.miriNex.Resources;
+using Mobile.Droid.miriNex;
 
 namespace Mobile.Droid.miriNex.Converters
 {
@@ -17,8 +17,8 @@ namespace Mobile.Droid.miriNex.Converters
             // unset instead of giving a colour.
             switch ((ProfitSign)value)
             {
-                case ProfitSign.Profit: return Resource.Color.defaultBuyColor;
-                case ProfitSign.Loss: return Resource.Color.defaultSellColor;
+                case ProfitSign.Positive: return Resource.Color.defaultBuyColor;
+                case ProfitSign.Negative: return Resource.Color.defaultSellColor;
                 default: return MvxBindingConstant.UnsetValue;
             }
         }

@@ -58,7 +58,7 @@ namespace Mobile.Droid.miriNex.Converters
         {
             if (isSelected)
             {
-                return ColorHelper.GetColorByResourceId(Resource.Color.c_selectedChartItem);
+                return ColorExtensions.ColorFromResourceId(Resource.Color.c_selectedChartItem);
             }
 
             return configuration.ToolsPanelTint.ToAndroidColor();

@@ -57,7 +57,7 @@ namespace Mobile.Droid.miriNex.Converters
             // the tools panel tint.
             if (enumValue == _matchingEnumValue)
             {
-                return ColorHelper.GetColorByResourceId(Resource.Color.c_selectedChartItem);
+                return ColorExtensions.ColorFromResourceId(Resource.Color.c_selectedChartItem);
             }
             
             return configuration.ToolsPanelTint.ToAndroidColor();

@@ -16,7 +16,7 @@ namespace Mobile.Droid.miriNex.Converters
         {
             switch (value)
             {
-                case StatusButtonStatus.Invisible:
+                case StatusButtonStatus.Disabled:
                      return ViewStates.Gone;
 
                 case StatusButtonStatus.Enabled:

@@ -27,7 +27,7 @@ namespace Mobile.Droid.miriNex.Converters
         {
             switch (value)
             {
-                case StrategyFollowersAmount.Any:
+                case StrategyFollowersAmount.FromZero:
                     return MobileStrings.Any;
                 case StrategyFollowersAmount.FromTen:
                     return FromTen;
@@ -50,7 +50,7 @@ namespace Mobile.Droid.miriNex.Converters
             // Tested before the switch because a localized string cannot be a case label.
             if (value == MobileStrings.Any)
             {
-                return StrategyFollowersAmount.Any;
+                return StrategyFollowersAmount.FromZero;
             }
 
             switch (value)

@@ -30,7 +30,7 @@ namespace Mobile.Droid.miriNex.Converters
             switch (value)
             {
                 // Every enum member needs a case here, since any unlisted value throws.
-                case StrategyFundsInManagement.Any:
+                case StrategyFundsInManagement.FromZero:
                     return MobileStrings.Any;
                 case StrategyFundsInManagement.FromOneThousand:
                     return FromOneThousand;
@@ -56,7 +56,7 @@ namespace Mobile.Droid.miriNex.Converters
             // and cannot be a case label.
             if (value == MobileStrings.Any)
             {
-                return StrategyFundsInManagement.Any;
+                return StrategyFundsInManagement.FromZero;
             }
 
             switch (value)

@@ -18,7 +18,7 @@ namespace Mobile.Droid.miriNex.Converters
         {
             switch (value)
             {
-                case StrategyProviderAccountType.Any:
+                case StrategyProviderAccountType.All:
                     // Any is shown as "All", not "Any", and ConvertBack maps it back the same way.
                     return MobileStrings.All;
                 case StrategyProviderAccountType.Demo:
@@ -35,7 +35,7 @@ namespace Mobile.Droid.miriNex.Converters
         {
             if (value == MobileStrings.All)
             {
-                return StrategyProviderAccountType.Any;
+                return StrategyProviderAccountType.All;
             }
             if (value == MobileStrings.Demo)
             {

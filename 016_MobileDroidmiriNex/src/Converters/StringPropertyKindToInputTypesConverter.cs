@@ -22,7 +22,7 @@ namespace Mobile.Droid.miriNex.Converters
             {
                 case StringPropertyKind.General:
                     return InputTypes.ClassText | InputTypes.TextFlagCapSentences;
-                case StringPropertyKind.Name:
+                case StringPropertyKind.PersonName:
                     return InputTypes.TextFlagCapWords | InputTypes.TextVariationPersonName;
                 case StringPropertyKind.Email:
                     return InputTypes.ClassText;

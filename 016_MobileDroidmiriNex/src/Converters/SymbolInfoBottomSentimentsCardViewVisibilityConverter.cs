@@ -14,7 +14,7 @@ namespace Mobile.Droid.miriNex.Converters
     {
         protected override ViewStates Convert(SymbolSentimentVisibility value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value == SymbolSentimentVisibility.Bottom ? ViewStates.Visible : ViewStates.Gone;
+            return value == SymbolSentimentVisibility.VisibleUnderQuickTrade ? ViewStates.Visible : ViewStates.Gone;
         }
         
         public static SymbolInfoBottomSentimentsCardViewVisibilityConverter Instance { get; } = new SymbolInfoBottomSentimentsCardViewVisibilityConverter();

@@ -14,7 +14,7 @@ namespace Mobile.Droid.miriNex.Converters
     {
         protected override ViewStates Convert(SymbolSentimentVisibility value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value == SymbolSentimentVisibility.Default ? ViewStates.Visible : ViewStates.Gone;
+            return value == SymbolSentimentVisibility.VisibleUnderChart ? ViewStates.Visible : ViewStates.Gone;
         }
         
         public static SymbolInfoTopSentimentsCardViewVisibilityConverter Instance { get; } = new SymbolInfoTopSentimentsCardViewVisibilityConverter();

@@ -18,7 +18,7 @@ namespace Mobile.Droid.miriNex.Converters
         {
             switch (toolbarItemKind)
             {
-                case TabToolbarItemKind.Hamburger:
+                case TabToolbarItemKind.Menu:
                     return Resource.Drawable.Hamburger;
 
                 case TabToolbarItemKind.Help:

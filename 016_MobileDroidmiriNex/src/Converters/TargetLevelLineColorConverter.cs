@@ -3,6 +3,7 @@ using System.Globalization;
 using Common.ViewModels.Charts.Targets;
 using Mobile.Droid.miriNex.Services;
 using MvvmCross.Platform.Converters;
+using Mobile.Droid.miriNex.Extensions;
 
 namespace Mobile.Droid.miriNex.Converters
 {
@@ -15,7 +16,7 @@ namespace Mobile.Droid.miriNex.Converters
 
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return ColorHelper.GetColorByResourceId(GetColorId(value));
+            return ColorExtensions.ColorFromResourceId(GetColorId(value));
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
@@ -28,9 +29,9 @@ namespace Mobile.Droid.miriNex.Converters
             // The unboxing cast throws for null or for any boxed type other than LevelColor.
             switch ((LevelColor)value)
             {
-                case LevelColor.Red:
+                case LevelColor.NegativeAccent:
                     return Resource.Color.c_red;
-                case LevelColor.Green:
+                case LevelColor.PositiveAccent:
                     return Resource.Color.c_green;
                 case LevelColor.Khaki:
                     return Resource.Color.c_khaki;

@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.Droid.miriNex.Converters
 {
-    using Mobile.Droid.miriNex.Resources;
+    using Mobile.Droid.miriNex;
     using Common.Domain;
 
     public class TradeSideToBorderDrawableConverter

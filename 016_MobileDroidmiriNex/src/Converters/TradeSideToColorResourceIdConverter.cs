@@ -1,5 +1,5 @@
 using System;
-using Mobile.Droid.miriNex.Resources;
+using Mobile.Droid.miriNex;
 using Common.Domain;
 
 namespace Mobile.Droid.miriNex.Converters

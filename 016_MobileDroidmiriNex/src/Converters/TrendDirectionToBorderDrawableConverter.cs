@@ -1,5 +1,5 @@
 using System;
-using Mobile.Droid.miriNex.Resources;
+using Mobile.Droid.miriNex;
 using Common.Domain.Symbols.Trend;
 
 namespace Mobile.Droid.miriNex.Converters
@@ -20,7 +20,7 @@ namespace Mobile.Droid.miriNex.Converters
             switch (value)
             {
                 case null:
-                case TrendDirection.Flat:
+                case TrendDirection.Same:
                     return Resource.Drawable.green_border_background;
                 case TrendDirection.Up:
                     return Resource.Drawable.green_border_background;

@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using JetBrains.Annotations;
 using MvvmCross.Platform.Converters;
-using Mobile.Droid.miriNex.Resources;
+using Mobile.Droid.miriNex;
 using Common.Domain.Symbols.Trend;
 
 namespace Mobile.Droid.miriNex.Converters
@@ -26,7 +26,7 @@ namespace Mobile.Droid.miriNex.Converters
                     return Resource.Color.defaultBuyColor;
                 case TrendDirection.Down:
                     return Resource.Color.defaultSellColor;
-                case TrendDirection.Flat:
+                case TrendDirection.Same:
                     return Resource.Color.indicatorWhileColor;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(value), value, null);

@@ -28,7 +28,7 @@ namespace Mobile.Droid.miriNex.Converters
                     return "▲";
                 case TrendDirection.Down:
                     return "▼";
-                case TrendDirection.Flat:
+                case TrendDirection.Same:
                     return string.Empty;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(value), value, null);

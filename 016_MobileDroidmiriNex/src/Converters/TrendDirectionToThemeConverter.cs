@@ -1,6 +1,6 @@
 using System;
 using JetBrains.Annotations;
-using Mobile.Droid.miriNex.Resources;
+using Mobile.Droid.miriNex;
 using MvvmCross.Platform.Converters;
 using Common.Domain.Symbols.Trend;
 
@@ -22,7 +22,7 @@ namespace Mobile.Droid.miriNex.Converters
             switch (value)
             {
                 case null:
-                case TrendDirection.Flat:
+                case TrendDirection.Same:
                     return Resource.Style.Buy;
                 case TrendDirection.Up:
                     return Resource.Style.Buy;

@@ -26,7 +26,7 @@ namespace Mobile.Droid.miriNex.Extensions
         /// Resolves against the application context, so activity theme overlays are not applied to
         /// the colour.
         /// </summary>
-        public static Android.Graphics.Color ColorFromResourceId(int resourceId)
+        public static Android.Graphics.Color ColorFromResourceId(this int resourceId)
         {
             var context = Application.Context;
             var androidColor = ContextCompat.GetColor(context, resourceId);

@@ -25,7 +25,7 @@ namespace Mobile.Droid.miriNex.Extensions
             switch (cap)
             {
                 // Flat sets nothing and keeps whatever cap the paint already has.
-                case Mobile.Views.Canvas.Cap.Flat:
+                case Mobile.Views.Canvas.Cap.None:
                     break;
 
                 case Mobile.Views.Canvas.Cap.Round:

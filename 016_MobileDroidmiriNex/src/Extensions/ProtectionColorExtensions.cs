@@ -14,13 +14,13 @@ namespace Mobile.Droid.miriNex.Extensions
 			int colorId;
 			switch (protectionColor)
 			{
-				case ProtectionColor.Red:
+				case ProtectionColor.NegativeAccent:
 					colorId = Resource.Color.BrightRedColor;
 					break;
 				case ProtectionColor.Blue:
 					colorId = Resource.Color.BrightDarkColor;
 					break;
-				case ProtectionColor.Gray:
+				case ProtectionColor.Disabled:
 					colorId = Resource.Color.Grey;
 					break;
 				case ProtectionColor.Value:

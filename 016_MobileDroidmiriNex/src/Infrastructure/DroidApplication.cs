@@ -79,7 +79,7 @@ namespace Mobile.Droid.miriNex.Infrastructure
                 RootResolver.Instance.Resolve<IMainThreadDispatcher>()
                           .ExecuteAsync(
                                         () => OrientationChanged.Raise(_orientation.NotNull()),
-                                        DispatcherPriority.Medium,
+                                        DispatcherPriority.Middle,
                                         PublicCancellationToken.None);
             }
         }
@@ -223,7 +223,7 @@ namespace Mobile.Droid.miriNex.Infrastructure
                                  .ExecuteAsync(() =>
                                                {
                                                    RootResolver.Instance.Resolve<ITrimMemoryStatusService>().RegisterEvent(ToDomain(level));
-                                               }, DispatcherPriority.Medium, PublicCancellationToken.None);
+                                               }, DispatcherPriority.Middle, PublicCancellationToken.None);
         }
 
         private static MemoryTrimEventType ToDomain(TrimMemory level)

@@ -16,7 +16,7 @@ namespace Mobile.Droid.miriNex.ValueSources
         /// <summary>
         /// Values are calculated on the main thread.
         /// </summary>
-        public KeyboardBasedHideBalanceLineValueSource(ISoftKeyboardIsVisibleValueSource softKeyboardIsVisibleValueSource) : base(ThreadKind.MainThread)
+        public KeyboardBasedHideBalanceLineValueSource(ISoftKeyboardIsVisibleValueSource softKeyboardIsVisibleValueSource) : base(ThreadKind.Main)
         {
             _softKeyboardIsVisibleValueSource = softKeyboardIsVisibleValueSource;
             // Subscribes for the object's lifetime; Dispose must be called to detach, or the

@@ -73,7 +73,7 @@ namespace Mobile.Droid.miriNex.Views
 			RootResolver
 				.Instance
 				.Resolve<IUIThreadDispatcher>()
-				.ExecuteAsync(() => TryToSetDataContext(), DispatcherPriority.Normal, _privateCancellationToken.PublicToken);
+				.ExecuteAsync(() => TryToSetDataContext(), DispatcherPriority.Middle, _privateCancellationToken.PublicToken);
 		}
 
 		private void TryToSetDataContext()

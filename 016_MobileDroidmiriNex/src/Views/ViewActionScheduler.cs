@@ -37,7 +37,7 @@ namespace Mobile.Droid.miriNex.Views
 					_uiThreadDispatcher.ExecuteAsync(action, DispatcherPriority.High, cancellationToken);
 					break;
 				case InflatePriority.Normal:
-					_uiThreadDispatcher.ExecuteAsync(action, DispatcherPriority.Normal, cancellationToken);
+					_uiThreadDispatcher.ExecuteAsync(action, DispatcherPriority.Middle, cancellationToken);
 					break;
 				case InflatePriority.Low:
 					_uiThreadDispatcher.ExecuteAsync(action, DispatcherPriority.Low, cancellationToken);

@@ -17,6 +17,7 @@ namespace Mobile.ViewModels.Chart
         Targets= 0x40,
         Positions= 0x80,
         Orders= 0x100,
-        IndicatorTitles = 0x200
+        IndicatorTitles = 0x200,
+        AutoSnapChart = 0x400
     }
 }

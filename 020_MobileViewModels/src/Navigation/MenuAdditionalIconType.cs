@@ -6,5 +6,6 @@ namespace Mobile.ViewModels.Navigation
         /// Trailing comma only; it does not add a member.
         /// </summary>
         OpenInExternalBrowser,
+        Refresh,
     }
 }

@@ -18,6 +18,19 @@ namespace Mobile.ViewModels.Navigation
         ChangeLeverage,
         Share,
         Tutorial,
-        SignOut
+        SignOut,
+        about,
+        account,
+        accountList,
+        accountStatistics,
+        close,
+        copy,
+        copyManage,
+        copyMonitoring,
+        digest,
+        editWatchList,
+        help,
+        manageAccounts,
+        security
     }
 }

@@ -24,5 +24,14 @@ namespace Mobile.ViewModels.TabToolbarItems
         Help,
         Email,
         Settings,
+        Accounts,
+        CloseAll,
+        CloseMargin,
+        CopyOn,
+        LogOut,
+        More,
+        Profit,
+        Loss,
+        SocialNetworks,
     }
 }

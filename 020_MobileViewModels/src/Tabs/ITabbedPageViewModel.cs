@@ -13,7 +13,8 @@ namespace Mobile.ViewModels.Tabs
     public enum TabsViewType
     {
         MainTabs,
-        SymbolOverview
+        SymbolOverview,
+        History
     }
 
     public interface ITabbedPageViewModel : IPageViewModel

@@ -6,7 +6,8 @@ namespace Common.Domain.Symbols.Trend
     {
         Up,
         Down,
-        Same
+        Same,
+        NoTrend
     }
 
     /// <summary>

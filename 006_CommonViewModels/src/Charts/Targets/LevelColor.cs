@@ -8,5 +8,6 @@ namespace Common.ViewModels.Charts.Targets
         PositiveAccent,
         NegativeAccent,
         Pivot,
+        Khaki,
     }
 }

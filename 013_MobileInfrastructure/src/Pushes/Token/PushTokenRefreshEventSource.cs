@@ -1,4 +1,6 @@
 using System;
+using Core.Framework.Extension.Cancellation;
+using Core.Framework.Extension.Extensions;
 using Core.Framework.Extension.Threading;
 
 namespace Mobile.Infrastructure.Pushes.Token
@@ -14,6 +16,14 @@ namespace Mobile.Infrastructure.Pushes.Token
         public PushTokenRefreshEventSource(IMainThreadDispatcher mainThreadDispatcher)
         {
             _mainThreadDispatcher = mainThreadDispatcher;
+        }
+
+        /// <summary>
+        /// Called when the push service reports a new token; Refreshed is raised on the main thread.
+        /// </summary>
+        public void OnTokenRefresh()
+        {
+            _mainThreadDispatcher.ExecuteAsync(() => Refreshed.Raise(), DispatcherPriority.Middle, PublicCancellationToken.None);
         }
     }
 }

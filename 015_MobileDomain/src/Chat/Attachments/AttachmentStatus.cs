@@ -10,5 +10,7 @@ namespace Mobile.Domain.Chat.Attachments
 		Downloading,
 		Exists,
 		Failed,
+		None,
+		Deleted,
 	}
 }

@@ -12,6 +12,7 @@ namespace Mobile.Domain.Copy.Followers
 		Deleted,
 		Dormant,
 		Paused,
-		Pending
+		Pending,
+		NotFollowing
 	}
 }

@@ -9,6 +9,11 @@ namespace Mobile.Domain.Services.App
         Copy,
         Chat,
         Blotter,
-        FundsManagement
+        FundsManagement,
+        Algos,
+        Bots,
+        Indicators,
+        MetaQuotes,
+        WallStreetBot
     }
 }

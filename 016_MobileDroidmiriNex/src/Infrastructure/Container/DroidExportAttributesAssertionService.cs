@@ -17,7 +17,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Container
     {
         public static void AssertIfNeeded()
         {
-            if (MobileBuildConfiguration.Instance.RegistrationAttributeHandlingMode != AttributeHandlingMode.UseAttribute)
+            if (MobileBuildConfiguration.Instance.RegistrationAttributeHandlingMode != AttributeHandlingMode.UseSlowReflection)
                 return;
 
             // The listed types only stand for their assemblies; all types of each assembly are

@@ -166,7 +166,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Dialogs
 
             // Send priority is passed to the dispatcher for this dialog only; the other dialogs
             // use its default.
-            _uiThreadDispatcher.ExecuteAsync(ShowCheckBoxesDialog, DispatcherPriority.Send, PublicCancellationToken.None);
+            _uiThreadDispatcher.ExecuteAsync(ShowCheckBoxesDialog, DispatcherPriority.High, PublicCancellationToken.None);
 
             return taskCompletionSource.Task;
 

@@ -66,7 +66,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Dialogs
         /// </summary>
         public void Dismiss()
         {
-            UIThreadDispatcher.ExecuteAsync(TryDismissInUiThread, DispatcherPriority.Highest);
+            UIThreadDispatcher.ExecuteAsync(TryDismissInUiThread, DispatcherPriority.High);
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Dialogs
         /// </summary>
         protected void TryCreateDialogInUiThread(TResult fallBackResult = default(TResult))
         {
-            UIThreadDispatcher.ExecuteAsync(() => TryInitializeActivityInUiThread(fallBackResult), DispatcherPriority.Highest);
+            UIThreadDispatcher.ExecuteAsync(() => TryInitializeActivityInUiThread(fallBackResult), DispatcherPriority.High);
         }
 
         protected bool TrySetResultInUiThread(TResult result)

@@ -146,7 +146,7 @@ public class DroidViewModelDialog<TResult> : DroidDialogBase<DialogResult<TResul
         _uiThreadDispatcher.ExecuteAsync(() =>
         {
             SetResult(success, result);
-        }, DispatcherPriority.Normal, PublicCancellationToken.None);
+        }, DispatcherPriority.Middle, PublicCancellationToken.None);
     }
 
     private void SetResult(bool success, TResult result)

@@ -116,7 +116,7 @@ internal class SingleChoiceItemsDialog<T>
                 .SetNegativeButton(MobileStrings.Cancel, negativeButtonClickedEventHandler)
                 .SetOnCancelListener(new DialogInterfaceOnCancelListener<DialogResult<T>>(_taskCompletionSource, new DialogResult<T>(false, _preselectedItem)))
                 .Show();
-        }, DispatcherPriority.Normal, PublicCancellationToken.None);
+        }, DispatcherPriority.Middle, PublicCancellationToken.None);
 
         return _taskCompletionSource.Task;
     }

@@ -51,7 +51,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Localization
         {
             // The returned task is not awaited, so any failure in Apply does not reach this
             // caller.
-            _mainThreadDispatcher.ExecuteAsync(async () => await Apply() , DispatcherPriority.Normal , PublicCancellationToken.None);
+            _mainThreadDispatcher.ExecuteAsync(async () => await Apply() , DispatcherPriority.Middle , PublicCancellationToken.None);
         }
 
         private async Task Apply()
@@ -78,7 +78,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Localization
                         mainActivity.Recreate();
                     else
                         await mainActivity.SetupApps();
-                }, DispatcherPriority.AboveNormal, PublicCancellationToken.None);
+                }, DispatcherPriority.High, PublicCancellationToken.None);
             }
         }
 

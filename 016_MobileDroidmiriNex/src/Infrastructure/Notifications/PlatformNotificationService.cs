@@ -11,6 +11,7 @@ using Mobile.Droid.Infrastructure.Services;
 using Mobile.Infrastructure.Notifications;
 using Xamarin.Essentials;
 using Uri = Android.Net.Uri;
+using Mobile.Droid.miriNex.Extensions;
 
 namespace Mobile.Droid.miriNex.Infrastructure.Notifications
 {
@@ -64,7 +65,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Notifications
           .SetContentText(notification.Body)
           .SetVisibility((int)NotificationVisibility.Public)
           .SetSmallIcon(smallIcon)
-          .SetColor((int)ColorHelper.GetColorByResourceId(2131034416))
+          .SetColor((int)2131034416.ColorFromResourceId())
           .SetStyle(new NotificationCompat.BigTextStyle().BigText(notification.Body))
           .SetPriority(NotificationCompat.PriorityMax) // heads-up support
           .SetWhen(0)

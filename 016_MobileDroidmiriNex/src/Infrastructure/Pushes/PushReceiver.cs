@@ -47,7 +47,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Pushes
 
       // Processing is enqueued on the main thread rather than on the push delivery thread.
       await _mainThreadDispatcher.ExecuteAsync(() => _pushProcessingService.Enqueue(messageData),
-        DispatcherPriority.Normal, PublicCancellationToken.None);
+        DispatcherPriority.Middle, PublicCancellationToken.None);
     }
 
     #endregion

@@ -19,7 +19,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Pushes
     #endregion
 
     public PushTokenLibrary(IGooglePlayServicesAvailabilityService googlePlayServicesAvailabilityService)
-      : base(ThreadKind.Any)
+      : base(ThreadKind.NotImportant)
     {
       // Not re-evaluated later; a change in availability after construction is not reflected.
       IsReady = googlePlayServicesAvailabilityService.IsAvailable;

@@ -102,8 +102,8 @@ namespace Mobile.Droid.miriNex.Views.CId
 
         private void UpdateIconState(bool hasFocus)
         {
-            var focusedIconColor = ColorExtensions.ColorFromResourceId(Resource.Color.OilService);
-            var iconColor = ColorExtensions.ColorFromResourceId(Resource.Color.PureSilver);
+            var focusedIconColor = Resource.Color.OilService.ColorFromResourceId();
+            var iconColor = Resource.Color.PureSilver.ColorFromResourceId();
             UpdateIconState(hasFocus ? focusedIconColor : iconColor);
         }
 

@@ -60,7 +60,7 @@ namespace Mobile.Droid.miriNex.Views.Chart
                 _selectedChartTutorialSlideViewModel = value;
                 // This assumes Items is already set. If the selection binding is applied before
                 // Items, it throws.
-                var index = Items.GetPosition(value);
+                var index = Items.IndexOf(value);
 
                 // A value that is not found in Items, such as null, is stored but does not move
                 // the pager.

@@ -175,7 +175,7 @@ namespace Mobile.Droid.miriNex.Views.Chart
             
             // Only the Main chart size gets interactive controllers. Other sizes show the bound
             // data but cannot be scrolled, zoomed or drawn on.
-            if (panelContext.ChartContext.ChartSize != Mobile.ViewModels.Chart.ChartSize.Main)
+            if (panelContext.ChartContext.ChartSize != Mobile.ViewModels.Chart.ChartSize.FullScreen)
                 return;
 
             // Each successful creation gets a new token. The previous one was cancelled and
@@ -265,14 +265,14 @@ namespace Mobile.Droid.miriNex.Views.Chart
             // set, the line is Gone, so it takes no space.
             AskLineView.Visibility =
                 HasFlagToVisibleOtherwiseToGoneConverter.Convert(viewModel.ChartOptionsViewModel.Options,
-                    ChartOption.AskLine);
+                    ChartOption.Ask);
 
             // The prices are read from the UI-thread price line view models, because these views
             // are updated on the UI thread.
             BidLineView.Price = viewModel.BidLineViewModelWrapper.UIThreadPriceLineViewModel.Price;
             BidLineView.Visibility =
                 HasFlagToVisibleOtherwiseToGoneConverter.Convert(viewModel.ChartOptionsViewModel.Options,
-                    ChartOption.BidLine);
+                    ChartOption.Bid);
             BidLineView.PanelContext = viewModel.PanelContext;
 
             // The grid area and the crosshair panel get their data context here and again through
@@ -320,7 +320,7 @@ namespace Mobile.Droid.miriNex.Views.Chart
                 
             bindingSet.BindOneWay(AskLineView, (v, value) => v.Price = value, vm => vm.AskLineViewModelWrapper.UIThreadPriceLineViewModel.Price);
             
-            bindingSet.BindVisibility(AskLineView, vm => vm.ChartOptionsViewModel.Options, HasFlagToVisibleOtherwiseToGoneConverter.Instance, ChartOption.AskLine);
+            bindingSet.BindVisibility(AskLineView, vm => vm.ChartOptionsViewModel.Options, HasFlagToVisibleOtherwiseToGoneConverter.Instance, ChartOption.Ask);
             
             bindingSet.BindOneWayNullifyOnDispose(AskLineView, (v, value) => v.PanelContext = value, vm => vm.PanelContext);
             
@@ -328,7 +328,7 @@ namespace Mobile.Droid.miriNex.Views.Chart
             
             bindingSet.BindOneWay(BidLineView, (v, value) => v.Price = value, vm => vm.BidLineViewModelWrapper.UIThreadPriceLineViewModel.Price);
             
-            bindingSet.BindVisibility(BidLineView, vm => vm.ChartOptionsViewModel.Options ,HasFlagToVisibleOtherwiseToGoneConverter.Instance, ChartOption.BidLine);
+            bindingSet.BindVisibility(BidLineView, vm => vm.ChartOptionsViewModel.Options ,HasFlagToVisibleOtherwiseToGoneConverter.Instance, ChartOption.Bid);
             
             bindingSet.BindOneWayNullifyOnDispose(BidLineView, (v, value) => v.PanelContext = value, vm => vm.PanelContext);
             

@@ -65,13 +65,13 @@ namespace Mobile.Droid.miriNex.Views.Controls
             BindingContext =  new global::Mobile.Droid.miriNex.MvxConfiguration.BindingContext(Context, this);
 
             // Other priorities wait for attach or for InflateOnDemand.
-            if (_inflatePriority == InflatePriority.Immediately)
+            if (_inflatePriority == InflatePriority.Immediate)
                 Inflate();
         }
 
         protected bool IsLayoutInflated { get; private set; }
 
-        public virtual InflatePriority InflatePriority => InflatePriority.LayoutAttachedToWindowTransaction;
+        public virtual InflatePriority InflatePriority => InflatePriority.High;
         protected virtual bool HasHideKeyboardOnTouchIfNotFocusedBehavior => true;
 
         /// <summary>
@@ -230,7 +230,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
             _inflateCancellationToken = _inflateCancellationTokenSource.Token;
             // Only the priority read from attributes is passed to the scheduler; the property only
             // decides whether to schedule at all.
-            if (!IsLayoutInflated && InflatePriority != InflatePriority.NoDueToExternalInflation)
+            if (!IsLayoutInflated && InflatePriority != InflatePriority.Manual)
                 RootResolver.Instance.Resolve<IViewActionScheduler>()
                     .InvokeOrSchedule(Inflate, _inflatePriority, _inflateCancellationToken);
 

@@ -67,7 +67,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
                 new BindingContext(Context, this);
             // Only Now inflates inside the constructor; other priorities wait for attach or
             // InflateOnDemand.
-            if (_inflatePriority == InflatePriority.Now)
+            if (_inflatePriority == InflatePriority.Immediate)
             {
                 Inflate();
             }
@@ -75,7 +75,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
 
         protected bool IsLayoutInflated { get; private set; }
 
-        public virtual InflatePriority InflatePriority => InflatePriority.Background;
+        public virtual InflatePriority InflatePriority => InflatePriority.Low;
 
         protected virtual bool HasHideKeyboardOnTouchIfNotFocusedBehavior => true;
 
@@ -210,7 +210,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
             // Schedules with the priority read at construction, but the check uses the class
             // default, so a class default of Never skips scheduling even if XML gave another
             // priority.
-            if (!IsLayoutInflated && InflatePriority != InflatePriority.Never)
+            if (!IsLayoutInflated && InflatePriority != InflatePriority.Manual)
             {
                 RootResolver.Instance.Resolve<IViewActionScheduler>()
                 .InvokeOrSchedule(Inflate, _inflatePriority, _inflateCancellationToken);

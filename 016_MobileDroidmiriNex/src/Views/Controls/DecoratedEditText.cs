@@ -137,7 +137,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
                 // Zero is treated as no resource and ignored, as is setting the same id again.
                 if (_backgroundColorResourceId == value || value == default) return;
                 _backgroundColorResourceId = value;
-                var color = ColorHelper.GetColorByResourceId(_backgroundColorResourceId);
+                var color = _backgroundColorResourceId.ColorFromResourceId();
                 SetBackgroundColor(color);
             }
         }

@@ -49,7 +49,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
 			_uiThreadDispatcher.ExecuteAsync(() =>
 			{
 				AdjustCustomTabViewsIfNeeded(pager);
-			}, DispatcherPriority.Background, _privateCancellationToken.PublicToken);
+			}, DispatcherPriority.Low, _privateCancellationToken.PublicToken);
 		}
 		
 		private TabItemWithBadgeView CreateTabView(ITitleAndBadgeProvider titleAndBadgeProvider)

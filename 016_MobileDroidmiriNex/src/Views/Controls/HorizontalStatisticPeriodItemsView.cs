@@ -49,14 +49,15 @@ namespace Mobile.Droid.miriNex.Views.Controls
             // edges of the strip stay flush; middle items are padded on both sides.
             switch (viewModel.Value)
             {
-                case StrategyRoiPeriod.Day:
-                case StrategyRoiPeriod.Week:
+                case StrategyRoiPeriod.OneDay:
+                case StrategyRoiPeriod.OneWeek:
                     periodItem.SetPaddingRelative(_verticalPadding, 0, 0, 0);
                     break;
-                case StrategyRoiPeriod.Year5:
-                case StrategyRoiPeriod.Year10:
-                case StrategyRoiPeriod.Year15:
-                case StrategyRoiPeriod.Year30:
+                case StrategyRoiPeriod.OneMonth:
+                case StrategyRoiPeriod.ThreeMonths:
+                case StrategyRoiPeriod.SixMonths:
+                case StrategyRoiPeriod.OneYear:
+                case StrategyRoiPeriod.TwoYears:
                     periodItem.SetPaddingRelative(_verticalPadding, 0, _verticalPadding, 0);
                     break;
                 case StrategyRoiPeriod.All:

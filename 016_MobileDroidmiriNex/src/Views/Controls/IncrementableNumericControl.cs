@@ -265,6 +265,26 @@ namespace Mobile.Droid.miriNex.Views.Controls {
         }
 
         /// <summary>
+        /// The first trigger of a hold steps by StepSize; every tenth trigger after it makes the
+        /// step ten times larger, until a larger step would overflow.
+        /// </summary>
+        private void UpdateCurrentStepIfNeeded() {
+            if (_triggerCount == 1) {
+                CurrentStep = StepSize;
+                return;
+            }
+
+            if (_isCurrentStepOverflow || _triggerCount % 10 != 0)
+                return;
+
+            try {
+                CurrentStep *= 10;
+            } catch (OverflowException) {
+                _isCurrentStepOverflow = true;
+            }
+        }
+
+        /// <summary>
         /// The behaviours are created on attach and disposed on detach, so every re-attach gets
         /// fresh ones.
         /// </summary>

@@ -49,17 +49,17 @@ namespace Mobile.Droid.miriNex.Views.Controls {
         private void OnOpenChatButtonClick(object sender, EventArgs e) {
             // Until SetDialog is called, _dialogInterface is null. The result is still set, but
             // nothing is dismissed here.
-            _taskCompletionSource.SetResult(OpenPaymentFailDialogResult.OpenChatWithBrokerSelected);
+            _taskCompletionSource.SetResult(OpenPaymentFailDialogResult.OpenChat);
             _dialogInterface?.Dismiss();
         }
 
         private void OnTryAgainButtonClick(object sender, EventArgs e) {
-            _taskCompletionSource.SetResult(OpenPaymentFailDialogResult.RetrySelected);
+            _taskCompletionSource.SetResult(OpenPaymentFailDialogResult.TryAgain);
             _dialogInterface?.Dismiss();
         }
 
         private void OnDepositButtonClick(object sender, EventArgs e) {
-            _taskCompletionSource.SetResult(OpenPaymentFailDialogResult.DepositSelected);
+            _taskCompletionSource.SetResult(OpenPaymentFailDialogResult.Deposit);
             _dialogInterface?.Dismiss();
         }
 

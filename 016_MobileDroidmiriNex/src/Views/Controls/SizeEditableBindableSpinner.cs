@@ -143,7 +143,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
         public void TurnOffDisabledState()
         {
             var editText = EditText.EditText;
-            editText.SetTextColor(ColorHelper.GetColorByResourceId(global::Android.Resource.Color.Black));
+            editText.SetTextColor(ColorExtensions.ColorFromResourceId(global::Android.Resource.Color.Black));
             editText.Background = ContextCompat.GetDrawable(Context, Resource.Drawable.textview_background);
         }
 

@@ -16,7 +16,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
 	[Register("ctrader.TabItemWithBadgeView")]
 	public class TabItemWithBadgeView : BindableConstraintView<TabItemWithBadgeView, ITitleAndBadgeProvider>
 	{
-		public override InflatePriority InflatePriority { get; } = InflatePriority.ForViewsWithParent;
+		public override InflatePriority InflatePriority { get; } = InflatePriority.High;
 
 		protected override int LayoutId { get; } = Resource.Layout.view_tab_item_with_badge;
 		

@@ -101,12 +101,12 @@ namespace Mobile.Droid.miriNex.Views.Controls
             {
                 // Throws if nothing is subscribed to Triggered.
                 Triggered();
-            }, DispatcherPriority.Send, _cancellationToken.PublicToken);
+            }, DispatcherPriority.High, _cancellationToken.PublicToken);
         }
 
         private void ButtonUpTrigger()
         {
-            _uiThreadDispatcher.ExecuteAsync(() => ButtonUpTriggered.Raise(), DispatcherPriority.Send, _cancellationToken.PublicToken);
+            _uiThreadDispatcher.ExecuteAsync(() => ButtonUpTriggered.Raise(), DispatcherPriority.High, _cancellationToken.PublicToken);
         }
 
         /// <summary>

@@ -205,7 +205,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
         {
             if (fragment is IInflatePriorityProvider provider)
             {
-                provider.InflatePriority = InflatePriority.Instant;
+                provider.InflatePriority = InflatePriority.Immediate;
             }
         }
 

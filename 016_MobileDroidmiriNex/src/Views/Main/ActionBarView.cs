@@ -29,22 +29,22 @@ namespace Mobile.Droid.miriNex.Views.Main
         /// </summary>
         protected override int LayoutId { get; } = Resource.Layout.v_action_bar;
 
-        public override InflatePriority InflatePriority => InflatePriority.Secondary;
+        public override InflatePriority InflatePriority => InflatePriority.Low;
 
         protected override void CreateBindings(MvxFluentBindingDescriptionSet<ActionBarView, IActionBarViewModel> bindingSet)
         {
             // Exactly one title view is visible, chosen by TitleViewType; each binding passes its
             // own enum value to the shared converter, so adding a new title type needs its own
             // line here or that view never appears.
-            bindingSet.BindVisibility(TraderAccountsList, model => model.TitleViewType, TitleViewTypeToVisibilityConverter.Instance, TitleViewType.TraderAccountsList)
-                .BindVisibility(PlainTextTitle, model => model.TitleViewType, TitleViewTypeToVisibilityConverter.Instance, TitleViewType.PlainTitle)
-                .BindVisibility(SymbolSelectorList, model => model.TitleViewType, TitleViewTypeToVisibilityConverter.Instance, TitleViewType.SymbolSelectorList)
-                .BindVisibility(ConnectingHeaderText, model => model.TitleViewType, TitleViewTypeToVisibilityConverter.Instance, TitleViewType.ConnectingHeader)
-                .BindVisibility(WaitingForNetworkHeaderText, model => model.TitleViewType, TitleViewTypeToVisibilityConverter.Instance, TitleViewType.WaitingForNetworkHeader)
+            bindingSet.BindVisibility(TraderAccountsList, model => model.TitleViewType, TitleViewTypeToVisibilityConverter.Instance, TitleViewType.AccountSelector)
+                .BindVisibility(PlainTextTitle, model => model.TitleViewType, TitleViewTypeToVisibilityConverter.Instance, TitleViewType.PlainText)
+                .BindVisibility(SymbolSelectorList, model => model.TitleViewType, TitleViewTypeToVisibilityConverter.Instance, TitleViewType.SymbolSelector)
+                .BindVisibility(ConnectingHeaderText, model => model.TitleViewType, TitleViewTypeToVisibilityConverter.Instance, TitleViewType.ConnectionNotificationConnecting)
+                .BindVisibility(WaitingForNetworkHeaderText, model => model.TitleViewType, TitleViewTypeToVisibilityConverter.Instance, TitleViewType.ConnectionNotificationWaitingForNetwork)
                 .BindVisibility(
                     ConnectivityProgressBar,
                     model => model.TitleViewType,
-                    viewType => viewType == TitleViewType.ConnectingHeader || viewType == TitleViewType.WaitingForNetworkHeader)
+                    viewType => viewType == TitleViewType.ConnectionNotificationConnecting || viewType == TitleViewType.ConnectionNotificationWaitingForNetwork)
                 .BindText(PlainTextTitle, model => model.PlainTitle);
 
             // Item view creators are set on the adapter before BindComboBox wires the items, so

@@ -88,7 +88,7 @@ namespace Mobile.Droid.miriNex.Views.Main
             dispathcer.ExecuteAsync(() =>
                                     {
                                         DataContext = viewModel;
-                                    }, DispatcherPriority.Input, _cancellationToken);
+                                    }, DispatcherPriority.Middle, _cancellationToken);
         }
 
         protected override void OnDestroy()

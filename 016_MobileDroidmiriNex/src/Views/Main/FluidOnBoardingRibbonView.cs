@@ -57,9 +57,9 @@ namespace Mobile.Droid.miriNex.Views.Main
             switch (fluidOnBoardingItemViewModel.State)
             {
                 // All listed states share one view type; any other state throws.
-                case FluidOnboardingRibbonState.Hide: 
+                case FluidOnboardingRibbonState.None: 
                 case FluidOnboardingRibbonState.CloseAccount:
-                case FluidOnboardingRibbonState.Deposit:
+                case FluidOnboardingRibbonState.DepositNow:
                 case FluidOnboardingRibbonState.EmailValidation:
                 case FluidOnboardingRibbonState.Spread:
                     var onBoardingView = new FluidOnBoardingView(Context);

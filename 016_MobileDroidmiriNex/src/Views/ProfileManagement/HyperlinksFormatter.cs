@@ -6,6 +6,7 @@ using Mobile.ViewModels.Controls.Hyperlink;
 using System.Collections.Generic;
 using System.Linq;
 using Core.Framework.Extension.Extensions;
+using Mobile.Droid.miriNex.Extensions;
 
 namespace Mobile.Droid.miriNex.Views.ProfileManagement
 {
@@ -17,7 +18,7 @@ namespace Mobile.Droid.miriNex.Views.ProfileManagement
         /// </summary>
         private static readonly UnderlineSpan _underlineSpan = new UnderlineSpan();
 
-        private static readonly ForegroundColorSpan _hyperlinkColorSpan = new ForegroundColorSpan(ColorHelper.GetColorByResourceId(Resource.Color.accentBlue));
+        private static readonly ForegroundColorSpan _hyperlinkColorSpan = new ForegroundColorSpan(Resource.Color.accentBlue.ColorFromResourceId());
 
         /// <summary>
         /// Joins link titles with ", ", each underlined, coloured and running its own command when

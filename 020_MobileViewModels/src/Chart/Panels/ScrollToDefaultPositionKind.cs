@@ -10,6 +10,11 @@ namespace Mobile.ViewModels.Chart.Panels
 		FromFutureLight,
 		FromPastLight,
 		FromFutureDark,
-		FromPastDark
+		FromPastDark,
+		NoButtonEnabledAtAll,
+		BackButtonEnabled,
+		BackButtonNotEnabled,
+		GetStartedButtonEnabled,
+		BackButtonAndGetStartedButtonEnabled
 	}
 }

@@ -5,6 +5,7 @@ namespace Mobile.ViewModels.Chart.Trades
 		/// <summary>
 		/// ReadyToCreate marks a protection that can be placed but does not exist yet.
 		/// </summary>
-		PositiveAccent, NegativeAccent, Disabled, ReadyToCreate
+		PositiveAccent, NegativeAccent, Disabled, ReadyToCreate,
+		Blue
 	}
 }

@@ -21,6 +21,15 @@ namespace Mobile.ViewModels.Chart.Trades
 		ExistedVisible,
 
 		// Display "normal mode" protection with invalid value in expanded state
-		InvalidExpanded
+		InvalidExpanded,
+		Active,
+		Edit,
+		EditOpen,
+		EditPending,
+		AddNew,
+		AddNewPending,
+		InvalidPrice,
+		Close,
+		Fake
 	}
 }

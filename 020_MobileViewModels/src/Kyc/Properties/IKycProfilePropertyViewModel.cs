@@ -38,6 +38,8 @@ namespace Mobile.ViewModels.Kyc.Properties
     {
         Primary,
         Secondary,
+        Gray,
+        White,
     }
 
     public enum KycProfilePropertyViewModelState

@@ -10,6 +10,11 @@ namespace Mobile.ViewModels.Main.ActionButton
         AddIndicator,
         AddDrawing,
         AddNewsFilter,
-        Menu
+        Menu,
+        TradeControl,
+        AdditionalDetails,
+        ClosePosition,
+        NoRequotesConfirmation,
+        TakeSkills
     }
 }

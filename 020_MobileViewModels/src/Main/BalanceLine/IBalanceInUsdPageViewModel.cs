@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.ViewModels.Main.BalanceLine
 {
-    public interface IBalanceInUsdPageViewModel : IDisposable
+    public interface IBalanceInUsdPageViewModel : IBalancePageViewModel
     {
     }
 }

@@ -7,6 +7,7 @@ namespace Mobile.ViewModels.Main.ConnectionStatus
     {
         Connected,
         Connecting,
-        WaitingForNetwork        
+        WaitingForNetwork,
+        NotInitialized
     }
 }

@@ -10,6 +10,9 @@ namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon
         ActivateAccount,
         ActivateAccountKycAttention,
         DepositNow,
-        OpenFeaturedBrokerLiveAccount
+        OpenFeaturedBrokerLiveAccount,
+        CloseAccount,
+        EmailValidation,
+        Spread
     }
 }

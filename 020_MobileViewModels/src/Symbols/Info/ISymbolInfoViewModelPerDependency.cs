@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.ViewModels.Symbols.Info
 {
-    public interface ISymbolInfoViewModelPerDependency : IDisposable
+    public interface ISymbolInfoViewModelPerDependency : ISymbolInfoViewModelPerLifetimeScope, IDisposable
     {
     }
 }

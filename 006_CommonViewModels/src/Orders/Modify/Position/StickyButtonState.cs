@@ -13,5 +13,9 @@ namespace Common.ViewModels.Orders.Modify.Position
 		/// Enabled with no side, for a modification that does not trade (protection changes).
 		/// </summary>
 		Enabled,
+		Active,
+		ReadyToBeTriggered,
+		AlreadyTriggered,
+		Locked,
 	}
 }

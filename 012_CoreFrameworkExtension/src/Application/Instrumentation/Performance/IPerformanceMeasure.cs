@@ -48,6 +48,10 @@ namespace Core.Framework.Extension.Application.Instrumentation.Performance
 		Root = 1,
 		UI = 2,
 		Bootstrap = 3,
-		DIContainer = 4
+		DIContainer = 4,
+		Initialization = 5,
+		Object = 6,
+		Creation = 7,
+		Delegate = 8
 	}
 }

@@ -8,6 +8,7 @@ namespace Core.Framework.Extension.Application.Instrumentation.Performance
 		Trace,
 		Info,
 		Important,
-		Critical
+		Critical,
+		Basic
 	}
 }

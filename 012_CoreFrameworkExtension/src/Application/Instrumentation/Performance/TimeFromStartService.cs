@@ -15,6 +15,14 @@ namespace Core.Framework.Extension.Application.Instrumentation.Performance
 		{
 		}
 
+		/// <summary>
+		/// Counts again from zero; the app calls it when its process starts.
+		/// </summary>
+		public void Start()
+		{
+			_stopwatch.Restart();
+		}
+
 		public long GetMillisecondsPassedFromStart()
 		{
 			return _stopwatch.ElapsedMilliseconds;

@@ -28,8 +28,8 @@ namespace Mobile.Droid.miriNex.Infrastructure.App.States
         {
             _foregroundApplicationState = foregroundApplicationState;
             _backgroundPeriodTimer = timerFactory.Create(OnBackgroundPeriodTimeout,
-                MobileBuildConfiguration.Instance.BackgroundActivityTimeout, false, TimerPriority.BelowDispatcherNormal,
-                ScheduleMode.ScheduleSynchronized);
+                MobileBuildConfiguration.Instance.BackgroundActivityTimeout, false, TimerPriority.Low,
+                ScheduleMode.WaitForHandlerCompletionGuarantiesMinIntervalBetweenTicks);
 
             _foregroundApplicationState.Activated += ForegroundStateOnActivated;
             _foregroundApplicationState.Deactivated += ForegroundStateOnDeactivated;

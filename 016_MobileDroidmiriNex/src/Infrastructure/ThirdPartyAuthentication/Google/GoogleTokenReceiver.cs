@@ -124,7 +124,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.ThirdPartyAuthentication.Google
                 // OnActivityResult.
                 var requestCode = _activityResultsService.RegisterOneTimeHandler(this);
                 mainActivity.StartActivityForResult(intent, requestCode);
-            }, DispatcherPriority.Normal, PublicCancellationToken.None);
+            }, DispatcherPriority.Middle, PublicCancellationToken.None);
         }
 
         private void ProcessCanceledActivityResult(BaseBundle extras)

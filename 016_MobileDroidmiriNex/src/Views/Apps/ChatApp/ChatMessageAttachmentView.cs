@@ -47,10 +47,10 @@ namespace Mobile.Droid.miriNex.Views.Apps.ChatApp
                 {
                     switch (status)
                     {
-                        case AttachmentStatus.Available:
+                        case AttachmentStatus.ReadyToDownload:
                         case AttachmentStatus.None:
                             return Resource.Drawable.ic_download_big;
-                        case AttachmentStatus.Downloaded:
+                        case AttachmentStatus.Exists:
                             return Resource.Drawable.ic_image_file;
                         case AttachmentStatus.Deleted:
                             return Resource.Drawable.error;

@@ -6,6 +6,7 @@ using Android.Widget;
 using Mobile.Domain.Chat;
 using Mobile.Droid.miriNex.Services;
 using cTrader;
+using Mobile.Droid.miriNex.Extensions;
 
 namespace Mobile.Droid.miriNex.Views.Apps.ChatApp
 {
@@ -49,7 +50,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.ChatApp
         {
             ShapeDrawable groupMessageRightBackground = new ShapeDrawable(new PathShape(path, containerWidth, containerHeight));
             groupMessageRightBackground.Paint.SetStyle(Paint.Style.Fill);
-            groupMessageRightBackground.Paint.Color = ColorHelper.GetColorByResourceId(Resource.Color.ctrader_light_green);
+            groupMessageRightBackground.Paint.Color = ColorExtensions.ColorFromResourceId(Resource.Color.ctrader_light_green);
             return groupMessageRightBackground;
         }
 

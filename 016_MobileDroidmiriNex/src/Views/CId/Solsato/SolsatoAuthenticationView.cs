@@ -38,7 +38,7 @@ namespace Mobile.Droid.miriNex.Views.CId.Solsato
         private static bool _isAnimatedAlready;
         private bool _isLoginView;
 
-        public override InflatePriority InflatePriority => InflatePriority.AfterPartsInflate;
+        public override InflatePriority InflatePriority => InflatePriority.Low;
         protected override ScreenOrientation RequestedScreenOrientation { get; } = ScreenOrientation.SensorPortrait;
         protected override bool IsActionBarVisible => false;
         protected override int LayoutId => Resource.Layout.solsato_authentication_view;

@@ -37,7 +37,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Axises
         public static PaintKey CreateForText(Color color, float textSize)
         {
             // Text uses stroke width 0 and the bounds fill type, with only the text size varying.
-            return new PaintKey(color.ToPclColor(), 0, FillType.Bounds, true, textSize);
+            return new PaintKey(color.ToPclColor(), 0, FillType.Fill, true, textSize);
         }
 
         public static PaintKey CreateForDrawingAuraStroke(bool isDoubleWidth, Color color,
@@ -63,7 +63,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Axises
 
             return new PaintKey(strokeColor,
                 0f,
-                FillType.Bounds,
+                FillType.Fill,
                 true,
                 0f);
         }

@@ -5,7 +5,7 @@ using Core.Framework.Extension.System;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Infrastructure;
-using Mobile.Droid.miriNex.Resources;
+using Mobile.Droid.miriNex;
 using Mobile.Droid.miriNex.Services.Cache;
 using Mobile.Droid.miriNex.Views.Chart.Axises;
 using Mobile.Droid.miriNex.Views.Controls;
@@ -42,7 +42,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Crosshair
             }
         }
         
-        public override InflatePriority InflatePriority { get; } = InflatePriority.AboveNormal;
+        public override InflatePriority InflatePriority { get; } = InflatePriority.Highest;
 
         protected override int LayoutId { get; } = Resource.Layout.CrosshairToolPanelLayout;
         

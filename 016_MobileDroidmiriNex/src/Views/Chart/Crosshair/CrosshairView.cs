@@ -29,7 +29,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Crosshair
 
         protected override int LayoutId { get; } = Resource.Layout.layout_crosshair_panel_view;
 
-        public override InflatePriority InflatePriority => InflatePriority.PopUp;
+        public override InflatePriority InflatePriority => InflatePriority.High;
 
         /// <summary>
         /// Null means no override colour has been set, so the lines keep whatever line parameters

@@ -12,7 +12,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings
 		/// </summary>
 		public static void DrawAura(Canvas canvas, Color color, IMarkerViewModel markerViewModel)
 		{
-			if (markerViewModel.AuraMode == AuraMode.Never)
+			if (markerViewModel.AuraMode == AuraMode.None)
 				return;
 
 			if (!markerViewModel.PointCoordinates.HasValue)

@@ -121,13 +121,13 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
 
             // Each sheet is compared with the selection, so exactly one is visible, or none when
             // the selection is None.
-            ChartSymbolTradeSheetView.Visibility = (selectedSheet == SelectedSheet.Trade).ToViewState();
-            ChartTargetSheetView.Visibility = (selectedSheet == SelectedSheet.Target).ToViewState();
-            ChartPlotTypeSheetView.Visibility = (selectedSheet == SelectedSheet.PlotType).ToViewState();
-            ChartFramePeriodSheetView.Visibility = (selectedSheet == SelectedSheet.FramePeriod).ToViewState();
+            ChartSymbolTradeSheetView.Visibility = (selectedSheet == SelectedSheet.QuickTrade).ToViewState();
+            ChartTargetSheetView.Visibility = (selectedSheet == SelectedSheet.TargetActionSheet).ToViewState();
+            ChartPlotTypeSheetView.Visibility = (selectedSheet == SelectedSheet.ChartPlotType).ToViewState();
+            ChartFramePeriodSheetView.Visibility = (selectedSheet == SelectedSheet.ChartFramePeriod).ToViewState();
             ChartOptionsSheetView.Visibility = (selectedSheet == SelectedSheet.Options).ToViewState();
             ChartDrawingsSheetView.Visibility = (selectedSheet == SelectedSheet.Drawings).ToViewState();
-            ChartIndicatorSheetView.Visibility = (selectedSheet == SelectedSheet.Indicator).ToViewState();
+            ChartIndicatorSheetView.Visibility = (selectedSheet == SelectedSheet.Indicators).ToViewState();
             // Backdrop and divider follow any open sheet; tapping the backdrop runs HideCommand.
             TransparentGrayArea.Visibility = (selectedSheet != SelectedSheet.None).ToViewState();
             BottomHorizontalDivider.Visibility = (selectedSheet != SelectedSheet.None).ToViewState();
@@ -140,17 +140,17 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
         {
             switch (selectedSheet)
             {
-                case SelectedSheet.Trade:
+                case SelectedSheet.QuickTrade:
                     return ChartSymbolTradeSheetView;
-                case SelectedSheet.Target:
+                case SelectedSheet.TargetActionSheet:
                     return ChartTargetSheetView;
-                case SelectedSheet.PlotType:
+                case SelectedSheet.ChartPlotType:
                     return ChartPlotTypeSheetView;
-                case SelectedSheet.FramePeriod:
+                case SelectedSheet.ChartFramePeriod:
                     return ChartFramePeriodSheetView;
                 case SelectedSheet.Options:
                     return ChartOptionsSheetView;
-                case SelectedSheet.Indicator:
+                case SelectedSheet.Indicators:
                     return ChartIndicatorSheetView;
                 case SelectedSheet.Drawings:
                     return ChartDrawingsSheetView;

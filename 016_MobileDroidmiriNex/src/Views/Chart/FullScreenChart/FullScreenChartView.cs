@@ -20,7 +20,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
 	public sealed class FullScreenChartView : BaseFullScreenFragment<IFullScreenChartViewModel>
     {
 		private IApplicationThemeForUIThreadProvider _themeProvider;
-		public override InflatePriority InflatePriority { get; set; } = InflatePriority.InflateAsyncWithEvent;
+		public override InflatePriority InflatePriority { get; set; } = InflatePriority.Normal;
 
 		#region IBaseFragment
 
@@ -61,7 +61,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart
 			var theme = ThemeProvider.Theme;
 			switch (theme)
 			{
-				case Theme.DarkMode:
+				case Theme.Dark:
 					view.SetBackgroundColor(ColorExtensions.ColorFromResourceId(Android.Resource.Color.Black));
 					break;
 			}

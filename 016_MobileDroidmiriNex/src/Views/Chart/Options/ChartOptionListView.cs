@@ -2,7 +2,7 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Resources;
+using static Mobile.Droid.miriNex.Resource;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.ViewModels.Chart.Options;
 using MvvmCross.Binding.BindingContext;

@@ -89,7 +89,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Scroll
                                 var newViewPortStart = _initialXCoordinate.MoveByPixels(deltaX, zoomParameters);
                                 // Position is clamped to the data bounds; the gap between the
                                 // requested and actual start is the over-scroll amount.
-                                _panelViewModel.ChangePosition(newViewPortStart, CoercionMode.DoNotAllowPastBeyond);
+                                _panelViewModel.ChangePosition(newViewPortStart, CoercionMode.Default);
                                 var actualViewPort = _viewPort.XCoordinate;
 
                                 var overScrollOffsetDistance = newViewPortStart.GetPixelDistance(actualViewPort, zoomParameters);
@@ -105,7 +105,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Scroll
                                 var yTransformation = _initialYTransformation.MoveByPixels(deltaY);
                                 _panelContext.YTransformation = yTransformation;
                             
-                                _panelViewModel.ScaleMode = ScaleMode.Custom;
+                                _panelViewModel.ScaleMode = ScaleMode.FreeMovement;
                             }
 
                             break;

@@ -171,7 +171,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Scroll
                     // Clamping is allowed past the edge here; a gap between the requested and
                     // actual position means the edge was hit.
                     var nextPosition = _chartContext.ViewPort.XCoordinate.MoveByPixels(movementDelta, zoomParameters);
-                    _panelViewModel.ChangePosition(nextPosition, CoercionMode.AllowPastBeyond);
+                    _panelViewModel.ChangePosition(nextPosition, CoercionMode.EndlessScrollingToTheFuture);
                     _lastMovementTime = DateTime.UtcNow;
                     _previousDelta = validDelta;
 

@@ -2,7 +2,7 @@ using Android.Content;
 using Android.Graphics;
 using Mobile.Droid.miriNex.Services.Cache;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Resources;
+using Mobile.Droid.miriNex;
 using Mobile.Droid.miriNex.Views.Chart.Axises;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.ViewModels.Chart.Panels.Title;

@@ -50,7 +50,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Zoom
 
             // Any pinch switches the panel to custom scaling, so automatic vertical fitting stops
             // overriding the user's zoom.
-            _panelViewModel.ScaleMode = ScaleMode.Custom;
+            _panelViewModel.ScaleMode = ScaleMode.FreeMovement;
 
             _scaleGestureDetector.OnTouchEvent(e.Event);
 
@@ -59,7 +59,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Zoom
             // Lifting or cancelling the gesture returns the chart to default mode.
             if (action == MotionEventActions.Up || action == MotionEventActions.Cancel)
             {
-                _chartContext.Mode.SetValue(ChartMode.Default);
+                _chartContext.Mode.SetValue(ChartMode.DragOrZoom);
             }
         }
 

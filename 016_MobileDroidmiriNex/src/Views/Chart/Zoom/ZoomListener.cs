@@ -134,7 +134,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Zoom
             var currentIndex = dateTimeTransformationCalculator.GetIndexByPixel(initialDateTimeTransformation, focusX);
             var indexDistance = currentIndex - _initialFocusIndex;
             var pixelDistance = dateTimeTransformationCalculator.GetPixelDistanceFromIndexDistance(initialDateTimeTransformation, indexDistance);
-            _panelViewModel.MoveByXPixels(pixelDistance, CoercionMode.DoNotAllowPastBeyond);
+            _panelViewModel.MoveByXPixels(pixelDistance, CoercionMode.Default);
         }
 
         /// <summary>

@@ -69,14 +69,14 @@ public class ModifyPositionStopLossControl : ModifyPositionProtectionControlBase
 
         // The enable toggle is only usable while the stop-loss state equals IsSet; any other state
         // disables it.
-        bindingSet.BindEnability(IsEnabledCheckBox, model => model.StopLossStateViewModel.Value, EqualsToBooleanConverter.Instance, StopLossState.IsSet);
+        bindingSet.BindEnability(IsEnabledCheckBox, model => model.StopLossStateViewModel.Value, EqualsToBooleanConverter.Instance, StopLossState.FullAccess);
         bindingSet.BindChecked(GuaranteedStopLossCheckBox, model => model.IsGuaranteedStopLoss);
         // Guaranteed stop-loss is hidden (Gone, no space kept) only when its state is
         // NotAvailable; every other state shows it.
-        bindingSet.BindVisibility(GuaranteedStopLossCheckBox, model => model.GuaranteedStopLossStateViewModel.Value, visibilityConverter: EqualToGoneConverter.Instance, parameter: GuaranteedStopLossState.NotAvailable);
+        bindingSet.BindVisibility(GuaranteedStopLossCheckBox, model => model.GuaranteedStopLossStateViewModel.Value, visibilityConverter: EqualToGoneConverter.Instance, parameter: GuaranteedStopLossState.Disabled);
         // Visible but greyed out for states other than Enabled, so a trader can see the option
         // exists yet cannot change it.
-        bindingSet.BindEnability(GuaranteedStopLossCheckBox, model => model.GuaranteedStopLossStateViewModel.Value, EqualsToBooleanConverter.Instance, GuaranteedStopLossState.Enabled);
+        bindingSet.BindEnability(GuaranteedStopLossCheckBox, model => model.GuaranteedStopLossStateViewModel.Value, EqualsToBooleanConverter.Instance, GuaranteedStopLossState.FullAccess);
     }
 
 

@@ -64,7 +64,7 @@ namespace Mobile.Droid.miriNex.Views.Controls.Protections
                     IsEnabledCheckBox,
                     model => model.StopLossStateViewModel.Value,
                     EqualsToBooleanConverter.Instance,
-                    StopLossState.Enabled);
+                    StopLossState.FullAccess);
 
             bindingSet
                 .BindChecked(
@@ -74,12 +74,12 @@ namespace Mobile.Droid.miriNex.Views.Controls.Protections
                     GuaranteedStopLossCheckBox,
                     model => model.GuaranteedStopLossStateViewModel.Value,
                     EqualToGoneConverter.Instance,
-                    GuaranteedStopLossState.NotSupported)
+                    GuaranteedStopLossState.None)
                 .BindEnability(
                     GuaranteedStopLossCheckBox,
                     model => model.GuaranteedStopLossStateViewModel.Value,
                     EqualsToBooleanConverter.Instance,
-                    GuaranteedStopLossState.Enabled);
+                    GuaranteedStopLossState.FullAccess);
         }
 
         protected override void Localize()
@@ -97,13 +97,13 @@ namespace Mobile.Droid.miriNex.Views.Controls.Protections
         public override bool Prebind(TViewModel viewModel)
         {
             base.Prebind(viewModel);
-            IsEnabledCheckBox.Enabled = viewModel.StopLossStateViewModel.Value == StopLossState.Enabled;
+            IsEnabledCheckBox.Enabled = viewModel.StopLossStateViewModel.Value == StopLossState.FullAccess;
             TrailingStopLossCheckBox.Checked = viewModel.IsTrailingStopLoss;
             GuaranteedStopLossCheckBox.Checked = viewModel.IsGuaranteedStopLoss;
-            GuaranteedStopLossCheckBox.Enabled = viewModel.GuaranteedStopLossStateViewModel.Value == GuaranteedStopLossState.Enabled;
+            GuaranteedStopLossCheckBox.Enabled = viewModel.GuaranteedStopLossStateViewModel.Value == GuaranteedStopLossState.FullAccess;
             // Mirrors the Gone converter above: visible unless the state is NotSupported.
             GuaranteedStopLossCheckBox.Visibility
-                = (viewModel.GuaranteedStopLossStateViewModel.Value != GuaranteedStopLossState.NotSupported)
+                = (viewModel.GuaranteedStopLossStateViewModel.Value != GuaranteedStopLossState.None)
                     .ToViewState();
             return true;
         }

@@ -264,7 +264,7 @@ namespace Mobile.Droid.miriNex.Views.Controls.RecyclerView
 
 			// Without an extended selector only plain list items get click handlers; header and
 			// footer never do.
-			return viewType == (int)DecoratedRecyclerViewType.ListItem;
+			return viewType == (int)DecoratedRecyclerViewType.Item;
 		}
 
 		private Func<View, IMvxAndroidBindingContext, MvxRecyclerViewHolder> GetViewHolderCreator(int viewType)
@@ -314,7 +314,7 @@ namespace Mobile.Droid.miriNex.Views.Controls.RecyclerView
 			// The default selector always maps to ListItem, whatever it would return itself.
 			if (ItemTemplateSelector is MvxDefaultTemplateSelector)
 			{
-				return (int)DecoratedRecyclerViewType.ListItem;
+				return (int)DecoratedRecyclerViewType.Item;
 			}
 			return ItemTemplateSelector.GetItemViewType(item);
 		}

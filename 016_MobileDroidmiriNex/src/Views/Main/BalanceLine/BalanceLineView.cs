@@ -39,11 +39,11 @@ namespace Mobile.Droid.miriNex.Views.Main.BalanceLine
 			// only while State equals its own BalanceLineState value.
 			bindingSet
 				.BindClickWithoutCanExecuteSubscription(this, vm => vm.SwitchToNextPageCommand)
-				.BindVisibility(BalancePageView, vm => vm.State, Converters.EqualToVisibleNotEqualToInvisibleConverter.Instance, BalanceLineState.Balance)
-				.BindVisibility(BalanceInUsdPageView, vm => vm.State, Converters.EqualToVisibleNotEqualToInvisibleConverter.Instance, BalanceLineState.BalanceInUsd)
-				.BindVisibility(FreeMarginPageView, vm => vm.State, Converters.EqualToVisibleNotEqualToInvisibleConverter.Instance, BalanceLineState.FreeMargin)
-				.BindVisibility(TradingSessionsPageView, vm => vm.State, Converters.EqualToVisibleNotEqualToInvisibleConverter.Instance, BalanceLineState.TradingSessions)
-				.BindVisibility(BonusesPageView, vm => vm.State, Converters.EqualToVisibleNotEqualToInvisibleConverter.Instance, BalanceLineState.Bonuses)
+				.BindVisibility(BalancePageView, vm => vm.State, Converters.EqualToVisibleNotEqualToInvisibleConverter.Instance, BalanceLineState.BalancePage)
+				.BindVisibility(BalanceInUsdPageView, vm => vm.State, Converters.EqualToVisibleNotEqualToInvisibleConverter.Instance, BalanceLineState.BalanceInUsdPage)
+				.BindVisibility(FreeMarginPageView, vm => vm.State, Converters.EqualToVisibleNotEqualToInvisibleConverter.Instance, BalanceLineState.FreeMarginPage)
+				.BindVisibility(TradingSessionsPageView, vm => vm.State, Converters.EqualToVisibleNotEqualToInvisibleConverter.Instance, BalanceLineState.TradingSessionsPage)
+				.BindVisibility(BonusesPageView, vm => vm.State, Converters.EqualToVisibleNotEqualToInvisibleConverter.Instance, BalanceLineState.BonusesPage)
 				.BindDataContext(BalancePageView, vm => vm.BalancePageViewModel)
 				.BindDataContext(BalanceInUsdPageView, vm => vm.BalanceInUsdPageViewModel)
 				.BindDataContext(FreeMarginPageView, vm => vm.FreeMarginPageViewModel)

@@ -19,8 +19,8 @@ namespace Mobile.Droid.miriNex.Views.Settings.Alerts
 		{
 			base.Localize(view);
 
-			view.FindViewById<TextView>(Resource.Id.EmailTitleTextView).Text = LocalizedStrings.EmailMax5Sym;
-			view.FindViewById<TextView>(Resource.Id.PushTitleTextView).Text = LocalizedStrings.Push;
+			view.FindViewById<TextView>(Resource.Id.EmailTitleTextView).Text = LocalizedStrings.MobileStrings.EmailMax5Sym;
+			view.FindViewById<TextView>(Resource.Id.PushTitleTextView).Text = LocalizedStrings.MobileStrings.Push;
 		}
 	}
 }

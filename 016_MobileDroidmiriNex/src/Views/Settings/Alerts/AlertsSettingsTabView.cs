@@ -76,11 +76,11 @@ namespace Mobile.Droid.miriNex.Views.Settings.Alerts
 		{
 			base.Localize(view);
 
-			DeviceNotificationSettingsTitleTextView.Text = LocalizedStrings.AlertsSettingsTabView_PushNotifications;
-			SoundDeviceSettingSwitch.Text = LocalizedStrings.AlertsSettingsTabView_Sound;
-			VibrationDeviceSettingSwitch.Text = LocalizedStrings.AlertsSettingsTabView_Vibration;
-			AccountSettingsTitleTextView.Text = LocalizedStrings.AlertsSettingsTabView_AccountsNotifications;
-			MarginCallsTitleTextView.Text = LocalizedStrings.AlertsSettingsTabView_MarginCalls;
+			DeviceNotificationSettingsTitleTextView.Text = LocalizedStrings.MobileStrings.AlertsSettingsTabView_PushNotifications;
+			SoundDeviceSettingSwitch.Text = LocalizedStrings.MobileStrings.AlertsSettingsTabView_Sound;
+			VibrationDeviceSettingSwitch.Text = LocalizedStrings.MobileStrings.AlertsSettingsTabView_Vibration;
+			AccountSettingsTitleTextView.Text = LocalizedStrings.MobileStrings.AlertsSettingsTabView_AccountsNotifications;
+			MarginCallsTitleTextView.Text = LocalizedStrings.MobileStrings.AlertsSettingsTabView_MarginCalls;
 		}
 	}
 }

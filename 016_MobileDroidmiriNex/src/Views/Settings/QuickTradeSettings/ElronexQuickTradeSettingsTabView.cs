@@ -22,7 +22,7 @@ namespace Mobile.Droid.miriNex.Views.Settings.QuickTradeSettings
     /// <summary>
     /// Post priority defers inflating this tab relative to tabs with the default priority.
     /// </summary>
-    public override InflatePriority InflatePriority { get; set; } = InflatePriority.Post;
+    public override InflatePriority InflatePriority { get; set; } = InflatePriority.Normal;
 
     protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseFragment<ElronexQuickTradeSettingsTabViewModel>, ElronexQuickTradeSettingsTabViewModel> bindingSet)
     {

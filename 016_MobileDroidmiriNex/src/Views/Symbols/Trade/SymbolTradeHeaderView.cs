@@ -61,31 +61,31 @@ namespace Mobile.Droid.miriNex.Views.Symbols.Trade
             // The converters are called directly with the same logic their binding instances use.
             int statusDrawableId = SymbolStatusIconToLargeImageIdConverter.Convert(viewModel.InfoViewModel.Status.SymbolStatusIcon);
             StatusImageView.SetImageResource(statusDrawableId);
-            StatusImageView.Visibility = viewModel.StatusButtonStatus == StatusButtonStatus.Hidden ? ViewStates.Gone : ViewStates.Visible;
+            StatusImageView.Visibility = viewModel.StatusButtonStatus == StatusButtonStatus.Disabled ? ViewStates.Gone : ViewStates.Visible;
 
             int favoriteDrawableId = BelongsToCurrentWatchlistToStarImageConverter.Convert(viewModel.InfoViewModel.IsBelongsToCurrentWatchlist);
             FavoriteImageView.SetImageResource(favoriteDrawableId);
-            FavoriteImageView.Visibility = viewModel.FavoriteButtonStatus == FavoriteButtonStatus.Hidden ? ViewStates.Gone : ViewStates.Visible;
+            FavoriteImageView.Visibility = viewModel.FavoriteButtonStatus == FavoriteButtonStatus.Disabled ? ViewStates.Gone : ViewStates.Visible;
 
             SymbolNameTextView.Text = viewModel.InfoViewModel.Name;
             // Null fallback here, while the colour for high, low and spread passes
             // textColorSecondary as fallback; the name and the price rows can therefore get
             // different colours for the same state.
             var nameColorResourceId = SymbolStateToTextColorConverter.Convert(viewModel.InfoViewModel.Status.SymbolState, null);
-            var nameColor = ColorHelper.GetColorByResourceId(nameColorResourceId);
-            var colorSymbolName = ColorHelper.GetColorByResourceId(SymbolStateToTextColorConverter.Convert(viewModel.InfoViewModel.Status.SymbolState, Resource.Color.textColorSecondary));
+            var nameColor = ColorExtensions.ColorFromResourceId(nameColorResourceId);
+            var colorSymbolName = ColorExtensions.ColorFromResourceId(SymbolStateToTextColorConverter.Convert(viewModel.InfoViewModel.Status.SymbolState, Resource.Color.textColorSecondary));
 
             SymbolNameTextView.SetTextColor(nameColor);
 
             // The colour comes from the Symbol-prefixed deviation while the text comes from the
             // plain one; the same split is kept in the bindings.
             var percentColorResourceId = DailyChangeToColorConverter.Convert(viewModel.InfoViewModel.SymbolPriceDeviationInPercentage);
-            var percentColor = ColorHelper.GetColorByResourceId(percentColorResourceId);
+            var percentColor = ColorExtensions.ColorFromResourceId(percentColorResourceId);
             PriceDeviationInPercentageTextView.Text = DailyChangePercentConverter.Convert(viewModel.InfoViewModel.PriceDeviationInPercentage);
             PriceDeviationInPercentageTextView.SetTextColor(percentColor);
 
             var pipsColorResourceId = DailyChangeToColorConverter.Convert(viewModel.InfoViewModel.SymbolPriceDeviationInPips);
-            var pipsColor = ColorHelper.GetColorByResourceId(pipsColorResourceId);
+            var pipsColor = ColorExtensions.ColorFromResourceId(pipsColorResourceId);
             PriceDeviationInPipsTextView.Text = DailyChangePipsConverter.Convert(viewModel.InfoViewModel.PriceDeviationInPips);
             PriceDeviationInPipsTextView.SetTextColor(pipsColor);
 

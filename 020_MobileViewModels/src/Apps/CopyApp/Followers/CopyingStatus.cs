@@ -9,6 +9,11 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers
         Started,
         Stopping,
         Stopped,
-        Error
+        Error,
+        CopyingPausedForMargin,
+        CopyingPausedByUser,
+        CopyingCanceledByServer,
+        CopyingStatusClosing,
+        CopyingResume
     }
 }

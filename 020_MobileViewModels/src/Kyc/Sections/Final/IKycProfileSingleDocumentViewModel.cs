@@ -21,6 +21,9 @@ namespace Mobile.ViewModels.Kyc.Sections.Final
     {
         InProggress,
         Uploaded,
-        HasWarning
+        HasWarning,
+        Validated,
+        Unvalidated,
+        Rejected
     }
 }

@@ -6,6 +6,7 @@ namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon.FluidOnBoardingItems
         /// default(FluidOnBoardingColor) is PositiveAccentColor, the first member.
         /// </summary>
         PositiveAccentColor,
-        NegativeAccentColor
+        NegativeAccentColor,
+        Khaki
     }
 }

@@ -105,7 +105,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Analytic.Segment.Api
 
     private void ExecuteSafeInUIThread(Action action)
     {
-      _uiThreadDispatcher.ExecuteAsync(() => ExecuteSafe(action), DispatcherPriority.Normal, _privateCancellationToken.PublicToken);
+      _uiThreadDispatcher.ExecuteAsync(() => ExecuteSafe(action), DispatcherPriority.Middle, _privateCancellationToken.PublicToken);
     }
 
     /// <summary>
@@ -145,7 +145,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Analytic.Segment.Api
       // The Segment client is disposed on the UI thread with lower priority, and it is not
       // cancellable.
       _uiThreadDispatcher.ExecuteAsync(() => Com.Segment.Analytics.Analytics.With(ApplicationContext.Instance).Dispose(),
-                                       DispatcherPriority.BelowNormal, PublicCancellationToken.None);
+                                       DispatcherPriority.Low, PublicCancellationToken.None);
     }
 
     #endregion

@@ -21,9 +21,9 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.Followers
             // holds.
             base.Localize(view);
 
-            view.FindViewById<TextView>(Resource.Id.StrategyName_Title_TextView).Text = LocalizedStrings.Strategy;
-            view.FindViewById<TextView>(Resource.Id.Follower_Equity_Title_TextView).Text = LocalizedStrings.CurrentEquity;
-            view.FindViewById<TextView>(Resource.Id.Follower_Roi_Title_TextView).Text = LocalizedStrings.AllTimeRoi;
+            view.FindViewById<TextView>(Resource.Id.StrategyName_Title_TextView).Text = LocalizedStrings.MobileStrings.Strategy;
+            view.FindViewById<TextView>(Resource.Id.Follower_Equity_Title_TextView).Text = LocalizedStrings.MobileStrings.CurrentEquity;
+            view.FindViewById<TextView>(Resource.Id.Follower_Roi_Title_TextView).Text = LocalizedStrings.MobileStrings.AllTimeRoi;
         }
     }
 }

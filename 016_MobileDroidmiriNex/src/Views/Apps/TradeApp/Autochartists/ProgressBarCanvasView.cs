@@ -5,6 +5,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Autochartists
     using Android.Runtime;
     using Android.Util;
     using Android.Views;
+    using Mobile.Droid.miriNex.Extensions;
 
     using JetBrains.Annotations;
 

@@ -20,7 +20,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Positions
         /// <summary>
         /// Inflated late, after higher-priority tabs.
         /// </summary>
-        public override InflatePriority InflatePriority => InflatePriority.Late;
+        public override InflatePriority InflatePriority => InflatePriority.Low;
         protected override int LayoutId => Resource.Layout.positions_tab_view;
 
         protected override void CreateBindings(View view,

@@ -102,7 +102,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlists
 				.NotNull()
 				.ExecuteAsync(
 					() => { viewModel?.Move(dragIndex, dropIndex); },
-					DispatcherPriority.ApplicationIdle,
+					DispatcherPriority.Low,
 					PublicCancellationToken.None);
 		}
 

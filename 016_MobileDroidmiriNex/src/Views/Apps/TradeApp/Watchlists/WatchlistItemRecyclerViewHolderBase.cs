@@ -15,6 +15,7 @@ using Mobile.ViewModels.Converters.Symbols;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding.Droid.BindingContext;
 using Color = Android.Graphics.Color;
+using Mobile.Droid.miriNex.Extensions;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlists
 {
@@ -70,7 +71,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlists
                 // The old view model is captured before CurrentViewModel is replaced. The queued
                 // unsubscribe must detach from the old instance, not the new one.
                 var previousViewModel = CurrentViewModel;
-                _mainThreadDispatcher.ExecuteAsync(() => UnsubscribeInMainThread(previousViewModel), DispatcherPriority.Normal, PublicCancellationToken.None);
+                _mainThreadDispatcher.ExecuteAsync(() => UnsubscribeInMainThread(previousViewModel), DispatcherPriority.Middle, PublicCancellationToken.None);
                 
                 // Detail views are hidden until the new view model's values arrive. This keeps the
                 // previous symbol's high, low and change from showing on the reused row.
@@ -85,7 +86,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlists
             if (CurrentViewModel == null)
                 return;
 
-            _mainThreadDispatcher.ExecuteAsync(() => SubscribeInMainThread(newViewModel), DispatcherPriority.Normal, PublicCancellationToken.None);
+            _mainThreadDispatcher.ExecuteAsync(() => SubscribeInMainThread(newViewModel), DispatcherPriority.Middle, PublicCancellationToken.None);
             
             // The name is set at once so the reused row never shows the previous symbol's name.
             // The other values follow through the scheduled updates.
@@ -192,7 +193,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlists
                     return;
 
                 action();
-            }, DispatcherPriority.Send, PublicCancellationToken.None);
+            }, DispatcherPriority.High, PublicCancellationToken.None);
         }
 
         /// <summary>
@@ -221,7 +222,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlists
             // fields keep their own direction colour.
             var colorId = SymbolStateToTextColorConverter.Convert(CurrentViewModel.SymbolState, null);
 
-            var color = ColorHelper.GetColorByResourceId(colorId);
+            var color = ColorExtensions.ColorFromResourceId(colorId);
             
             SymbolNameTextView.SetTextColor(color);
             HighTextView.SetTextColor(color);
@@ -270,7 +271,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlists
             // The colour comes from the signed deviation value. The text comes from the
             // PriceDeviationInPercentage property, so colour and text are read from two different
             // members.
-            var color = ColorHelper.GetColorByResourceId(DailyChangeToColorConverter.Convert(CurrentViewModel.SymbolPriceDeviationInPercentage));
+            var color = ColorExtensions.ColorFromResourceId(DailyChangeToColorConverter.Convert(CurrentViewModel.SymbolPriceDeviationInPercentage));
 
             PriceDeviationInPercentageTextView.Text = DailyChangePercentConverter.Convert(CurrentViewModel.PriceDeviationInPercentage);
             PriceDeviationInPercentageTextView.SetTextColor(color);
@@ -287,7 +288,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlists
                 PriceDeviationInPipsTextView.Visibility = ViewStates.Visible;
             }
 
-            var color = ColorHelper.GetColorByResourceId(DailyChangeToColorConverter.Convert(CurrentViewModel.SymbolPriceDeviationInPips));
+            var color = ColorExtensions.ColorFromResourceId(DailyChangeToColorConverter.Convert(CurrentViewModel.SymbolPriceDeviationInPips));
 
             PriceDeviationInPipsTextView.Text = DailyChangePipsConverter.Convert(CurrentViewModel.PriceDeviationInPips);
             PriceDeviationInPipsTextView.SetTextColor(color);

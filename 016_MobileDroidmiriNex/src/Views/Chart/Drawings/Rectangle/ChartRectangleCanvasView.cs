@@ -162,10 +162,10 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.Rectangle
 
             // Corners come from markers by position: Left is top-left, Right is bottom-right, Top
             // is top-right, Bottom is bottom-left.
-            var topLeftPoint = GetMarkerPointCoordinates(RectangleMarkerPosition.Left);
-            var bottomRightPoint = GetMarkerPointCoordinates(RectangleMarkerPosition.Right);
-            var topRightPoint = GetMarkerPointCoordinates(RectangleMarkerPosition.Top);
-            var bottomLeftPoint = GetMarkerPointCoordinates(RectangleMarkerPosition.Bottom);
+            var topLeftPoint = GetMarkerPointCoordinates(RectangleMarkerPosition.MiddleLeft);
+            var bottomRightPoint = GetMarkerPointCoordinates(RectangleMarkerPosition.MiddleRight);
+            var topRightPoint = GetMarkerPointCoordinates(RectangleMarkerPosition.TopCenter);
+            var bottomLeftPoint = GetMarkerPointCoordinates(RectangleMarkerPosition.BottomCenter);
             // Any marker without coordinates cancels the whole draw.
             if (topLeftPoint == null || bottomRightPoint == null || bottomLeftPoint == null || topRightPoint == null)
                 return;

@@ -63,7 +63,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.VerticalLine
             var paintKey = new PaintKey(
                 Color.ToPclColor(),
                 auraLineWidth,
-                FillType.Original
+                FillType.Stroke
                 );
             // The paint comes from a shared cache keyed by colour, width and fill type, so each
             // frame reuses one Paint instead of allocating.

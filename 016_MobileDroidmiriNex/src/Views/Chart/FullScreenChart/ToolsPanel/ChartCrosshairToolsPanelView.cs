@@ -27,7 +27,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart.ToolsPanel
         {
         }
 
-        public override InflatePriority InflatePriority => InflatePriority.MVX_Text;
+        public override InflatePriority InflatePriority => InflatePriority.Normal;
 
         protected override int LayoutId => Resource.Layout.view_chart_crosshair_tools_panel;
 

@@ -6,6 +6,7 @@ using Android.Widget;
 using MvvmCross.Binding.BindingContext;
 using System.Diagnostics.CodeAnalysis;
 using Mobile.ViewModels.Converters;
+using Mobile.ViewModels.Chart.FullScreenChart;
 using Mobile.ViewModels.Chart.FullScreenChart.ToolsPanel;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Extensions;
@@ -29,7 +30,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart.ToolsPanel
         {
         }
 
-        public override InflatePriority InflatePriority => InflatePriority.Default;
+        public override InflatePriority InflatePriority => InflatePriority.Normal;
 
         protected override int LayoutId => Resource.Layout.view_chart_main_tools_panel;
 
@@ -44,29 +45,29 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart.ToolsPanel
             // is highlighted.
             bindingSet.BindText(ChartFramePeriodTextView, vm => vm.ChartFramePeriod, ChartFramePeriodToStringConverter.Instance)
                 .BindClick(ChartFramePeriodTextView, vm => vm.ChartFramePeriodShortTapCommand).BindLongClick(ChartFramePeriodTextView, vm => vm.ChartFramePeriodLongTapCommand)
-                .BindTextColorForThemeAndIsSelected(ChartFramePeriodTextView, (int) MainSheetItem.ChartTimeframe, vm => vm.MainThreadChartColorsViewModel.Configuration, vm => vm.SelectedSheet);
+                .BindTextColorForThemeAndIsSelected(ChartFramePeriodTextView, (int) SelectedSheet.ChartFramePeriod, vm => vm.MainThreadChartColorsViewModel.Configuration, vm => vm.SelectedSheet);
 
             // The icon follows the current plot type through the converter, so changing the chart
             // type swaps the drawable as well as the tint.
             bindingSet.BindClick(PlotTypeImageView, vm => vm.PlotTypeShortTapCommand).BindLongClick(PlotTypeImageView, vm => vm.PlotTypeLongTapCommand).
-                       BindDrawableId(PlotTypeImageView, vm => vm.ChartPlotType, ChartPlotTypeToDrawableIdConverter.Instance).BindImageTint(PlotTypeImageView, (int) MainSheetItem.ChartType,
+                       BindDrawableId(PlotTypeImageView, vm => vm.ChartPlotType, ChartPlotTypeToDrawableIdConverter.Instance).BindImageTint(PlotTypeImageView, (int) SelectedSheet.ChartPlotType,
                                                                                                                                 vm => vm.MainThreadChartColorsViewModel.Configuration,
                                                                                                                                 vm => vm.SelectedSheet);
 
             bindingSet.BindClick(IndicatorImageView, vm => vm.IndicatorShortTapCommand).BindLongClick(IndicatorImageView, vm => vm.IndicatorLongTapCommand).
-                       BindImageTint(IndicatorImageView, (int) MainSheetItem.Indicators, vm => vm.MainThreadChartColorsViewModel.Configuration, vm => vm.SelectedSheet);
+                       BindImageTint(IndicatorImageView, (int) SelectedSheet.Indicators, vm => vm.MainThreadChartColorsViewModel.Configuration, vm => vm.SelectedSheet);
 
             // Both dividers use the sheet-panel divider colour so they follow theme changes
             // together with the buttons.
             bindingSet.BindBackgroundToPclColor(Divider1, vm => vm.MainThreadChartColorsViewModel.Configuration.SheetPanelDivider);
 
             bindingSet.BindClick(OrderImageView, vm => vm.OrderShortTapCommand).BindLongClick(OrderImageView, vm => vm.OrderLongTapCommand).
-                       BindImageTint(OrderImageView, (int) MainSheetItem.OrdersPositions, vm => vm.MainThreadChartColorsViewModel.Configuration, vm => vm.SelectedSheet);
+                       BindImageTint(OrderImageView, (int) SelectedSheet.QuickTrade, vm => vm.MainThreadChartColorsViewModel.Configuration, vm => vm.SelectedSheet);
 
             bindingSet.BindBackgroundToPclColor(Divider2, vm => vm.MainThreadChartColorsViewModel.Configuration.SheetPanelDivider);
 
             bindingSet.BindClick(DrawingImageView, vm => vm.DrawingShortTapCommand).BindLongClick(DrawingImageView, vm => vm.DrawingLongTapCommand).
-                       BindImageTint(DrawingImageView, (int) MainSheetItem.Drawing, vm => vm.MainThreadChartColorsViewModel.Configuration, vm => vm.SelectedSheet);
+                       BindImageTint(DrawingImageView, (int) SelectedSheet.Drawings, vm => vm.MainThreadChartColorsViewModel.Configuration, vm => vm.SelectedSheet);
 
             // Unlike the other buttons, the crosshair is tinted with a fixed tool colour and never
             // shows as selected, since it has no MainSheetItem passed for highlighting.
@@ -74,7 +75,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart.ToolsPanel
                        BindImageTintFromColor(CrosshairImageView, vm => vm.MainThreadChartColorsViewModel.Configuration.ToolsPanelTint, PclColorToAndroidColorConverter.Instance);
 
             bindingSet.BindClick(SettingsImageView, vm => vm.SettingsShortTapCommand).BindLongClick(SettingsImageView, vm => vm.SettingsLongTapCommand).
-                       BindImageTint(SettingsImageView, (int) MainSheetItem.Settings, vm => vm.MainThreadChartColorsViewModel.Configuration, vm => vm.SelectedSheet);
+                       BindImageTint(SettingsImageView, (int) SelectedSheet.Options, vm => vm.MainThreadChartColorsViewModel.Configuration, vm => vm.SelectedSheet);
         }
 
         #endregion

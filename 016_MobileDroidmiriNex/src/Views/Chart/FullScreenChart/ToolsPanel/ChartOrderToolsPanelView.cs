@@ -26,7 +26,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.FullScreenChart.ToolsPanel
         {
         }
 
-        public override InflatePriority InflatePriority => InflatePriority.MVX_Text;
+        public override InflatePriority InflatePriority => InflatePriority.Normal;
 
         protected override int LayoutId => Resource.Layout.view_chart_order_tools_panel;
 

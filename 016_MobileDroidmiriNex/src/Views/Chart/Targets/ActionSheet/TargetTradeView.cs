@@ -15,7 +15,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Targets.ActionSheet
 	using LocalizedStrings;
 	using Mobile.Droid.miriNex.Converters;
 	using Mobile.Droid.miriNex.Extensions;
-	using Mobile.Droid.miriNex.Resources;
+	using Mobile.Droid.miriNex;
 	using Mobile.Droid.miriNex.Views.Apps.TradeApp.Orders.Controls;
 	using Mobile.Droid.miriNex.Views.Chart.Protections;
 	using Mobile.Droid.miriNex.Views.Chart.Protections.Warnings;
@@ -65,7 +65,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Targets.ActionSheet
                 .BindChecked(GuaranteedStopLossSwitch, vm => vm.ProtectionsViewModel.IsGuaranteedStopLossChecked)
                 .BindEnability(StopLossSwitch, vm => vm.ProtectionsViewModel.IsStopLossSwitchEnabled)
                 .BindEnability(TakeProfitSwitch, vm => vm.ProtectionsViewModel.IsTakeProfitSwitchEnabled)
-                .BindEnability(GuaranteedStopLossSwitch, vm => vm.ProtectionsViewModel.GuaranteedStopLossStateViewModel.Value, EqualsToBooleanConverter.Instance, GuaranteedStopLossState.Enabled)
+                .BindEnability(GuaranteedStopLossSwitch, vm => vm.ProtectionsViewModel.GuaranteedStopLossStateViewModel.Value, EqualsToBooleanConverter.Instance, GuaranteedStopLossState.FullAccess)
                 .BindText(TakeProfitTitleTextView, vm => vm.ProtectionsViewModel.TakeProfitTitle)
                 .BindText(StopLossTitleTextView, vm => vm.ProtectionsViewModel.StopLossTitle)
                 .BindText(TakeProfitSubtitleTextView, vm => vm.ProtectionsViewModel.TakeProfitSubtitle)

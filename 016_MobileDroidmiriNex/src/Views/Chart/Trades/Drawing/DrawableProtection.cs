@@ -72,7 +72,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Drawing
 
     internal static class DrawableTextFactory
     {
-        public static DrawableText Create(int colorId, Dictionary<Extensions.StringPaintKeyKey, Rect> textBoundsCache)
+        public static DrawableText Create(int colorId, Dictionary<miriNex.Extensions.StringPaintKeyKey, Rect> textBoundsCache)
         {
             var paintKey = Axises.PaintFactory.CreateForText(colorId);
             var paintContainer = new PaintContainer();

@@ -100,12 +100,12 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Drawing
     internal class DrawableText : IDrawableItem
     {
         private readonly PaintContainer _paintContainer;
-        private readonly Dictionary<Extensions.StringPaintKeyKey, Rect> _textBoundsCache;
+        private readonly Dictionary<miriNex.Extensions.StringPaintKeyKey, Rect> _textBoundsCache;
         private float _labelVerticalPadding;
         private string _text;
         private Rect _textBounds;
 
-        public DrawableText(PaintContainer paintContainer, Dictionary<Extensions.StringPaintKeyKey, Rect> textBoundsCache)
+        public DrawableText(PaintContainer paintContainer, Dictionary<miriNex.Extensions.StringPaintKeyKey, Rect> textBoundsCache)
         {
             _paintContainer = paintContainer;
             _textBoundsCache = textBoundsCache;

@@ -105,7 +105,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Positions
 		/// </summary>
 		private void ScheduleInflateOnDemand(IInflateOnDemand inflateOnDemand)
 		{
-			ViewActionScheduler.InvokeOrSchedule(() => inflateOnDemand?.InflateOnDemand(), InflatePriority.Default, _inflateCancellationToken);
+			ViewActionScheduler.InvokeOrSchedule(() => inflateOnDemand?.InflateOnDemand(), InflatePriority.Normal, _inflateCancellationToken);
 		}
 
 		protected override void CreateBindings(MvxFluentBindingDescriptionSet<ChartPositionView, IChartPositionViewModel> bindingSet)

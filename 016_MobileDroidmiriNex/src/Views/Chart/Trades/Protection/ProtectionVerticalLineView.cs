@@ -3,7 +3,7 @@ using Android.Graphics;
 using Android.Util;
 using MvvmCross.Binding.Attributes;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Resources;
+using Mobile.Droid.miriNex;
 using Mobile.Droid.miriNex.Services.Cache;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.ViewModels.Chart.Context;

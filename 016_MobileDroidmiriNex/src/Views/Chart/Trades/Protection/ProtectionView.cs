@@ -5,7 +5,7 @@ using Core.Framework.Extension.System;
 using Mobile.Droid.miriNex.Converters.Chart.Trades;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Models.Chart.Sidebar.Menu;
-using Mobile.Droid.miriNex.Resources;
+using Mobile.Droid.miriNex;
 using Mobile.Droid.miriNex.Views.Chart.Axises.Y;
 using Mobile.Droid.miriNex.Views.Chart.Common;
 using Mobile.Droid.miriNex.Views.Chart.Drawings;
@@ -41,7 +41,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Protection
         private PixelPriceLineView PixelPriceLineView { get; set; }
         private ProtectionVerticalLineView VerticalLineView { get; set; }
 
-        protected override InflatePriority InflatePriority => InflatePriority.ChartTradeSystemLines;
+        protected override InflatePriority InflatePriority => InflatePriority.Normal;
 
         public double? Price
         {

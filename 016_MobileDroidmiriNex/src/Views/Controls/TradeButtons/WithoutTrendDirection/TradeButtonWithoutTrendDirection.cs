@@ -13,6 +13,7 @@ using Mobile.Droid.miriNex.Services;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Services;
 using LinearLayout = Android.Widget.LinearLayout;
+using Mobile.Droid.miriNex.Extensions;
 
 namespace Mobile.Droid.miriNex.Views.Controls.TradeButtons.WithoutTrendDirection
 {
@@ -114,7 +115,7 @@ namespace Mobile.Droid.miriNex.Views.Controls.TradeButtons.WithoutTrendDirection
         {
             LinearLayout.SetBackgroundResource(GetBackgroundResource());
 
-            Color textColor = ColorHelper.GetColorByResourceId(GetTextColorResource());
+            Color textColor = ColorExtensions.ColorFromResourceId(GetTextColorResource());
 
             TradeSideTextView.SetTextColor(textColor);
             CurrentSpotPriceTextView.SetTextColor(textColor);

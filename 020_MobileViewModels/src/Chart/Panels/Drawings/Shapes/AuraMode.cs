@@ -7,6 +7,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.Shapes
 	{
 		None,
 		Standard,
-		DoubleWidth
+		DoubleWidth,
+		Always
 	}
 }

@@ -15,5 +15,8 @@ namespace Mobile.ViewModels.Kyc.Properties.Editable.StringProperties
         PersonName,
         Phone,
         SingleLineNoCapText,
+        General,
+        Email,
+        LatinAlphabet,
     }
 }

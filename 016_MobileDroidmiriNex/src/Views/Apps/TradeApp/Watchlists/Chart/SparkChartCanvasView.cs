@@ -127,9 +127,9 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlists.Chart
         {
             return DirectionType switch
             {
-                SparkChartDirectionType.NotChanged => Resource.Color.default_text,
-                SparkChartDirectionType.Up => Resource.Color.text_green,
-                SparkChartDirectionType.Down => Resource.Color.text_red,
+                SparkChartDirectionType.Neutral => Resource.Color.default_text,
+                SparkChartDirectionType.Positive => Resource.Color.text_green,
+                SparkChartDirectionType.Negative => Resource.Color.text_red,
                 _ => throw new System.ArgumentOutOfRangeException($"Can not determine color for {DirectionType}")
             };
         }

@@ -52,7 +52,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Orders.CreateOrder.Elronex
         /// <summary>
         /// Settable so the inflate priority can be changed per instance; it starts at Middle.
         /// </summary>
-        public override InflatePriority InflatePriority { get; set; } = InflatePriority.Middle;
+        public override InflatePriority InflatePriority { get; set; } = InflatePriority.Normal;
 
         #endregion
 

@@ -1,0 +1,6 @@
+namespace Android.OS
+{
+    public sealed class PersistableBundle : BaseBundle
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Android.Runtime
+{
+    [AttributeUsage(AttributeTargets.ReturnValue | AttributeTargets.Parameter)]
+    public sealed class GeneratedEnumAttribute : Attribute
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Android.Runtime
+{
+    [AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
+    public sealed class PreserveAttribute : Attribute
+    {
+        public bool AllMembers;
+
+        public bool Conditional;
+    }
+}

@@ -1,0 +1,11 @@
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+
+namespace Android.Text.Method
+{
+    public interface IMovementMethod : IJavaObject
+    {
+        bool OnTouchEvent(TextView widget, ISpannable text, MotionEvent e);
+    }
+}

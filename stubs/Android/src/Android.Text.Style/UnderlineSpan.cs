@@ -1,0 +1,6 @@
+namespace Android.Text.Style
+{
+    public class UnderlineSpan : CharacterStyle
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Android.Text
+{
+    [Flags]
+    public enum FromHtmlOptions
+    {
+        ModeLegacy = 0,
+        ModeCompact = 63,
+    }
+}

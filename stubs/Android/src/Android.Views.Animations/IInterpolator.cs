@@ -1,0 +1,8 @@
+using Android.Animation;
+
+namespace Android.Views.Animations
+{
+    public interface IInterpolator : ITimeInterpolator
+    {
+    }
+}

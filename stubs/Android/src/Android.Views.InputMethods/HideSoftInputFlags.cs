@@ -1,0 +1,10 @@
+namespace Android.Views.InputMethods
+{
+    [Flags]
+    public enum HideSoftInputFlags
+    {
+        None = 0,
+        ImplicitOnly = 1,
+        NotAlways = 2,
+    }
+}

@@ -1,0 +1,9 @@
+namespace Android.Views
+{
+    public interface IWindowManager : IViewManager
+    {
+        Display DefaultDisplay { get; }
+
+        void RemoveViewImmediate(View view);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Android.Views
+{
+    public abstract class InputEvent : Java.Lang.Object
+    {
+        public abstract long EventTime { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Android.Views
+{
+    public enum LayerType
+    {
+        None = 0,
+        Software = 1,
+        Hardware = 2,
+    }
+}

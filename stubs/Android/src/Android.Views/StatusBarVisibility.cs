@@ -1,0 +1,9 @@
+namespace Android.Views
+{
+    [Flags]
+    public enum StatusBarVisibility
+    {
+        Visible = 0,
+        Hidden = 1,
+    }
+}

@@ -1,0 +1,8 @@
+namespace Android.Widget
+{
+    public enum Orientation
+    {
+        Horizontal = 0,
+        Vertical = 1,
+    }
+}

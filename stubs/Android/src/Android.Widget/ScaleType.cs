@@ -1,0 +1,14 @@
+namespace Android.Widget
+{
+    public enum ScaleType
+    {
+        Matrix,
+        FitXy,
+        FitStart,
+        FitCenter,
+        FitEnd,
+        Center,
+        CenterCrop,
+        CenterInside,
+    }
+}

@@ -1,0 +1,6 @@
+namespace Java.Lang
+{
+    public class ClassLoader : Object
+    {
+    }
+}

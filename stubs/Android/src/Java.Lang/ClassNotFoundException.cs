@@ -1,0 +1,10 @@
+namespace Java.Lang
+{
+    public class ClassNotFoundException : Exception
+    {
+        public ClassNotFoundException(string message)
+            : base(message)
+        {
+        }
+    }
+}

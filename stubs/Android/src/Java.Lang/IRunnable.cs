@@ -1,0 +1,9 @@
+using Android.Runtime;
+
+namespace Java.Lang
+{
+    public interface IRunnable : IJavaObject
+    {
+        void Run();
+    }
+}

@@ -1,0 +1,14 @@
+namespace Java.Lang
+{
+    public class IllegalArgumentException : RuntimeException
+    {
+        public IllegalArgumentException()
+        {
+        }
+
+        public IllegalArgumentException(string message)
+            : base(message)
+        {
+        }
+    }
+}

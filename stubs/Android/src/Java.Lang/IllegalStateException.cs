@@ -1,0 +1,14 @@
+namespace Java.Lang
+{
+    public class IllegalStateException : RuntimeException
+    {
+        public IllegalStateException()
+        {
+        }
+
+        public IllegalStateException(string message)
+            : base(message)
+        {
+        }
+    }
+}

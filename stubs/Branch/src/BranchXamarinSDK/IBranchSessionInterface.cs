@@ -1,0 +1,9 @@
+namespace BranchXamarinSDK
+{
+    public interface IBranchSessionInterface
+    {
+        void InitSessionComplete(Dictionary<string, object> data);
+
+        void SessionRequestError(BranchError error);
+    }
+}

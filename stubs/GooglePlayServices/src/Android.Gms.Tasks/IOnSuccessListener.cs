@@ -1,0 +1,9 @@
+using Android.Runtime;
+
+namespace Android.Gms.Tasks
+{
+    public interface IOnSuccessListener : IJavaObject
+    {
+        void OnSuccess(Java.Lang.Object result);
+    }
+}

@@ -1,0 +1,7 @@
+// Part of the small stand-in for MvvmCross written for this project (see stubs/MvvmCross/README.md).
+namespace MvvmCross.Binding.Bindings
+{
+    public interface IMvxBinding : IDisposable
+    {
+    }
+}

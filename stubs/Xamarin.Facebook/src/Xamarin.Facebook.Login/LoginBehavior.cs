@@ -1,0 +1,7 @@
+namespace Xamarin.Facebook.Login
+{
+    public enum LoginBehavior
+    {
+        NativeWithFallback,
+    }
+}

@@ -1,0 +1,10 @@
+namespace Xamarin.Facebook
+{
+    public class FacebookException : Java.Lang.RuntimeException
+    {
+        public FacebookException(string message)
+            : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Xamarin.Facebook
+{
+    public enum LoggingBehavior
+    {
+        Requests,
+        IncludeRawResponses,
+        Cache,
+    }
+}
