@@ -179,7 +179,7 @@ namespace Mobile.Droid.miriNex
             builder.RegisterSingleInstance<DroidMenuItemSeparatorInsertionStrategy, IMenuItemSeparatorInsertionStrategy>();
             builder.RegisterSingleInstance<DroidCollectGarbageTestToolService, ICollectGarbageTestToolService>();
             builder.RegisterSingleInstance<GoogleTokenReceiverFactory, IGoogleTokenReceiverFactory>();
-            builder.RegisterSingleInstance<MainActivityUIThreadApplicationState, IMainActivityUIThreadApplicationState>();
+            builder.RegisterSingleInstance<GoogleTokenProvider, IGoogleTokenProvider>();
             builder.RegisterSingleInstance<NotificationsDefaultChannelProvider, INotificationsDefaultChannelProvider>();
             builder.RegisterSingleInstance<DeviceNotificationsSettingsProvider, IDeviceNotificationsSettingsProvider>();
             builder.RegisterSingleInstance<DetectOSLanguageService, IDetectOSLanguageService>();
@@ -212,7 +212,6 @@ namespace Mobile.Droid.miriNex
             builder.RegisterSingleInstanceAsSelf<UIThreadPolicyInitializer>();
             builder.RegisterSingleInstance<ProfileRejectedDialogService, IProfileRejectedDialogService>();
 
-            builder.RegisterSingleInstance<DroidSharedAttachmentReader, ISharedAttachmentReader>();
             builder.RegisterSingleInstance<DroidSharedAttachmentUriParser, ISharedAttachmentUriParser>();
             builder.RegisterSingleInstance<FileProviderWrapper, IFileProviderWrapper>();
             builder.RegisterSingleInstance<DroidHttpClientFactory, IHttpClientFactory>();

@@ -126,7 +126,7 @@ namespace Mobile.Droid.miriNex
 			builder.RegisterSingleInstance<RecyclerViewIdleService, IRecyclerViewIdleService>();
 
 			builder.RegisterSingleInstance<Mobile.Droid.miriNex.Services.MimeTypeDetectionService>().As<IMimeTypeDetectionService>();
-			builder.RegisterSingleInstance<DroidReadWriteFileService, IReadWriteFileService>();
+			builder.RegisterSingleInstance<ReadWriteFileService, IReadWriteFileService>();
 
 			builder.RegisterSingleInstance<DroidRootBootstrapper, IRootBootstrapper>();
 			// A single lifecycle source serves as the platform activity callback and both
@@ -198,7 +198,7 @@ namespace Mobile.Droid.miriNex
 
 			builder.RegisterSingleInstance<DroidMainContainerFactory, IMainContainerFactory>();
 
-			builder.RegisterSingleInstance<DroidApplicationDebugStateProvider, IApplicationDebugStateProvider>();
+			builder.RegisterSingleInstance<ApplicationDebugStateProvider, IApplicationDebugStateProvider>();
 
 			builder.RegisterSingleInstance<DroidMemoryStatusService, IMemoryStatusService>();
 		}

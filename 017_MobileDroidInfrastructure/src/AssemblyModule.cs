@@ -1,6 +1,7 @@
 using Core.Container.Build;
 using Core.Container.Modules;
 using Common.Infrastructure.Connection.Connections;
+using Common.Infrastructure.Server.Services;
 using Mobile.Droid.Infrastructure.Analytic.Monitors;
 using Mobile.Droid.Infrastructure.Application;
 using Mobile.Droid.Infrastructure.Bootstrapper;
@@ -11,6 +12,8 @@ using Mobile.Droid.Infrastructure.PromptReview;
 using Mobile.Droid.Infrastructure.Services;
 using Mobile.Droid.Infrastructure.Services.File;
 using Mobile.Droid.Infrastructure.Services.SharedPreferences;
+using Mobile.Droid.Infrastructure.ThirdPartyAuthentication;
+using Mobile.Domain.CId.ThirdPartyAuthentication;
 using Mobile.Infrastructure.Analytic.Monitors;
 using Mobile.Infrastructure.Bootstrapper;
 using Mobile.Infrastructure.PromptReview;
@@ -31,6 +34,9 @@ namespace Mobile.Droid.Infrastructure
 			builder.RegisterSingleInstance<DroidApplicationStartupHandler, IApplicationStartupHandler>();
 			builder.RegisterSingleInstance<DroidConnectionAllowanceService, IConnectionAllowanceService>();
 			builder.RegisterSingleInstance<AndroidPlatformKindProvider, IPlatformKindProvider>();
+			builder.RegisterSingleInstance<DroidPlatformNameProvider, IPlatformNameProvider>();
+			builder.RegisterSingleInstance<DroidApplicationTypeStringProvider, IApplicationTypeStringProvider>();
+			builder.RegisterSingleInstance<DroidAppleTokenProvider, IAppleTokenProvider>();
 			builder.RegisterSingleInstance<DroidAnalyticServiceDeviceTokenSender, IAnalyticServiceDeviceTokenSender>();
 			builder.RegisterSingleInstance<DroidPromptReviewDialogService, IPromptReviewDialogService>();
 			builder.RegisterSingleInstance<DroidSpecificStringProvider, IPlatformSpecificStringProvider>();

@@ -1,4 +1,5 @@
 using Android.Net;
+using Uri = Android.Net.Uri;
 
 namespace Mobile.Droid.miriNex.Services
 {

@@ -6,7 +6,7 @@ using JetBrains.Annotations;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding.Droid.BindingContext;
 using MvvmCross.Platform;
-using ObjectExtensions = Core.Framework.Extension.Exceptions.ObjectExtensions;
+using ObjectExtensions = Core.Framework.Extension.Exceptions.NotNullExtensions;
 
 namespace Mobile.Droid.miriNex.Views
 {

@@ -3,6 +3,7 @@ using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Extensions;
 using Core.Framework.Extension.Threading;
 using Firebase.Messaging;
+using Mobile.Infrastructure.Extensions;
 using Mobile.Infrastructure.Pushes.Messages;
 
 namespace Mobile.Droid.miriNex.Infrastructure.Pushes
@@ -43,7 +44,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Pushes
       }
 
       PushData messageData = new PushData(remoteMessage.Data);
-      _logger.Info($"Received message data: {messageData.Data.AsString()}");
+      _logger.Info($"Received message data: {messageData.FormatForLog()}");
 
       // Processing is enqueued on the main thread rather than on the push delivery thread.
       await _mainThreadDispatcher.ExecuteAsync(() => _pushProcessingService.Enqueue(messageData),

@@ -127,6 +127,9 @@ namespace Android.Runtime
             return _kindByAndroidType.FirstOrDefault(p => p.Value == normalized).Key ?? kind.ToLowerInvariant();
         }
 
+        /// <summary>The nested class name (Id, Layout, Dimension ...) for a kind or Android type name (id, layout, dimen ...).</summary>
+        public static string GetKindName(string kind) => string.IsNullOrEmpty(kind) ? null : NormalizeKind(kind);
+
         private static string NormalizeKind(string kind)
         {
             if (_kindByAndroidType.TryGetValue(kind, out var nested))

@@ -4,6 +4,6 @@ namespace Android.Views
     {
         public InflateException(string message) : base(message) { }
 
-        public InflateException(string message, Exception cause) : base(message, cause) { }
+        public InflateException(string message, Exception cause) : base(cause == null ? message : $"{message}\n  caused by {cause.GetType().FullName}: {cause.Message}\n{cause.StackTrace}") { }
     }
 }

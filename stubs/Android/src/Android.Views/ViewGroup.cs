@@ -166,6 +166,13 @@ namespace Android.Views
             return null;
         }
 
+        internal override void DispatchVisibilityChanged(View changedView, ViewStates visibility)
+        {
+            base.DispatchVisibilityChanged(changedView, visibility);
+            foreach (var child in _children.ToArray())
+                child.DispatchVisibilityChanged(changedView, visibility);
+        }
+
         internal override void ClearFocusInTree(View except)
         {
             base.ClearFocusInTree(except);

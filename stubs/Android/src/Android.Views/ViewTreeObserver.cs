@@ -8,9 +8,10 @@ namespace Android.Views
         private readonly List<IOnGlobalLayoutListener> _globalLayoutListeners = new List<IOnGlobalLayoutListener>();
         private readonly List<IOnScrollChangedListener> _scrollChangedListeners = new List<IOnScrollChangedListener>();
         private readonly List<IOnPreDrawListener> _preDrawListeners = new List<IOnPreDrawListener>();
+        private readonly View _root;
         private bool _layoutPending;
 
-        internal ViewTreeObserver() { }
+        internal ViewTreeObserver(View root) => _root = root;
 
         public event EventHandler GlobalLayout;
 
@@ -62,14 +63,19 @@ namespace Android.Views
             ScrollChanged?.Invoke(this, EventArgs.Empty);
         }
 
+        /// <summary>A layout pass happens only for a tree shown in a window, and is announced only to listeners.</summary>
         internal void ScheduleLayout()
         {
-            if (_layoutPending)
+            if (_layoutPending || !IsAlive || !_root.IsAttachedToWindow || Android.OS.Looper.MainLooper == null)
+                return;
+            if (_globalLayoutListeners.Count == 0 && _preDrawListeners.Count == 0 && GlobalLayout == null)
                 return;
             _layoutPending = true;
             new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() =>
             {
                 _layoutPending = false;
+                if (!IsAlive || !_root.IsAttachedToWindow)
+                    return;
                 DispatchOnGlobalLayout();
                 DispatchOnPreDraw();
             });

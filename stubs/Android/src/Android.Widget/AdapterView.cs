@@ -36,7 +36,7 @@ namespace Android.Widget
 
         public event EventHandler<NothingSelectedEventArgs> NothingSelected;
 
-        internal abstract IAdapter RawAdapter { get; }
+        internal virtual IAdapter RawAdapter => null;
 
         public int Count => RawAdapter?.Count ?? 0;
 
@@ -130,16 +130,12 @@ namespace Android.Widget
         internal virtual void Populate()
         {
             var adapter = RawAdapter;
-            var old = new List<View>();
-            for (var i = 0; i < ChildCount; i++)
-                old.Add(GetChildAt(i));
             base.RemoveAllViews();
             if (adapter == null)
                 return;
             for (var i = 0; i < adapter.Count; i++)
             {
-                var convert = i < old.Count && adapter.GetItemViewType(i) >= 0 ? old[i] : null;
-                var row = MakeRow(adapter, i, convert);
+                var row = MakeRow(adapter, i, null);
                 base.AddView(row, -1, row.LayoutParameters ?? GenerateDefaultLayoutParams());
             }
             if (EmptyView != null)
@@ -163,9 +159,9 @@ namespace Android.Widget
             Populate();
         }
 
-        public override void AddView(View child) => throw new Java.Lang.UnsupportedOperationException("addView(View) is not supported in AdapterView");
+        public override void AddView(View child) => throw new Java.Lang.RuntimeException("addView(View) is not supported in AdapterView");
 
-        public override void RemoveAllViews() => throw new Java.Lang.UnsupportedOperationException("removeAllViews() is not supported in AdapterView");
+        public override void RemoveAllViews() => throw new Java.Lang.RuntimeException("removeAllViews() is not supported in AdapterView");
 
         public interface IOnItemClickListener : IJavaObject
         {

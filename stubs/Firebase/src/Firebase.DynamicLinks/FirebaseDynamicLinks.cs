@@ -1,5 +1,6 @@
 using Android.Content;
 using Android.Gms.Tasks;
+using Task = Android.Gms.Tasks.Task;
 
 namespace Firebase.DynamicLinks
 {

@@ -1,4 +1,5 @@
 using Android.Gms.Tasks;
+using Task = Android.Gms.Tasks.Task;
 
 namespace Firebase.RemoteConfig
 {

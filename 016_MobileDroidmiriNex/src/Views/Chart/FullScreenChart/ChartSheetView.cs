@@ -9,6 +9,7 @@ using JetBrains.Annotations;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.ViewModels.Navigation;
 using Mobile.Droid.miriNex.Views.Chart.FullScreenChart.Sheet;
+using Mobile.Droid.miriNex.Views.Chart.Targets.ActionSheet;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.ViewModels.Chart.FullScreenChart;
 using View = Android.Views.View;

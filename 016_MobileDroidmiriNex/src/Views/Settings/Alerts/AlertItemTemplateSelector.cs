@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Android.Views;
 using MvvmCross.Binding.Droid.BindingContext;
 using Mobile.Droid.miriNex.Views.Controls;
+using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.ViewModels.Settings.Alerts;
 using Android.Widget;
 using MvvmCross.Binding.BindingContext;

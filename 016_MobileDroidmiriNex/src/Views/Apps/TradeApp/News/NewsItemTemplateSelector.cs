@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Mobile.LocalizedStrings;
 using Mobile.Droid.miriNex.Views.Controls;
+using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.ViewModels.Apps.TradeApp.News;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.News

@@ -7,6 +7,7 @@ using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.Droid.miriNex.Views.Main;
 using Mobile.ViewModels.Apps.TradeApp.Watchlist;
 using RecyclerView = AndroidX.RecyclerView.Widget.RecyclerView;
+using Mobile.Droid.Infrastructure.Views;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlists
 {

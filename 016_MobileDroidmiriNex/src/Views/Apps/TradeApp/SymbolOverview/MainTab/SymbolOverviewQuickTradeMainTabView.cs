@@ -3,6 +3,7 @@ using Android.Views;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview.MainTab.Cards.Main;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab;
+using Mobile.Droid.Infrastructure.Views;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview.MainTab
 {

@@ -1,0 +1,9 @@
+namespace Mobile.Droid.Infrastructure.Views
+{
+    /// <summary>
+    /// A back stack fragment that is shown as a dialog over the screen instead of replacing it.
+    /// </summary>
+    public interface IDialogFragment
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Android.Graphics
+{
+    public class ColorFilter : Java.Lang.Object
+    {
+    }
+}

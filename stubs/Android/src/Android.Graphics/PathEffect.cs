@@ -1,0 +1,6 @@
+namespace Android.Graphics
+{
+    public class PathEffect : Java.Lang.Object
+    {
+    }
+}

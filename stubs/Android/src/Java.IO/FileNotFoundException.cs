@@ -1,0 +1,14 @@
+namespace Java.IO
+{
+    public class FileNotFoundException : IOException
+    {
+        public FileNotFoundException()
+        {
+        }
+
+        public FileNotFoundException(string message)
+            : base(message)
+        {
+        }
+    }
+}

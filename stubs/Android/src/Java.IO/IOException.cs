@@ -1,0 +1,14 @@
+namespace Java.IO
+{
+    public class IOException : Java.Lang.Exception
+    {
+        public IOException()
+        {
+        }
+
+        public IOException(string message)
+            : base(message)
+        {
+        }
+    }
+}

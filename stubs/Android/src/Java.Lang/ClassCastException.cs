@@ -1,0 +1,10 @@
+namespace Java.Lang
+{
+    public class ClassCastException : RuntimeException
+    {
+        public ClassCastException(string message)
+            : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Java.Lang
+{
+    public class NullPointerException : RuntimeException
+    {
+        public NullPointerException()
+        {
+        }
+
+        public NullPointerException(string message)
+            : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+// Part of the small stand-in for MvvmCross written for this project (see stubs/MvvmCross/README.md).
+namespace MvvmCross.Binding.Droid.Views
+{
+    /// <summary>
+    /// Carries an adapter's item where Android asks for a Java object.
+    /// </summary>
+    public class MvxJavaContainer : Java.Lang.Object
+    {
+        public MvxJavaContainer(object value)
+        {
+            Object = value;
+        }
+
+        public object Object { get; }
+    }
+}
