@@ -2375,6 +2375,7 @@ namespace Mobile.Droid.miriNex
             public const int combo_box = 2131427366;
             public const int ComboBoxWithMultipleLayouts = 2131427367;
             public const int ConfirmationDialogFragment = 2131427368;
+            public const int control_modify_position_protection = 2131427914;
             public const int control_pips = 2131427369;
             public const int control_progress_circle = 2131427370;
             public const int control_progress_circle_elronex = 2131427371;

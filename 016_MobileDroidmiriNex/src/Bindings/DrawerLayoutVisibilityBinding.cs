@@ -2,8 +2,7 @@ using AndroidX.Core.View;
 using AndroidX.DrawerLayout.Widget;
 using MvvmCross.Binding.Droid.Target;
 using System;
-using Core.Framework.Extension.CrossCutting;
-using Core.Framework.Extension.Extensions.ArrayExtensions;
+using static Core.Framework.Extension.Extensions.ArrayExtensions;
 using DrawerLayout = AndroidX.DrawerLayout.Widget.DrawerLayout;
 
 namespace Mobile.Droid.miriNex.Bindings

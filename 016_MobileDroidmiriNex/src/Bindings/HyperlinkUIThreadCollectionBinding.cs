@@ -1,7 +1,7 @@
 using Android.Text;
 using Android.Widget;
 using AndroidX.AppCompat.Widget;
-using Core.Framework.Extension.Extensions.EnumerableExtensions;
+using static Core.Framework.Extension.Extensions.EnumerableExtensions;
 using Mobile.Droid.miriNex.Views.ProfileManagement;
 using System.Collections.Generic;
 using Mobile.ViewModels.Collections;

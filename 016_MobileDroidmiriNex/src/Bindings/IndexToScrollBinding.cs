@@ -2,7 +2,7 @@ using Android.Graphics;
 using AndroidX.RecyclerView.Widget;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.Framework.Extension.Cancellation;
-using Core.Framework.Extension.Extensions.ToStringExtensions;
+using static Core.Framework.Extension.Extensions.ToStringExtensions;
 using Core.Framework.Extension.Instrumentation;
 using Core.Framework.Extension.Threading;
 using JetBrains.Annotations;

@@ -1,6 +1,5 @@
 using Android.Views;
 using Android.Widget;
-using Core.Framework.Extension.CrossCutting;
 using Mobile.ViewModels.Extensions;
 using MvvmCross.Binding.Droid.Target;
 using System;

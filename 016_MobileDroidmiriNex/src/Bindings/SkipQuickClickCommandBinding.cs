@@ -1,6 +1,5 @@
 using Android.Views;
 using Core.Framework.Extension.Application;
-using Core.Framework.Extension.Application.Resolving;
 using Core.Framework.Extension.Extensions;
 using JetBrains.Annotations;
 using Mobile.ViewModels.Commands;

@@ -1,7 +1,7 @@
 using System;
 using Android.Graphics;
 using Android.Widget;
-using Core.Framework.Extension.Extensions.EnumerableExtensions;
+using static Core.Framework.Extension.Extensions.EnumerableExtensions;
 using JetBrains.Annotations;
 using MvvmCross.Binding.Droid.Target;
 

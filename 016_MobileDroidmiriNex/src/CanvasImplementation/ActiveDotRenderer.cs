@@ -9,6 +9,7 @@ using Mobile.Views.Drawings;
 using Mobile.Views.Drawings.ShapeRenderers;
 using Android.Graphics;
 using Color = Core.Framework.Extension.System.Color;
+using Path = Android.Graphics.Path;
 namespace Mobile.Droid.miriNex.CanvasImplementation {
   /// <inheritdoc />
   public class ActiveDotRenderer : IActiveDotRenderer {

@@ -17,7 +17,6 @@ using Mobile.Droid.miriNex.Views.Controls.Spinner;
 using Mobile.Droid.Infrastructure.Extensions;
 using Mobile.Droid.Infrastructure.Views;
 using Mobile.Infrastructure.Localization;
-using Mobile.Infrastructure.Misc;
 using Mobile.ViewModels.Converters;
 using Mobile.ViewModels.MvcAbstractions;
 using Mobile.ViewModels.Validation;

@@ -1,5 +1,6 @@
 using Android.Graphics;
 using Mobile.Domain.Geometry;
+using Path = Android.Graphics.Path;
 
 namespace Mobile.Droid.miriNex.Extensions
 {

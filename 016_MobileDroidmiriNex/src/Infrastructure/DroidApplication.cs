@@ -148,7 +148,7 @@ namespace Mobile.Droid.miriNex.Infrastructure
             TestTools.Initialize(MobileBuildConfiguration.Instance.ShowTestTools);
         }
 
-        public override void OnConfigurationChanged(Configuration newConfig)
+        public override void OnConfigurationChanged(Android.Content.Res.Configuration newConfig)
         {
             LogIt("OnConfigurationChanged changed");
             base.OnConfigurationChanged(newConfig);

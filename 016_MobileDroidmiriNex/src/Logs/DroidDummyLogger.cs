@@ -1,6 +1,5 @@
 using Android.Util;
 using Core.Framework.Extension.Application.Instrumentation.Log;
-using Mobile.Infrastructure.Configuration;
 using Mobile.Infrastructure.Instrumentation;
 
 namespace Mobile.Droid.miriNex.Logs

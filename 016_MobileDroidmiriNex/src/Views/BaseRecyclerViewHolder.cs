@@ -1,6 +1,5 @@
 using Android.Views;
 using Core.Framework.Extension.Exceptions;
-using Mobile.Domain.Logging;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using JetBrains.Annotations;
 using MvvmCross.Binding.BindingContext;

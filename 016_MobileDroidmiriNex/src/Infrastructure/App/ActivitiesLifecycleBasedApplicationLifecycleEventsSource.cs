@@ -3,7 +3,6 @@ using Android.App;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using JetBrains.Annotations;
 using Mobile.Droid.miriNex.Infrastructure.ActivityLifecycle;
-using Mobile.Droid.miriNex.Utils.Instrumentation;
 using Mobile.Droid.Infrastructure.Application;
 using Mobile.Infrastructure.Application;
 

@@ -5,6 +5,7 @@ using Core.Framework.Extension.Application;
 using Mobile.Droid.miriNex.Services;
 using Mobile.Domain.Chat.Attachments;
 using Xamarin.Essentials;
+using Uri = Android.Net.Uri;
 
 namespace Mobile.Droid.miriNex.Infrastructure.Chat
 {

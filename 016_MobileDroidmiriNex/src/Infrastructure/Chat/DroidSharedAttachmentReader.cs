@@ -7,7 +7,6 @@ using Android.Net;
 using Android.Provider;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.Framework.Extension.Extensions;
-using Core.Framework.Extension.Java.Extensions;
 using Java.IO;
 using Mobile.Domain.Chat.Attachments;
 using Mobile.Domain.Services.Files;

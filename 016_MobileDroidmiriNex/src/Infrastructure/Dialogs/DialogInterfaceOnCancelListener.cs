@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using Android.Content;
 using Java.Lang;
+using Object = Java.Lang.Object;
 
 namespace Mobile.Droid.miriNex.Infrastructure.Dialogs;
 

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Core.Framework.Extension.Cancellation;
-using Core.Framework.Extension.Debugging.ExecutionDelay;
 using Core.Framework.Extension.Exceptions;
 using Core.Framework.Extension.Threading;
 using Core.Framework.Extension.Threading.Asserts;

@@ -10,7 +10,7 @@ using Mobile.Droid.miriNex.MvxConfiguration;
 using Mobile.ViewModels.Services.Dialogs;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.Framework.Extension.Cancellation;
-using Core.Framework.Extension.Extensions.EnumerableExtensions;
+using static Core.Framework.Extension.Extensions.EnumerableExtensions;
 using Core.Framework.Extension.Threading;
 using Mobile.LocalizedStrings;
 

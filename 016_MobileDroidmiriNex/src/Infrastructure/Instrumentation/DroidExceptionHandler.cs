@@ -10,7 +10,6 @@ using Firebase.Crashlytics;
 using Mobile.Domain.Application;
 using Mobile.Droid.miriNex.MvxConfiguration;
 using Mobile.Droid.miriNex.Services;
-using Mobile.Domain.Application.Configuration;
 using Mobile.Infrastructure.Instrumentation;
 using Mobile.LocalizedStrings;
 using Exception = System.Exception;

@@ -1,6 +1,5 @@
 using Android.Views;
 using Mobile.Droid.Infrastructure.Services.SharedPreferences;
-using Mobile.Infrastructure.Languages;
 
 namespace Mobile.Droid.miriNex.Infrastructure.Localization
 {

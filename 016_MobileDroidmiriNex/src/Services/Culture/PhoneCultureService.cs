@@ -49,7 +49,7 @@ namespace Mobile.Droid.miriNex.Services.Culture
             return isRtlUserLanguage != isRtlActivityLayout;
         }
         
-        private static Locale GetLocale(Configuration configuration)
+        private static Locale GetLocale(Android.Content.Res.Configuration configuration)
         {
             // Before API 24 a configuration has a single Locale; from then on the first entry of
             // the locale list is used.

@@ -9,6 +9,7 @@ using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.ViewModels.Blotter;
 using MvvmCross.Binding;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Droid.Support.V4;
 
 namespace Mobile.Droid.miriNex.Views.Blotter
 {

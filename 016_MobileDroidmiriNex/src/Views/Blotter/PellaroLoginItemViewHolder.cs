@@ -4,6 +4,7 @@ using Common.ViewModels.ValueSources;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding.Droid.BindingContext;
 using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Infrastructure.GooglePlayServices;
 using Mobile.Droid.miriNex.Services;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Blotter.Items;
@@ -49,7 +50,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter
             // Checked at construction, before the stub is inflated, so the row height is fixed
             // from the start. The same check in OnViewStubInflated decides whether a map is
             // created, so both must agree.
-            if (!GoogleMapAvailabilityService.IsGoogleMapAvailable())
+            if (!GooglePlayServicesAvailabilityStaticService.IsAvailable)
             {
                 MapContainer.Visibility = Android.Views.ViewStates.Gone;
                 // Without a map the row is given a fixed height of 296 converted to pixels. The
@@ -73,7 +74,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter
         {
             base.OnViewStubInflated();
 
-            if (GoogleMapAvailabilityService.IsGoogleMapAvailable())
+            if (GooglePlayServicesAvailabilityStaticService.IsAvailable)
             {
                 // Lite mode draws a static map image, which keeps many rows in a scrolling list
                 // cheap.

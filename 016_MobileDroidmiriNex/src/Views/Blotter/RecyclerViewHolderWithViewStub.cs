@@ -12,7 +12,6 @@ using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.Droid.Infrastructure.Services;
 using Mobile.ViewModels.Blotter;
-using Mobile.ViewModels.Providers;
 using MvvmCross.Platform.Platform;
 
 namespace Mobile.Droid.miriNex.Views.Blotter

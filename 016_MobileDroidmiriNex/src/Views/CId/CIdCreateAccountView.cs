@@ -10,9 +10,7 @@ using Common.Domain.Application.Configuration;
 using Core.Framework.Extension.Extensions;
 using JetBrains.Annotations;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Utilities;
 using Mobile.Droid.miriNex.Views.Controls;
-using Mobile.ViewModels.Utilities;
 
 namespace Mobile.Droid.miriNex.Views.CId
 {

@@ -5,7 +5,6 @@ using Android.Graphics;
 using Android.Util;
 using Android.Views;
 using Core.Framework.Extension.System;
-using Mobile.Droid.miriNex.Controllers.Chart;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Chart.Grid;

@@ -6,7 +6,6 @@ using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.ViewModels.Chart.Panels;
 using Mobile.ViewModels.Services.Performance;
 using Core.Framework.Extension.Application.Instrumentation.Log;
-using Core.Framework.Extension.Environment;
 using Common.Domain.Performance;
 using MvvmCross.Binding.Attributes;
 using Canvas = Android.Graphics.Canvas;

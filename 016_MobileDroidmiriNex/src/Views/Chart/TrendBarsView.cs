@@ -19,7 +19,7 @@ using Mobile.ViewModels.Services.Performance;
 using Mobile.Views.Canvas;
 using Mobile.Views.DrawingMeters;
 using Mobile.Views.TrendBars;
-using Color = Mobile.Views.Color;
+using Color = Core.Framework.Extension.System.Color;
 
 namespace Mobile.Droid.miriNex.Views.Chart
 {

@@ -3,10 +3,8 @@ using Android.Content;
 using Android.Runtime;
 using Android.Util;
 using Android.Views;
-using Common.Domain.PlatformTypes;
 using MvvmCross.Platform.Core;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Extensions;
 using Mobile.ViewModels.Services.Dialogs;
 
 namespace Mobile.Droid.miriNex.Views.Controls

@@ -5,6 +5,7 @@ using Android.Text;
 using Core.Framework.Extension.Extensions;
 using Java.Lang;
 using Mobile.ViewModels.Input;
+using Object = Java.Lang.Object;
 
 namespace Mobile.Droid.miriNex.Views.Controls
 {

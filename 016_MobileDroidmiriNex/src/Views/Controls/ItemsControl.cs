@@ -13,8 +13,6 @@ using Core.Framework.Extension.Disposables;
 using Core.Framework.Extension.Extensions;
 using Core.Framework.Extension.Threading.Asserts;
 using JetBrains.Annotations;
-using Mobile.Droid.Controls.Collections.Adapters;
-using Mobile.Droid.miriNex.Conveters.Collections.Adapters;
 using MvvmCross.Binding.Attributes;
 using MvvmCross.Binding.ExtensionMethods;
 

@@ -4,7 +4,6 @@ using Android.Runtime;
 using Android.Util;
 using Common.Domain.Extensions;
 using Java.Interop;
-using Mobile.Domain.Logging;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 
 namespace Mobile.Droid.miriNex.Views.Controls

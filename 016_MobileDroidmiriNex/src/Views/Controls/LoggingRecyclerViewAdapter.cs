@@ -5,7 +5,6 @@ using Core.Framework.Extension.Application.Instrumentation.Log;
 
 using System.Diagnostics;
 
-using Mobile.Droid.miriNex.Views.Controls.RecyclerView.Events.Listeners.Horizontal;
 
 using MvvmCross.Binding.Droid.BindingContext;
 

@@ -3,7 +3,6 @@ using Android.Util;
 
 using Common.Domain;
 
-using Mobile.Droid.miriNex.Views.Controls.Trade;
 
 namespace Mobile.Droid.miriNex.Views.Controls {
     using Android.Runtime;

@@ -17,9 +17,9 @@ using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.Infrastructure.Services.SharedPreferences;
 using static Android.Graphics.Paint;
 using static Android.Views.View;
-using Mobile.Domain.Application.Configuration;
 using Common.Domain.Application.Configuration;
 using Common.Domain;
+using Path = Android.Graphics.Path;
 
 namespace Mobile.Droid.miriNex.Views.Controls
 {

@@ -6,7 +6,6 @@ using Android.Widget;
 using Core.Framework.Extension.Exceptions;
 using JetBrains.Annotations;
 using MvvmCross.Binding.BindingContext;
-using Mobile.Droid.miriNex.Extensions.ViewModels;
 using Mobile.Droid.miriNex.Views.Controls.SizeControl;
 using Mobile.ViewModels.Controls.SizeControl;
 

@@ -16,6 +16,7 @@ using Mobile.Droid.Infrastructure.Views;
 using Mobile.ViewModels;
 using Mobile.ViewModels.Collections;
 using Mobile.ViewModels.Tabs;
+using Object = Java.Lang.Object;
 
 namespace Mobile.Droid.miriNex.Views.Controls
 {

@@ -3,7 +3,6 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Common.Domain.Account;
-using Core.Framework.Extension.References;
 using Mobile.ViewModels.Details;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;

@@ -61,7 +61,6 @@ using Mobile.ViewModels.Notifications;
 using Mobile.ViewModels.Services;
 using Mobile.ViewModels.TestTools.Memory;
 using Mobile.ViewModels.Tutorial;
-using Mobile.Views.Controls;
 using MvvmCross.Binding.BindingContext;
 using Xamarin.Essentials;
 using Activity = Android.App.Activity;

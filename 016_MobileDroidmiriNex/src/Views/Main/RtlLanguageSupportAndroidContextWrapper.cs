@@ -50,7 +50,7 @@ namespace Mobile.Droid.miriNex.Views.Main
             return context.CreateConfigurationContext(overrideConfig);
         }
 
-        private static void SetLocaleToConfiguration(Locale locale, Configuration config)
+        private static void SetLocaleToConfiguration(Locale locale, Android.Content.Res.Configuration config)
         {
             // API 24 added locale lists; older versions only have the single Locale field.
             if ((int)Build.VERSION.SdkInt >= 24)

@@ -8,9 +8,6 @@ using Mobile.ViewModels.Kyc.Properties.Editable.StringProperties;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding.Droid.BindingContext;
 using Mobile.Droid.miriNex.Views.Controls;
-using Mobile.Droid.miriNex.Converters.ValuesConverters;
-using Mobile.Domain.Resources;
-using Mobile.Droid.miriNex.Helpers;
 
 namespace Mobile.Droid.miriNex.Views.ProfileManagement
 {

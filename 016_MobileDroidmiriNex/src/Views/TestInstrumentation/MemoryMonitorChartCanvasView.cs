@@ -13,6 +13,7 @@ using Mobile.Droid.miriNex.Services.Cache;
 using Mobile.ViewModels.Chart;
 using Mobile.ViewModels.Extensions;
 using PointF = Core.Framework.Extension.Chart.PointF;
+using Path = Android.Graphics.Path;
 
 namespace Mobile.Droid.miriNex.Views.TestInstrumentation
 {

@@ -13,7 +13,7 @@ namespace Android.Graphics
         }
 
         public Color(byte r, byte g, byte b)
-            : this(r, g, b, 255)
+            : this(r, g, b, (byte)255)
         {
         }
 
@@ -23,7 +23,7 @@ namespace Android.Graphics
         }
 
         public Color(int r, int g, int b)
-            : this((byte)r, (byte)g, (byte)b, 255)
+            : this((byte)r, (byte)g, (byte)b, (byte)255)
         {
         }
 

@@ -3,9 +3,9 @@ namespace Android.Runtime
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Method | AttributeTargets.Constructor | AttributeTargets.Property | AttributeTargets.Field, AllowMultiple = false)]
     public sealed class RegisterAttribute : Attribute
     {
-        public RegisterAttribute(string name)
+        public RegisterAttribute(string typeName)
         {
-            Name = name;
+            Name = typeName;
         }
 
         public RegisterAttribute(string name, string signature, string connector)

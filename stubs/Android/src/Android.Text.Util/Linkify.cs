@@ -36,7 +36,7 @@ namespace Android.Text.Util
         public static void AddLinks(TextView text, Java.Util.Regex.Pattern pattern, string scheme)
         {
             var spannable = text.TextFormatted as ISpannable ?? new SpannableString(text.TextFormatted);
-            if (Add(spannable, spannable.ToString(), new Regex(pattern.Pattern()), m => m.Contains("://") ? m : scheme + m))
+            if (Add(spannable, spannable.ToString(), new Regex(pattern.ToString()), m => m.Contains("://") ? m : scheme + m))
                 text.SetText(spannable, TextView.BufferType.Spannable);
         }
 

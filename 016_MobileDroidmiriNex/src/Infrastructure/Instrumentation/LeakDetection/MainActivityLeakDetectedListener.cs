@@ -1,4 +1,5 @@
 using Android.OS.Strictmode;
+using Android.OS;
 using Android.Util;
 using Core.Framework.Extension.Application;
 using Core.Framework.Extension.Application.Instrumentation.Log;

@@ -7,6 +7,7 @@ using Mobile.Domain.Chat;
 using Mobile.Droid.miriNex.Services;
 using cTrader;
 using Mobile.Droid.miriNex.Extensions;
+using Path = Android.Graphics.Path;
 
 namespace Mobile.Droid.miriNex.Views.Apps.ChatApp
 {

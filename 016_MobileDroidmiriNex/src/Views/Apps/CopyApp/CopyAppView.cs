@@ -2,7 +2,6 @@ using Android.App;
 using Android.OS;
 using Android.Views;
 using Common.Domain.Application.Configuration;
-using Mobile.Domain.Configuration;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Apps.CopyApp.Help;
 using Mobile.ViewModels.Apps.CopyApp;

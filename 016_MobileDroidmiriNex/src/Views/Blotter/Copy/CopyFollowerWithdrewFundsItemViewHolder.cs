@@ -63,14 +63,12 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Copy
 			bindingSet.BindBackgroundResourceId(IconView, vm => vm.EnvironmentType, EnvironmentTypeToCopyImageIdConverter.Instance)
 				.BindText(TitleTextView, vm => vm.Title)
 				.BindText(TimeTextView,
-					vm => vm.TimeViewModel.Value,
-					BlotterItemTimeToCopyBlotterItemTimeConverter.Instance)
+					vm => vm.TimeViewModel.Value)
 				.BindText(RoiValueTextView, vm => vm.AllTimeTwroiRate, RoiValueInRateToFormattedStringConverter.Instance)
 				.BindTextColorResourceId(RoiValueTextView, vm => vm.AllTimeTwroiRate, EquityToColorConverter.Instance)
 				.BindProperty(BlotterRoiChartCanvasView,
 					v => v.Rois,
-					vm => vm.Rois,
-					RoiValuesToRoiChartViewConverter.Instance)
+					vm => vm.Rois)
 				.BindProperty(
 					BlotterRoiChartCanvasView,
 					v => v.IsLive,

@@ -10,7 +10,6 @@ using Android.Views;
 using Android.Views.Animations;
 using Android.Widget;
 using AndroidX.Core.View.Animation;
-using AndroidX.Core.View.InputMethod;
 using AndroidX.Core.Widget;
 using Core.Framework.Extension;
 using Core.Framework.Extension.Application;

@@ -1,10 +1,8 @@
 using Android.Content;
 using Android.Graphics;
 using Android.Util;
-using Core.Framework.Extension.Application.Binding;
 using JetBrains.Annotations;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Infrastructure.Extensions;
 using Mobile.Droid.miriNex.Views.Chart.Axises.Y;
 using Mobile.Droid.miriNex.Views.Chart.Drawings;
 using Mobile.Droid.miriNex.Views.Controls;

@@ -1,4 +1,3 @@
-using Mobile.Domain.Drawings.Settings;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Services.Cache;
 using Mobile.Views.Canvas;

@@ -10,9 +10,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Indicators
 	using Mobile.Droid.miriNex.Extensions;
 	using Mobile.Droid.miriNex.Views.Chart.Indicators.Parameters;
 	using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
-	using Mobile.Droid.miriNex.Views.Indications.Chart.Indicators;
 	using Mobile.ViewModels.Chart.IndicatorList;
-	using Mobile.ViewModels.Chart.IndicatorParameters;
 
 	public class IndicatorCollectionView : BaseFullScreenFragment<IIndicatorCollectionViewModel>
     {

@@ -7,7 +7,6 @@ using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.Droid.miriNex.Views.Controls.Protections;
 using Mobile.Droid.miriNex.Views.Controls.Spinner;
-using Mobile.Droid.miriNex.Views.Converters;
 using Mobile.Droid.Infrastructure.Attributes;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Controls;

@@ -12,14 +12,12 @@ using Mobile.Droid.miriNex.Infrastructure.Instrumentation.ThreadViolation;
 using Mobile.Droid.miriNex.Infrastructure.Warmup;
 using Mobile.Droid.Infrastructure.Navigation;
 using Mobile.Droid.Infrastructure.Services;
-using Mobile.Droid.Infrastructure.Warmup;
 using Mobile.Infrastructure.Application.Startup.Main.IdleState;
 using Mobile.Infrastructure.Tutorial.Daemons.Analytic;
 using Mobile.Infrastructure.Tutorial.Daemons.MoveToViewForTutorial;
 using Mobile.Infrastructure.Application.Startup.Main;
 using Mobile.Infrastructure.TestInstrumentation.GarbageCollection;
 using Mobile.ViewModels.Chart.Colors;
-using Mobile.ViewModels.Chart.RenderedData;
 using Mobile.ViewModels.Chart.Settings;
 
 namespace Mobile.Droid.miriNex.Infrastructure.App.Startup.Main

@@ -1,25 +1,16 @@
 using Core.Container;
 using Common.Domain.Performance;
 using Core.Framework.Extension.Application.Instrumentation.Performance;
-using Mobile.Droid.miriNex.Adapters.ViewHolders.TradeStream;
 using Mobile.Droid.miriNex.Infrastructure.Container;
 using Mobile.Droid.miriNex.Infrastructure.Instrumentation.LeakDetection;
-using Mobile.Droid.miriNex.Infrastructure.Services.SharedPreferences;
-using Mobile.Droid.miriNex.Infrastructure.ViewModels;
 using Mobile.Droid.miriNex.Services.Trace;
 using Mobile.Droid.miriNex.Views;
-using Mobile.Droid.miriNex.Views.BottomSheets;
 using Mobile.Droid.Infrastructure.Bootstrapper;
 using Mobile.Droid.Infrastructure.Services.SharedPreferences;
-using Mobile.Infrastructure.Application.Services;
 using Mobile.Infrastructure.Application.Startup.Root;
-using Mobile.Infrastructure.Application.ViewModels.AbstractClasses;
 using Mobile.Infrastructure.Threading;
-using Mobile.Infrastructure.ViewModels.Services.Serializers;
 using Mobile.ViewModels.AbTesting;
-using Mobile.ViewModels.ViewModels.AbstractClasses;
 using Core.Framework.Extension.Cancellation;
-using Mobile.ViewModels.Generic.ChartsData;
 using MvvmCross.Core.Platform;
 
 namespace Mobile.Droid.miriNex.Infrastructure.App.Startup.Root

@@ -1,9 +1,7 @@
 using Core.Container;
 using Core.Container.Build;
-using Mobile.Droid.miriNex.ViewModels.Services.Ctrader2connect.Oauth;
 using Mobile.Droid.Infrastructure.Services;
 using Mobile.Droid.Infrastructure.Services.SharedPreferences;
-using Mobile.Droid.Infrastructure.Services.SystemBars;
 using Mobile.Droid.ViewModels.Services;
 using Mobile.Infrastructure.Application.Startup.Root;
 using Mobile.ViewModels;
@@ -11,7 +9,6 @@ using Mobile.ViewModels.Chart.Colors;
 using Core.Container.Modules;
 using Mobile.Droid.miriNex.Infrastructure.Container;
 using Mobile.Droid.miriNex.Infrastructure.Persistence;
-using Mobile.Droid.miriNex.ViewModels;
 using Mobile.Droid.Infrastructure;
 using MvvmCross.Core.Platform;
 

@@ -50,6 +50,6 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.Help
         private TextView SendUsMessageTextView => FindViewById<TextView>(Resource.Id.sendEmailText);
         private ConstraintLayout SendUsMessageButtonContainer => FindViewById<ConstraintLayout>(Resource.Id.sendEmailButtonContainer);
 
-        protected override WebView WebView => FindViewById<WebView>(Resource.Id.webViewContent);
+        protected override Android.Webkit.WebView WebView => FindViewById<Android.Webkit.WebView>(Resource.Id.webViewContent);
     }
 }

@@ -8,7 +8,6 @@ using MvvmCross.Binding.Droid.BindingContext;
 using MvvmCross.Binding.Droid.Views;
 using MvvmCross.Platform.Converters;
 using Mobile.Droid.miriNex.Views.Controls.ComboBoxes;
-using Mobile.ViewModels.Apps.TradeApp.Symbols.List;
 using Mobile.Droid.miriNex.Converters;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Watchlists

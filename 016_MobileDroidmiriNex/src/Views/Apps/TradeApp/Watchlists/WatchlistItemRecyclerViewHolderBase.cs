@@ -6,7 +6,6 @@ using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Threading;
 using Mobile.Domain.Application;
 using Mobile.Droid.miriNex.Converters;
-using Mobile.Droid.miriNex.Logging;
 using Mobile.Droid.miriNex.Services;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Apps.TradeApp.Watchlist;

@@ -1,7 +1,4 @@
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.ViewModels.Apps.TradeApp.AlgoBots.Adapters;
-using Mobile.ViewModels.Apps.TradeApp.AlgoBots.Interfaces;
-using Mobile.ViewModels.Apps.TradeApp.Symbols.List;
 using Mobile.ViewModels.Apps.TradeApp.Watchlist;
 using MvvmCross.Binding.BindingContext;
 using MvvmCross.Binding.Droid.Views;

@@ -3,7 +3,6 @@ using Android.Content.Res;
 using Android.Graphics;
 using Android.Util;
 using JetBrains.Annotations;
-using Mobile.Droid.miriNex.Drawing.Geometry;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Infrastructure;
 using Mobile.Droid.miriNex.Services.Cache;

@@ -1,9 +1,6 @@
 using Android.Widget;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Domain.Settings.Period;
 using Mobile.ViewModels.Chart.Settings.Period;
-using Mobile.ViewModels.Services.Extensions;
-using Mobile.ViewModels.Settings.Period;
 using MvvmCross.Binding.BindingContext;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Settings.Period

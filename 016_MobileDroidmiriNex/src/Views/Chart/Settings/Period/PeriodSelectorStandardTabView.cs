@@ -1,7 +1,4 @@
-using Mobile.Domain.Settings.Period;
 using Mobile.ViewModels.Chart.Settings.Period;
-using Mobile.ViewModels.Services.Extensions;
-using Mobile.ViewModels.Settings.Period;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Settings.Period
 {

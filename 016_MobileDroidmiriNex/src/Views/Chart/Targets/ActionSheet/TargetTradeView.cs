@@ -17,14 +17,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.Targets.ActionSheet
 	using Mobile.Droid.miriNex.Extensions;
 	using Mobile.Droid.miriNex;
 	using Mobile.Droid.miriNex.Views.Apps.TradeApp.Orders.Controls;
-	using Mobile.Droid.miriNex.Views.Chart.Protections;
-	using Mobile.Droid.miriNex.Views.Chart.Protections.Warnings;
 	using Mobile.Droid.miriNex.Views.Controls;
-	using Mobile.Droid.miriNex.Views.Controls.AccountWidget;
-	using Mobile.Droid.miriNex.Views.Controls.QuotePanel;
 	using Mobile.Droid.miriNex.Views.Controls.TradeButtons.WithoutTrendDirection;
-	using Mobile.Droid.miriNex.Views.Controls.ValueSources;
-	using Mobile.Droid.miriNex.Views.Indications.Chart.SymbolHeader;
 	using Mobile.ViewModels.Converters;
 	using Mobile.ViewModels.Services;
 	using Mobile.ViewModels.Targets.Trade;

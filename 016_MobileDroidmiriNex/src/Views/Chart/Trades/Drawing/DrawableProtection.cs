@@ -1,6 +1,5 @@
 using Android.Content.Res;
 using Android.Graphics;
-using Mobile.Droid.miriNex.Services.Drawing;
 using System.Collections.Generic;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Trades.Drawing

@@ -1,7 +1,6 @@
 using Android.Content.Res;
 using Android.Graphics;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Services.Drawing;
 using Mobile.Views.Canvas;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using Android.Graphics;
 
-using Core.Framework.Extension.Graphics;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Trades.Drawing
 {

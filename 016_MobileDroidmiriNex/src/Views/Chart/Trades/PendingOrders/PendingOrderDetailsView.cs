@@ -6,7 +6,6 @@ using Android.Util;
 using Android.Views;
 using Common.Domain;
 using Core.Framework.Extension.Extensions;
-using Mobile.Domain.Trades;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Services.Cache;

@@ -8,7 +8,6 @@ using Android.Util;
 using Android.Views;
 using MvvmCross.Binding.Attributes;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Infrastructure.Helpers;
 using Mobile.Droid.miriNex;
 using Mobile.Droid.miriNex.Services.Cache;
 using Mobile.Droid.miriNex.Views.Chart.Axises;

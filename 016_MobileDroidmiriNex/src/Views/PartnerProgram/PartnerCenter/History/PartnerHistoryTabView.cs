@@ -2,7 +2,6 @@ using Android.Views;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.ViewModels.PartnerProgram.PartnerCenter.History;
 using MvvmCross.Binding.BindingContext;
-using Mobile.Droid.Infrastructure.Converters;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 
 namespace Mobile.Droid.miriNex.Views.PartnerProgram.PartnerCenter.History

@@ -2,7 +2,6 @@ using Android.Views;
 using Android.Widget;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Utilities;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.ViewModels;
 using Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab;

@@ -1,6 +1,5 @@
 using Android.Views;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.Infrastructure.Converters;
 using Mobile.ViewModels.PartnerProgram.PartnerCenter.Referrals;
 using MvvmCross.Binding.BindingContext;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;

@@ -11,7 +11,6 @@ using Mobile.Domain.Copy.Roi;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Services.Cache;
 using Mobile.Droid.miriNex.Views.Controls;
-using Mobile.Droid.miriNex.Views.Controls.TextViews;
 using Mobile.ViewModels.Apps.CopyApp.RoiChartWithAxes;
 using Mobile.ViewModels.Converters;
 using MvvmCross.Binding.BindingContext;

@@ -3,7 +3,6 @@ using Android.Widget;
 using MvvmCross.Binding;
 using MvvmCross.Binding.BindingContext;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Views.Containers;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details;
 
 namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.StrategyProviders.Details

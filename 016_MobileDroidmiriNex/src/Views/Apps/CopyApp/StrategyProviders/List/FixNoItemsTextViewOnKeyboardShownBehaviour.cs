@@ -4,7 +4,6 @@ using Core.Container;
 using Core.Framework.Extension.Application;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Common.Domain.TestInstrumentation;
-using Mobile.Domain.Services.Settings;
 using Mobile.Droid.miriNex.Infrastructure;
 using Mobile.Infrastructure.Services;
 using Mobile.ViewModels.Navigation;

@@ -7,10 +7,8 @@ using Core.Container;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Infrastructure;
 using Mobile.Droid.miriNex.Views.Controls;
-using Mobile.Infrastructure.ViewModel;
 using Mobile.Infrastructure.Services;
 using Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs;
-using Mobile.ViewModels.UIEvents.CopyApp.StrategyProviders;
 
 namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.StrategyProviders.List
 {

@@ -2,7 +2,6 @@ using Android.Views;
 using MvvmCross.Binding.BindingContext;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Views.Containers;
 using Mobile.Droid.miriNex.Views.Extensions;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.LocalizedStrings;

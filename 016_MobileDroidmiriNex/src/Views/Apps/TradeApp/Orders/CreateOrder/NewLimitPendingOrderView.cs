@@ -1,11 +1,9 @@
 using Android.Views;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Apps.TradeApp.Orders.Controls;
-using Mobile.Droid.miriNex.Views.Apps.TradeApp.Symbols;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.Droid.miriNex.Views.Controls.Protections;
 using Mobile.Droid.miriNex.Views.Controls.Spinner;
-using Mobile.Droid.ViewModels.Adapters.ViewCreators;
 using Mobile.Domain.Application;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder;
 using Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit;

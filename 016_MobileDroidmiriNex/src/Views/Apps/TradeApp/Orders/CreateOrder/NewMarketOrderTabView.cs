@@ -7,7 +7,6 @@ using MvvmCross.Binding;
 using MvvmCross.Binding.BindingContext;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Extensions;
-using Mobile.Droid.miriNex.Views.Apps.TradeApp.Orders.CreateOrder.Base;
 using Mobile.Droid.miriNex.Views.Apps.TradeApp.Orders.Controls;
 using Mobile.Domain.Application;
 using Mobile.Droid.miriNex.Views.Controls;

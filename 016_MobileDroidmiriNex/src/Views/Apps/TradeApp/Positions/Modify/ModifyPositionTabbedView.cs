@@ -1,7 +1,6 @@
 using Android.OS;
 using Android.Views;
 using Android.Widget;
-using Mobile.Droid.Infrastructure.Helpers;
 using Mobile.ViewModels.Apps.TradeApp.Positions.Modify;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Positions.Modify

@@ -5,7 +5,6 @@ using Android.Util;
 using Android.Widget;
 using Mobile.ViewModels.Converters;
 using MvvmCross.Binding.BindingContext;
-using Mobile.Domain.MarketDepth;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Apps.TradeApp.MarketDepth;

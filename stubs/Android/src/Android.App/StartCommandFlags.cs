@@ -1,0 +1,9 @@
+namespace Android.App
+{
+    [Flags]
+    public enum StartCommandFlags
+    {
+        Redelivery = 1,
+        Retry = 2,
+    }
+}

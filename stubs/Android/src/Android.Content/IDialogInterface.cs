@@ -1,0 +1,11 @@
+using Android.Runtime;
+
+namespace Android.Content
+{
+    public interface IDialogInterface : IJavaObject
+    {
+        void Cancel();
+
+        void Dismiss();
+    }
+}

@@ -1,0 +1,9 @@
+using Android.Runtime;
+
+namespace Android.Content
+{
+    public interface IDialogInterfaceOnClickListener : IJavaObject
+    {
+        void OnClick(IDialogInterface dialog, int which);
+    }
+}

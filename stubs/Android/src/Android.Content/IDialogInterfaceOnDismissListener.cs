@@ -1,0 +1,9 @@
+using Android.Runtime;
+
+namespace Android.Content
+{
+    public interface IDialogInterfaceOnDismissListener : IJavaObject
+    {
+        void OnDismiss(IDialogInterface dialog);
+    }
+}

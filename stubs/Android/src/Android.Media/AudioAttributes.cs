@@ -1,0 +1,6 @@
+namespace Android.Media
+{
+    public sealed class AudioAttributes : Java.Lang.Object
+    {
+    }
+}

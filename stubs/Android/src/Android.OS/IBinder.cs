@@ -1,0 +1,8 @@
+using Android.Runtime;
+
+namespace Android.OS
+{
+    public interface IBinder : IJavaObject
+    {
+    }
+}

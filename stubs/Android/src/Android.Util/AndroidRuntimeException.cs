@@ -1,0 +1,14 @@
+namespace Android.Util
+{
+    public class AndroidRuntimeException : Java.Lang.RuntimeException
+    {
+        public AndroidRuntimeException()
+        {
+        }
+
+        public AndroidRuntimeException(string message)
+            : base(message)
+        {
+        }
+    }
+}

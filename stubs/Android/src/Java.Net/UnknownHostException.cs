@@ -1,0 +1,10 @@
+namespace Java.Net
+{
+    public class UnknownHostException : Java.IO.IOException
+    {
+        public UnknownHostException(string message)
+            : base(message)
+        {
+        }
+    }
+}
