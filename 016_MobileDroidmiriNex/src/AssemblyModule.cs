@@ -149,6 +149,7 @@ namespace Mobile.Droid.miriNex
             // Registered only as its own type; consumers must depend on StartupTypeReporter
             // directly.
             builder.RegisterSingleInstanceAsSelf<StartupTypeReporter>();
+            builder.RegisterSingleInstanceAsSelf<Infrastructure.Warmup.WarmUpServiceManager>();
             builder.RegisterSingleInstance<PlatformNotificationService, IPlatformNotificationService>();
             builder.RegisterSingleInstance<ToastService, IToastService>();
             builder.RegisterSingleInstance<DroidFirebaseDynamicLinksReceiver, IFirebaseDynamicLinksReceiver>();

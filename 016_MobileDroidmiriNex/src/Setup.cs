@@ -97,6 +97,15 @@ namespace Mobile.Droid.miriNex
         }
 
         /// <summary>
+        /// The custom bindings that views bind by name (For("...")).
+        /// </summary>
+        protected override void FillTargetFactories(MvvmCross.Binding.Bindings.Target.Construction.IMvxTargetBindingFactoryRegistry registry)
+        {
+            base.FillTargetFactories(registry);
+            registry.RegisterCustomBindingFactory<Android.Views.View>(Bindings.ViewVisibilityBinding.Name, view => new Bindings.ViewVisibilityBinding(view));
+        }
+
+        /// <summary>
         /// Initialize drives the other steps through the base class, so its measurement encloses
         /// the nested step measurements.
         /// </summary>

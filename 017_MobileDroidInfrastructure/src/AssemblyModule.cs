@@ -49,6 +49,7 @@ namespace Mobile.Droid.Infrastructure
 			builder.RegisterSingleInstance<NotificationIdGenerator, INotificationIdGenerator>();
 			builder.RegisterSingleInstance<SaveCurrentCultureToDroidSharedPreferencesMonitor, ISaveCurrentCultureToDroidSharedPreferencesMonitor>();
 			builder.RegisterSingleInstance<TemporarySharedFilesService, ITemporarySharedFilesService>();
+			builder.RegisterSingleInstanceGeneric(typeof(CacheUIThreadService<,>)).As(typeof(ICacheUIThreadService<,>));
 		}
 	}
 }

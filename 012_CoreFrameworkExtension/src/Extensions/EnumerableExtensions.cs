@@ -117,6 +117,23 @@ namespace Core.Framework.Extension.Extensions
         }
 
         /// <summary>
+        /// Like Enumerable.ToDictionary, but a repeated key takes the value that resolveCollision
+        /// returns for (key, value so far, new value) instead of throwing.
+        /// </summary>
+        public static Dictionary<TKey, TValue> ToDictionary<TSource, TKey, TValue>(this IEnumerable<TSource> source, Func<TSource, TKey> keySelector, Func<TSource, TValue> valueSelector, Func<TKey, TValue, TValue, TValue> resolveCollision)
+        {
+            var dictionary = new Dictionary<TKey, TValue>();
+            foreach (var item in source)
+            {
+                var key = keySelector(item);
+                var value = valueSelector(item);
+                dictionary[key] = dictionary.TryGetValue(key, out var existing) ? resolveCollision(key, existing, value) : value;
+            }
+
+            return dictionary;
+        }
+
+        /// <summary>
         /// True when both hold the same items the same number of times, in any order: [1, 2, 2]
         /// and [2, 1, 2] are equivalent, [1, 2] and [1, 2, 2] are not.
         /// </summary>

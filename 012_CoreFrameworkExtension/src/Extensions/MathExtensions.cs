@@ -75,5 +75,9 @@ namespace Core.Framework.Extension.Extensions {
         public static int ToInt(this double number) {
             return Convert.ToInt32(number);
         }
+
+        public static int ToInt(this float number) {
+            return Convert.ToInt32(number);
+        }
     }
 }

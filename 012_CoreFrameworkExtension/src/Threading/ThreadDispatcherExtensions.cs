@@ -20,5 +20,10 @@ namespace Core.Framework.Extension.Threading
 		{
 			return dispatcher.ExecuteAsync (actionToExecute, DispatcherPriority.Middle, publicCancellationToken);
 		}
+
+		public static ThreadDispatcherAwaiter GetAwaiter (this IThreadDispatcher dispatcher)
+		{
+			return new ThreadDispatcherAwaiter (dispatcher);
+		}
 	}
 }

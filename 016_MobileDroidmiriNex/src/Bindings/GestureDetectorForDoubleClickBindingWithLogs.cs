@@ -6,7 +6,7 @@ namespace Mobile.Droid.miriNex.Bindings {
   /// A gesture detector that records when it is disposed, so a second disposal can be reported.
   /// </summary>
   public class GestureDetectorForDoubleClickBindingWithLogs : GestureDetector {
-    private static readonly ILogger _logger = Core.Framework.Extension.Application.Instrumentation.Log.LoggerFactory.GetClassLogger();
+    private static readonly ILogger _logger = Core.Framework.Extension.Application.Instrumentation.Log.LoggerFactory.GetClassLogger(nameof(GestureDetectorForDoubleClickBindingWithLogs));
 
     /// <inheritdoc />
     public GestureDetectorForDoubleClickBindingWithLogs(Context context, IOnGestureListener listener) : base(context,

@@ -14,7 +14,7 @@ namespace Mobile.Droid.miriNex.Bindings {
     /// <summary>
     /// Logs the start of every page that is loaded.
     /// </summary>
-    private static readonly ILogger _logger = LoggerFactory.GetClassLogger();
+    private static readonly ILogger _logger = LoggerFactory.GetClassLogger(nameof(HtmlContentBinding));
 
     /// <summary>
     /// The target view

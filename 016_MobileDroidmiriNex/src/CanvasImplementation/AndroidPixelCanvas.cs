@@ -1,3 +1,4 @@
+using Core.Framework.Extension.Extensions;
 using System.Collections.Generic;
 using Core.Framework.Extension.Chart;
 using Core.Framework.Extension.System;

@@ -1,3 +1,4 @@
+using Core.Framework.Extension.Extensions;
 using System;
 using System.Globalization;
 using Mobile.Droid.miriNex.Extensions;

@@ -1,3 +1,4 @@
+using Core.Framework.Extension.Extensions;
 using Android.Graphics;
 using Mobile.Domain.Geometry;
 using Path = Android.Graphics.Path;

@@ -1,5 +1,6 @@
 using Android.Content;
 using Android.Net;
+using Uri = Android.Net.Uri;
 using Android.Text;
 using Android.Text.Method;
 using Android.Views;

@@ -1,6 +1,7 @@
 using System;
 using Android.App;
 using Core.Framework.Extension.Application.Instrumentation.Log;
+using Core.Framework.Extension.Threading;
 using JetBrains.Annotations;
 using Mobile.Droid.miriNex.Infrastructure.ActivityLifecycle;
 using Mobile.Droid.Infrastructure.Application;

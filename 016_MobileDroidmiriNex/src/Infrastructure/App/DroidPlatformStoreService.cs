@@ -1,6 +1,7 @@
 using Android.Content;
 using Android.Content.PM;
 using Android.Net;
+using Uri = Android.Net.Uri;
 using Common.Domain.Application.Configuration;
 using Mobile.Domain.Application;
 

@@ -1,4 +1,5 @@
 using Android.OS;
+using Environment = Android.OS.Environment;
 using Mobile.Domain.Chat.Attachments;
 
 namespace Mobile.Droid.miriNex.Infrastructure.Chat

@@ -19,8 +19,8 @@ namespace Mobile.Droid.miriNex.Services.Culture
         /// </summary>
         public bool CheckIfAppHasDifferentLanguageInUIThread(string userSelectedLanguage)
         {
-            Configuration? appConfiguration = ApplicationContext.Instance.Resources?.Configuration;
-            Configuration? systemConfiguration = Resources.System?.Configuration;
+            Android.Content.Res.Configuration? appConfiguration = ApplicationContext.Instance.Resources?.Configuration;
+            Android.Content.Res.Configuration? systemConfiguration = Resources.System?.Configuration;
             if (appConfiguration == null || systemConfiguration == null)
             {
                 // Without both configurations no difference can be established, so it reports
@@ -36,7 +36,7 @@ namespace Mobile.Droid.miriNex.Services.Culture
 
         public bool CheckIfMainActivityHasDifferentLanguageDirectionInMainThread(string userSelectedLanguage)
         {
-            Configuration? activityConfiguration = Resolver.Instance.Resolve<IMainThreadMainActivityProvider>().MainActivity?.Resources?.Configuration;
+            Android.Content.Res.Configuration? activityConfiguration = Resolver.Instance.Resolve<IMainThreadMainActivityProvider>().MainActivity?.Resources?.Configuration;
             if (activityConfiguration == null)
             {
                 // With no activity configuration to compare, it reports a difference.

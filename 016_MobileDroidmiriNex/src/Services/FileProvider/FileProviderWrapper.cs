@@ -2,6 +2,7 @@ using AndroidApp = Android.App;
 using Android.Content;
 using AndroidX.Core.Content;
 using Java.IO;
+using File = Java.IO.File;
 using Mobile.Droid.Infrastructure.Services.FileProvider;
 
 namespace Mobile.Droid.miriNex.Services.FileProvider

@@ -59,7 +59,7 @@ namespace Mobile.Droid.miriNex.Services.Network
             Core.Framework.Extension.Application.Instrumentation.Performance.StartupPerformanceService.Instance.Measure(
                 networkCallbackWrapper.Register,
                 connectivityManager,
-                eventKind: PerformanceEventKind.Delegate);
+                kind: PerformanceEventKind.Delegate);
             
             _logger.Info($"{nameof(RegisterNetworkCallbackIfNeeded)}Registered");
         }

@@ -74,7 +74,7 @@ namespace Mobile.Droid.miriNex.Views.Account
             base.Localize();
 
             TitleTextView.Text               = AdvancedAccountSettings;
-            AccountTypeTitleTextView.Text    = AccountType;
+            AccountTypeTitleTextView.Text    = Mobile.LocalizedStrings.MobileStrings.AccountType;
             LeverageTitleTextView.Text       = Leverage;
             SwapFreeCheckbox.Text            = CreateAccountView_ShariahCompliantSwapFree;
         }

@@ -27,6 +27,12 @@ namespace Mobile.Droid.miriNex.Views.Chart
         private SizeController _sizeController;
         private PanelTitleListView _panelTitleListView;
 
+        public IndicatorPanelGridArea(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            EdgeEffect = new ChartEdgeEffect(context);
+            EdgeEffect.RedrawRequired += Invalidate;
+        }
+
         protected override int LayoutId => Resource.Layout.indicator_panel_grid_area_view;
 
         public ChartEdgeEffect EdgeEffect { get; }

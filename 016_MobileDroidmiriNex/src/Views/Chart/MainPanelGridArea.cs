@@ -45,6 +45,12 @@ namespace Mobile.Droid.miriNex.Views.Chart
         private SizeController _sizeController;
         private PanelTitleListView _panelTitleListView;
 
+        public MainPanelGridArea(Context context, Android.Util.IAttributeSet attrs) : base(context, attrs)
+        {
+            EdgeEffect = new ChartEdgeEffect(context);
+            EdgeEffect.RedrawRequired += Invalidate;
+        }
+
         protected override int LayoutId => Resource.Layout.MainPanelGridArea;
 
         public event System.Action SizeChanged;

@@ -6,6 +6,7 @@ using Core.Framework.Extension.Extensions;
 using Java.Lang;
 using Mobile.ViewModels.Input;
 using Object = Java.Lang.Object;
+using String = Java.Lang.String;
 
 namespace Mobile.Droid.miriNex.Views.Controls
 {

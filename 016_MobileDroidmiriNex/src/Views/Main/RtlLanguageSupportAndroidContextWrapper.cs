@@ -35,7 +35,7 @@ namespace Mobile.Droid.miriNex.Views.Main
                 return context;
 
             var overrideLocale = new Locale(cachedCultureService.LanguageCode);
-            var overrideConfig = new Configuration();
+            var overrideConfig = new Android.Content.Res.Configuration();
 
             // Also sets the process-wide default locale, so formatting elsewhere follows the app
             // language, not just this context.

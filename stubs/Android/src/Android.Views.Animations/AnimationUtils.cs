@@ -9,7 +9,7 @@ namespace Android.Views.Animations
         /// <summary>Reads Resources/anim/NAME.xml: the longest duration, start offset and repeat count of its elements.</summary>
         public static Animation LoadAnimation(Context context, int id)
         {
-            var name = ResourceTable.GetName(id);
+            var name = ResourceTable.GetName(id, "anim");
             var path = name == null ? null : System.IO.Path.Combine(ResourceTable.ResourcesDirectory ?? string.Empty, "anim", name + ".xml");
             if (path == null || !File.Exists(path))
                 throw new Android.Content.Res.Resources.NotFoundException($"Animation resource {(name ?? id.ToString())} not found (looked for {path ?? "an anim/ resource with id " + id}).");

@@ -2,7 +2,7 @@ using Android.Graphics;
 
 namespace Android.Views
 {
-    /// <summary>The device's one screen: portrait, 1080 x 1920 pixels.</summary>
+    /// <summary>The device's one screen, as DisplayMetrics: 720 x 1440 pixels in portrait.</summary>
     public class Display : Java.Lang.Object
     {
         public const int DefaultDisplay = 0;
@@ -13,9 +13,19 @@ namespace Android.Views
 
         public SurfaceOrientation Rotation { get; set; } = SurfaceOrientation.Rotation0;
 
-        public int Width => Rotation is SurfaceOrientation.Rotation0 or SurfaceOrientation.Rotation180 ? 1080 : 1920;
+        private static readonly Android.Util.DisplayMetrics Metrics = new Android.Util.DisplayMetrics();
 
-        public int Height => Rotation is SurfaceOrientation.Rotation0 or SurfaceOrientation.Rotation180 ? 1920 : 1080;
+        private bool Portrait => Rotation is SurfaceOrientation.Rotation0 or SurfaceOrientation.Rotation180;
+
+        public int Width => Portrait ? Metrics.WidthPixels : Metrics.HeightPixels;
+
+        public int Height => Portrait ? Metrics.HeightPixels : Metrics.WidthPixels;
+
+        public void GetMetrics(Android.Util.DisplayMetrics outMetrics)
+        {
+            outMetrics.WidthPixels = Width;
+            outMetrics.HeightPixels = Height;
+        }
 
         public void GetSize(Point outSize)
         {

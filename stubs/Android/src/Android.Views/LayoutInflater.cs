@@ -163,11 +163,11 @@ namespace Android.Views
             group.AddView(view, layoutParams);
         }
 
-        private static string LayoutName(int resource) => ResourceTable.GetName(resource) ?? resource.ToString();
+        private static string LayoutName(int resource) => ResourceTable.GetName(resource, "layout") ?? resource.ToString();
 
         private static (XElement Root, string Name) LoadLayout(int resource)
         {
-            var name = ResourceTable.GetName(resource);
+            var name = ResourceTable.GetName(resource, "layout");
             if (name == null)
                 throw new InflateException($"Layout resource {resource} is not a known resource id of the app.");
             var path = System.IO.Path.Combine(ResourceTable.ResourcesDirectory ?? string.Empty, "layout", name + ".xml");

@@ -53,6 +53,8 @@ namespace Android.Views
                 throw new ArgumentNullException(nameof(child));
             if (child.Parent != null)
                 throw new Java.Lang.IllegalStateException("The specified child already has a parent. You must call removeView() on the child's parent first.");
+            if (!CheckLayoutParams(@params))
+                @params = GenerateLayoutParams(@params);
             child.LayoutParameters = @params;
             if (index < 0 || index > _children.Count)
                 _children.Add(child);
@@ -121,6 +123,10 @@ namespace Android.Views
 
         public virtual LayoutParams GenerateLayoutParams(IAttributeSet attrs) => LayoutParams.FromAttributes(attrs);
 
+        protected virtual LayoutParams GenerateLayoutParams(LayoutParams p) => p;
+
+        protected virtual bool CheckLayoutParams(LayoutParams p) => p != null;
+
         public override void DispatchAttachedToWindow()
         {
             if (IsAttachedToWindow)
@@ -171,6 +177,15 @@ namespace Android.Views
             base.DispatchVisibilityChanged(changedView, visibility);
             foreach (var child in _children.ToArray())
                 child.DispatchVisibilityChanged(changedView, visibility);
+        }
+
+        internal override void CollectFocusables(List<View> views)
+        {
+            if (Visibility != ViewStates.Visible)
+                return;
+            base.CollectFocusables(views);
+            foreach (var child in _children)
+                child.CollectFocusables(views);
         }
 
         internal override void ClearFocusInTree(View except)

@@ -18,7 +18,7 @@ namespace Android.Widget
 
         protected AutoCompleteTextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public IListAdapter Adapter { get; private set; }
+        public IListAdapter Adapter { get; set; }
 
         public void SetAdapter(IListAdapter adapter) => Adapter = adapter;
 

@@ -20,6 +20,8 @@ namespace Android.Widget
 
         internal override bool HoldsEditable => true;
 
+        internal override bool FocusableByDefault => true;
+
         public void SetSelection(int index) => SetSelection(index, index);
 
         public void SetSelection(int start, int stop)

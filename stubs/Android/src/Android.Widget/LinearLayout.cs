@@ -42,6 +42,10 @@ namespace Android.Widget
 
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
 
+        protected override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) => new LayoutParams(p);
+
+        protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
+
         protected override ViewGroup.LayoutParams GenerateDefaultLayoutParams() =>
             Orientation == Orientation.Horizontal
                 ? new LayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent)

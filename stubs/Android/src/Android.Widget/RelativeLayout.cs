@@ -20,6 +20,10 @@ namespace Android.Widget
 
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
 
+        protected override ViewGroup.LayoutParams GenerateLayoutParams(ViewGroup.LayoutParams p) => new LayoutParams(p);
+
+        protected override bool CheckLayoutParams(ViewGroup.LayoutParams p) => p is LayoutParams;
+
         public new class LayoutParams : MarginLayoutParams
         {
             private readonly Dictionary<LayoutRules, int> _rules = new Dictionary<LayoutRules, int>();

@@ -113,6 +113,8 @@ namespace Android.Widget
             var dest = _text as ISpanned ?? new SpannableString(_text);
             foreach (var filter in _filters)
                 text = filter.FilterFormatted(text, 0, text.Length(), dest, start, end) ?? text;
+            if (text.Length() == 0 && start == end)
+                return;
             NotifyBefore(_text, start, end - start, text.Length());
             var editable = _text as IEditable ?? new SpannableStringBuilder(_text);
             editable.Replace(start, end, text);

@@ -23,7 +23,7 @@ namespace Google.Android.Material.BottomNavigation
 
         public BottomNavigationView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-            _bar = new LinearLayout(context) { Orientation = Orientation.Horizontal };
+            _bar = new LinearLayout(context) { Orientation = global::Android.Widget.Orientation.Horizontal };
             AddView(_bar, new LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent));
             _menu = new MenuBuilder(context);
             _menu.ItemSelected += (sender, item) => Select(item);

@@ -13,6 +13,20 @@ namespace Com.Appsflyer
 
         public static AppsFlyerLib Instance { get; } = new AppsFlyerLib();
 
+        private string _devKey;
+        private IAppsFlyerConversionListener _conversionListener;
+        private bool _isStarted;
+
+        public AppsFlyerLib Init(string devKey, IAppsFlyerConversionListener conversionListener, Context context)
+        {
+            _devKey = devKey;
+            _conversionListener = conversionListener;
+            return this;
+        }
+
+        /// <summary>Marks the library started; with no network nothing is sent.</summary>
+        public void Start(Context context) => _isStarted = true;
+
         public string GetAppsFlyerUID(Context context) => _uid.Value;
     }
 }

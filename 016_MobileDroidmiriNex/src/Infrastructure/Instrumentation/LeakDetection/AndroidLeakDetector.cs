@@ -1,4 +1,5 @@
 using Android.OS.Strictmode;
+using Android.OS;
 using Java.Lang;
 using Mobile.Droid.miriNex.Views.Apps.ChatApp;
 using Mobile.Droid.miriNex.Views.Apps.CopyApp;

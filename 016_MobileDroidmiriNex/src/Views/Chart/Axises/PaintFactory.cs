@@ -1,3 +1,4 @@
+using Core.Framework.Extension.Extensions;
 using Android.Graphics;
 using Core.Framework.Extension;
 using Mobile.Droid.miriNex.Extensions;

@@ -1,4 +1,5 @@
 using System;
+using Mobile.Droid.miriNex.Views.Chart.Indicators.Lines;
 using Mobile.Droid.miriNex.Views.Chart.Indicators.Parameters;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.ViewModels.Chart.IndicatorList;

@@ -54,7 +54,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Title
             return (paintKey, PaintCache.Instance.GetImmutablePaint(in paintKey));
         }
         
-        private (PaintKey, Paint) GetValuePaint(Color color)
+        private (PaintKey PaintKey, Paint Paint) GetValuePaint(Color color)
         {
             var paintKey = PaintFactory.CreateForText(color, _textSize);
             return (paintKey, PaintCache.Instance.GetImmutablePaint(in paintKey));

@@ -73,7 +73,7 @@ public class ModifyPositionStopLossControl : ModifyPositionProtectionControlBase
         bindingSet.BindChecked(GuaranteedStopLossCheckBox, model => model.IsGuaranteedStopLoss);
         // Guaranteed stop-loss is hidden (Gone, no space kept) only when its state is
         // NotAvailable; every other state shows it.
-        bindingSet.BindVisibility(GuaranteedStopLossCheckBox, model => model.GuaranteedStopLossStateViewModel.Value, visibilityConverter: EqualToGoneConverter.Instance, parameter: GuaranteedStopLossState.Disabled);
+        bindingSet.BindVisibility(GuaranteedStopLossCheckBox, model => model.GuaranteedStopLossStateViewModel.Value, converter: EqualToGoneConverter.Instance, converterParameter: GuaranteedStopLossState.Disabled);
         // Visible but greyed out for states other than Enabled, so a trader can see the option
         // exists yet cannot change it.
         bindingSet.BindEnability(GuaranteedStopLossCheckBox, model => model.GuaranteedStopLossStateViewModel.Value, EqualsToBooleanConverter.Instance, GuaranteedStopLossState.FullAccess);

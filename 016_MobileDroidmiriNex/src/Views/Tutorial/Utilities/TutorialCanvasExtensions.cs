@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Android.Content;
 using Android.Graphics;
+using Path = Android.Graphics.Path;
 using AndroidX.Core.Content;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Tutorial.Models;

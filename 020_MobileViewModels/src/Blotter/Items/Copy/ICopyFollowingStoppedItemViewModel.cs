@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Blotter.Items.Copy
 {
-    public interface ICopyFollowingStoppedItemViewModel : IBlotterItemViewModel
+    public interface ICopyFollowingStoppedItemViewModel : ICopyFollowingViewModel
     {
     }
 }

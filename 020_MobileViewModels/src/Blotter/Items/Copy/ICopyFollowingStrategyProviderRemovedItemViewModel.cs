@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Blotter.Items.Copy
 {
-    public interface ICopyFollowingStrategyProviderRemovedItemViewModel : IBlotterItemViewModel
+    public interface ICopyFollowingStrategyProviderRemovedItemViewModel : ICopyFollowingViewModel
     {
     }
 }

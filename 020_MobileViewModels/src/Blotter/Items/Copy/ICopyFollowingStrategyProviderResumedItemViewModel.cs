@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Blotter.Items.Copy
 {
-    public interface ICopyFollowingStrategyProviderResumedItemViewModel : IBlotterItemViewModel
+    public interface ICopyFollowingStrategyProviderResumedItemViewModel : ICopyFollowingViewModel
     {
     }
 }

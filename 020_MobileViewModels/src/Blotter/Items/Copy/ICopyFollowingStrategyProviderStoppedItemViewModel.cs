@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Blotter.Items.Copy
 {
-    public interface ICopyFollowingStrategyProviderStoppedItemViewModel : IBlotterItemViewModel
+    public interface ICopyFollowingStrategyProviderStoppedItemViewModel : ICopyFollowingViewModel
     {
     }
 }

@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Blotter.Items.Copy
 {
-    public interface ICopyInvestmentCopyingStartedItemViewModel : IBlotterItemViewModel
+    public interface ICopyInvestmentCopyingStartedItemViewModel : ICopyFollowingViewModel
     {
     }
 }

@@ -3,6 +3,7 @@ using Common.Domain.Application.Configuration;
 using Core.Container;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.Framework.Extension.Instrumentation;
+using Core.Framework.Extension.Threading;
 using Core.Framework.Extension.Implementation.Threading.Timers;
 using Core.Framework.Extension.Threading.Timers;
 using JetBrains.Annotations;

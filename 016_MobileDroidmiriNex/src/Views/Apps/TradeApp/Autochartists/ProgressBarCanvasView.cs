@@ -67,7 +67,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Autochartists
                 paint.SetStyle(Paint.Style.Fill);
                 // The first Value bars are selected. Zero selects none, and anything at or above
                 // Count selects all ten.
-                paint.Color = ColorHelper.GetColorByResourceId(i < _value.Value ? SelectedColorId : UnselectedColorId);
+                paint.Color = (i < _value.Value ? SelectedColorId : UnselectedColorId).ColorFromResourceId();
 
                 canvas.DrawRect(rect, paint);
             }

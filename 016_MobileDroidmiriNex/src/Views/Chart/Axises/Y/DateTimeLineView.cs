@@ -1,3 +1,4 @@
+using Core.Framework.Extension.Extensions;
 using System;
 using System.Collections.Generic;
 using Android.Content;

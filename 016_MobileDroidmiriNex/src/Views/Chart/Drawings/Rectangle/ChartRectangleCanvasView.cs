@@ -1,3 +1,4 @@
+using Core.Framework.Extension.Extensions;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;

@@ -7,6 +7,7 @@ using Android.Widget;
 using MvvmCross.Binding.BindingContext;
 using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Extensions;
+using Mobile.Droid.miriNex.Views.Chart.Indicators.Menu;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.Droid.Infrastructure.Views;
