@@ -3,7 +3,7 @@ namespace Common.ViewModels.SymbolInfo
 	/// <summary>
 	/// A card of the symbol overview screen.
 	/// </summary>
-	public interface ISymbolOverviewCardViewModel
+	public interface ISymbolOverviewCardViewModel : System.ComponentModel.INotifyPropertyChanged
 	{
 	}
 }

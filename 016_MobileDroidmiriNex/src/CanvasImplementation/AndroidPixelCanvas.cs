@@ -10,6 +10,7 @@ using Android.Graphics;
 using Build = Android.OS.Build;
 using Color = Core.Framework.Extension.System.Color;
 using PointF = Core.Framework.Extension.Chart.PointF;
+using Path = Android.Graphics.Path;
 namespace Mobile.Droid.miriNex.CanvasImplementation {
   /// <inheritdoc />
   public class AndroidPixelCanvas : IPixelCanvas {

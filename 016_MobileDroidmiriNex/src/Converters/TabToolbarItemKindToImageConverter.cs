@@ -30,7 +30,7 @@ namespace Mobile.Droid.miriNex.Converters
                 case TabToolbarItemKind.LogOut:
                     return Resource.Drawable.ic_exit;
 
-                case TabToolbarItemKind.Add:
+                case TabToolbarItemKind.FindAndAddSymbols:
                     return Resource.Drawable.Add;
 
                 case TabToolbarItemKind.Sort:

@@ -382,7 +382,7 @@ namespace Mobile.Droid.miriNex.Extensions
             var bindingDescription = set.Bind(target)
                 .For(propertyName);
 
-            BindProperty(source, converter, converterParameter, fallback, bindMode, bindingDescription);
+            BindProperty<TOwningTarget, TSource, TChildTarget>(source, converter, converterParameter, fallback, bindMode, bindingDescription);
 
             return set;
         }
@@ -443,7 +443,7 @@ namespace Mobile.Droid.miriNex.Extensions
         {
             var bindingDescription = set.Bind(target)
                 .For(propertyExpression);
-            BindProperty(source, converter, converterParameter, fallback, bindMode, bindingDescription);
+            BindProperty<TOwningTarget, TSource, TChildTarget>(source, converter, converterParameter, fallback, bindMode, bindingDescription);
 
             return set;
         }
@@ -831,6 +831,15 @@ namespace Mobile.Droid.miriNex.Extensions
                 .For(x => x.DataContext)
                 .To(sourceExpression);
             return set;
+        }
+
+        public static MvxFluentBindingDescriptionSet<TOwningTarget, TSource> BindDataContext<TOwningTarget, TSource, TDataContext, TControlDataContext>(
+            this MvxFluentBindingDescriptionSet<TOwningTarget, TSource> set, Expression<Func<TSource, TDataContext>> source, IBindable<TControlDataContext> target)
+            where TOwningTarget : class, IMvxBindingContextOwner
+            where TDataContext : TControlDataContext
+            where TControlDataContext : class, System.ComponentModel.INotifyPropertyChanged
+        {
+            return set.BindDataContext(target, source);
         }
 
         public static MvxFluentBindingDescriptionSet<TOwningTarget, TSource> BindOneWayNullifyOnDispose<TOwningTarget, TSource, TChildTarget, TValue>(this MvxFluentBindingDescriptionSet<TOwningTarget, TSource> set, TChildTarget target, Action<TChildTarget, TValue> action, Expression<Func<TSource, TValue>> source)

@@ -32,5 +32,46 @@ namespace Mobile.Droid.miriNex.Extensions
 					throw new System.ArgumentException(appKind.ToString());
 			}
 		}
+
+		/// <summary>
+		/// Id of the bottom navigation item of an app kind; MenuItemIdToAppKind maps it back.
+		/// </summary>
+		public static int ToMenuItemId(this AppKind appKind)
+		{
+			switch (appKind)
+			{
+				case AppKind.Trade:
+					return Resource.Id.TradeAppMenuItem;
+				case AppKind.Copy:
+					return Resource.Id.CopyAppMenuItem;
+				case AppKind.Chat:
+					return Resource.Id.ChatAppMenuItem;
+				case AppKind.Blotter:
+					return Resource.Id.BlotterAppMenuItem;
+				case AppKind.FundsManagement:
+					return Resource.Id.DepositAppMenuItem;
+				default:
+					throw new System.ArgumentOutOfRangeException(nameof(appKind), appKind, null);
+			}
+		}
+
+		public static AppKind MenuItemIdToAppKind(this int menuItemId)
+		{
+			switch (menuItemId)
+			{
+				case Resource.Id.TradeAppMenuItem:
+					return AppKind.Trade;
+				case Resource.Id.CopyAppMenuItem:
+					return AppKind.Copy;
+				case Resource.Id.ChatAppMenuItem:
+					return AppKind.Chat;
+				case Resource.Id.BlotterAppMenuItem:
+					return AppKind.Blotter;
+				case Resource.Id.DepositAppMenuItem:
+					return AppKind.FundsManagement;
+				default:
+					throw new System.ArgumentOutOfRangeException(nameof(menuItemId), menuItemId, null);
+			}
+		}
 	}
 }

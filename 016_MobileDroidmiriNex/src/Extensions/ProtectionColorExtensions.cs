@@ -23,7 +23,7 @@ namespace Mobile.Droid.miriNex.Extensions
 				case ProtectionColor.Disabled:
 					colorId = Resource.Color.Grey;
 					break;
-				case ProtectionColor.Value:
+				case ProtectionColor.ReadyToCreate:
 					colorId = Resource.Color.OrangeColor;
 					break;
 				default:

@@ -259,7 +259,7 @@ namespace Mobile.Droid.miriNex.Views
 		private void OnTouchOutsideClick()
 		{
 			// The sender is passed as null.
-			TouchedOutside.Raise(null);
+			TouchedOutside.Raise();
 		}
 
 		protected virtual void CreateBindings(

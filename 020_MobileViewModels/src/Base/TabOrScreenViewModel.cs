@@ -4,7 +4,7 @@ using Common.ViewModels.Threading;
 namespace Mobile.ViewModels.Base
 {
 	// Сразу бы отметить здесь все наследники как абстрактные. Но этого сделать не получится - MvvmCross с таким трюком бежать не сможет - рептилоиды даже тестируемо реализовать не могли.
-	public class TabOrScreenViewModel : MvvmCross.Core.ViewModels.MvxViewModel, IViewModelWithRaisePropertyChanged, IFullScreenViewModel
+	public class TabOrScreenViewModel : MvvmCross.Core.ViewModels.MvxViewModel, IViewModelWithRaisePropertyChanged
 	{
 		protected TabOrScreenViewModel()
 		{

@@ -1,5 +1,6 @@
 using Core.Framework.Extension.Extensions;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
+using MvvmCross.Binding.ExtensionMethods;
 
 namespace Mobile.Droid.miriNex.Views.Account
 {

@@ -49,7 +49,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter
                 .BindText(TermTextView, x => x.ContentViewModel.Term)
                 .BindClick(ItemView, x => x.ContentViewModel.ShowDetailsCommand)
                 .BindClick(SettingsButton, x => x.ContentViewModel.ShowSettingsCommand)
-                .BindProperty(this, v => v.IsAttachedToWindow, x => x.ContentViewModel.IsInVisibleArea, bindingMode: MvvmCross.Binding.MvxBindingMode.OneWayToSource);
+                .BindProperty(this, v => v.IsAttachedToWindow, x => x.ContentViewModel.IsInVisibleArea, bindMode: MvvmCross.Binding.MvxBindingMode.OneWayToSource);
 
             // A OneWayToSource binding doesn't push the current value when applied, so the attach
             // state is copied once by hand; otherwise the view model would not know the card is

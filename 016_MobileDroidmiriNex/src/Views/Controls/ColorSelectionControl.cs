@@ -19,6 +19,7 @@ using Mobile.Droid.miriNex.Extensions;
 using Mobile.ViewModels.Services.Dialogs.ColorPicker;
 using Mobile.ViewModels.Extensions;
 using ScaleExtensions = Mobile.ViewModels.Extensions.ScaleExtensions;
+using Application = Core.Framework.Extension.Application;
 
 namespace Mobile.Droid.miriNex.Views.Controls
 {

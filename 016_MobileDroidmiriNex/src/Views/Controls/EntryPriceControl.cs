@@ -130,7 +130,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
 
             // The price step follows the view model's pip size, so increments move by one pip.
             bindingSet
-               .BindWithValidation(PriceNumericControl, vm => vm.Price, sourceStepSize: vm => vm.PipSize)
+               .BindWithValidation(PriceNumericControl, vm => vm.Price, stepSizeSource: vm => vm.PipSize)
                .BindProperty(PriceNumericControl, v => v.DefaultValue, vm => vm.DefaultPrice);
 
             bindingSet.BindSpinner(BindableSpinner, vm => vm.TriggerMethods, vm => vm.SelectedTriggerMethod);

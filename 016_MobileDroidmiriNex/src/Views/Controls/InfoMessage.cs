@@ -1,6 +1,7 @@
 using Android.Content;
 using Android.Runtime;
 using Android.Util;
+using Android.Views;
 using Android.Widget;
 using Mobile.Droid.miriNex.Extensions;
 

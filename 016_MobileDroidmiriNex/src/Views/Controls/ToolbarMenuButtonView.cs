@@ -125,7 +125,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
                 .OneWay();
 
             bindingSet
-                .BindProperty(_adapter, v => v.ItemsSource, vm => vm.MenuItems, mode: MvvmCross.Binding.MvxBindingMode.Default);
+                .BindProperty(_adapter, v => v.ItemsSource, vm => vm.MenuItems, bindMode: MvvmCross.Binding.MvxBindingMode.Default);
 
             bindingSet
                 .BindBackgroundResourceId(Button, vm => vm.Kind, TabToolbarItemKindToImageConverter.Instance);

@@ -17,6 +17,7 @@ using Mobile.ViewModels;
 using Mobile.ViewModels.Collections;
 using Mobile.ViewModels.Tabs;
 using Object = Java.Lang.Object;
+using Application = Core.Framework.Extension.Application;
 
 namespace Mobile.Droid.miriNex.Views.Controls
 {

@@ -2,6 +2,7 @@ using Android.Content;
 using Android.Runtime;
 using Android.Util;
 
+using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Controls;
 using Mobile.Droid.miriNex.Views.Controls.RecyclerView;
 using Mobile.Droid.miriNex.Views.Main.BalanceLine;

@@ -36,13 +36,13 @@ namespace Mobile.Droid.miriNex.Views.ProfileManagement
             // InputTextAppearanceError and a plain error gets the caption style.
             bindingSet.BindProperty(dateInsetEditText, input => input.ErrorTextAppearance, 
                     vm => vm.HasWarnings, BoolToResourceConverter.Instance,
-                    new BoolToIntConverterValues(warningStyle: Resource.Style.InputTextAppearanceError, errorStyle: Resource.Style.TextAppearance_AppCompat_Caption));
+                    new BoolToIntConverterValues(trueValue: Resource.Style.InputTextAppearanceError, falseValue: Resource.Style.TextAppearance_AppCompat_Caption));
             
             // Only a row with warnings gets a filled background; an error-only or valid row stays
             // transparent.
             bindingSet.BindProperty(dateInsetEditText, input => input.BackgroundColorResourceId, 
                 vm => vm.HasWarnings, BoolToResourceConverter.Instance,
-                new BoolToIntConverterValues(warningStyle: Resource.Color.input_background_color, errorStyle: Android.Resource.Color.Transparent));
+                new BoolToIntConverterValues(trueValue: Resource.Color.input_background_color, falseValue: Android.Resource.Color.Transparent));
                                     
             // Date and TextValue are separate bindings: Date carries the picked value, while the
             // displayed text is formatted one way from TextValue as day/month/year, e.g.
@@ -52,7 +52,7 @@ namespace Mobile.Droid.miriNex.Views.ProfileManagement
                 .BindText(dateInsetEditText, vm => vm.TextValue, StringFormatConverter.Instance,
                     "{0:dd/MM/yyyy}", MvxBindingMode.OneWay)
                 .BindProperty(dateInsetEditText, "Hint", model => model.Title)
-                .BindProperty(dateInsetEditText, "DialogTitle", model => model.Title, mode:MvxBindingMode.OneWay)
+                .BindProperty(dateInsetEditText, "DialogTitle", model => model.Title, bindMode: MvxBindingMode.OneWay)
                 .BindEnability(dateInsetEditText, model => model.IsEnabled);
 
             // The row's own bindings are added before the base call.

@@ -42,11 +42,10 @@ namespace Mobile.Droid.miriNex.Views.ProfileManagement
             // The value binding is passed into BindEnability, so the text and the enabled state
             // are bound on the same field.
             bindingSet.
-                BindEnability(
-                    bindingSet.BindText(
+                BindText(
                     textInputLayout,
                     vm => vm.Value)
-                , textInputLayout
+                .BindEnability(textInputLayout
                 , model => model.IsEnabled
                 )
                 .BindProperty(

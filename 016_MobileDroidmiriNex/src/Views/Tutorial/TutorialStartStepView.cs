@@ -53,7 +53,7 @@ namespace Mobile.Droid.miriNex.Views.Tutorial
             bindingSet.BindClick(StartTutorialButton, vm => vm.StartCommand)
                 .BindClick(StartArrowButton, vm => vm.StartCommand)
                 .BindClick(NotNowButton, vm => vm.NotNowCommand)
-                .BindText(TextView, vm => vm.Text, mode: MvxBindingMode.OneWay)
+                .BindText(TextView, vm => vm.Text, bindMode: MvxBindingMode.OneWay)
                 .BindAnimation(StartArrowButton, vm => vm.LottieFileName)
                 .BindCurrentCulture(this, vm => vm.CurrentCulture);
         }

@@ -40,7 +40,7 @@ namespace Mobile.Droid.miriNex.Views.Tutorial
             base.CreateBindings(bindingSet);
 
             // Text is one-way so the view never writes back into the step model.
-            bindingSet.BindText(TextView, vm => vm.Text, mode: MvvmCross.Binding.MvxBindingMode.OneWay)
+            bindingSet.BindText(TextView, vm => vm.Text, bindMode: MvvmCross.Binding.MvxBindingMode.OneWay)
                 .BindText(NextButton, vm => vm.ButtonName)
                 .BindProgressBarValue(ProgressBar, vm => vm.ProgressBarValue)
                 .BindVisibility(NextButton, vm => vm.HasButton)

@@ -278,7 +278,7 @@ namespace Mobile.Droid.miriNex.Views.Tutorial
 
             // ClickCommand is bound through the step view model, so it becomes null whenever that
             // step is null or has no command.
-            bindingSet.BindDataContext(this, v => v.ContentDataContext, vm => vm.TutorialStepViewModel)
+            bindingSet.BindProperty(this, v => v.ContentDataContext, vm => vm.TutorialStepViewModel)
                 .BindProperty(this, v => v.HandleEvents, vm => vm.HandleEvents)
                 .BindProperty(this, v => v.ClickCommand, vm => vm.TutorialStepViewModel.ClickCommand)
                 .BindVisibility(SpaceForBalanceLine, vm => vm.ShowBalanceLine)

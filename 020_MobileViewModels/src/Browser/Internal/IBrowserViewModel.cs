@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Browser.Internal
 {
-    public interface IBrowserViewModel : INavigatableViewModel
+    public interface IBrowserViewModel : IFullScreenViewModel
     {
     }
 }

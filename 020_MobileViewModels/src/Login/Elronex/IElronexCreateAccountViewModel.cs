@@ -1,6 +1,6 @@
 namespace Mobile.ViewModels.Login.Elronex
 {
-    public interface IElronexCreateAccountViewModel
+    public interface IElronexCreateAccountViewModel : IFullScreenViewModel
     {
     }
 }

@@ -3,7 +3,7 @@ namespace Mobile.ViewModels.Main.BalanceLine
     /// <summary>
     /// One page of the balance line.
     /// </summary>
-    public interface IBalanceLinePageViewModel
+    public interface IBalanceLinePageViewModel : System.ComponentModel.INotifyPropertyChanged
     {
     }
 }

@@ -2,7 +2,7 @@ using Mobile.ViewModels.Controls.Base;
 
 namespace Mobile.ViewModels.Settings.QuickTrade
 {
-    public interface IQuickTradeStopLossViewModel : IProtectionViewModel
+    public interface IQuickTradeStopLossViewModel : IProtectionViewModel, Mobile.ViewModels.Controls.Base.StopLoss.IStopLossViewModel
     {
     }
 }

@@ -34,5 +34,8 @@ namespace Android.App
         public DatePicker DatePicker { get; }
 
         public void UpdateDate(int year, int month, int dayOfMonth) => DatePicker.UpdateDate(year, month, dayOfMonth);
+
+        /// <summary>As Xamarin's overload: Android months count from 0, DateTime months from 1.</summary>
+        public void UpdateDate(DateTime date) => UpdateDate(date.Year, date.Month - 1, date.Day);
     }
 }

@@ -5,7 +5,7 @@ namespace Android.Graphics
     /// <summary>A packed ARGB colour.</summary>
     public struct Color : IEquatable<Color>
     {
-        private readonly uint _argb;
+        private uint _argb;
 
         public Color(int argb)
         {
@@ -32,7 +32,11 @@ namespace Android.Graphics
         {
         }
 
-        public byte A => (byte)(_argb >> 24);
+        public byte A
+        {
+            get => (byte)(_argb >> 24);
+            set => _argb = (_argb & 0x00FFFFFF) | ((uint)value << 24);
+        }
 
         public byte R => (byte)(_argb >> 16);
 

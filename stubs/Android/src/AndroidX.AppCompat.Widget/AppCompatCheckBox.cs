@@ -23,5 +23,8 @@ namespace AndroidX.AppCompat.Widget
         protected AppCompatCheckBox(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
         {
         }
+
+        /// <summary>The check mark drawn from a drawable resource; 0 removes it.</summary>
+        public virtual void SetButtonDrawable(int resId) => ButtonDrawable = resId == 0 ? null : Context.GetDrawable(resId);
     }
 }

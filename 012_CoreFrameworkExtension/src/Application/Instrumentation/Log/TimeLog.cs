@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Runtime.CompilerServices;
 using Core.Framework.Extension.Disposables;
 using Core.Framework.Extension.Instrumentation;
 
@@ -22,9 +23,9 @@ namespace Core.Framework.Extension.Application.Instrumentation.Log
 			}
 		}
 
-		public static IDisposable Start(object owner, string name)
+		public static IDisposable Start(object owner, [CallerMemberName] string name = null)
 		{
-			// The owner must not be null.
+			// The owner must not be null. Without a name, the calling member's name is used.
 			return Create(name, owner.GetType());
 		}
 

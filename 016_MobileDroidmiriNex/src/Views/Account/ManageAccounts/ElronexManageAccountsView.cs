@@ -55,8 +55,8 @@ namespace Mobile.Droid.miriNex.Views.Account.ManageAccounts
                 .BindClick(NewDemoAccountItemView, vm => vm.OpenDemoAccountCommand)
                 .BindVisibilityFromCommandExecutability(NewLiveAccountItemView, vm => vm.OpenLiveAccountCommand)
                 .BindVisibilityFromCommandExecutability(NewDemoAccountItemView, vm => vm.OpenDemoAccountCommand)
-                .BindProperty(NewDemoAccountItemView, v => v.IsLinkIconVisible, vm => vm.IsCreateDemoAccountOpensWebPage, MvxBindingMode.OneWay)
-                .BindProperty(NewLiveAccountItemView, v => v.IsLinkIconVisible, vm => vm.IsCreateLiveAccountOpensWebPage, MvxBindingMode.OneWay);
+                .BindProperty(NewDemoAccountItemView, v => v.IsLinkIconVisible, vm => vm.IsCreateDemoAccountOpensWebPage, bindMode: MvxBindingMode.OneWay)
+                .BindProperty(NewLiveAccountItemView, v => v.IsLinkIconVisible, vm => vm.IsCreateLiveAccountOpensWebPage, bindMode: MvxBindingMode.OneWay);
         }
 
         protected override void Localize(View view)

@@ -74,8 +74,8 @@ namespace Mobile.Droid.miriNex.Views.Account.ManageAccounts
                 .BindVisibilityFromCommandExecutability<BaseFragment<ManageAccountsViewModel>, ManageAccountsViewModel, ManageAccountItemView>(NewLiveAccountItemView, vm => vm.OpenLiveAccountCommand)
                 .BindClick(NewDemoAccountItemView, vm => vm.OpenDemoAccountCommand)
                 .BindVisibilityFromCommandExecutability<BaseFragment<ManageAccountsViewModel>, ManageAccountsViewModel, ManageAccountItemView>(NewDemoAccountItemView, vm => vm.OpenDemoAccountCommand)
-                .BindProperty(NewDemoAccountItemView, v => v.IsLinkIconVisible, vm => vm.IsCreateDemoAccountOpensWebPage, bindingMode: MvxBindingMode.OneWay)
-                .BindProperty(NewLiveAccountItemView, v => v.IsLinkIconVisible, vm => vm.IsCreateLiveAccountOpensWebPage, bindingMode: MvxBindingMode.OneWay);
+                .BindProperty(NewDemoAccountItemView, v => v.IsLinkIconVisible, vm => vm.IsCreateDemoAccountOpensWebPage, bindMode: MvxBindingMode.OneWay)
+                .BindProperty(NewLiveAccountItemView, v => v.IsLinkIconVisible, vm => vm.IsCreateLiveAccountOpensWebPage, bindMode: MvxBindingMode.OneWay);
         }
 
         /// <summary>

@@ -13,6 +13,7 @@ using AndroidX.Core.View.Animation;
 using AndroidX.Core.Widget;
 using Core.Framework.Extension;
 using Core.Framework.Extension.Application;
+using Core.Framework.Extension.Extensions;
 using JetBrains.Annotations;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.Infrastructure.Views;

@@ -11,6 +11,7 @@ using Mobile.ViewModels.Chart;
 using Mobile.ViewModels.Chart.Context;
 using Mobile.Views.Canvas;
 using MvvmCross.Binding.Attributes;
+using Path = Android.Graphics.Path;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Crosshair
 {

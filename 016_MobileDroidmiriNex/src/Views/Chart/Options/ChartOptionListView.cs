@@ -26,7 +26,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Options
             
             // The list view and its holder creator must be set up before the items source is
             // bound, so every row is created as a ChartOptionRecyclerViewHolder.
-            var optionListView = view.FindViewById<DecoratedRecyclerView>(Id.ChartOptionListView);
+            var optionListView = view.FindViewById<DecoratedRecyclerView>(Resource.Id.ChartOptionListView);
             optionListView.SetViewHolderCreator((itemView, context) => new ChartOptionRecyclerViewHolder(itemView, context));
             
             bindingSet.BindItemsSource(optionListView, vm => vm.ChartOptionListViewModel.OptionsList);

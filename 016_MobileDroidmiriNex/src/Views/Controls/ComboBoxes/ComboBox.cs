@@ -17,6 +17,7 @@ using JetBrains.Annotations;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Extensions;
 using Mobile.Droid.Infrastructure.Application;
+using MvvmCross.Binding.ExtensionMethods;
 using Mobile.Domain.Application;
 
 namespace Mobile.Droid.miriNex.Views.Controls.ComboBoxes
@@ -222,7 +223,7 @@ namespace Mobile.Droid.miriNex.Views.Controls.ComboBoxes
             _logger.Info($"ShowPopup");
             ListPopupWindow.Show();
             ListPopupWindow.ListView.ChoiceMode = ChoiceMode.Single;
-            var selectedPosition = ItemsSource.IndexOf(SelectedItem);
+            var selectedPosition = ItemsSource.GetPosition(SelectedItem);
             InstanceLog(
                 $"{nameof(selectedPosition)} = {selectedPosition}, SelectedItem = {SelectedItem.ToStringOrNullValue("<NULL>")}");
             if (selectedPosition >= 0)

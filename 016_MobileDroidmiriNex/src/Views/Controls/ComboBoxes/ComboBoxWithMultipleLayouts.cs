@@ -18,6 +18,7 @@ using Mobile.Domain.Application;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Extensions;
 using Mobile.Droid.Infrastructure.Application;
+using MvvmCross.Binding.ExtensionMethods;
 using JetBrains.Annotations;
 using Object = Java.Lang.Object;
 
@@ -301,7 +302,7 @@ namespace Mobile.Droid.miriNex.Views.Controls.ComboBoxes
             // ChoiceMode and selection are set after Show, once the popup's ListView exists.
             ListPopupWindow.ListView.ChoiceMode = ChoiceMode.Single;
 
-            var selectedPosition = ItemsSource.IndexOf(SelectedItem);
+            var selectedPosition = ItemsSource.GetPosition(SelectedItem);
             InstanceLog($"{nameof(selectedPosition)} = {selectedPosition}, {nameof(SelectedItem)} = {SelectedItem.ToStringOrNullValue()}");
             
             // A selected item missing from ItemsSource gives a negative index and leaves the list

@@ -14,6 +14,7 @@ using Mobile.Droid.Infrastructure.MvxConfiguration;
 using Mobile.Droid.Infrastructure.Services;
 using Mobile.Domain.Application;
 using MvvmCross.Binding.Droid.BindingContext;
+using MvvmCross.Binding.ExtensionMethods;
 using MvvmCross.Binding.Droid.Views;
 
 namespace Mobile.Droid.miriNex.Views.Controls.RecyclerView

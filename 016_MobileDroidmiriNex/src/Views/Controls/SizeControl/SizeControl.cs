@@ -60,11 +60,11 @@ namespace Mobile.Droid.miriNex.Views.Controls.SizeControl
                 {
                     // With blurring on, items flagged IsDisabled are rendered differently; with
                     // blurring off, all items look alike.
-                    EditableBindableSpinner?.Adapter.SetPlainTextItemView(item => item.DisplayValue, item => item.IsDisabled);
+                    EditableBindableSpinner?.Adapter.SetPlainTextItemView<SizeControlItem>(item => item.DisplayValue, item => item.IsDisabled);
                 }
                 else
                 {
-                    EditableBindableSpinner?.Adapter.SetPlainTextItemView(item => item.DisplayValue);
+                    EditableBindableSpinner?.Adapter.SetPlainTextItemView<SizeControlItem>(item => item.DisplayValue);
                 }
             }
         }

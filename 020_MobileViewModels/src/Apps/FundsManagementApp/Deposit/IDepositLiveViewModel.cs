@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.ViewModels.Apps.FundsManagementApp.Deposit
 {
-    public interface IDepositLiveViewModel : IDisposable
+    public interface IDepositLiveViewModel : IDisposable, IFundsManagementLiveViewModel
     {
     }
 }

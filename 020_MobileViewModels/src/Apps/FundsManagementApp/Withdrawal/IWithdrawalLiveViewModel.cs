@@ -2,7 +2,7 @@ using System;
 
 namespace Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal
 {
-    public interface IWithdrawalLiveViewModel : IDisposable
+    public interface IWithdrawalLiveViewModel : IDisposable, Deposit.IFundsManagementLiveViewModel
     {
     }
 }

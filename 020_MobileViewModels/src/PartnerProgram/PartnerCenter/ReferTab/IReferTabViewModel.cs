@@ -7,7 +7,7 @@ namespace Mobile.ViewModels.PartnerProgram.PartnerCenter.ReferTab
     /// Tab of the partner centre that groups the become-partner, share-link, rank and group-volume
     /// parts into one screen.
     /// </summary>
-    public interface IReferTabViewModel : ITabViewModel
+    public interface IReferTabViewModel : ITabViewModel, IFullScreenViewModel
     {
         IBecomePartnerViewModel BecomePartnerViewModel { get; }
 

@@ -38,12 +38,12 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.RoiChart
             // it as a percentage and choose the colour resource from its sign or size.
             bindingSet
                 .BindText(
-                    period, vm => vm.FormattedPeriod, mode: MvxBindingMode.OneWay)
+                    period, vm => vm.FormattedPeriod, bindMode: MvxBindingMode.OneWay)
                 .BindText(
                     value,
                     vm => vm.Value,
                     converter: RoiValueInPercentToFormattedStringConverter.Instance,
-                    mode: MvxBindingMode.OneWay)
+                    bindMode: MvxBindingMode.OneWay)
                 .BindTextColorResourceId(
                     value,
                     vm => vm.Value,

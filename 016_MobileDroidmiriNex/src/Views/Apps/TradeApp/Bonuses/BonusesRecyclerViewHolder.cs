@@ -36,9 +36,9 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Bonuses
 
             // The inner call hides the note when it is null or empty, so rows without a note take
             // no space; the outer call sets its text.
-            bindingSet.BindText(bindingSet.BindVisibility(ExternalNoteTextView,
+            bindingSet.BindVisibility(ExternalNoteTextView,
                 vm => vm.ExternalNote,
-                NullOrEmptyStringToGoneOtherwiseVisibleConverter.Instance), ExternalNoteTextView,
+                NullOrEmptyStringToGoneOtherwiseVisibleConverter.Instance).BindText(ExternalNoteTextView,
                 vm => vm.ExternalNote);
 
             // Amount arrives already formatted as text.

@@ -28,10 +28,10 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Bonuses
 
             // Header and footer both take the whole tab view model as context, while the rows take
             // Items; the footer holder relies on that.
-            bindingSet.BindFooterContext(bindingSet.BindItemsSource(bindingSet.BindHeaderContext(BonusesListView,
-                vm => vm),
+            bindingSet.BindHeaderContext(BonusesListView,
+                vm => vm).BindItemsSource(
                 BonusesListView,
-                vm => vm.Items),
+                vm => vm.Items).BindFooterContext(
                 BonusesListView,
                 vm => vm);
 

@@ -48,7 +48,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.FindAndAddTree
 
             // Binds the filter text two-way so typing updates FilterText, and binds the hint on
             // the same view to FindSymbolHint.
-            bindingSet.BindProperty(bindingSet.BindText(FilterTextView, vm => vm.FilterText, null, null, MvxBindingMode.TwoWay), FilterTextView, v => v.TextViewHint, model => model.FindSymbolHint);
+            bindingSet.BindText(FilterTextView, vm => vm.FilterText, null, null, MvxBindingMode.TwoWay).BindProperty(FilterTextView, v => v.TextViewHint, model => model.FindSymbolHint);
 
             var clearFilter = rootView.FindViewById<ImageView>(2131231849);
             bindingSet.BindClick(clearFilter, model => model.ClearFilterCommand);

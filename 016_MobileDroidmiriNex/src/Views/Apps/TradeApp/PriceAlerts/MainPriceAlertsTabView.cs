@@ -112,10 +112,10 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts
             // Header and footer both receive the tab view model as context. The footer holder is
             // typed to PriceAlertsTabViewModelBase, so the bound view model is expected to derive
             // from it.
-            recyclerView
-                .BindHeaderContext(bindingSet, vm => vm)
-                .BindItemsSource(bindingSet, vm => vm.Items)
-                .BindFooterContext(bindingSet, vm => vm);
+            bindingSet
+                .BindHeaderContext(recyclerView, vm => vm)
+                .BindItemsSource(recyclerView, vm => vm.Items)
+                .BindFooterContext(recyclerView, vm => vm);
             
             bindingSet.BindVisibility(
                 view.FindViewById(2131232361),

@@ -79,10 +79,10 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Transactions
             recyclerView.SetHeaderViewHolderCreator((itemView, context) => new TransactionsHeaderRecyclerViewHolder(itemView, context));
             recyclerView.SetFooterViewHolderCreator((itemView, context) => new TransactionsFooterRecyclerViewHolder(itemView, context));
 
-            recyclerView
-                .BindHeaderContext(bindingSet, vm => vm)
-                .BindItemsSource(bindingSet, vm => vm.Items)
-                .BindFooterContext(bindingSet, vm => vm);
+            bindingSet
+                .BindHeaderContext(recyclerView, vm => vm)
+                .BindItemsSource(recyclerView, vm => vm.Items)
+                .BindFooterContext(recyclerView, vm => vm);
             
             // The loading indicator is shown only while LoadingStatusViewModel.IsLoading is true.
             bindingSet.BindVisibility(

@@ -13,6 +13,7 @@ using Mobile.ViewModels.Chart.Context;
 using Mobile.ViewModels.Services.Performance;
 using Mobile.Views.Canvas;
 using MvvmCross.Binding.Attributes;
+using Path = Android.Graphics.Path;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Axises.Y
 {

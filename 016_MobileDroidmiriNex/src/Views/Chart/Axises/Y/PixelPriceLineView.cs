@@ -16,6 +16,7 @@ using Mobile.ViewModels.Chart.Drawings;
 using Mobile.ViewModels.Services.Performance;
 using Mobile.Views.Canvas;
 using MvvmCross.Binding.Attributes;
+using Path = Android.Graphics.Path;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Axises.Y
 {
@@ -46,7 +47,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Axises.Y
         private float _yAxisWidth;
         private float _yPixel;
 
-        public PixelPriceLineView(Context context, IAttributeSet attrs) : base(context, attrs)
+        public PixelPriceLineView(Context context, IAttributeSet attrs = null) : base(context, attrs)
         {
         }
 

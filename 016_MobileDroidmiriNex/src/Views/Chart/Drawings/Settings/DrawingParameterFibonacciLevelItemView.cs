@@ -25,7 +25,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.Settings
             base.CreateBindings(view, bindingSet);
 
             bindingSet.BindChecked(CheckBox, vm => vm.IsDisplayed)
-                      .BindProperty(NumericControl, v => v.Value, vm => vm.Percentage, PercentConverter.Instance, bindingMode: MvvmCross.Binding.MvxBindingMode.TwoWay);
+                      .BindProperty(NumericControl, v => v.Value, vm => vm.Percentage, PercentConverter.Instance, bindMode: MvvmCross.Binding.MvxBindingMode.TwoWay);
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.Settings
 
             // Limits and step are bound one way from the view model, so the control cannot change
             // them; only the value is written back, converted to int.
-            bindingSet.BindProperty(IncrementableNumericControl, v => v.Value, vm => vm.Value, IntToDecimalConverter.Instance, bindingMode: MvvmCross.Binding.MvxBindingMode.TwoWay)
+            bindingSet.BindProperty(IncrementableNumericControl, v => v.Value, vm => vm.Value, IntToDecimalConverter.Instance, bindMode: MvvmCross.Binding.MvxBindingMode.TwoWay)
                 .BindProperty(IncrementableNumericControl, v => v.MinValue, vm => vm.MinValue, IntToDecimalConverter.Instance)
                 .BindProperty(IncrementableNumericControl, v => v.MaxValue, vm => vm.MaxValue, IntToDecimalConverter.Instance)
                 .BindProperty(IncrementableNumericControl, v => v.StepSize, vm => vm.StepSize, IntToDecimalConverter.Instance);

@@ -28,7 +28,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.Settings
             // The control works in decimals and the view model in ints, so every numeric binding
             // goes through the int-to-decimal converter. Only the value is two-way; the limits and
             // step flow one way from the view model.
-            bindingSet.BindProperty(IncrementableNumericControl, v => v.Value, vm => vm.Value, IntToDecimalConverter.Instance, bindingMode: MvvmCross.Binding.MvxBindingMode.TwoWay)
+            bindingSet.BindProperty(IncrementableNumericControl, v => v.Value, vm => vm.Value, IntToDecimalConverter.Instance, bindMode: MvvmCross.Binding.MvxBindingMode.TwoWay)
                 .BindProperty(IncrementableNumericControl, v => v.MinValue, vm => vm.MinValue, IntToDecimalConverter.Instance)
                 .BindProperty(IncrementableNumericControl, v => v.MaxValue, vm => vm.MaxValue, IntToDecimalConverter.Instance)
                 .BindProperty(IncrementableNumericControl, v => v.StepSize, vm => vm.StepSize, IntToDecimalConverter.Instance)

@@ -114,7 +114,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Drawing
                 return null;
 
             var paintKey = Key.Value;
-            return Services.Cache.PaintCache.Instance.GetImmutablePaint(paintKey);
+            return miriNex.Services.Cache.PaintCache.Instance.GetImmutablePaint(paintKey);
         }
 
         public void SetPaintKey(in Mobile.Views.Canvas.PaintKey paintKey)

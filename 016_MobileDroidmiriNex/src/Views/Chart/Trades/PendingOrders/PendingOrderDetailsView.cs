@@ -33,7 +33,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.PendingOrders
 		private PendingOrderTypeWithTradeSide _pendingOrderTypeWithTradeSide;
 		private TradeSide _tradeSide;
 
-		public PendingOrderDetailsView(Context context, IAttributeSet attributeSet)
+		public PendingOrderDetailsView(Context context, IAttributeSet attributeSet = null)
 			: base(context, attributeSet)
 		{
 			_drawableSize = DrawableTextFactory.Create(Resource.Color.chart_order_size_text, TextBoundsCache);

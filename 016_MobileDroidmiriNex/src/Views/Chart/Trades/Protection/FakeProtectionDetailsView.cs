@@ -20,6 +20,7 @@ using Mobile.ViewModels.Geometry;
 using Mobile.ViewModels.Services.Performance;
 using Mobile.Views.Canvas;
 using Core.Framework.Extension;
+using Core.Framework.Extension.Extensions;
 
 namespace Mobile.Droid.miriNex.Views.Chart.Trades.Protection
 {

@@ -36,7 +36,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Protection
 		private Color _protectionColor;
 		private ProtectionViewModelState _state;
 
-		public ProtectionDetailsView(Context context, IAttributeSet attributeSet)
+		public ProtectionDetailsView(Context context, IAttributeSet attributeSet = null)
 			: base(context, attributeSet)
 		{
 			_textPaintContainer = new PaintContainer();

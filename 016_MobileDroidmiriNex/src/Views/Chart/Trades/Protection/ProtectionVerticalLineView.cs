@@ -18,7 +18,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Protection
     /// </summary>
     public class ProtectionVerticalLineView : ViewWithMemoryTracking, IPriceTransformationChangedListener
     {
-        public ProtectionVerticalLineView(Context context, IAttributeSet attrs) : base(context, attrs)
+        public ProtectionVerticalLineView(Context context, IAttributeSet attrs = null) : base(context, attrs)
         {
         }
 

@@ -34,7 +34,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.Followers.Details
 			// IsMenuShown flows only from the view to the view model, which then drives the dimmed
 			// background; opening the menu dims the page and closing it clears the dim.
 			bindingSet.BindProperty(ActionMenuButton, a => a.ItemsSource, vm => vm.ActionMenuItems)
-					  .BindProperty(ActionMenuButton, a => a.IsMenuShown, vm => vm.IsGrayedBackgroundVisible, mode: MvvmCross.Binding.MvxBindingMode.OneWayToSource)
+					  .BindProperty(ActionMenuButton, a => a.IsMenuShown, vm => vm.IsGrayedBackgroundVisible, bindMode: MvvmCross.Binding.MvxBindingMode.OneWayToSource)
 					  .BindVisibility(GrayedBackgroundView, vm => vm.IsGrayedBackgroundVisible);
 		}
 

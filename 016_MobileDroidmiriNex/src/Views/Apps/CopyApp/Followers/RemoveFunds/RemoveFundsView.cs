@@ -68,7 +68,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.Followers.RemoveFunds
 
             // Two-way binding, so typed input flows back into vm.Amount and model changes rewrite
             // the field; validation runs alongside the binding.
-            bindingSet.BindNumericWithValidation(AmountNumericControl, vm => vm.Amount, mode: MvxBindingMode.TwoWay);
+            bindingSet.BindNumericWithValidation(AmountNumericControl, vm => vm.Amount, bindMode: MvvmCross.Binding.MvxBindingMode.TwoWay);
             // The decimal places allowed in the input follow the currency's digit count, so a
             // currency with 2 digits accepts at most two digits after the dot.
             bindingSet.BindProperty(AmountNumericControl, v => v.MaxDigitsAfterDot, vm => vm.CurrencyDigitsViewModel.Value);

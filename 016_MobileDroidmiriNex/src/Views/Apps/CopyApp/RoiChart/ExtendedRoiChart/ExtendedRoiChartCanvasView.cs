@@ -6,6 +6,7 @@ using Android.Graphics;
 using Android.Runtime;
 using Android.Util;
 
+using Core.Framework.Extension.Extensions;
 using JetBrains.Annotations;
 
 using Mobile.Droid.miriNex.Extensions;

@@ -154,13 +154,13 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.StrategyProviders.List
 
             // The filter text binds two ways to SearchText; the cancel image runs
             // HideFilterCommand, which is bound on the same set.
-            bindingSet.BindClick(
-                bindingSet.BindText(
+            bindingSet.BindText(
                     FilterTextView,
                     vm => vm.SearchViewModel.SearchText,
                     null,
                     null,
-                    MvxBindingMode.TwoWay),
+                    MvxBindingMode.TwoWay)
+                .BindClick(
                 CancelSearchImage,
                 vm => vm.SearchViewModel.HideFilterCommand);
 

@@ -68,26 +68,26 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.StrategyProviders.List
 			// BindItemsSource binds the spinner's list and returns the binding set, so BindText
 			// then binds the selection on that same set. The items, the selection and the
 			// displayed text must all use matching item types.
-			bindingSet.BindText(
-				bindingSet.BindItemsSource(AccountTypeSpinner, vm => vm.AccountTypes), AccountTypeSpinner, vm => vm.SelectedAccountType,
+			bindingSet.BindItemsSource(AccountTypeSpinner, vm => vm.AccountTypes)
+				.BindText(AccountTypeSpinner, vm => vm.SelectedAccountType,
 				StrategyProviderAccountTypeToStringConverter.Instance);
 
-			bindingSet.BindText(
-				bindingSet.BindItemsSource(StrategyAgeSpinner, vm => vm.StrategyAges), StrategyAgeSpinner, vm => vm.SelectedStrategyAge,
+			bindingSet.BindItemsSource(StrategyAgeSpinner, vm => vm.StrategyAges)
+				.BindText(StrategyAgeSpinner, vm => vm.SelectedStrategyAge,
 				StrategyAgeToStringConverter.Instance);
 
-			bindingSet.BindText(
-				bindingSet.BindItemsSource(RoiSpinner, vm => vm.StrategyRois), RoiSpinner, vm => vm.SelectedStrategyRoi,
+			bindingSet.BindItemsSource(RoiSpinner, vm => vm.StrategyRois)
+				.BindText(RoiSpinner, vm => vm.SelectedStrategyRoi,
 				StrategyRoiToStringConverter.Instance);
-			bindingSet.BindText(
-				bindingSet.BindItemsSource(RoiPeriodSpinner, vm => vm.StrategyRoiPeriods), RoiPeriodSpinner, vm => vm.SelectedStrategyRoiPeriod,
+			bindingSet.BindItemsSource(RoiPeriodSpinner, vm => vm.StrategyRoiPeriods)
+				.BindText(RoiPeriodSpinner, vm => vm.SelectedStrategyRoiPeriod,
 				StrategyRoiPeriodToStringConverter.Instance);
 
-			bindingSet.BindText(
-				bindingSet.BindItemsSource(FollowersAmountSpinner, vm => vm.StrategyFollowersAmounts), FollowersAmountSpinner, vm => vm.SelectedStrategyFollowersAmount,
+			bindingSet.BindItemsSource(FollowersAmountSpinner, vm => vm.StrategyFollowersAmounts)
+				.BindText(FollowersAmountSpinner, vm => vm.SelectedStrategyFollowersAmount,
 				StrategyFollowersAmountToStringConverter.Instance);
-			bindingSet.BindText(
-				bindingSet.BindItemsSource(FundsInManagementSpinner, vm => vm.StrategyFundsInManagements), FundsInManagementSpinner, vm => vm.SelectedStrategyFundsInManagement,
+			bindingSet.BindItemsSource(FundsInManagementSpinner, vm => vm.StrategyFundsInManagements)
+				.BindText(FundsInManagementSpinner, vm => vm.SelectedStrategyFundsInManagement,
 				StrategyFundsInManagementToStringConverter.Instance);
 
 			// Each slider receives its own range view model as its data context, so the slider's

@@ -86,7 +86,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Orders.CreateOrder
 
 			// The range control gets the market range view model as its data context, and its
 			// visibility follows IsMarketRangeVisible on the same binding set.
-			bindingSet.BindVisibility(bindingSet.BindDataContext(RangeControl, vm => vm.MarketRangeViewModel), RangeControl, vm => vm.IsMarketRangeVisible);
+			bindingSet.BindDataContext(RangeControl, vm => vm.MarketRangeViewModel).BindVisibility(RangeControl, vm => vm.IsMarketRangeVisible);
 		}
 
 		protected override void Localize(View view)

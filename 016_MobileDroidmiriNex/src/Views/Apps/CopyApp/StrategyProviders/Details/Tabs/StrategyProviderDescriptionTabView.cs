@@ -25,7 +25,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.StrategyProviders.Details.Tabs
 		{
 			base.OnLayoutCreated();
 
-			var webViewClient = new CommonWebViewClient(adjustPaddingForIOs7WebView: true);
+			var webViewClient = new CommonWebViewClient(isOpenUrlInExternalBrowser: true);
 			DescriptionWebView.SetWebViewClient(webViewClient);
 		}
 

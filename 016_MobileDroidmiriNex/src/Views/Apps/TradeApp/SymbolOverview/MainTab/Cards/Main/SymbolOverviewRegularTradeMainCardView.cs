@@ -52,8 +52,8 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview.MainTab.Cards.
 
             // BindDataContext returns the binding set, so the two child bindings chain; they keep
             // the children in step when the sub view models change later.
-            bindingSet.BindDataContext(bindingSet.BindDataContext(SymbolTradeHeaderView,
-                vm => vm.SymbolTradeHeaderViewModel),
+            bindingSet.BindDataContext(SymbolTradeHeaderView,
+                vm => vm.SymbolTradeHeaderViewModel).BindDataContext(
                 TradeButtons,
                 vm => vm.TradeViewModel);
         }

@@ -1,0 +1,544 @@
+using System.Diagnostics;
+using System.Text;
+using Android.App;
+using Android.OS;
+using Android.Runtime;
+using Android.Views;
+using Android.Widget;
+using AndroidX.RecyclerView.Widget;
+using Google.Android.Material.Tabs;
+using Google.Android.Material.TextField;
+
+namespace AndroidHost
+{
+    /// <summary>
+    /// The device the app runs on. It does Android's part of the start (the manifest, the app-data folder, the main
+    /// looper, the Application, the launcher activity), shows the screen as text, and acts on the views as a finger and
+    /// a keyboard do. Everything runs on the thread that called <see cref="Start"/>, which becomes the app's main thread.
+    /// </summary>
+    public sealed class Device
+    {
+        public const string AppFolder = "016_MobileDroidmiriNex/src";
+
+        private readonly TextWriter _output;
+
+        public Device(TextWriter output) => _output = output;
+
+        /// <summary>How long the main loop and the thread pool must stay quiet to count as idle.</summary>
+        public TimeSpan Idle { get; set; } = TimeSpan.FromMilliseconds(500);
+
+        /// <summary>The longest a command waits for the app to become idle.</summary>
+        public TimeSpan Patience { get; set; } = TimeSpan.FromSeconds(20);
+
+        /// <summary>What ended the app when code on its main thread threw, else null.</summary>
+        public Exception Crash { get; private set; }
+
+        /// <summary>The app's folder (holding Properties/ and Resources/), looked for upwards from each folder given.</summary>
+        public static string FindAppDirectory(params string[] startFolders)
+        {
+            foreach (var start in startFolders)
+            {
+                for (var folder = new DirectoryInfo(start); folder != null; folder = folder.Parent)
+                {
+                    var app = Path.Combine(folder.FullName, AppFolder);
+                    if (Directory.Exists(app))
+                    {
+                        return app;
+                    }
+                }
+            }
+
+            throw new DirectoryNotFoundException($"No {AppFolder} above {string.Join(" or ", startFolders)}; name it with --app.");
+        }
+
+        /// <summary>Starts the app as Android does; the calling thread becomes its main thread.</summary>
+        public void Start(string appDirectory, string appDataDirectory)
+        {
+            ResourceTable.ResourcesDirectory = Path.Combine(appDirectory, "Resources");
+            ActivityThread.AppDataDirectory = appDataDirectory;
+            ActivityThread.DeviceOutput = _output;
+            Looper.PrepareMainLooper();
+            var manifest = AppManifest.Load(Path.Combine(appDirectory, "Properties", "AndroidManifest.xml"));
+            ActivityThread.StartApplication(manifest);
+            ActivityThread.LaunchMainActivity();
+        }
+
+        /// <summary>Runs the main loop until nothing ran on it or finished on the thread pool for <see cref="Idle"/>, or for at most <paramref name="limit"/>. False once the app has ended.</summary>
+        public bool RunUntilIdle(TimeSpan limit)
+        {
+            var clock = Stopwatch.StartNew();
+            var quietSince = TimeSpan.Zero;
+            var poolDone = ThreadPool.CompletedWorkItemCount;
+            while (clock.Elapsed < limit)
+            {
+                if (!Run(TimeSpan.FromMilliseconds(20), out var ran))
+                {
+                    return false;
+                }
+
+                var done = ThreadPool.CompletedWorkItemCount;
+                if (ran > 0 || done != poolDone || ThreadPool.PendingWorkItemCount > 0)
+                {
+                    quietSince = clock.Elapsed;
+                    poolDone = done;
+                }
+                else if (clock.Elapsed - quietSince >= Idle)
+                {
+                    break;
+                }
+            }
+
+            return true;
+        }
+
+        /// <summary>Runs what is due on the main loop, waiting up to <paramref name="wait"/> for more. False once the app has ended.</summary>
+        public bool Run(TimeSpan wait, out int ran)
+        {
+            ran = 0;
+            var looper = Looper.MainLooper;
+            try
+            {
+                ran = looper.RunDue();
+                if (!looper.IsQuitting)
+                {
+                    looper.WaitForDue(wait);
+                }
+            }
+            catch (Exception e)
+            {
+                Crash = e;
+                _output.WriteLine($"[device] the app stopped: {e.GetType().Name}: {e.Message}");
+                Console.Error.WriteLine(e);
+                return false;
+            }
+
+            return !looper.IsQuitting;
+        }
+
+        /// <summary>The screen as text: each shown window bottom to top (dialogs on top), its visible views top-down.</summary>
+        public string Screen()
+        {
+            var text = new StringBuilder();
+            foreach (var root in ShownWindows.Roots.Where(r => r.Visibility == ViewStates.Visible))
+            {
+                text.AppendLine("--- " + WindowName(root) + " ---");
+                foreach (var node in Nodes(root))
+                {
+                    node.Render(text, 0);
+                }
+            }
+
+            return text.Length == 0 ? "--- nothing on the screen ---" + System.Environment.NewLine : text.ToString();
+        }
+
+        /// <summary>
+        /// Carries out one command (screen, tap ID[#row], longtap ID[#row], type ID TEXT, back, drag ID FROM TO, wait SECONDS,
+        /// quit), then runs the main loop until idle and prints the screen. False for quit or once the app has ended.
+        /// </summary>
+        public bool Execute(string line)
+        {
+            var words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+            {
+                return true;
+            }
+
+            var rest = words.Length > 1 ? words[1].Trim() : string.Empty;
+            Action act;
+            switch (words[0].ToLowerInvariant())
+            {
+                case "quit":
+                    return false;
+                case "screen":
+                    act = null;
+                    break;
+                case "back":
+                    act = ActivityThread.PressBack;
+                    break;
+                case "wait":
+                    act = null;
+                    if (!Wait(double.TryParse(rest, out var seconds) ? seconds : 1))
+                    {
+                        return false;
+                    }
+
+                    break;
+                case "tap":
+                case "longtap":
+                    var target = Find(rest);
+                    var longTap = words[0].Length > 3;
+                    act = target == null ? null : () => Report(Touch(target, longTap));
+                    break;
+                case "type":
+                    var parts = rest.Split(' ', 2);
+                    var field = Find(parts[0]);
+                    var edit = field as EditText ?? Descendants(field).OfType<EditText>().FirstOrDefault();
+                    act = field == null ? null : edit == null ? () => Report($"{parts[0]} is no text field") : () => edit.TypeText(parts.Length > 1 ? parts[1] : string.Empty);
+                    break;
+                case "drag":
+                    act = Drag(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries));
+                    break;
+                default:
+                    Report("commands: screen, tap ID[#row], longtap ID[#row], type ID TEXT, back, drag ID FROM TO, wait SECONDS, quit");
+                    return true;
+            }
+
+            if (act != null)
+            {
+                // Input reaches the app through its main loop, as Android's input events do.
+                new Handler(Looper.MainLooper).Post(act);
+            }
+
+            if (!RunUntilIdle(Patience))
+            {
+                return false;
+            }
+
+            _output.Write(Screen());
+            _output.Flush();
+            return true;
+        }
+
+        private bool Wait(double seconds)
+        {
+            var clock = Stopwatch.StartNew();
+            while (clock.Elapsed.TotalSeconds < seconds)
+            {
+                if (!Run(TimeSpan.FromMilliseconds(50), out _))
+                {
+                    return false;
+                }
+            }
+
+            return true;
+        }
+
+        private void Report(string message)
+        {
+            if (message != null)
+            {
+                _output.WriteLine("[device] " + message);
+            }
+        }
+
+        /// <summary>A tap goes to the view under the finger and up to the first one that takes clicks, as Android's touch dispatch does.</summary>
+        private static string Touch(View target, bool longTap)
+        {
+            for (var view = target; view != null; view = view.Parent as View)
+            {
+                var takesClicks = view.Clickable || view.LongClickable || view.HasOnClickListeners;
+                if (!view.Enabled)
+                {
+                    if (takesClicks || view == target)
+                    {
+                        return $"{Describe(view)} is disabled";
+                    }
+
+                    continue;
+                }
+
+                var handled = longTap ? view.PerformLongClick() : view.PerformClick();
+                if (handled || takesClicks)
+                {
+                    return null;
+                }
+
+                if (view.Parent is AdapterView list && view.Parent is not AbsSpinner)
+                {
+                    var position = list.GetPositionForView(view);
+                    var id = list.GetItemIdAtPosition(position);
+                    if (longTap ? list.PerformItemLongClick(view, position, id) : list.PerformItemClick(view, position, id))
+                    {
+                        return null;
+                    }
+                }
+            }
+
+            return $"nothing took the {(longTap ? "long tap" : "tap")} on {Describe(target)}";
+        }
+
+        private Action Drag(string[] words)
+        {
+            if (words.Length != 3 || !int.TryParse(words[1], out var from) || !int.TryParse(words[2], out var to))
+            {
+                Report("drag ID FROM TO");
+                return null;
+            }
+
+            if (Find(words[0]) is not RecyclerView list)
+            {
+                Report($"no list {words[0]} on the screen");
+                return null;
+            }
+
+            var helper = Enumerable.Range(0, list.ItemDecorationCount).Select(list.GetItemDecorationAt).OfType<ItemTouchHelper>().FirstOrDefault();
+            if (helper == null)
+            {
+                Report($"the rows of {words[0]} cannot be dragged");
+                return null;
+            }
+
+            return () => Report($"row #{from} dropped at #{helper.Drag(from, to)}");
+        }
+
+        /// <summary>
+        /// The view named by ID (its id name), ID#ROW (row ROW of the list ID, or the view ID in row ROW of a list), #ROW (row
+        /// ROW of the first list) or "TEXT" (the view showing that text), looked for in the top window first.
+        /// </summary>
+        private View Find(string name)
+        {
+            var hash = name.LastIndexOf('#');
+            var row = -1;
+            if (hash >= 0 && !name.StartsWith('"') && !int.TryParse(name.Substring(hash + 1), out row))
+            {
+                Report($"no row number in {name}");
+                return null;
+            }
+
+            var id = hash >= 0 && !name.StartsWith('"') ? name.Substring(0, hash) : name;
+            var text = id.Length > 1 && id.StartsWith('"') && id.EndsWith('"') ? id.Substring(1, id.Length - 2) : null;
+            foreach (var root in ShownWindows.Roots.Where(r => r.Visibility == ViewStates.Visible).Reverse())
+            {
+                var visible = Visible(root).ToList();
+                if (text != null)
+                {
+                    var shown = visible.FirstOrDefault(v => TextOf(v) == text || v.ContentDescription == text);
+                    if (shown != null)
+                    {
+                        return shown;
+                    }
+
+                    continue;
+                }
+
+                if (row < 0)
+                {
+                    var found = visible.FirstOrDefault(v => IdName(v.Id) == id);
+                    if (found != null)
+                    {
+                        return found;
+                    }
+
+                    continue;
+                }
+
+                foreach (var list in visible)
+                {
+                    var rowView = Rows(list)?.Where(r => r.Position == row).Select(r => r.View).FirstOrDefault();
+                    if (rowView == null)
+                    {
+                        continue;
+                    }
+
+                    if (id.Length == 0 || IdName(list.Id) == id)
+                    {
+                        return rowView;
+                    }
+
+                    var inRow = Visible(rowView).FirstOrDefault(v => IdName(v.Id) == id);
+                    if (inRow != null)
+                    {
+                        return inRow;
+                    }
+                }
+            }
+
+            Report($"no {name} on the screen");
+            return null;
+        }
+
+        private static string WindowName(View root)
+        {
+            var activity = ActivityThread.Activities.FirstOrDefault(a => a.Window?.DecorView == root);
+            if (activity != null)
+            {
+                return activity.GetType().Name;
+            }
+
+            var dialog = ActivityThread.ShownDialogs.FirstOrDefault(d => d.Window?.DecorView == root);
+            if (dialog != null)
+            {
+                return "dialog " + dialog.GetType().Name + (string.IsNullOrEmpty(dialog.Title) ? string.Empty : " " + Quote(dialog.Title));
+            }
+
+            return "popup";
+        }
+
+        /// <summary>What a view adds to the screen: its own line with its content below it, or, when it shows nothing of its own, the lines of what it holds (itself as a group when it holds several).</summary>
+        private static List<Node> Nodes(View view)
+        {
+            var nodes = new List<Node>();
+            if (view.Visibility != ViewStates.Visible)
+            {
+                return nodes;
+            }
+
+            var children = new List<Node>();
+            var rows = Rows(view);
+            if (rows != null)
+            {
+                children.AddRange(rows.Select(r => Node.Row(r.Position, Nodes(r.View))));
+            }
+            else if (view is ViewGroup group)
+            {
+                for (var i = 0; i < group.ChildCount; i++)
+                {
+                    children.AddRange(Nodes(group.GetChildAt(i)));
+                }
+            }
+
+            var label = Label(view);
+            if (label == null && (rows == null || rows.Count == 0) && children.Count < 2)
+            {
+                return children;
+            }
+
+            nodes.Add(label == null ? new Node(view.GetType().Name, children, true) : new Node(label, children));
+            return nodes;
+        }
+
+        /// <summary>The line of a view that has an id or shows a text: id name, class, text, hint, error, check and enabled state. Null for one that has neither.</summary>
+        private static string Label(View view)
+        {
+            var id = IdName(view.Id);
+            var text = TextOf(view);
+            var hint = (view as TextView)?.Hint ?? (view as TextInputLayout)?.Hint;
+            var error = (view as TextView)?.Error ?? (view as TextInputLayout)?.Error;
+            var description = string.IsNullOrEmpty(text) ? view.ContentDescription : null;
+            if (id == null && string.IsNullOrEmpty(text) && string.IsNullOrEmpty(hint) && string.IsNullOrEmpty(description))
+            {
+                return null;
+            }
+
+            var line = new StringBuilder(id == null ? view.GetType().Name : id + " " + view.GetType().Name);
+            if (text != null && (text.Length > 0 || view is EditText))
+            {
+                line.Append(' ').Append(Quote(text));
+            }
+
+            Append(line, "hint", hint);
+            Append(line, "error", error);
+            Append(line, "desc", description);
+            var isChecked = (view as CompoundButton)?.Checked ?? (view as CheckedTextView)?.Checked;
+            if (isChecked != null)
+            {
+                line.Append(isChecked.Value ? " [x]" : " [ ]");
+            }
+
+            if (view.Selected || (view as TabLayout.TabView)?.Tab.IsSelected == true)
+            {
+                line.Append(" (selected)");
+            }
+
+            if (!view.Enabled)
+            {
+                line.Append(" (disabled)");
+            }
+
+            return line.ToString();
+        }
+
+        private static void Append(StringBuilder line, string name, string value)
+        {
+            if (!string.IsNullOrEmpty(value))
+            {
+                line.Append(' ').Append(name).Append(' ').Append(Quote(value));
+            }
+        }
+
+        private static string TextOf(View view) => (view as TextView)?.Text;
+
+        private static string Describe(View view) => IdName(view.Id) ?? (TextOf(view) is { Length: > 0 } text ? Quote(text) : view.GetType().Name);
+
+        private static string Quote(string text) => "\"" + text.Replace("\r", string.Empty).Replace("\n", "\\n") + "\"";
+
+        /// <summary>The name of a view id: the app's (Resource.Id) or Android's (android:NAME); null for none.</summary>
+        private static string IdName(int id)
+        {
+            if (id == View.NoId || id == 0 || id == Android.Resource.Id.Content)
+            {
+                return null;
+            }
+
+            var name = ResourceTable.GetName(id, "Id");
+            if (name != null)
+            {
+                return name;
+            }
+
+            var field = typeof(Android.Resource.Id).GetFields().FirstOrDefault(f => f.IsLiteral && (int)f.GetRawConstantValue() == id);
+            return field == null ? null : "android:" + char.ToLowerInvariant(field.Name[0]) + field.Name.Substring(1);
+        }
+
+        /// <summary>The numbered rows of a list (RecyclerView, ListView) or the tabs of a TabLayout; null for other views.</summary>
+        private static List<(int Position, View View)> Rows(View view)
+        {
+            switch (view)
+            {
+                case RecyclerView recycler:
+                    return Children(recycler).Select(c => (recycler.GetChildAdapterPosition(c), c)).ToList();
+                case AdapterView list when list is not AbsSpinner:
+                    return Children(list).Select(c => (list.GetPositionForView(c), c)).ToList();
+                case TabLayout tabs:
+                    return Enumerable.Range(0, tabs.TabCount).Select(i => (i, (View)tabs.GetTabAt(i).View)).ToList();
+                default:
+                    return null;
+            }
+        }
+
+        private static IEnumerable<View> Children(View view)
+        {
+            var group = view as ViewGroup;
+            for (var i = 0; i < (group?.ChildCount ?? 0); i++)
+            {
+                yield return group.GetChildAt(i);
+            }
+        }
+
+        private static IEnumerable<View> Descendants(View view) => view == null ? Enumerable.Empty<View>() : Children(view).SelectMany(c => new[] { c }.Concat(Descendants(c)));
+
+        /// <summary>The visible views under a root, top-down.</summary>
+        private static IEnumerable<View> Visible(View view)
+        {
+            if (view.Visibility != ViewStates.Visible)
+            {
+                yield break;
+            }
+
+            yield return view;
+            foreach (var child in Children(view).SelectMany(Visible))
+            {
+                yield return child;
+            }
+        }
+
+        private sealed class Node
+        {
+            private readonly string _line;
+            private readonly List<Node> _children;
+            private readonly bool _group;
+
+            public Node(string line, List<Node> children, bool group = false)
+            {
+                _line = line;
+                _children = children;
+                _group = group;
+            }
+
+            /// <summary>A numbered row: what it shows below its number, or on the number's line when that is one view.</summary>
+            public static Node Row(int position, List<Node> content) =>
+                content.Count != 1 ? new Node("#" + position, content)
+                : content[0]._group ? new Node("#" + position, content[0]._children)
+                : new Node($"#{position} {content[0]._line}", content[0]._children);
+
+            public void Render(StringBuilder text, int depth)
+            {
+                text.Append(' ', depth * 2).AppendLine(_line);
+                foreach (var child in _children)
+                {
+                    child.Render(text, depth + 1);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,119 @@
+using System.Collections.Concurrent;
+
+namespace AndroidHost
+{
+    /// <summary>
+    /// Starts the Android app (016) as Android does and is its device: prints the screen as text and takes the user's
+    /// commands on stdin (README.md "Start"). With no more input it quits.
+    /// Options: --app DIR (016's src folder), --data DIR (the app-data folder, kept between runs), --fresh (empties it
+    /// first, as a new install), --idle MS (quiet time that counts as idle), --start SECONDS (longest wait for the first screen).
+    /// </summary>
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            string app = null;
+            var data = Path.Combine(Path.GetTempPath(), "AndroidHost", "app-data");
+            var fresh = false;
+            var device = new Device(Console.Out);
+            var start = TimeSpan.FromSeconds(60);
+            for (var i = 0; i < args.Length; i++)
+            {
+                var value = i + 1 < args.Length ? args[i + 1] : null;
+                switch (args[i])
+                {
+                    case "--app":
+                        app = value;
+                        i++;
+                        break;
+                    case "--data":
+                        data = Path.GetFullPath(value ?? data);
+                        i++;
+                        break;
+                    case "--fresh":
+                        fresh = true;
+                        break;
+                    case "--idle":
+                        device.Idle = TimeSpan.FromMilliseconds(int.Parse(value ?? "500"));
+                        i++;
+                        break;
+                    case "--start":
+                        start = TimeSpan.FromSeconds(int.Parse(value ?? "60"));
+                        i++;
+                        break;
+                    default:
+                        Console.Error.WriteLine("usage: AndroidHost [--app DIR] [--data DIR] [--fresh] [--idle MS] [--start SECONDS]");
+                        return 2;
+                }
+            }
+
+            if (fresh && Directory.Exists(data))
+            {
+                Directory.Delete(data, true);
+            }
+
+            var commands = ReadLines(Console.In);
+            try
+            {
+                device.Start(app ?? Device.FindAppDirectory(Environment.CurrentDirectory, AppContext.BaseDirectory), data);
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("[device] the app failed to start: " + e);
+                return 1;
+            }
+
+            var running = device.RunUntilIdle(start);
+            if (running)
+            {
+                Console.Write(device.Screen());
+                Console.Out.Flush();
+            }
+
+            while (running)
+            {
+                if (!commands.TryTake(out var line, 0))
+                {
+                    if (commands.IsCompleted)
+                    {
+                        break;
+                    }
+
+                    // The app keeps running while the user thinks.
+                    running = device.Run(TimeSpan.FromMilliseconds(50), out _);
+                    continue;
+                }
+
+                if (Console.IsInputRedirected)
+                {
+                    Console.WriteLine("> " + line);
+                }
+
+                running = device.Execute(line);
+            }
+
+            Console.Out.Flush();
+
+            // The app's own threads do not hold the process, as on a device where the process ends with the app.
+            Environment.Exit(device.Crash == null ? 0 : 1);
+            return 0;
+        }
+
+        /// <summary>The lines typed on stdin, read on a thread of their own so that the main loop runs meanwhile.</summary>
+        private static BlockingCollection<string> ReadLines(TextReader input)
+        {
+            var lines = new BlockingCollection<string>();
+            new Thread(() =>
+            {
+                string line;
+                while ((line = input.ReadLine()) != null)
+                {
+                    lines.Add(line);
+                }
+
+                lines.CompleteAdding();
+            }) { IsBackground = true, Name = "stdin" }.Start();
+            return lines;
+        }
+    }
+}
