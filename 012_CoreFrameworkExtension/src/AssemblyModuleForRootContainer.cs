@@ -16,6 +16,7 @@ namespace Core.Framework.Extension
 			builder.RegisterSingleInstance<BinarySerializer, IBinarySerializer>();
 			builder.RegisterSingleInstance<FileService, IFileService>();
 			builder.RegisterSingleInstance<LegacySpecialFolderPathService, ILegacySpecialFolderPathService>();
+			builder.RegisterSingleInstance<Implementation.Tasks.TaskFactoryImplementation, Tasks.ITaskFactory>();
 		}
 	}
 }

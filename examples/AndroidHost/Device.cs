@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Reflection;
 using System.Text;
 using Android.App;
 using Android.OS;
@@ -19,6 +20,9 @@ namespace AndroidHost
     public sealed class Device
     {
         public const string AppFolder = "016_MobileDroidmiriNex/src";
+
+        /// <summary>The assembly that holds the app's code (016 is built into Client).</summary>
+        public const string AppAssembly = "Client";
 
         private readonly TextWriter _output;
 
@@ -57,6 +61,9 @@ namespace AndroidHost
             ResourceTable.ResourcesDirectory = Path.Combine(appDirectory, "Resources");
             ActivityThread.AppDataDirectory = appDataDirectory;
             ActivityThread.DeviceOutput = _output;
+
+            // The app's code is loaded from its package before the manifest's classes are looked up in it.
+            Assembly.Load(AppAssembly);
             Looper.PrepareMainLooper();
             var manifest = AppManifest.Load(Path.Combine(appDirectory, "Properties", "AndroidManifest.xml"));
             ActivityThread.StartApplication(manifest);

@@ -10,10 +10,5 @@ namespace Mobile.Domain.Chart
 		Line,
 		Dots,
 		Area,
-		MovingAverage,
-		BollingerBands,
-		Envelopes,
-		DonchianChannel,
-		ParabolicSAR,
 	}
 }

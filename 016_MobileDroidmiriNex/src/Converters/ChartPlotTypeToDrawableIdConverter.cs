@@ -19,19 +19,19 @@ namespace Mobile.Droid.miriNex.Converters
         {
             switch (value)
             {
-                case ChartPlotType.BollingerBands:
+                case ChartPlotType.Bars:
                     return Resource.Drawable.icon_bollinger_bands;
 
-                case ChartPlotType.DonchianChannel:
+                case ChartPlotType.CandleSticks:
                     return Resource.Drawable.icon_donchain_channel;
 
-                case ChartPlotType.Envelopes:
+                case ChartPlotType.Line:
                     return Resource.Drawable.icon_envelopes;
 
-                case ChartPlotType.ParabolicSAR:
+                case ChartPlotType.Dots:
                     return Resource.Drawable.icon_parabolic_sar;
 
-                case ChartPlotType.MovingAverage:
+                case ChartPlotType.Area:
                     return Resource.Drawable.icon_moving_average;
 
                 // An unknown plot type falls back to the moving average icon instead of throwing.

@@ -5,6 +5,10 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using Client.Tests.Support;
+using Mobile.Droid.miriNex.Infrastructure.App.Startup.Root;
+using Mobile.Droid.miriNex.Infrastructure;
+using Mobile.Droid.miriNex;
+using Android.App;
 using Common.Domain.Application.Configuration;
 using Common.Domain.Application.Configuration.Elronex;
 using Core.Container;
@@ -31,35 +35,32 @@ using Xunit;
 namespace Client.Tests.MobileInfrastructure
 {
     /// <summary>
-    /// Builds the root and main containers the way the program does: RootContainerFactory with the
-    /// parts' root modules, then MainContainerFactoryBase with every part's AssemblyModule and the
-    /// generated registration table. Only what Android itself gives (its executors, its build
-    /// configuration, its bootstrapper subclass) is stood in for, as DroidRootContainerFactory does.
+    /// Builds the root and main containers the way the app does (DroidRootContainerFactory, then
+    /// DroidMainContainerFactory with every part's AssemblyModule and the generated registration table).
     /// </summary>
     public class MainContainerTests
     {
         [Fact]
-        public void MainContainer_PassesRegistrationsValidator_AndResolvesRootBootstrapper()
+        public void DroidContainers_PassRegistrationsValidator_AndResolveRootBootstrapperWithTheAppsSetup()
         {
-            // The build configuration Android generates: generated code for registrations, no broker
-            // specifics; every other setting keeps its default.
-            var configuration = Fake<IBuildConfiguration>.Create((method, args) =>
-                method.Name == "get_RegistrationAttributeHandlingMode" ? AttributeHandlingMode.UseGeneratedCode : null).Instance;
-            using var rootContainer = new TestRootContainerFactory(configuration).Create();
+            // As DroidApplication.InitializeBootstrapper does, on the application the device creates as Android does.
+            ActivityThread.AppDataDirectory = Directory.CreateTempSubdirectory().FullName;
+            var application = (DroidApplication)ActivityThread.CreateApplication(new AppManifest { ApplicationType = typeof(DroidApplication) });
+            using var rootContainer = new DroidRootContainerFactory(application).Create();
             RootResolver.Initialize(rootContainer.Resolve<IComponentContextResolver>());
 
+            var mainContainerFactory = Assert.IsType<DroidMainContainerFactory>(rootContainer.Resolve<IMainContainerFactory>());
             var singletons = rootContainer.Resolve<IIndependentSingletonsCollectionFactory>().Create();
             var builder = new ContainerBuilder(100);
-            rootContainer.Resolve<IMainContainerFactory>().Create(builder, singletons);
+            mainContainerFactory.Create(builder, singletons);
             using var mainContainer = builder.Build();
 
             RegistrationsValidator.ThrowExceptionIfNotValid(typeof(RootBootstrapper).Assembly.GetTypes());
 
-            // DroidApplication resolves the bootstrapper from the root container with the setup it built.
-            var bootstrapper = rootContainer.Resolve<IRootBootstrapper>(Parameter.From<MvxSetup>(new TestMvxSetup()));
+            var bootstrapper = rootContainer.Resolve<IRootBootstrapper>(Parameter.From<MvxSetup>(new Setup(application.ApplicationContext)));
 
-            var testBootstrapper = Assert.IsType<TestRootBootstrapper>(bootstrapper);
-            Assert.Same(rootContainer, testBootstrapper.Container);
+            Assert.IsType<DroidRootBootstrapper>(bootstrapper);
+            Assert.Same(MobileBuildConfiguration.Instance, rootContainer.Resolve<IBuildConfiguration>());
             Assert.Same(singletons.MapContainer, mainContainer.Resolve<Core.Mapper.Configuration.IMapContainer>());
             Assert.IsType<MobileLocalizationService>(mainContainer.Resolve<IMobileLocalizationService>());
             Assert.IsType<MobileMainThreadCommandDispatcherFactory>(mainContainer.Resolve<IMobileCommandDispatcherFactory>());
@@ -110,61 +111,6 @@ namespace Client.Tests.MobileInfrastructure
             }
 
             Assert.Empty(missing);
-        }
-
-        private sealed class TestRootContainerFactory : RootContainerFactory
-        {
-            private readonly IBuildConfiguration _buildConfiguration;
-
-            public TestRootContainerFactory(IBuildConfiguration buildConfiguration)
-            {
-                _buildConfiguration = buildConfiguration;
-            }
-
-            protected override void FillRegistrations(ContainerBuilder builder)
-            {
-                base.FillRegistrations(builder);
-                builder.RegisterInstance(_buildConfiguration)
-                    .As<IBuildConfiguration>()
-                    .As<IGUISettingsBuildConfiguration>()
-                    .As<IElronexBuildConfiguration>();
-                builder.RegisterSingleInstance<DedicatedThread, IMainThreadExecutor, IUIThreadExecutor>();
-                builder.RegisterSingleInstance<CancelableActionFactory, ICancelableActionFactory>();
-                builder.RegisterSingleInstance<ReadWriteFileService, IReadWriteFileService>();
-                builder.RegisterSingleInstance<TestAppDataDirectoryProvider, IAppDataDirectoryProvider>();
-                builder.RegisterSingleInstance<TestMainContainerFactory, IMainContainerFactory>();
-                builder.RegisterSingleInstance<TestRootBootstrapper, IRootBootstrapper>();
-            }
-        }
-
-        private sealed class TestMainContainerFactory : MainContainerFactoryBase
-        {
-            public TestMainContainerFactory(IBuildConfiguration buildConfiguration, ILifetimeScope rootContainer)
-                : base(buildConfiguration, rootContainer)
-            {
-            }
-        }
-
-        private sealed class TestRootBootstrapper : RootBootstrapper
-        {
-            public TestRootBootstrapper(IContainer rootContainer, MvxSetup mvxSetup) : base(rootContainer, mvxSetup)
-            {
-            }
-
-            public IContainer Container => RootContainer;
-        }
-
-        /// <summary>
-        /// The app's private data directory Android gives: a fresh temporary directory.
-        /// </summary>
-        private sealed class TestAppDataDirectoryProvider : IAppDataDirectoryProvider
-        {
-            public string AppDataDirectory { get; } = Directory.CreateTempSubdirectory().FullName;
-        }
-
-        private sealed class TestMvxSetup : MvxSetup
-        {
-            protected override IMvxIoCProvider CreateIocProvider() => null;
         }
     }
 }

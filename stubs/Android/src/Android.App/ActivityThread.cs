@@ -59,11 +59,21 @@ namespace Android.App
         private static readonly List<string> _opened = new List<string>();
 
         /// <summary>
-        /// Creates the Application named by the manifest as Android does: through its (IntPtr, JniHandleOwnership)
-        /// constructor (or its parameterless one), attached to the app's context, then OnCreate. Call on the main thread;
-        /// the main looper is prepared here when the host has not done it.
+        /// Creates the Application named by the manifest and calls its OnCreate, as Android does when the app's process
+        /// starts. Call on the main thread; the main looper is prepared here when the host has not done it.
         /// </summary>
         public static Application StartApplication(AppManifest manifest)
+        {
+            var application = CreateApplication(manifest);
+            application.OnCreate();
+            return application;
+        }
+
+        /// <summary>
+        /// Creates the Application named by the manifest as Android does, through its (IntPtr, JniHandleOwnership)
+        /// constructor (or its parameterless one), attached to the app's context; OnCreate is not called yet.
+        /// </summary>
+        public static Application CreateApplication(AppManifest manifest)
         {
             if (CurrentApplication != null)
             {
@@ -94,7 +104,6 @@ namespace Android.App
             var application = (Application)Instantiate(type);
             CurrentApplication = application;
             application.Attach(new ContextImpl(AppResources));
-            application.OnCreate();
             return application;
         }
 
