@@ -18,6 +18,27 @@ namespace Core.Connection.Protobuf.Common
 			if (payloadType == 53)
 				return typeof(ProtoPingRes);
 
+			if (payloadType == 54)
+				return typeof(ProtoRegisterCServerConnectionReq);
+
+			if (payloadType == 55)
+				return typeof(ProtoRegisterCServerConnectionRes);
+
+			if (payloadType == 56)
+				return typeof(ProtoUnregisterCServerConnectionReq);
+
+			if (payloadType == 57)
+				return typeof(ProtoUnregisterCServerConnectionRes);
+
+			if (payloadType == 58)
+				return typeof(ProtoRegisterCIDConnectionReq);
+
+			if (payloadType == 59)
+				return typeof(ProtoRegisterCIDConnectionRes);
+
+			if (payloadType == 60)
+				return typeof(ProtoUnregisterCIDConnectionReq);
+
 			return null;
 		}
 	}

@@ -12,10 +12,13 @@ namespace AndroidHost
     {
         public static int Main(string[] args)
         {
+            // The screen is the device's stdout; what the app itself writes to the console goes to the log (stderr), as on Android.
+            var screen = Console.Out;
+            Console.SetOut(Console.Error);
             string app = null;
             var data = Path.Combine(Path.GetTempPath(), "AndroidHost", "app-data");
             var fresh = false;
-            var device = new Device(Console.Out);
+            var device = new Device(screen);
             var start = TimeSpan.FromSeconds(60);
             for (var i = 0; i < args.Length; i++)
             {
@@ -52,6 +55,13 @@ namespace AndroidHost
                 Directory.Delete(data, true);
             }
 
+            // An exception no thread of the app catches ends the process, as on a device; the device says so first.
+            AppDomain.CurrentDomain.UnhandledException += (sender, e) =>
+            {
+                screen.WriteLine($"[device] the app stopped: {e.ExceptionObject.GetType().Name}: {(e.ExceptionObject as Exception)?.Message}");
+                screen.Flush();
+            };
+
             var commands = ReadLines(Console.In);
             try
             {
@@ -66,8 +76,8 @@ namespace AndroidHost
             var running = device.RunUntilIdle(start);
             if (running)
             {
-                Console.Write(device.Screen());
-                Console.Out.Flush();
+                screen.Write(device.Screen());
+                screen.Flush();
             }
 
             while (running)
@@ -86,13 +96,13 @@ namespace AndroidHost
 
                 if (Console.IsInputRedirected)
                 {
-                    Console.WriteLine("> " + line);
+                    screen.WriteLine("> " + line);
                 }
 
                 running = device.Execute(line);
             }
 
-            Console.Out.Flush();
+            screen.Flush();
 
             // The app's own threads do not hold the process, as on a device where the process ends with the app.
             Environment.Exit(device.Crash == null ? 0 : 1);

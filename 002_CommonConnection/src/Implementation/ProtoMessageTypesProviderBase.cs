@@ -1,13 +1,14 @@
 using Core.Connection.Protobuf.CId.Messages;
 using Core.Connection.Protobuf.Common;
 using Core.Connection.Protobuf.JavaMirror.Messages;
+using Core.Connection.Protobuf.Server.Common;
 
 namespace Common.Connection.Implementation
 {
     /// <summary>
     /// Gives the mapping of the message families every client speaks: the envelope, the common
-    /// messages and models, the CId hub and the Java mirror messages. A subclass adds its own
-    /// modules by overriding GetModules.
+    /// messages and models, the CId hub, the Java mirror and the trading server messages. A
+    /// subclass adds its own modules by overriding GetModules.
     /// </summary>
     public abstract class ProtoMessageTypesProviderBase : IProtoMessageTypesProvider
     {
@@ -24,7 +25,8 @@ namespace Common.Connection.Implementation
                 new CommonMessagesMapModule(),
                 new CommonModelMessagesMapModule(),
                 new CIDMessagesMapModule(),
-                new JMMessagesMapModule()
+                new JMMessagesMapModule(),
+                new CSMessagesMapModule()
             };
         }
     }

@@ -6,7 +6,8 @@ namespace Core.Connection.Protobuf.Server.Common
     /// <summary>
     /// An execution event as the activity feed (blotter) keeps it: the parts of ProtoExecutionEvent
     /// the feed shows, with the trader login and symbol name the event belongs to. It travels as the
-    /// payload bytes of a feed item, so it has no payload type code of its own.
+    /// payload bytes of a feed item, so it carries no payloadType field; its code in
+    /// ProtoCSPayloadType serves only the type map.
     /// Field numbers are chosen here (none is given elsewhere); the nested parts keep the numbers
     /// they have in ProtoExecutionEvent.
     /// </summary>

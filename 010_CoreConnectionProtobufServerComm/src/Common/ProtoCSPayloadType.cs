@@ -364,6 +364,11 @@ namespace Core.Connection.Protobuf.Server.Common
 		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_TRADER_GET_GSL_SCHEDULE_REQ")]
 		PROTO_TRADER_GET_GSL_SCHEDULE_REQ = 308,
 		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_TRADER_GET_GSL_SCHEDULE_RES")]
-		PROTO_TRADER_GET_GSL_SCHEDULE_RES = 309
+		PROTO_TRADER_GET_GSL_SCHEDULE_RES = 309,
+		// Codes 310 and 311 are chosen here, as no other place gives them.
+		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_SYMBOL_CHANGED_EVENT")]
+		PROTO_SYMBOL_CHANGED_EVENT = 310,
+		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_CS_BLOTTER_EXECUTION_EVENT")]
+		PROTO_CS_BLOTTER_EXECUTION_EVENT = 311
 	}
 }
