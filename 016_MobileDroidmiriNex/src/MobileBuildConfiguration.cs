@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Common.Domain.Application.Configuration;
 using Common.Domain.Application.Configuration.Elronex;
@@ -83,6 +84,7 @@ namespace Mobile.Droid.miriNex
 		public string CTraderWebUrl { get; init; }
 		public string ShareTermsLink { get; init; }
 		public string MaintenanceUrl { get; init; }
+		public IReadOnlyCollection<string> KnownServers { get; init; }
 
 		// Analytics and attribution: keys empty, sending off.
 		public string SegmentToken { get; init; }

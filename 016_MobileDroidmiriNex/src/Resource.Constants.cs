@@ -2568,6 +2568,8 @@ namespace Mobile.Droid.miriNex
             public const int layout_tutorial_step_view = 2131427459;
             public const int layout_tutorial_view = 2131427460;
             public const int lazy_numeric_layout = 2131427461;
+            public const int LinkedAccountHeaderView = 2131428162;
+            public const int LinkedAccountItemView = 2131428163;
             public const int list_item_control_tree_alias_symbol_checkbox = 2131427462;
             public const int list_item_symbol_checkbox = 2131427463;
             public const int LoadedFeatureMonitorView = 2131427588;

@@ -44,6 +44,7 @@ namespace Server
         public async Task RunAsync()
         {
             Conversation conversation = null;
+            var stage = "the TLS handshake";
             try
             {
                 _client.NoDelay = true;
@@ -54,6 +55,7 @@ namespace Server
                     ClientCertificateRequired = false
                 });
 
+                stage = "the upgrade lines";
                 var header = ReadHeader();
                 if (header == null)
                 {
@@ -69,6 +71,7 @@ namespace Server
                 Name = $"{conversation.Kind}{Name}";
                 Log($"connected ({header["Request"]})");
                 conversation.Attach(this);
+                stage = "the conversation";
                 _heartbeat = new Timer(_ => Send(new ProtoHeartbeatEvent()), null, HeartbeatPeriod, HeartbeatPeriod);
 
                 while (!_closed)
@@ -85,7 +88,10 @@ namespace Server
             {
                 if (!_closed)
                 {
-                    Log($"dropped: {e.GetType().Name}: {e.Message}");
+                    // The app's warm-up (016 WarmUpConnectionService) completes a TLS handshake and hangs up.
+                    Log(stage == "the upgrade lines"
+                        ? "hung up after the TLS handshake (a warm-up)"
+                        : $"dropped during {stage}: {e.GetType().Name}: {e.Message}");
                 }
             }
             finally

@@ -19,7 +19,7 @@ namespace Common.ViewModels.Collections
 	/// Read-only, main-thread view of a source collection kept sorted by the comparer. It re-sorts
 	/// when a watched property changes and forwards adds, removes and resets.
 	/// </summary>
-	public class SortedViewModelCollection<T> : ISortedViewModelCollection<T>
+	public class SortedViewModelCollection<T> : ISortedViewModelCollection<T>, INotifyCollectionChanged
 		where T : INotifyPropertyChanged
 	{
 		private static readonly PropertyChangedEventArgs _countChangedArgs = new(nameof(Count));

@@ -25,6 +25,26 @@ namespace Mobile.Infrastructure.Tutorial
         private readonly IQuickTradeService _quickTradeService;
         private readonly ITutorialStateMachine _tutorialStateMachine;
 
+        public TutorialCurrentStepValueSource(IBuildConfiguration buildConfiguration,
+            ICachedGuiSettings<CreateDemoAccountSettingsSection> createDemoAccountSettings,
+            ICachedGuiSettings<CreateLiveAccountSettingsSection> createLiveAccountSettings,
+            IFluidOnBoardingAvailabilityValueSource fluidOnBoardingAvailabilityValueSource,
+            IHasLiveAccountValueSource hasLiveAccountValueSource, IPlatformKindProvider platformKindProvider,
+            IQuickTradeService quickTradeService, ITutorialStateMachine tutorialStateMachine)
+        {
+            _buildConfiguration = buildConfiguration;
+            _createDemoAccountSettings = createDemoAccountSettings;
+            _createLiveAccountSettings = createLiveAccountSettings;
+            _fluidOnBoardingAvailabilityValueSource = fluidOnBoardingAvailabilityValueSource;
+            _hasLiveAccountValueSource = hasLiveAccountValueSource;
+            _platformKindProvider = platformKindProvider;
+            _quickTradeService = quickTradeService;
+            _tutorialStateMachine = tutorialStateMachine;
+            _tutorialStateMachine.StateChanged += OnTutorialStateChanged;
+            _fluidOnBoardingAvailabilityValueSource.Invalidated += OnFluidOnBoardingAvailabilityValueSourceInvalidated;
+            _hasLiveAccountValueSource.Invalidated += OnHasLiveAccountValueSourceInvalidated;
+        }
+
         protected override ITutorialState CalculateValue()
         {
             // A null value means the tutorial is not shown. Every check below must pass before the

@@ -16,6 +16,19 @@ namespace Mobile.Droid.miriNex.Converters
         /// </summary>
         private static readonly Dictionary<MenuIconType, int> _imageResourceIdByMenuIconType = new Dictionary<MenuIconType, int>
         {
+            {MenuIconType.CreateOrder, Resource.Drawable.Add},
+            {MenuIconType.CreateAlert, Resource.Drawable.Info},
+            {MenuIconType.Search, Resource.Drawable.ic_search_png},
+            {MenuIconType.Settings, Resource.Drawable.Settings},
+            {MenuIconType.Chat, Resource.Drawable.icon_chat_zero},
+            {MenuIconType.Profile, Resource.Drawable.icon_account},
+            {MenuIconType.BecomeProvider, Resource.Drawable.icon_copy_manage},
+            {MenuIconType.Deposit, Resource.Drawable.History_Deposit},
+            {MenuIconType.Withdrawal, Resource.Drawable.Bt_close_bold},
+            {MenuIconType.ChangeLeverage, Resource.Drawable.icon_account_statistics},
+            {MenuIconType.Share, Resource.Drawable.ic_socialnetworks_menu},
+            {MenuIconType.Tutorial, Resource.Drawable.icon_help},
+            {MenuIconType.SignOut, Resource.Drawable.ic_exit},
             {MenuIconType.about, Resource.Drawable.icon_about},
             {MenuIconType.account, Resource.Drawable.icon_account},
             {MenuIconType.accountList, Resource.Drawable.icon_multi_account_list},

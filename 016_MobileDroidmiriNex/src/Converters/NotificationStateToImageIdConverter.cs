@@ -25,6 +25,16 @@ namespace Mobile.Droid.miriNex.Converters
         {
             switch (value)
             {
+                // The panel's own states (AggregatedNotificationStateCalculator, InProgress before the
+                // first calculation): the warning icon shows only for an error.
+                case PopupNotificationState.Error:
+                    return Resource.Drawable.error;
+                case PopupNotificationState.InProgress:
+                case PopupNotificationState.Opened:
+                case PopupNotificationState.Closing:
+                case PopupNotificationState.Closed:
+                case PopupNotificationState.Hidden:
+                    return Resource.Drawable.transparent;
                 case PopupNotificationState.NotConfirmed:
                     return Resource.Drawable.ic_pending_popup_notification;
                 case PopupNotificationState.NotFound:

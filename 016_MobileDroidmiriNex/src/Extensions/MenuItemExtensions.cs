@@ -13,6 +13,21 @@ namespace Mobile.Droid.miriNex.Extensions
 		{
 			switch (appKind)
 			{
+				case AppKind.Trade:
+					menuItem.SetIcon(Resource.Drawable.Trending_up);
+					break;
+				case AppKind.Copy:
+					menuItem.SetIcon(Resource.Drawable.icon_copy_trade);
+					break;
+				case AppKind.Chat:
+					menuItem.SetIcon(Resource.Drawable.icon_chat_zero);
+					break;
+				case AppKind.Blotter:
+					menuItem.SetIcon(Resource.Drawable.icon_digest);
+					break;
+				case AppKind.FundsManagement:
+					menuItem.SetIcon(Resource.Drawable.History_Deposit);
+					break;
 				case AppKind.Algos:
 					menuItem.SetIcon(Resource.Drawable.OpenAlgoStoreIcon);
 					break;

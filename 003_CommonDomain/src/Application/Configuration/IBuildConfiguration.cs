@@ -3,6 +3,7 @@ using Common.Domain.Connection;
 using Common.Domain.Hub.Configurations;
 using Core.Framework.Extension.Application.Configuration;
 using System;
+using System.Collections.Generic;
 
 namespace Common.Domain.Application.Configuration
 {
@@ -190,6 +191,12 @@ namespace Common.Domain.Application.Configuration
         EmbeddedDepositWithdrawalConfiguration EmbeddedDepositWithdrawalConfiguration { get; }
 
         string MaintenanceUrl { get; }
+
+        /// <summary>
+        /// Addresses pinged to diagnose the network. Null keeps the public resolvers that
+        /// KnownServersListProvider names.
+        /// </summary>
+        IReadOnlyCollection<string> KnownServers { get; }
 
         string BranchApiKey { get; }
 

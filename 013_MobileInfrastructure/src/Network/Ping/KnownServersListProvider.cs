@@ -1,12 +1,13 @@
 using System.Collections.Generic;
+using Common.Domain.Application.Configuration;
 
 namespace Mobile.Infrastructure.Network.Ping
 {
     public class KnownServersListProvider : IKnownServersListProvider
     {
         /// <summary>
-        /// Public DNS resolvers from separate providers; every call returns this same array
-        /// instance.
+        /// Public DNS resolvers from separate providers, the list when the build configuration
+        /// names no known servers; every such call returns this same array instance.
         /// </summary>
         private static readonly string[] _ipAddresses =
         {
@@ -17,9 +18,16 @@ namespace Mobile.Infrastructure.Network.Ping
             "208.67.222.222" // OpenDNS
         };
 
+        private readonly IBuildConfiguration _buildConfiguration;
+
+        public KnownServersListProvider(IBuildConfiguration buildConfiguration)
+        {
+            _buildConfiguration = buildConfiguration;
+        }
+
         public IReadOnlyCollection<string> GetList()
         {
-            return _ipAddresses;
+            return _buildConfiguration.KnownServers ?? _ipAddresses;
         }
     }
 }

@@ -113,8 +113,8 @@ namespace Mobile.Droid.miriNex.Views.CId
         }
 
         /// <summary>
-        /// Two attributes are appended after the base ones. Their count is recorded, but
-        /// FillAttributes reads them from fixed indexes 1 and 2.
+        /// Two attributes are inserted at indexes 1 and 2, where FillAttributes reads them; the base
+        /// ones after them move up by two, as the index overrides above say.
         /// </summary>
         protected override int[] GetAttributes()
         {
@@ -122,8 +122,8 @@ namespace Mobile.Droid.miriNex.Views.CId
             _baseAttributesCount = baseAttributes.Length;
 
             var result = baseAttributes.ToList();
-            result.Add(Resource.Attribute.changeIconColorOnFocus);
-            result.Add(Resource.Attribute.iconResource);
+            result.Insert(1, Resource.Attribute.changeIconColorOnFocus);
+            result.Insert(2, Resource.Attribute.iconResource);
             return result.ToArray();
         }
 

@@ -21,6 +21,15 @@ namespace Common.Infrastructure.Server.Connection.CId
         private readonly ISelectedRepositoryItemsCollection<ICIdTraderAccount, ITraderCredentials> _credentials;
         private readonly ILoginableLinkedAccountRepository _loginableLinkedAccountRepository;
 
+        public CloudCredentialsRepository(ILoginableLinkedAccountRepository loginableLinkedAccountRepository,
+            ICIdTraderAccountToTraderCredentialsTranslator credentialsTranslator)
+            : base(loginableLinkedAccountRepository)
+        {
+            _loginableLinkedAccountRepository = loginableLinkedAccountRepository;
+            _credentials = _loginableLinkedAccountRepository.Accounts.AsSelected<ICIdTraderAccount, ITraderCredentials>(credentialsTranslator.Translate);
+            _loginableLinkedAccountRepository.AccountUpdated += OnAccountUpdated;
+        }
+
         public IRepositoryItems<ITraderCredentials> Credentials => _credentials;
 
         /// <summary>
@@ -38,6 +47,18 @@ namespace Common.Infrastructure.Server.Connection.CId
 
             // Runs before the IsReady change is raised, so the log line shows the new value.
             _logger.Info($"CloudCredentialsRepository Ready: {IsReady}");
+        }
+
+        private void OnAccountUpdated(ICIdTraderAccount account)
+        {
+            _credentials.Invalidate(account);
+        }
+
+        public override void Dispose()
+        {
+            _loginableLinkedAccountRepository.AccountUpdated -= OnAccountUpdated;
+            _credentials.Dispose();
+            base.Dispose();
         }
     }
 }

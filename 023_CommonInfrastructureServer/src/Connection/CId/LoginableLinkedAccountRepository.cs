@@ -19,6 +19,17 @@ namespace Common.Infrastructure.Server.Connection.CId
         private readonly IFilteredRepositoryItemsCollection<ICIdTraderAccount> _filteredAccounts;
         private readonly IWhiteLabelFilteredAccountRepository _whiteLabelFilteredAccountRepository;
 
+        public LoginableLinkedAccountRepository(IWhiteLabelFilteredAccountRepository whiteLabelFilteredAccountRepository,
+            IFilteredRepositoryItemsCollectionFactory filteredRepositoryItemsCollectionFactory)
+            : base(whiteLabelFilteredAccountRepository)
+        {
+            _whiteLabelFilteredAccountRepository = whiteLabelFilteredAccountRepository;
+            _filteredAccounts = filteredRepositoryItemsCollectionFactory.Create(
+                _whiteLabelFilteredAccountRepository.Accounts,
+                new RepositoryItemsRelayFilter<ICIdTraderAccount>(account => account.AccountAccessRights != AccountAccessRights.NoLogin));
+            _whiteLabelFilteredAccountRepository.AccountUpdated += OnAccountUpdated;
+        }
+
         public IRepositoryItems<ICIdTraderAccount> Accounts => _filteredAccounts;
 
         public event Action<ICIdTraderAccount> AccountUpdated;
@@ -34,6 +45,13 @@ namespace Common.Infrastructure.Server.Connection.CId
                 // Accounts filtered out after the refresh raise no event.
                 AccountUpdated.Raise(account);
             }
+        }
+
+        public override void Dispose()
+        {
+            _whiteLabelFilteredAccountRepository.AccountUpdated -= OnAccountUpdated;
+            _filteredAccounts.Dispose();
+            base.Dispose();
         }
     }
 }

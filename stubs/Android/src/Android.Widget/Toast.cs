@@ -3,7 +3,7 @@ using Java.Lang;
 
 namespace Android.Widget
 {
-    /// <summary>A short message: showing it writes it to the console and keeps it as the last toast.</summary>
+    /// <summary>A short message: showing it writes it to the device output ("[toast] ...") and keeps it as the last toast.</summary>
     public class Toast : Java.Lang.Object
     {
         public Toast(Context context) => Context = context;
@@ -28,7 +28,8 @@ namespace Android.Widget
         public void Show()
         {
             LastShown = Text;
-            Console.WriteLine("[toast] " + Text);
+            Android.App.ActivityThread.DeviceOutput.WriteLine("[toast] " + Text);
+            Android.App.ActivityThread.DeviceOutput.Flush();
         }
 
         public void Cancel() { }
