@@ -2400,6 +2400,7 @@ namespace Mobile.Droid.miriNex
             public const int AffectedSymbolViewHolder = 2131428141;
             public const int alerts_settings_tab_view = 2131427331;
             public const int AlertsHeaderRecyclerViewHolder = 2131428142;
+            public const int AlertsSettingsLinkedAccountHeaderView = 2131428166;
             public const int AllFlagsItemView = 2131427916;
             public const int AllFlagsView = 2131427915;
             public const int AllSymbolsRecyclerViewHolder = 2131428096;
@@ -2467,11 +2468,14 @@ namespace Mobile.Droid.miriNex
             public const int create_demo_account_form_view = 2131427383;
             public const int create_demo_account_view = 2131427384;
             public const int create_first_account_in_external_browser_fragment = 2131427385;
+            public const int create_live_account_form_view = 2131428164;
             public const int create_live_account_view = 2131427386;
             public const int CrosshairToolPanelLayout = 2131427387;
             public const int ctrader_dialog_chart_tutorial_confirmation = 2131427388;
             public const int ctrader_dialog_show_favorite_chart_frame_periods = 2131427389;
             public const int ctrader_view_chart = 2131427390;
+            public const int CurrencySpinnerDropDownItemView = 2131428167;
+            public const int CurrencySpinnerSelectedItemView = 2131428168;
             public const int currencyView = 2131427391;
             public const int currencyView_balance = 2131427392;
             public const int currencyView_freeMargin = 2131427393;
@@ -2618,6 +2622,7 @@ namespace Mobile.Droid.miriNex
             public const int PerformanceMonitorLayout = 2131427488;
             public const int period_selector_tab = 2131427489;
             public const int PeriodSelectorRecyclerViewHolder = 2131428157;
+            public const int PlainTextSpinnerItemView = 2131428169;
             public const int position_recycler_view_group_collapsed_item = 2131427491;
             public const int positions_recycler_view_item = 2131427492;
             public const int positions_tab_view = 2131427493;
@@ -2697,6 +2702,7 @@ namespace Mobile.Droid.miriNex
             public const int symbol_overview_quick_trade_main_tab_view = 2131427526;
             public const int symbol_overview_regular_trade_main_tab_view = 2131427527;
             public const int symbol_overview_symbol_description_card_view = 2131427528;
+            public const int symbol_overview_symbol_description_html_text_view = 2131428165;
             public const int symbol_overview_view = 2131427529;
             public const int symbol_protection_control = 2131427530;
             public const int symbol_status_message_view = 2131427531;
@@ -2710,6 +2716,9 @@ namespace Mobile.Droid.miriNex
             public const int SymbolInfoTradeStatisticsItemViewHolderCreator = 2131428129;
             public const int SymbolInfoTradingIntervalItemViewHolderCreator = 2131428130;
             public const int SymbolRecyclerViewHolder = 2131428131;
+            public const int SymbolSelectorComboboxHeaderView = 2131428170;
+            public const int SymbolSelectorComboboxItemView = 2131428171;
+            public const int SymbolSelectorItemView = 2131428172;
             public const int symbolTradeHeaderLayout = 2131427536;
             public const int TabbedView = 2131427913;
             public const int TabPartnerHistoryView = 2131427537;
@@ -2806,6 +2815,9 @@ namespace Mobile.Droid.miriNex
             public const int WatchlistFooterRecyclerViewHolder = 2131428136;
             public const int WatchlistHeaderRecyclerViewHolder = 2131428137;
             public const int WatchlistItemWithSparkChartRecyclerViewHolder = 2131428138;
+            public const int WatchlistSelectorDropDownItemView = 2131428173;
+            public const int WatchlistSelectorFooterView = 2131428174;
+            public const int WatchlistSelectorSelectedItemView = 2131428175;
             public const int X_FluidOnBoardingRibbon = 2131427630;
             public const int X_MenuNavigationView = 2131427631;
             public const int X_Section_Menu_Divider = 2131427633;

@@ -13,6 +13,12 @@ namespace Mobile.Infrastructure.Connection.ValueSources
   {
     private readonly ITopViewModelService _topViewModelService;
 
+    public AuthenticationViewModelShownValueSource(ITopViewModelService topViewModelService)
+    {
+      _topViewModelService = topViewModelService;
+      _topViewModelService.ViewModelTypeExceptDialogsChanged += Invalidate;
+    }
+
     /// <summary>
     /// True when the top non-dialog screen is an authentication or Elronex password-reset view
     /// model. A dialog over a login screen does not change the result, and no screen gives false.

@@ -10,6 +10,13 @@ namespace Mobile.Infrastructure.Connection.ValueSources
   {
     private readonly ICloudCredentialsRepository _cloudCredentialsRepository;
 
+    public UserHasNoTradeAccountsValueSource(ICloudCredentialsRepository cloudCredentialsRepository)
+    {
+      _cloudCredentialsRepository = cloudCredentialsRepository;
+      _cloudCredentialsRepository.IsReadyChanged += Invalidate;
+      _cloudCredentialsRepository.Credentials.Changed += Invalidate;
+    }
+
     /// <summary>
     /// Stays false until the repository is ready, so a credential list that has not loaded is not
     /// taken as having no accounts.

@@ -21,7 +21,7 @@ namespace Mobile.Droid.miriNex.Views.Account
         {
         }
 
-        protected override int LayoutId => Resource.Layout.create_live_account_view;
+        protected override int LayoutId => Resource.Layout.create_live_account_form_view;
 
         private TextView CurrencyTitleTextView => FindViewById<TextView>(Resource.Id.create_live_account_currency_title);
         private Button CreateAccountButton => FindViewById<Button>(Resource.Id.create_live_account_button);

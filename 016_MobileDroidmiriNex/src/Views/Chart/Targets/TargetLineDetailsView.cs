@@ -34,9 +34,9 @@ public class TargetLineDetailsView : TradeInformationViewBase, IPriceTransformat
     public TargetLineDetailsView(Context context, IAttributeSet attributeSet)
         : base(context, attributeSet)
     {
-        _drawableTargetText = DrawableTextFactory.Create(Resource.Attribute.ahend_font_paragraph, TextBoundsCache);
+        _drawableTargetText = DrawableTextFactory.Create(Resource.Color.fragment_background, TextBoundsCache);
         _drawableTargetText.Text = "Target".ToUpper();
-        _drawablePips = DrawableTextFactory.Create(Resource.Attribute.ahend_font_paragraph, TextBoundsCache);
+        _drawablePips = DrawableTextFactory.Create(Resource.Color.fragment_background, TextBoundsCache);
     }
 
     public ICommand SelectCommand
