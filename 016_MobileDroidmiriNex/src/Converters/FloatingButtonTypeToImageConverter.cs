@@ -29,6 +29,17 @@ namespace Mobile.Droid.miriNex.Converters
             // instead of failing here.
             switch (value)
             {
+                // The add, alert and menu buttons take the icons the menus use for the same actions.
+                case ActionButtonType.CreateOrder:
+                case ActionButtonType.AddIndicator:
+                case ActionButtonType.AddDrawing:
+                    return Resource.Drawable.Add;
+                case ActionButtonType.SetPriceAlert:
+                    return Resource.Drawable.Info;
+                case ActionButtonType.AddNewsFilter:
+                    return Resource.Drawable.Filter;
+                case ActionButtonType.Menu:
+                    return Resource.Drawable.Hamburger;
                 case ActionButtonType.TradeControl:
                     return Resource.Drawable.ic_kowaii;
                 case ActionButtonType.AdditionalDetails:

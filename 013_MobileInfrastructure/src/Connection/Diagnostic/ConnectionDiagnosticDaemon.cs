@@ -254,6 +254,16 @@ namespace Mobile.Infrastructure.Connection.Diagnostic
         private readonly Common.Infrastructure.Connection.Connections.IConnectionAllowanceService _connectionAllowanceService;
         private readonly Mobile.Infrastructure.Application.States.IForegroundApplicationState _foregroundApplicationState;
 
+        public IsConnectionDiagnosticActiveValueSource(Common.Infrastructure.Connection.Connections.IConnectionAllowanceService connectionAllowanceService,
+            Mobile.Infrastructure.Application.States.IForegroundApplicationState foregroundApplicationState)
+        {
+            _connectionAllowanceService = connectionAllowanceService;
+            _foregroundApplicationState = foregroundApplicationState;
+            _connectionAllowanceService.AllowanceChanged += Invalidate;
+            _foregroundApplicationState.Activated += Invalidate;
+            _foregroundApplicationState.Deactivated += Invalidate;
+        }
+
         /// <summary>
         /// Diagnostics run only while connections are allowed and the app is in the foreground.
         /// </summary>

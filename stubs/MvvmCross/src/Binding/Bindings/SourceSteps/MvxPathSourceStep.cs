@@ -108,7 +108,7 @@ namespace MvvmCross.Binding.Bindings.SourceSteps
             {
                 return token.GetValue(parent);
             }
-            catch (Exception exception) when (exception is System.Reflection.TargetInvocationException || exception is ArgumentException || exception is KeyNotFoundException)
+            catch (Exception exception) when (exception is System.Reflection.TargetInvocationException || exception is System.Reflection.TargetException || exception is ArgumentException || exception is KeyNotFoundException)
             {
                 return MvxBindingConstant.UnsetValue;
             }
