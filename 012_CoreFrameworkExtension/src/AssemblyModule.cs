@@ -1,8 +1,6 @@
 using Core.Container.Build;
 using Core.Container.Modules;
-using Core.Framework.Extension.Implementation.Tasks;
 using Core.Framework.Extension.Implementation.Time;
-using Core.Framework.Extension.Tasks;
 using Core.Framework.Extension.Time;
 
 namespace Core.Framework.Extension
@@ -16,7 +14,6 @@ namespace Core.Framework.Extension
 		{
 			builder.RegisterInstancePerDependency<StopwatchImplementation, IStopwatch>();
 			builder.RegisterSingleInstance<TimeZoneInfoProvider, ITimeZoneInfoProvider>();
-			builder.RegisterSingleInstance<TaskFactoryImplementation, ITaskFactory>();
 		}
 	}
 }
