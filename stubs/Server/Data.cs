@@ -6,7 +6,7 @@ namespace Server
     /// The stand-in's own data (data.json): users, their trading accounts, groups, assets, symbols and news. Read once at
     /// start; what changes while it runs (sign-ups, balances, tokens) is kept in <see cref="State"/>.
     /// </summary>
-    public sealed class Data
+    public sealed partial class Data
     {
         /// <summary>Lowest application version the hub allows (answer to the version check).</summary>
         public string AllowedApplicationVersion { get; set; }

@@ -9,7 +9,7 @@ namespace Server
     /// version, the user's trading accounts and the token that opens one of them on the trading server. Answers come
     /// from the data and the state; the client code each answer is read by is named in README.md.
     /// </summary>
-    public sealed class HubConversation : Conversation
+    public sealed partial class HubConversation : Conversation
     {
         /// <summary>The code the client turns into its wrong-e-mail-or-password message (023 CIdAuthenticationErrorTranslator).</summary>
         public const string WrongCredentials = "INVALID_USER_ACCOUNT";
@@ -100,7 +100,9 @@ namespace Server
                     }
                     return true;
                 default:
-                    return false;
+                    return ServeSignIn(message, id) || ServeAccounts(message, id) || ServeWatchlists(message, id)
+                           || ServeMarket(message, id) || ServeEvents(message, id) || ServeCopy(message, id)
+                           || ServeServices(message, id);
             }
         }
 

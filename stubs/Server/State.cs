@@ -7,7 +7,7 @@ namespace Server
     /// their balances, the hub's sign-in tokens and the one-use tokens that open a trading account. Kept in memory;
     /// every call takes the one lock, as connections run on threads of their own.
     /// </summary>
-    public sealed class State
+    public sealed partial class State
     {
         private readonly object _lock = new();
         private readonly List<User> _users;

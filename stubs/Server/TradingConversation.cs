@@ -10,7 +10,7 @@ namespace Server
     /// group, traded volumes, server time and version, proxy pings and logout. A refused sign-in gets a ProtoErrorRes
     /// and the connection is closed, as the client then gives up on this endpoint.
     /// </summary>
-    public sealed class TradingConversation : Conversation
+    public sealed partial class TradingConversation : Conversation
     {
         public const string NotAuthorized = "ProtoOAAccountNotAuthorized";
         public const string TokenNotValid = "CH_ACCESS_TOKEN_INVALID";
@@ -91,7 +91,8 @@ namespace Server
                         Connection.Send(Error(NotAuthorized, "Open a trading account first"), id);
                         return true;
                     }
-                    return false;
+                    return ServeSymbols(message, id) || ServeOrders(message, id) || ServeHistory(message, id)
+                           || ServeCharts(message, id) || ServeFunds(message, id);
             }
         }
 

@@ -1,56 +1,17 @@
-using System;
-using System.Diagnostics;
-using System.IO;
-using System.Runtime.CompilerServices;
 using Xunit;
 
 namespace Client.Tests.MobileDroid
 {
     /// <summary>
-    /// The start as the README gives it: the host (examples/AndroidHost) does Android's part and prints the first
-    /// screen, in a process of its own as on a device; on a first run (a fresh app-data folder) that is the sign-up screen.
+    /// The start as the README gives it, and J1 (sign in): on a first run (a new install) the sign-up screen; signing in
+    /// with a user of the server stand-in opens the trading screen, a wrong password gets the app's message.
     /// </summary>
     public class AppStartTests
     {
         [Fact]
         public void FirstRun_ShowsTheSignUpScreen()
         {
-            var data = Path.Combine(Path.GetTempPath(), "AndroidHost-test-" + Guid.NewGuid().ToString("N"));
-            var host = typeof(AndroidHost.Device).Assembly.Location;
-            var start = new ProcessStartInfo("dotnet")
-            {
-                RedirectStandardInput = true,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-            };
-            foreach (var argument in new[] { host, "--app", AppDirectory(), "--data", data })
-            {
-                start.ArgumentList.Add(argument);
-            }
-
-            string screen;
-            try
-            {
-                using var process = Process.Start(start);
-                process.StandardInput.Close();
-                var output = process.StandardOutput.ReadToEndAsync();
-                var error = process.StandardError.ReadToEndAsync();
-                if (!process.WaitForExit(180_000))
-                {
-                    process.Kill(true);
-                    Assert.Fail("the host did not exit");
-                }
-
-                screen = output.Result;
-                Assert.True(process.ExitCode == 0, $"exit code {process.ExitCode}\n{screen}\n{error.Result}");
-            }
-            finally
-            {
-                if (Directory.Exists(data))
-                {
-                    Directory.Delete(data, true);
-                }
-            }
+            var screen = OnDevice.Run();
 
             Assert.Contains("--- MainActivity ---", screen);
             Assert.Contains("PasswordDecoratedEditText", screen);
@@ -58,7 +19,22 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("LogInClickableTextView", screen);
         }
 
-        private static string AppDirectory([CallerFilePath] string thisFile = null) =>
-            Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", "..", "..", AndroidHost.Device.AppFolder));
+        [Fact]
+        public void SignIn_OpensTheTradingScreen()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.SignIn("demo@example.com", "demo1234")));
+
+            Assert.Contains("TradeAppMenuItem", screen);
+            Assert.Contains("\"Watchlists\"", screen);
+        }
+
+        [Fact]
+        public void SignIn_WithAWrongPassword_IsRefusedWithTheAppsMessage()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.SignIn("demo@example.com", "wrong-password")));
+
+            Assert.Contains("Incorrect Credentials", screen);
+            Assert.DoesNotContain("TradeAppMenuItem", screen);
+        }
     }
 }

@@ -1,0 +1,14 @@
+namespace Server
+{
+    public sealed partial class HubConversation
+    {
+        private bool ServeServices(object message, string id)
+        {
+            switch (message)
+            {
+                default:
+                    return false;
+            }
+        }
+    }
+}

@@ -1,0 +1,132 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using Xunit;
+
+namespace Client.Tests.MobileDroid
+{
+    /// <summary>
+    /// The program as its user runs it (README "Start"): the server stand-in (stubs/Server, one for the test run, on the
+    /// loopback ports of the app's settings file) and the app on the device stand-in (examples/AndroidHost) in a process
+    /// of its own, driven by the device's commands, one a line, as typed there.
+    /// </summary>
+    public static class OnDevice
+    {
+        private static readonly Lazy<string> TrustFile = new(StartServer, LazyThreadSafetyMode.ExecutionAndPublication);
+        private static readonly List<string> DataFolders = new();
+
+        /// <summary>The commands that sign in from the first screen of a new install.</summary>
+        public static string[] SignIn(string email, string password) =>
+        [
+            "tap LogInClickableTextView",
+            $"type EmailOrCTraderIdDecoratedEditText {email}",
+            $"type PasswordDecoratedEditText {password}",
+            "tap LoginButton",
+            "wait 2"
+        ];
+
+        /// <summary>A new app-data folder (a new install); removed when the test run ends.</summary>
+        public static string NewInstall()
+        {
+            var data = Path.Combine(Path.GetTempPath(), "AndroidHost-test-" + Guid.NewGuid().ToString("N"));
+            lock (DataFolders)
+            {
+                DataFolders.Add(data);
+            }
+            return data;
+        }
+
+        /// <summary>Runs the app on a new install with <paramref name="commands"/>; returns what the device printed.</summary>
+        public static string Run(params string[] commands) => Run(NewInstall(), commands);
+
+        /// <summary>Runs the app on the install <paramref name="data"/> (kept between runs as a device keeps it).</summary>
+        public static string Run(string data, params string[] commands)
+        {
+            var start = new ProcessStartInfo("dotnet")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            foreach (var argument in new[] { typeof(AndroidHost.Device).Assembly.Location, "--app", Source(AndroidHost.Device.AppFolder), "--data", data })
+            {
+                start.ArgumentList.Add(argument);
+            }
+            start.Environment["SSL_CERT_FILE"] = TrustFile.Value;
+
+            using var process = Process.Start(start);
+            var output = process.StandardOutput.ReadToEndAsync();
+            var error = process.StandardError.ReadToEndAsync();
+            foreach (var command in commands)
+            {
+                process.StandardInput.WriteLine(command);
+            }
+            process.StandardInput.Close();
+            if (!process.WaitForExit(300_000))
+            {
+                process.Kill(true);
+                Assert.Fail("the app did not end\n" + output.Result);
+            }
+            Assert.True(process.ExitCode == 0, $"exit code {process.ExitCode}\n{output.Result}\n{error.Result}");
+            return output.Result;
+        }
+
+        /// <summary>The screen printed after the last command (or the first screen when none was given).</summary>
+        public static string LastScreen(string transcript)
+        {
+            var last = transcript.LastIndexOf("\n> ", StringComparison.Ordinal);
+            return last < 0 ? transcript : transcript[(last + 1)..];
+        }
+
+        private static string StartServer()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "stub-server-test-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            var trustFile = Path.Combine(folder, "ca.pem");
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true };
+            foreach (var argument in new[]
+                     {
+                         typeof(global::Server.Program).Assembly.Location,
+                         "--settings", Source("016_MobileDroidmiriNex/Assets/BuildConfiguration.json"),
+                         "--data", Source("stubs/Server/data.json"),
+                         "--trust-file", trustFile
+                     })
+            {
+                start.ArgumentList.Add(argument);
+            }
+
+            var server = Process.Start(start);
+            var ready = new ManualResetEventSlim();
+            server.OutputDataReceived += (_, e) =>
+            {
+                if (e.Data?.EndsWith(" ready") == true)
+                {
+                    ready.Set();
+                }
+            };
+            server.ErrorDataReceived += (_, _) => { };
+            server.BeginOutputReadLine();
+            server.BeginErrorReadLine();
+            AppDomain.CurrentDomain.ProcessExit += (_, _) =>
+            {
+                server.Kill(true);
+                lock (DataFolders)
+                {
+                    foreach (var data in DataFolders.Append(folder).Where(Directory.Exists))
+                    {
+                        Directory.Delete(data, true);
+                    }
+                }
+            };
+            Assert.True(ready.Wait(60_000) && !server.HasExited, "the server stand-in did not start");
+            return trustFile;
+        }
+
+        private static string Source(string path, [CallerFilePath] string thisFile = null) =>
+            Path.GetFullPath(Path.Combine(Path.GetDirectoryName(thisFile), "..", "..", "..", path));
+    }
+}
