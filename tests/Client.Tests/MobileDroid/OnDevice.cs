@@ -11,7 +11,7 @@ namespace Client.Tests.MobileDroid
 {
     /// <summary>
     /// The program as its user runs it (README "Start"): the server stand-in (stubs/Server, one for the test run, on the
-    /// loopback ports of the app's settings file) and the app on the device stand-in (examples/AndroidHost) in a process
+    /// loopback ports of the app's settings file as installed beside the app) and the app on the device stand-in (examples/AndroidHost) in a process
     /// of its own, driven by the device's commands, one a line, as typed there.
     /// </summary>
     public static class OnDevice
@@ -91,7 +91,7 @@ namespace Client.Tests.MobileDroid
             foreach (var argument in new[]
                      {
                          typeof(global::Server.Program).Assembly.Location,
-                         "--settings", Source("016_MobileDroidmiriNex/Assets/BuildConfiguration.json"),
+                         "--settings", Path.Combine(AppContext.BaseDirectory, "Assets", "BuildConfiguration.json"),
                          "--data", Source("stubs/Server/data.json"),
                          "--trust-file", trustFile
                      })
