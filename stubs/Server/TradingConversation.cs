@@ -92,7 +92,7 @@ namespace Server
                         return true;
                     }
                     return ServeSymbols(message, id) || ServeOrders(message, id) || ServeHistory(message, id)
-                           || ServeCharts(message, id) || ServeFunds(message, id);
+                           || ServeCharts(message, id) || ServeMarket(message, id) || ServeFunds(message, id);
             }
         }
 
