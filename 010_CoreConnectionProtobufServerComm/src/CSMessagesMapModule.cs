@@ -268,6 +268,8 @@ namespace Core.Connection.Protobuf.Server.Common
 					return typeof(ProtoAssetByIdReq);
 				case ProtoCSPayloadType.PROTO_ASSET_BY_NAME_REQ:
 					return typeof(ProtoAssetByNameReq);
+				case ProtoCSPayloadType.PROTO_ASSET_LIST_RES:
+					return typeof(ProtoAssetListRes);
 				case ProtoCSPayloadType.PROTO_CALCULATE_EXPECTED_MARGIN_REQ:
 					return typeof(ProtoCalculateExpectedMarginReq);
 				case ProtoCSPayloadType.PROTO_CALCULATE_EXPECTED_MARGIN_RES:

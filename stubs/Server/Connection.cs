@@ -129,7 +129,7 @@ namespace Server
                     _stream.Write(frame.GetBuffer(), 0, (int)frame.Length);
                     _stream.Flush();
                 }
-                if (message is not ProtoHeartbeatEvent)
+                if (message is not ProtoHeartbeatEvent and not Core.Connection.Protobuf.Server.Common.ProtoSpotEvent)
                 {
                     Log($"-> {message.GetType().Name}{Id(clientMsgId)}{Describe(message)}");
                 }

@@ -88,7 +88,7 @@ namespace Server
         public int Digits { get; set; }
     }
 
-    public sealed class Symbol
+    public sealed partial class Symbol
     {
         public long SymbolId { get; set; }
         public string Name { get; set; }

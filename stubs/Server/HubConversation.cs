@@ -39,9 +39,15 @@ namespace Server
         {
             base.Attach(connection);
             State.AccountChanged += OnAccountChanged;
+            State.CloudChanged += OnCloudChanged;
         }
 
-        public override void Detach() => State.AccountChanged -= OnAccountChanged;
+        public override void Detach()
+        {
+            State.AccountChanged -= OnAccountChanged;
+            State.CloudChanged -= OnCloudChanged;
+            StopMarket();
+        }
 
         protected override bool Serve(object message, string id)
         {
@@ -102,7 +108,7 @@ namespace Server
                 default:
                     return ServeSignIn(message, id) || ServeAccounts(message, id) || ServeWatchlists(message, id)
                            || ServeMarket(message, id) || ServeEvents(message, id) || ServeCopy(message, id)
-                           || ServeServices(message, id);
+                           || ServeServices(message, id) || ServeChartsMore(message, id);
             }
         }
 

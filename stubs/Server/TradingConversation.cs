@@ -26,7 +26,13 @@ namespace Server
         public override string Kind => "trading";
         public override PayloadTypes PayloadTypes => TradingTypes;
 
-        public override void Detach() => SetAccount(null);
+        public override void Detach()
+        {
+            SetAccount(null);
+            StopQuotes();
+            StopDepth();
+            StopTrades();
+        }
 
         protected override bool Serve(object message, string id)
         {
@@ -145,7 +151,7 @@ namespace Server
                 Login = account.Login,
                 GroupId = account.GroupId,
                 Balance = Scaled(account.Balance, digits),
-                BalanceVersion = 1,
+                BalanceVersion = State.BalanceVersionOf(account),
                 DepositAssetId = asset?.AssetId ?? 0,
                 LeverageInCents = account.Leverage * 100L,
                 MaxLeverage = account.MaxLeverage * 100L,
@@ -162,7 +168,8 @@ namespace Server
                 Email = user?.Email ?? "",
                 Phone = account.Phone ?? "",
                 CountryId = account.CountryId,
-                MoneyDigits = (uint)digits
+                MoneyDigits = (uint)digits,
+                SendOwnStatement = State.SendsStatements(account.Login)
             };
         }
 

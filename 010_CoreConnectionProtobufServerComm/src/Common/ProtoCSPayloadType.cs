@@ -369,6 +369,9 @@ namespace Core.Connection.Protobuf.Server.Common
 		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_SYMBOL_CHANGED_EVENT")]
 		PROTO_SYMBOL_CHANGED_EVENT = 310,
 		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_CS_BLOTTER_EXECUTION_EVENT")]
-		PROTO_CS_BLOTTER_EXECUTION_EVENT = 311
+		PROTO_CS_BLOTTER_EXECUTION_EVENT = 311,
+		// Code 312 is chosen here too: the reply to PROTO_ASSET_BY_ID_REQ and PROTO_ASSET_BY_NAME_REQ.
+		[global::ProtoBuf.ProtoEnum(Name=@"PROTO_ASSET_LIST_RES")]
+		PROTO_ASSET_LIST_RES = 312
 	}
 }

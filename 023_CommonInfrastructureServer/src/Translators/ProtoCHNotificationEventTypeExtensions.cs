@@ -20,6 +20,26 @@ namespace Common.Infrastructure.Server.Translators
         {
             switch (protoEventType)
             {
+                case ProtoCHNotificationType.NOTIFICATION_TAKE_PROFIT_ORDER_FILLED:
+                    return EmailAlertType.TakeProfitHit;
+                case ProtoCHNotificationType.NOTIFICATION_STOP_LOSS_ORDER_FILLED:
+                    return EmailAlertType.StopLossHit;
+                case ProtoCHNotificationType.NOTIFICATION_PENDING_ORDER_FILLED:
+                    return EmailAlertType.PendingOrderFilled;
+                case ProtoCHNotificationType.NOTIFICATION_DEPOSIT_WITHDRAW:
+                    return EmailAlertType.DepositWithdraw;
+                case ProtoCHNotificationType.NOTIFICATION_STOP_OUT_LEVEL:
+                    return EmailAlertType.StopOutLevel;
+                case ProtoCHNotificationType.NOTIFICATION_MARGIN_LEVEL_THRESHOLD:
+                    return EmailAlertType.MarginCall;
+                case ProtoCHNotificationType.NOTIFICATION_PRICE_ALERT:
+                    return EmailAlertType.PriceAlert;
+                case ProtoCHNotificationType.NOTIFICATION_MARGIN_LEVEL_THRESHOLD_1:
+                    return EmailAlertType.MarginLevelThreshold1;
+                case ProtoCHNotificationType.NOTIFICATION_MARGIN_LEVEL_THRESHOLD_2:
+                    return EmailAlertType.MarginLevelThreshold2;
+                case ProtoCHNotificationType.NOTIFICATION_MARGIN_LEVEL_THRESHOLD_3:
+                    return EmailAlertType.MarginLevelThreshold3;
                 case ProtoCHNotificationType.CH_EMAIL_VERIFY_SIGNUP:
                     return EmailAlertType.EmailVerifySignup;
                 case ProtoCHNotificationType.CH_EMAIL_VERIFY_CHANGE_EMAIL:
@@ -55,6 +75,26 @@ namespace Common.Infrastructure.Server.Translators
         {
             switch (protoEventType)
             {
+                case EmailAlertType.TakeProfitHit:
+                    return ProtoCHNotificationType.NOTIFICATION_TAKE_PROFIT_ORDER_FILLED;
+                case EmailAlertType.StopLossHit:
+                    return ProtoCHNotificationType.NOTIFICATION_STOP_LOSS_ORDER_FILLED;
+                case EmailAlertType.PendingOrderFilled:
+                    return ProtoCHNotificationType.NOTIFICATION_PENDING_ORDER_FILLED;
+                case EmailAlertType.DepositWithdraw:
+                    return ProtoCHNotificationType.NOTIFICATION_DEPOSIT_WITHDRAW;
+                case EmailAlertType.StopOutLevel:
+                    return ProtoCHNotificationType.NOTIFICATION_STOP_OUT_LEVEL;
+                case EmailAlertType.MarginCall:
+                    return ProtoCHNotificationType.NOTIFICATION_MARGIN_LEVEL_THRESHOLD;
+                case EmailAlertType.PriceAlert:
+                    return ProtoCHNotificationType.NOTIFICATION_PRICE_ALERT;
+                case EmailAlertType.MarginLevelThreshold1:
+                    return ProtoCHNotificationType.NOTIFICATION_MARGIN_LEVEL_THRESHOLD_1;
+                case EmailAlertType.MarginLevelThreshold2:
+                    return ProtoCHNotificationType.NOTIFICATION_MARGIN_LEVEL_THRESHOLD_2;
+                case EmailAlertType.MarginLevelThreshold3:
+                    return ProtoCHNotificationType.NOTIFICATION_MARGIN_LEVEL_THRESHOLD_3;
                 case EmailAlertType.EmailVerifySignup:
                     return ProtoCHNotificationType.CH_EMAIL_VERIFY_SIGNUP;
                 case EmailAlertType.EmailVerifyNewEmail:

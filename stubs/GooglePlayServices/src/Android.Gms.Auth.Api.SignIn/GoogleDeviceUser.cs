@@ -9,5 +9,8 @@ namespace Android.Gms.Auth.Api.SignIn
         public const string AccountType = "com.google";
 
         public static string Email { get; set; } = "test@example.com";
+
+        /// <summary>The OAuth token Google grants this account for the scopes the app asks for.</summary>
+        public static string AuthToken { get; set; } = "google-test-token";
     }
 }

@@ -15,7 +15,7 @@ namespace Android.Gms.Auth.Api.SignIn
 
         public GoogleSignInOptions Options { get; }
 
-        public virtual Intent SignInIntent => new Intent(_context, typeof(SignInHubActivity));
+        public virtual Intent SignInIntent => new Intent(_context, typeof(SignInHubActivity)).PutExtra(SignInHubActivity.ScopeExtra, Options.OAuthScope);
 
         /// <summary>Nothing is kept signed in on this device, so signing out is done at once.</summary>
         public System.Threading.Tasks.Task SignOutAsync() => System.Threading.Tasks.Task.CompletedTask;

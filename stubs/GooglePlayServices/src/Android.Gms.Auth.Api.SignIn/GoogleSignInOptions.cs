@@ -11,6 +11,9 @@ namespace Android.Gms.Auth.Api.SignIn
 
         public bool RequestsEmail { get; }
 
+        /// <summary>The scopes the sign-in grants, as Android's AccountManager names a token type: "oauth2:profile[ email]".</summary>
+        internal string OAuthScope => "oauth2:" + (RequestsEmail ? "profile email" : "profile");
+
         public class Builder : Java.Lang.Object
         {
             private bool _requestsEmail;
