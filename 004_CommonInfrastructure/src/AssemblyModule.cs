@@ -36,6 +36,7 @@ namespace Common.Infrastructure
 			builder.RegisterSingleInstanceGeneric(typeof(CacheFileStorageReader<>)).As(typeof(ICacheFileStorageReader<>));
 			builder.RegisterSingleInstanceGeneric(typeof(CacheFileStorageWriter<>)).As(typeof(ICacheFileStorageWriter<>));
 			builder.RegisterInstancePerDependencyGeneric(typeof(SubscriptionAggregator<>)).As(typeof(ISubscriptionAggregator<>));
+			builder.RegisterInstancePerDependencyGeneric(typeof(Common.Connection.Implementation.Chunks.ChunkyStrategy<,>)).As(typeof(IChunkyStrategy<,>));
 			builder.RegisterInstancePerDependency<ChunkyStrategyForTickData, IChunkyStrategy<ProtoTickData, DateTime>>();
 			builder.RegisterSingleInstance<HttpWebRequestFactoryWithDecompression, IHttpWebRequestFactory>();
 			builder.RegisterSingleInstance<ApplicationStateSerializer, IApplicationStateSerializer>();

@@ -20,6 +20,8 @@ namespace Server
         public long Id { get; set; }
         public long AssetClassId { get; set; }
         public string Name { get; set; }
+        /// <summary>RRGGBB.</summary>
+        public string Color { get; set; } = "808080";
     }
 
     public sealed partial class Symbol

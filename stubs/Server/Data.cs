@@ -29,7 +29,7 @@ namespace Server
         }
     }
 
-    public sealed class User
+    public sealed partial class User
     {
         public long UserId { get; set; }
         public string Email { get; set; }

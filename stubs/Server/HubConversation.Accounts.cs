@@ -1,13 +1,103 @@
+using Core.Connection.Protobuf.CId.Messages;
+
 namespace Server
 {
+    /// <summary>
+    /// The user's trading accounts: opening a demo or live account (with the token that opens it on the trading
+    /// server), renaming and hiding one, the confirmation e-mail and the one-time token the cID web pages are opened with.
+    /// </summary>
     public sealed partial class HubConversation
     {
         private bool ServeAccounts(object message, string id)
         {
             switch (message)
             {
+                case ProtoCIDCreateTraderAccountReq create:
+                    if (SignedIn(id))
+                    {
+                        CreateAccount(create, id);
+                    }
+                    return true;
+                case ProtoCIDSetPellaroTraderAccountNameReq rename:
+                    if (SignedIn(id))
+                    {
+                        var name = rename.AccountName?.Trim() ?? "";
+                        var renamed = name.Length == 0 ? null : State.RenameAccount(_user, rename.PellaroTraderAccountId, name);
+                        Connection.Send(name.Length == 0
+                            ? Error("CH_INVALID_ACCOUNT_NAME", "The account name is empty")
+                            : renamed == null
+                                ? Error("CH_TRADER_ACCOUNT_NOT_FOUND", $"No trading account {rename.PellaroTraderAccountId} for this user")
+                                : new ProtoCIDSetPellaroTraderAccountNameRes(), id);
+                    }
+                    return true;
+                case ProtoCIDHidePellaroTraderAccountReq hide:
+                    if (SignedIn(id))
+                    {
+                        Connection.Send(State.HideAccount(_user, hide.PellaroTraderAccountId, hide.IsHidden) == null
+                            ? Error("CH_TRADER_ACCOUNT_NOT_FOUND", $"No trading account {hide.PellaroTraderAccountId} for this user")
+                            : new ProtoCIDHidePellaroTraderAccountRes(), id);
+                    }
+                    return true;
+                case ProtoCIDSendConfirmationEmailReq:
+                    if (SignedIn(id))
+                    {
+                        Connection.Log($"confirmation e-mail {State.SendConfirmationEmail(_user)} to {_user.Email}");
+                        Connection.Send(new ProtoCIDSendConfirmationEmailRes(), id);
+                    }
+                    return true;
+                case ProtoCIDGetOneTimeAuthTokenReq:
+                    if (SignedIn(id))
+                    {
+                        Connection.Send(new ProtoCIDGetOneTimeAuthTokenRes { OneTimeAuthToken = State.IssueAuthToken(_user) }, id);
+                    }
+                    return true;
                 default:
                     return false;
+            }
+        }
+
+        private void CreateAccount(ProtoCIDCreateTraderAccountReq request, string id)
+        {
+            var currency = request.Currency;
+            if (State.AssetNamed(currency) == null)
+            {
+                Connection.Send(Error("CH_INVALID_CURRENCY", $"Unknown deposit currency '{currency}'"), id);
+                return;
+            }
+            if (!request.IsLive && request.DepositAmount <= 0)
+            {
+                Connection.Send(Error("CH_INVALID_DEPOSIT", "The deposit must be above zero"), id);
+                return;
+            }
+            var template = State.AccountsOf(_user).FirstOrDefault(a => a.Live == request.IsLive);
+            var account = State.OpenAccount(_user, request.IsLive, currency, request.IsLive ? 0 : (decimal)request.DepositAmount,
+                Math.Max(1, request.LeverageInCents / 100),
+                request.AccountType switch
+                {
+                    ProtoCHTraderAccountType.NETTED => "netted",
+                    ProtoCHTraderAccountType.SPREAD_BETTING => "spread_betting",
+                    _ => "hedged"
+                },
+                request.GroupId != 0 ? request.GroupId : template?.GroupId ?? (request.IsLive ? 2 : 1));
+            Connection.Log($"opened {account.Environment} account {account.Login} for {_user.Email}");
+            Connection.Send(new ProtoCIDCreateTraderAccountRes
+            {
+                PellaroTraderAccount = ToProto(account),
+                AuthToken = State.IssueTradingToken(account)
+            }, id);
+        }
+
+        /// <summary>Tells a signed-in user's connection about a new account of the user.</summary>
+        private void OnAccountAdded(Account account)
+        {
+            var user = _user;
+            if (user != null && account.UserId == user.UserId)
+            {
+                Connection.Send(new ProtoCHTraderAccountUpdateEvent
+                {
+                    Action = ProtoCHTraderAccountUpdateAction.Added,
+                    PellaroTraderAccount = ToProto(account)
+                });
             }
         }
     }

@@ -50,6 +50,21 @@ namespace Server
             }
         }
 
+        /// <summary>A deal or transfer of one of the user's accounts: the feed's newest item goes out as an event.</summary>
+        private void OnHistoryChanged(Account account)
+        {
+            var user = _user;
+            if (_copy || user == null || account.UserId != user.UserId)
+            {
+                return;
+            }
+            var newest = Feed().Where(i => i.Login == account.Login).MaxBy(i => i.Id);
+            if (newest != null && Passes(newest, State.FeedFilterOf(user)))
+            {
+                Connection.Send(new ProtoBlotterItemEvent { Item = ToProto(newest) }, null);
+            }
+        }
+
         private static bool Passes(FeedItem item, ProtoBlotterFilter filter)
         {
             if (filter == null)

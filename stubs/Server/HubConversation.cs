@@ -40,12 +40,16 @@ namespace Server
             base.Attach(connection);
             State.AccountChanged += OnAccountChanged;
             State.CloudChanged += OnCloudChanged;
+            State.AccountAdded += OnAccountAdded;
+            State.HistoryChanged += OnHistoryChanged;
         }
 
         public override void Detach()
         {
             State.AccountChanged -= OnAccountChanged;
             State.CloudChanged -= OnCloudChanged;
+            State.AccountAdded -= OnAccountAdded;
+            State.HistoryChanged -= OnHistoryChanged;
             StopMarket();
         }
 
@@ -264,7 +268,8 @@ namespace Server
                 },
                 AccountStatus = ProtoCHPellaroTraderAccountStatus.ProtoCHPellaroTraderAccountActive,
                 AccountAccessRights = ProtoCHTraderAccountAccessRights.FullAccess,
-                TraderId = account.TraderId
+                TraderId = account.TraderId,
+                IsHidden = State.IsHidden(account)
             };
         }
     }

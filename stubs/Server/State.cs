@@ -66,7 +66,8 @@ namespace Server
                     Nickname = email.Trim().Split('@')[0],
                     Password = password,
                     PreferredLanguage = language,
-                    Created = DateTime.UtcNow
+                    Created = DateTime.UtcNow,
+                    EulaAccepted = false
                 };
                 _users.Add(user);
                 return user;

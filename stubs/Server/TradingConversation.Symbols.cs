@@ -38,7 +38,7 @@ namespace Server
                     var categories = new ProtoSymbolCategoryListRes();
                     categories.Categories.AddRange(State.Data.SymbolCategories.Select((c, i) => new ProtoSymbolCategory
                     {
-                        Id = c.Id, AssetClassId = c.AssetClassId, Name = c.Name, Color = "", SortingNumber = i,
+                        Id = c.Id, AssetClassId = c.AssetClassId, Name = c.Name, Color = c.Color, SortingNumber = i,
                         Expanded = false, IsDefault = i == 0
                     }));
                     Connection.Send(categories, id);

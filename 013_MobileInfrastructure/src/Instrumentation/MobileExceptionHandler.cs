@@ -109,7 +109,6 @@ namespace Mobile.Infrastructure.Instrumentation
         private void Handle(Exception exception, string description)
         {
             ExtraLogIfExceptionIsPlatformSpecific(exception);
-System.Console.Error.WriteLine("DEBUGA " + exception); // DEBUGA
 
             // A fresh id per exception is sent as the AppCenter user id and appended to the log
             // message, so the two reports can be matched.

@@ -108,6 +108,7 @@ namespace Mobile.Domain.Watchlist
         /// </summary>
         private void UpdateState()
         {
+            System.Console.Error.WriteLine($"DBGC hub={_hubCloudWatchlistRepository.IsReady} popular={_popularMarketsWatchlistRepository.IsReady}");
             if (AreRepositoriesReady)
             {
                 var watchlist = _hubCloudWatchlistRepository.Watchlists.FirstOrDefault(wl => wl.Key == _memento.SelectedWatchlistKey);

@@ -68,6 +68,7 @@ namespace Common.Infrastructure.Server.Symbol.LightSymbols
         /// </summary>
         private void TryToTranslateLightSymbols()
         {
+            System.Console.Error.WriteLine($"DBGC translator={_lightSymbolTranslator.IsReady} response={_response != null}");
             if (_lightSymbolTranslator.IsReady == false || _response == null)
             {
                 return;

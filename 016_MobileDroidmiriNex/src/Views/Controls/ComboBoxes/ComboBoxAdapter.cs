@@ -62,7 +62,6 @@ namespace Mobile.Droid.miriNex.Views.Controls.ComboBoxes
 		protected override IMvxListItemView CreateBindableView(object dataContext, ViewGroup parent, int templateId)
         {
             InstanceLog($"{nameof(CreateBindableView)}, templateId: {templateId}");
-            System.Console.Error.WriteLine($"DBGB CreateBindableView {templateId} {ItemTemplateId} {_dropdownItemViewCreator != null}");
 
             if (templateId != ItemTemplateId || _dropdownItemViewCreator == null)
             {

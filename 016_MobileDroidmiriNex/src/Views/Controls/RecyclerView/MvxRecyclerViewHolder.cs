@@ -25,6 +25,9 @@ namespace Mobile.Droid.miriNex.Views.Controls.RecyclerView
 			: base(itemView)
 		{
 			BindingContext = context;
+			// A tap on the row reports its position (ItemSelected) even when no Click command is set.
+			ItemView.Click += OnItemViewClick;
+			_clickSubscribed = true;
 		}
 
 		protected MvxRecyclerViewHolder(IntPtr handle, JniHandleOwnership transfer)

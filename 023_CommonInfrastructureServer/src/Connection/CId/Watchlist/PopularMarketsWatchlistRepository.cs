@@ -41,6 +41,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Watchlist
         }
         
         private void UpdateWatchlistModel() {
+            System.Console.Error.WriteLine($"DBGC popular={_lazyPopularLightSymbolRepository.IsReady} country={_popularMarketsPerCountryRepository.IsReady}");
             if (!AreDependenciesReady()) {
                 IsReady = false;
                 return;

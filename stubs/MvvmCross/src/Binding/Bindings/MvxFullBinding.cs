@@ -101,7 +101,16 @@ namespace MvvmCross.Binding.Bindings
 
         private void OnSourceChanged(object sender, EventArgs e)
         {
-            UpdateTargetFromSource();
+            // As MvvmCross does, a source change made off the UI thread reaches the view on the UI thread.
+            var dispatcher = MvvmCross.Core.Platform.MvxSetup.ViewDispatcher;
+            if (dispatcher != null)
+            {
+                dispatcher.RequestMainThreadAction(UpdateTargetFromSource);
+            }
+            else
+            {
+                UpdateTargetFromSource();
+            }
         }
 
         private void UpdateTargetFromSource()

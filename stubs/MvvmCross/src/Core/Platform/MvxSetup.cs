@@ -92,8 +92,12 @@ namespace MvvmCross.Core.Platform
             if (dispatcher != null)
             {
                 RegisterSingleton(dispatcher);
+                ViewDispatcher = dispatcher;
             }
         }
+
+        /// <summary>The platform's UI-thread dispatcher, once set up (bindings move source changes to the UI thread through it).</summary>
+        public static IMvxMainThreadDispatcher ViewDispatcher { get; private set; }
 
         protected virtual IMvxMainThreadDispatcher CreateViewDispatcher()
         {

@@ -86,6 +86,7 @@ namespace Mobile.Infrastructure.Application.Startup.Main.IdleState
 		private void InitializeServices()
 		{
 			Resolve<INetworkStateProvider>();
+			Resolve<Common.Domain.Connection.IDelayedServerCommunicator>().Initialize();
 			Resolve<IPositionRecalculationService>();
 			Resolve<ThreadsStateDaemon>();
 			// Not awaited; the remaining resolves continue without waiting for it.

@@ -60,6 +60,11 @@ namespace MvvmCross.Binding.Bindings.SourceSteps
             {
                 Property.SetValue(parent, value, _indexArguments);
             }
+            else if (!IsIndexer && parent?.GetType().GetProperty(Property.Name) is { CanWrite: true } runtimeProperty)
+            {
+                // As MvvmCross binds by name: a property read-only on the declared interface may be writable on the object.
+                runtimeProperty.SetValue(parent, value);
+            }
         }
 
         public override string ToString()

@@ -1,0 +1,104 @@
+namespace Server
+{
+    /// <summary>
+    /// The accounts' side of the state: accounts opened while the stand-in runs (demo or live), their names, which ones the
+    /// user hid, and the users who asked for a confirmation e-mail.
+    /// </summary>
+    public sealed partial class State
+    {
+        private readonly HashSet<long> _hiddenAccounts = new();
+        private readonly Dictionary<long, int> _confirmationEmails = new();
+
+        /// <summary>Raised (outside the lock) when a user gets a new account.</summary>
+        public event Action<Account> AccountAdded;
+
+        /// <summary>Opens a new trading account for the user: the next login of its kind (demo 3..., live 5...).</summary>
+        public Account OpenAccount(User user, bool live, string currency, decimal deposit, int leverage, string accountType, long groupId)
+        {
+            Account account;
+            lock (_lock)
+            {
+                var logins = _accounts.Where(a => a.Live == live).Select(a => a.Login);
+                account = new Account
+                {
+                    Id = _accounts.Select(a => a.Id).DefaultIfEmpty(500).Max() + 1,
+                    UserId = user.UserId,
+                    TraderId = _accounts.Select(a => a.TraderId).DefaultIfEmpty(70500).Max() + 1,
+                    Login = logins.DefaultIfEmpty(live ? 5000100 : 3000100).Max() + 1,
+                    Name = "",
+                    Broker = Data.Accounts.FirstOrDefault()?.Broker,
+                    BrokerTitle = Data.Accounts.FirstOrDefault()?.BrokerTitle,
+                    Live = live,
+                    Balance = deposit,
+                    Currency = currency,
+                    Leverage = leverage,
+                    MaxLeverage = leverage,
+                    AccountType = accountType,
+                    GroupId = groupId,
+                    Registered = DateTime.UtcNow
+                };
+                _accounts.Add(account);
+            }
+            AccountAdded?.Invoke(account);
+            return account;
+        }
+
+        /// <summary>Gives the user's account a new name; null when the user has no such account.</summary>
+        public Account RenameAccount(User user, long id, string name)
+        {
+            Account account;
+            lock (_lock)
+            {
+                account = _accounts.FirstOrDefault(a => a.Id == id && a.UserId == user.UserId);
+                if (account == null)
+                {
+                    return null;
+                }
+                account.Name = name;
+            }
+            AccountChanged?.Invoke(account);
+            return account;
+        }
+
+        /// <summary>Hides or shows the user's account; null when the user has no such account.</summary>
+        public Account HideAccount(User user, long id, bool hidden)
+        {
+            Account account;
+            lock (_lock)
+            {
+                account = _accounts.FirstOrDefault(a => a.Id == id && a.UserId == user.UserId);
+                if (account == null)
+                {
+                    return null;
+                }
+                if (hidden)
+                {
+                    _hiddenAccounts.Add(id);
+                }
+                else
+                {
+                    _hiddenAccounts.Remove(id);
+                }
+            }
+            AccountChanged?.Invoke(account);
+            return account;
+        }
+
+        public bool IsHidden(Account account)
+        {
+            lock (_lock)
+            {
+                return _hiddenAccounts.Contains(account.Id);
+            }
+        }
+
+        /// <summary>Counts a confirmation e-mail sent to the user; returns how many were sent so far.</summary>
+        public int SendConfirmationEmail(User user)
+        {
+            lock (_lock)
+            {
+                return _confirmationEmails[user.UserId] = _confirmationEmails.GetValueOrDefault(user.UserId) + 1;
+            }
+        }
+    }
+}

@@ -1,0 +1,50 @@
+using Xunit;
+
+namespace Client.Tests.MobileDroid
+{
+    /// <summary>
+    /// History and events (J37-J40): each test signs in its own user of the server stand-in, whose past trades and
+    /// transfers (stubs/Server/data.json PastTrades, PastTransfers, PastBonuses) the stand-in turns into deals and
+    /// balance changes at the walk's prices.
+    /// </summary>
+    public class HistoryJobsTests
+    {
+        [Fact]
+        public void J37_TradeHistory_ListsTheClosedPositions()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run([
+                .. OnDevice.SignIn("history@example.com", "history1234"),
+                "tap DecoratedTabLayout#4",
+                "wait 2"
+            ]));
+
+            Assert.Contains("EURUSD", screen);
+            Assert.Contains("XAUUSD", screen);
+        }
+
+        [Fact]
+        public void J38_Transactions_ListTheDepositAndTheWithdrawal()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run([
+                .. OnDevice.SignIn("transactions@example.com", "history1234"),
+                "tap DecoratedTabLayout#5",
+                "wait 2"
+            ]));
+
+            Assert.Contains("12,000.00", screen);
+            Assert.Contains("2,000.00", screen);
+        }
+
+        [Fact]
+        public void J39_EventsFeed_ShowsTheAccountsEvents()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run([
+                .. OnDevice.SignIn("events@example.com", "history1234"),
+                "tap BlotterAppMenuItem",
+                "wait 3"
+            ]));
+
+            Assert.Contains("GBPUSD", screen);
+        }
+    }
+}
