@@ -1,5 +1,22 @@
 namespace Server
 {
+    /// <summary>Positions the accounts hold open when the stand-in starts (data.json OpenTrades), entered at the walk's price of their moment.</summary>
+    public sealed partial class Data
+    {
+        public List<OpenTrade> OpenTrades { get; set; } = new();
+    }
+
+    public sealed class OpenTrade
+    {
+        public long Login { get; set; }
+        public string Symbol { get; set; }
+        /// <summary>buy or sell.</summary>
+        public string Side { get; set; }
+        /// <summary>Volume in units of the base asset.</summary>
+        public decimal Volume { get; set; }
+        public DateTime Opened { get; set; }
+    }
+
     /// <summary>An open position of an account (made by fills while the stand-in runs).</summary>
     public sealed class OpenPosition
     {

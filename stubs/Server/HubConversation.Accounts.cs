@@ -21,13 +21,9 @@ namespace Server
                 case ProtoCIDSetPellaroTraderAccountNameReq rename:
                     if (SignedIn(id))
                     {
-                        var name = rename.AccountName?.Trim() ?? "";
-                        var renamed = name.Length == 0 ? null : State.RenameAccount(_user, rename.PellaroTraderAccountId, name);
-                        Connection.Send(name.Length == 0
-                            ? Error("CH_INVALID_ACCOUNT_NAME", "The account name is empty")
-                            : renamed == null
-                                ? Error("CH_TRADER_ACCOUNT_NOT_FOUND", $"No trading account {rename.PellaroTraderAccountId} for this user")
-                                : new ProtoCIDSetPellaroTraderAccountNameRes(), id);
+                        Connection.Send(State.RenameAccount(_user, rename.PellaroTraderAccountId, rename.AccountName?.Trim() ?? "") == null
+                            ? Error("CH_TRADER_ACCOUNT_NOT_FOUND", $"No trading account {rename.PellaroTraderAccountId} for this user")
+                            : new ProtoCIDSetPellaroTraderAccountNameRes(), id);
                     }
                     return true;
                 case ProtoCIDHidePellaroTraderAccountReq hide:

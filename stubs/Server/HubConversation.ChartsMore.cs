@@ -9,7 +9,8 @@ namespace Server
     /// TargetLoader) and Autochartist patterns (ProtoCIDGetAutochartistReq, 013 AutochartistLoader). A symbol is
     /// asked for by its alias, which the trading server gives as the symbol's name. Both are computed from the
     /// price walk's bars: the targets are the classic pivot levels of the last finished day (intraday) or week
-    /// (long term); the pattern is the regression channel of the last 48 hourly bars.
+    /// (long term); the pattern is the regression channel of the last 48 hourly bars. Also the client's country
+    /// (ProtoCHGeoIpCountryReq), which the watchlist the chart is opened from waits for.
     /// </summary>
     public sealed partial class HubConversation
     {
@@ -19,6 +20,12 @@ namespace Server
         {
             switch (message)
             {
+                case ProtoCHGeoIpCountryReq:
+                    // The popular-markets watchlist (and so every symbol row, the way to the chart) waits for the
+                    // client's country. The client talks to the loopback address, which lies in no country: the
+                    // app then falls back to its default popular list.
+                    Connection.Send(new ProtoCHGeoIpCountryRes { IpAddress = Settings.Address.ToString() }, id);
+                    return true;
                 case ProtoCIDGetTradingCentralReq targets:
                     var targetsRes = new ProtoCIDGetTradingCentralRes();
                     foreach (var alias in targets.Symbol.Distinct())

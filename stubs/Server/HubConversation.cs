@@ -50,6 +50,7 @@ namespace Server
             State.CloudChanged -= OnCloudChanged;
             State.AccountAdded -= OnAccountAdded;
             State.HistoryChanged -= OnHistoryChanged;
+            State.FollowerChanged -= OnFollowerChanged;
             StopMarket();
         }
 
@@ -228,13 +229,13 @@ namespace Server
             return false;
         }
 
-        private static ProtoCHPellaroProfile Profile(User user, string token) => new()
+        private ProtoCHPellaroProfile Profile(User user, string token) => new()
         {
             UserId = user.UserId,
             Email = user.Email,
             Nickname = user.Nickname ?? "",
             AuthToken = token,
-            PellaroStatus = ProtoCHPellaroStatus.Confirmed,
+            PellaroStatus = State.IsEmailConfirmed(user) ? ProtoCHPellaroStatus.Confirmed : default,
             PreferredLanguage = user.PreferredLanguage ?? "en",
             UtcCreateTimestamp = Milliseconds(user.Created),
             UtcLastLoginTimestamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds()

@@ -92,6 +92,10 @@ namespace Server
             }
         }
 
+        /// <summary>Whether the user's e-mail address is confirmed (those listed unconfirmed in the data stay so: the link is never followed here).</summary>
+        public bool IsEmailConfirmed(User user) =>
+            !Data.UnconfirmedEmails.Contains(user.Email, StringComparer.OrdinalIgnoreCase);
+
         /// <summary>Counts a confirmation e-mail sent to the user; returns how many were sent so far.</summary>
         public int SendConfirmationEmail(User user)
         {

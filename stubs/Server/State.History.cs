@@ -34,26 +34,36 @@ namespace Server
         /// <summary>Raised (outside the lock) when a deal or transfer is added to an account's history.</summary>
         public event Action<Account> HistoryChanged;
 
+        /// <summary>A copy of the account's history as it is now (deals and transfers may be added meanwhile).</summary>
         public AccountHistory HistoryOf(Account account)
         {
             lock (_lock)
             {
-                if (!_histories.TryGetValue(account.Login, out var history))
-                {
-                    history = BuildHistory(account);
-                    _histories[account.Login] = history;
-                }
-                return history;
+                var live = LiveHistoryOf(account);
+                var copy = new AccountHistory { InitialBalance = live.InitialBalance, MoneyDigits = live.MoneyDigits };
+                copy.Deals.AddRange(live.Deals);
+                copy.Transfers.AddRange(live.Transfers);
+                copy.Bonuses.AddRange(live.Bonuses);
+                return copy;
             }
+        }
+
+        private AccountHistory LiveHistoryOf(Account account)
+        {
+            if (!_histories.TryGetValue(account.Login, out var history))
+            {
+                history = BuildHistory(account);
+                _histories[account.Login] = history;
+            }
+            return history;
         }
 
         /// <summary>Adds a deal made now (a fill of the trading server) to the account's history.</summary>
         public void AddDeal(Account account, HistoryDeal deal)
         {
-            var history = HistoryOf(account);
             lock (_lock)
             {
-                history.Deals.Add(deal);
+                LiveHistoryOf(account).Deals.Add(deal);
             }
             HistoryChanged?.Invoke(account);
         }
@@ -61,9 +71,9 @@ namespace Server
         /// <summary>Adds a deposit or withdrawal made now to the account's history.</summary>
         public void AddTransfer(Account account, decimal delta, decimal balanceAfter, string note)
         {
-            var history = HistoryOf(account);
             lock (_lock)
             {
+                var history = LiveHistoryOf(account);
                 history.Transfers.Add(new HistoryTransfer(account.Login * 1000 + history.Transfers.Count + 1,
                     DateTime.UtcNow, delta, balanceAfter, note));
             }

@@ -27,6 +27,7 @@ namespace Server
         private readonly Dictionary<long, long> _balanceVersions = new();
         private long _lastTradeId = 100_000_000;
         private bool _watchingTrades;
+        private readonly HashSet<long> _seededLogins = new();
 
         /// <summary>Raised (outside the lock) with a message for the connections that have the account (login) open; the source connection is skipped when given.</summary>
         public event Action<long, object, object> TradeEvent;
@@ -69,6 +70,7 @@ namespace Server
 
         public ProtoPosition[] ProtoPositionsOf(Account account)
         {
+            OpenDataTrades(account);
             lock (_tradeLock)
             {
                 return _positions.Where(p => p.Login == account.Login).Select(p => ProtoOf(account, p)).ToArray();
@@ -352,6 +354,37 @@ namespace Server
                 var mine = _positions.Where(p => p.Login == account.Login).ToList();
                 return (mine.Sum(p => p.UsedMargin), account.Balance + mine.Sum(p => OpenProfit(account, p)));
             }
+        }
+
+        /// <summary>Opens the account's positions of the data (once): each a deal at the walk's price of its moment.</summary>
+        private void OpenDataTrades(Account account)
+        {
+            var deals = new List<HistoryDeal>();
+            lock (_tradeLock)
+            {
+                if (!_seededLogins.Add(account.Login))
+                {
+                    return;
+                }
+                foreach (var trade in Data.OpenTrades.Where(t => t.Login == account.Login))
+                {
+                    var symbol = SymbolByName(trade.Symbol);
+                    if (symbol == null)
+                    {
+                        continue;
+                    }
+                    var buy = string.Equals(trade.Side, "buy", StringComparison.OrdinalIgnoreCase);
+                    var quote = QuoteAt(symbol.SymbolId, trade.Opened);
+                    var order = new PendingOrder
+                    {
+                        OrderId = ++_lastTradeId, Login = account.Login, SymbolId = symbol.SymbolId, Buy = buy,
+                        Type = ProtoOrderType.Market, Volume = trade.Volume, Created = trade.Opened, Updated = trade.Opened
+                    };
+                    Fill(account, symbol, order, buy ? quote.Ask : quote.Bid, trade.Opened, buy ? ProtoDealType.Buy : ProtoDealType.Sell, deals, ++_lastTradeId);
+                }
+            }
+            Record(account, deals);
+            WatchTrades();
         }
 
         private void WatchTrades()

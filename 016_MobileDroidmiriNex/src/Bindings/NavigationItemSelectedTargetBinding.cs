@@ -41,7 +41,6 @@ namespace Mobile.Droid.miriNex.Bindings
         {
             // Reverse mapping, so both mappings must stay inverse to each other.
             var appKind = e.Item.ItemId.MenuItemIdToAppKind();
-            System.Console.Error.WriteLine("DBGH selected " + appKind);
             FireValueChanged(appKind);
         }
         

@@ -94,16 +94,15 @@ namespace Mobile.ViewModels.Apps
         private async void OnBottomMenuItemChanged(AppKind selectedApp)
         {
             _logger.Info($"OnBottomMenuItemChanged {selectedApp}");
-            System.Console.Error.WriteLine($"DBGH OnBottomMenuItemChanged {selectedApp} current {_currentAppService.SelectedApp}");
 
             // When the change came from the service, through UpdateSelectedBottomMenuItem, the
             // values are already equal, so no second navigation starts.
             if (_currentAppService.SelectedApp == selectedApp)
                 return;
 
-            try { await _multiAppNavigationService.NavigateTo(selectedApp, null,
+            await _multiAppNavigationService.NavigateTo(selectedApp, null,
                     _singularCancellationTokenProvider.CancelExistedAndCreateNew())
-                .HandleCancellation(); } catch (Exception e) { System.Console.Error.WriteLine("DBGH " + e); throw; }
+                .HandleCancellation();
 
             // This runs after navigation completes or is cancelled. It also runs when the task is
             // cancelled, because HandleCancellation swallows the cancellation.

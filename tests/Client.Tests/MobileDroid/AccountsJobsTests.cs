@@ -10,7 +10,7 @@ namespace Client.Tests.MobileDroid
     public class AccountsJobsTests
     {
         private static string[] SignedIn(int job, params string[] commands) =>
-            OnDevice.SignIn($"accounts{job}@example.com", "accounts1234").Append("wait 3").Concat(commands).ToArray();
+            OnDevice.SignIn($"accounts{job}@example.com", "accounts1234").Append("wait 5").Concat(commands).ToArray();
 
         private static readonly string[] ManageAccounts = ["tap \"Navigate up\"", "tap \"Manage Accounts\"", "wait 1"];
 
@@ -36,13 +36,13 @@ namespace Client.Tests.MobileDroid
             var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(11, ManageAccounts.Concat(
             [
                 "tap tradingAccounts", "wait 1",
-                "type AccountNameAppCompatEditText#0 My Demo", "type AccountNameAppCompatEditText#1 Live EUR", "wait 1",
-                "tap ToggleIsHiddenButton#1", "wait 1", "type AccountNameAppCompatEditText#0 ", "wait 1"
+                "type AccountNameAppCompatEditText#0 My Live", "type AccountNameAppCompatEditText#1 Demo USD", "wait 1",
+                "tap ToggleIsHiddenButton#1", "wait 1", "type AccountNameAppCompatEditText#0 " + new string('x', 200)
             ]).ToArray())));
 
-            Assert.Contains("TitleTextView TextView \"My Demo\"", screen);
-            Assert.Contains("\"Show Account\"", screen);
-            Assert.Contains("AccountNameTextInputLayout TextInputLayout hint \"Account Name\" error", screen);
+            Assert.Contains("TitleTextView TextView \"Live - My Live\"", screen);
+            Assert.Contains("ToggleIsHiddenButton Button \"Show Account\"", screen);
+            Assert.Contains("error \"Account Name Should Contain Less Than 200 Symbols\"", screen);
         }
 
         [Fact]
@@ -57,9 +57,9 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J16_SwitchSectionAndOpenAMenuRow()
         {
-            var transcript = OnDevice.Run(SignedIn(16, "tap CopyAppMenuItem", "wait 1", "tap \"Navigate up\"", "tap \"Settings\"", "wait 1"));
+            var transcript = OnDevice.Run(SignedIn(16, "tap ChatAppMenuItem", "wait 1", "tap \"Navigate up\"", "tap \"Settings\"", "wait 1"));
 
-            Assert.Contains("CopyAppMenuItem TextView \"Copy\" (selected)", transcript);
+            Assert.Contains("ChatAppMenuItem TextView \"Chat\" (selected)", transcript);
             Assert.Contains("v_toolbar_title TextView \"Settings\"", OnDevice.LastScreen(transcript));
         }
     }

@@ -31,8 +31,9 @@ namespace Client.Tests.MobileDroid
                 "wait 2"
             ]));
 
-            Assert.Contains("12,000.00", screen);
-            Assert.Contains("2,000.00", screen);
+            Assert.Contains("First deposit", screen);
+            Assert.Contains("\"-2000.00\"", screen);
+            Assert.Contains("Withdrawal to bank", screen);
         }
 
         [Fact]

@@ -386,7 +386,11 @@ namespace AndroidX.RecyclerView.Widget
 
         private void FinishUpdate()
         {
-            if (_layoutRequested || _holders.Count != (_adapter?.ItemCount ?? 0))
+            // As Android's layout pass, a row whose view type no longer matches its position (the adapter changed
+            // more than it told, e.g. a footer that now follows the inserted rows) is laid out again.
+            if (_layoutRequested || _holders.Count != (_adapter?.ItemCount ?? 0)
+                || _holders.Any(h => h.PositionInternal >= 0 && h.PositionInternal < _adapter.ItemCount
+                                     && h.ItemViewType != _adapter.GetItemViewType(h.PositionInternal)))
             {
                 _layoutRequested = false;
                 RequestRowsLayout();

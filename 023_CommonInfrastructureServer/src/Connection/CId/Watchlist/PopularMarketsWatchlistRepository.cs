@@ -41,21 +41,26 @@ namespace Common.Infrastructure.Server.Connection.CId.Watchlist
         }
         
         private void UpdateWatchlistModel() {
-            System.Console.Error.WriteLine($"DBGC popular={_lazyPopularLightSymbolRepository.IsReady} country={_popularMarketsPerCountryRepository.IsReady}");
+            System.Console.Error.WriteLine($"DBGC {GetHashCode()} popular={_lazyPopularLightSymbolRepository.IsReady} country={_popularMarketsPerCountryRepository.IsReady}");
             if (!AreDependenciesReady()) {
                 IsReady = false;
                 return;
             }
-            var symbolNames = _popularMarketsPerCountryRepository.GetSymbolNames();
+            string[] symbolNames;
+            try { symbolNames = _popularMarketsPerCountryRepository.GetSymbolNames(); } catch (System.Exception e) { System.Console.Error.WriteLine("DBGC " + e); throw; }
 
+            System.Console.Error.WriteLine("DBGC names " + (symbolNames == null ? "null" : symbolNames.Length.ToString()));
             // No country list and no default gives every enabled popular symbol instead of an
             // empty watchlist.
             if (!symbolNames.Any()) {
                 symbolNames = _lazyPopularLightSymbolRepository.EnabledSymbols.Select(model => model.Name).ToArray();
             }
 
+            try {
             _watchlistModel.Update(symbolNames);
             IsReady = true;
+            System.Console.Error.WriteLine($"DBGC set {IsReady}");
+            } catch (System.Exception e) { System.Console.Error.WriteLine("DBGC " + e); throw; }
         }
 
         private bool AreDependenciesReady() => _lazyPopularLightSymbolRepository.IsReady && _popularMarketsPerCountryRepository.IsReady;

@@ -1,0 +1,29 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Client.Tests.MobileDroid
+{
+    /// <summary>
+    /// Market jobs on the device against the server stand-in: J51 account alerts (the switch goes to the hub and comes
+    /// back from it at the next start; sound is kept on the device), J49 the price alert form's own price check.
+    /// </summary>
+    public class MarketJobsTests
+    {
+        private static readonly string[] OpenAlertSettings =
+            ["wait 2", "tap \"Navigate up\"", "tap \"Settings\"", "wait 2", "tap main_screen_tab_layout#1", "wait 3"];
+
+        [Fact]
+        public void J51_AccountAlerts_SwitchesAreKeptByTheHubAndTheDevice()
+        {
+            var install = OnDevice.NewInstall();
+            OnDevice.Run(install, [.. OnDevice.SignIn("accalerts@example.com", "market1234"), .. OpenAlertSettings,
+                "tap alert_time_picker_internal_switch#1", "tap SoundDeviceSettingSwitch", "wait 2"]);
+
+            var screen = OnDevice.LastScreen(OnDevice.Run(install, [.. OpenAlertSettings]));
+
+            Assert.Matches(new Regex(@"alert_time_picker_internal_switch SwitchCompat \[ \]\s+title_text_view TextView ""Email Alerts Take Profit"""), screen);
+            Assert.Matches(new Regex(@"alert_time_picker_internal_switch SwitchCompat \[x\]\s+title_text_view TextView ""Email Alerts Stop Loss"""), screen);
+            Assert.Contains("SoundDeviceSettingSwitch Switch \"Alerts Settings Tab View Sound\" [ ]", screen);
+        }
+    }
+}
