@@ -690,6 +690,7 @@ namespace Mobile.Droid.miriNex
             public const int volatility_1 = 2131165645;
             public const int volatility_2 = 2131165646;
             public const int volatility_3 = 2131165647;
+            public const int ic_share = 2131166209;
         }
 
         public partial class Font

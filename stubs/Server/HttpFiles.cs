@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using System.Net;
 using System.Text;
 using Common.Infrastructure.Connection.Connections.BestProxy.Json;
@@ -14,12 +15,14 @@ namespace Server
     /// </summary>
     public sealed class HttpFiles : IDisposable
     {
+        private readonly string _reportsFolder;
         private readonly Settings _settings;
         private readonly State _state;
         private readonly HttpListener _listener = new();
 
-        public HttpFiles(Settings settings, State state)
+        public HttpFiles(Settings settings, State state, string reportsFolder)
         {
+            _reportsFolder = reportsFolder;
             _settings = settings;
             _state = state;
             foreach (var prefix in new[] { settings.ProxyListUrl, settings.MaintenanceUrl }
@@ -55,6 +58,33 @@ namespace Server
             }
         }
 
+        /// <summary>
+        /// An error report of the app (a multipart form: subject, description, the app's log and state as zip files):
+        /// its subject goes to the log, each part to a file of the reports folder, where a run reads what went wrong.
+        /// </summary>
+        private string KeepReport(HttpListenerRequest request)
+        {
+            using var memory = new MemoryStream();
+            request.InputStream.CopyTo(memory);
+            var bytes = memory.ToArray();
+            var text = Encoding.Latin1.GetString(bytes);
+            var boundary = "--" + request.ContentType?.Split("boundary=").Last().Trim('"');
+            var folder = Directory.CreateDirectory(Path.Combine(_reportsFolder, $"{DateTime.Now:HHmmss.fff}-{Guid.NewGuid():N}"[..19]));
+            foreach (var part in text.Split(boundary).Where(p => p.Contains("\r\n\r\n")))
+            {
+                var head = part[..part.IndexOf("\r\n\r\n", StringComparison.Ordinal)];
+                var fileName = Regex.Match(head, "filename=\"([^\"]+)\"");
+                var content = part[(head.Length + 4)..].TrimEnd('\r', '\n');
+                var file = fileName.Success ? fileName.Groups[1].Value : Regex.Match(head, "name=\"([^\"]+)\"").Groups[1].Value + ".txt";
+                File.WriteAllBytes(Path.Combine(folder.FullName, string.Concat(file.Split(Path.GetInvalidFileNameChars()))), Encoding.Latin1.GetBytes(content));
+                if (head.Contains("Subject"))
+                {
+                    Program.Log($"[http] error report \"{content}\" in {folder.FullName}");
+                }
+            }
+            return "{}";
+        }
+
         private void Answer(HttpListenerContext context)
         {
             var path = context.Request.Url!.AbsolutePath;
@@ -66,6 +96,10 @@ namespace Server
             else if (context.Request.HttpMethod == "GET" && path == _settings.MaintenanceUrl.AbsolutePath)
             {
                 body = Maintenance();
+            }
+            else if (context.Request.HttpMethod == "POST" && path == _settings.ReportUrl?.AbsolutePath)
+            {
+                body = KeepReport(context.Request);
             }
             Program.Log($"[http] {context.Request.HttpMethod} {path} -> {(body == null ? 404 : 200)}");
             using var response = context.Response;

@@ -73,7 +73,7 @@ namespace Server
                 stop.CancelAfter(runFor.Value);
             }
 
-            using var http = new HttpFiles(settings, state);
+            using var http = new HttpFiles(settings, state, Path.Combine(Path.GetDirectoryName(Path.GetFullPath(trustFile))!, "reports"));
             http.Start();
             var listeners = new[]
             {

@@ -15,6 +15,8 @@ namespace Server
         public int HubPort { get; private init; }
         public Uri ProxyListUrl { get; private init; }
         public Uri MaintenanceUrl { get; private init; }
+        /// <summary>Where the app posts its error reports (CBraltarUrl).</summary>
+        public Uri ReportUrl { get; private init; }
         public string PlantId { get; private init; }
         public string ApplicationId { get; private init; }
         public string BrokerName { get; private init; }
@@ -33,11 +35,12 @@ namespace Server
                 HubPort = (int)json["HubWebSocketPort"],
                 ProxyListUrl = new Uri((string)json["ProxyListUrl"]),
                 MaintenanceUrl = new Uri((string)json["MaintenanceUrl"]),
+                ReportUrl = new Uri((string)json["CBraltarUrl"]),
                 PlantId = (string)json["PlantId"],
                 ApplicationId = (string)json["ApplicationId"],
                 BrokerName = (string)json["ImmutableSimplifiedBrokerName"]
             };
-            foreach (var uri in new[] { settings.ProxyListUrl, settings.MaintenanceUrl })
+            foreach (var uri in new[] { settings.ProxyListUrl, settings.MaintenanceUrl, settings.ReportUrl })
             {
                 if (!IPAddress.IsLoopback(address) || !IsLoopback(uri.Host))
                 {

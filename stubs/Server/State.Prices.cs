@@ -10,8 +10,8 @@ namespace Server
 
     /// <summary>
     /// Prices: a seeded random walk per symbol, the same at the same time for the same seed (data's PriceSeed). The
-    /// walk is built in three levels in log-price around the symbol's base price: a day walk from 2026-01-01, minutes
-    /// bridged between day opens, ticks of 500 ms bridged between minute opens. The walk is the bid; the ask adds the
+    /// walk is built in three levels in log-price around the symbol's base price: day opens (each day's noise, pulled
+    /// back towards the base), minutes bridged between day opens, ticks of 500 ms bridged between minute opens. The walk is the bid; the ask adds the
     /// spread. <see cref="QuoteChanged"/> is raised every 500 ms for each symbol whose price moved, once anyone listens.
     /// </summary>
     public sealed partial class State
@@ -19,14 +19,15 @@ namespace Server
         public const int TickMilliseconds = 500;
         private const int TicksPerMinute = 60000 / TickMilliseconds;
         private const int MinutesPerDay = 1440;
-        private static readonly DateTime WalkOrigin = new(2026, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         /// <summary>The walk's history reaches this far back.</summary>
         private static readonly TimeSpan History = TimeSpan.FromDays(730);
+        /// <summary>Days of noise a day open remembers, and the share of the distance to the base price it gives back a day.</summary>
+        private const int DayMemory = 250;
+        private const double DayReversion = 0.02;
 
         private readonly object _pricesLock = new();
         private readonly Dictionary<(long, int), double> _dayOpens = new();
         private readonly Dictionary<(long, int), DayOfWalk> _days = new();
-        private readonly Dictionary<(long, int), DaySummary> _daySummaries = new();
         private readonly Dictionary<long, (decimal Bid, decimal Ask)> _lastQuotes = new();
         private Timer _ticker;
         private Action<long, decimal, decimal> _quoteChanged;
@@ -102,7 +103,7 @@ namespace Server
             {
                 for (; start <= to; start = NextBarStart(period, start))
                 {
-                    bars.Add(BarOf(symbol, start, NextBarStart(period, start), now));
+                    bars.Add(BarOf(symbol, start, NextBarStart(period, start), now, IsFine(period)));
                 }
             }
             return bars.ToArray();
@@ -120,7 +121,7 @@ namespace Server
             var start = BarStart(period, now);
             lock (_pricesLock)
             {
-                return BarOf(symbol, start, NextBarStart(period, start), now);
+                return BarOf(symbol, start, NextBarStart(period, start), now, IsFine(period));
             }
         }
 
@@ -147,6 +148,8 @@ namespace Server
             ProtoTrendbarPeriod.W1 => start.AddDays(7),
             _ => start.AddMinutes(MinutesOf(period))
         };
+
+        private static bool IsFine(ProtoTrendbarPeriod period) => period < ProtoTrendbarPeriod.H1;
 
         private static int MinutesOf(ProtoTrendbarPeriod period) => period switch
         {
@@ -201,35 +204,44 @@ namespace Server
             }
         }
 
-        private Bar BarOf(Symbol symbol, DateTime start, DateTime end, DateTime now)
+        /// <summary>
+        /// A bar from the walk. Bars under an hour take each minute's high and low from its ticks; longer ones take them
+        /// from the minute opens (cheap over months). The minute open now always adds its ticks up to now.
+        /// </summary>
+        private Bar BarOf(Symbol symbol, DateTime start, DateTime end, DateTime now, bool fine)
         {
             var lastTick = TickIndex(now);
             var firstMinute = MinuteIndex(start);
             var endMinute = MinuteIndex(end);
-            var nowMinute = lastTick / TicksPerMinute;
-            double open = MinuteOpen(symbol, firstMinute), high = double.MinValue, low = double.MaxValue, close = open;
+            var nowMinute = FloorDiv(lastTick, TicksPerMinute);
+            double open = MinuteOpen(symbol, firstMinute), high = open, low = open, close = open;
             long volume = 0;
             var minute = firstMinute;
             while (minute < endMinute && minute < nowMinute)
             {
                 var day = FloorDiv(minute, MinutesPerDay);
                 var dayStart = (long)day * MinutesPerDay;
-                if (minute == dayStart && endMinute >= dayStart + MinutesPerDay && nowMinute >= dayStart + MinutesPerDay)
+                var walk = Day(symbol, day);
+                if (!fine && minute == dayStart && endMinute >= dayStart + MinutesPerDay && nowMinute >= dayStart + MinutesPerDay)
                 {
-                    var summary = Summary(symbol, day);
-                    high = Math.Max(high, summary.High);
-                    low = Math.Min(low, summary.Low);
-                    close = summary.Close;
-                    volume += summary.Volume;
+                    high = Math.Max(high, walk.DayHigh);
+                    low = Math.Min(low, walk.DayLow);
+                    close = walk.Open[MinutesPerDay];
+                    volume += (long)MinutesPerDay * TicksPerMinute;
                     minute += MinutesPerDay;
                     continue;
                 }
-                var walk = Day(symbol, day);
                 var index = (int)(minute - dayStart);
-                high = Math.Max(high, walk.High[index]);
-                low = Math.Min(low, walk.Low[index]);
+                if (fine)
+                {
+                    var ticks = Ticks(symbol, day, walk);
+                    high = Math.Max(high, ticks.High[index]);
+                    low = Math.Min(low, ticks.Low[index]);
+                }
                 close = walk.Open[index + 1];
-                volume += walk.Volume[index];
+                high = Math.Max(high, close);
+                low = Math.Min(low, close);
+                volume += TicksPerMinute;
                 minute++;
             }
             if (minute < endMinute && minute == nowMinute)
@@ -244,8 +256,6 @@ namespace Server
                 close = path[ticks];
                 volume += ticks + 1;
             }
-            high = Math.Max(high, open);
-            low = Math.Min(low, open);
             return new Bar(start, PriceOf(symbol, open), PriceOf(symbol, high), PriceOf(symbol, low), PriceOf(symbol, close), Math.Max(volume, 1));
         }
 
@@ -275,32 +285,29 @@ namespace Server
         }
 
         /// <summary>The walk's 121 tick values of a minute, from its open to the next minute's open.</summary>
-        private double[] TickPath(Symbol symbol, long minute)
+        private double[] TickPath(Symbol symbol, long minute) =>
+            TickPath(symbol, minute, MinuteOpen(symbol, minute), MinuteOpen(symbol, minute + 1));
+
+        private double[] TickPath(Symbol symbol, long minute, double open, double next)
         {
             var sigma = symbol.DailyVolatility / Math.Sqrt(MinutesPerDay) / Math.Sqrt(TicksPerMinute);
-            return Bridge(symbol, 3, minute * TicksPerMinute, TicksPerMinute, MinuteOpen(symbol, minute), MinuteOpen(symbol, minute + 1), sigma);
+            return Bridge(symbol, 3, minute * TicksPerMinute, TicksPerMinute, open, next, sigma);
         }
 
-        /// <summary>Log-price of the day's first minute (days counted from 1970-01-01).</summary>
+        /// <summary>
+        /// Log-price of the day's first minute (days counted from 1970-01-01): each day moves by its own noise and is
+        /// pulled back a little towards the base price, so the walk stays near it (a sum of past noises, fading).
+        /// </summary>
         private double DayOpen(Symbol symbol, int day)
         {
-            var origin = (int)(WalkOrigin - DateTime.UnixEpoch).TotalDays;
             if (_dayOpens.TryGetValue((symbol.SymbolId, day), out var known))
             {
                 return known;
             }
-            double x;
-            if (day == origin)
+            double x = 0, weight = 1;
+            for (var back = 1; back <= DayMemory; back++, weight *= 1 - DayReversion)
             {
-                x = 0;
-            }
-            else if (day > origin)
-            {
-                x = DayOpen(symbol, day - 1) + symbol.DailyVolatility * Normal(symbol, 1, day - 1);
-            }
-            else
-            {
-                x = DayOpen(symbol, day + 1) - symbol.DailyVolatility * Normal(symbol, 1, day);
+                x += weight * symbol.DailyVolatility * Normal(symbol, 1, day - back);
             }
             _dayOpens[(symbol.SymbolId, day)] = x;
             return x;
@@ -312,41 +319,35 @@ namespace Server
             {
                 return known;
             }
-            if (_days.Count > 400)
+            if (_days.Count > 20000)
             {
                 _days.Clear();
             }
-            var from = DayOpen(symbol, day);
             var sigma = symbol.DailyVolatility / Math.Sqrt(MinutesPerDay);
-            var walk = new DayOfWalk
-            {
-                Open = Bridge(symbol, 2, (long)day * MinutesPerDay, MinutesPerDay, from, DayOpen(symbol, day + 1), sigma),
-                High = new double[MinutesPerDay],
-                Low = new double[MinutesPerDay],
-                Volume = new long[MinutesPerDay]
-            };
+            var open = Bridge(symbol, 2, (long)day * MinutesPerDay, MinutesPerDay, DayOpen(symbol, day), DayOpen(symbol, day + 1), sigma);
+            var walk = new DayOfWalk { Open = open, DayHigh = open.Max(), DayLow = open.Min() };
             _days[(symbol.SymbolId, day)] = walk;
-            var tickSigma = sigma / Math.Sqrt(TicksPerMinute);
-            for (var m = 0; m < MinutesPerDay; m++)
-            {
-                var minute = (long)day * MinutesPerDay + m;
-                var path = Bridge(symbol, 3, minute * TicksPerMinute, TicksPerMinute, walk.Open[m], walk.Open[m + 1], tickSigma);
-                walk.High[m] = path.Max();
-                walk.Low[m] = path.Min();
-                walk.Volume[m] = TicksPerMinute;
-            }
             return walk;
         }
 
-        private DaySummary Summary(Symbol symbol, int day)
+        /// <summary>Each minute's high and low over its ticks (computed once per day when first needed).</summary>
+        private DayOfWalk Ticks(Symbol symbol, int day, DayOfWalk walk)
         {
-            if (!_daySummaries.TryGetValue((symbol.SymbolId, day), out var summary))
+            if (walk.High != null)
             {
-                var walk = Day(symbol, day);
-                summary = new DaySummary(walk.High.Max(), walk.Low.Min(), walk.Open[MinutesPerDay], walk.Volume.Sum());
-                _daySummaries[(symbol.SymbolId, day)] = summary;
+                return walk;
             }
-            return summary;
+            var high = new double[MinutesPerDay];
+            var low = new double[MinutesPerDay];
+            for (var m = 0; m < MinutesPerDay; m++)
+            {
+                var path = TickPath(symbol, (long)day * MinutesPerDay + m, walk.Open[m], walk.Open[m + 1]);
+                high[m] = path.Max();
+                low[m] = path.Min();
+            }
+            walk.Low = low;
+            walk.High = high;
+            return walk;
         }
 
         /// <summary>
@@ -385,11 +386,10 @@ namespace Server
         private sealed class DayOfWalk
         {
             public double[] Open;
+            public double DayHigh;
+            public double DayLow;
             public double[] High;
             public double[] Low;
-            public long[] Volume;
         }
-
-        private readonly record struct DaySummary(double High, double Low, double Close, long Volume);
     }
 }

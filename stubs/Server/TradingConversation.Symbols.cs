@@ -218,7 +218,8 @@ namespace Server
                 Favorite = symbol.Popular,
                 EnableShortSelling = true,
                 LeverageId = (long)DynamicLeverageId,
-                TradingMode = ProtoTradingMode.Enabled
+                TradingMode = ProtoTradingMode.Enabled,
+                DistanceSetIn = ProtoSymbolDistanceType.PosPoints
             };
             proto.Schedule.Add(new ProtoInterval { StartSecond = 0, EndSecond = WeekSeconds });
             return proto;

@@ -14,7 +14,7 @@ namespace Mobile.Infrastructure.Extensions
         {
             switch (protoJMProviderStatus)
             {
-                case ProtoJMProviderStatus.Updated: return StrategyProviderStatus.StrategyProvider;
+                case ProtoJMProviderStatus.Updated: return StrategyProviderStatus.Started;
                 case ProtoJMProviderStatus.NotUpdated: return StrategyProviderStatus.NotStrategyProvider;
                 case ProtoJMProviderStatus.NotActivated: return StrategyProviderStatus.NotActivated;
                 case ProtoJMProviderStatus.Blocked: return StrategyProviderStatus.Disabled;

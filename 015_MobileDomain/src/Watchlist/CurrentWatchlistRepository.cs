@@ -55,7 +55,6 @@ namespace Mobile.Domain.Watchlist
             _hubCloudWatchlistRepository.IsReadyChanged += UpdateState;
             _hubCloudWatchlistRepository.Watchlists.Changed += UpdateState;
             _popularMarketsWatchlistRepository.IsReadyChanged += UpdateState;
-            System.Console.Error.WriteLine("DBGC subscribed");
         }
 
         private bool AreRepositoriesReady => _hubCloudWatchlistRepository.IsReady && _popularMarketsWatchlistRepository.IsReady;
@@ -109,7 +108,6 @@ namespace Mobile.Domain.Watchlist
         /// </summary>
         private void UpdateState()
         {
-            System.Console.Error.WriteLine($"DBGC {GetHashCode()} pm={_popularMarketsWatchlistRepository.GetHashCode()} hub={_hubCloudWatchlistRepository.IsReady} popular={_popularMarketsWatchlistRepository.IsReady}");
             if (AreRepositoriesReady)
             {
                 var watchlist = _hubCloudWatchlistRepository.Watchlists.FirstOrDefault(wl => wl.Key == _memento.SelectedWatchlistKey);

@@ -61,6 +61,15 @@ namespace Mobile.Droid.miriNex.Converters
                 case TabToolbarItemKind.Accounts:
                     return Resource.Drawable.accounts;
 
+                case TabToolbarItemKind.MarkFavorite:
+                    return Resource.Drawable.ic_off_favorite;
+
+                case TabToolbarItemKind.UnmarkFavorite:
+                    return Resource.Drawable.ic_favorite;
+
+                case TabToolbarItemKind.Share:
+                    return Resource.Drawable.ic_share;
+
                 // Kinds without an icon here, such as SocialNetworks or CopyOn handled by the menu
                 // converter, throw.
                 default:

@@ -7,6 +7,7 @@ namespace Client.Tests.MobileDroid
     /// J2-J6 (social sign-in, sign-up, forgotten password, app language, EULA) and J65-J67 (settings kept after the app
     /// is started again), each with its own user of stubs/Server/data.json (password account1234); the Google and
     /// Facebook users are the device's own accounts (stubs/GooglePlayServices, stubs/Xamarin.Facebook).
+    /// The runs that act on the first screen let the app finish its start first ("wait 3").
     /// </summary>
     public class AccountJobsTests
     {
@@ -18,8 +19,8 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J2_SignInWithGoogleOrFacebook_OpensThatUsersAccount()
         {
-            var google = OnDevice.LastScreen(OnDevice.Run("tap SignUpWithGoogleButton", "wait 6"));
-            var facebook = OnDevice.LastScreen(OnDevice.Run("tap SignUpWithFacebookButton", "wait 6"));
+            var google = OnDevice.LastScreen(OnDevice.Run("wait 3", "tap SignUpWithGoogleButton", "wait 6"));
+            var facebook = OnDevice.LastScreen(OnDevice.Run("wait 3", "tap SignUpWithFacebookButton", "wait 6"));
 
             Assert.Contains("LinkedTraderAccountLogin TextView \"Demo USD\"", google);
             Assert.Contains("LinkedTraderAccountLogin TextView \"Demo GBP\"", facebook);
@@ -28,7 +29,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J3_SignUp_SignsTheNewIdInAndAsksForTheEula()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run("type EmailOrCTraderIdDecoratedEditText signup@example.com",
+            var screen = OnDevice.LastScreen(OnDevice.Run("wait 3", "type EmailOrCTraderIdDecoratedEditText signup@example.com",
                 "type PasswordDecoratedEditText signup1234", "tap SignUpButton", "wait 6"));
 
             Assert.Contains("TradeAppMenuItem", screen);
@@ -38,7 +39,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J4_ForgotPassword_SendsTheResetLink()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run("tap LogInClickableTextView", "tap ForgotPasswordHyperlink",
+            var screen = OnDevice.LastScreen(OnDevice.Run("wait 3", "tap LogInClickableTextView", "tap ForgotPasswordHyperlink",
                 "type forget_password_name forgot@example.com", "tap forget_password_reset", "wait 5"));
 
             Assert.Contains("Account Exists For forgot@example.com Password Reset Link Will Be Sent", screen);
@@ -104,7 +105,7 @@ namespace Client.Tests.MobileDroid
             OnDevice.Run(install, SignedIn("lots@example.com", Settings.Concat([
                 "tap main_screen_tab_layout#2", "tap AssetClassOptionSpinner#1", "tap \"Lots In Plural\"", "wait 62"]).ToArray()));
 
-            var screen = OnDevice.LastScreen(OnDevice.Run(install, new[] { "wait 6" }.Concat(Settings).Append("tap main_screen_tab_layout#2").ToArray()));
+            var screen = OnDevice.LastScreen(OnDevice.Run(install, new[] { "wait 8" }.Concat(Settings).Append("tap main_screen_tab_layout#2").ToArray()));
 
             Assert.Contains("TextView \"Lots In Plural\"", screen);
         }

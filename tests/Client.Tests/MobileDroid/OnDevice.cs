@@ -93,7 +93,8 @@ namespace Client.Tests.MobileDroid
                          typeof(global::Server.Program).Assembly.Location,
                          "--settings", Path.Combine(AppContext.BaseDirectory, "Assets", "BuildConfiguration.json"),
                          "--data", Source("stubs/Server/data.json"),
-                         "--trust-file", trustFile
+                         "--trust-file", trustFile,
+                         "--for", "1800" // ends by itself should the test run be stopped before it ends the server
                      })
             {
                 start.ArgumentList.Add(argument);

@@ -42,7 +42,7 @@ namespace Common.Domain.CId.Watchlist
             // are notified on every call, even when nothing changed.
             Symbols = symbols;
             // Notification happens after Symbols is assigned, so listeners see the new list.
-            _symbolsChangedEvent.ForEachListener(l => { System.Console.Error.WriteLine("DBGC listener " + l.GetType()); l.OnSymbolsChanged(Key); System.Console.Error.WriteLine("DBGC done " + l.GetType()); });
+            _symbolsChangedEvent.ForEachListener(l => l.OnSymbolsChanged(Key));
         }
 
         private readonly Event<ISymbolsChangedEventListener> _symbolsChangedEvent = new Event<ISymbolsChangedEventListener>();

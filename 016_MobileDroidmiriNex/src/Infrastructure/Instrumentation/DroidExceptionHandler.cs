@@ -83,7 +83,6 @@ namespace Mobile.Droid.miriNex.Infrastructure.Instrumentation
         protected override void ExtraLogIfExceptionIsPlatformSpecific(Exception exception)
         {
             base.ExtraLogIfExceptionIsPlatformSpecific(exception);
-            System.Console.Error.WriteLine("DBGH " + exception);
             // A Java throwable gets a formatted digest as a warning, on top of the base class
             // logging.
             if (exception is Java.Lang.Throwable javaException)

@@ -68,7 +68,6 @@ namespace Common.Infrastructure.Server.Symbol.LightSymbols
         /// </summary>
         private void TryToTranslateLightSymbols()
         {
-            System.Console.Error.WriteLine($"DBGC translator={_lightSymbolTranslator.IsReady} response={_response != null}");
             if (_lightSymbolTranslator.IsReady == false || _response == null)
             {
                 return;

@@ -41,26 +41,20 @@ namespace Common.Infrastructure.Server.Connection.CId.Watchlist
         }
         
         private void UpdateWatchlistModel() {
-            System.Console.Error.WriteLine($"DBGC {GetHashCode()} popular={_lazyPopularLightSymbolRepository.IsReady} country={_popularMarketsPerCountryRepository.IsReady}");
             if (!AreDependenciesReady()) {
                 IsReady = false;
                 return;
             }
-            string[] symbolNames;
-            try { symbolNames = _popularMarketsPerCountryRepository.GetSymbolNames(); } catch (System.Exception e) { System.Console.Error.WriteLine("DBGC " + e); throw; }
+            var symbolNames = _popularMarketsPerCountryRepository.GetSymbolNames();
 
-            System.Console.Error.WriteLine("DBGC names " + (symbolNames == null ? "null" : symbolNames.Length.ToString()));
             // No country list and no default gives every enabled popular symbol instead of an
             // empty watchlist.
-            if (!symbolNames.Any()) {
+            if (symbolNames == null || !symbolNames.Any()) {
                 symbolNames = _lazyPopularLightSymbolRepository.EnabledSymbols.Select(model => model.Name).ToArray();
             }
 
-            try {
             _watchlistModel.Update(symbolNames);
             IsReady = true;
-            System.Console.Error.WriteLine($"DBGC set {IsReady}");
-            } catch (System.Exception e) { System.Console.Error.WriteLine("DBGC " + e); throw; }
         }
 
         private bool AreDependenciesReady() => _lazyPopularLightSymbolRepository.IsReady && _popularMarketsPerCountryRepository.IsReady;

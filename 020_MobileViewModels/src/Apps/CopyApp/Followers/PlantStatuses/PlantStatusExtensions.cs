@@ -23,6 +23,10 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.PlantStatuses
                 case PlantStatus.Guest:
                     return MobileStrings.Copy_GuestMember;
                 case PlantStatus.Unknown:
+                case PlantStatus.Registered:
+                case PlantStatus.Moderated:
+                case PlantStatus.NotModerated:
+                case PlantStatus.Removed:
                     return null;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(plantStatus));
@@ -46,6 +50,10 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.PlantStatuses
                 case PlantStatus.Guest:
                     return MobileStrings.Copy_GuestBrokerWithDescription;
                 case PlantStatus.Unknown:
+                case PlantStatus.Registered:
+                case PlantStatus.Moderated:
+                case PlantStatus.NotModerated:
+                case PlantStatus.Removed:
                     return null;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(plantStatus));
