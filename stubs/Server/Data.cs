@@ -12,6 +12,8 @@ namespace Server
         public string AllowedApplicationVersion { get; set; }
         /// <summary>Version of the hub's interface settings.</summary>
         public string GuiSettingsVersion { get; set; }
+        /// <summary>The broker's interface settings (023 GUISettings, in the app's JSON form), sent on request.</summary>
+        public Newtonsoft.Json.Linq.JObject GuiSettings { get; set; } = new();
         /// <summary>Version the trading server reports.</summary>
         public string ServerVersion { get; set; }
         public List<User> Users { get; set; } = new();

@@ -1,3 +1,5 @@
+using System.IO.Compression;
+using System.Text;
 using System.Text.RegularExpressions;
 using Core.Connection.Protobuf.CId.Messages;
 
@@ -89,9 +91,15 @@ namespace Server
                     Connection.Send(new ProtoCIDGuiSettingsVersionRes { CurrentVersion = State.Data.GuiSettingsVersion }, id);
                     return true;
                 case ProtoCIDGetGuiSettingsReq:
-                    // The stand-in's settings are those the app ships (same version); it keeps no other body.
-                    Connection.Send(Error("CH_GUI_SETTINGS_NOT_FOUND",
-                        $"The stand-in has interface settings version {State.Data.GuiSettingsVersion} only, as the app ships them"), id);
+                    // The broker's interface settings: the data's document, zlib-compressed as 023 GuiSettingsTranslator reads it.
+                    using (var zipped = new MemoryStream())
+                    {
+                        using (var zlib = new ZLibStream(zipped, CompressionLevel.Optimal))
+                        {
+                            zlib.Write(Encoding.UTF8.GetBytes(State.Data.GuiSettings.ToString(Newtonsoft.Json.Formatting.None)));
+                        }
+                        Connection.Send(new ProtoCIDGetGuiSettingsRes { CurrentVersion = State.Data.GuiSettingsVersion, Settings = zipped.ToArray() }, id);
+                    }
                     return true;
                 case ProtoCHPellaroTraderAccountListReq:
                     if (SignedIn(id))

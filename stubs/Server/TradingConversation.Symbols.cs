@@ -219,7 +219,9 @@ namespace Server
                 EnableShortSelling = true,
                 LeverageId = (long)DynamicLeverageId,
                 TradingMode = ProtoTradingMode.Enabled,
-                DistanceSetIn = ProtoSymbolDistanceType.PosPoints
+                DistanceSetIn = ProtoSymbolDistanceType.PosPoints,
+                CommissionType = ProtoCommissionType.UsdPerMillionUsdVolume,
+                MinCommissionType = ProtoMinCommissionType.Asset
             };
             proto.Schedule.Add(new ProtoInterval { StartSecond = 0, EndSecond = WeekSeconds });
             return proto;
@@ -272,7 +274,8 @@ namespace Server
             DisplayName = asset.Name,
             Digits = asset.Digits,
             Depositable = true,
-            DepositAsset = true
+            DepositAsset = true,
+            Type = asset.Name is "XAU" or "XAG" ? ProtoAssetType.PROTO_COMMODITY : ProtoAssetType.PROTO_FOREX
         };
     }
 }

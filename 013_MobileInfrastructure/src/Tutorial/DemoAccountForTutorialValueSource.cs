@@ -14,6 +14,18 @@ namespace Mobile.Infrastructure.Tutorial
     {
         private readonly Common.Domain.Account.ITradingAccountInfo _tradingAccountInfo;
         private readonly ILoginableLinkedAccountRepository _loginableLinkedAccountRepository;
+
+        public DemoAccountForTutorialValueSource(Common.Domain.Account.ITradingAccountInfo tradingAccountInfo,
+            ILoginableLinkedAccountRepository loginableLinkedAccountRepository)
+        {
+            _tradingAccountInfo = tradingAccountInfo;
+            _loginableLinkedAccountRepository = loginableLinkedAccountRepository;
+            _tradingAccountInfo.LoginChanged += Invalidate;
+            _loginableLinkedAccountRepository.IsReadyChanged += Invalidate;
+            _loginableLinkedAccountRepository.Accounts.Changed += Invalidate;
+            _loginableLinkedAccountRepository.AccountUpdated += _ => Invalidate();
+        }
+
         // Null until the linked account repository is ready, and also when no account qualifies: a
         // full-access, non-limited-risk demo other than the logged-in one.
         protected override ICIdTraderAccount CalculateValue()

@@ -12,6 +12,14 @@ namespace Mobile.Infrastructure.Tutorial
     public class HasLiveAccountValueSource : ValueSource<bool?>, IHasLiveAccountValueSource
     {
         private readonly ILoginableLinkedAccountRepository _loginableLinkedAccountRepository;
+
+        public HasLiveAccountValueSource(ILoginableLinkedAccountRepository loginableLinkedAccountRepository)
+        {
+            _loginableLinkedAccountRepository = loginableLinkedAccountRepository;
+            _loginableLinkedAccountRepository.IsReadyChanged += Invalidate;
+            _loginableLinkedAccountRepository.Accounts.Changed += Invalidate;
+        }
+
         // Null means the repository is not ready yet, kept distinct from false, which means no
         // live account.
         protected override bool? CalculateValue()

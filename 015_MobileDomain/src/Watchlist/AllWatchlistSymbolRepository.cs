@@ -101,7 +101,7 @@ namespace Mobile.Domain.Watchlist
 		private IEnumerable<string> GetPopularMarketSymbolNames()
 		{
 			IEnumerable<string> symbolNames = _popularMarketsPerCountryRepository.GetSymbolNames();
-			if (!symbolNames.Any())
+			if (symbolNames == null || !symbolNames.Any())
 			{
 				symbolNames = _lazyPopularLightSymbolRepository.EnabledSymbols.Select(s => s.Name);
 			}

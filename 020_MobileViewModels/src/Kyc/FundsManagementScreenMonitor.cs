@@ -43,7 +43,7 @@ namespace Mobile.ViewModels.Kyc
 		private async System.Threading.Tasks.Task RedirectIfNeeded(IPublicCancellationToken publicCancellationToken)
 		{
 			// The calculator receives null for its first argument.
-			if (await _fundsManagementActionCalculator.GetAvailableFundsManagementAction(null, publicCancellationToken) == FundsManagementAction.Fallback)
+			if (await _fundsManagementActionCalculator.GetAvailableFundsManagementAction(null, publicCancellationToken) != FundsManagementAction.Fallback)
 				return;
 
 			await _multiAppNavigationService.NavigateTo(AppKind.FundsManagement, null, publicCancellationToken);

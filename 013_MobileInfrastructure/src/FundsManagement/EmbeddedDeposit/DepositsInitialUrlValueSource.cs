@@ -36,6 +36,27 @@ namespace Mobile.Infrastructure.FundsManagement.EmbeddedDeposit
         private readonly ITradingAccountInfo _tradingAccountInfo;
         private readonly IUrlLinkWithParametersBuilder _urlLinkWithParametersBuilder;
 
+        public DepositsInitialUrlValueSource(decimal? amount, IBuildConfiguration buildConfiguration,
+            ICIdMainConnectionStatusProvider cIdMainConnectionStatusProvider, ICurrentCultureService currentCultureService,
+            IDepositAssetProvider depositAssetProvider, IDeviceInfoService deviceInfoService,
+            ICachedGuiSettings<JurisdictionSection> jurisdictionGuiSettings, IKycProfile kycProfile,
+            IServerConnectionStatusProvider serverConnectionStatusProvider, IThemeProvider themeProvider,
+            ITradingAccountInfo tradingAccountInfo, IUrlLinkWithParametersBuilder urlLinkWithParametersBuilder)
+        {
+            _amount = amount;
+            _buildConfiguration = buildConfiguration;
+            _cIdMainConnectionStatusProvider = cIdMainConnectionStatusProvider;
+            _currentCultureService = currentCultureService;
+            _depositAssetProvider = depositAssetProvider;
+            _deviceInfoService = deviceInfoService;
+            _jurisdictionGuiSettings = jurisdictionGuiSettings;
+            _kycProfile = kycProfile;
+            _serverConnectionStatusProvider = serverConnectionStatusProvider;
+            _themeProvider = themeProvider;
+            _tradingAccountInfo = tradingAccountInfo;
+            _urlLinkWithParametersBuilder = urlLinkWithParametersBuilder;
+        }
+
         /// <summary>
         /// Builds the prefilled deposit page address. An empty string means no deposit URL is
         /// configured.

@@ -29,6 +29,21 @@ namespace Mobile.Infrastructure.FundsManagement.EmbeddedWithdrawal
         private readonly ITradingAccountInfo _tradingAccountInfo;
         private readonly IUrlLinkWithParametersBuilder _urlLinkWithParametersBuilder;
 
+        public WithdrawalInitialUrlValueSource(IBuildConfiguration buildConfiguration, ICurrentCultureService currentCultureService,
+            IDepositAssetProvider depositAssetProvider, IKycProfile kycProfile,
+            IServerConnectionStatusProvider serverConnectionStatusProvider, IThemeProvider themeProvider,
+            ITradingAccountInfo tradingAccountInfo, IUrlLinkWithParametersBuilder urlLinkWithParametersBuilder)
+        {
+            _buildConfiguration = buildConfiguration;
+            _currentCultureService = currentCultureService;
+            _depositAssetProvider = depositAssetProvider;
+            _kycProfile = kycProfile;
+            _serverConnectionStatusProvider = serverConnectionStatusProvider;
+            _themeProvider = themeProvider;
+            _tradingAccountInfo = tradingAccountInfo;
+            _urlLinkWithParametersBuilder = urlLinkWithParametersBuilder;
+        }
+
         /// <summary>
         /// Builds the prefilled withdrawal page address. An empty string means no withdrawal URL is
         /// configured.

@@ -8,6 +8,7 @@ using Core.Container.Attributes;
 using Common.Domain.ValueSources;
 using Mobile.AlgoModel.DataManager;
 using Common.Domain.DataSeries;
+using Core.Framework.Extension.Threading;
 
 namespace Mobile.ViewModels.Chart.Panels.Title.CurrentBar
 {
@@ -41,7 +42,7 @@ namespace Mobile.ViewModels.Chart.Panels.Title.CurrentBar
             // Invalidated on this source is turned into a PropertyChanged for Color, which reads
             // the current value on each access.
             _colorValueSource = marketSnapshotColorValueSourceFactory
-                .Create(_barComponent, _panelContext.ChartContext).AsEager();
+                .Create(_barComponent, _panelContext.ChartContext).AsEager(ThreadKind.UI);
             _colorValueSource.Invalidated += OnColorInvalidated;
             // Values refresh both when the selection moves and when data changes under a fixed
             // selection.
