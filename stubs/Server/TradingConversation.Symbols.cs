@@ -202,6 +202,7 @@ namespace Server
                 SymbolId = symbol.SymbolId,
                 Name = symbol.Name,
                 Enabled = true,
+                LpEnabled = true,
                 BaseAssetId = State.AssetNamed(symbol.BaseAsset)?.AssetId ?? 0,
                 QuoteAssetId = State.AssetNamed(symbol.QuoteAsset)?.AssetId ?? 0,
                 SymbolCategoryId = symbol.CategoryId,

@@ -59,7 +59,7 @@ namespace Mobile.Infrastructure.Container
             // ISymbolOverviewQuickTradeMainTabViewModel does not match this branch, so this method
             // returns EmptyArray for it.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.SymbolOverviewQuickTradeMainTabViewModel")    //4                                           
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.SymbolOverviewQuickTradeMainTabViewModel), InstanceKind.Single, Owned.ByContainer, new[] { typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.ISymbolOverviewQuickTradeMainTabViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.SymbolOverviewQuickTradeMainTabViewModel) });
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.SymbolOverviewQuickTradeMainTabViewModel), InstanceKind.PerDependency, Owned.Externally, new[] { typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.ISymbolOverviewQuickTradeMainTabViewModel), typeof(Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab.SymbolOverviewQuickTradeMainTabViewModel) });
             return EmptyArray;
         }
         static SingleThreadComponentRegistration[] GetRegistrations67(Type serviceType)

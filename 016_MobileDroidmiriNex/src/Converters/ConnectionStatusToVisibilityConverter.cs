@@ -20,6 +20,7 @@ namespace Mobile.Droid.miriNex.Converters
             switch (value)
             {
 
+                case ConnectionStatusType.Connected:
                 case ConnectionStatusType.NotInitialized:
                     return ViewStates.Gone;
 

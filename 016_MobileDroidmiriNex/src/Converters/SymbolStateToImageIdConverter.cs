@@ -25,18 +25,24 @@ namespace Mobile.Droid.miriNex.Converters
             switch (symbolStatusIcon)
             {
                 case SymbolStatusIcon.Invisible:
+                case SymbolStatusIcon.Unknown:
                     return Resource.Drawable.ic_empty_placeholder;
                 case SymbolStatusIcon.Available:
+                case SymbolStatusIcon.Open:
                     return Resource.Drawable.ic_available;
                 case SymbolStatusIcon.Unavailable:
+                case SymbolStatusIcon.Closed:
+                case SymbolStatusIcon.PendingOrdersAvailable:
                     return Resource.Drawable.ic_unavailable;
                 case SymbolStatusIcon.OpeningSoon:
                     return Resource.Drawable.ic_opening_soon;
                 case SymbolStatusIcon.Weekend:
+                case SymbolStatusIcon.MarketBreak:
                     return Resource.Drawable.ic_weekend;
                 case SymbolStatusIcon.Auction:
                     return Resource.Drawable.ic_auction;
                 case SymbolStatusIcon.ClosingOnly:
+                case SymbolStatusIcon.LongOnly:
                     return Resource.Drawable.ic_closing_only;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(symbolStatusIcon));

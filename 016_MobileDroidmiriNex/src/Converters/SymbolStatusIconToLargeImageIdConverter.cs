@@ -27,18 +27,24 @@ namespace Mobile.Droid.miriNex.Converters
             switch (value)
             {
                 case SymbolStatusIcon.Invisible:
+                case SymbolStatusIcon.Unknown:
                     return Resource.Drawable.ic_empty_placeholder;
                 case SymbolStatusIcon.Available:
+                case SymbolStatusIcon.Open:
                     return Resource.Drawable.ic_available_large;
                 case SymbolStatusIcon.Unavailable:
+                case SymbolStatusIcon.Closed:
+                case SymbolStatusIcon.PendingOrdersAvailable:
                     return Resource.Drawable.ic_unavailable_large;
                 case SymbolStatusIcon.OpeningSoon:
                     return Resource.Drawable.ic_opening_soon_large;
                 case SymbolStatusIcon.Weekend:
+                case SymbolStatusIcon.MarketBreak:
                     return Resource.Drawable.ic_weekend_large;
                 case SymbolStatusIcon.Auction:
                     return Resource.Drawable.ic_auction_large;
                 case SymbolStatusIcon.ClosingOnly:
+                case SymbolStatusIcon.LongOnly:
                     return Resource.Drawable.ic_closing_only_large;
                 default:
                     // Unlike the other throws, this one does not pass the offending value.

@@ -218,7 +218,7 @@ namespace Mobile.ViewModels.Main
             }
             catch (Exception exception)
             {
-                _initializationTaskCompletionSource.TrySetException(exception);System.Console.Error.WriteLine("DBGI "+exception);
+                _initializationTaskCompletionSource.TrySetException(exception);
                 // Rethrown so the busy operation and InitializeAsync's caller also see the error.
                 throw;
             }

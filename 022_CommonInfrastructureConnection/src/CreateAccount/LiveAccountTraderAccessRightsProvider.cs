@@ -34,7 +34,7 @@ namespace Common.Infrastructure.Connection.CreateAccount
         public LiveAccountTraderAccessRightsProvider(IGuiSettings<CreateLiveAccountSettingsSection> createLiveAccountSettings,
                                                      IKycProfile kycProfile,
                                                      IProfileManagementAvailabilityValueSource profileManagementAvailabilityValueSource)
-            : base(ThreadKind.UI)
+            : base(ThreadKind.Main)
         {
             _profileManagementAvailabilityValueSource = profileManagementAvailabilityValueSource;
             _kycProfile = kycProfile;

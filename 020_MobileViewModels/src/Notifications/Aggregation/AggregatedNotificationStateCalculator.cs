@@ -32,6 +32,10 @@ namespace Mobile.ViewModels.Notifications.Aggregation
                     case PopupNotificationState.Error:
                         hasErrors = true;
                         break;
+                    case PopupNotificationState.InProgress:
+                    case PopupNotificationState.Success:
+                    case PopupNotificationState.Partial:
+                    case PopupNotificationState.Information:
                     case PopupNotificationState.Opened:
                         hasHasOpenedStates = true;
                         break;

@@ -28,7 +28,7 @@ namespace Common.Infrastructure.Server.Repositories.MarketDepth
         public MarketDepthRepository(IServerCommunicator serverCommunicator,
             ISymbolRepository symbolRepository,
             IFactory<IMarketDepthModelStorage> marketDepthModelStorageFactory,
-            IMarketDepthSubscriptionManager marketDepthSubscriptionManager) : base(ThreadKind.UI)
+            IMarketDepthSubscriptionManager marketDepthSubscriptionManager) : base(ThreadKind.Main)
         {
             _symbolRepository = symbolRepository;
             _marketDepthSubscriptionManager = marketDepthSubscriptionManager;

@@ -19,7 +19,7 @@ public class ProtoCHNotificationListProvider : ReadyStatusProviderBase, IProtoCH
     private ICIdTraderAccount _notificationsOwner;
 
     public ProtoCHNotificationListProvider(ICIdMainConnectionManager cIdMainConnectionManager,
-        ICurrentLinkedAccountProvider linkedAccountProvider) : base(ThreadKind.UI)
+        ICurrentLinkedAccountProvider linkedAccountProvider) : base(ThreadKind.Main)
     {
         _cIdMainConnectionManager = cIdMainConnectionManager;
         _linkedAccountProvider = linkedAccountProvider;

@@ -77,6 +77,10 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.PlantStatuses
                 case PlantStatus.Guest:
                     return MobileStrings.Copy_GuestBroker;
                 case PlantStatus.Unknown:
+                case PlantStatus.Registered:
+                case PlantStatus.Moderated:
+                case PlantStatus.NotModerated:
+                case PlantStatus.Removed:
                     return MobileStrings.Copy_BrokerServiceIsInactive;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(plantStatus));
@@ -101,6 +105,10 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.PlantStatuses
                 case PlantStatus.Guest:
                     return MobileStrings.Copy_YouCannotCopyAnyStrategies;
                 case PlantStatus.Unknown:
+                case PlantStatus.Registered:
+                case PlantStatus.Moderated:
+                case PlantStatus.NotModerated:
+                case PlantStatus.Removed:
                     return MobileStrings.Copy_PleaseContactYourBrokerForMoreInfo;
                 default:
                     throw new ArgumentOutOfRangeException(nameof(plantStatus));

@@ -19,10 +19,10 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab
     using Mobile.ViewModels.Symbols.Trade;
 
     /// <summary>
-    /// Registered as a single instance, so one view model serves every opening of the screen and
-    /// its active flag carries across symbol changes.
+    /// One per screen (like the regular-trade tab): it takes the screen's symbol context, and the
+    /// tabs provider disposes it with the screen.
     /// </summary>
-    [Export(InstanceKind.Single, typeof(ISymbolOverviewQuickTradeMainTabViewModel), typeof(SymbolOverviewQuickTradeMainTabViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(ISymbolOverviewQuickTradeMainTabViewModel), typeof(SymbolOverviewQuickTradeMainTabViewModel))]
     public class SymbolOverviewQuickTradeMainTabViewModel : SymbolOverviewMainTabViewModelBase, ISymbolOverviewQuickTradeMainTabViewModel
     {
         /// <summary>
