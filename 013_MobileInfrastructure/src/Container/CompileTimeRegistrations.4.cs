@@ -218,7 +218,7 @@ namespace Mobile.Infrastructure.Container
 			if (serviceType.FullName == "Common.Infrastructure.Connection.Connections.CId.IHubConnectPromiseFactory")
 				return CreateRegistrations(typeof(Common.Infrastructure.Connection.Connections.CId.HubConnectPromiseFactory), InstanceKind.Single, Owned.ByContainer, typeof(Common.Infrastructure.Connection.Connections.CId.IHubConnectPromiseFactory));
 			if (serviceType.FullName == "Mobile.Domain.Context.ICommentContext")
-				return CreateRegistrations(typeof(Mobile.Domain.Context.CommentContext), InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.Domain.Context.ICommentContext));
+				return CreateRegistrations(typeof(Mobile.Domain.Context.CommentContext), InstanceKind.PerLifetimeScope, Owned.ByContainer, typeof(Mobile.Domain.Context.ICommentContext));
 			return EmptyArray;
 		}
 

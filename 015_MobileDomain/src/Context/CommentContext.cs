@@ -3,9 +3,10 @@ namespace Mobile.Domain.Context
     using Core.Container.Attributes;
 
     /// <summary>
-    /// A new instance is created per request, each holding its own comment text.
+    /// One per lifetime scope (like the size and entry price contexts): the order screen creates it
+    /// with its comment text and the tabs resolve that same instance.
     /// </summary>
-    [Export(InstanceKind.PerDependency, typeof(ICommentContext))]
+    [Export(InstanceKind.PerLifetimeScope, typeof(ICommentContext))]
     public class CommentContext : Context<string>, ICommentContext
     {
         public CommentContext(string value)

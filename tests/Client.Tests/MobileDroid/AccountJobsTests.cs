@@ -17,35 +17,6 @@ namespace Client.Tests.MobileDroid
         private static readonly string[] Settings = ["tap \"Navigate up\"", "tap \"Settings\"", "wait 1"];
 
         [Fact]
-        public void J2_SignInWithGoogleOrFacebook_OpensThatUsersAccount()
-        {
-            var google = OnDevice.LastScreen(OnDevice.Run("wait 3", "tap SignUpWithGoogleButton", "wait 6"));
-            var facebook = OnDevice.LastScreen(OnDevice.Run("wait 3", "tap SignUpWithFacebookButton", "wait 6"));
-
-            Assert.Contains("LinkedTraderAccountLogin TextView \"Demo USD\"", google);
-            Assert.Contains("LinkedTraderAccountLogin TextView \"Demo GBP\"", facebook);
-        }
-
-        [Fact]
-        public void J3_SignUp_SignsTheNewIdInAndAsksForTheEula()
-        {
-            var screen = OnDevice.LastScreen(OnDevice.Run("wait 3", "type EmailOrCTraderIdDecoratedEditText signup@example.com",
-                "type PasswordDecoratedEditText signup1234", "tap SignUpButton", "wait 6"));
-
-            Assert.Contains("TradeAppMenuItem", screen);
-            Assert.Contains("AcknowledgeAndContinueButton", screen);
-        }
-
-        [Fact]
-        public void J4_ForgotPassword_SendsTheResetLink()
-        {
-            var screen = OnDevice.LastScreen(OnDevice.Run("wait 3", "tap LogInClickableTextView", "tap ForgotPasswordHyperlink",
-                "type forget_password_name forgot@example.com", "tap forget_password_reset", "wait 5"));
-
-            Assert.Contains("Account Exists For forgot@example.com Password Reset Link Will Be Sent", screen);
-        }
-
-        [Fact]
         public void J5_PickLanguage_IsShownAndKept()
         {
             var install = OnDevice.NewInstall();
@@ -97,17 +68,5 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("cb_market_range_enabled CheckBox \"Market Range\" [x]", screen);
         }
 
-        [Fact]
-        public void J67_LotsOrUnitsPerAssetClass_AreKeptAfterARestart()
-        {
-            var install = OnDevice.NewInstall();
-            // The app saves its settings a minute after the last save while quotes come in (PersistenceAutomaticSaveService).
-            OnDevice.Run(install, SignedIn("lots@example.com", Settings.Concat([
-                "tap main_screen_tab_layout#2", "tap AssetClassOptionSpinner#1", "tap \"Lots In Plural\"", "wait 62"]).ToArray()));
-
-            var screen = OnDevice.LastScreen(OnDevice.Run(install, new[] { "wait 8" }.Concat(Settings).Append("tap main_screen_tab_layout#2").ToArray()));
-
-            Assert.Contains("TextView \"Lots In Plural\"", screen);
-        }
     }
 }

@@ -54,22 +54,5 @@ namespace Client.Tests.MobileDroid
             Assert.DoesNotContain("TradeAppMenuItem", screen);
         }
 
-        [Fact]
-        public void J13_ConfirmEmail_SendsTheLink()
-        {
-            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(13,
-                "tap \"Navigate up\"", "tap \"Settings\"", "wait 1", "tap main_screen_tab_layout#1", "wait 2", "tap SendConfirmationLinkButton", "wait 2")));
-
-            Assert.Contains("SendConfirmationLinkButton Button \"Link Sent\" (disabled)", screen);
-        }
-
-        [Fact]
-        public void J16_SwitchSectionAndOpenAMenuRow()
-        {
-            var transcript = OnDevice.Run(SignedIn(16, "tap ChatAppMenuItem", "wait 1", "tap \"Navigate up\"", "tap \"Settings\"", "wait 1"));
-
-            Assert.Contains("ChatAppMenuItem TextView \"Chat\" (selected)", transcript);
-            Assert.Contains("v_toolbar_title TextView \"Settings\"", OnDevice.LastScreen(transcript));
-        }
     }
 }

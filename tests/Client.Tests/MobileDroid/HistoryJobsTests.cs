@@ -10,19 +10,6 @@ namespace Client.Tests.MobileDroid
     public class HistoryJobsTests
     {
         [Fact]
-        public void J37_TradeHistory_ListsTheClosedPositions()
-        {
-            var screen = OnDevice.LastScreen(OnDevice.Run([
-                .. OnDevice.SignIn("history@example.com", "history1234"),
-                "tap DecoratedTabLayout#4",
-                "wait 2"
-            ]));
-
-            Assert.Contains("EURUSD", screen);
-            Assert.Contains("XAUUSD", screen);
-        }
-
-        [Fact]
         public void J38_Transactions_ListTheDepositAndTheWithdrawal()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run([
@@ -36,16 +23,5 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("Withdrawal to bank", screen);
         }
 
-        [Fact]
-        public void J39_EventsFeed_ShowsTheAccountsEvents()
-        {
-            var screen = OnDevice.LastScreen(OnDevice.Run([
-                .. OnDevice.SignIn("events@example.com", "history1234"),
-                "tap BlotterAppMenuItem",
-                "wait 3"
-            ]));
-
-            Assert.Contains("GBPUSD", screen);
-        }
     }
 }

@@ -25,5 +25,16 @@ namespace Client.Tests.MobileDroid
             Assert.Matches(new Regex(@"alert_time_picker_internal_switch SwitchCompat \[x\]\s+title_text_view TextView ""Email Alerts Stop Loss"""), screen);
             Assert.Contains("SoundDeviceSettingSwitch Switch \"Alerts Settings Tab View Sound\" [ ]", screen);
         }
+
+        [Fact]
+        public void J22_SymbolOverview_OpensFromTheWatchlistRowWithItsCardsAndTabs()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.NewInstall(),
+                [.. OnDevice.SignIn("overview@example.com", "market1234"), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1", "wait 4"]));
+
+            Assert.Contains("#0 TextView \"Overview\"", screen);
+            Assert.Contains("SymbolOverviewMainTab_SymbolInfoMarketDepthCardView", screen);
+            Assert.Contains("cardTitleTextView TextView \"Economic Calendar\"", screen);
+        }
     }
 }

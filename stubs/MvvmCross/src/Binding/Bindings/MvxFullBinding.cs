@@ -124,7 +124,15 @@ namespace MvvmCross.Binding.Bindings
             var value = ReadSource();
             if (value != MvxBindingConstant.UnsetValue && value != MvxBindingConstant.DoNothing && _description.Converter != null)
             {
-                value = _description.Converter.Convert(value, targetBinding.TargetType, _description.ConverterParameter, CultureInfo.CurrentUICulture);
+                try
+                {
+                    value = _description.Converter.Convert(value, targetBinding.TargetType, _description.ConverterParameter, CultureInfo.CurrentUICulture);
+                }
+                catch (Exception)
+                {
+                    // As MvvmCross's source step does: a converter that throws gives no value (the fallback).
+                    value = MvxBindingConstant.UnsetValue;
+                }
             }
 
             if (value == MvxBindingConstant.DoNothing)
