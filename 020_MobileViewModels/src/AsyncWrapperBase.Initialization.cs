@@ -9,14 +9,19 @@ namespace Mobile.ViewModels;
 public abstract partial class AsyncWrapperBase<TViewModel>
 {
 	/// <summary>
-	/// Creates the content on the main thread and then completes Initialization, with the
-	/// exception if the content could not be created. IsLoading changes in both cases.
+	/// Creates the content on the main thread, initializes it, and then completes Initialization,
+	/// with the exception if the content could not be created or initialized. IsLoading changes in
+	/// both cases.
 	/// </summary>
 	private async Task InitializeContentAsync()
 	{
 		try
 		{
 			await _mainThreadDispatcher.ExecuteAsync(InitializeContent, DispatcherPriority.Middle, PublicCancellationToken.None);
+			if (Content != null)
+			{
+				await Content.InitializeAsync();
+			}
 			_initializationCompletionSource.TrySetResult(null);
 		}
 		catch (Exception exception)

@@ -122,6 +122,22 @@ namespace AndroidHost
             return !looper.IsQuitting;
         }
 
+        /// <summary>
+        /// The user leaves the app before its process ends (quit, or no more input): as on Android, the app goes to the
+        /// background first (its top activity paused and stopped), and the main loop runs until idle so that what the app
+        /// does on leaving (saving its settings) is done.
+        /// </summary>
+        public void Leave()
+        {
+            if (Crash != null || Looper.MainLooper.IsQuitting)
+            {
+                return;
+            }
+
+            new Handler(Looper.MainLooper).Post(() => ActivityThread.MoveToBackground(true));
+            RunUntilIdle(Patience);
+        }
+
         /// <summary>The screen as text: each shown window bottom to top (dialogs on top), its visible views top-down.</summary>
         public string Screen()
         {

@@ -102,6 +102,7 @@ namespace AndroidHost
                 running = device.Execute(line);
             }
 
+            device.Leave();
             screen.Flush();
 
             // The app's own threads do not hold the process, as on a device where the process ends with the app.

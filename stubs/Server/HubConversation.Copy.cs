@@ -1,3 +1,4 @@
+using Core.Connection.Protobuf.CId.Messages;
 using Core.Connection.Protobuf.Common;
 using Core.Connection.Protobuf.JavaMirror.Messages;
 
@@ -12,18 +13,12 @@ namespace Server
     public sealed partial class HubConversation
     {
         private const int MoneyDigits = 2;
-        private bool _followerEvents;
 
         private bool ServeCopy(object message, string id)
         {
             if (!_copy)
             {
                 return false;
-            }
-            if (!_followerEvents)
-            {
-                _followerEvents = true;
-                State.FollowerChanged += OnFollowerChanged;
             }
             switch (message)
             {
@@ -272,7 +267,20 @@ namespace Server
 
         private void OnFollowerChanged(CopyFollower follower, bool created)
         {
-            if (_user != null && follower.UserId == _user.UserId)
+            var user = _user;
+            if (user != null && follower.UserId == user.UserId && !_copy)
+            {
+                // The hub lists the follower's own account (a sub-account of the one its funds came from).
+                if (FollowerAccounts(user).FirstOrDefault(a => a.TraderLogin == follower.Login) is { } account)
+                {
+                    Connection.Send(new ProtoCHTraderAccountUpdateEvent
+                    {
+                        Action = created ? ProtoCHTraderAccountUpdateAction.Added : ProtoCHTraderAccountUpdateAction.Modified,
+                        PellaroTraderAccount = account
+                    });
+                }
+            }
+            else if (user != null && follower.UserId == user.UserId)
             {
                 Connection.Send(new ProtoJMFollowerEvent
                 {
@@ -442,6 +450,28 @@ namespace Server
                 proto.PeriodTWRoi.Add(new ProtoJMPeriodTWRoi { TimeFrameRoi = period, Roi = ServerPercent(PeriodRoi(p, period)) });
             }
             return proto;
+        }
+
+        /// <summary>The trading accounts of the user's followers: each a sub-account of the account its funds came from.</summary>
+        private IEnumerable<ProtoCHPellaroTraderAccount> FollowerAccounts(User user)
+        {
+            var accounts = State.AccountsOf(user);
+            foreach (var f in State.FollowersOf(user.UserId))
+            {
+                if (accounts.FirstOrDefault(a => a.Login == f.ParentLogin) is not { } parent)
+                {
+                    continue;
+                }
+                var account = ToProto(new Account
+                {
+                    Id = f.Login, UserId = f.UserId, TraderId = f.Login, Login = f.Login,
+                    Name = State.CopyProvider(f.ProviderId)?.Name, Broker = parent.Broker, BrokerTitle = parent.BrokerTitle,
+                    Live = parent.Live, Balance = f.Funds, Currency = parent.Currency, Leverage = parent.Leverage,
+                    AccountType = parent.AccountType, GroupId = parent.GroupId, Registered = f.Started
+                });
+                account.SubaccountOf = parent.TraderId;
+                yield return account;
+            }
         }
 
         private ProtoJMFollower ToProto(CopyFollower f) => new()

@@ -44,6 +44,7 @@ namespace Server
             State.CloudChanged += OnCloudChanged;
             State.AccountAdded += OnAccountAdded;
             State.HistoryChanged += OnHistoryChanged;
+            State.FollowerChanged += OnFollowerChanged;
         }
 
         public override void Detach()
@@ -105,7 +106,7 @@ namespace Server
                     if (SignedIn(id))
                     {
                         var response = new ProtoCHPellaroTraderAccountListRes();
-                        response.PellaroTraderAccount.AddRange(State.AccountsOf(_user).Select(ToProto));
+                        response.PellaroTraderAccount.AddRange(State.AccountsOf(_user).Select(ToProto).Concat(FollowerAccounts(_user)));
                         Connection.Send(response, id);
                     }
                     return true;

@@ -19,7 +19,8 @@ namespace Server
                     var response = new ProtoLightDealListRes { HasMore = false };
                     response.Deal.AddRange(history.Deals
                         .Where(d => d.Closing && InRange(d.Time, dealList.FromTimestamp, dealList.ToTimestamp))
-                        .Select(d => LightDeal(d, history.MoneyDigits)));
+                        .Select(d => LightDeal(d, history.MoneyDigits,
+                            history.Deals.FirstOrDefault(o => o.DealId == d.OffsetDealId)?.Time ?? d.Time)));
                     Connection.Send(response, id);
                     return true;
                 }
@@ -162,7 +163,7 @@ namespace Server
         /// <summary>A volume in the server's units (cents of the base asset).</summary>
         internal static long Cents(decimal units) => (long)decimal.Round(units * 100m);
 
-        internal static ProtoLightClosingDeal LightDeal(HistoryDeal deal, int digits)
+        internal static ProtoLightClosingDeal LightDeal(HistoryDeal deal, int digits, DateTime opened)
         {
             var light = new ProtoLightClosingDeal
             {
@@ -177,6 +178,7 @@ namespace Server
                 ExecutionPrice = (double)deal.Price,
                 TradeSide = deal.Buy ? ProtoTradeSide.Buy : ProtoTradeSide.Sell,
                 DealStatus = ProtoDealStatus.Filled,
+                DealType = deal.Buy ? ProtoDealType.Buy : ProtoDealType.Sell,
                 PriceSnapshotId = deal.DealId,
                 MoneyDigits = (uint)digits,
                 ClosePositionDetail = new ProtoLightClosePositionDetail
@@ -195,7 +197,7 @@ namespace Server
             {
                 DealId = deal.OffsetDealId,
                 FilledVolume = Cents(deal.Volume),
-                ExecutionTimestamp = Milliseconds(deal.Time)
+                ExecutionTimestamp = Milliseconds(opened)
             });
             return light;
         }
@@ -214,6 +216,7 @@ namespace Server
             ExecutionPrice = (double)deal.Price,
             TradeSide = deal.Buy ? ProtoTradeSide.Buy : ProtoTradeSide.Sell,
             DealStatus = ProtoDealStatus.Filled,
+            DealType = deal.Buy ? ProtoDealType.Buy : ProtoDealType.Sell,
             PriceSnapshotId = deal.DealId,
             MoneyDigits = (uint)digits,
             ClosePositionDetail = deal.Closing

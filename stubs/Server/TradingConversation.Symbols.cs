@@ -201,6 +201,8 @@ namespace Server
             {
                 SymbolId = symbol.SymbolId,
                 Name = symbol.Name,
+                TradingCentralAlias = symbol.Name,
+                AutochartistAlias = symbol.Name,
                 Enabled = true,
                 LpEnabled = true,
                 BaseAssetId = State.AssetNamed(symbol.BaseAsset)?.AssetId ?? 0,

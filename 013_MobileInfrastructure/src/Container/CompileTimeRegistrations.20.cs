@@ -223,7 +223,7 @@ namespace Mobile.Infrastructure.Container
             }
             else if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.INewLimitPendingOrderTabViewModel")
             {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.NewLimitPendingOrderTabViewModel), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new Type[]{
+                return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.NewLimitPendingOrderTabViewModel), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, new Type[]{
                         typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.INewLimitPendingOrderTabViewModel)
                     });
             }

@@ -305,11 +305,11 @@ namespace Mobile.Infrastructure.Container
 			}
 			if(serviceType.FullName == "Mobile.ViewModels.IAsyncWrapper`1[[Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit.INewStopLimitPendingOrderTabViewModel, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
-				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit.NewStopLimitPendingOrderTabWrapperViewModel), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new System.Type[] {typeof(Mobile.ViewModels.IAsyncWrapper<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit.INewStopLimitPendingOrderTabViewModel>)}	);
+				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit.NewStopLimitPendingOrderTabWrapperViewModel), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, new System.Type[] {typeof(Mobile.ViewModels.IAsyncWrapper<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit.INewStopLimitPendingOrderTabViewModel>)}	);
 			}
 			if(serviceType.FullName == "Mobile.ViewModels.IAsyncWrapper`1[[Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.INewLimitPendingOrderTabViewModel, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")
 			{
-				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.NewLimitPendingOrderTabWrapperViewModel), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new System.Type[] {typeof(Mobile.ViewModels.IAsyncWrapper<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.INewLimitPendingOrderTabViewModel>)}	);
+				return CreateRegistrations(typeof(Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.NewLimitPendingOrderTabWrapperViewModel), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, new System.Type[] {typeof(Mobile.ViewModels.IAsyncWrapper<Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit.INewLimitPendingOrderTabViewModel>)}	);
 			}
 			// The market-order wrapper follows the same closed-generic key rule as the
 			// pending-order wrappers above.

@@ -99,7 +99,10 @@ namespace Android.App
 
             if (_view != null)
             {
-                content.AddView(_view);
+                // As Android does, the view set on the dialog sits in the frame android:id/custom.
+                var custom = new FrameLayout(Context) { Id = Android.Resource.Id.Custom };
+                custom.AddView(_view);
+                content.AddView(custom);
             }
 
             foreach (var which in new[] { (int)DialogButtonType.Positive, (int)DialogButtonType.Negative, (int)DialogButtonType.Neutral })

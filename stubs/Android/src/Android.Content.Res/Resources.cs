@@ -111,7 +111,13 @@ namespace Android.Content.Res
 
         public float GetFraction(int id, int @base, int pbase) => ParseFraction(Value(id, "fraction", null) ?? Value(id, "dimen", null), @base, pbase);
 
-        public string GetString(int id) => IsAndroid(id) ? AndroidResources.GetString(id) : Value(id, "string", null) ?? throw new NotFoundException("String resource ID #0x" + id.ToString("x"));
+        public string GetString(int id) => IsAndroid(id) ? AndroidResources.GetString(id) : FilePath(id) ?? Value(id, "string", null) ?? throw new NotFoundException("String resource ID #0x" + id.ToString("x"));
+
+        /// <summary>A file resource (a font, a layout, a drawable ...) reads as its path in the package, as on Android (res/font/Regular.xml); null for a value.</summary>
+        private static string FilePath(int id) =>
+            ResourceTable.GetKind(id) is { } kind && ResourceTable.ToAndroidType(kind) is "font" or "layout" or "drawable" or "anim" or "mipmap" or "xml"
+                ? $"res/{ResourceTable.ToAndroidType(kind)}/{ResourceTable.GetName(id)}.xml"
+                : null;
 
         public string GetString(int id, params Java.Lang.Object[] formatArgs) => FormatJava(GetString(id), formatArgs?.Cast<object>().ToArray());
 

@@ -6,8 +6,10 @@ using System.Runtime.CompilerServices;
 namespace MvvmCross.Core.ViewModels
 {
     /// <summary>
-    /// Base of the view models: raises PropertyChanged, on the calling thread, for a property
-    /// named by a string, by an expression such as <c>() => Title</c>, or for all properties.
+    /// Base of the view models: raises PropertyChanged for a property named by a string, by an
+    /// expression such as <c>() => Title</c>, or for all properties. As MvvmCross does by default
+    /// (AlwaysRaiseInpcOnUserInterfaceThread), once a platform setup gave its view dispatcher the
+    /// change is raised on the UI thread (at once when already there); before that, on the calling thread.
     /// </summary>
     public abstract class MvxNotifyPropertyChanged : IMvxNotifyPropertyChanged
     {
@@ -28,7 +30,7 @@ namespace MvvmCross.Core.ViewModels
         /// </summary>
         public virtual void RaisePropertyChanged(PropertyChangedEventArgs changedArgs)
         {
-            PropertyChanged?.Invoke(this, changedArgs);
+            RaiseOnUserInterfaceThread(changedArgs);
         }
 
         /// <summary>
@@ -38,7 +40,19 @@ namespace MvvmCross.Core.ViewModels
         /// </summary>
         public virtual void RaiseAllPropertiesChanged()
         {
-            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(string.Empty));
+            RaiseOnUserInterfaceThread(new PropertyChangedEventArgs(string.Empty));
+        }
+
+        private void RaiseOnUserInterfaceThread(PropertyChangedEventArgs changedArgs)
+        {
+            var dispatcher = MvvmCross.Core.Platform.MvxSetup.ViewDispatcher;
+            if (dispatcher == null)
+            {
+                PropertyChanged?.Invoke(this, changedArgs);
+                return;
+            }
+
+            dispatcher.RequestMainThreadAction(() => PropertyChanged?.Invoke(this, changedArgs));
         }
 
         /// <summary>

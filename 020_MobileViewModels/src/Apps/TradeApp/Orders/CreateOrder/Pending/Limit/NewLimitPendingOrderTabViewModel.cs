@@ -35,10 +35,10 @@ using Mobile.ViewModels.Validation;
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit
 {
 	/// <summary>
-	/// Limit pending-order tab, shared by the container. It differs from the other pending tabs
+	/// Limit pending-order tab, one per Create Order screen (built in its scope). It differs from the other pending tabs
 	/// only in the order type given to the base, its title and the command it builds.
 	/// </summary>
-	[Export(InstanceKind.Single, typeof(INewLimitPendingOrderTabViewModel))]
+	[Export(InstanceKind.PerDependency, typeof(INewLimitPendingOrderTabViewModel))]
 	public sealed class NewLimitPendingOrderTabViewModel : NewPendingOrderTabBaseViewModel, INewLimitPendingOrderTabViewModel
 	{
 		/// <summary>

@@ -15,10 +15,10 @@ using Mobile.ViewModels.ValueSources.Threading;
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.Limit
 {
 	/// <summary>
-	/// Shared wrapper that stands in for the limit tab while it is built in the background; members
+	/// Wrapper (one per Create Order screen) that stands in for the limit tab while it is built in the background; members
 	/// forward to Content and return null, default or false until it exists.
 	/// </summary>
-	[Export(InstanceKind.Single, typeof(IAsyncWrapper<INewLimitPendingOrderTabViewModel>))]
+	[Export(InstanceKind.PerDependency, typeof(IAsyncWrapper<INewLimitPendingOrderTabViewModel>))]
 	public class NewLimitPendingOrderTabWrapperViewModel : AsyncWrapperBase<INewLimitPendingOrderTabViewModel>, INewLimitPendingOrderTabViewModel
 	{
 		/// <summary>

@@ -15,11 +15,11 @@ using Mobile.ViewModels.ValueSources.Threading;
 namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending.StopLimit
 {
 	/// <summary>
-	/// Shared wrapper that stands in for the stop-limit tab while the real tab is built in the
+	/// Wrapper (one per Create Order screen) that stands in for the stop-limit tab while the real tab is built in the
 	/// background; every member forwards to Content and falls back to a default until Content
 	/// exists.
 	/// </summary>
-	[Export(InstanceKind.Single, typeof(IAsyncWrapper<INewStopLimitPendingOrderTabViewModel>))]
+	[Export(InstanceKind.PerDependency, typeof(IAsyncWrapper<INewStopLimitPendingOrderTabViewModel>))]
 	public class NewStopLimitPendingOrderTabWrapperViewModel : AsyncWrapperBase<INewStopLimitPendingOrderTabViewModel>, INewStopLimitPendingOrderTabViewModel
 	{
 		/// <summary>
