@@ -75,7 +75,7 @@ namespace Server
                     _ => "hedged"
                 },
                 request.GroupId != 0 ? request.GroupId : template?.GroupId ?? (request.IsLive ? 2 : 1));
-            Connection.Log($"opened {account.Environment} account {account.Login} for {_user.Email}");
+            Connection.Log($"opened {account.Environment} account {account.Login} for {_user.Email} DEBUG {request.DepositAmount} {request.Currency} {request.LeverageInCents}");
             Connection.Send(new ProtoCIDCreateTraderAccountRes
             {
                 PellaroTraderAccount = ToProto(account),

@@ -4,7 +4,8 @@ namespace Server
 {
     /// <summary>
     /// The hub's cloud store (watchlists and their order, 023 Connection/CId/Watchlist): get all, search by broker name,
-    /// create, update (version checked), remove. The user's other connections hear of each change by an event.
+    /// create, update (version checked), remove. Each connection of the user, the one that made the change too, hears
+    /// of it by an event (the app takes a new, renamed or changed list from the event, not from the reply).
     /// </summary>
     public sealed partial class HubConversation
     {
@@ -56,10 +57,10 @@ namespace Server
             }
         }
 
-        /// <summary>Tells this connection of a change another connection of the same user made.</summary>
+        /// <summary>Tells this connection of a change to its user's cloud objects (made here or by another connection).</summary>
         private void OnCloudChanged(long userId, object change, object origin)
         {
-            if (origin != this && !_copy && _user != null && _user.UserId == userId)
+            if (!_copy && _user != null && _user.UserId == userId)
             {
                 Connection.Send(change);
             }

@@ -367,7 +367,7 @@ namespace Mobile.Infrastructure.Container
             }
             else if (serviceType.FullName == "Mobile.ViewModels.Controls.Protections.IModifyPositionStopLossViewModel")
             {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Controls.Protections.ModifyPositionStopLossViewModel), Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer, new Type[]{
+                return CreateRegistrations(typeof(Mobile.ViewModels.Controls.Protections.ModifyPositionStopLossViewModel), Core.Container.Attributes.InstanceKind.PerDependency, Core.Container.Build.Owned.Externally, new Type[]{
                         typeof(Mobile.ViewModels.Controls.Protections.IModifyPositionStopLossViewModel)
                     });
             }

@@ -236,7 +236,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
 
             // Already inflated, so binding starts now. Scheduled inflation handles attach itself
             // once it runs.
-            if (IsLayoutInflated)
+            else if (IsLayoutInflated)
                 HandleLayoutAttachedToWindow();
         }
 

@@ -187,7 +187,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
 
 			// When inflation is scheduled instead of run immediately, Inflate itself calls
 			// HandleLayoutAttachedToWindow after it completes.
-			if (IsLayoutInflated)
+			else if (IsLayoutInflated)
 				HandleLayoutAttachedToWindow();
 		}
 

@@ -216,7 +216,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
                 .InvokeOrSchedule(Inflate, _inflatePriority, _inflateCancellationToken);
             }
             // Runs only when already inflated; otherwise Inflate calls it once it completes.
-            if (IsLayoutInflated)
+            else if (IsLayoutInflated)
             {
                 HandleLayoutAttachedToWindow();
             }

@@ -23,11 +23,11 @@ using Mobile.ViewModels.ValueSources.Threading;
 namespace Mobile.ViewModels.Controls.Protections
 {
     /// <summary>
-    /// Registered as a single instance, so one view model serves every position edit;
-    /// PositionChanged re-reads the guaranteed flag from the new position rather than relying on
-    /// construction.
+    /// One per modify-position screen, like the take-profit one (it takes the screen's position
+    /// context); PositionChanged re-reads the guaranteed flag from the new position rather than
+    /// relying on construction.
     /// </summary>
-    [Export(InstanceKind.Single, typeof(IModifyPositionStopLossViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IModifyPositionStopLossViewModel))]
     public class ModifyPositionStopLossViewModel : ModifyPositionProtectionViewModel, IModifyPositionStopLossViewModel
     {
         private readonly IGuaranteedStopLossStateValueSource _guaranteedStopLossStateValueSource;

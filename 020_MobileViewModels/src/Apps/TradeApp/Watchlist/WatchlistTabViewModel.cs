@@ -55,7 +55,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
             _watchlistHeaderFactory = watchlistHeaderFactory;
             _toolbarItemsProvider = toolbarItemsProviderFactory.Create();
 
-            SupportedSteps = new[] { TutorialStep.ListOfSymbols, TutorialStep.CloserLookAtSymbol };
+            SupportedSteps = new[] { TutorialStep.Start, TutorialStep.ListOfSymbols, TutorialStep.CloserLookAtSymbol };
             ActionButtonCommand = createOrderActionButtonCommandFactory.Create(new NotSpecifiedSymbolMarketOrderParametersFactory());
 
             _tutorialCurrentStepValueSource = tutorialCurrentStepValueSource.AsEager();

@@ -72,7 +72,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts.SetPriceAlert
             // selected, so the left item is Bid and the right item is Ask. Swapping the labels
             // without changing the converter would invert the choice.
             bindingSet.BindTwoSideSwitch(PriceTypeSwitch, vm => vm.SpotPriceType, MobileStrings.Bid, MobileStrings.Ask, SpotPriceTypeToIsSwitchRightItemSelectedConverter.Instance);
-            bindingSet.BindTwoSideSwitch(ConditionTypeSwitch, vm => vm.ConditionType, MobileStrings.ConditionType_Higher, MobileStrings.ConditionType_Lower, ConditionTypeToIsSwitchRightItemSelectedConverter.Instance);
+            bindingSet.BindTwoSideSwitch(ConditionTypeSwitch, vm => vm.ConditionType, MobileStrings.ConditionType_Lower, MobileStrings.ConditionType_Higher, ConditionTypeToIsSwitchRightItemSelectedConverter.Instance);
             
             // The increment step follows the selected symbol's PipSize, so each tap moves the
             // price by one pip.

@@ -1,0 +1,65 @@
+using Xunit;
+
+namespace Client.Tests.MobileDroid
+{
+    /// <summary>
+    /// Chart jobs (J41-J48) on the device against the server stand-in: the full-screen chart opens from the first
+    /// watchlist row; the first tool tapped offers the chart tutorial (Later / No Thanks / Start).
+    /// </summary>
+    public class ChartJobsTests
+    {
+        /// <summary>Signs in and opens the full-screen chart of the first watchlist row.</summary>
+        private static string[] OpenChart(int user) =>
+            ["wait 3", .. OnDevice.SignIn($"chart{user}@example.com", "chart1234"), "tap SparkWatchlistItem_SparkCanvasView#1"];
+
+        /// <summary>The chart is fed live quotes, so the device counts it idle after 250 ms of quiet (see OnDevice.RunWithIdle).</summary>
+        private static string Run(string[] commands) => OnDevice.RunWithIdle(250, commands);
+
+        /// <summary>Taps a tool: the first tap offers the tutorial, which is put off.</summary>
+        private static string[] Tool(string id) => [$"tap {id}", "tap later_button", $"tap {id}"];
+
+        [Fact]
+        public void J41_FullScreenChart_TimeFrameChosenFromTheFavouritePeriods()
+        {
+            var screen = OnDevice.LastScreen(Run([.. OpenChart(41), .. Tool("ChartFramePeriodTextView"), "tap \"h1\""]));
+
+            Assert.Contains("ChartFramePeriodTextView TextView \"H1\"", screen);
+        }
+
+        [Fact]
+        public void J42_Crosshair_DistanceMeasureShowsItsReadouts()
+        {
+            var screen = OnDevice.LastScreen(Run([.. OpenChart(42), .. Tool("CrosshairImageView"), "tap DistanceMeasureOnImageView"]));
+
+            Assert.Contains("DistanceMeasureOffImageView", screen);
+            Assert.Contains("DistanceMeasurePriceLabel TextView \"Pips As Objective: ", screen);
+            Assert.Contains("DistanceMeasureTimeFrameLabel TextView \"Crosshair Chart View Model Period ", screen);
+        }
+
+        [Fact]
+        public void J44_Drawings_HorizontalLineIsAddedToTheChart()
+        {
+            var screen = OnDevice.LastScreen(Run([.. OpenChart(44), .. Tool("DrawingImageView"), "tap HorizontalLineImageView"]));
+
+            Assert.Matches(@"chartHorizontalLineCollectionView ChartHorizontalLineCollectionView\s+FrameLayout\s+priceLineView PriceLineView", screen);
+        }
+
+        [Fact]
+        public void J45_ChartOptions_AskPriceLineSwitchedOff()
+        {
+            var screen = OnDevice.LastScreen(Run([.. OpenChart(45), .. Tool("SettingsImageView"), "tap switch"]));
+
+            Assert.Matches(@"textView TextView ""Chart Ask Price Line""\s+switch SwitchCompat \[ \]", screen);
+            Assert.DoesNotContain("askLineView", screen);
+            Assert.Contains("bidLineView", screen);
+        }
+
+        [Fact]
+        public void J48_ChartTutorial_NoThanksSaysWhereTheTipsAre()
+        {
+            var screen = OnDevice.LastScreen(Run([.. OpenChart(48), "tap ChartFramePeriodTextView", "tap no_thanks_button"]));
+
+            Assert.Contains("NotificationCaptionTextView TextView \"Enjoy Your Chart Trading Experience\"", screen);
+        }
+    }
+}
