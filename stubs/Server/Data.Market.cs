@@ -7,6 +7,8 @@ namespace Server
         /// <summary>Share of buyers (0..100) per symbol name.</summary>
         public Dictionary<string, double> Sentiment { get; set; } = new();
         public AlertDefaults AlertDefaults { get; set; } = new();
+        /// <summary>Price alerts the accounts have when the stand-in starts (AccountId: the account's Id).</summary>
+        public List<PriceAlert> PriceAlerts { get; set; } = new();
     }
 
     /// <summary>An economic calendar event, its time given from the start of today (UTC), so the calendar always has today's events.</summary>

@@ -4,7 +4,8 @@ namespace Server
 {
     /// <summary>
     /// The user's trading accounts: opening a demo or live account (with the token that opens it on the trading
-    /// server), renaming and hiding one, the confirmation e-mail and the one-time token the cID web pages are opened with.
+    /// server), renaming and hiding one, the confirmation e-mail and the one-time token the cID web pages are opened with;
+    /// the user's messages to the broker (the leverage change request is one).
     /// </summary>
     public sealed partial class HubConversation
     {
@@ -47,10 +48,42 @@ namespace Server
                         Connection.Send(new ProtoCIDGetOneTimeAuthTokenRes { OneTimeAuthToken = State.IssueAuthToken(_user) }, id);
                     }
                     return true;
+                case ProtoCIDSendMessageToBrokerReq send:
+                    if (SignedIn(id))
+                    {
+                        var sent = State.AddChatMessage(_user, send.Text);
+                        Connection.Log($"chat message {sent.Id} from {_user.Email}: {sent.Text}");
+                        Connection.Send(new ProtoCIDSendMessageToBrokerRes(), id);
+                        Connection.Send(new ProtoCIDNewMessageEvent { Message = ToProto(sent) });
+                    }
+                    return true;
+                case ProtoCIDGetMessageHistoryReq history:
+                    if (SignedIn(id))
+                    {
+                        var messages = State.ChatOf(_user);
+                        var response = new ProtoCIDGetMessageHistoryRes();
+                        response.Message.AddRange((history.LastMessages ? messages.TakeLast(15)
+                                : history.NewOnly ? messages.Where(m => m.Id > _chatSeen)
+                                : messages.Where(m => m.Id >= history.FromMessageId && m.Id <= history.ToMessageId))
+                            .Select(ToProto));
+                        _chatSeen = messages.Select(m => m.Id).DefaultIfEmpty(_chatSeen).Max();
+                        Connection.Send(response, id);
+                    }
+                    return true;
                 default:
                     return false;
             }
         }
+
+        /// <summary>The newest chat message this connection has handed out (messages after it are new).</summary>
+        private long _chatSeen;
+
+        private static ProtoCIDMessage ToProto(ChatMessage message) => new()
+        {
+            MessageId = message.Id,
+            Text = message.Text,
+            CreateTimestamp = new DateTimeOffset(message.Created).ToUnixTimeMilliseconds()
+        };
 
         private void CreateAccount(ProtoCIDCreateTraderAccountReq request, string id)
         {
@@ -75,7 +108,7 @@ namespace Server
                     _ => "hedged"
                 },
                 request.GroupId != 0 ? request.GroupId : template?.GroupId ?? (request.IsLive ? 2 : 1));
-            Connection.Log($"opened {account.Environment} account {account.Login} for {_user.Email} DEBUG {request.DepositAmount} {request.Currency} {request.LeverageInCents}");
+            Connection.Log($"opened {account.Environment} account {account.Login} for {_user.Email}");
             Connection.Send(new ProtoCIDCreateTraderAccountRes
             {
                 PellaroTraderAccount = ToProto(account),

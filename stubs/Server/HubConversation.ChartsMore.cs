@@ -82,6 +82,16 @@ namespace Server
             string F(double value) => value.ToString("F" + symbol.Digits, CultureInfo.InvariantCulture);
             var span = term == ProtoCIDAnalyticalDataTargetTerm.Long ? "medium term" : "intraday";
             var up = bid >= pivot;
+            // The pivot is given as the level the preference holds on: the first support when the price is above it
+            // (targets are the resistances), the first resistance when below (targets are the supports).
+            if (up)
+            {
+                (res.Support1, res.Support2, res.Support3) = (res.Pivot, res.Support1, res.Support2);
+            }
+            else
+            {
+                (res.Resistance1, res.Resistance2, res.Resistance3) = (res.Pivot, res.Resistance1, res.Resistance2);
+            }
             res.Title = up
                 ? $"{alias} ({span}): the upside prevails as long as {F(res.Pivot)} is support"
                 : $"{alias} ({span}): the downside prevails as long as {F(res.Pivot)} is resistance";
@@ -89,8 +99,8 @@ namespace Server
                 ? $"Our preference: long positions above {F(res.Pivot)} with targets at {F(res.Resistance1)} & {F(res.Resistance2)} in extension."
                 : $"Our preference: short positions below {F(res.Pivot)} with targets at {F(res.Support1)} & {F(res.Support2)} in extension.";
             res.Paragraph.Add(up
-                ? $"Alternative scenario: below {F(res.Pivot)}, expect {F(res.Support1)} and {F(res.Support2)}."
-                : $"Alternative scenario: above {F(res.Pivot)}, look for {F(res.Resistance1)} and {F(res.Resistance2)}.");
+                ? $"Alternative scenario: below {F(res.Pivot)}, expect {F(res.Support2)} and {F(res.Support3)}."
+                : $"Alternative scenario: above {F(res.Pivot)}, look for {F(res.Resistance2)} and {F(res.Resistance3)}.");
             res.Paragraph.Add($"The pivot point is at {F(res.Pivot)} (last {(period == ProtoTrendbarPeriod.W1 ? "week" : "day")}: high {F(high)}, low {F(low)}, close {F(close)}).");
             return res;
         }

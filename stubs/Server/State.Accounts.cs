@@ -8,6 +8,7 @@ namespace Server
     {
         private readonly HashSet<long> _hiddenAccounts = new();
         private readonly Dictionary<long, int> _confirmationEmails = new();
+        private readonly Dictionary<long, List<ChatMessage>> _chats = new();
 
         /// <summary>Raised (outside the lock) when a user gets a new account.</summary>
         public event Action<Account> AccountAdded;
@@ -102,6 +103,30 @@ namespace Server
             lock (_lock)
             {
                 return _confirmationEmails[user.UserId] = _confirmationEmails.GetValueOrDefault(user.UserId) + 1;
+            }
+        }
+
+        /// <summary>Keeps a message the user sent to the broker; ids count from 1 per user.</summary>
+        public ChatMessage AddChatMessage(User user, string text)
+        {
+            lock (_lock)
+            {
+                if (!_chats.TryGetValue(user.UserId, out var chat))
+                {
+                    _chats[user.UserId] = chat = new List<ChatMessage>();
+                }
+                var message = new ChatMessage { Id = chat.Count + 1, Text = text, Created = DateTime.UtcNow };
+                chat.Add(message);
+                return message;
+            }
+        }
+
+        /// <summary>The user's chat with the broker, oldest first.</summary>
+        public List<ChatMessage> ChatOf(User user)
+        {
+            lock (_lock)
+            {
+                return _chats.TryGetValue(user.UserId, out var chat) ? chat.ToList() : new List<ChatMessage>();
             }
         }
     }

@@ -21,6 +21,7 @@ namespace Server
             Data = data;
             _users = data.Users.ToList();
             _accounts = data.Accounts.ToList();
+            data.PriceAlerts.ForEach(a => AddPriceAlert(a));
         }
 
         public Data Data { get; }

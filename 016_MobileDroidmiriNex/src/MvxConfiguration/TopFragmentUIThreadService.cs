@@ -30,9 +30,9 @@ namespace Mobile.Droid.miriNex.MvxConfiguration
                     return null;
                 }
 
-                // Looks up the fragment in content_frame; the result is cast to
+                // Looks up the fragment in the screen frame; the result is cast to
                 // IFragmentWithDataContext.
-                return activity.SupportFragmentManager.FindFragmentById(Resource.Id.content_frame).CastTo<IFragmentWithDataContext>();
+                return activity.SupportFragmentManager.FindFragmentById(Resource.Id.screen).CastTo<IFragmentWithDataContext>();
             }
         }
     }

@@ -15,7 +15,7 @@ namespace Mobile.ViewModels.Collections
     /// and an expanded child group is followed by its own items in turn. Only expanded groups
     /// contribute children, and the list is changed only in response to source events.
     /// </summary>
-    public class ExpandableCollectionAdapter<T> : MemoryTrackingObject, IExpandableCollectionAdapter
+    public class ExpandableCollectionAdapter<T> : MemoryTrackingObject, IExpandableCollectionAdapter, INotifyCollectionChanged
     {
         /// <summary>
         /// Keyed by group object. It holds the invisible root and every group currently present in

@@ -240,7 +240,6 @@ namespace Mobile.ViewModels.Collections
         /// </summary>
         private void OnNotifyCollectionChangedInMainThread(object sender, NotifyCollectionChangedEventArgs e)
         {
-            if (typeof(T) == typeof(object)) System.Console.Error.WriteLine("H2DEBUG UITC changed " + e.Action + " " + e.NewStartingIndex + " " + e.NewItems?.Count + " on " + Environment.CurrentManagedThreadId); // H2DEBUG
             if (e.Action == NotifyCollectionChangedAction.Reset)
             {
                 var collectionCopy = _sourceCollection.Cast<T>().ToArray();
@@ -257,7 +256,6 @@ namespace Mobile.ViewModels.Collections
 
         private void RaiseCollectionChangedInUIThread(NotifyCollectionChangedEventArgs e)
         {
-            if (typeof(T) == typeof(object)) System.Console.Error.WriteLine("H2DEBUG UITC ui " + e.Action + " " + e.NewStartingIndex + " " + _internalList.Count); // H2DEBUG
             switch (e.Action)
             {
                 case NotifyCollectionChangedAction.Add:

@@ -4,19 +4,17 @@ using Xunit;
 namespace Client.Tests.MobileDroid
 {
     /// <summary>
-    /// Price alerts (J49, J50): made from the side menu's Create Price Alert form, kept by the hub stand-in and listed
-    /// on the Price Alerts tab. Prices are far from the walk's EURUSD (about 1.10) so no alert is triggered meanwhile.
+    /// Price alerts (J49, J50): made from the side menu's Create Price Alert form (or given in stubs/Server/data.json
+    /// PriceAlerts), kept by the hub stand-in and listed on the Price Alerts tab. Prices are far from the walk's EURUSD
+    /// (about 1.10) so no alert is triggered meanwhile.
     /// </summary>
     public class AlertsJobsTests
     {
-        private static string[] Create(string price) =>
-            ["tap \"Navigate up\"", "tap \"Create Price Alert\"", "wait 1", $"type editText {price}", "tap createPriceAlertButton", "wait 1"];
-
         [Fact]
         public void J49_CreatePriceAlert_ListsTheNewAlert()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(["wait 3", .. OnDevice.SignIn("newalert@example.com", "market1234"),
-                "wait 1", .. Create("1.5")]));
+                "tap \"Navigate up\"", "tap \"Create Price Alert\"", "type editText 1.5", "tap createPriceAlertButton"]));
 
             Assert.Contains("SymbolNameTextView TextView \"EURUSD\"", screen);
             Assert.Contains("ConditionTextView TextView \"Bid ≥ Price\"", screen);
@@ -26,9 +24,8 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J50_DeleteOneAlertThenAll_LeavesNone()
         {
-            var transcript = OnDevice.Run(["wait 3", .. OnDevice.SignIn("delalert@example.com", "market1234"), "wait 1",
-                .. Create("1.5"), .. Create("1.6"), .. Create("1.7"), "tap CloseButtonImageView#1", "wait 1", "screen",
-                "tap CancelAllButton", "tap \"Yes\"", "wait 2"]);
+            var transcript = OnDevice.Run(["wait 3", .. OnDevice.SignIn("delalert@example.com", "market1234"),
+                "tap DecoratedTabLayout#3", "tap CloseButtonImageView#1", "screen", "tap CancelAllButton", "tap \"Yes\""]);
             var afterDelete = transcript.Split("\n> ").Single(s => s.StartsWith("screen"));
 
             Assert.DoesNotContain("\"1.50000\"", afterDelete);

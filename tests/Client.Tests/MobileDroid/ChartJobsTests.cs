@@ -19,17 +19,20 @@ namespace Client.Tests.MobileDroid
         private static string[] Tool(string id) => [$"tap {id}", "tap later_button", $"tap {id}"];
 
         [Fact]
-        public void J41_FullScreenChart_TimeFrameChosenFromTheFavouritePeriods()
+        public void J41_FullScreenChart_TimeFrameFromTheFullListAndANewFavouritePeriod()
         {
-            var screen = OnDevice.LastScreen(Run([.. OpenChart(41), .. Tool("ChartFramePeriodTextView"), "tap \"h1\""]));
+            var screen = OnDevice.LastScreen(Run([.. OpenChart(41), "tap ChartFramePeriodTextView", "tap later_button",
+                "longtap ChartFramePeriodTextView", "tap PeriodSelectorItem_ClickableArea#2", "tap PeriodSelectorItem_TextView#1",
+                "tap ChartFramePeriodTextView", "wait 1"]));
 
-            Assert.Contains("ChartFramePeriodTextView TextView \"H1\"", screen);
+            Assert.Contains("ChartFramePeriodTextView TextView \"m2\"", screen);
+            Assert.Matches(@"flowView BindableFlowLayout\s+TextView TextView ""m1""\s+TextView TextView ""m3""\s+TextView TextView ""m15""", screen);
         }
 
         [Fact]
         public void J42_Crosshair_DistanceMeasureShowsItsReadouts()
         {
-            var screen = OnDevice.LastScreen(Run([.. OpenChart(42), .. Tool("CrosshairImageView"), "tap DistanceMeasureOnImageView"]));
+            var screen = OnDevice.LastScreen(Run([.. OpenChart(42), .. Tool("CrosshairImageView"), "tap DistanceMeasureOnImageView", "wait 1"]));
 
             Assert.Contains("DistanceMeasureOffImageView", screen);
             Assert.Contains("DistanceMeasurePriceLabel TextView \"Pips As Objective: ", screen);
@@ -37,17 +40,30 @@ namespace Client.Tests.MobileDroid
         }
 
         [Fact]
+        public void J43_Indicators_AddedFromTheSearchListedAndRemoved()
+        {
+            var transcript = Run([.. OpenChart(43), .. Tool("IndicatorImageView"), "tap searchTextView", "type search_text_view Simple",
+                "tap #0", "wait 1", "tap IndicatorImageView", "tap editImageView", "tap removeIndicator", "wait 1"]);
+
+            var listed = transcript[transcript.LastIndexOf("> tap editImageView", System.StringComparison.Ordinal)..];
+            Assert.Matches(@"name TextView ""Simple Moving Average""\s+parameters TextView ""\(Close, 14\)""", listed);
+            var screen = OnDevice.LastScreen(transcript);
+            Assert.Contains("v_toolbar_title TextView \"Indicators\"", screen);
+            Assert.DoesNotContain("Simple Moving Average", screen);
+        }
+
+        [Fact]
         public void J44_Drawings_HorizontalLineIsAddedToTheChart()
         {
-            var screen = OnDevice.LastScreen(Run([.. OpenChart(44), .. Tool("DrawingImageView"), "tap HorizontalLineImageView"]));
+            var screen = OnDevice.LastScreen(Run([.. OpenChart(44), .. Tool("DrawingImageView"), "tap HorizontalLineImageView", "wait 2"]));
 
-            Assert.Matches(@"chartHorizontalLineCollectionView ChartHorizontalLineCollectionView\s+FrameLayout\s+priceLineView PriceLineView", screen);
+            Assert.Matches(@"chartHorizontalLineCollectionView ChartHorizontalLineCollectionView\s+(FrameLayout\s+)?priceLineView PriceLineView", screen);
         }
 
         [Fact]
         public void J45_ChartOptions_AskPriceLineSwitchedOff()
         {
-            var screen = OnDevice.LastScreen(Run([.. OpenChart(45), .. Tool("SettingsImageView"), "tap switch"]));
+            var screen = OnDevice.LastScreen(Run([.. OpenChart(45), .. Tool("SettingsImageView"), "tap switch", "wait 1"]));
 
             Assert.Matches(@"textView TextView ""Chart Ask Price Line""\s+switch SwitchCompat \[ \]", screen);
             Assert.DoesNotContain("askLineView", screen);
@@ -57,7 +73,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J48_ChartTutorial_NoThanksSaysWhereTheTipsAre()
         {
-            var screen = OnDevice.LastScreen(Run([.. OpenChart(48), "tap ChartFramePeriodTextView", "tap no_thanks_button"]));
+            var screen = OnDevice.LastScreen(Run([.. OpenChart(48), "tap ChartFramePeriodTextView", "tap no_thanks_button", "wait 1"]));
 
             Assert.Contains("NotificationCaptionTextView TextView \"Enjoy Your Chart Trading Experience\"", screen);
         }

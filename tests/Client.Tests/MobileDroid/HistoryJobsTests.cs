@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Client.Tests.MobileDroid
@@ -23,5 +24,34 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("Withdrawal to bank", screen);
         }
 
+        [Fact]
+        public void J37_History_OpensTheDealWithItsOpeningDeal()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run(["wait 3", .. OnDevice.SignIn("history@example.com", "history1234"),
+                "tap DecoratedTabLayout#4", "tap HistoryListView#1"]));
+
+            Assert.Contains("v_toolbar_title TextView \"DID 3006061004\"", screen);
+            Assert.Contains("offsettedDealIdHyperlink HyperlinkView \"DID 3006061003\"", screen);
+            Assert.Contains("\"03/12/2026 10:00:00.000 (UTC+0)\"", screen);
+        }
+
+        [Fact]
+        public void J39_EventsFeed_ShowsTheAccountsEventsNewestFirst()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run(["wait 3", .. OnDevice.SignIn("events@example.com", "history1234"),
+                "tap BlotterAppMenuItem"]));
+
+            Assert.Matches(new Regex("GBPUSD Position Closed(.|\\n)*USD 10000.00 Deposit Successful(.|\\n)*Account Created"), screen);
+        }
+
+        [Fact]
+        public void J40_FilterTheFeed_LeavesOutTheUncheckedDeposits()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run(["wait 3", .. OnDevice.SignIn("eventfilter@example.com", "history1234"),
+                "tap BlotterAppMenuItem", "tap toolbarItem_Button", "tap \"Deposit As Noun\"", "back"]));
+
+            Assert.Contains("text_blotter_item_title TextView \"Account Created Item View Model Title Demo 3006064\"", screen);
+            Assert.DoesNotContain("Deposit Successful", screen);
+        }
     }
 }

@@ -22,7 +22,6 @@ namespace Mobile.Domain.Copy.Followers
         public void TryInitParentAccountParameters(IFollower follower)
         {
             var account = _copyAccountsRepository.Accounts.SingleOrDefault(account => account.IsTraderAccountFor(follower));
-            System.Console.Error.WriteLine("H2DEBUG TryInit " + follower.TraderLogin + "/" + follower.PlantId + " accounts: " + string.Join(";", _copyAccountsRepository.Accounts.Select(a => a.TraderLogin + "/" + a.PlantId + "/" + a.ParentAccountId))); // H2DEBUG
             if (account?.ParentAccountId == null)
                 return;
 

@@ -61,7 +61,6 @@ namespace Mobile.Droid.miriNex.Views.Controls.RecyclerView
                 // Also handed to SetCollectionAdapter so the base adapter uses it as its item
                 // source; setting null on unbind clears both.
                 _expandableCollectionAdapter = value;
-                System.Console.Error.WriteLine("H2DEBUG adapter set " + value?.Count + " " + value?.GetType()); // H2DEBUG
                 SetCollectionAdapter(value);
             }
         }

@@ -122,7 +122,6 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers
 
             _badgeTextField.Refresh();
             _currentBrokerItems.Refresh();
-            System.Console.Error.WriteLine("H2DEBUG Refresh brokers " + _currentBrokerItems.Count() + " expandable " + BrokersExpandableCollection.Count + " inner " + System.Linq.Enumerable.Count(System.Linq.Enumerable.Cast<object>(BrokersExpandableCollection.OriginalCollection)) + " sorted " + System.Linq.Enumerable.Count(System.Linq.Enumerable.Cast<object>(((IExpandableCollectionAdapter)BrokersExpandableCollection.OriginalCollection).OriginalCollection))); // H2DEBUG
         }
 
         private void RefreshIsLoading()
@@ -136,7 +135,6 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers
         /// </summary>
         private bool HasSubItems(BrokerAccountSelectorItem brokerItem)
         {
-            System.Console.Error.WriteLine("H2DEBUG HasSubItems " + brokerItem.Account.BrokerName + " accounts: " + string.Join(";", System.Linq.Enumerable.Select(_parentAccountsRepository.Accounts, a => a.TraderLogin + "/" + a.TraderId + "/" + a.BrokerName + "/" + _visibleFollowerRepository.HasVisibleFollower(a))) + " followers: " + string.Join(";", System.Linq.Enumerable.Select(_visibleFollowerRepository.Followers, f => f.TraderLogin + "/" + (f.ParentAccountParameters.HasValue ? f.ParentAccountParameters.Value.TraderId + "/" + f.ParentAccountParameters.Value.PlantId + "/" + f.ParentAccountParameters.Value.Environment : "none")))); // H2DEBUG
             return _parentAccountsRepository.Accounts.Any(account =>
                 account.BrokerName == brokerItem.Account.BrokerName &&
                 _visibleFollowerRepository.HasVisibleFollower(account));

@@ -33,8 +33,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds
 
 		private static bool CanExecuteForMainThread(IFollower follower)
 		{
-			// Enabled only when the provider status is not On and the follower is not stopped out.
-			return follower.StrategyProvider.Status != StrategyProviderStatus.Started &&
+			// Enabled only when the provider status is On and the follower is not stopped out.
+			return follower.StrategyProvider.Status == StrategyProviderStatus.Started &&
 			       follower.FollowerStatus != FollowerStatus.Stopped;
 		}
 

@@ -1,0 +1,48 @@
+using System.Linq;
+using Xunit;
+
+namespace Client.Tests.MobileDroid
+{
+    /// <summary>
+    /// J67 (lots/units per asset class, kept after the app is left and started again), J69 (app tutorial) and J70
+    /// (troubleshooting report), each with its own user of stubs/Server/data.json (password account1234).
+    /// </summary>
+    public class SettingsJobsTests
+    {
+        private static string[] SignedIn(string email, params string[] commands) =>
+            new[] { "wait 3" }.Concat(OnDevice.SignIn(email, "account1234")).Append("wait 2").Concat(commands).ToArray();
+
+        [Fact]
+        public void J67_LotsOrUnitsPerAssetClass_AreKeptAfterLeavingTheApp()
+        {
+            var install = OnDevice.NewInstall();
+            // Leaving the app (quit) sends it to the background, where it saves its settings.
+            OnDevice.Run(install, SignedIn("lots@example.com", "tap \"Navigate up\"", "tap \"Settings\"", "wait 1",
+                "tap main_screen_tab_layout#2", "tap AssetClassOptionSpinner#1", "tap \"Lots In Plural\"", "quit"));
+
+            var screen = OnDevice.LastScreen(OnDevice.Run(install, "wait 3", "tap \"Navigate up\"", "tap \"Settings\"", "wait 1",
+                "tap main_screen_tab_layout#2"));
+
+            Assert.Contains("TextView \"Lots In Plural\"", screen);
+        }
+
+        [Fact]
+        public void J69_StartTutorial_ShowsItsFirstStep()
+        {
+            var transcript = OnDevice.Run(SignedIn("tutorial69@example.com", "tap btnStartTutorial", "wait 1"));
+
+            Assert.Contains("btnStartTutorial Button \"Start Tutorial\"", transcript);
+            Assert.Contains("textView TextView \"Tutorial This Is List Of Available Symbols For You To Choose From And Trade\"",
+                OnDevice.LastScreen(transcript));
+        }
+
+        [Fact]
+        public void J70_SevenTapsOnTheLogo_AskToSendTheTroubleshootingReport()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run(new[] { "wait 3" }.Concat(Enumerable.Repeat("tap LogoImageView", 7)).ToArray()));
+
+            Assert.Contains("Title TextView \"Troubleshooting Title\"", screen);
+            Assert.Contains("ButtonOk Button \"Troubleshooting Submit\"", screen);
+        }
+    }
+}
