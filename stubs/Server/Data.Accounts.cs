@@ -4,6 +4,8 @@ namespace Server
     {
         /// <summary>E-mail addresses whose owner has not confirmed them yet (the profile says so; J13).</summary>
         public List<string> UnconfirmedEmails { get; set; } = new();
+        /// <summary>Users with a profile (KYC) at the broker: e-mail to the profile's status as the hub sends it (0 draft, 1 submitted, 2 validated, ...; J15).</summary>
+        public Dictionary<string, int> KycStatuses { get; set; } = new(StringComparer.OrdinalIgnoreCase);
     }
 
     /// <summary>A message of the user's chat with the broker (J14: the leverage change request).</summary>

@@ -48,6 +48,17 @@ namespace Server
                         Connection.Send(new ProtoCIDGetOneTimeAuthTokenRes { OneTimeAuthToken = State.IssueAuthToken(_user) }, id);
                     }
                     return true;
+                case ProtoCIDPellaroGetKycUserReq kyc:
+                    if (SignedIn(id))
+                    {
+                        Connection.Send(State.Data.KycStatuses.TryGetValue(_user.Email, out var status)
+                            ? new ProtoCIDPellaroGetKycUserRes
+                            {
+                                Data = new ProtoCIDPellaroKyc { PlantId = kyc.PlantId, Status = (ProtoCIDPellaroKycStatus)status, Email = _user.Email }
+                            }
+                            : Error("CH_KYC_NOT_FOUND", $"No profile of {_user.Email} with the broker"), id);
+                    }
+                    return true;
                 case ProtoCIDSendMessageToBrokerReq send:
                     if (SignedIn(id))
                     {

@@ -15,13 +15,13 @@ namespace Common.ViewModels.Validation
             switch (tradeCommandType)
             {
                 case TradeCommand.Sell:
+                case TradeCommand.SellLimit:
                     return IsSellLimitOrderEntryPriceValid(bid, entryPrice);
                 case TradeCommand.Buy:
-                    return IsBuyLimitOrderEntryPriceValid(ask, entryPrice);
                 case TradeCommand.BuyLimit:
+                    return IsBuyLimitOrderEntryPriceValid(ask, entryPrice);
                 case TradeCommand.BuyStop:
                     return IsBuyStopOrderEntryPriceValid(ask, entryPrice);
-                case TradeCommand.SellLimit:
                 case TradeCommand.SellStop:
                     return IsSellStopOrderEntryPriceValid(bid, entryPrice);
                 case TradeCommand.BuyStopLimit:

@@ -10,7 +10,7 @@ namespace Client.Tests.MobileDroid
     public class AccountsJobsTests
     {
         private static string[] SignedIn(int job, params string[] commands) =>
-            OnDevice.SignIn($"accounts{job}@example.com", "accounts1234").Append("wait 5").Concat(commands).ToArray();
+            new[] { "wait 3" }.Concat(OnDevice.SignIn($"accounts{job}@example.com", "accounts1234")).Append("wait 5").Concat(commands).ToArray();
 
         private static readonly string[] ManageAccounts = ["tap \"Navigate up\"", "tap \"Manage Accounts\"", "wait 1"];
 
@@ -20,6 +20,29 @@ namespace Client.Tests.MobileDroid
             var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(7, "tap content", "tap #1", "wait 3")));
 
             Assert.Contains("LinkedTraderAccountLogin TextView \"Demo USD\"", screen);
+        }
+
+        [Fact]
+        public void J8_OpenDemoAccount_SignsIntoTheNewAccount()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(8, ManageAccounts.Concat(
+            [
+                "tap newDemoAccount", "wait 2", "type numericEditText 5000", "tap create_demo_account_button", "wait 8", "tap \"Navigate up\""
+            ]).ToArray())));
+
+            Assert.Contains("balanceValue TextView \"USD 5 000.00\"", screen);
+        }
+
+        [Fact]
+        public void J9_OpenLiveAccount_SignsIntoTheNewAccount()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(9, ManageAccounts.Concat(
+            [
+                "tap newLiveAccount", "wait 2", "tap create_live_account_currency_spinner", "tap \"EUR\"",
+                "tap create_live_account_button", "wait 8", "tap \"Navigate up\""
+            ]).ToArray())));
+
+            Assert.Contains("balanceValue TextView \"EUR 0.00\"", screen);
         }
 
         [Fact]
@@ -52,6 +75,33 @@ namespace Client.Tests.MobileDroid
 
             Assert.Contains("LoginButton", screen);
             Assert.DoesNotContain("TradeAppMenuItem", screen);
+        }
+
+        [Fact]
+        public void J13_ConfirmEmail_SendsTheLink()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(13,
+                "tap \"Navigate up\"", "tap \"Settings\"", "wait 1", "tap main_screen_tab_layout#1", "wait 2", "tap SendConfirmationLinkButton", "wait 2")));
+
+            Assert.Contains("SendConfirmationLinkButton Button \"Link Sent\" (disabled)", screen);
+        }
+
+        [Fact]
+        public void J14_RequestLeverageChange_SendsTheMessageInTheChat()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(14, "tap \"Navigate up\"", "tap \"Leverage Change Request\"", "wait 3")));
+
+            Assert.Contains("ChatAppMenuItem TextView \"Chat\" (selected)", screen);
+            Assert.Contains("Request Higher Leverage\"", screen);
+        }
+
+        [Fact]
+        public void J16_SwitchSectionAndOpenAMenuRow()
+        {
+            var transcript = OnDevice.Run(SignedIn(16, "tap ChatAppMenuItem", "wait 1", "tap \"Navigate up\"", "tap \"Settings\"", "wait 1"));
+
+            Assert.Contains("ChatAppMenuItem TextView \"Chat\" (selected)", transcript);
+            Assert.Contains("v_toolbar_title TextView \"Settings\"", OnDevice.LastScreen(transcript));
         }
 
     }

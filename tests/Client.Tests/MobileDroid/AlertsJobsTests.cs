@@ -25,11 +25,11 @@ namespace Client.Tests.MobileDroid
         public void J50_DeleteOneAlertThenAll_LeavesNone()
         {
             var transcript = OnDevice.Run(["wait 3", .. OnDevice.SignIn("delalert@example.com", "market1234"),
-                "tap DecoratedTabLayout#3", "tap CloseButtonImageView#1", "screen", "tap CancelAllButton", "tap \"Yes\""]);
-            var afterDelete = transcript.Split("\n> ").Single(s => s.StartsWith("screen"));
+                "tap DecoratedTabLayout#3", "tap CloseButtonImageView#1", "tap CancelAllButton", "tap \"Yes\""]);
+            var afterDelete = transcript.Split("\n> ").Single(s => s.StartsWith("tap CloseButtonImageView#1"));
 
-            Assert.DoesNotContain("\"1.50000\"", afterDelete);
-            Assert.Contains("\"1.60000\"", afterDelete);
+            Assert.DoesNotContain("PriceTextView TextView \"1.5", afterDelete);
+            Assert.Contains("PriceTextView TextView \"1.6", afterDelete);
             Assert.DoesNotContain("PriceTextView", OnDevice.LastScreen(transcript));
         }
     }

@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 namespace Client.Tests.MobileDroid
@@ -53,11 +54,20 @@ namespace Client.Tests.MobileDroid
         }
 
         [Fact]
-        public void J44_Drawings_HorizontalLineIsAddedToTheChart()
+        public void J44_Drawings_HorizontalLineAddedEditedAndRemoved()
         {
-            var screen = OnDevice.LastScreen(Run([.. OpenChart(44), .. Tool("DrawingImageView"), "tap HorizontalLineImageView", "wait 2"]));
+            var transcript = Run([.. OpenChart(44), .. Tool("DrawingImageView"), "tap HorizontalLineImageView", "wait 1",
+                "tap DrawingImageView", "tap AdvancedTextClickableArea", "tap ClickableView", "type editText#2 3", "wait 1",
+                "tap ClickableView", "tap ClickableView", "wait 1", "tap DeleteImageView", "wait 1"]);
 
-            Assert.Matches(@"chartHorizontalLineCollectionView ChartHorizontalLineCollectionView\s+(FrameLayout\s+)?priceLineView PriceLineView", screen);
+            string Between(string from, string to) => transcript[transcript.IndexOf(from, StringComparison.Ordinal)..transcript.IndexOf(to, StringComparison.Ordinal)];
+            Assert.Matches(@"chartHorizontalLineCollectionView ChartHorizontalLineCollectionView\s+(FrameLayout\s+)?priceLineView PriceLineView",
+                Between("> tap HorizontalLineImageView", "> tap AdvancedTextClickableArea"));
+            // The line width typed in is what the drawing's parameter holds when its rows are shown again.
+            var edited = transcript[transcript.LastIndexOf("> tap ClickableView", StringComparison.Ordinal)..transcript.IndexOf("> tap DeleteImageView", StringComparison.Ordinal)];
+            Assert.Contains("TitleView TextView \"Horizontal Line\"", edited);
+            Assert.Matches(@"editText AppCompatEditText ""3""\s+decrementButton ImageButton\s+incrementButton ImageButton\s+text_view_title TextView ""Line Width""", edited);
+            Assert.DoesNotContain("Horizontal Line", OnDevice.LastScreen(transcript));
         }
 
         [Fact]

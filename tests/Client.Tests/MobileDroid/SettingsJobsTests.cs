@@ -4,8 +4,9 @@ using Xunit;
 namespace Client.Tests.MobileDroid
 {
     /// <summary>
-    /// J67 (lots/units per asset class, kept after the app is left and started again), J69 (app tutorial) and J70
-    /// (troubleshooting report), each with its own user of stubs/Server/data.json (password account1234).
+    /// J67 (lots/units per asset class, kept after the app is left and started again), J69 (app tutorial), J70
+    /// (troubleshooting report) and J72 (the balance line, display only), each with its own user of
+    /// stubs/Server/data.json (password account1234).
     /// </summary>
     public class SettingsJobsTests
     {
@@ -43,6 +44,16 @@ namespace Client.Tests.MobileDroid
 
             Assert.Contains("Title TextView \"Troubleshooting Title\"", screen);
             Assert.Contains("ButtonOk Button \"Troubleshooting Submit\"", screen);
+        }
+
+        [Fact]
+        public void J72_BalanceLine_ShowsTheAccountsBalanceAndEquity()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn("balance72@example.com", "tap \"Navigate up\"", "wait 1")));
+
+            // The amounts are written with no-break spaces.
+            Assert.Contains("balanceValue TextView \"USD\u00a012\u00a0345.67\"", screen);
+            Assert.Contains("equityValue TextView \"USD\u00a012\u00a0345.67\"", screen);
         }
     }
 }

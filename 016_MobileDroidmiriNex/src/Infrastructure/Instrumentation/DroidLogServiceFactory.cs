@@ -47,7 +47,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Instrumentation
             // the two can disagree.
             logService.AddTarget(new DroidCrashlyticsLogTarget(InstrumentationConfigurationService.ShowTestTools));
 
-            if (_buildConfiguration.ShowTestTools || System.Environment.GetEnvironmentVariable("H2DEBUGLOGS") != null) // H2DEBUG
+            if (_buildConfiguration.ShowTestTools)
             {
                 logService.AddTarget(_consoleLogEventsTargetFactory.Create());
             }

@@ -191,6 +191,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StopCopying
             _performanceFeeStringField.Refresh();
             _equityStringField.Refresh();
             _isWarningMessageDeactivateStopLossVisibleField.Refresh();
+            StopCopyingCommand.RaiseCanExecuteChanged();
         }
 
         /// <summary>

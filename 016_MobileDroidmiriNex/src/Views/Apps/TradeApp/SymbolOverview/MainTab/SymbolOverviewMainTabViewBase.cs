@@ -15,7 +15,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview.MainTab
     /// market depth, news, description, autochartists, details, trade statistics, market hours,
     /// leverage) each get their card view model; the derived tab adds its own main card.
     /// </summary>
-    public abstract class SymbolOverviewMainTabViewBase<TViewModel> : BaseFragment<TViewModel>
+    public abstract class SymbolOverviewMainTabViewBase<TViewModel> : TabFragment<TViewModel>
         where TViewModel : SymbolOverviewMainTabViewModelBase
     {
         protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseFragment<TViewModel>, TViewModel> bindingSet)

@@ -1,0 +1,64 @@
+using Xunit;
+
+namespace Client.Tests.MobileDroid
+{
+    /// <summary>
+    /// J26-J35 (trading): orders and positions of the trade26..35 users (data.json), traded against the server stand-in
+    /// at the prices of its walk. The device counts the app idle after 150 ms, as the screens are fed live quotes.
+    /// </summary>
+    public class OrdersJobsTests
+    {
+        private static string[] SignIn(string user) => ["wait 3", .. OnDevice.SignIn(user + "@example.com", "trade1234"), "wait 4"];
+
+        private static string Run(params string[] commands) => OnDevice.LastScreen(OnDevice.RunWithIdle(150, commands));
+
+        [Fact]
+        public void J27_MarketOrderTicket_PlacesTheOrderAndThePositionShows()
+        {
+            var screen = Run([.. SignIn("trade27"), "tap SparkWatchlistItem_BuyButton#1", "wait 3",
+                "tap NewMarketOrderFragmentPlaceButton", "wait 2", "tap DecoratedTabLayout#1", "wait 2"]);
+
+            Assert.Contains("symbol_name_text_view TextView \"EURUSD\"", screen);
+            Assert.Contains("size_text_view TextView \"1k\"", screen);
+        }
+
+        [Fact]
+        public void J28_PendingLimitOrder_IsPlacedAtTheTypedPrice()
+        {
+            var screen = Run([.. SignIn("trade28"), "tap SparkWatchlistItem_BuyButton#1", "wait 3", "tap createOrderTabs#1", "wait 2",
+                "type editText 1.09000", "wait 1", "tap placeOrderButton", "wait 5"]);
+
+            Assert.Contains("Your BUY LIMIT Order For 1k Of EURUSD At 1.09 Was Successfully Placed", screen);
+        }
+
+        [Fact]
+        public void J33_ClosePosition_AfterConfirmingItIsGone()
+        {
+            var screen = Run([.. SignIn("trade33"), "tap DecoratedTabLayout#1", "wait 2", "tap close_button_imageview#1", "wait 1",
+                "tap ButtonOk", "wait 3"]);
+
+            Assert.Contains("Your Request To Close Position 10k Of EURUSD Was Filled", screen);
+            Assert.DoesNotContain("size_text_view", screen);
+        }
+
+        [Fact]
+        public void J34_CloseFilteredPositions_ClosesOnlyTheSellPositions()
+        {
+            var screen = Run([.. SignIn("trade34"), "tap DecoratedTabLayout#1", "wait 2", "tap close_positions_button", "wait 2",
+                "tap BuyCheckBox", "wait 1", "tap closePositions", "wait 1", "tap ButtonOk", "wait 3"]);
+
+            Assert.Contains("size_text_view TextView \"10k\"", screen);
+            Assert.DoesNotContain("symbol_name_text_view TextView \"GBPUSD\"", screen);
+            Assert.DoesNotContain("size_text_view TextView \"5k\"", screen);
+        }
+
+        [Fact]
+        public void J35_GroupPositions_ShowsOneRowPerSymbolWithTheTotalSize()
+        {
+            var screen = Run([.. SignIn("trade35"), "tap DecoratedTabLayout#1", "wait 2", "tap toolbarItem_Button", "wait 2"]);
+
+            Assert.Contains("aggregated_position_size_text_view TextView \"30k\"", screen);
+            Assert.Contains("aggregated_position_symbol_name_text_view TextView \"GBPUSD\"", screen);
+        }
+    }
+}
