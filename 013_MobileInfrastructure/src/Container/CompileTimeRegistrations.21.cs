@@ -163,7 +163,7 @@ namespace Mobile.Infrastructure.Container
             {
                 // This is a PerLifetimeScope entry with Owned.ByContainer; its key and its only
                 // service are the same interface.
-                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewTabsProvider), global::Core.Container.Attributes.InstanceKind.PerLifetimeScope, global::Core.Container.Build.Owned.ByContainer, new [] { typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolOverviewTabsProvider) });
+                return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewTabsProvider), global::Core.Container.Attributes.InstanceKind.PerLifetimeScope, global::Core.Container.Build.Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolOverviewTabsProvider) });
             }
             return EmptyArray;
         }

@@ -39,7 +39,7 @@ namespace Client.Tests.MobileDroid
         public void J39_EventsFeed_ShowsTheAccountsEventsNewestFirst()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(["wait 3", .. OnDevice.SignIn("events@example.com", "history1234"),
-                "tap BlotterAppMenuItem"]));
+                "tap BlotterAppMenuItem", "wait 3"]));
 
             Assert.Matches(new Regex("GBPUSD Position Closed(.|\\n)*USD 10000.00 Deposit Successful(.|\\n)*Account Created"), screen);
         }

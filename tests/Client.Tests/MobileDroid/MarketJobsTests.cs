@@ -36,5 +36,16 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("SymbolOverviewMainTab_SymbolInfoMarketDepthCardView", screen);
             Assert.Contains("cardTitleTextView TextView \"Economic Calendar\"", screen);
         }
+
+        [Fact]
+        public void J23_MarketDepth_CardShowsTheLevelsTheServerSends()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.NewInstall(),
+                ["wait 3", .. OnDevice.SignIn("depth@example.com", "market1234"), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1", "wait 5"]));
+
+            Assert.Matches(new Regex("BidPrice TextView \"1\\.\\d{5}\""), screen);
+            Assert.Matches(new Regex("AskPrice TextView \"1\\.\\d{5}\""), screen);
+            Assert.DoesNotContain("Trading The Market For This Symbol Is Closed", screen);
+        }
     }
 }

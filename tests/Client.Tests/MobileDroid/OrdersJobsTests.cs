@@ -23,12 +23,12 @@ namespace Client.Tests.MobileDroid
         }
 
         [Fact]
-        public void J28_PendingLimitOrder_IsPlacedAtTheTypedPrice()
+        public void J31_DoublePosition_DoublesItsSize()
         {
-            var screen = Run([.. SignIn("trade28"), "tap SparkWatchlistItem_BuyButton#1", "wait 3", "tap createOrderTabs#1", "wait 2",
-                "type editText 1.09000", "wait 1", "tap placeOrderButton", "wait 5"]);
+            var screen = Run([.. SignIn("trade31"), "tap DecoratedTabLayout#1", "wait 2", "tap list_view#1", "wait 3", "tap doubleButton", "wait 3"]);
 
-            Assert.Contains("Your BUY LIMIT Order For 1k Of EURUSD At 1.09 Was Successfully Placed", screen);
+            Assert.Contains("Your Request To BUY 20k Of EURUSD Was Filled", screen);
+            Assert.Contains("size_text_view TextView \"40k\"", screen);
         }
 
         [Fact]

@@ -58,6 +58,10 @@ namespace Mobile.Droid.miriNex.Views.Main
             {
                 // All listed states share one view type; any other state throws.
                 case FluidOnboardingRibbonState.None: 
+                case FluidOnboardingRibbonState.SwitchToLiveAccount:
+                case FluidOnboardingRibbonState.ActivateAccount:
+                case FluidOnboardingRibbonState.ActivateAccountKycAttention:
+                case FluidOnboardingRibbonState.OpenFeaturedBrokerLiveAccount:
                 case FluidOnboardingRibbonState.CloseAccount:
                 case FluidOnboardingRibbonState.DepositNow:
                 case FluidOnboardingRibbonState.EmailValidation:
