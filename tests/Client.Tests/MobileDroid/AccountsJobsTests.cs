@@ -96,6 +96,15 @@ namespace Client.Tests.MobileDroid
         }
 
         [Fact]
+        public void J15_OnboardingRibbon_AsksADraftProfileToActivateAndHides()
+        {
+            var transcript = OnDevice.Run(SignedIn(15, "tap btnNotNow", "wait 2", "tap view_elronex_fluid_support_onboarding_item_cancel_image_btn", "wait 1"));
+
+            Assert.Contains("onboarding_item_title_text TextView \"Fluid Onboarding Ribbon Activate Account\"", transcript);
+            Assert.DoesNotContain("onboarding_item_title_text", OnDevice.LastScreen(transcript));
+        }
+
+        [Fact]
         public void J16_SwitchSectionAndOpenAMenuRow()
         {
             var transcript = OnDevice.Run(SignedIn(16, "tap ChatAppMenuItem", "wait 1", "tap \"Navigate up\"", "tap \"Settings\"", "wait 1"));

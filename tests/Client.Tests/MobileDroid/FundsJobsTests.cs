@@ -9,6 +9,22 @@ namespace Client.Tests.MobileDroid
     public class FundsJobsTests
     {
         [Fact]
+        public void J61_ChatMessage_IsSentToTheBroker()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run([
+                "wait 3",
+                .. OnDevice.SignIn("funds61@example.com", "funds1234"),
+                "tap ChatAppMenuItem",
+                "wait 2",
+                "type draftMessageEditText Hello broker",
+                "tap sendMessageButton",
+                "wait 2"
+            ]));
+
+            Assert.Contains("traderMessageContentTextView TextView \"Hello broker\"", screen);
+        }
+
+        [Fact]
         public void J63_DemoDeposit_RaisesTheBalance()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run([

@@ -25,7 +25,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J31_DoublePosition_DoublesItsSize()
         {
-            var screen = Run([.. SignIn("trade31"), "tap DecoratedTabLayout#1", "wait 2", "tap list_view#1", "wait 3", "tap doubleButton", "wait 3"]);
+            var screen = Run([.. SignIn("trade31"), "tap DecoratedTabLayout#1", "wait 2", "tap list_view#1", "wait 4", "tap doubleButton", "wait 5"]);
 
             Assert.Contains("Your Request To BUY 20k Of EURUSD Was Filled", screen);
             Assert.Contains("size_text_view TextView \"40k\"", screen);

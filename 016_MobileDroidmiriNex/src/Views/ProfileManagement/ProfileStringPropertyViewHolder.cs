@@ -38,7 +38,7 @@ namespace Mobile.Droid.miriNex.Views.ProfileManagement
                 .BindProperty(textInputLayout, input => input.ErrorTextAppearance, vm => vm.HasWarnings, BoolToResourceConverter.Instance, new BoolToIntConverterValues(Resource.Style.Mtrl_warning_TextInputLayout, Resource.Style .Mtrl_error_TextInputLayout));
             // Only warnings get a bordered background; otherwise the background is transparent.
             bindingSet
-                .BindProperty(textInputLayout, input => input.BackgroundColorResourceId, vm => vm.HasWarnings, BoolToResourceConverter.Instance, new BoolToIntConverterValues(Resource.Drawable.grant_section_warning_background_border, Android.Resource.Color.Transparent));
+                .BindProperty(textInputLayout, input => input.BackgroundColorResourceId, vm => vm.HasWarnings, BoolToResourceConverter.Instance, new BoolToIntConverterValues(Resource.Color.profile_property_warning_background, Android.Resource.Color.Transparent));
             // The value binding is passed into BindEnability, so the text and the enabled state
             // are bound on the same field.
             bindingSet.
