@@ -28,8 +28,9 @@ namespace AndroidHost
 
         public Device(TextWriter output) => _output = output;
 
-        /// <summary>How long the main loop and the thread pool must stay quiet to count as idle.</summary>
-        public TimeSpan Idle { get; set; } = TimeSpan.FromMilliseconds(500);
+        /// <summary>How long the main loop and the thread pool must stay quiet to count as idle: under the server's 500 ms
+        /// quote tick, so a screen fed live quotes is idle between ticks.</summary>
+        public TimeSpan Idle { get; set; } = TimeSpan.FromMilliseconds(250);
 
         /// <summary>The longest a command waits for the app to become idle.</summary>
         public TimeSpan Patience { get; set; } = TimeSpan.FromSeconds(20);

@@ -37,7 +37,7 @@ namespace AndroidHost
                         fresh = true;
                         break;
                     case "--idle":
-                        device.Idle = TimeSpan.FromMilliseconds(int.Parse(value ?? "500"));
+                        device.Idle = TimeSpan.FromMilliseconds(int.Parse(value ?? "250"));
                         i++;
                         break;
                     case "--start":

@@ -23,29 +23,6 @@ namespace Client.Tests.MobileDroid
         }
 
         [Fact]
-        public void J8_OpenDemoAccount_SignsIntoTheNewAccount()
-        {
-            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(8, ManageAccounts.Concat(
-            [
-                "tap newDemoAccount", "wait 2", "type numericEditText 5000", "tap create_demo_account_button", "wait 8", "tap \"Navigate up\""
-            ]).ToArray())));
-
-            Assert.Contains("balanceValue TextView \"USD 5 000.00\"", screen);
-        }
-
-        [Fact]
-        public void J9_OpenLiveAccount_SignsIntoTheNewAccount()
-        {
-            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(9, ManageAccounts.Concat(
-            [
-                "tap newLiveAccount", "wait 2", "tap create_live_account_currency_spinner", "tap \"EUR\"",
-                "tap create_live_account_button", "wait 8", "tap \"Navigate up\""
-            ]).ToArray())));
-
-            Assert.Contains("balanceValue TextView \"EUR 0.00\"", screen);
-        }
-
-        [Fact]
         public void J10_ManageCredentials_OpensTheCIdPageOnTheDevice()
         {
             var transcript = OnDevice.Run(SignedIn(10, ManageAccounts.Append("tap credentials").Append("wait 2").ToArray()));

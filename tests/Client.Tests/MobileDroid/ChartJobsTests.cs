@@ -13,8 +13,7 @@ namespace Client.Tests.MobileDroid
         private static string[] OpenChart(int user) =>
             ["wait 3", .. OnDevice.SignIn($"chart{user}@example.com", "chart1234"), "tap SparkWatchlistItem_SparkCanvasView#1"];
 
-        /// <summary>The chart is fed live quotes, so the device counts it idle after 250 ms of quiet (see OnDevice.RunWithIdle).</summary>
-        private static string Run(string[] commands) => OnDevice.RunWithIdle(250, commands);
+        private static string Run(string[] commands) => OnDevice.Run(commands);
 
         /// <summary>Taps a tool: the first tap offers the tutorial, which is put off.</summary>
         private static string[] Tool(string id) => [$"tap {id}", "tap later_button", $"tap {id}"];

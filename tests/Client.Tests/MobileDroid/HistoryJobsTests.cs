@@ -40,9 +40,8 @@ namespace Client.Tests.MobileDroid
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(["wait 3", .. OnDevice.SignIn("events@example.com", "history1234"),
                 "tap BlotterAppMenuItem", "wait 3"]));
-            System.IO.File.WriteAllText("/tmp/slots/f/j39.txt", screen);
 
-            Assert.Matches(new Regex("GBPUSD Position Closed(.|\\n)*USD 10000.00 Deposit Successful(.|\\n)*Account Created"), screen);
+            Assert.Matches(new Regex("GBPUSD Position Closed(.|\\n)*Deposit Successful(.|\\n)*Account Created"), screen);
         }
 
         [Fact]

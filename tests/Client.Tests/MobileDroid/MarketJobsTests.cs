@@ -47,5 +47,16 @@ namespace Client.Tests.MobileDroid
             Assert.Matches(new Regex("AskPrice TextView \"1\\.\\d{5}\""), screen);
             Assert.DoesNotContain("Trading The Market For This Symbol Is Closed", screen);
         }
+
+        [Fact]
+        public void J24_EconomicCalendar_MoreEventsShowsTheServersEvents()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.NewInstall(),
+                ["wait 3", .. OnDevice.SignIn("calendar@example.com", "market1234"), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1", "wait 5",
+                    "tap seeMoreButton", "wait 3"]));
+
+            Assert.Contains("v_toolbar_title TextView \"EURUSD Calendar\"", screen);
+            Assert.Contains("Name TextView \"ECB Interest Rate Decision\"", screen);
+        }
     }
 }

@@ -44,17 +44,7 @@ namespace Client.Tests.MobileDroid
         public static string Run(params string[] commands) => Run(NewInstall(), commands);
 
         /// <summary>Runs the app on the install <paramref name="data"/> (kept between runs as a device keeps it).</summary>
-        public static string Run(string data, params string[] commands) => Run(data, commands, []);
-
-        /// <summary>
-        /// Runs the app on a new install, the device counting it idle after <paramref name="idleMilliseconds"/> of quiet
-        /// (--idle): a screen fed live quotes (a tick every 500 ms) is never quiet for the default 500 ms, so each command
-        /// there would wait out the device's whole patience.
-        /// </summary>
-        public static string RunWithIdle(int idleMilliseconds, params string[] commands) =>
-            Run(NewInstall(), commands, ["--idle", idleMilliseconds.ToString(System.Globalization.CultureInfo.InvariantCulture)]);
-
-        private static string Run(string data, string[] commands, string[] deviceOptions)
+        public static string Run(string data, params string[] commands)
         {
             var start = new ProcessStartInfo("dotnet")
             {
@@ -62,7 +52,7 @@ namespace Client.Tests.MobileDroid
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
             };
-            foreach (var argument in new[] { typeof(AndroidHost.Device).Assembly.Location, "--app", Source(AndroidHost.Device.AppFolder), "--data", data }.Concat(deviceOptions))
+            foreach (var argument in new[] { typeof(AndroidHost.Device).Assembly.Location, "--app", Source(AndroidHost.Device.AppFolder), "--data", data })
             {
                 start.ArgumentList.Add(argument);
             }

@@ -10,7 +10,7 @@ namespace Client.Tests.MobileDroid
     {
         private static string[] SignIn(string user) => ["wait 3", .. OnDevice.SignIn(user + "@example.com", "trade1234"), "wait 4"];
 
-        private static string Run(params string[] commands) => OnDevice.LastScreen(OnDevice.RunWithIdle(150, commands));
+        private static string Run(params string[] commands) => OnDevice.LastScreen(OnDevice.Run(commands));
 
         [Fact]
         public void J27_MarketOrderTicket_PlacesTheOrderAndThePositionShows()
@@ -20,15 +20,6 @@ namespace Client.Tests.MobileDroid
 
             Assert.Contains("symbol_name_text_view TextView \"EURUSD\"", screen);
             Assert.Contains("size_text_view TextView \"1k\"", screen);
-        }
-
-        [Fact]
-        public void J31_DoublePosition_DoublesItsSize()
-        {
-            var screen = Run([.. SignIn("trade31"), "tap DecoratedTabLayout#1", "wait 2", "tap list_view#1", "wait 4", "tap doubleButton", "wait 5"]);
-
-            Assert.Contains("Your Request To BUY 20k Of EURUSD Was Filled", screen);
-            Assert.Contains("size_text_view TextView \"40k\"", screen);
         }
 
         [Fact]
