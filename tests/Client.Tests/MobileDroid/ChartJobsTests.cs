@@ -43,7 +43,7 @@ namespace Client.Tests.MobileDroid
         public void J43_Indicators_AddedFromTheSearchListedAndRemoved()
         {
             var transcript = Run([.. OpenChart(43), .. Tool("IndicatorImageView"), "tap searchTextView", "type search_text_view Simple",
-                "tap #0", "wait 1", "tap IndicatorImageView", "tap editImageView", "tap removeIndicator", "wait 1"]);
+                "tap #0", "wait 1", "tap IndicatorImageView", "wait 1", "tap editImageView", "tap removeIndicator", "wait 1"]);
 
             var listed = transcript[transcript.LastIndexOf("> tap editImageView", System.StringComparison.Ordinal)..];
             Assert.Matches(@"name TextView ""Simple Moving Average""\s+parameters TextView ""\(Close, 14\)""", listed);

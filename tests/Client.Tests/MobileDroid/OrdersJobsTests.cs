@@ -26,7 +26,7 @@ namespace Client.Tests.MobileDroid
         public void J33_ClosePosition_AfterConfirmingItIsGone()
         {
             var screen = Run([.. SignIn("trade33"), "tap DecoratedTabLayout#1", "wait 2", "tap close_button_imageview#1", "wait 1",
-                "tap ButtonOk", "wait 3"]);
+                "tap ButtonOk"]);
 
             Assert.Contains("Your Request To Close Position 10k Of EURUSD Was Filled", screen);
             Assert.DoesNotContain("size_text_view", screen);

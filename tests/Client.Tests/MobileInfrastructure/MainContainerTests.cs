@@ -37,7 +37,10 @@ namespace Client.Tests.MobileInfrastructure
     /// <summary>
     /// Builds the root and main containers the way the app does (DroidRootContainerFactory, then
     /// DroidMainContainerFactory with every part's AssemblyModule and the generated registration table).
+    /// The app's setup takes this process's main-thread checks, so it runs alone, after the other tests.
     /// </summary>
+    [CollectionDefinition(nameof(MainContainerTests), DisableParallelization = true)]
+    [Collection(nameof(MainContainerTests))]
     public class MainContainerTests
     {
         [Fact]
