@@ -32,14 +32,14 @@ namespace Server
                 case ProtoHubCloudCreateReq create:
                     if (SignedIn(id))
                     {
-                        var (status, version) = State.CloudCreate(_user, create.Type, create.Key, create.Data, this);
+                        var (status, version) = State.CloudCreate(_user, create.Type, create.Key, create.Data);
                         Connection.Send(new ProtoHubCloudCreateRes { Status = status, NewVersion = version }, id);
                     }
                     return true;
                 case ProtoHubCloudUpdateReq update:
                     if (SignedIn(id))
                     {
-                        var (status, version) = State.CloudUpdate(_user, update.Type, update.Key, update.Version, update.Data, this);
+                        var (status, version) = State.CloudUpdate(_user, update.Type, update.Key, update.Version, update.Data);
                         Connection.Send(new ProtoHubCloudUpdateRes { Status = status, NewVersion = version }, id);
                     }
                     return true;
@@ -48,7 +48,7 @@ namespace Server
                     {
                         Connection.Send(new ProtoHubCloudRemoveRes
                         {
-                            Status = State.CloudRemove(_user, remove.Type, remove.Key, remove.Version, this)
+                            Status = State.CloudRemove(_user, remove.Type, remove.Key, remove.Version)
                         }, id);
                     }
                     return true;
@@ -58,7 +58,7 @@ namespace Server
         }
 
         /// <summary>Tells this connection of a change to its user's cloud objects (made here or by another connection).</summary>
-        private void OnCloudChanged(long userId, object change, object origin)
+        private void OnCloudChanged(long userId, object change)
         {
             if (!_copy && _user != null && _user.UserId == userId)
             {

@@ -13,8 +13,8 @@ namespace Server
 
         private readonly Dictionary<(long UserId, ProtoHubCloudObjectType Type), Dictionary<string, CloudObject>> _cloud = new();
 
-        /// <summary>Raised (outside the lock) after a user's cloud object changed: user id, the event to tell, the connection that changed it.</summary>
-        public event Action<long, object, object> CloudChanged;
+        /// <summary>Raised (outside the lock) after a user's cloud object changed: user id, the event to tell.</summary>
+        public event Action<long, object> CloudChanged;
 
         public ProtoHubCloudObject[] CloudObjects(User user, ProtoHubCloudObjectType type, IEnumerable<ProtoHubCloudFilter> filters = null)
         {
@@ -29,7 +29,7 @@ namespace Server
             }
         }
 
-        public (ProtoHubCloudOperationStatus Status, long Version) CloudCreate(User user, ProtoHubCloudObjectType type, string key, byte[] data, object origin)
+        public (ProtoHubCloudOperationStatus Status, long Version) CloudCreate(User user, ProtoHubCloudObjectType type, string key, byte[] data)
         {
             CloudObject created;
             lock (_lock)
@@ -42,11 +42,11 @@ namespace Server
                 created = new CloudObject { Key = key, Version = 1, Data = data, BrokerName = BrokerNameOf(type, data), Created = store.Count == 0 ? 0 : store.Values.Max(o => o.Created) + 1 };
                 store[key] = created;
             }
-            CloudChanged?.Invoke(user.UserId, new ProtoHubCloudCreateEvent { Type = type, Key = key, Version = created.Version, Data = data }, origin);
+            CloudChanged?.Invoke(user.UserId, new ProtoHubCloudCreateEvent { Type = type, Key = key, Version = created.Version, Data = data });
             return (ProtoHubCloudOperationStatus.Success, created.Version);
         }
 
-        public (ProtoHubCloudOperationStatus Status, long Version) CloudUpdate(User user, ProtoHubCloudObjectType type, string key, long version, byte[] data, object origin)
+        public (ProtoHubCloudOperationStatus Status, long Version) CloudUpdate(User user, ProtoHubCloudObjectType type, string key, long version, byte[] data)
         {
             long newVersion;
             lock (_lock)
@@ -63,11 +63,11 @@ namespace Server
                 known.Data = data;
                 known.BrokerName = BrokerNameOf(type, data);
             }
-            CloudChanged?.Invoke(user.UserId, new ProtoHubCloudUpdateEvent { Type = type, Key = key, Version = newVersion, Data = data }, origin);
+            CloudChanged?.Invoke(user.UserId, new ProtoHubCloudUpdateEvent { Type = type, Key = key, Version = newVersion, Data = data });
             return (ProtoHubCloudOperationStatus.Success, newVersion);
         }
 
-        public ProtoHubCloudOperationStatus CloudRemove(User user, ProtoHubCloudObjectType type, string key, long version, object origin)
+        public ProtoHubCloudOperationStatus CloudRemove(User user, ProtoHubCloudObjectType type, string key, long version)
         {
             lock (_lock)
             {
@@ -82,7 +82,7 @@ namespace Server
                 }
                 store.Remove(key);
             }
-            CloudChanged?.Invoke(user.UserId, new ProtoHubCloudRemoveEvent { Type = type, Key = key, LastVersion = version }, origin);
+            CloudChanged?.Invoke(user.UserId, new ProtoHubCloudRemoveEvent { Type = type, Key = key, LastVersion = version });
             return ProtoHubCloudOperationStatus.Success;
         }
 
