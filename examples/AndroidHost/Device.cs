@@ -169,6 +169,8 @@ namespace AndroidHost
 
             var rest = words.Length > 1 ? words[1].Trim() : string.Empty;
             Action act;
+            var keys = string.Empty;
+            EditText typing = null;
             switch (words[0].ToLowerInvariant())
             {
                 case "quit":
@@ -197,7 +199,9 @@ namespace AndroidHost
                     var parts = rest.Split(' ', 2);
                     var field = Find(parts[0]);
                     var edit = field as EditText ?? Descendants(field).OfType<EditText>().FirstOrDefault();
-                    act = field == null ? null : edit == null ? () => Report($"{parts[0]} is no text field") : () => edit.TypeText(parts.Length > 1 ? parts[1] : string.Empty);
+                    var text = parts.Length > 1 ? parts[1] : string.Empty;
+                    act = field == null ? null : edit == null ? () => Report($"{parts[0]} is no text field") : () => edit.TypeText(text[..Math.Min(1, text.Length)]);
+                    (typing, keys) = (edit, edit == null ? string.Empty : text[Math.Min(1, text.Length)..]);
                     break;
                 case "drag":
                     act = Drag(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries));
@@ -216,6 +220,16 @@ namespace AndroidHost
             if (!RunUntilIdle(Patience))
             {
                 return false;
+            }
+
+            // The other keys of a typed text, one at a time with the app running between them, as a user types.
+            foreach (var key in keys)
+            {
+                new Handler(Looper.MainLooper).Post(() => typing.PressKey(key));
+                if (!RunUntilIdle(Patience))
+                {
+                    return false;
+                }
             }
 
             _output.Write(Screen());

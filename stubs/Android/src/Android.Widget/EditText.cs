@@ -38,8 +38,8 @@ namespace Android.Widget
         public void ExtendSelection(int index) => SelectionEnd = index;
 
         /// <summary>
-        /// What the device does when the user types: focus, then each character replaces the selection (all the text at first),
-        /// through the input filters, raising the text events per key, as a keyboard does.
+        /// What the device does when the user starts typing: focus, then each character replaces the selection (all the text
+        /// at first) as <see cref="PressKey"/> does.
         /// </summary>
         public void TypeText(string text)
         {
@@ -51,12 +51,16 @@ namespace Android.Widget
                 return;
             }
             foreach (var character in text)
-            {
-                int start = System.Math.Min(SelectionStart, SelectionEnd), end = System.Math.Max(SelectionStart, SelectionEnd);
-                if (start < 0)
-                    start = end = TextFormatted.Length();
-                ReplaceText(start, end, new Java.Lang.String(character.ToString()));
-            }
+                PressKey(character);
+        }
+
+        /// <summary>One key: the character replaces the selection, through the input filters, raising the text events.</summary>
+        public void PressKey(char character)
+        {
+            int start = System.Math.Min(SelectionStart, SelectionEnd), end = System.Math.Max(SelectionStart, SelectionEnd);
+            if (start < 0)
+                start = end = TextFormatted.Length();
+            ReplaceText(start, end, new Java.Lang.String(character.ToString()));
         }
     }
 }
