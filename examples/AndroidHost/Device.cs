@@ -320,7 +320,7 @@ namespace AndroidHost
         }
 
         /// <summary>
-        /// The view named by ID (its id name), ID#ROW (row ROW of the list ID, or the view ID in row ROW of a list), #ROW (row
+        /// The view named by ID (its id name), ID#ROW (row ROW of the list ID, the view ID in row ROW of a list, or else the ROW-th view ID), #ROW (row
         /// ROW of the first list) or "TEXT" (the view showing that text), looked for in the top window first.
         /// </summary>
         private View Find(string name)
@@ -378,6 +378,12 @@ namespace AndroidHost
                     {
                         return inRow;
                     }
+                }
+
+                var nth = visible.Where(v => IdName(v.Id) == id).ElementAtOrDefault(row);
+                if (nth != null)
+                {
+                    return nth;
                 }
             }
 

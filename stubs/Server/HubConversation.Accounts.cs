@@ -51,11 +51,9 @@ namespace Server
                 case ProtoCIDPellaroGetKycUserReq kyc:
                     if (SignedIn(id))
                     {
-                        Connection.Send(State.Data.KycStatuses.TryGetValue(_user.Email, out var status)
-                            ? new ProtoCIDPellaroGetKycUserRes
-                            {
-                                Data = new ProtoCIDPellaroKyc { PlantId = kyc.PlantId, Status = (ProtoCIDPellaroKycStatus)status, Email = _user.Email }
-                            }
+                        var profile = State.KycOf(_user, kyc.PlantId);
+                        Connection.Send(profile != null
+                            ? new ProtoCIDPellaroGetKycUserRes { Data = profile }
                             : Error("CH_KYC_NOT_FOUND", $"No profile of {_user.Email} with the broker"), id);
                     }
                     return true;

@@ -6,7 +6,8 @@ namespace Server
     /// <summary>
     /// The events feed (blotter, J39, J40): the signed-in user's items, newest first, a page at a time (Number items
     /// older than FromIdExlusive), without the types and accounts the user's filter leaves out; the filter itself.
-    /// Items come from the user's accounts (<see cref="State.FeedOf"/>): opened, deposits and withdrawals, closed positions.
+    /// Items come from the user's accounts (<see cref="State.FeedOf"/>): opened, deposits and withdrawals, closed positions;
+    /// and the analyses of the symbols the user follows in the filter (Trading Central, Autochartist), as the chart gets them.
     /// </summary>
     public sealed partial class HubConversation
     {
@@ -72,12 +73,35 @@ namespace Server
                 return true;
             }
             return !filter.ExcludedTypes.Contains(item.Type)
-                   && (filter.TraderLoginsWhiteList == null || filter.TraderLoginsWhiteList.Length == 0
+                   && (item.Login == 0 || filter.TraderLoginsWhiteList == null || filter.TraderLoginsWhiteList.Length == 0
                        || filter.TraderLoginsWhiteList.Contains(item.Login))
-                   && (filter.TraderLoginsBlackList == null || !filter.TraderLoginsBlackList.Contains(item.Login));
+                   && (item.Login == 0 || filter.TraderLoginsBlackList == null || !filter.TraderLoginsBlackList.Contains(item.Login));
         }
 
-        private List<FeedItem> Feed() => State.FeedOf(_user, FeedItemsOf);
+        private List<FeedItem> Feed() => State.FeedOf(_user, FeedItemsOf, AnalysisItems(State.FeedFilterOf(_user)).Concat(CalendarItems(State.FeedFilterOf(_user))).ToList());
+
+        /// <summary>The intraday target of each Trading Central symbol and the pattern of each Autochartist symbol the filter follows.</summary>
+        private IEnumerable<(DateTime, ProtoBlotterItemType, object)> AnalysisItems(ProtoBlotterFilter filter)
+        {
+            foreach (var alias in filter?.TradingCentralSymbols.Distinct() ?? [])
+            {
+                var symbol = State.SymbolByName(alias);
+                if (symbol != null)
+                {
+                    var target = TradingCentral(symbol, alias, Core.Connection.Protobuf.CId.Messages.ProtoCIDAnalyticalDataTargetTerm.Short);
+                    yield return (DateTimeOffset.FromUnixTimeMilliseconds(target.Timestamp).UtcDateTime, ProtoBlotterItemType.TradingCentralAlert, target);
+                }
+            }
+            foreach (var alias in filter?.AutochartistSymbols.Distinct() ?? [])
+            {
+                var symbol = State.SymbolByName(alias);
+                var pattern = symbol == null ? null : Channel(symbol, alias);
+                if (pattern != null)
+                {
+                    yield return (DateTimeOffset.FromUnixTimeSeconds(pattern.PatternEndTime).UtcDateTime, ProtoBlotterItemType.Autochartist, pattern);
+                }
+            }
+        }
 
         private IEnumerable<(DateTime, ProtoBlotterItemType, object)> FeedItemsOf(Account account, AccountHistory history)
         {

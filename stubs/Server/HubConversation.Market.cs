@@ -139,25 +139,42 @@ namespace Server
                 {
                     continue;
                 }
-                var news = new ProtoCIDNews
-                {
-                    IdNews = item.Id,
-                    Name = item.Name ?? "",
-                    Currency = item.Currency ?? "",
-                    Country = item.Country ?? "",
-                    Volatility = item.Volatility,
-                    Timestamp = time,
-                    Unit = item.Unit ?? "",
-                    Description = item.Description ?? "",
-                    IsAllDay = item.AllDay
-                };
-                if (item.Actual.HasValue) news.ActualResult = item.Actual.Value;
-                if (item.Consensus.HasValue) news.ConsensusResult = item.Consensus.Value;
-                if (item.Previous.HasValue) news.PreviousResult = item.Previous.Value;
-                if (item.Type != null) news.NewsType = Enum.Parse<ProtoCIDNewsType>(item.Type);
-                response.News.Add(news);
+                response.News.Add(ToNews(item, time));
             }
             return response;
+        }
+
+        /// <summary>The calendar's events of the currencies the feed filter follows (its Assets), as the feed's news items (J25).</summary>
+        private IEnumerable<(DateTime, Mobile.Protobuf.Blotter.ProtoBlotterItemType, object)> CalendarItems(Mobile.Protobuf.Blotter.ProtoBlotterFilter filter)
+        {
+            var today = DateTime.UtcNow.Date;
+            var assets = (filter?.Assets ?? []).ToHashSet(StringComparer.OrdinalIgnoreCase);
+            foreach (var item in State.Data.Calendar.Where(e => assets.Contains(e.Currency ?? "")))
+            {
+                var time = today.AddDays(item.Day) + item.At;
+                yield return (time, Mobile.Protobuf.Blotter.ProtoBlotterItemType.News, ToNews(item, Milliseconds(time)));
+            }
+        }
+
+        private static ProtoCIDNews ToNews(CalendarEvent item, long time)
+        {
+            var news = new ProtoCIDNews
+            {
+                IdNews = item.Id,
+                Name = item.Name ?? "",
+                Currency = item.Currency ?? "",
+                Country = item.Country ?? "",
+                Volatility = item.Volatility,
+                Timestamp = time,
+                Unit = item.Unit ?? "",
+                Description = item.Description ?? "",
+                IsAllDay = item.AllDay
+            };
+            if (item.Actual.HasValue) news.ActualResult = item.Actual.Value;
+            if (item.Consensus.HasValue) news.ConsensusResult = item.Consensus.Value;
+            if (item.Previous.HasValue) news.PreviousResult = item.Previous.Value;
+            if (item.Type != null) news.NewsType = Enum.Parse<ProtoCIDNewsType>(item.Type);
+            return news;
         }
 
         /// <summary>Whether the account is the signed-in user's (else answered with an error).</summary>

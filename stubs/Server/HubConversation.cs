@@ -122,7 +122,7 @@ namespace Server
                 default:
                     return ServeSignIn(message, id) || ServeAccounts(message, id) || ServeWatchlists(message, id)
                            || ServeMarket(message, id) || ServeEvents(message, id) || ServeCopy(message, id)
-                           || ServeChartsMore(message, id);
+                           || ServeChartsMore(message, id) || ServeKyc(message, id);
             }
         }
 

@@ -181,10 +181,12 @@ namespace Server
         }
 
         /// <summary>The user's feed, oldest first; ids follow time, so a later item has a larger id.</summary>
-        public List<FeedItem> FeedOf(User user, Func<Account, AccountHistory, IEnumerable<(DateTime Time, Mobile.Protobuf.Blotter.ProtoBlotterItemType Type, object Payload)>> itemsOf)
+        public List<FeedItem> FeedOf(User user, Func<Account, AccountHistory, IEnumerable<(DateTime Time, Mobile.Protobuf.Blotter.ProtoBlotterItemType Type, object Payload)>> itemsOf,
+            IEnumerable<(DateTime Time, Mobile.Protobuf.Blotter.ProtoBlotterItemType Type, object Payload)> userItems = null)
         {
             var raw = AccountsOf(user)
                 .SelectMany(a => itemsOf(a, HistoryOf(a)).Select(i => (i.Time, Login: a.Login, i.Type, i.Payload)))
+                .Concat((userItems ?? []).Select(i => (i.Time, Login: 0L, i.Type, i.Payload)))
                 .OrderBy(i => i.Time).ThenBy(i => i.Login).ToList();
             return raw.Select((i, index) => new FeedItem(index + 1, i.Time, i.Login, i.Type, i.Payload)).ToList();
         }

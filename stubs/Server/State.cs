@@ -22,6 +22,7 @@ namespace Server
             _users = data.Users.ToList();
             _accounts = data.Accounts.ToList();
             data.PriceAlerts.ForEach(a => AddPriceAlert(a));
+            data.FeedFilters.ForEach(SeedFeedFilter);
         }
 
         public Data Data { get; }

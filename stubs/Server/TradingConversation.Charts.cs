@@ -14,6 +14,18 @@ namespace Server
         {
             switch (message)
             {
+                // The analyses (targets, patterns) name their symbol by its Trading Central / Autochartist alias, which is
+                // the symbol's name here (ProtoSymbol.TradingCentralAlias, AutochartistAlias).
+                case ProtoSymbolByTradingCentralAliasReq byTradingCentral:
+                    var byTradingCentralRes = new ProtoSymbolByTradingCentralAliasRes();
+                    byTradingCentralRes.Symbol.AddRange(byTradingCentral.TradingCentralAlias.Select(State.SymbolByName).Where(s => s != null).Select(Full));
+                    Connection.Send(byTradingCentralRes, id);
+                    return true;
+                case ProtoSymbolByAutochartistAliasReq byAutochartist:
+                    var byAutochartistRes = new ProtoSymbolByAutochartistAliasRes();
+                    byAutochartistRes.Symbol.AddRange(byAutochartist.AutochartistAlias.Select(State.SymbolByName).Where(s => s != null).Select(Full));
+                    Connection.Send(byAutochartistRes, id);
+                    return true;
                 case ProtoGetTrendbarsReq request:
                     if (State.SymbolById(request.SymbolId) == null)
                     {

@@ -586,13 +586,13 @@ namespace Mobile.Infrastructure.Container
 
         private static SingleThreadComponentRegistration[] GetRegistrations203(Type serviceType)
         {
-            // PerLifetimeScope with Owned.ByContainer, unlike the Single entries further down this
-            // group. The requesters in one lifetime scope share its PositionRecalculationScheduler.
+            // Single with Owned.ByContainer, like the entries further down this group: the Single
+            // PositionRecalculationService creates it in the main container.
             if (serviceType.FullName == typeof(global::Common.Infrastructure.Server.Repositories.Positions.Calculations.IPositionRecalculationScheduler).FullName)
             {
                 return CreateRegistrations(
                     typeof(global::Common.Infrastructure.Server.Repositories.Positions.Calculations.PositionRecalculationScheduler),
-                    InstanceKind.PerLifetimeScope,
+                    InstanceKind.Single,
                     Owned.ByContainer,
                     new[] {
                         typeof(global::Common.Infrastructure.Server.Repositories.Positions.Calculations.IPositionRecalculationScheduler)});

@@ -89,8 +89,9 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Notifications.Aggregation.Trading.IAggregatedTradingNotificationsFilter")
                 return CreateRegistrations(typeof(AggregatedTradingNotificationsFilter), InstanceKind.Single, Owned.ByContainer, typeof(IAggregatedTradingNotificationsFilter));
 
+            // Single: the trade tabs' toolbars (main container) create it; the per-scope check forbids PerLifetimeScope there.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems.IFindAndAddSymbolsToolbarItemViewModel")
-                return CreateRegistrations(typeof(FindAndAddSymbolsToolbarItemViewModel), InstanceKind.PerLifetimeScope, Owned.ByContainer, typeof(IFindAndAddSymbolsToolbarItemViewModel));
+                return CreateRegistrations(typeof(FindAndAddSymbolsToolbarItemViewModel), InstanceKind.Single, Owned.ByContainer, typeof(IFindAndAddSymbolsToolbarItemViewModel));
 
             // When nothing matches, the method returns the empty array rather than null, so an
             // unknown contract reads as zero registrations instead of an error.

@@ -126,9 +126,10 @@ namespace Mobile.Infrastructure.Container
                     Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.ViewModels.Services.IStopLossPipsDefaultValueService) });
 
+            // Single: the menu (main container) creates it; the per-scope check forbids PerLifetimeScope there.
             if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.Commands.TestTools.IToggleMemoryMonitorCommand")
                 return CreateRegistrations(typeof(Mobile.ViewModels.Navigation.Items.Commands.TestTools.ToggleMemoryMonitorCommand),
-                    Core.Container.Attributes.InstanceKind.PerLifetimeScope, Core.Container.Build.Owned.ByContainer,
+                    Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.ViewModels.Navigation.Items.Commands.TestTools.IToggleMemoryMonitorCommand) });
 
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview.IStrategyProviderDetailsCardViewModel")
@@ -281,9 +282,10 @@ namespace Mobile.Infrastructure.Container
                     Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.Domain.Symbols.IGslScheduleRepository) });
 
+            // Single: the menu (main container) creates it; the per-scope check forbids PerLifetimeScope there.
             if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.Commands.TestTools.ITogglePerformanceMonitorCommand")
                 return CreateRegistrations(typeof(Mobile.ViewModels.Navigation.Items.Commands.TestTools.TogglePerformanceMonitorCommand),
-                    Core.Container.Attributes.InstanceKind.PerLifetimeScope, Core.Container.Build.Owned.ByContainer,
+                    Core.Container.Attributes.InstanceKind.Single, Core.Container.Build.Owned.ByContainer,
                     new[] { typeof(Mobile.ViewModels.Navigation.Items.Commands.TestTools.ITogglePerformanceMonitorCommand) });
 
             if (serviceType.FullName == "Mobile.ViewModels.Chart.FullScreenChart.IThreadSafeChartContextPersistenceBehavior")

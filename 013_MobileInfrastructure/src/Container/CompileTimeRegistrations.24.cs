@@ -154,9 +154,9 @@ namespace Mobile.Infrastructure.Container
             if (serviceType.FullName == "Mobile.ViewModels.Symbols.Trade.RegularTrade.ISymbolRegularTradeViewModel")
                 return CreateRegistrations(typeof(SymbolRegularTradeViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(ISymbolRegularTradeViewModel)});
-            // A PerLifetimeScope command; the requesters in one lifetime scope share it.
+            // Single: the menu (main container) creates it; the per-scope check forbids PerLifetimeScope there.
             if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.Commands.TestTools.IToggleChartTestToolsCommand")
-                return CreateRegistrations(typeof(ToggleChartTestToolsCommand), InstanceKind.PerLifetimeScope, Owned.ByContainer,
+                return CreateRegistrations(typeof(ToggleChartTestToolsCommand), InstanceKind.Single, Owned.ByContainer,
                     new Type[] {typeof(IToggleChartTestToolsCommand)});
             return EmptyArray;
         }

@@ -315,7 +315,8 @@ namespace Mobile.Infrastructure.Container
 			}
 			if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.Positions.Calculations.IRecalculatedPositionsStorage")
 			{
-				return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Positions.Calculations.RecalculatedPositionsStorage), InstanceKind.PerLifetimeScope, Owned.ByContainer, new Type[]{typeof(Common.Infrastructure.Server.Repositories.Positions.Calculations.IRecalculatedPositionsStorage)});
+				// Single: the Single PositionRecalculationService creates it in the main container.
+				return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Positions.Calculations.RecalculatedPositionsStorage), InstanceKind.Single, Owned.ByContainer, new Type[]{typeof(Common.Infrastructure.Server.Repositories.Positions.Calculations.IRecalculatedPositionsStorage)});
 			}
 			if (serviceType.FullName == "Common.Infrastructure.Server.Connection.CId.Authentication.Promises.StateMachine.ICIdAuthenticationStateMachine")
 			{

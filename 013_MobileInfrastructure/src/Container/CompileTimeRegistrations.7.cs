@@ -112,8 +112,9 @@ namespace Mobile.Infrastructure.Container
                 return CreateRegistrations(typeof(Mobile.Infrastructure.Copy.StrategyProviders.StrategyProvidersFilterSettingsStorage), InstanceKind.Single, Owned.ByContainer, new[] { typeof(Mobile.Domain.Copy.StrategyProviders.Filter.IStrategyProvidersFilterSettingsStorage) });
             if (serviceType.FullName == "Mobile.ViewModels.TestTools.StartupPerformance.Tabs.BootstrapEvents.IStartupPerformanceTestToolBootstrapEventsTabViewModel")    //3                                           
                 return CreateRegistrations(typeof(Mobile.ViewModels.TestTools.StartupPerformance.Tabs.BootstrapEvents.StartupPerformanceTestToolBootstrapEventsTabViewModel), InstanceKind.PerDependency, Owned.Externally, new[] { typeof(Mobile.ViewModels.TestTools.StartupPerformance.Tabs.BootstrapEvents.IStartupPerformanceTestToolBootstrapEventsTabViewModel) });
+            // Single: the menu (main container) creates it; the per-scope check forbids PerLifetimeScope there.
             if (serviceType.FullName == "Mobile.ViewModels.Navigation.Items.Commands.TestTools.IThrowAndHandleUnobservedTaskExceptionCommand")    //4                                           
-                return CreateRegistrations(typeof(Mobile.ViewModels.Navigation.Items.Commands.TestTools.ThrowAndHandleUnobservedTaskExceptionCommand), InstanceKind.PerLifetimeScope, Owned.ByContainer, new[] { typeof(Mobile.ViewModels.Navigation.Items.Commands.TestTools.IThrowAndHandleUnobservedTaskExceptionCommand) });
+                return CreateRegistrations(typeof(Mobile.ViewModels.Navigation.Items.Commands.TestTools.ThrowAndHandleUnobservedTaskExceptionCommand), InstanceKind.Single, Owned.ByContainer, new[] { typeof(Mobile.ViewModels.Navigation.Items.Commands.TestTools.IThrowAndHandleUnobservedTaskExceptionCommand) });
             if (serviceType.FullName == "Mobile.ViewModels.Chart.NewDrawings.IUIThreadRenderingModelRepositoryFactory")    //5                                           
                 return CreateRegistrations(typeof(Mobile.ViewModels.Chart.NewDrawings.UIThreadRenderingModelRepositoryFactory), InstanceKind.Single, Owned.ByContainer, new[] { typeof(Mobile.ViewModels.Chart.NewDrawings.IUIThreadRenderingModelRepositoryFactory) });
             return EmptyArray;
@@ -207,8 +208,9 @@ namespace Mobile.Infrastructure.Container
             // this string stops matching and the request falls through to EmptyArray with no
             // error. The comparison is ordinal and case-sensitive, so the spacing after each comma
             // must stay exactly as Type.FullName formats it.
+            // Single: the deals repository in the main container creates it; the per-scope check forbids PerLifetimeScope there.
             if (serviceType.FullName == "Common.Infrastructure.Server.Repositories.IFrontendItemSource`1[[Common.Domain.Deals.IFrontendClosingLightDeal, Client, Version=0.0.0.0, Culture=neutral, PublicKeyToken=null]]")    //2                                           
-                return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Deals.LightDealSource), InstanceKind.PerLifetimeScope, Owned.ByContainer, new[] { typeof(Common.Infrastructure.Server.Repositories.IFrontendItemSource<Common.Domain.Deals.IFrontendClosingLightDeal>) });
+                return CreateRegistrations(typeof(Common.Infrastructure.Server.Repositories.Deals.LightDealSource), InstanceKind.Single, Owned.ByContainer, new[] { typeof(Common.Infrastructure.Server.Repositories.IFrontendItemSource<Common.Domain.Deals.IFrontendClosingLightDeal>) });
             // This has the same shape as the light deal source above. Only the closed
             // IFrontendItemSource over IBonusTransaction matches, and the service-type array lists
             // that closed type, not the open generic.

@@ -48,7 +48,8 @@ namespace Mobile.Infrastructure.Instrumentation
             IShowDevelopmentFeatures showDevelopmentFeatures,
             IPerformanceMeasuresFormattingService performanceMeasuresFormattingService,
             IStartupMeasuresPostProcessingService startupMeasuresPostProcessingService)
-            : base(ThreadKind.UI)
+            // Main: the report's continuation sets IsReady on the app's main thread.
+            : base(ThreadKind.Main)
         {
             _systemReadyMonitor = systemReadyMonitor;
             _backgroundTaskExecutor = backgroundTaskExecutor;

@@ -6,19 +6,19 @@ namespace Mobile.Droid.miriNex.Converters
     public class TitleStyleToSpinnerTitleStyleIdConverter
     {
         /// <summary>
-        /// Maps a title style to a spinner style resource; only Gray and White exist, anything else
-        /// throws.
+        /// Maps a title style to a spinner style resource: a secondary title is gray, a primary one white;
+        /// anything else throws.
         /// </summary>
         public static int Convert(TitleStyle value)
         {
             switch (value)
             {
-                case TitleStyle.Gray:
+                case TitleStyle.Secondary:
                 {
                     return Spinner_Gray;
                 }
                 
-                case TitleStyle.White:
+                case TitleStyle.Primary:
                 {
                     return Spinner_White;
                 }

@@ -10,10 +10,10 @@ using Mobile.ViewModels.SymbolSelector;
 namespace Mobile.ViewModels.Main
 {
 	/// <summary>
-	/// One instance per lifetime scope; Dispose detaches the handlers it attaches to the scope's
+	/// Single (the main page creates it in the main container); Dispose detaches the handlers it attaches to the scope's
 	/// providers.
 	/// </summary>
-	[Export(InstanceKind.PerLifetimeScope, typeof(IActionBarViewModel))]
+	[Export(InstanceKind.Single, typeof(IActionBarViewModel))]
 	public class ActionBarViewModel : ViewModel, IActionBarViewModel
 	{
 		private readonly IActiveScreenTitleProvider _activeScreenTitleProvider;

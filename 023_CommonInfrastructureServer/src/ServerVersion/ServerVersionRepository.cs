@@ -15,7 +15,8 @@ namespace Common.Infrastructure.Server.ServerVersion
 		private readonly IServerCommunicator _serverCommunicator;
 		private readonly IServerVersionService _serverVersionService;
 
-		public ServerVersionRepository(IServerCommunicator serverCommunicator, IServerVersionService serverVersionService) : base(ThreadKind.UI)
+		// Main: the server's answer arrives on the app's main thread.
+		public ServerVersionRepository(IServerCommunicator serverCommunicator, IServerVersionService serverVersionService) : base(ThreadKind.Main)
 		{
 			_serverCommunicator = serverCommunicator;
 			_serverVersionService = serverVersionService;

@@ -23,6 +23,33 @@ namespace Client.Tests.MobileDroid
         }
 
         [Fact]
+        public void J8_OpenDemoAccount_SignsIntoTheNewAccount()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(8, ManageAccounts.Concat(
+            [
+                "tap newDemoAccount", "wait 2", "type numericEditText 5000", "wait 1", "tap create_demo_account_button", "wait 8",
+                "tap \"Navigate up\"", "wait 3"
+            ]).ToArray())));
+
+            System.IO.File.WriteAllText("/tmp/slots/b4/T-J8.txt", screen); // DEBUG
+            Assert.Contains("balanceValue TextView \"USD 5 000.00\"", screen);
+        }
+
+        [Fact]
+        public void J9_OpenLiveAccount_SignsIntoTheNewAccount()
+        {
+            var transcript = OnDevice.Run(SignedIn(9, ManageAccounts.Concat(
+            [
+                "tap newLiveAccount", "wait 2", "tap create_live_account_currency_spinner", "tap \"EUR\"", "tap leverage_spinner",
+                "tap \"1:10\"", "wait 1", "tap create_live_account_button", "wait 8", "tap \"Navigate up\"", "wait 3"
+            ]).ToArray()));
+
+            System.IO.File.WriteAllText("/tmp/slots/b4/T-J9.txt", transcript); // DEBUG
+            Assert.Contains("create_live_account_balance_in_usd TextView \"Hedging, EUR, 1:10\"", transcript);
+            Assert.Contains("balanceValue TextView \"EUR 0.00\"", OnDevice.LastScreen(transcript));
+        }
+
+        [Fact]
         public void J10_ManageCredentials_OpensTheCIdPageOnTheDevice()
         {
             var transcript = OnDevice.Run(SignedIn(10, ManageAccounts.Append("tap credentials").Append("wait 2").ToArray()));
@@ -90,5 +117,19 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("v_toolbar_title TextView \"Settings\"", OnDevice.LastScreen(transcript));
         }
 
+        [Fact]
+        public void J63_DemoDepositAndWithdrawal_MoveTheBalance()
+        {
+            // funds63's demo account holds USD 10000: +250, then -100.
+            var screen = OnDevice.LastScreen(OnDevice.Run(
+            [
+                "wait 3", .. OnDevice.SignIn("funds63@example.com", "funds1234"), "wait 5",
+                "tap DepositAppMenuItem", "wait 3", "type numericEditText 250", "wait 1", "tap submitButton", "wait 3",
+                "tap main_screen_tab_layout#1", "wait 3", "type numericEditText 100", "wait 1", "tap submitButton", "wait 3"
+            ]));
+
+            System.IO.File.WriteAllText("/tmp/slots/b4/T-J63.txt", screen); // DEBUG
+            Assert.Contains("availableForWithdrawalValue TextView \"USD 10150.00\"", screen);
+        }
     }
 }

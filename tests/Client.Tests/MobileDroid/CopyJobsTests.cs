@@ -8,6 +8,10 @@ namespace Client.Tests.MobileDroid
     /// </summary>
     public class CopyJobsTests
     {
+        /// <summary>From the trading screen to the user's one investment (Copying tab, broker, parent account, follower).</summary>
+        private static readonly string[] MyInvestment =
+            ["tap CopyAppMenuItem", "wait 3", "tap main_screen_tab_layout#1", "wait 3", "tap SymbolsTreeDecoratedRecyclerView#3", "wait 3"];
+
         [Fact]
         public void J52_Strategies_ListedBestRoiFirst()
         {
@@ -51,6 +55,99 @@ namespace Client.Tests.MobileDroid
 
             Assert.Contains("v_toolbar_title TextView \"Gold Scalper\"", screen);
             Assert.Contains("totalTrades TextView \"500\"", screen);
+        }
+
+        [Fact]
+        public void J55_CopyStrategy_StartsCopying()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run([
+                "wait 3",
+                .. OnDevice.SignIn("copy4@example.com", "copy1234"),
+                "tap CopyAppMenuItem", "wait 3", "tap StartClickableArea#0", "wait 3", "tap startOrRestartCopyingButton", "wait 3",
+                "type numericEditText 1500", "wait 2", "tap StartCopyingButton", "wait 3"
+            ]));
+
+            Assert.Contains("You Have Successfully Started Copying Gold Scalper Strategy", screen);
+        }
+
+        [Fact]
+        public void J56_StopCopying_StopsTheInvestment()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run([
+                "wait 3",
+                .. OnDevice.SignIn("copy7@example.com", "copy1234"),
+                .. MyInvestment,
+                "tap action_menu_button", "wait 1", "tap \"Stop Copying\"", "wait 3", "tap StopCopyingButton", "wait 3"
+            ]));
+
+            Assert.Contains("tv_status TextView \"Stopped\"", screen);
+        }
+
+        [Fact]
+        public void J57_AddFunds_MovesMoneyFromTheAccount()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run([
+                "wait 3",
+                .. OnDevice.SignIn("copy6@example.com", "copy1234"),
+                .. MyInvestment,
+                "tap start_copy_button", "wait 3", "type numericEditText 500", "wait 2", "tap addFundsButton", "wait 3"
+            ]));
+
+            Assert.Contains("500 USD 3006806 Steady Trend", screen);
+        }
+
+        [Fact]
+        public void J57_RemoveFunds_MovesMoneyBackToTheAccount()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run([
+                "wait 3",
+                .. OnDevice.SignIn("copy10@example.com", "copy1234"),
+                .. MyInvestment,
+                "tap action_menu_button", "wait 1", "tap \"Remove Funds Menu Item Remove Funds\"", "wait 3",
+                "type amountToRemoveTextView 300", "wait 2", "tap removeFundsButton", "wait 3", "back", "wait 3"
+            ]));
+
+            Assert.Contains("\"3006810 - Hedging - USD - 1:100; Balance Colon USD 10300.00;\"", screen);
+        }
+
+        [Fact]
+        public void J58_EquityStopLoss_IsSet()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run([
+                "wait 3",
+                .. OnDevice.SignIn("copy8@example.com", "copy1234"),
+                .. MyInvestment,
+                "tap action_menu_button", "wait 1", "tap \"Equity Stop Loss\"", "wait 3", "type EquityNumericControl 1500", "wait 2",
+                "tap Apply", "wait 3"
+            ]));
+
+            Assert.Contains("tv_equity_stop_loss TextView \"1500.00\"", screen);
+        }
+
+        [Fact]
+        public void J59_MyInvestment_ShowsItsDetails()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run([
+                "wait 3",
+                .. OnDevice.SignIn("copy5@example.com", "copy1234"),
+                .. MyInvestment
+            ]));
+
+            Assert.Contains("v_toolbar_title TextView \"Steady Trend\"", screen);
+            Assert.Contains("tv_account_number TextView \"9000805\"", screen);
+        }
+
+        [Fact]
+        public void J59_EmailStatements_AreSwitchedOn()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run([
+                "wait 3",
+                .. OnDevice.SignIn("copy9@example.com", "copy1234"),
+                "tap CopyAppMenuItem", "wait 3", "tap main_screen_tab_layout#1", "wait 3", "tap toolbarItem_Button#1", "wait 1",
+                "tap \"Email Alerts Email Statements\"", "wait 3", "tap touchOverlay", "wait 3"
+            ]));
+
+            Assert.Contains("titleCheckBox CheckBox [x]", screen);
         }
     }
 }

@@ -3,11 +3,34 @@ using Xunit;
 namespace Client.Tests.MobileDroid
 {
     /// <summary>
-    /// J4 from the first screen: the forgotten-password request for forgot@example.com (J2 and J3 work by hand but their
-    /// tests failed in the full run: left out). The run lets the app finish its start first ("wait 3").
+    /// J2-J4 from the first screen: Google and Facebook sign-in (the device's own accounts, stubs/GooglePlayServices and
+    /// stubs/Xamarin.Facebook), sign-up of signup3@example.com (a new ID, asked to accept the EULA) and the forgotten-password
+    /// request for forgot@example.com. The runs let the app finish its start first (the splash screen comes first).
     /// </summary>
     public class SignUpJobsTests
     {
+        [Fact]
+        public void J2_SignInWithGoogleOrFacebook_OpensThatUsersAccount()
+        {
+            var google = (OnDevice.Run("wait 5", "tap SignUpWithGoogleButton", "wait 8"));
+            var facebook = (OnDevice.Run("wait 5", "tap SignUpWithFacebookButton", "wait 8"));
+
+            System.IO.File.WriteAllText("/tmp/slots/b4/T-J2.txt", google + facebook); // DEBUG
+            Assert.Contains("LinkedTraderAccountLogin TextView \"Demo USD\"", google);
+            Assert.Contains("LinkedTraderAccountLogin TextView \"Demo GBP\"", facebook);
+        }
+
+        [Fact]
+        public void J3_SignUp_SignsTheNewIdInAndAsksForTheEula()
+        {
+            var screen = (OnDevice.Run("wait 5", "type EmailOrCTraderIdDecoratedEditText signup3@example.com",
+                "type PasswordDecoratedEditText signup1234", "tap SignUpButton", "wait 10"));
+
+            System.IO.File.WriteAllText("/tmp/slots/b4/T-J3.txt", screen); // DEBUG
+            Assert.Contains("TradeAppMenuItem", screen);
+            Assert.Contains("AcknowledgeAndContinueButton", screen);
+        }
+
         [Fact]
         public void J4_ForgotPassword_SendsTheResetLink()
         {

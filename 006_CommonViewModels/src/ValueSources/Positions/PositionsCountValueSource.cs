@@ -17,8 +17,9 @@ namespace Common.ViewModels.ValueSources.Positions
         private readonly IPositionRepository _positionRepository;
         private readonly string _symbolName;
 
+        // Main: the watchlist row's calculated field reads it on the app's main thread.
         public PositionsCountValueSource(string symbolName, IPositionRepository positionRepository)
-            : base(ThreadKind.UI)
+            : base(ThreadKind.Main)
         {
             _symbolName = symbolName;
             _positionRepository = positionRepository;

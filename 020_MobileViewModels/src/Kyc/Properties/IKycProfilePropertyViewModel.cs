@@ -38,8 +38,6 @@ namespace Mobile.ViewModels.Kyc.Properties
     {
         Primary,
         Secondary,
-        Gray,
-        White,
     }
 
     public enum KycProfilePropertyViewModelState

@@ -53,6 +53,7 @@ namespace Mobile.ViewModels.Symbols.AffectedSymbols
             // Item view models are created from the repository items and marshalled to the UI
             // thread for binding.
             Items = _viewModelCollectionFactory.Create(_repository.Items, _affectedSymbolItemViewModelFactory.Create).AsUIThreadCollection();
+            RaisePropertyChanged(nameof(Items));
         }
 
         /// <summary>

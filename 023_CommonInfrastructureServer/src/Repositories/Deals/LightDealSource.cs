@@ -13,10 +13,10 @@ using Common.Infrastructure.Server.SplitRangeRequester;
 namespace Common.Infrastructure.Server.Repositories.Deals
 {
     /// <summary>
-    /// Scoped source that feeds closing light deals from the server, cached on disk in the
+    /// Single source (created in the main container) that feeds closing light deals from the server, cached on disk in the
     /// light-deals cache folder.
     /// </summary>
-    [Export(InstanceKind.PerLifetimeScope, typeof (IFrontendItemSource<IFrontendClosingLightDeal>))]
+    [Export(InstanceKind.Single, typeof (IFrontendItemSource<IFrontendClosingLightDeal>))]
     public class LightDealSource :
         FrontendItemSourceBase<IFrontendClosingLightDeal, ProtoLightClosingDeal, ProtoLightDealListReq,
             ProtoLightDealListRes>

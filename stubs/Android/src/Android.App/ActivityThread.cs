@@ -121,6 +121,9 @@ namespace Android.App
         /// <summary>The back key: cancels the top cancelable dialog, else the top activity's OnBackPressed. On the main thread.</summary>
         public static void PressBack()
         {
+            if (Android.Widget.ListPopupWindow.DismissModalOnTop())
+                return;
+
             var dialog = _dialogs.LastOrDefault();
             if (dialog != null)
             {
@@ -170,7 +173,7 @@ namespace Android.App
             {
                 var what = DescribeExternal(intent) ?? throw new ActivityNotFoundException("No Activity found to handle " + intent);
                 _opened.Add(what);
-                DeviceOutput.WriteLine("[device] open " + what);
+                DeviceOutput.WriteLine("[device] " + (what.StartsWith("share ") ? what : "open " + what));
                 DeviceOutput.Flush();
                 return;
             }
@@ -244,7 +247,7 @@ namespace Android.App
                 case Intent.ActionChooser:
                     var inner = intent.GetParcelableExtra(Intent.ExtraIntent) as Intent;
                     var described = inner == null ? null : DescribeExternal(inner);
-                    return described == null ? null : "chooser " + described;
+                    return described == null ? null : described.StartsWith("share ") ? described : "chooser " + described;
                 case Intent.ActionSend:
                 case Intent.ActionSendMultiple:
                     var text = intent.GetStringExtra(Intent.ExtraText) ?? intent.GetParcelableExtra(Intent.ExtraStream)?.ToString() ?? intent.DataString;

@@ -279,7 +279,7 @@ namespace Android.App
         }
 
         /// <summary>The rows of a dialog's list: one CheckedTextView per item.</summary>
-        private sealed class ItemsAdapter : BaseAdapter
+        internal sealed class ItemsAdapter : BaseAdapter
         {
             private readonly Context _context;
             private readonly string[] _items;

@@ -82,15 +82,27 @@ namespace Android.Widget
             if (IsShowing)
                 return;
             ShownWindows.Add(_root);
+            Showing.Add(this);
         }
 
         public void PostShow() { }
+
+        /// <summary>The back key dismisses a modal popup that is the top window, as its focused window takes the key on Android.</summary>
+        internal static bool DismissModalOnTop()
+        {
+            var popup = Showing.LastOrDefault(p => p.Modal && p._root == ShownWindows.Top);
+            popup?.Dismiss();
+            return popup != null;
+        }
+
+        private static readonly List<ListPopupWindow> Showing = new List<ListPopupWindow>();
 
         public void Dismiss()
         {
             if (!IsShowing)
                 return;
             ShownWindows.Remove(_root);
+            Showing.Remove(this);
             DismissEvent?.Invoke(this, EventArgs.Empty);
         }
     }

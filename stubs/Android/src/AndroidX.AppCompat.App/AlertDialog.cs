@@ -194,7 +194,7 @@ namespace AndroidX.AppCompat.App
                     var list = new ListView(_context)
                     {
                         ChoiceMode = mode,
-                        Adapter = new ArrayAdapter<string>(_context, 0, items ?? new string[0]),
+                        Adapter = new Android.App.AlertDialog.ItemsAdapter(_context, items, mode != ChoiceMode.None),
                     };
                     for (var i = 0; isChecked != null && i < (items?.Length ?? 0); i++)
                     {

@@ -10,9 +10,9 @@ using Common.Domain.Trading.Positions;
 namespace Common.Infrastructure.Server.Repositories.Positions.Calculations
 {
     /// <summary>
-    /// One instance per lifetime scope, so each scope has its own pending set.
+    /// Single (created by the Single PositionRecalculationService), with one pending set.
     /// </summary>
-    [Export(InstanceKind.PerLifetimeScope, typeof(IPositionRecalculationScheduler))]
+    [Export(InstanceKind.Single, typeof(IPositionRecalculationScheduler))]
     public class PositionRecalculationScheduler : IPositionRecalculationScheduler
     {
         /// <summary>

@@ -29,8 +29,8 @@ namespace Common.Infrastructure.Server.Repositories.Positions.Calculations
             _positionRepository = positionRepository;
             _positionProfitsCalculationService = positionProfitsCalculationService;
             _depositAssetDigitsEagerValueSource = depositAssetDigitsEagerValueSource;
-            // Takes new instances from the factories; since both are registered per lifetime
-            // scope, they are shared within the scope.
+            // Takes the instances from the factories; since both are registered Single, they are
+            // shared.
             _positionRecalculationScheduler = positionScheduledRecalculationServiceFactory.Create();
             _recalculatedPositionsStorage = recalculatedPositionsStorageFactory.Create();
             // Hooks into the preview event so values are computed before the new positions appear

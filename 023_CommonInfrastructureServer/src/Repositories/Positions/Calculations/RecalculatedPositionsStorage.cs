@@ -10,10 +10,10 @@ using Common.Infrastructure.Server.Repositories.Positions.Calculations.ValueSour
 namespace Common.Infrastructure.Server.Repositories.Positions.Calculations
 {
     /// <summary>
-    /// One instance per lifetime scope, holding per-position calculation sources, quote
+    /// Single (created by the Single PositionRecalculationService), holding per-position calculation sources, quote
     /// subscriptions and exchanger mappings.
     /// </summary>
-    [Export(InstanceKind.PerLifetimeScope, typeof(IRecalculatedPositionsStorage))]
+    [Export(InstanceKind.Single, typeof(IRecalculatedPositionsStorage))]
     public class RecalculatedPositionsStorage : IRecalculatedPositionsStorage, IDeferExchangerChangedListener
     {
         /// <summary>

@@ -2,7 +2,7 @@ using Mobile.ViewModels.TabToolbarItems;
 
 namespace Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements
 {
-    public interface IFollowersToolbarMenuItemViewModel : IToolbarItemViewModel
+    public interface IFollowersToolbarMenuItemViewModel : IToolbarMenuViewModel
     {
     }
 }

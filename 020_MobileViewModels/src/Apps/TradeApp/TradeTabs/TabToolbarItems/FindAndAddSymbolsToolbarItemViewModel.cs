@@ -9,10 +9,10 @@ using Mobile.ViewModels.TabToolbarItems;
 namespace Mobile.ViewModels.Apps.TradeApp.TradeTabs.TabToolbarItems
 {
     /// <summary>
-    /// One instance per lifetime scope; the title is fixed at construction from the localized
+    /// Single (the trade tabs create it in the main container); the title is fixed at construction from the localized
     /// string.
     /// </summary>
-    [Export(InstanceKind.PerLifetimeScope, typeof(IFindAndAddSymbolsToolbarItemViewModel))]
+    [Export(InstanceKind.Single, typeof(IFindAndAddSymbolsToolbarItemViewModel))]
     public class FindAndAddSymbolsToolbarItemViewModel : NavigationToolbarItemBase<FindAndAddSymbolTreeViewModel>, IFindAndAddSymbolsToolbarItemViewModel
     {
         public FindAndAddSymbolsToolbarItemViewModel(INavigationService navigationService, INavigationCommandFactory navigationCommandFactory)

@@ -9,10 +9,10 @@ using System.Threading;
 namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
 {
     /// <summary>
-    /// One instance is shared per lifetime scope, so repeated menu builds in the same scope reuse
-    /// this command.
+    /// Single (the menu creates it in the main container), so repeated menu builds reuse this
+    /// command.
     /// </summary>
-    [Export(InstanceKind.PerLifetimeScope, typeof(IThrowAndHandleUnobservedTaskExceptionCommand))]
+    [Export(InstanceKind.Single, typeof(IThrowAndHandleUnobservedTaskExceptionCommand))]
     public class ThrowAndHandleUnobservedTaskExceptionCommand : MobileCommandBase, IThrowAndHandleUnobservedTaskExceptionCommand
     {
         private readonly ICollectGarbageTestToolService _collectGarbageTestToolService;

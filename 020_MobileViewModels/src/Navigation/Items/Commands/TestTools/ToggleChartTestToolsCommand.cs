@@ -6,10 +6,10 @@ using Mobile.ViewModels.Services;
 namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
 {
     /// <summary>
-    /// Shared per lifetime scope; the toggled flag itself is static, so the state outlives this
+    /// Single (the menu creates it in the main container); the toggled flag itself is static, so the state outlives this
     /// instance.
     /// </summary>
-    [Export(InstanceKind.PerLifetimeScope, typeof(IToggleChartTestToolsCommand))]
+    [Export(InstanceKind.Single, typeof(IToggleChartTestToolsCommand))]
     public class ToggleChartTestToolsCommand : MobileCommandBase, IToggleChartTestToolsCommand
     {
         private readonly IToastService _toastService;

@@ -5,10 +5,10 @@ using Mobile.ViewModels.TestTools.Memory;
 namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
 {
     /// <summary>
-    /// Shared per lifetime scope; the enabled state is held by the settings service, not by this
+    /// Single (the menu creates it in the main container); the enabled state is held by the settings service, not by this
     /// command.
     /// </summary>
-    [Export(InstanceKind.PerLifetimeScope, typeof(IToggleMemoryMonitorCommand))]
+    [Export(InstanceKind.Single, typeof(IToggleMemoryMonitorCommand))]
     public class ToggleMemoryMonitorCommand : MobileCommandBase, IToggleMemoryMonitorCommand
     {
         private readonly IMemoryMonitorSettingsService _memoryMonitorSettingsService;

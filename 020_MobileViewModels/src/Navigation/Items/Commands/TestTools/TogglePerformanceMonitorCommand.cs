@@ -5,10 +5,10 @@ using Mobile.ViewModels.TestTools.PerformanceMonitor;
 namespace Mobile.ViewModels.Navigation.Items.Commands.TestTools
 {
     /// <summary>
-    /// Shared per lifetime scope; the enabled state lives in the settings service, so this command
+    /// Single (the menu creates it in the main container); the enabled state lives in the settings service, so this command
     /// keeps none of its own.
     /// </summary>
-    [Export(InstanceKind.PerLifetimeScope, typeof(ITogglePerformanceMonitorCommand))]
+    [Export(InstanceKind.Single, typeof(ITogglePerformanceMonitorCommand))]
     public class TogglePerformanceMonitorCommand : MobileCommandBase, ITogglePerformanceMonitorCommand
     {
         private readonly IPerformanceMonitorSettingsService _performanceMonitorSettingsService;
