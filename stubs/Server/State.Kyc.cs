@@ -7,7 +7,8 @@ namespace Server
     /// <summary>
     /// The users' profiles (KYC) at the broker: one per user of the data's <c>KycStatuses</c>, made on first use with the
     /// status given there; the fields a save sends, the documents uploaded, and the status a submit moves on. Each field's
-    /// validity (<c>...Valid</c>) is worked out from the profile: a field is valid once it holds an answer.
+    /// validity (<c>...Valid</c>) is worked out from the profile: a field is valid once it holds an answer (a yes/no
+    /// question not answered yet reads as no, as the app shows it).
     /// </summary>
     public sealed partial class State
     {
@@ -129,7 +130,7 @@ namespace Server
             {
                 var name = Answered(flag.Name);
                 var value = typeof(ProtoCIDPellaroKyc).GetProperty(name)?.GetValue(kyc);
-                flag.SetValue(kyc, IsGiven(kyc, name) && !(value is string text && text.Trim() == ""));
+                flag.SetValue(kyc, IsGiven(kyc, name) ? !(value is string text && text.Trim() == "") : value is ProtoCIDPellaroCommonAnswers);
             }
             kyc.DocumentValid = kyc.Document.Count > 0 && kyc.Document.All(d => d.DocumentValid);
         }

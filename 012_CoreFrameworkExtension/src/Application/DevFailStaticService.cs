@@ -41,7 +41,6 @@ namespace Core.Framework.Extension.Application
         {
             if (TestTools.AreEnabled == false)
                 return;
-            if (global::System.Environment.GetEnvironmentVariable("DBGI4") != null) { global::System.Console.Error.WriteLine("DBGI4FAIL " + exception.Message + "\n" + global::System.Environment.StackTrace); return; }
 
             // Rethrown unwrapped to avoid double wrapping. Other exceptions are wrapped so their
             // original stack trace stays in the inner exception.

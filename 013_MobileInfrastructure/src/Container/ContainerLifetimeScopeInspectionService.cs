@@ -28,8 +28,7 @@ namespace Mobile.Infrastructure.Container {
 
         private static void OnWillCreateInstance(WillCreateInstanceEventArgs args) {
             // The "Factory" check is a case-sensitive substring match anywhere in the type name.
-            if (args.InstanceKind == InstanceKind.PerLifetimeScope) System.Console.Error.WriteLine("DBGI4 " + args.LifetimeScopeKind + " " + args.Type.FullName + (System.Environment.GetEnvironmentVariable("DBGI4STACK") == args.Type.Name ? System.Environment.StackTrace : ""));
-            if (System.Environment.GetEnvironmentVariable("DBGI4") == null && args.LifetimeScopeKind == LifetimeScopeKind.Root && args.InstanceKind == InstanceKind.PerLifetimeScope && !args.Type.Name.Contains("Factory")) {
+            if (args.LifetimeScopeKind == LifetimeScopeKind.Root && args.InstanceKind == InstanceKind.PerLifetimeScope && !args.Type.Name.Contains("Factory")) {
                 throw new FailOnlyIfTestToolsEnabledException($"Type {args.Type.Name} is created in Root lifetime scope, but must be created only in Inner lifetime scopes");
             }
         }

@@ -31,8 +31,7 @@ namespace Client.Tests.MobileDroid
                 "tap \"Navigate up\"", "wait 3"
             ]).ToArray())));
 
-            System.IO.File.WriteAllText("/tmp/slots/b4/T-J8.txt", screen); // DEBUG
-            Assert.Contains("balanceValue TextView \"USD 5 000.00\"", screen);
+            Assert.Contains("balanceValue TextView \"USD\u00A05\u00A0000.00\"", screen);
         }
 
         [Fact]
@@ -44,9 +43,8 @@ namespace Client.Tests.MobileDroid
                 "tap \"1:10\"", "wait 1", "tap create_live_account_button", "wait 8", "tap \"Navigate up\"", "wait 3"
             ]).ToArray()));
 
-            System.IO.File.WriteAllText("/tmp/slots/b4/T-J9.txt", transcript); // DEBUG
             Assert.Contains("create_live_account_balance_in_usd TextView \"Hedging, EUR, 1:10\"", transcript);
-            Assert.Contains("balanceValue TextView \"EUR 0.00\"", OnDevice.LastScreen(transcript));
+            Assert.Contains("balanceValue TextView \"EUR\u00A00.00\"", OnDevice.LastScreen(transcript));
         }
 
         [Fact]
@@ -120,7 +118,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J63_DemoDepositAndWithdrawal_MoveTheBalance()
         {
-            // funds63's demo account holds USD 10000: +250, then -100.
+            // funds63's demo account holds USD 10000: +250, then -100. Amounts are shown with no-break spaces (006 MoneyFormatter).
             var screen = OnDevice.LastScreen(OnDevice.Run(
             [
                 "wait 3", .. OnDevice.SignIn("funds63@example.com", "funds1234"), "wait 5",
@@ -128,8 +126,7 @@ namespace Client.Tests.MobileDroid
                 "tap main_screen_tab_layout#1", "wait 3", "type numericEditText 100", "wait 1", "tap submitButton", "wait 3"
             ]));
 
-            System.IO.File.WriteAllText("/tmp/slots/b4/T-J63.txt", screen); // DEBUG
-            Assert.Contains("availableForWithdrawalValue TextView \"USD 10150.00\"", screen);
+            Assert.Contains("availableForWithdrawalValue TextView \"USD\u00A010150.00\"", screen);
         }
     }
 }

@@ -18,6 +18,20 @@ namespace Client.Tests.MobileDroid
         /// <summary>Taps a tool: the first tap offers the tutorial, which is put off.</summary>
         private static string[] Tool(string id) => [$"tap {id}", "tap later_button", $"tap {id}"];
 
+        /// <summary>Signs in and opens the feed, which brings the ideas of the symbols the user's saved filter follows.</summary>
+        private static string[] OpenFeed(int user) =>
+            ["wait 3", .. OnDevice.SignIn($"chart{user}@example.com", "chart1234"), "tap BlotterAppMenuItem", "wait 3"];
+
+        [Fact]
+        public void J36_TradingCentralIdea_TradedFromTheFeedWithItsTakeProfit()
+        {
+            var transcript = Run([.. OpenFeed(36), "tap buyButton#0", "tap ButtonOk", "wait 2", "tap TradeAppMenuItem", "tap \"Positions\"", "wait 2"]);
+
+            Assert.Contains("Content TextView \"Place New ", transcript);
+            Assert.Matches(@"Trading Your Request To (BUY|SELL) 1k Of EURUSD Was Filled At", transcript);
+            Assert.Matches(@"symbol_name_text_view TextView ""EURUSD""\s+size_text_view TextView ""1k""", OnDevice.LastScreen(transcript));
+        }
+
         [Fact]
         public void J41_FullScreenChart_TimeFrameFromTheFullListAndANewFavouritePeriod()
         {
@@ -77,6 +91,24 @@ namespace Client.Tests.MobileDroid
             Assert.Matches(@"textView TextView ""Chart Ask Price Line""\s+switch SwitchCompat \[ \]", screen);
             Assert.DoesNotContain("askLineView", screen);
             Assert.Contains("bidLineView", screen);
+        }
+
+        [Fact]
+        public void J46_TradingCentralTarget_DetailsFromTheFeed()
+        {
+            var screen = OnDevice.LastScreen(Run([.. OpenFeed(46), "tap titleTextView#0", "wait 2"]));
+
+            Assert.Matches(@"target_symbol_n_limit_id TextView ""Two Strings Divided By Dash EURUSD 1\.\d{5}""", screen);
+            Assert.Matches(@"target_details_id TextView ""Alternative scenario: .*The pivot point is at 1\.\d{5}", screen);
+        }
+
+        [Fact]
+        public void J47_AutochartistPattern_DetailsFromTheFeed()
+        {
+            var screen = OnDevice.LastScreen(Run([.. OpenFeed(47), "tap layout#0", "wait 2"]));
+
+            Assert.Matches(@"patternTextView TextView ""Channel (Up|Down)""", screen);
+            Assert.Matches(@"target3TitleTextView TextView ""Target 0\.382""\s+target3TextView TextView ""1\.\d{5}""", screen);
         }
 
         [Fact]

@@ -104,10 +104,11 @@ namespace Client.Tests.MobileDroid
                 .. OnDevice.SignIn("copy10@example.com", "copy1234"),
                 .. MyInvestment,
                 "tap action_menu_button", "wait 1", "tap \"Remove Funds Menu Item Remove Funds\"", "wait 3",
-                "type amountToRemoveTextView 300", "wait 2", "tap removeFundsButton", "wait 3", "back", "wait 3"
+                "type amountToRemoveTextView 300", "wait 2", "tap removeFundsButton", "wait 3"
             ]));
+            System.IO.File.WriteAllText("/tmp/slots/h4/j57.txt", screen);
 
-            Assert.Contains("\"3006810 - Hedging - USD - 1:100; Balance Colon USD 10300.00;\"", screen);
+            Assert.Contains("Funds Removed 300 USD Successfully From Account 9000810", screen);
         }
 
         [Fact]

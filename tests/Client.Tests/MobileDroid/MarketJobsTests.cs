@@ -58,5 +58,18 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("v_toolbar_title TextView \"EURUSD Calendar\"", screen);
             Assert.Contains("Name TextView \"ECB Interest Rate Decision\"", screen);
         }
+
+        [Fact]
+        public void J25_AffectedSymbols_OfACalendarEventInTheFeedOpenTheOverview()
+        {
+            var transcript = OnDevice.Run(OnDevice.NewInstall(), ["wait 3", .. OnDevice.SignIn("affected@example.com", "market1234"), "wait 4",
+                "tap BlotterAppMenuItem", "wait 5", "tap button_news_info_view_symbols", "wait 3", "tap name_textView", "wait 4"]);
+            var screen = OnDevice.LastScreen(transcript);
+
+            Assert.Contains("v_toolbar_title TextView \"Affected Symbols\"", transcript);
+            var symbol = Regex.Match(transcript, "name_textView TextView \"(\\w+)\"").Groups[1].Value;
+            Assert.Contains("#0 TextView \"Overview\"", screen);
+            Assert.Contains($"symbolNameTextView TextView \"{symbol}\"", screen);
+        }
     }
 }

@@ -44,7 +44,30 @@ namespace Client.Tests.MobileDroid
         public static string Run(params string[] commands) => Run(NewInstall(), commands);
 
         /// <summary>Runs the app on the install <paramref name="data"/> (kept between runs as a device keeps it).</summary>
-        public static string Run(string data, params string[] commands)
+        public static string Run(string data, params string[] commands) => RunProgram(typeof(AndroidHost.Device).Assembly.Location, data, commands);
+
+        /// <summary>
+        /// Runs a dev build of the app (its settings file with ShowTestTools on, the test tools shown) on the install
+        /// <paramref name="data"/>: a copy of the device and app of its own, so other tests keep the plain build.
+        /// </summary>
+        public static string RunDevBuild(string data, params string[] commands) => RunProgram(DevBuild.Value, data, commands);
+
+        private static readonly Lazy<string> DevBuild = new(() =>
+        {
+            var from = Path.GetDirectoryName(typeof(AndroidHost.Device).Assembly.Location);
+            var to = NewInstall();
+            foreach (var file in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                var copy = Path.Combine(to, Path.GetRelativePath(from, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.Copy(file, copy);
+            }
+            var settings = Path.Combine(to, "Assets", "BuildConfiguration.json");
+            File.WriteAllText(settings, File.ReadAllText(settings).Replace("\"ShowTestTools\": false", "\"ShowTestTools\": true"));
+            return Path.Combine(to, Path.GetFileName(typeof(AndroidHost.Device).Assembly.Location));
+        }, LazyThreadSafetyMode.ExecutionAndPublication);
+
+        private static string RunProgram(string program, string data, string[] commands)
         {
             var start = new ProcessStartInfo("dotnet")
             {
@@ -52,7 +75,7 @@ namespace Client.Tests.MobileDroid
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
             };
-            foreach (var argument in new[] { typeof(AndroidHost.Device).Assembly.Location, "--app", Source(AndroidHost.Device.AppFolder), "--data", data })
+            foreach (var argument in new[] { program, "--app", Source(AndroidHost.Device.AppFolder), "--data", data })
             {
                 start.ArgumentList.Add(argument);
             }

@@ -4,8 +4,9 @@ using Xunit;
 namespace Client.Tests.MobileDroid
 {
     /// <summary>
-    /// J67 (lots/units per asset class, kept after the app is left and started again), J69 (app tutorial), J70
-    /// (troubleshooting report) and J72 (the balance line, display only), each with its own user of
+    /// J67 (lots/units per asset class, kept after the app is left and started again), J68 (server parameters, in a dev
+    /// build), J69 (app tutorial), J70 (troubleshooting report), J71 (test tools, in a dev build) and J72 (the balance
+    /// line, display only), each with its own user of
     /// stubs/Server/data.json (password account1234).
     /// </summary>
     public class SettingsJobsTests
@@ -28,6 +29,23 @@ namespace Client.Tests.MobileDroid
         }
 
         [Fact]
+        public void J68_ServerParameters_AreKeptAfterLeavingTheApp_AndReset()
+        {
+            // A dev build (test tools shown): the connection settings are an item of the test tools.
+            var install = OnDevice.NewInstall();
+            OnDevice.RunDevBuild(install, SignedIn("serverparams68@example.com", "tap \"Navigate up\"", "wait 1",
+                "tap \"Connection settings\"", "wait 2", "tap use_custom_cserver_settings_switch", "wait 1",
+                "type plant_id_editText myplant", "wait 1", "quit"));
+
+            var transcript = OnDevice.RunDevBuild(install, "wait 3", "tap \"Navigate up\"", "wait 1", "tap \"Connection settings\"",
+                "wait 2", "tap reset_connection_settings", "wait 1", "back", "wait 1", "tap \"Navigate up\"", "wait 1",
+                "tap \"Connection settings\"", "wait 2");
+
+            Assert.Contains("plant_id_editText EditText \"myplant\"", transcript);
+            Assert.Contains("plant_id_editText EditText \"local\" (disabled)", OnDevice.LastScreen(transcript));
+        }
+
+        [Fact]
         public void J69_StartTutorial_ShowsItsFirstStep()
         {
             var transcript = OnDevice.Run(SignedIn("tutorial69@example.com", "tap btnStartTutorial", "wait 1"));
@@ -44,6 +62,15 @@ namespace Client.Tests.MobileDroid
 
             Assert.Contains("Title TextView \"Troubleshooting Title\"", screen);
             Assert.Contains("ButtonOk Button \"Troubleshooting Submit\"", screen);
+        }
+
+        [Fact]
+        public void J71_TestTools_ShareTheBugTemplateLink()
+        {
+            var transcript = OnDevice.RunDevBuild(OnDevice.NewInstall(), SignedIn("testtools71@example.com", "tap \"Navigate up\"",
+                "wait 1", "tap \"Share Bug Template\"", "wait 1"));
+
+            Assert.Contains("[device] share text/plain https://tracker.example/newIssue?", transcript);
         }
 
         [Fact]

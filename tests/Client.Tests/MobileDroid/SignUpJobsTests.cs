@@ -5,17 +5,17 @@ namespace Client.Tests.MobileDroid
     /// <summary>
     /// J2-J4 from the first screen: Google and Facebook sign-in (the device's own accounts, stubs/GooglePlayServices and
     /// stubs/Xamarin.Facebook), sign-up of signup3@example.com (a new ID, asked to accept the EULA) and the forgotten-password
-    /// request for forgot@example.com. The runs let the app finish its start first (the splash screen comes first).
+    /// request for forgot@example.com. The runs let the app finish its start first (the splash screen comes first). The commands
+    /// go as one array: a first plain string would be taken for the install folder (OnDevice.Run(data, commands)).
     /// </summary>
     public class SignUpJobsTests
     {
         [Fact]
         public void J2_SignInWithGoogleOrFacebook_OpensThatUsersAccount()
         {
-            var google = (OnDevice.Run("wait 5", "tap SignUpWithGoogleButton", "wait 8"));
-            var facebook = (OnDevice.Run("wait 5", "tap SignUpWithFacebookButton", "wait 8"));
+            var google = OnDevice.LastScreen(OnDevice.Run(["wait 5", "tap SignUpWithGoogleButton", "wait 8"]));
+            var facebook = OnDevice.LastScreen(OnDevice.Run(["wait 5", "tap SignUpWithFacebookButton", "wait 8"]));
 
-            System.IO.File.WriteAllText("/tmp/slots/b4/T-J2.txt", google + facebook); // DEBUG
             Assert.Contains("LinkedTraderAccountLogin TextView \"Demo USD\"", google);
             Assert.Contains("LinkedTraderAccountLogin TextView \"Demo GBP\"", facebook);
         }
@@ -23,10 +23,9 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J3_SignUp_SignsTheNewIdInAndAsksForTheEula()
         {
-            var screen = (OnDevice.Run("wait 5", "type EmailOrCTraderIdDecoratedEditText signup3@example.com",
-                "type PasswordDecoratedEditText signup1234", "tap SignUpButton", "wait 10"));
+            var screen = OnDevice.LastScreen(OnDevice.Run(["wait 5", "type EmailOrCTraderIdDecoratedEditText signup3@example.com",
+                "type PasswordDecoratedEditText signup1234", "tap SignUpButton", "wait 10"]));
 
-            System.IO.File.WriteAllText("/tmp/slots/b4/T-J3.txt", screen); // DEBUG
             Assert.Contains("TradeAppMenuItem", screen);
             Assert.Contains("AcknowledgeAndContinueButton", screen);
         }
@@ -34,8 +33,8 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J4_ForgotPassword_SendsTheResetLink()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run("wait 3", "tap LogInClickableTextView", "tap ForgotPasswordHyperlink",
-                "type forget_password_name forgot@example.com", "tap forget_password_reset", "wait 5"));
+            var screen = OnDevice.LastScreen(OnDevice.Run(["wait 3", "tap LogInClickableTextView", "tap ForgotPasswordHyperlink",
+                "type forget_password_name forgot@example.com", "tap forget_password_reset", "wait 5"]));
 
             Assert.Contains("Account Exists For forgot@example.com Password Reset Link Will Be Sent", screen);
         }

@@ -3,8 +3,9 @@ using Xunit;
 namespace Client.Tests.MobileDroid
 {
     /// <summary>
-    /// Chat with the broker, refer a friend and account activation (J61, J62, J64): each test signs in its own user of
-    /// the server stand-in (fundsNN@example.com), whose messages the hub keeps (HubConversation.Accounts).
+    /// Chat with the broker, refer a friend and become a strategy provider (J61, J62, J60): each test signs in its own user
+    /// of the server stand-in (fundsNN@example.com), whose messages the hub keeps (HubConversation.Accounts); what the app
+    /// shares or mails goes to the device's share sheet or mail app, which prints it.
     /// </summary>
     public class SupportJobsTests
     {
@@ -25,18 +26,46 @@ namespace Client.Tests.MobileDroid
         }
 
         [Fact]
-        public void J62_ReferAFriend_ShowsTheLinkToShare()
+        public void J62_ReferAFriend_SharesTheLink()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run([
+            var transcript = OnDevice.Run([
                 "wait 3",
                 .. OnDevice.SignIn("funds62@example.com", "funds1234"),
                 "tap \"Navigate up\"",
                 "tap \"Share\"",
-                "wait 2"
-            ]));
+                "wait 2",
+                "tap shareButton",
+                "wait 1"
+            ]);
 
-            Assert.Contains("/refer?simpleShare=yes&brokername=local", screen);
-            Assert.Contains("shareButton ImageTextButton", screen);
+            Assert.Matches(@"\[device\] share text/plain .*\n.*/refer\?simpleShare=yes&brokername=local", transcript);
+        }
+
+        [Fact]
+        public void J60_BecomeStrategyProvider_SharesTheLinkAndMailsCopyHelp()
+        {
+            var transcript = OnDevice.Run([
+                "wait 3",
+                .. OnDevice.SignIn("funds60@example.com", "funds1234"),
+                "wait 3",
+                "tap btnNotNow",
+                "tap \"Navigate up\"",
+                "tap \"Copy View Become Strategy Provider\"",
+                "wait 2",
+                "tap ShareButton",
+                "back",
+                "wait 1",
+                "tap CopyAppMenuItem",
+                "wait 2",
+                "tap helpClickView",
+                "wait 2",
+                "tap sendEmailButtonContainer",
+                "wait 2"
+            ]);
+
+            Assert.Contains("[device] share text/plain http://127.0.0.1:", transcript);
+            Assert.Contains("/copy/account/3007060-local", transcript);
+            Assert.Contains("[device] open mail to copy@platform.example \"Copy 7120 Question About Miri Nex Copy\"", transcript);
         }
     }
 }

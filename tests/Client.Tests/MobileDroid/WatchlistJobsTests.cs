@@ -48,5 +48,49 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("SparkWatchlistItem_SymbolNameTextView TextView \"GBPUSD\"", screen);
             Assert.DoesNotContain("\"EURUSD\"", screen);
         }
+
+        [Fact]
+        public void J18_RenameDuplicateAndDeleteWatchlists_AreKeptByTheHub()
+        {
+            var install = OnDevice.NewInstall();
+            var transcript = OnDevice.Run(install, ["wait 3", .. OnDevice.SignIn("watchlist10@example.com", "watch1234"), "wait 4", .. CreateWatchlist("Alpha"),
+                "back", "wait 2", "tap valueTextView", "wait 1", "longtap \"Alpha\"", "type android:custom Beta", "tap android:button1", "wait 2", "back",
+                "tap valueTextView", "tap \"Market Watch Popular Markets\"", "wait 2", "tap editWatchlistButton", "wait 1", "type NameEditTextView Copy1",
+                "tap OkButton", "wait 3", "tap valueTextView", "wait 1", "tap deletePopupButton#2", "wait 1", "tap ButtonOk", "wait 3"]);
+
+            var screen = OnDevice.LastScreen(OnDevice.Run(install, ["wait 6", "tap valueTextView", "wait 1"]));
+
+            Assert.Contains("valueTextView TextView \"Copy1\"", transcript);
+            Assert.Contains("valueTextView TextView \"Beta\"", screen);
+            Assert.DoesNotContain("\"Alpha\"", screen);
+            Assert.DoesNotContain("\"Copy1\"", screen);
+        }
+
+        [Fact]
+        public void J20_ReorderWatchlist_TheDraggedOrderIsKeptByTheHub()
+        {
+            var install = OnDevice.NewInstall();
+            OnDevice.Run(install, ["wait 3", .. OnDevice.SignIn("watchlist11@example.com", "watch1234"), "wait 4", "tap editWatchlistButton", "wait 1",
+                "type NameEditTextView Mine", "tap OkButton", "wait 3", "tap editWatchlistButton", "wait 3", "drag recycler 0 2", "wait 2", "back", "wait 2"]);
+
+            var screen = OnDevice.LastScreen(OnDevice.Run(install, ["wait 6"]));
+
+            Assert.Contains("valueTextView TextView \"Mine\"", screen);
+            Assert.Matches(new Regex("\"GBPUSD\"[\\s\\S]*\"USDJPY\"[\\s\\S]*\"EURUSD\"[\\s\\S]*\"XAUUSD\""), screen);
+        }
+
+        [Fact]
+        public void J21_SymbolInSeveralWatchlists_TheStarsCheckedListGetsTheSymbol()
+        {
+            var transcript = OnDevice.Run(OnDevice.NewInstall(), ["wait 3", .. OnDevice.SignIn("watchlist12@example.com", "watch1234"), "wait 4",
+                .. CreateWatchlist("Metals"), "back", "wait 2", "tap valueTextView", "tap \"Market Watch Popular Markets\"", "wait 2",
+                "tap SparkWatchlistItem_TopLineContainer#4", "wait 4", "tap statusImageView", "wait 1", "tap favoriteImageView", "wait 1", "tap #0",
+                "tap android:button1", "wait 2", "back", "wait 2", "tap valueTextView", "tap \"Metals\"", "wait 3"]);
+            var screen = OnDevice.LastScreen(transcript);
+
+            Assert.Contains("NotificationTextTextView TextView \"Trading The Symbol Is Open For Trading\"", transcript);
+            Assert.Contains("valueTextView TextView \"Metals\"", screen);
+            Assert.Contains("SparkWatchlistItem_SymbolNameTextView TextView \"XAUUSD\"", screen);
+        }
     }
 }

@@ -250,6 +250,11 @@ namespace Android.App
                     return described == null ? null : described.StartsWith("share ") ? described : "chooser " + described;
                 case Intent.ActionSend:
                 case Intent.ActionSendMultiple:
+                    var to = intent.GetStringArrayExtra(Intent.ExtraEmail);
+                    if (to != null)
+                    {
+                        return "mail to " + string.Join(", ", to) + " \"" + intent.GetStringExtra(Intent.ExtraSubject) + "\"";
+                    }
                     var text = intent.GetStringExtra(Intent.ExtraText) ?? intent.GetParcelableExtra(Intent.ExtraStream)?.ToString() ?? intent.DataString;
                     return "share " + (intent.Type ?? "*/*") + (text == null ? string.Empty : " " + text);
                 case Intent.ActionView:
@@ -287,6 +292,7 @@ namespace Android.App
                     Context.NotificationService => new NotificationManager(),
                     Context.VibratorService => new Vibrator(),
                     Context.AudioService => new Android.Media.AudioManager(),
+                    Context.ClipboardService => new ClipboardManager(),
                     Context.AccountService => new Android.Accounts.AccountManager(),
                     Context.InputMethodService => Android.Views.InputMethods.InputMethodManager.Instance,
                     _ => null,

@@ -11,7 +11,7 @@ using Mobile.ViewModels.Services.Dialogs;
 namespace Mobile.ViewModels.Apps.TradeApp.Orders
 {
     /// <summary>
-    /// Pending orders tab that lists every order except limit orders, whose create action opens
+    /// Pending orders tab that lists every order except market orders, whose create action opens
     /// order entry with no symbol chosen.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof(IMainOrdersTabViewModel), typeof(MainOrdersTabViewModel))]
@@ -26,7 +26,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders
                                       IFilteredRepositoryItemsCollectionFactory filteredRepositoryItemsCollectionFactory,
                                       ICreateOrderActionButtonCommandFactory createOrderActionButtonCommandFactory,
                                       IFactory<IMainOrdersTabViewModelToolbarItemsProvider> ordersTabViewModelToolbarItemsProvider)
-            : base(new RepositoryItemsRelayFilter<IOrder>(order => order.OrderType != OrderType.Limit),
+            : base(new RepositoryItemsRelayFilter<IOrder>(order => order.OrderType != OrderType.Market),
                    new NotSpecifiedSymbolCreateLimitOrderParametersFactory(),
                    pendingOrderRepository,
                    dialogService,

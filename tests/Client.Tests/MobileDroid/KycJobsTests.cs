@@ -1,0 +1,39 @@
+using Xunit;
+
+namespace Client.Tests.MobileDroid
+{
+    /// <summary>
+    /// Activating the account (KYC): the onboarding ribbon opens the activation screen (J15), and filling the three
+    /// sections and activating submits the profile to the hub (J64). Each test signs in its own user with a draft
+    /// profile at the broker (kycNN@example.com, data.json KycStatuses), kept by the hub (HubConversation.Kyc).
+    /// </summary>
+    public class KycJobsTests
+    {
+        private static string[] SignedIn(int job, params string[] commands) =>
+            ["wait 3", .. OnDevice.SignIn($"kyc{job}@example.com", "kyc1234"), "wait 5", "tap btnNotNow", "wait 2", .. commands];
+
+        [Fact]
+        public void J15_ActivateAccountRibbon_OpensTheActivationScreen()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(15, "tap view_elronex_fluid_support_onboarding_item_title_text", "wait 3")));
+
+            Assert.Contains("textViewTitle TextView \"Details\"", screen);
+            Assert.Contains("continueOrActivateButton Button \"Activate Account View Model Save And Continue\"", screen);
+        }
+
+        [Fact]
+        public void J64_ActivateAccount_SubmitsTheProfile()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(64,
+                "tap \"Navigate up\"", "tap \"Fluid Onboarding Ribbon Activate Account\"", "wait 3",
+                "type propertiesListView#0 Jane", "type propertiesListView#1 Doe", "type dateInsetEditText 01/02/1990",
+                "tap BindableSpinner", "tap \"CYPRUS\"", "type propertiesListView#4 35712345678",
+                "type propertiesListView#5 1 Main Street", "type propertiesListView#6 Limassol", "type propertiesListView#7 3036",
+                "wait 5", "tap continueOrActivateButton", "wait 2", "tap continueOrActivateButton", "wait 2",
+                "tap view_profile_server_property_checkbox", "tap kyc_profile_final_section_accept_warning_button", "wait 4",
+                "tap continueOrActivateButton", "wait 3")));
+
+            Assert.Contains("Title TextView \"Under Review\"", screen);
+        }
+    }
+}

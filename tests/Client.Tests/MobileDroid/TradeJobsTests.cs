@@ -1,0 +1,42 @@
+using Xunit;
+
+namespace Client.Tests.MobileDroid
+{
+    /// <summary>
+    /// J26, J31, J32 (trading): the trade26, trade31 and trade32 users of data.json (trade31 holds a 20k and trade32 a 10k
+    /// EURUSD buy position at start), traded against the server stand-in at the prices of its walk.
+    /// </summary>
+    public class TradeJobsTests
+    {
+        private static string[] SignIn(string user) => ["wait 3", .. OnDevice.SignIn(user + "@example.com", "trade1234"), "wait 4"];
+
+        private static string[] OpenPosition(string user) => [.. SignIn(user), "tap DecoratedTabLayout#1", "wait 2", "tap list_view#1", "wait 3"];
+
+        [Fact]
+        public void J26_QuickTradeBuy_PlacesAMarketOrderAndThePositionShows()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run([.. SignIn("trade26"), "tap SparkWatchlistItem_TopLineContainer#1", "wait 4",
+                "tap SymbolQuickTradeButtonBuy", "wait 3", "tap tab_layout_view#1", "wait 3"]));
+
+            Assert.Contains("symbol_name_text_view TextView \"EURUSD\"", screen);
+            Assert.Contains("size_text_view TextView \"1k\"", screen);
+        }
+
+        [Fact]
+        public void J31_DoublePosition_ThePositionHasTwiceItsSize()
+        {
+            var screen = OnDevice.LastScreen(OnDevice.Run([.. OpenPosition("trade31"), "tap doubleButton", "wait 3"]));
+
+            Assert.Contains("size_text_view TextView \"40k\"", screen);
+        }
+
+        [Fact]
+        public void J32_SetTakeProfit_TheServerAcceptsIt()
+        {
+            var transcript = OnDevice.Run([.. OpenPosition("trade32"), "tap main_screen_tab_layout#1", "wait 2",
+                "tap isEnableCheckBox", "wait 1", "type incrementableNumericControl 500", "wait 2", "tap layout_sticky_button", "wait 2"]);
+
+            Assert.Matches("Your Request To Set Take Profit For Position With Id \\d+ Was Successfully Placed", transcript);
+        }
+    }
+}
