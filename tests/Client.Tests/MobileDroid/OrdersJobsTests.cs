@@ -22,6 +22,39 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("size_text_view TextView \"1k\"", screen);
         }
 
+        /// <summary>A buy limit at 1.05000, under the walk's EURUSD ask (about 1.10).</summary>
+        private static string[] PlaceLimitOrder(string price) => ["tap SparkWatchlistItem_BuyButton#1", "wait 3", "tap createOrderTabs#1",
+            "wait 2", $"type nc_entry_price {price}", "wait 1", "tap placeOrderButton", "wait 3"];
+
+        [Fact]
+        public void J28_PendingLimitOrder_ShowsInTheOrdersList()
+        {
+            var screen = Run([.. SignIn("trade28"), .. PlaceLimitOrder("1.05000"), "tap DecoratedTabLayout#2", "wait 2"]);
+
+            Assert.Contains("TextViewOrdersSymbolName TextView \"EURUSD\"", screen);
+            Assert.Contains("TextViewOrdersSize TextView \"1k\"", screen);
+        }
+
+        [Fact]
+        public void J29_ModifyPendingOrder_TheOrderHasTheNewEntryPrice()
+        {
+            var screen = Run([.. SignIn("trade29"), .. PlaceLimitOrder("1.05000"), "tap DecoratedTabLayout#2", "wait 2",
+                "tap recyclerView#1", "wait 2", "type nc_entry_price 1.06000", "wait 1", "tap ModifyOrderModifyButton", "wait 3",
+                "tap recyclerView#1", "wait 2"]);
+
+            Assert.Contains("Buy Limit 1k EURUSD 1.06000", screen);
+        }
+
+        [Fact]
+        public void J30_CancelAllOrders_AfterConfirmingTheListIsEmpty()
+        {
+            var screen = Run([.. SignIn("trade30"), .. PlaceLimitOrder("1.05000"), "tap DecoratedTabLayout#0", "wait 2",
+                .. PlaceLimitOrder("1.04000"), "tap DecoratedTabLayout#2", "wait 2", "tap cancelAll", "wait 1", "tap ButtonOk", "wait 3"]);
+
+            Assert.Contains("Was Successfully Deleted", screen);
+            Assert.DoesNotContain("TextViewOrdersSymbolName", screen);
+        }
+
         [Fact]
         public void J33_ClosePosition_AfterConfirmingItIsGone()
         {
