@@ -64,7 +64,7 @@ namespace Mobile.Infrastructure.PromptReview
             _tutorialAvailabilityValueSource = tutorialAvailabilityValueSource;
             _buildConfiguration = buildConfiguration;
 
-            _lightDealRepository.Received += OnDealReceived;System.Console.Error.WriteLine("M4DBG daemon");
+            _lightDealRepository.Received += OnDealReceived;
 
             _privateCancellationToken = privateCancellationTokenFactory.Create();
             _depositToUsdExchangerProvider = depositToUsdExchangerProviderFactory.Create();
@@ -74,10 +74,10 @@ namespace Mobile.Infrastructure.PromptReview
         /// Each check that fails logs its reason and returns without showing anything.
         /// </summary>
         private async void OnDealReceived(IFrontendClosingLightDeal deal)
-        {System.Console.Error.WriteLine("M4DBG deal "+deal.NetProfit);
+        {
             if (_tutorialAvailabilityValueSource.Value)
             {
-                System.Console.Error.WriteLine("M4DBG "+"Prompt review is not shown because tutorial is active");
+                _logger.Info("Prompt review is not shown because tutorial is active");
                 return;
             }
                 
@@ -88,19 +88,19 @@ namespace Mobile.Infrastructure.PromptReview
             // Covers both a missing exchanger and one that cannot convert.
             if (depositToUsdExchanger?.CanExchange != true)
             {
-                System.Console.Error.WriteLine("M4DBG "+"Prompt review is not shown because deferExchanger can not exchange");
+                _logger.Info("Prompt review is not shown because deferExchanger can not exchange");
                 return;
             }
 
             if (CheckDaysFromLastPromptReviewDialog())
             {
-                System.Console.Error.WriteLine("M4DBG "+"Prompt review is not shown because count of days from last dialog is less than threshold");
+                _logger.Info("Prompt review is not shown because count of days from last dialog is less than threshold");
                 return;
             }
 
             if (CheckCountOfRedirectsToStoreDuringYearIfNeeded())
             {
-                System.Console.Error.WriteLine("M4DBG "+"Prompt review is not shown because count of redirects to store is more than threshold");
+                _logger.Info("Prompt review is not shown because count of redirects to store is more than threshold");
                 return;
             }
             
@@ -110,7 +110,7 @@ namespace Mobile.Infrastructure.PromptReview
             // shows nothing, while 10.01 does.
             if (netProfitInUsd <= (decimal)_buildConfiguration.PromptReviewProfit)
             {
-                System.Console.Error.WriteLine("M4DBG "+$"Prompt review is not shown because profit in usd is less than threshold, {nameof(netProfitInUsd)}: {netProfitInUsd}");
+                _logger.Info($"Prompt review is not shown because profit in usd is less than threshold, {nameof(netProfitInUsd)}: {netProfitInUsd}");
                 return;
             }
 
@@ -119,7 +119,7 @@ namespace Mobile.Infrastructure.PromptReview
             _promptReviewPersistenceService.LastPromptReviewDialogShown = _localTimeService.LocalUtcNow;
 
             await _delayService.Delay(DelayBeforeShowingPromptReviewDialogInMilliseconds);
-            System.Console.Error.WriteLine("M4DBG "+"Prompt review dialog is shown");
+            _logger.Info("Prompt review dialog is shown");
             _promptReviewDialogService.Show(new Domain.PromptReview.PromptReviewParameters(netProfitInUsd));
         }
 

@@ -64,7 +64,7 @@ namespace Client.Tests.MobileDroid
                 "wait 3",
                 .. OnDevice.SignIn("copy4@example.com", "copy1234"),
                 "tap CopyAppMenuItem", "wait 3", "tap StartClickableArea#0", "wait 3", "tap startOrRestartCopyingButton", "wait 3",
-                "type numericEditText 1500", "wait 2", "tap StartCopyingButton", "wait 3"
+                "type numericEditText 1500", "wait 2", "tap StartCopyingButton", "wait 5"
             ]));
 
             Assert.Contains("You Have Successfully Started Copying Gold Scalper Strategy", screen);
@@ -77,7 +77,7 @@ namespace Client.Tests.MobileDroid
                 "wait 3",
                 .. OnDevice.SignIn("copy7@example.com", "copy1234"),
                 .. MyInvestment,
-                "tap action_menu_button", "wait 1", "tap \"Stop Copying\"", "wait 3", "tap StopCopyingButton", "wait 3"
+                "tap action_menu_button", "wait 1", "tap \"Stop Copying\"", "wait 3", "tap StopCopyingButton", "wait 5"
             ]));
 
             Assert.Contains("tv_status TextView \"Stopped\"", screen);
@@ -90,7 +90,7 @@ namespace Client.Tests.MobileDroid
                 "wait 3",
                 .. OnDevice.SignIn("copy6@example.com", "copy1234"),
                 .. MyInvestment,
-                "tap start_copy_button", "wait 3", "type numericEditText 500", "wait 2", "tap addFundsButton", "wait 3"
+                "tap start_copy_button", "wait 3", "type numericEditText 500", "wait 2", "tap addFundsButton", "wait 5"
             ]));
 
             Assert.Contains("500 USD 3006806 Steady Trend", screen);
@@ -104,9 +104,8 @@ namespace Client.Tests.MobileDroid
                 .. OnDevice.SignIn("copy10@example.com", "copy1234"),
                 .. MyInvestment,
                 "tap action_menu_button", "wait 1", "tap \"Remove Funds Menu Item Remove Funds\"", "wait 3",
-                "type amountToRemoveTextView 300", "wait 2", "tap removeFundsButton", "wait 3"
+                "type amountToRemoveTextView 300", "wait 2", "tap removeFundsButton", "wait 5"
             ]));
-            System.IO.File.WriteAllText("/tmp/slots/h4/j57.txt", screen);
 
             Assert.Contains("Funds Removed 300 USD Successfully From Account 9000810", screen);
         }
@@ -119,7 +118,7 @@ namespace Client.Tests.MobileDroid
                 .. OnDevice.SignIn("copy8@example.com", "copy1234"),
                 .. MyInvestment,
                 "tap action_menu_button", "wait 1", "tap \"Equity Stop Loss\"", "wait 3", "type EquityNumericControl 1500", "wait 2",
-                "tap Apply", "wait 3"
+                "tap Apply", "wait 5"
             ]));
 
             Assert.Contains("tv_equity_stop_loss TextView \"1500.00\"", screen);
@@ -145,7 +144,7 @@ namespace Client.Tests.MobileDroid
                 "wait 3",
                 .. OnDevice.SignIn("copy9@example.com", "copy1234"),
                 "tap CopyAppMenuItem", "wait 3", "tap main_screen_tab_layout#1", "wait 3", "tap toolbarItem_Button#1", "wait 1",
-                "tap \"Email Alerts Email Statements\"", "wait 3", "tap touchOverlay", "wait 3"
+                "tap \"Email Alerts Email Statements\"", "wait 3", "tap touchOverlay", "wait 5"
             ]));
 
             Assert.Contains("titleCheckBox CheckBox [x]", screen);

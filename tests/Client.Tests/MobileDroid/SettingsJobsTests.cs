@@ -65,11 +65,14 @@ namespace Client.Tests.MobileDroid
         }
 
         [Fact]
-        public void J71_TestTools_ShareTheBugTemplateLink()
+        public void J71_TestTools_CopyTheStartupReport_AndShareTheBugTemplateLink()
         {
             var transcript = OnDevice.RunDevBuild(OnDevice.NewInstall(), SignedIn("testtools71@example.com", "tap \"Navigate up\"",
-                "wait 1", "tap \"Share Bug Template\"", "wait 1"));
+                "wait 1", "tap \"Startup Report\"", "wait 2", "tap main_screen_tab_layout#5", "wait 2",
+                "tap StartupPerformanceTestToolFullLogTabView_FullLogCopyToClipboardButton", "wait 1", "back", "wait 1",
+                "tap \"Navigate up\"", "wait 1", "tap \"Share Bug Template\"", "wait 1"));
 
+            Assert.Contains("[device] clipboard Total: ", transcript);
             Assert.Contains("[device] share text/plain https://tracker.example/newIssue?", transcript);
         }
 

@@ -1,0 +1,27 @@
+using System.Linq;
+using Xunit;
+
+namespace Client.Tests.MobileDroid
+{
+    /// <summary>
+    /// J70 (rate app) and J72's display-only parts, each with its own user of stubs/Server/data.json (password
+    /// account1234). review70 holds a 1m EURUSD buy and a 1m sell opened a year ago, so closing both gives one deal
+    /// with a profit far above the 100 USD threshold, whichever way the walk went.
+    /// </summary>
+    public class DisplayJobsTests
+    {
+        private static string[] SignedIn(string email, params string[] commands) =>
+            new[] { "wait 3" }.Concat(OnDevice.SignIn(email, "account1234")).Append("wait 4").Concat(commands).ToArray();
+
+        [Fact]
+        public void J70_RateApp_AfterAProfitableCloseOpensTheStore()
+        {
+            var transcript = OnDevice.Run(SignedIn("review70@example.com", "tap btnNotNow", "wait 1",
+                "tap DecoratedTabLayout#1", "wait 2", "tap close_positions_button", "wait 2", "tap closePositions", "wait 1",
+                "tap ButtonOk", "wait 8", "tap yesButton", "wait 1"));
+
+            Assert.Contains("descriptionTextView TextView \"Would You Like To Rate Product miriNex\"", transcript);
+            Assert.Matches(@"^\[device\] open http://127\.0\.0\.1:\d+/store", transcript.Split("> tap yesButton\n").Last());
+        }
+    }
+}
