@@ -23,5 +23,16 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("descriptionTextView TextView \"Would You Like To Rate Product miriNex\"", transcript);
             Assert.Matches(@"^\[device\] open http://127\.0\.0\.1:\d+/store", transcript.Split("> tap yesButton\n").Last());
         }
+
+        [Fact]
+        public void J72_NotificationsPanel_TapClosesTheCard()
+        {
+            var transcript = OnDevice.Run(SignedIn("display72@example.com", "tap btnNotNow", "wait 1",
+                "tap DecoratedTabLayout#1", "wait 2", "tap close_button_imageview#1", "wait 1", "tap ButtonOk", "wait 2",
+                "tap notifications_recyclerView#0", "wait 1"));
+
+            Assert.Contains("NotificationTextTextView TextView \"Trading Your Request To Close Position 10k Of EURUSD", transcript);
+            Assert.DoesNotContain("NotificationTextTextView", OnDevice.LastScreen(transcript));
+        }
     }
 }
