@@ -18,7 +18,7 @@ namespace Mobile.ViewModels.ServerParameters
     /// Created fresh for each use; it is not shared between screens.
     /// </summary>
     [Export(InstanceKind.PerDependency, typeof (IServerParametersViewModel), typeof (ServerParametersViewModel))]
-    public class ServerParametersViewModel : TabOrScreenViewModel, IServerParametersViewModel, IAnalyticIdProvider
+    public class ServerParametersViewModel : TabOrScreenViewModel, IServerParametersViewModel, IAnalyticIdProvider, ITitleProvider
     {
         private readonly ICIdConnectionConfiguration _cidConnectionConfiguration;
         private readonly ICloudParametersMementoWrapper _cloudParametersMementoWrapper;
@@ -369,6 +369,8 @@ namespace Mobile.ViewModels.ServerParameters
         private void ResetServerConfig()
         {
             UseCustomCServerSettings = false; // calls resetting properties involving _cloudParametersMementoWrapper
+            // The field's callback runs later on the main thread; the built-in values read below need the flag now.
+            _cloudParametersMementoWrapper.IsBpaChosen = true;
             // First() throws when there are no built-in proxy infos, unlike the FirstOrDefault
             // lookups elsewhere in this class.
             CServerAddress = _serverParametersService.BuiltInProxyConfiguration.ProxyInfos.First().HostName;

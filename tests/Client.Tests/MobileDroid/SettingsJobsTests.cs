@@ -38,11 +38,12 @@ namespace Client.Tests.MobileDroid
                 "type plant_id_editText myplant", "wait 1", "quit"));
 
             var transcript = OnDevice.RunDevBuild(install, "wait 3", "tap \"Navigate up\"", "wait 1", "tap \"Connection settings\"",
-                "wait 2", "tap reset_connection_settings", "wait 1", "back", "wait 1", "tap \"Navigate up\"", "wait 1",
-                "tap \"Connection settings\"", "wait 2");
+                "wait 2", "tap reset_connection_settings", "wait 1");
 
             Assert.Contains("plant_id_editText EditText \"myplant\"", transcript);
-            Assert.Contains("plant_id_editText EditText \"local\" (disabled)", OnDevice.LastScreen(transcript));
+            var screen = OnDevice.LastScreen(transcript);
+            Assert.Contains("v_toolbar_title TextView \"Connection Settings\"", screen);
+            Assert.Contains("plant_id_editText EditText \"local\" (disabled)", screen);
         }
 
         [Fact]
