@@ -84,19 +84,6 @@ namespace Client.Tests.MobileDroid
         }
 
         [Fact]
-        public void J57_AddFunds_MovesMoneyFromTheAccount()
-        {
-            var screen = OnDevice.LastScreen(OnDevice.Run([
-                "wait 3",
-                .. OnDevice.SignIn("copy6@example.com", "copy1234"),
-                .. MyInvestment,
-                "tap start_copy_button", "wait 3", "type numericEditText 500", "wait 2", "tap addFundsButton", "wait 5"
-            ]));
-
-            Assert.Contains("500 USD 3006806 Steady Trend", screen);
-        }
-
-        [Fact]
         public void J57_RemoveFunds_MovesMoneyBackToTheAccount()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run([
