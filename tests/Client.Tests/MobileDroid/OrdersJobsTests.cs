@@ -35,6 +35,17 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("TextViewOrdersSize TextView \"1k\"", screen);
         }
 
+        /// <summary>A buy stop-limit at 1.20000, over the walk's EURUSD ask (about 1.10).</summary>
+        [Fact]
+        public void J28_PendingStopLimitOrder_ShowsInTheOrdersList()
+        {
+            var transcript = OnDevice.Run([.. SignIn("trade28s"), "tap SparkWatchlistItem_BuyButton#1", "wait 3", "tap createOrderTabs#3", "wait 2",
+                "type nc_entry_price 1.20000", "wait 1", "tap place_new_stoplimit_order_place_order_btn", "wait 3", "tap DecoratedTabLayout#2", "wait 2"]);
+
+            Assert.Contains("BUY STOPLIMIT Order For 1k Of EURUSD At 1.2 Was Successfully Placed", transcript);
+            Assert.Contains("TextViewOrdersSymbolName TextView \"EURUSD\"", OnDevice.LastScreen(transcript));
+        }
+
         [Fact]
         public void J29_ModifyPendingOrder_TheOrderHasTheNewEntryPrice()
         {
@@ -48,11 +59,11 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J30_CancelAllOrders_AfterConfirmingTheListIsEmpty()
         {
-            var screen = Run([.. SignIn("trade30"), .. PlaceLimitOrder("1.05000"), "tap DecoratedTabLayout#0", "wait 2",
+            var transcript = OnDevice.Run([.. SignIn("trade30"), .. PlaceLimitOrder("1.05000"), "tap DecoratedTabLayout#0", "wait 2",
                 .. PlaceLimitOrder("1.04000"), "tap DecoratedTabLayout#2", "wait 2", "tap cancelAll", "wait 1", "tap ButtonOk", "wait 3"]);
 
-            Assert.Contains("Was Successfully Deleted", screen);
-            Assert.DoesNotContain("TextViewOrdersSymbolName", screen);
+            Assert.Contains("Was Successfully Deleted", transcript);
+            Assert.DoesNotContain("TextViewOrdersSymbolName", OnDevice.LastScreen(transcript));
         }
 
         [Fact]

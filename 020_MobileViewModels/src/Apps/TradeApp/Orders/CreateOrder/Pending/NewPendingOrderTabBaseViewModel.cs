@@ -121,10 +121,10 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending
         public override IThreadSafeValueSourceViewModel<string> PlaceOrderButtonDescriptionViewModel { get; }
 
         /// <summary>
-        /// Any type other than Stop is handled as a limit order.
+        /// Limit is handled as a limit order; Stop and StopLimit (triggered at a stop price) as a stop order.
         /// </summary>
         private INewOrderStrategy CurrentStrategy =>
-            PendingOrderType == PendingOrderType.Stop
+            PendingOrderType != PendingOrderType.Limit
                 ? (INewOrderStrategy) _newStopOrderStrategy
                 : _newLimitOrderStrategy;
 
