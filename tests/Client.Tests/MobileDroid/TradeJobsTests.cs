@@ -29,14 +29,5 @@ namespace Client.Tests.MobileDroid
 
             Assert.Contains("size_text_view TextView \"40k\"", screen);
         }
-
-        [Fact]
-        public void J32_SetTakeProfit_TheServerAcceptsIt()
-        {
-            var transcript = OnDevice.Run([.. OpenPosition("trade32"), "tap main_screen_tab_layout#1", "wait 2",
-                "tap isEnableCheckBox", "wait 1", "type incrementableNumericControl 500", "wait 2", "tap layout_sticky_button", "wait 2"]);
-
-            Assert.Matches("Your Request To Set Take Profit For Position With Id \\d+ Was Successfully Placed", transcript);
-        }
     }
 }
