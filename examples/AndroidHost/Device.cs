@@ -222,11 +222,13 @@ namespace AndroidHost
                 return false;
             }
 
-            // The other keys of a typed text, one at a time with the app running between them, as a user types.
-            foreach (var key in keys)
+            // The other keys of a typed text, one at a time with the app running between them (a second at most, as a
+            // typist's next key comes), then until idle after the last.
+            for (var i = 0; i < keys.Length; i++)
             {
+                var key = keys[i];
                 new Handler(Looper.MainLooper).Post(() => typing.PressKey(key));
-                if (!RunUntilIdle(Patience))
+                if (!RunUntilIdle(i < keys.Length - 1 ? TimeSpan.FromSeconds(1) : Patience))
                 {
                     return false;
                 }
