@@ -78,7 +78,11 @@ namespace Server
                    && (item.Login == 0 || filter.TraderLoginsBlackList == null || !filter.TraderLoginsBlackList.Contains(item.Login));
         }
 
-        private List<FeedItem> Feed() => State.FeedOf(_user, FeedItemsOf, AnalysisItems(State.FeedFilterOf(_user)).Concat(CalendarItems(State.FeedFilterOf(_user))).ToList());
+        private List<FeedItem> Feed()
+        {
+            var filter = State.FeedFilterOf(_user);
+            return State.FeedOf(_user, FeedItemsOf, AnalysisItems(filter).Concat(CalendarItems(filter)).ToList());
+        }
 
         /// <summary>The intraday target of each Trading Central symbol and the pattern of each Autochartist symbol the filter follows.</summary>
         private IEnumerable<(DateTime, ProtoBlotterItemType, object)> AnalysisItems(ProtoBlotterFilter filter)

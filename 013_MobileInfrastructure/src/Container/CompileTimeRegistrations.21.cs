@@ -100,9 +100,9 @@ namespace Mobile.Infrastructure.Container
             }
             if (serviceType.FullName == "Mobile.ViewModels.Chart.Panels.Drawings.VerticalLine.IVerticalLineInteractionStrategy")
             {
-                // In every entry in this file, PerDependency is paired with
-                // Owned.Externally, and Single or PerLifetimeScope with Owned.ByContainer;
-                // no entry mixes them.
+                // In this file PerDependency is paired with Owned.Externally, and Single or
+                // PerLifetimeScope with Owned.ByContainer, except the SymbolOverviewTabsProvider
+                // entry below.
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Chart.Panels.Drawings.VerticalLine.VerticalLineInteractionStrategy), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Chart.Panels.Drawings.VerticalLine.IVerticalLineInteractionStrategy) });
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolOverviewTabKindToViewModelTypeDictionary")
@@ -161,8 +161,9 @@ namespace Mobile.Infrastructure.Container
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolOverviewTabsProvider")
             {
-                // This is a PerLifetimeScope entry with Owned.ByContainer; its key and its only
-                // service are the same interface.
+                // A PerLifetimeScope entry with Owned.Externally: the symbol overview's view model
+                // disposes it (with ByContainer its scope disposed it a second time); its key and its
+                // only service are the same interface.
                 return CreateRegistrations(typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.SymbolOverviewTabsProvider), global::Core.Container.Attributes.InstanceKind.PerLifetimeScope, global::Core.Container.Build.Owned.Externally, new [] { typeof(global::Mobile.ViewModels.Apps.TradeApp.SymbolOverview.ISymbolOverviewTabsProvider) });
             }
             return EmptyArray;
