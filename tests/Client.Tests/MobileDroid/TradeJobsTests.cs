@@ -8,14 +8,12 @@ namespace Client.Tests.MobileDroid
     /// </summary>
     public class TradeJobsTests
     {
-        private static string[] SignIn(string user) => ["wait 3", .. OnDevice.SignIn(user + "@example.com", "trade1234"), "wait 4"];
-
-        private static string[] OpenPosition(string user) => [.. SignIn(user), "tap DecoratedTabLayout#1", "wait 2", "tap list_view#1", "wait 3"];
+        private static string[] OpenPosition(string user) => [.. OrdersJobsTests.SignIn(user), "tap DecoratedTabLayout#1", "wait 2", "tap list_view#1", "wait 3"];
 
         [Fact]
         public void J26_QuickTradeBuy_PlacesAMarketOrderAndThePositionShows()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run([.. SignIn("trade26"), "tap SparkWatchlistItem_TopLineContainer#1", "wait 4",
+            var screen = OnDevice.LastScreen(OnDevice.Run([.. OrdersJobsTests.SignIn("trade26"), "tap SparkWatchlistItem_TopLineContainer#1", "wait 4",
                 "tap SymbolQuickTradeButtonBuy", "wait 3", "tap tab_layout_view#1", "wait 3"]));
 
             Assert.Contains("symbol_name_text_view TextView \"EURUSD\"", screen);
