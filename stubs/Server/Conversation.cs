@@ -5,7 +5,8 @@ namespace Server
     /// <summary>
     /// The server's side of one connection, chosen by the Proxy-Protocol header. Handles what every connection shares
     /// (client heartbeats, ProtoPingReq) and leaves the rest to the kind. A request it does not serve is answered with
-    /// a ProtoErrorRes, so the client's request completes instead of waiting.
+    /// a ProtoErrorRes, so the client's request completes instead of waiting; while a maintenance period of the data goes on,
+    /// every request gets the proxy's maintenance error.
     /// </summary>
     public abstract class Conversation
     {
@@ -36,6 +37,12 @@ namespace Server
                 case ProtoPingReq ping:
                     Connection.Send(new ProtoPingRes { Timestamp = ping.Timestamp }, clientMsgId);
                     return;
+            }
+            if (clientMsgId != null && State.Data.Maintenance.Any(p => p.Start.ToUniversalTime() <= DateTime.UtcNow && DateTime.UtcNow < p.End.ToUniversalTime()))
+            {
+                // While a maintenance period of the data goes on, the proxy reaches no server behind it.
+                Connection.Send(Error(Kind == "trading" ? "CH_SERVER_NOT_REACHABLE" : "CID_CONNECTION_IS_NOT_POSSIBLE", "The server is under maintenance"), clientMsgId);
+                return;
             }
             if (!Serve(message, clientMsgId) && clientMsgId != null)
             {

@@ -165,7 +165,8 @@ namespace Client.Tests.Connection
                 new Factory<IReadLoopInboundHandler>(() => new ReadLoopInboundHandler()));
             return new PipelineManager(pipelineFactory, "Test",
                 new Factory<IFinalInboundHandler>(() => new FinalInboundHandler()),
-                new ServerRequestFactory(new ProtoErrorCodeTranslator()),
+                new ServerRequestFactory(new ProtoErrorCodeTranslator(),
+                    new Common.Connection.Maintenance.MaintenanceErrorResponseEventSource(new Common.Infrastructure.Server.Connection.Maintenance.MaintenanceErrorCodeService())),
                 new CountingCommandIds());
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Xunit;
 
@@ -22,6 +23,16 @@ namespace Client.Tests.MobileDroid
 
             Assert.Contains("descriptionTextView TextView \"Would You Like To Rate Product miriNex\"", transcript);
             Assert.Matches(@"^\[device\] open http://127\.0\.0\.1:\d+/store", transcript.Split("> tap yesButton\n").Last());
+        }
+
+        [Fact]
+        public void J72_MaintenanceMode_CountsDownAndBackKeepsIt()
+        {
+            var period = $"\"Maintenance\": [{{ \"Start\": \"{DateTime.UtcNow.AddMinutes(-1):O}\", \"End\": \"{DateTime.UtcNow.AddMinutes(10):O}\" }}]";
+            var transcript = OnDevice.RunWithOwnServer(data => data.Replace("\"Maintenance\": []", period),
+                SignedIn("display72@example.com", "back", "wait 1"));
+
+            Assert.Matches("MaintenanceModeView_Minutes TextView \"0[5-9]\"", OnDevice.LastScreen(transcript));
         }
 
         [Fact]

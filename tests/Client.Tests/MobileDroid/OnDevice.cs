@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
@@ -52,7 +53,38 @@ namespace Client.Tests.MobileDroid
         /// </summary>
         public static string RunDevBuild(string data, params string[] commands) => RunProgram(DevBuild.Value, data, commands);
 
-        private static readonly Lazy<string> DevBuild = new(() =>
+        private static readonly Lazy<string> DevBuild = new(() => CopyOfTheApp(settings => settings.Replace("\"ShowTestTools\": false", "\"ShowTestTools\": true")),
+            LazyThreadSafetyMode.ExecutionAndPublication);
+
+        /// <summary>
+        /// Runs the app on a new install against a server stand-in of its own, on the stand-in's data.json changed by
+        /// <paramref name="editData"/>: for a job that changes what every user of the shared stand-in sees (a maintenance
+        /// period). The app is a copy whose settings file names the own server's ports (the shared one's plus 50).
+        /// </summary>
+        public static string RunWithOwnServer(Func<string, string> editData, params string[] commands)
+        {
+            var serverData = Path.Combine(Directory.CreateDirectory(NewInstall()).FullName, "data.json");
+            File.WriteAllText(serverData, editData(File.ReadAllText(Source("stubs/Server/data.json"))));
+            var settingsFile = Path.Combine(AppContext.BaseDirectory, "Assets", "BuildConfiguration.json");
+            var settings = File.ReadAllText(settingsFile);
+            foreach (var port in Regex.Matches(settings, @"(?:Port"": |127\.0\.0\.1:)(\d+)").Select(m => m.Groups[1].Value).Distinct())
+            {
+                settings = Regex.Replace(settings, $@"\b{port}\b", (int.Parse(port) + 50).ToString());
+            }
+            var program = CopyOfTheApp(_ => settings);
+            var trustFile = StartServer(Path.Combine(Path.GetDirectoryName(program), "Assets", "BuildConfiguration.json"), serverData, out var server);
+            try
+            {
+                return RunProgram(program, NewInstall(), commands, trustFile);
+            }
+            finally
+            {
+                server.Kill(true);
+            }
+        }
+
+        /// <summary>A copy of the device and app, its settings file changed by <paramref name="edit"/>.</summary>
+        private static string CopyOfTheApp(Func<string, string> edit)
         {
             var from = Path.GetDirectoryName(typeof(AndroidHost.Device).Assembly.Location);
             var to = NewInstall();
@@ -63,11 +95,11 @@ namespace Client.Tests.MobileDroid
                 File.Copy(file, copy);
             }
             var settings = Path.Combine(to, "Assets", "BuildConfiguration.json");
-            File.WriteAllText(settings, File.ReadAllText(settings).Replace("\"ShowTestTools\": false", "\"ShowTestTools\": true"));
+            File.WriteAllText(settings, edit(File.ReadAllText(settings)));
             return Path.Combine(to, Path.GetFileName(typeof(AndroidHost.Device).Assembly.Location));
-        }, LazyThreadSafetyMode.ExecutionAndPublication);
+        }
 
-        private static string RunProgram(string program, string data, string[] commands)
+        private static string RunProgram(string program, string data, string[] commands, string trustFile = null)
         {
             var start = new ProcessStartInfo("dotnet")
             {
@@ -79,7 +111,7 @@ namespace Client.Tests.MobileDroid
             {
                 start.ArgumentList.Add(argument);
             }
-            start.Environment["SSL_CERT_FILE"] = TrustFile.Value;
+            start.Environment["SSL_CERT_FILE"] = trustFile ?? TrustFile.Value;
 
             using var process = Process.Start(start);
             var output = process.StandardOutput.ReadToEndAsync();
@@ -105,7 +137,10 @@ namespace Client.Tests.MobileDroid
             return last < 0 ? transcript : transcript[(last + 1)..];
         }
 
-        private static string StartServer()
+        private static string StartServer() =>
+            StartServer(Path.Combine(AppContext.BaseDirectory, "Assets", "BuildConfiguration.json"), Source("stubs/Server/data.json"), out _);
+
+        private static string StartServer(string settingsFile, string dataFile, out Process server)
         {
             var folder = Path.Combine(Path.GetTempPath(), "stub-server-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
@@ -114,8 +149,8 @@ namespace Client.Tests.MobileDroid
             foreach (var argument in new[]
                      {
                          typeof(global::Server.Program).Assembly.Location,
-                         "--settings", Path.Combine(AppContext.BaseDirectory, "Assets", "BuildConfiguration.json"),
-                         "--data", Source("stubs/Server/data.json"),
+                         "--settings", settingsFile,
+                         "--data", dataFile,
                          "--trust-file", trustFile,
                          "--for", "1800" // ends by itself should the test run be stopped before it ends the server
                      })
@@ -123,21 +158,24 @@ namespace Client.Tests.MobileDroid
                 start.ArgumentList.Add(argument);
             }
 
-            var server = Process.Start(start);
+            var process = server = Process.Start(start);
             var ready = new ManualResetEventSlim();
-            server.OutputDataReceived += (_, e) =>
+            process.OutputDataReceived += (_, e) =>
             {
                 if (e.Data?.EndsWith(" ready") == true)
                 {
                     ready.Set();
                 }
             };
-            server.ErrorDataReceived += (_, _) => { };
-            server.BeginOutputReadLine();
-            server.BeginErrorReadLine();
+            process.ErrorDataReceived += (_, _) => { };
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
             AppDomain.CurrentDomain.ProcessExit += (_, _) =>
             {
-                server.Kill(true);
+                if (!process.HasExited)
+                {
+                    process.Kill(true);
+                }
                 lock (DataFolders)
                 {
                     foreach (var data in DataFolders.Append(folder).Where(Directory.Exists))
@@ -146,7 +184,7 @@ namespace Client.Tests.MobileDroid
                     }
                 }
             };
-            Assert.True(ready.Wait(60_000) && !server.HasExited, "the server stand-in did not start");
+            Assert.True(ready.Wait(60_000) && !process.HasExited, "the server stand-in did not start");
             return trustFile;
         }
 

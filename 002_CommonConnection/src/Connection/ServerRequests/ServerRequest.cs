@@ -1,6 +1,7 @@
 using System;
 using Common.Connection.Connection.Channel.Messages;
 using Common.Connection.Handlers.Inbound;
+using Common.Connection.Maintenance;
 using Common.Domain.Connection;
 using Core.Connection.Protobuf.Common;
 
@@ -9,17 +10,21 @@ namespace Common.Connection.Connection.ServerRequests
     /// <summary>
     /// A sent request waiting for the response that carries its command id. It completes once: Ok
     /// with the response, the translated result with an error response, or ConnectionError when
-    /// the pipeline disconnects or fails first. It sets no time limit of its own.
+    /// the pipeline disconnects or fails first; an error response with a maintenance code also tells the maintenance
+    /// listeners. It sets no time limit of its own.
     /// </summary>
     internal sealed class ServerRequest : IServerRequest
     {
         private readonly IFinalInboundHandler _finalHandler;
         private readonly IProtoErrorCodeTranslator _protoErrorCodeTranslator;
+        private readonly IMaintenanceErrorResponseEventSource _maintenanceErrorResponseEventSource;
         private readonly object _syncObject = new object();
         private bool _isCompleted;
 
-        public ServerRequest(string cmdId, IFinalInboundHandler finalHandler, IProtoErrorCodeTranslator protoErrorCodeTranslator)
+        public ServerRequest(string cmdId, IFinalInboundHandler finalHandler, IProtoErrorCodeTranslator protoErrorCodeTranslator,
+            IMaintenanceErrorResponseEventSource maintenanceErrorResponseEventSource)
         {
+            _maintenanceErrorResponseEventSource = maintenanceErrorResponseEventSource;
             ClientMessageId = cmdId;
             _finalHandler = finalHandler;
             _protoErrorCodeTranslator = protoErrorCodeTranslator;
@@ -41,9 +46,12 @@ namespace Common.Connection.Connection.ServerRequests
                 return;
             }
             var response = message.ResponseOrEvent;
-            var result = response is IErrorResponse errorResponse
-                ? _protoErrorCodeTranslator.Translate(errorResponse.ErrorCode)
-                : OperationResult.Ok;
+            var result = OperationResult.Ok;
+            if (response is IErrorResponse errorResponse)
+            {
+                _maintenanceErrorResponseEventSource.RaiseMaintenanceErrorResponseReceivedIfNeeded(errorResponse.ErrorCode);
+                result = _protoErrorCodeTranslator.Translate(errorResponse.ErrorCode);
+            }
             CompleteOnce(new OperationResultArgs(result, response));
         }
 

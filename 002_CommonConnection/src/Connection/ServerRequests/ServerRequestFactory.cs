@@ -1,4 +1,5 @@
 using Common.Connection.Handlers.Inbound;
+using Common.Connection.Maintenance;
 using Common.Domain.Connection;
 using Core.Container.Attributes;
 
@@ -8,10 +9,13 @@ namespace Common.Connection.Connection.ServerRequests
     public class ServerRequestFactory : IServerRequestFactory
     {
         private readonly IProtoErrorCodeTranslator _protoErrorCodeTranslator;
+        private readonly IMaintenanceErrorResponseEventSource _maintenanceErrorResponseEventSource;
 
-        public ServerRequestFactory(IProtoErrorCodeTranslator protoErrorCodeTranslator)
+        public ServerRequestFactory(IProtoErrorCodeTranslator protoErrorCodeTranslator,
+            IMaintenanceErrorResponseEventSource maintenanceErrorResponseEventSource)
         {
             _protoErrorCodeTranslator = protoErrorCodeTranslator;
+            _maintenanceErrorResponseEventSource = maintenanceErrorResponseEventSource;
         }
 
         /// <summary>
@@ -20,7 +24,7 @@ namespace Common.Connection.Connection.ServerRequests
         /// </summary>
         public IServerRequest CreateServerRequest(string cmdId, IFinalInboundHandler finalHandler)
         {
-            return new ServerRequest(cmdId, finalHandler, _protoErrorCodeTranslator);
+            return new ServerRequest(cmdId, finalHandler, _protoErrorCodeTranslator, _maintenanceErrorResponseEventSource);
         }
 
         public IServerRequest CreateDisconnectedServerRequest()
