@@ -22,6 +22,17 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("size_text_view TextView \"1k\"", screen);
         }
 
+        [Fact]
+        public void J27_J28_AVolumeUnderTheMinimumAndABuyLimitOverTheAsk_AreRefusedWithTheAppsMessages()
+        {
+            var transcript = OnDevice.Run([.. SignIn("trade27"), "tap btnNotNow", "wait 1", "tap SparkWatchlistItem_BuyButton#1", "wait 3",
+                "type dec_et_spinner 100", "wait 1", "tap createOrderTabs#1", "wait 2", "type nc_entry_price 1.20000", "wait 1"]);
+
+            Assert.Contains("dec_et_spinner SizeControlDecoratedEditText error \"The Minimum Value Is 1000\"", transcript);
+            Assert.Contains("error \"Orders Window The Entry Price For A Buy Limit Order Must Be Smaller Than The Ask Price\"", OnDevice.LastScreen(transcript));
+            Assert.Contains("placeOrderButton ConstraintLayout (disabled)", OnDevice.LastScreen(transcript));
+        }
+
         /// <summary>A buy limit at 1.05000, under the walk's EURUSD ask (about 1.10).</summary>
         private static string[] PlaceLimitOrder(string price) => ["tap SparkWatchlistItem_BuyButton#1", "wait 3", "tap createOrderTabs#1",
             "wait 2", $"type nc_entry_price {price}", "wait 1", "tap placeOrderButton", "wait 3"];
