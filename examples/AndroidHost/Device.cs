@@ -26,6 +26,15 @@ namespace AndroidHost
 
         private readonly TextWriter _output;
 
+        /// <summary>The views the user drew or touched (laid out at the screen's size), drawn again for each screen.</summary>
+        private readonly List<View> _laidOut = new List<View>();
+
+        /// <summary>The texts each view drew when last drawn, with the middle of where each went.</summary>
+        private readonly Dictionary<View, List<(string Text, float X, float Y)>> _drawnTexts = new Dictionary<View, List<(string Text, float X, float Y)>>();
+
+        /// <summary>When the last touch ended (uptime ms): a new touch comes later than a double tap would.</summary>
+        private long _lastTouchUp = -1000;
+
         public Device(TextWriter output) => _output = output;
 
         /// <summary>How long the main loop and the thread pool must stay quiet to count as idle: under the server's 500 ms
@@ -62,6 +71,7 @@ namespace AndroidHost
             ResourceTable.ResourcesDirectory = Path.Combine(appDirectory, "Resources");
             ActivityThread.AppDataDirectory = appDataDirectory;
             ActivityThread.DeviceOutput = _output;
+            Plugin.Media.CrossMedia.Current = new Gallery(_output);
 
             // The app's code is loaded from its package before the manifest's classes are looked up in it.
             Assembly.Load(AppAssembly);
@@ -142,6 +152,7 @@ namespace AndroidHost
         /// <summary>The screen as text: each shown window bottom to top (dialogs on top), its visible views top-down.</summary>
         public string Screen()
         {
+            DrawLaidOut();
             var text = new StringBuilder();
             foreach (var root in ShownWindows.Roots.Where(r => r.Visibility == ViewStates.Visible))
             {
@@ -156,8 +167,8 @@ namespace AndroidHost
         }
 
         /// <summary>
-        /// Carries out one command (screen, tap ID[#row], longtap ID[#row], type ID TEXT, back, drag ID FROM TO, wait SECONDS,
-        /// quit), then runs the main loop until idle and prints the screen. False for quit or once the app has ended.
+        /// Carries out one command (screen, tap ID[#row], longtap ID[#row], type ID TEXT, back, drag ID FROM TO, draw ID, touch ID X Y,
+        /// drag ID X1 Y1 X2 Y2, wait SECONDS, quit), then runs the main loop until idle and prints the screen. False for quit or once the app has ended.
         /// </summary>
         public bool Execute(string line)
         {
@@ -203,11 +214,24 @@ namespace AndroidHost
                     act = field == null ? null : edit == null ? () => Report($"{parts[0]} is no text field") : () => edit.TypeText(text[..Math.Min(1, text.Length)]);
                     (typing, keys) = (edit, edit == null ? string.Empty : text[Math.Min(1, text.Length)..]);
                     break;
+                case "drag" when Words(rest).Count > 3 || Words(rest).Skip(1).Any(w => w.StartsWith('"')):
+                case "touch":
+                    act = null;
+                    if (!Gesture(words[0].ToLowerInvariant() == "touch", Words(rest)))
+                    {
+                        return false;
+                    }
+
+                    break;
                 case "drag":
                     act = Drag(rest.Split(' ', StringSplitOptions.RemoveEmptyEntries));
                     break;
+                case "draw":
+                    var drawn = Find(rest);
+                    act = drawn == null ? null : () => LayOutAndDraw(drawn);
+                    break;
                 default:
-                    Report("commands: screen, tap ID[#row], longtap ID[#row], type ID TEXT, back, drag ID FROM TO, wait SECONDS, quit");
+                    Report("commands: screen, tap ID[#row], longtap ID[#row], type ID TEXT, back, drag ID FROM TO, draw ID, touch ID X Y, drag ID X1 Y1 X2 Y2, wait SECONDS, quit");
                     return true;
             }
 
@@ -295,6 +319,166 @@ namespace AndroidHost
             }
 
             return $"nothing took the {(longTap ? "long tap" : "tap")} on {Describe(target)}";
+        }
+
+        /// <summary>The words of a command, a quoted text kept as one word with its quotes.</summary>
+        private static List<string> Words(string text) =>
+            System.Text.RegularExpressions.Regex.Matches(text, "\"[^\"]*\"|\\S+").Select(m => m.Value).ToList();
+
+        /// <summary>
+        /// A finger on view ID at a point: X Y (its own pixels, as the screen lists what it draws) or "TEXT" (the middle of
+        /// where that text was drawn in it): down, held 0.1 s and up (touch), or down, moved to the second point in small
+        /// steps and up (drag), the app running between them. The view is laid out and drawn first, as it would be on a
+        /// phone's screen. False once the app has ended.
+        /// </summary>
+        private bool Gesture(bool touch, List<string> words)
+        {
+            var usage = touch ? "touch ID X Y, touch ID \"TEXT\"" : "drag ID X1 Y1 X2 Y2 (a point may be \"TEXT\")";
+            var view = words.Count > 1 ? Find(words[0]) : null;
+            if (view == null)
+            {
+                Report(words.Count > 1 ? null : usage);
+                return true;
+            }
+
+            LayOutAndDraw(view);
+            var points = new List<(float X, float Y)>();
+            for (var i = 1; i < words.Count; i++)
+            {
+                if (words[i].Length > 1 && words[i].StartsWith('"') && words[i].EndsWith('"'))
+                {
+                    var text = words[i][1..^1];
+                    var drawn = new[] { view }.Concat(Descendants(view)).Where(_drawnTexts.ContainsKey).SelectMany(v => _drawnTexts[v]).LastOrDefault(t => t.Text == text);
+                    if (drawn.Text == null)
+                    {
+                        Report($"no {words[i]} drawn in {words[0]}");
+                        return true;
+                    }
+
+                    points.Add((drawn.X, drawn.Y));
+                }
+                else if (i + 1 < words.Count && float.TryParse(words[i], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var x)
+                         && float.TryParse(words[i + 1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var y))
+                {
+                    points.Add((x, y));
+                    i++;
+                }
+                else
+                {
+                    points.Clear();
+                    break;
+                }
+            }
+
+            if (points.Count != (touch ? 1 : 2))
+            {
+                Report(usage);
+                return true;
+            }
+
+            if (!touch)
+            {
+                var (from, to) = (points[0], points[1]);
+                float dx = to.X - from.X, dy = to.Y - from.Y;
+                var steps = Math.Max(2, (int)Math.Ceiling(Math.Sqrt(dx * dx + dy * dy) / 8));
+                points = new[] { from }.Concat(Enumerable.Range(1, steps).Select(i => (from.X + dx * i / steps, from.Y + dy * i / steps))).ToList();
+            }
+
+            // Not a double tap with the touch before.
+            var sinceUp = SystemClock.UptimeMillis() - _lastTouchUp;
+            if (sinceUp < 400 && !Wait((400 - sinceUp) / 1000.0))
+            {
+                return false;
+            }
+
+            var downTime = SystemClock.UptimeMillis();
+            for (var i = 0; i <= points.Count; i++)
+            {
+                var (x, y) = points[Math.Min(i, points.Count - 1)];
+                var action = i == 0 ? MotionEventActions.Down : i == points.Count ? MotionEventActions.Up : MotionEventActions.Move;
+                new Handler(Looper.MainLooper).Post(() =>
+                {
+                    if (action == MotionEventActions.Down)
+                    {
+                        LayOutAndDraw(view);
+                    }
+
+                    view.DispatchTouchEvent(MotionEvent.Obtain(downTime, SystemClock.UptimeMillis(), action, x, y, 0));
+                });
+                // A tap is held 0.1 s; a drag moves every 50 ms and rests at its end before the finger lifts.
+                if (!(i == points.Count - 1 && !touch ? RunUntilIdle(TimeSpan.FromSeconds(1)) : Wait(touch ? 0.1 : 0.05)))
+                {
+                    return false;
+                }
+            }
+
+            _lastTouchUp = SystemClock.UptimeMillis();
+            return true;
+        }
+
+        /// <summary>
+        /// Lays the view out at its size, or the screen's when it has none, each view in it filling its parent, and draws it,
+        /// keeping the texts drawn; from then on it is drawn again for each screen.
+        /// </summary>
+        private void LayOutAndDraw(View root)
+        {
+            if (!_laidOut.Contains(root))
+            {
+                _laidOut.Add(root);
+            }
+
+            var width = root.Width > 0 ? root.Width : root.RootView.Width;
+            var height = root.Height > 0 ? root.Height : root.RootView.Height;
+            Measure(root, width, height);
+            root.Layout(root.Left, root.Top, root.Left + width, root.Top + height);
+            var canvas = new Android.Graphics.Canvas(Android.Graphics.Bitmap.CreateBitmap(width, height, Android.Graphics.Bitmap.Config.Argb8888))
+            {
+                TextDrawn = (drawing, text, x, y) =>
+                {
+                    if (drawing == null)
+                    {
+                        return;
+                    }
+
+                    if (!_drawnTexts.TryGetValue(drawing, out var texts))
+                    {
+                        _drawnTexts[drawing] = texts = new List<(string Text, float X, float Y)>();
+                    }
+
+                    texts.Add((text, x, y));
+                },
+            };
+            foreach (var view in new[] { root }.Concat(Descendants(root)))
+            {
+                _drawnTexts.Remove(view);
+            }
+
+            root.Draw(canvas);
+        }
+
+        private static void Measure(View view, int width, int height)
+        {
+            if (view.Visibility == ViewStates.Gone)
+            {
+                return;
+            }
+
+            view.Measure(View.MeasureSpec.MakeMeasureSpec(width, MeasureSpecMode.Exactly), View.MeasureSpec.MakeMeasureSpec(height, MeasureSpecMode.Exactly));
+            foreach (var child in Children(view))
+            {
+                Measure(child, width, height);
+            }
+        }
+
+        /// <summary>The laid-out views still shown are drawn again (what they show may have changed); the others are forgotten.</summary>
+        private void DrawLaidOut()
+        {
+            _laidOut.RemoveAll(v => !v.IsAttachedToWindow);
+            _drawnTexts.Clear();
+            foreach (var view in _laidOut.Where(v => v.IsShown).ToList())
+            {
+                LayOutAndDraw(view);
+            }
         }
 
         private Action Drag(string[] words)
@@ -411,7 +595,7 @@ namespace AndroidHost
         }
 
         /// <summary>What a view adds to the screen: its own line with its content below it, or, when it shows nothing of its own, the lines of what it holds (itself as a group when it holds several).</summary>
-        private static List<Node> Nodes(View view)
+        private List<Node> Nodes(View view)
         {
             var nodes = new List<Node>();
             if (view.Visibility != ViewStates.Visible)
@@ -444,14 +628,15 @@ namespace AndroidHost
         }
 
         /// <summary>The line of a view that has an id or shows a text: id name, class, text, hint, error, check and enabled state. Null for one that has neither.</summary>
-        private static string Label(View view)
+        private string Label(View view)
         {
+            var drew = _drawnTexts.TryGetValue(view, out var texts) ? "drew " + string.Join(", ", texts.Select(t => $"{Quote(t.Text)} at {t.X:0},{t.Y:0}")) : null;
             var id = IdName(view.Id);
             var text = TextOf(view);
             var hint = (view as TextView)?.Hint ?? (view as TextInputLayout)?.Hint;
             var error = (view as TextView)?.Error ?? (view as TextInputLayout)?.Error;
             var description = string.IsNullOrEmpty(text) ? view.ContentDescription : null;
-            if (id == null && string.IsNullOrEmpty(text) && string.IsNullOrEmpty(hint) && string.IsNullOrEmpty(description))
+            if (id == null && string.IsNullOrEmpty(text) && string.IsNullOrEmpty(hint) && string.IsNullOrEmpty(description) && drew == null)
             {
                 return null;
             }
@@ -481,6 +666,11 @@ namespace AndroidHost
                 line.Append(" (disabled)");
             }
 
+            if (drew != null)
+            {
+                line.Append(' ').Append(drew);
+            }
+
             return line.ToString();
         }
 
@@ -492,7 +682,8 @@ namespace AndroidHost
             }
         }
 
-        private static string TextOf(View view) => (view as TextView)?.Text;
+        /// <summary>A text view's text; a web view's page address (the device renders no page).</summary>
+        private static string TextOf(View view) => (view as TextView)?.Text ?? (view as Android.Webkit.WebView)?.Url;
 
         private static string Describe(View view) => IdName(view.Id) ?? (TextOf(view) is { Length: > 0 } text ? Quote(text) : view.GetType().Name);
 

@@ -1,3 +1,5 @@
+using System.IO.Compression;
+using System.Text;
 using Core.Connection.Protobuf.CId.Messages;
 
 namespace Server
@@ -41,6 +43,43 @@ namespace Server
                 default:
                     return false;
             }
+        }
+
+        /// <summary>
+        /// The KYC settings (version and document) for a signed-in user of a country with settings of its own
+        /// (<see cref="Data.KycPerCountry"/>): the broker's settings with that country's section, under a version of the
+        /// country's own. False (the broker's plain settings) for any other request.
+        /// </summary>
+        private bool ServeKycSettings(object message, string id)
+        {
+            var type = message switch
+            {
+                ProtoCIDGuiSettingsVersionReq version => version.SettingsType,
+                ProtoCIDGetGuiSettingsReq settings => settings.SettingsType,
+                _ => (ProtoCIDGuiSettingsType?)null
+            };
+            var country = _user == null ? 0 : State.AccountsOf(_user).Select(a => a.CountryId).FirstOrDefault();
+            if (type != ProtoCIDGuiSettingsType.Kyc || !State.Data.KycPerCountry.TryGetValue(country, out var section))
+            {
+                return false;
+            }
+            var versionOfCountry = $"{State.Data.GuiSettingsVersion}-kyc-{country}";
+            if (message is ProtoCIDGuiSettingsVersionReq)
+            {
+                Connection.Send(new ProtoCIDGuiSettingsVersionRes { CurrentVersion = versionOfCountry }, id);
+                return true;
+            }
+            var document = (Newtonsoft.Json.Linq.JObject)State.Data.GuiSettings.DeepClone();
+            document["KycPerCountrySettingsSection"] = section;
+            using (var zipped = new MemoryStream())
+            {
+                using (var zlib = new ZLibStream(zipped, CompressionLevel.Optimal))
+                {
+                    zlib.Write(Encoding.UTF8.GetBytes(document.ToString(Newtonsoft.Json.Formatting.None)));
+                }
+                Connection.Send(new ProtoCIDGetGuiSettingsRes { CurrentVersion = versionOfCountry, Settings = zipped.ToArray() }, id);
+            }
+            return true;
         }
 
         private void SendKyc(ProtoCIDPellaroKyc kyc, object response, string id)

@@ -88,6 +88,8 @@ namespace Server
                     _authToken = null;
                     Connection.Send(new ProtoCHRevokePellaroAuthTokenRes(), id);
                     return true;
+                case ProtoCIDGuiSettingsVersionReq or ProtoCIDGetGuiSettingsReq when ServeKycSettings(message, id):
+                    return true;
                 case ProtoCIDGuiSettingsVersionReq:
                     Connection.Send(new ProtoCIDGuiSettingsVersionRes { CurrentVersion = State.Data.GuiSettingsVersion }, id);
                     return true;

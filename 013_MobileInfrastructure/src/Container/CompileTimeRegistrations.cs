@@ -18,9 +18,13 @@ namespace Mobile.Infrastructure.Container
 		/// </summary>
 		private static readonly SingleThreadComponentRegistration[] EmptyArray = new SingleThreadComponentRegistration[0];
 
+		/// <summary>
+		/// The instance key carries the feature key of the type's [Export], as the reflection registrations give it
+		/// (the lazy-feature monitor of the test tools records only keyed instances).
+		/// </summary>
 		private static SingleThreadComponentRegistration[] CreateRegistrations(Type implementationType, InstanceKind instanceKind, Owned owned, params Type[] serviceTypes)
 		{
-			var serviceSource = new KeyedInstanceServiceSource(InstanceKey.CreateRuntimeKey(instanceKind, owned, implementationType, null), new ReflectionDependencyFactory(implementationType));
+			var serviceSource = new KeyedInstanceServiceSource(InstanceKey.CreateRuntimeKey(instanceKind, owned, implementationType, System.Reflection.CustomAttributeExtensions.GetCustomAttribute<ExportAttribute>(implementationType, false)?.FeatureKey), new ReflectionDependencyFactory(implementationType));
 			return CreateRegistrations(serviceTypes, serviceSource);
 		}
 

@@ -15,6 +15,9 @@ namespace Client.Tests.MobileDroid
 
         private static string Run(string[] commands) => OnDevice.Run(commands);
 
+        /// <summary>Shows daily bars (the first tap offers the tutorial, put off), wide enough for the targets and far orders to be drawn.</summary>
+        internal static readonly string[] DailyBars = ["tap ChartFramePeriodTextView", "tap later_button", "tap ChartFramePeriodTextView", "tap \"D1\"", "wait 2"];
+
         /// <summary>Taps a tool: the first tap offers the tutorial, which is put off.</summary>
         private static string[] Tool(string id) => [$"tap {id}", "tap later_button", $"tap {id}"];
 
@@ -100,6 +103,20 @@ namespace Client.Tests.MobileDroid
 
             Assert.Matches(@"target_symbol_n_limit_id TextView ""Two Strings Divided By Dash EURUSD 1\.\d{5}""", screen);
             Assert.Matches(@"target_details_id TextView ""Alternative scenario: .*The pivot point is at 1\.\d{5}", screen);
+        }
+
+        /// <summary>The target's settings open from a touch on its label drawn on the chart; the switch is kept after a restart.</summary>
+        [Fact]
+        public void J46_TradingCentralTarget_SettingsFromTheChartLabelKeptAfterARestart()
+        {
+            var install = OnDevice.NewInstall();
+            string[] openSettings = [.. OnDevice.SignIn("chart46s@example.com", "chart1234"), "wait 2", "tap SparkWatchlistItem_SparkCanvasView#1", "wait 3",
+                .. DailyBars, "touch chartPanelsView \"TARGET\"", "wait 1", "tap showSettings", "wait 2"];
+            OnDevice.Run(install, ["wait 3", .. openSettings, "tap view_target_settings_displayAll_switch", "wait 1", "back", "wait 1"]);
+
+            var screen = OnDevice.LastScreen(OnDevice.Run(install, ["wait 3", .. openSettings]));
+
+            Assert.Contains("view_target_settings_displayAll_switch SwitchCompat [x]", screen);
         }
 
         [Fact]

@@ -83,6 +83,23 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("tv_status TextView \"Stopped\"", screen);
         }
 
+        /// <summary>
+        /// The notice names the amount as the view model holds it: "500", or "500.00" when the follower's update (which
+        /// re-binds the amount field's digits and re-reads its text) reached the screen before the deposit's answer.
+        /// </summary>
+        [Fact]
+        public void J57_AddFunds_MovesMoneyFromTheAccount()
+        {
+            var transcript = OnDevice.Run([
+                "wait 3",
+                .. OnDevice.SignIn("copy6@example.com", "copy1234"),
+                .. MyInvestment,
+                "tap start_copy_button", "wait 3", "type numericEditText 500", "wait 2", "tap addFundsButton", "wait 3"
+            ]);
+
+            Assert.Matches(@"Funds Added Message Template 500(\.00)? USD 3006806 Steady Trend", transcript);
+        }
+
         [Fact]
         public void J57_RemoveFunds_MovesMoneyBackToTheAccount()
         {

@@ -36,6 +36,18 @@ namespace Client.Tests.MobileDroid
         }
 
         [Fact]
+        public void J72_InAppBrowser_ShowsTheKycDocumentExamples()
+        {
+            // The broker's KYC settings ask for an ID document (for every user: so on a server of its own); its info
+            // button opens the examples page in the app's browser.
+            var transcript = OnDevice.RunWithOwnServer(data => data.Replace("\"Format\": 1,", "\"Format\": 1, \"KycPerCountrySettingsSection\": { \"IsIDOrPassportEnabled\": true },"),
+                SignedIn("browser72@example.com", "tap btnNotNow", "wait 1", "tap \"Navigate up\"",
+                    "tap \"Fluid Onboarding Ribbon Activate Account\"", "wait 3", "tap view_profile_document_upload_info_button", "wait 2"));
+
+            Assert.Matches("Browser_WebView WebView \"http://127\\.0\\.0\\.1:\\d+/kyc-examples\"", OnDevice.LastScreen(transcript));
+        }
+
+        [Fact]
         public void J72_NotificationsPanel_TapClosesTheCard()
         {
             var transcript = OnDevice.Run(SignedIn("display72@example.com", "tap btnNotNow", "wait 1",

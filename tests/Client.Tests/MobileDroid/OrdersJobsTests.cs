@@ -67,6 +67,28 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("Buy Limit 1k EURUSD 1.06000", screen);
         }
 
+        /// <summary>The onboarding tutorial is put off first ("Not Now"): while it runs, the size stays at the minimum.</summary>
+        [Fact]
+        public void J29_ModifyPendingOrderSize_TheOrderHasTheNewSize()
+        {
+            var screen = Run([.. SignIn("trade29z"), "tap btnNotNow", "wait 2", .. PlaceLimitOrder("1.05000"), "tap DecoratedTabLayout#2", "wait 2",
+                "tap recyclerView#1", "wait 2", "type dec_et_spinner 2000", "wait 2", "tap ModifyOrderModifyButton", "wait 3"]);
+
+            Assert.Contains("TextViewOrdersSize TextView \"2k\"", screen);
+        }
+
+        /// <summary>The order's label is touched (selected), then dragged up on the daily chart, still under the market.</summary>
+        [Fact]
+        public void J29_EntryLineDraggedOnTheChart_TheOrderHasTheNewEntryPrice()
+        {
+            var transcript = OnDevice.Run([.. SignIn("trade29d"), .. PlaceLimitOrder("1.05000"), "tap DecoratedTabLayout#0", "wait 2",
+                "tap SparkWatchlistItem_SparkCanvasView#1", "wait 3", .. ChartJobsTests.DailyBars, "touch chartPanelsView \"1k\"", "wait 1",
+                "drag chartPanelsView \"1k\" 104 400", "wait 3", "back", "wait 1", "tap DecoratedTabLayout#2", "wait 2", "tap recyclerView#1", "wait 2"]);
+
+            Assert.Contains("Entry Price Of The Order With Id", transcript);
+            Assert.Matches(@"Buy Limit 1k EURUSD 1\.0[6-9]\d{3}", OnDevice.LastScreen(transcript));
+        }
+
         [Fact]
         public void J30_CancelAllOrders_AfterConfirmingTheListIsEmpty()
         {

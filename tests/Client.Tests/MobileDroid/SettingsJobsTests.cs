@@ -66,15 +66,18 @@ namespace Client.Tests.MobileDroid
         }
 
         [Fact]
-        public void J71_TestTools_CopyTheStartupReport_AndShareTheBugTemplateLink()
+        public void J71_TestTools_CopyTheStartupReport_ShareTheBugTemplateLink_AndListTheLoadedFeatures()
         {
             var transcript = OnDevice.RunDevBuild(OnDevice.NewInstall(), SignedIn("testtools71@example.com", "tap \"Navigate up\"",
                 "wait 1", "tap \"Startup Report\"", "wait 2", "tap main_screen_tab_layout#5", "wait 2",
                 "tap StartupPerformanceTestToolFullLogTabView_FullLogCopyToClipboardButton", "wait 1", "back", "wait 1",
-                "tap \"Navigate up\"", "wait 1", "tap \"Share Bug Template\"", "wait 1"));
+                "tap \"Navigate up\"", "wait 1", "tap \"Share Bug Template\"", "wait 1",
+                "tap \"Navigate up\"", "wait 1", "tap \"Feature Monitor\"", "wait 2"));
 
             Assert.Contains("[device] clipboard Total: ", transcript);
             Assert.Contains("[device] share text/plain https://tracker.example/newIssue?", transcript);
+            // The feature monitor lists the test tools' feature, loaded at start.
+            Assert.Contains("FeatureMonitorItemView_FeatureNameTextView TextView \"TestTools\"", OnDevice.LastScreen(transcript));
         }
 
         [Fact]

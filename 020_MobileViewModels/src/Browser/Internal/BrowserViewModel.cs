@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Browser.Internal
     /// Holds a fixed URL and title for an in-app browser screen; both are immutable after
     /// construction.
     /// </summary>
-    public sealed class BrowserViewModel : TabOrScreenViewModel, IBrowserViewModel
+    public sealed class BrowserViewModel : TabOrScreenViewModel, IBrowserViewModel, ITitleProvider
     {
         public string AnalyticScreenId { get; } = "Browser";
 

@@ -1,9 +1,12 @@
 namespace Android.Graphics
 {
-    /// <summary>A canvas that draws nowhere: it keeps its size and the save/restore depth.</summary>
+    /// <summary>A canvas that draws nowhere: it keeps its size, the save/restore depth and the translation, and tells who listens what text went where.</summary>
     public class Canvas : Java.Lang.Object
     {
         private int _saveCount = 1;
+        private readonly Stack<(float X, float Y)> _saved = new Stack<(float X, float Y)>();
+        private float _dx;
+        private float _dy;
 
         public Canvas()
         {
@@ -30,7 +33,17 @@ namespace Android.Graphics
             Height = bitmap?.Height ?? 0;
         }
 
-        public int Save() => _saveCount++;
+        /// <summary>The view being drawn on it (View.Draw sets it); the stand-in's own.</summary>
+        public Android.Views.View DrawingView { get; set; }
+
+        /// <summary>Told of each text drawn: the view drawing it, the text and the middle of where it went (translation applied); the stand-in's own, for the device.</summary>
+        public Action<Android.Views.View, string, float, float> TextDrawn { get; set; }
+
+        public int Save()
+        {
+            _saved.Push((_dx, _dy));
+            return _saveCount++;
+        }
 
         public int SaveLayer(RectF bounds, Paint paint) => Save();
 
@@ -44,12 +57,19 @@ namespace Android.Graphics
             }
 
             _saveCount--;
+            (_dx, _dy) = _saved.Pop();
         }
 
-        public void RestoreToCount(int saveCount) => _saveCount = Math.Max(1, saveCount);
+        public void RestoreToCount(int saveCount)
+        {
+            while (_saveCount > Math.Max(1, saveCount))
+                Restore();
+        }
 
         public void Translate(float dx, float dy)
         {
+            _dx += dx;
+            _dy += dy;
         }
 
         public void Rotate(float degrees)
@@ -148,20 +168,23 @@ namespace Android.Graphics
         {
         }
 
-        public void DrawText(string text, float x, float y, Paint paint)
-        {
-        }
+        public void DrawText(string text, float x, float y, Paint paint) => Drawn(text, x, y, paint);
 
-        public void DrawText(string text, int start, int end, float x, float y, Paint paint)
-        {
-        }
+        public void DrawText(string text, int start, int end, float x, float y, Paint paint) => Drawn(text?.Substring(start, end - start), x, y, paint);
 
-        public void DrawText(char[] text, int index, int count, float x, float y, Paint paint)
-        {
-        }
+        public void DrawText(char[] text, int index, int count, float x, float y, Paint paint) => Drawn(text == null ? null : new string(text, index, count), x, y, paint);
 
-        public void DrawText(Java.Lang.ICharSequence text, int start, int end, float x, float y, Paint paint)
+        public void DrawText(Java.Lang.ICharSequence text, int start, int end, float x, float y, Paint paint) => Drawn(text?.ToString().Substring(start, end - start), x, y, paint);
+
+        /// <summary>x is where the paint's alignment puts the text, y its baseline.</summary>
+        private void Drawn(string text, float x, float y, Paint paint)
         {
+            if (TextDrawn == null || string.IsNullOrEmpty(text))
+                return;
+            var width = paint?.MeasureText(text) ?? 0;
+            var left = paint?.TextAlign == Paint.Align.Center ? x - width / 2 : paint?.TextAlign == Paint.Align.Right ? x - width : x;
+            var middle = y + ((paint?.Ascent() ?? 0) + (paint?.Descent() ?? 0)) / 2;
+            TextDrawn(DrawingView, text, _dx + left + width / 2, _dy + middle);
         }
 
         public void DrawBitmap(Bitmap bitmap, float left, float top, Paint paint)

@@ -241,8 +241,15 @@ namespace Android.Views
         protected override void DispatchDraw(Canvas canvas)
         {
             foreach (var child in _children.ToArray())
-                if (child.Visibility == ViewStates.Visible)
-                    child.Draw(canvas);
+            {
+                if (child.Visibility != ViewStates.Visible)
+                    continue;
+                // Each child draws in its own coordinates, as Android moves the canvas to it.
+                canvas?.Save();
+                canvas?.Translate(child.Left - ScrollX, child.Top - ScrollY);
+                child.Draw(canvas);
+                canvas?.Restore();
+            }
         }
 
         protected override void OnLayout(bool changed, int l, int t, int r, int b)

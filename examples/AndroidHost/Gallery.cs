@@ -1,0 +1,38 @@
+using Plugin.Media.Abstractions;
+
+namespace AndroidHost
+{
+    /// <summary>
+    /// The device's photos (what Plugin.Media asks of the platform): no camera, and a gallery holding one picture, a photo of
+    /// a document. Picking a photo hands that picture back, as a user choosing it in the picker does, and says so
+    /// ("[device] pick photo ...").
+    /// </summary>
+    internal sealed class Gallery : IMedia
+    {
+        private const string Photo = "/storage/emulated/0/Pictures/document.png";
+
+        /// <summary>The picture: a 1x1 PNG.</summary>
+        private static readonly byte[] PhotoBytes =
+            Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAQAAAC1HAwCAAAAC0lEQVR42mNkYAAAAAYAAjCB0C8AAAAASUVORK5CYII=");
+
+        private readonly TextWriter _output;
+
+        public Gallery(TextWriter output) => _output = output;
+
+        public bool IsCameraAvailable => false;
+
+        public bool IsTakePhotoSupported => false;
+
+        public bool IsPickPhotoSupported => true;
+
+        public Task<bool> Initialize() => Task.FromResult(true);
+
+        public Task<MediaFile> TakePhotoAsync(StoreCameraMediaOptions options) => Task.FromResult<MediaFile>(null);
+
+        public Task<MediaFile> PickPhotoAsync(PickMediaOptions options = null)
+        {
+            _output.WriteLine("[device] pick photo " + Photo);
+            return Task.FromResult(new MediaFile(Photo, () => new MemoryStream(PhotoBytes)));
+        }
+    }
+}
