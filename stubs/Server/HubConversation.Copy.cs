@@ -299,6 +299,15 @@ namespace Server
             }
             var error = State.MoveFollowerFunds(follower, amount / (decimal)Math.Pow(10, MoneyDigits));
             Connection.Send(error == null ? done : Error(error, "The funds can not be moved"), id);
+            if (error == null)
+            {
+                // The follower's account had a deposit or withdrawal: a trading execution of its login.
+                Connection.Send(new ProtoJMTradingExecutionEvent
+                {
+                    PlantId = Settings.PlantId, TraderLogin = follower.Login, EventType = ProtoCHTradingExecutionEventType.DepositWithdrawal,
+                    DepositWithdraw = new ProtoCHDepositWithdraw { Balance = Scaled(follower.Funds, MoneyDigits), MoneyDigits = (uint)MoneyDigits }
+                });
+            }
         }
 
         private CopyFollower Follower(long followerId, string id)

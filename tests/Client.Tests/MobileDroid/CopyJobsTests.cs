@@ -103,15 +103,16 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J57_RemoveFunds_MovesMoneyBackToTheAccount()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run([
+            var transcript = OnDevice.Run([
                 "wait 3",
                 .. OnDevice.SignIn("copy10@example.com", "copy1234"),
                 .. MyInvestment,
                 "tap action_menu_button", "wait 1", "tap \"Remove Funds Menu Item Remove Funds\"", "wait 3",
-                "type amountToRemoveTextView 300", "wait 2", "tap removeFundsButton", "wait 5"
-            ]));
+                "type amountToRemoveTextView 300", "wait 2", "tap removeFundsButton", "wait 5", "back", "wait 3"
+            ]);
 
-            Assert.Contains("Funds Removed 300 USD Successfully From Account 9000810", screen);
+            Assert.Contains("Funds Removed 300 USD Successfully From Account 9000810", transcript);
+            Assert.Contains("Follower_Equity_TextView TextView \"USD\u00A01700.00\"", OnDevice.LastScreen(transcript));
         }
 
         [Fact]
