@@ -11,9 +11,9 @@ namespace AndroidHost
     {
         private const string Photo = "/storage/emulated/0/Pictures/document.png";
 
-        /// <summary>The picture: a 1x1 PNG.</summary>
+        /// <summary>The picture: a 64x40 PNG.</summary>
         private static readonly byte[] PhotoBytes =
-            Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAQAAAC1HAwCAAAAC0lEQVR42mNkYAAAAAYAAjCB0C8AAAAASUVORK5CYII=");
+            Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAEAAAAAoCAIAAADBrGu+AAAAPUlEQVR42u3PMQ0AAAgDsPlXyjkJaOAkaVIDTTuvRUBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEDgYgFCA9GWgvFM0AAAAABJRU5ErkJggg==");
 
         private readonly TextWriter _output;
 

@@ -21,19 +21,41 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("continueOrActivateButton Button \"Activate Account View Model Save And Continue\"", screen);
         }
 
+        /// <summary>From the side menu to the last section: the details typed, details and questionnaire saved.</summary>
+        private static readonly string[] DetailsSaved =
+        [
+            "tap \"Navigate up\"", "tap \"Fluid Onboarding Ribbon Activate Account\"", "wait 3",
+            "type propertiesListView#0 Jane", "type propertiesListView#1 Doe", "type dateInsetEditText 01/02/1990",
+            "tap BindableSpinner", "tap \"CYPRUS\"", "type propertiesListView#4 35712345678",
+            "type propertiesListView#5 1 Main Street", "type propertiesListView#6 Limassol", "type propertiesListView#7 3036",
+            "wait 5", "tap continueOrActivateButton", "wait 2", "tap continueOrActivateButton", "wait 2"
+        ];
+
+        /// <summary>Agreement ticked, the appropriateness warning accepted, Activate.</summary>
+        private static readonly string[] Activated =
+            ["tap view_profile_server_property_checkbox", "tap kyc_profile_final_section_accept_warning_button", "wait 4", "tap continueOrActivateButton", "wait 3"];
+
         [Fact]
         public void J64_ActivateAccount_SubmitsTheProfile()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(64,
-                "tap \"Navigate up\"", "tap \"Fluid Onboarding Ribbon Activate Account\"", "wait 3",
-                "type propertiesListView#0 Jane", "type propertiesListView#1 Doe", "type dateInsetEditText 01/02/1990",
-                "tap BindableSpinner", "tap \"CYPRUS\"", "type propertiesListView#4 35712345678",
-                "type propertiesListView#5 1 Main Street", "type propertiesListView#6 Limassol", "type propertiesListView#7 3036",
-                "wait 5", "tap continueOrActivateButton", "wait 2", "tap continueOrActivateButton", "wait 2",
-                "tap view_profile_server_property_checkbox", "tap kyc_profile_final_section_accept_warning_button", "wait 4",
-                "tap continueOrActivateButton", "wait 3")));
+            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(64, [.. DetailsSaved, .. Activated])));
 
             Assert.Contains("Title TextView \"Under Review\"", screen);
+        }
+
+        /// <summary>
+        /// kyc64d's accounts are of country 196, whose KYC settings (data.json KycPerCountry) ask for an ID document: the
+        /// last section asks for it, the photo picked from the device's gallery is uploaded, and only then can the profile
+        /// be submitted.
+        /// </summary>
+        [Fact]
+        public void J64_ActivateAccount_UploadsTheIdDocument()
+        {
+            var transcript = OnDevice.Run(["wait 3", .. OnDevice.SignIn("kyc64d@example.com", "kyc1234"), "wait 5", "tap btnNotNow", "wait 2",
+                .. DetailsSaved, "tap view_profile_document_upload_gallery_button", "wait 4", .. Activated]);
+
+            Assert.Contains("[device] pick photo", transcript);
+            Assert.Contains("Title TextView \"Under Review\"", OnDevice.LastScreen(transcript));
         }
     }
 }
