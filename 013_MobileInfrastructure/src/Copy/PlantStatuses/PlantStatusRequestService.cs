@@ -38,7 +38,7 @@ namespace Mobile.Infrastructure.Copy.PlantStatuses
 
         public PlantStatusRequestService(ICopyCommunicator copyCommunicator,
                                          ICopyAvailableRequestsStatusReader availableRequestsStatusReader) :
-            base(ThreadKind.UI)
+            base(ThreadKind.Main)
         {
             _copyCommunicator = copyCommunicator;
             _availableRequestsStatusReader = availableRequestsStatusReader;

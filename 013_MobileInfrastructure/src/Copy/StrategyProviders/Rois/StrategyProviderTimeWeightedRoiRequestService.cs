@@ -66,7 +66,7 @@ namespace Mobile.Infrastructure.Copy.StrategyProviders.Rois
                                                                  copyAvailableRequestsStatusService,
                                                              IMainThreadDispatcher mainThreadDispatcher,
                                                              ITimeService timeService)
-            : base(ThreadKind.UI)
+            : base(ThreadKind.Main)
         {
             _copyCommunicator = copyCommunicator;
             _roiTranslator = roiTranslator;
