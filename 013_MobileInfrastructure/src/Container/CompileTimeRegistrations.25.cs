@@ -85,7 +85,7 @@ public partial class CompileTimeRegistrations : Core.Container.Registry.ICompile
 
 		if (serviceType.FullName == "Mobile.Infrastructure.Repositories.Copy.StrategyProviders.IStrategyProvidersCache")
 		{
-			return CreateRegistrations(typeof(Mobile.Infrastructure.Repositories.Copy.StrategyProviders.StrategyProvidersCache), InstanceKind.Single, Owned.ByContainer, new Type[] { typeof(Mobile.Infrastructure.Repositories.Copy.StrategyProviders.IStrategyProvidersCache) });
+			return CreateRegistrations(typeof(Mobile.Infrastructure.Repositories.Copy.StrategyProviders.StrategyProvidersCache), InstanceKind.PerLifetimeScope, Owned.ByContainer, new Type[] { typeof(Mobile.Infrastructure.Repositories.Copy.StrategyProviders.IStrategyProvidersCache) });
 		}
 
 		if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.IIncludableSymbolViewModelFactory")

@@ -143,7 +143,7 @@ namespace Mobile.Infrastructure.Container
         private static SingleThreadComponentRegistration[] GetRegistrations370(Type serviceType)
         {
             if (serviceType.FullName == "Mobile.ViewModels.Commands.ITroubleshootingClickCommand") return CreateRegistrations(typeof(global::Mobile.ViewModels.Commands.TroubleshootingClickCommand), Core.Container.Attributes.InstanceKind.Single, Owned.ByContainer, new Type[] { typeof(global::Mobile.ViewModels.Commands.ITroubleshootingClickCommand) });
-            if (serviceType.FullName == "Mobile.ViewModels.Blotter.Items.Autochartist.IBlotterAutochartistDetailsToolbarItemsProvider") return CreateRegistrations(typeof(global::Mobile.ViewModels.Blotter.Items.Autochartist.BlotterAutochartistDetailsToolbarItemsProvider), Core.Container.Attributes.InstanceKind.Single, Owned.ByContainer, new Type[] { typeof(global::Mobile.ViewModels.Blotter.Items.Autochartist.IBlotterAutochartistDetailsToolbarItemsProvider) });
+            if (serviceType.FullName == "Mobile.ViewModels.Blotter.Items.Autochartist.IBlotterAutochartistDetailsToolbarItemsProvider") return CreateRegistrations(typeof(global::Mobile.ViewModels.Blotter.Items.Autochartist.BlotterAutochartistDetailsToolbarItemsProvider), Core.Container.Attributes.InstanceKind.PerLifetimeScope, Owned.ByContainer, new Type[] { typeof(global::Mobile.ViewModels.Blotter.Items.Autochartist.IBlotterAutochartistDetailsToolbarItemsProvider) });
             return EmptyArray;
         }
 
