@@ -64,6 +64,12 @@ namespace Client.Tests.Connection
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
+        /// <summary>
+        /// The device tests of the run each hold a pool thread while their app runs: the handshakes here must not wait for
+        /// the pool to grow (the measure connection gives up after 3 s).
+        /// </summary>
+        static Connection022NetworkChannelTests() => ThreadPool.SetMinThreads(64, 64);
+
         [Fact]
         public async Task Trading_ping_reaches_the_peer_framed_and_its_answer_comes_back_on_the_main_thread()
         {
