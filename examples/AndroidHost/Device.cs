@@ -168,7 +168,7 @@ namespace AndroidHost
 
         /// <summary>
         /// Carries out one command (screen, tap ID[#row], longtap ID[#row], type ID TEXT, back, drag ID FROM TO, draw ID, touch ID X Y,
-        /// drag ID X1 Y1 X2 Y2, wait SECONDS, quit), then runs the main loop until idle and prints the screen. False for quit or once the app has ended.
+        /// drag ID X1 Y1 X2 Y2, wait SECONDS ["TEXT"], quit), then runs the main loop until idle and prints the screen. False for quit or once the app has ended.
         /// </summary>
         public bool Execute(string line)
         {
@@ -194,7 +194,8 @@ namespace AndroidHost
                     break;
                 case "wait":
                     act = null;
-                    if (!Wait(double.TryParse(rest, out var seconds) ? seconds : 1))
+                    var quote = rest.IndexOf('"');
+                    if (!Wait(double.TryParse(quote < 0 ? rest : rest[..quote], out var seconds) ? seconds : 1, quote < 0 ? null : rest[(quote + 1)..^(rest.EndsWith('"') ? 1 : 0)]))
                     {
                         return false;
                     }
@@ -231,7 +232,7 @@ namespace AndroidHost
                     act = drawn == null ? null : () => LayOutAndDraw(drawn);
                     break;
                 default:
-                    Report("commands: screen, tap ID[#row], longtap ID[#row], type ID TEXT, back, drag ID FROM TO, draw ID, touch ID X Y, drag ID X1 Y1 X2 Y2, wait SECONDS, quit");
+                    Report("commands: screen, tap ID[#row], longtap ID[#row], type ID TEXT, back, drag ID FROM TO, draw ID, touch ID X Y, drag ID X1 Y1 X2 Y2, wait SECONDS [\"TEXT\"], quit");
                     return true;
             }
 
@@ -263,14 +264,25 @@ namespace AndroidHost
             return true;
         }
 
-        private bool Wait(double seconds)
+        /// <summary>Lets the app run for <paramref name="seconds"/>, or until the screen shows <paramref name="until"/> when given.</summary>
+        private bool Wait(double seconds, string until = null)
         {
             var clock = Stopwatch.StartNew();
+            var looked = TimeSpan.Zero;
             while (clock.Elapsed.TotalSeconds < seconds)
             {
                 if (!Run(TimeSpan.FromMilliseconds(50), out _))
                 {
                     return false;
+                }
+
+                if (until != null && clock.Elapsed - looked > TimeSpan.FromMilliseconds(250))
+                {
+                    looked = clock.Elapsed;
+                    if (Screen().Contains(until, StringComparison.Ordinal))
+                    {
+                        break;
+                    }
                 }
             }
 
@@ -509,14 +521,38 @@ namespace AndroidHost
         /// The view named by ID (its id name), ID#ROW (row ROW of the list ID, the view ID in row ROW of a list, or else the ROW-th view ID), #ROW (row
         /// ROW of the first list) or "TEXT" (the view showing that text), looked for in the top window first.
         /// </summary>
+        /// <summary>The view <paramref name="name"/> names; one not on the screen yet (the app still loading it) is waited for, at most <see cref="Patience"/>.</summary>
         private View Find(string name)
         {
             var hash = name.LastIndexOf('#');
-            var row = -1;
-            if (hash >= 0 && !name.StartsWith('"') && !int.TryParse(name.Substring(hash + 1), out row))
+            if (hash >= 0 && !name.StartsWith('"') && !int.TryParse(name.Substring(hash + 1), out _))
             {
                 Report($"no row number in {name}");
                 return null;
+            }
+
+            var clock = Stopwatch.StartNew();
+            var view = FindShown(name);
+            while (view == null && clock.Elapsed < Patience && Run(TimeSpan.FromMilliseconds(250), out _))
+            {
+                view = FindShown(name);
+            }
+
+            if (view == null)
+            {
+                Report($"no {name} on the screen");
+            }
+
+            return view;
+        }
+
+        private View FindShown(string name)
+        {
+            var hash = name.LastIndexOf('#');
+            var row = -1;
+            if (hash >= 0 && !name.StartsWith('"'))
+            {
+                row = int.Parse(name.Substring(hash + 1));
             }
 
             var id = hash >= 0 && !name.StartsWith('"') ? name.Substring(0, hash) : name;
@@ -573,7 +609,6 @@ namespace AndroidHost
                 }
             }
 
-            Report($"no {name} on the screen");
             return null;
         }
 

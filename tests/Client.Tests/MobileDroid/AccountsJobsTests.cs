@@ -17,7 +17,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J7_SwitchAccount_OpensTheChosenAccount()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(7, "tap content", "tap #1", "wait 3")));
+            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(7, "tap content", "tap #1", OnDevice.WaitFor("LinkedTraderAccountLogin TextView \"Demo USD\""))));
 
             Assert.Contains("LinkedTraderAccountLogin TextView \"Demo USD\"", screen);
         }
@@ -28,7 +28,7 @@ namespace Client.Tests.MobileDroid
             var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(8, ManageAccounts.Concat(
             [
                 "tap newDemoAccount", "wait 2", "type numericEditText 5000", "wait 1", "tap create_demo_account_button", "wait 8",
-                "tap \"Navigate up\"", "wait 3"
+                "tap \"Navigate up\"", OnDevice.WaitFor("balanceValue TextView \"USD\u00A05\u00A0000.00\"")
             ]).ToArray())));
 
             Assert.Contains("balanceValue TextView \"USD\u00A05\u00A0000.00\"", screen);
@@ -40,7 +40,8 @@ namespace Client.Tests.MobileDroid
             var transcript = OnDevice.Run(SignedIn(9, ManageAccounts.Concat(
             [
                 "tap newLiveAccount", "wait 2", "tap create_live_account_currency_spinner", "tap \"EUR\"", "tap leverage_spinner",
-                "tap \"1:10\"", "wait 1", "tap create_live_account_button", "wait 8", "tap \"Navigate up\"", "wait 3"
+                "tap \"1:10\"", "wait 1", "tap create_live_account_button", "wait 8", "tap \"Navigate up\"",
+                OnDevice.WaitFor("balanceValue TextView \"EUR\u00A00.00\"")
             ]).ToArray()));
 
             Assert.Contains("create_live_account_balance_in_usd TextView \"Hedging, EUR, 1:10\"", transcript);
@@ -73,7 +74,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J12_LogOut_ReturnsToTheLoginScreen()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(12, "tap \"Navigate up\"", "tap \"Log out\"", "wait 2")));
+            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(12, "tap \"Navigate up\"", "tap \"Log out\"", OnDevice.WaitFor("LoginButton"))));
 
             Assert.Contains("LoginButton", screen);
             Assert.DoesNotContain("TradeAppMenuItem", screen);
@@ -83,7 +84,7 @@ namespace Client.Tests.MobileDroid
         public void J13_ConfirmEmail_SendsTheLink()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(13,
-                "tap \"Navigate up\"", "tap \"Settings\"", "wait 1", "tap main_screen_tab_layout#1", "wait 2", "tap SendConfirmationLinkButton", "wait 2")));
+                "tap \"Navigate up\"", "tap \"Settings\"", "wait 1", "tap main_screen_tab_layout#1", "wait 2", "tap SendConfirmationLinkButton", OnDevice.WaitFor("Link Sent"))));
 
             Assert.Contains("SendConfirmationLinkButton Button \"Link Sent\" (disabled)", screen);
         }
@@ -91,7 +92,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J14_RequestLeverageChange_SendsTheMessageInTheChat()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(14, "tap \"Navigate up\"", "tap \"Leverage Change Request\"", "wait 3")));
+            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(14, "tap \"Navigate up\"", "tap \"Leverage Change Request\"", OnDevice.WaitFor("Request Higher Leverage\""))));
 
             Assert.Contains("ChatAppMenuItem TextView \"Chat\" (selected)", screen);
             Assert.Contains("Request Higher Leverage\"", screen);
@@ -123,7 +124,8 @@ namespace Client.Tests.MobileDroid
             [
                 "wait 3", .. OnDevice.SignIn("funds63@example.com", "funds1234"), "wait 5",
                 "tap DepositAppMenuItem", "wait 3", "type numericEditText 250", "wait 1", "tap submitButton", "wait 3",
-                "tap main_screen_tab_layout#1", "wait 3", "type numericEditText 100", "wait 1", "tap submitButton", "wait 3"
+                "tap main_screen_tab_layout#1", "wait 3", "type numericEditText 100", "wait 1", "tap submitButton",
+                OnDevice.WaitFor("availableForWithdrawalValue TextView \"USD\u00A010150.00\"")
             ]));
 
             Assert.Contains("availableForWithdrawalValue TextView \"USD\u00A010150.00\"", screen);

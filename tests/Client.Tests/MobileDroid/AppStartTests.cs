@@ -31,7 +31,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void SignIn_WithAWrongPassword_IsRefusedWithTheAppsMessage()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.SignIn("demo@example.com", "wrong-password")));
+            var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.SignIn("demo@example.com", "wrong-password", "Incorrect Credentials")));
 
             Assert.Contains("Incorrect Credentials", screen);
             Assert.DoesNotContain("TradeAppMenuItem", screen);

@@ -28,7 +28,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J36_TradingCentralIdea_TradedFromTheFeedWithItsTakeProfit()
         {
-            var transcript = Run([.. OpenFeed(36), "tap buyButton#0", "tap ButtonOk", "wait 2", "tap TradeAppMenuItem", "tap \"Positions\"", "wait 2"]);
+            var transcript = Run([.. OpenFeed(36), "tap buyButton#0", "tap ButtonOk", "wait 2", "tap TradeAppMenuItem", "tap \"Positions\"", OnDevice.WaitFor("size_text_view TextView \"1k\"")]);
 
             Assert.Contains("Content TextView \"Place New ", transcript);
             Assert.Matches(@"Trading Your Request To (BUY|SELL) 1k Of EURUSD Was Filled At", transcript);
@@ -99,7 +99,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J46_TradingCentralTarget_DetailsFromTheFeed()
         {
-            var screen = OnDevice.LastScreen(Run([.. OpenFeed(46), "tap titleTextView#0", "wait 2"]));
+            var screen = OnDevice.LastScreen(Run([.. OpenFeed(46), "tap titleTextView#0", OnDevice.WaitFor("target_details_id")]));
 
             Assert.Matches(@"target_symbol_n_limit_id TextView ""Two Strings Divided By Dash EURUSD 1\.\d{5}""", screen);
             Assert.Matches(@"target_details_id TextView ""Alternative scenario: .*The pivot point is at 1\.\d{5}", screen);
@@ -110,11 +110,11 @@ namespace Client.Tests.MobileDroid
         public void J46_TradingCentralTarget_SettingsFromTheChartLabelKeptAfterARestart()
         {
             var install = OnDevice.NewInstall();
-            string[] openSettings = [.. OnDevice.SignIn("chart46s@example.com", "chart1234"), "wait 2", "tap SparkWatchlistItem_SparkCanvasView#1", "wait 3",
+            string[] openSettings = ["wait 2", "tap SparkWatchlistItem_SparkCanvasView#1", "wait 3",
                 .. DailyBars, "touch chartPanelsView \"TARGET\"", "wait 1", "tap showSettings", "wait 2"];
-            OnDevice.Run(install, ["wait 3", .. openSettings, "tap view_target_settings_displayAll_switch", "wait 1", "back", "wait 1"]);
+            OnDevice.Run(install, [.. OnDevice.SignIn("chart46s@example.com", "chart1234"), .. openSettings, "tap view_target_settings_displayAll_switch", "wait 1", "back", "wait 1"]);
 
-            var screen = OnDevice.LastScreen(OnDevice.Run(install, ["wait 3", .. openSettings]));
+            var screen = OnDevice.LastScreen(OnDevice.Run(install, [.. OnDevice.SignInAgain("chart46s@example.com", "chart1234"), .. openSettings]));
 
             Assert.Contains("view_target_settings_displayAll_switch SwitchCompat [x]", screen);
         }
@@ -122,7 +122,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J47_AutochartistPattern_DetailsFromTheFeed()
         {
-            var screen = OnDevice.LastScreen(Run([.. OpenFeed(47), "tap layout#0", "wait 2"]));
+            var screen = OnDevice.LastScreen(Run([.. OpenFeed(47), "tap layout#0", OnDevice.WaitFor("target3TextView")]));
 
             Assert.Matches(@"patternTextView TextView ""Channel (Up|Down)""", screen);
             Assert.Matches(@"target3TitleTextView TextView ""Target 0\.382""\s+target3TextView TextView ""1\.\d{5}""", screen);
@@ -131,7 +131,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J48_ChartTutorial_NoThanksSaysWhereTheTipsAre()
         {
-            var screen = OnDevice.LastScreen(Run([.. OpenChart(48), "tap ChartFramePeriodTextView", "tap no_thanks_button", "wait 1"]));
+            var screen = OnDevice.LastScreen(Run([.. OpenChart(48), "tap ChartFramePeriodTextView", "tap no_thanks_button", OnDevice.WaitFor("Enjoy Your Chart Trading Experience")]));
 
             Assert.Contains("NotificationCaptionTextView TextView \"Enjoy Your Chart Trading Experience\"", screen);
         }

@@ -18,7 +18,7 @@ namespace Client.Tests.MobileDroid
             var screen = OnDevice.LastScreen(OnDevice.Run([
                 .. OnDevice.SignIn("copy1@example.com", "copy1234"),
                 "tap CopyAppMenuItem",
-                "wait 3"
+                OnDevice.WaitFor("\"Steady Trend\"")
             ]));
 
             Assert.Contains("\"Gold Scalper\"", screen);
@@ -35,7 +35,8 @@ namespace Client.Tests.MobileDroid
                 "tap ToggleIsFavoriteStatusImageButton#1",
                 "wait 2",
                 "tap main_screen_tab_layout#2",
-                "wait 2"
+                "wait 2",
+                OnDevice.WaitFor("\"Steady Trend\"")
             ]));
 
             Assert.Contains("\"Steady Trend\"", screen);
@@ -50,7 +51,7 @@ namespace Client.Tests.MobileDroid
                 "tap CopyAppMenuItem",
                 "wait 3",
                 "tap StartClickableArea#0",
-                "wait 3"
+                OnDevice.WaitFor("totalTrades TextView")
             ]));
 
             Assert.Contains("v_toolbar_title TextView \"Gold Scalper\"", screen);
@@ -64,7 +65,7 @@ namespace Client.Tests.MobileDroid
                 "wait 3",
                 .. OnDevice.SignIn("copy4@example.com", "copy1234"),
                 "tap CopyAppMenuItem", "wait 3", "tap StartClickableArea#0", "wait 3", "tap startOrRestartCopyingButton", "wait 3",
-                "type numericEditText 1500", "wait 2", "tap StartCopyingButton", "wait 5"
+                "type numericEditText 1500", "wait 2", "tap StartCopyingButton", OnDevice.WaitFor("You Have Successfully Started Copying")
             ]));
 
             Assert.Contains("You Have Successfully Started Copying Gold Scalper Strategy", screen);
@@ -77,7 +78,7 @@ namespace Client.Tests.MobileDroid
                 "wait 3",
                 .. OnDevice.SignIn("copy7@example.com", "copy1234"),
                 .. MyInvestment,
-                "tap action_menu_button", "wait 1", "tap \"Stop Copying\"", "wait 3", "tap StopCopyingButton", "wait 5"
+                "tap action_menu_button", "wait 1", "tap \"Stop Copying\"", "wait 3", "tap StopCopyingButton", OnDevice.WaitFor("tv_status TextView \"Stopped\"")
             ]));
 
             Assert.Contains("tv_status TextView \"Stopped\"", screen);
@@ -94,7 +95,7 @@ namespace Client.Tests.MobileDroid
                 "wait 3",
                 .. OnDevice.SignIn("copy6@example.com", "copy1234"),
                 .. MyInvestment,
-                "tap start_copy_button", "wait 3", "type numericEditText 500", "wait 2", "tap addFundsButton", "wait 3"
+                "tap start_copy_button", "wait 3", "type numericEditText 500", "wait 2", "tap addFundsButton", OnDevice.WaitFor("Funds Added Message Template")
             ]);
 
             Assert.Matches(@"Funds Added Message Template 500(\.00)? USD 3006806 Steady Trend", transcript);
@@ -108,7 +109,8 @@ namespace Client.Tests.MobileDroid
                 .. OnDevice.SignIn("copy10@example.com", "copy1234"),
                 .. MyInvestment,
                 "tap action_menu_button", "wait 1", "tap \"Remove Funds Menu Item Remove Funds\"", "wait 3",
-                "type amountToRemoveTextView 300", "wait 2", "tap removeFundsButton", "wait 5", "back", "wait 3"
+                "type amountToRemoveTextView 300", "wait 2", "tap removeFundsButton", "wait 5", "back",
+                OnDevice.WaitFor("Follower_Equity_TextView TextView \"USD\u00A01700.00\"")
             ]);
 
             Assert.Contains("Funds Removed 300 USD Successfully From Account 9000810", transcript);
@@ -123,7 +125,7 @@ namespace Client.Tests.MobileDroid
                 .. OnDevice.SignIn("copy8@example.com", "copy1234"),
                 .. MyInvestment,
                 "tap action_menu_button", "wait 1", "tap \"Equity Stop Loss\"", "wait 3", "type EquityNumericControl 1500", "wait 2",
-                "tap Apply", "wait 5"
+                "tap Apply", OnDevice.WaitFor("tv_equity_stop_loss TextView \"1500.00\"")
             ]));
 
             Assert.Contains("tv_equity_stop_loss TextView \"1500.00\"", screen);
@@ -135,7 +137,8 @@ namespace Client.Tests.MobileDroid
             var screen = OnDevice.LastScreen(OnDevice.Run([
                 "wait 3",
                 .. OnDevice.SignIn("copy5@example.com", "copy1234"),
-                .. MyInvestment
+                .. MyInvestment,
+                OnDevice.WaitFor("tv_account_number")
             ]));
 
             Assert.Contains("v_toolbar_title TextView \"Steady Trend\"", screen);
@@ -149,7 +152,7 @@ namespace Client.Tests.MobileDroid
                 "wait 3",
                 .. OnDevice.SignIn("copy9@example.com", "copy1234"),
                 "tap CopyAppMenuItem", "wait 3", "tap main_screen_tab_layout#1", "wait 3", "tap toolbarItem_Button#1", "wait 1",
-                "tap \"Email Alerts Email Statements\"", "wait 3", "tap touchOverlay", "wait 5"
+                "tap \"Email Alerts Email Statements\"", "wait 3", "tap touchOverlay", OnDevice.WaitFor("titleCheckBox CheckBox [x]")
             ]));
 
             Assert.Contains("titleCheckBox CheckBox [x]", screen);

@@ -30,7 +30,7 @@ namespace Client.Tests.MobileDroid
         {
             var period = $"\"Maintenance\": [{{ \"Start\": \"{DateTime.UtcNow.AddMinutes(-1):O}\", \"End\": \"{DateTime.UtcNow.AddMinutes(10):O}\" }}]";
             var transcript = OnDevice.RunWithOwnServer(data => data.Replace("\"Maintenance\": []", period),
-                SignedIn("display72@example.com", "back", "wait 1"));
+                ["wait 3", .. OnDevice.SignIn("display72@example.com", "account1234", "MaintenanceModeView_Minutes"), "back", "wait 1"]);
 
             Assert.Matches("MaintenanceModeView_Minutes TextView \"0[5-9]\"", OnDevice.LastScreen(transcript));
         }
@@ -42,7 +42,7 @@ namespace Client.Tests.MobileDroid
             // button opens the examples page in the app's browser.
             var transcript = OnDevice.RunWithOwnServer(data => data.Replace("\"Format\": 1,", "\"Format\": 1, \"KycPerCountrySettingsSection\": { \"IsIDOrPassportEnabled\": true },"),
                 SignedIn("browser72@example.com", "tap btnNotNow", "wait 1", "tap \"Navigate up\"",
-                    "tap \"Fluid Onboarding Ribbon Activate Account\"", "wait 3", "tap view_profile_document_upload_info_button", "wait 2"));
+                    "tap \"Fluid Onboarding Ribbon Activate Account\"", "wait 3", "tap view_profile_document_upload_info_button", OnDevice.WaitFor("Browser_WebView")));
 
             Assert.Matches("Browser_WebView WebView \"http://127\\.0\\.0\\.1:\\d+/kyc-examples\"", OnDevice.LastScreen(transcript));
         }

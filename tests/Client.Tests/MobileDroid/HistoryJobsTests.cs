@@ -16,7 +16,7 @@ namespace Client.Tests.MobileDroid
             var screen = OnDevice.LastScreen(OnDevice.Run([
                 .. OnDevice.SignIn("transactions@example.com", "history1234"),
                 "tap DecoratedTabLayout#5",
-                "wait 2"
+                OnDevice.WaitFor("Withdrawal to bank")
             ]));
 
             Assert.Contains("First deposit", screen);
@@ -28,7 +28,8 @@ namespace Client.Tests.MobileDroid
         public void J37_History_OpensTheDealWithItsOpeningDeal()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(["wait 3", .. OnDevice.SignIn("history@example.com", "history1234"),
-                "tap DecoratedTabLayout#4", "tap HistoryListView#1"]));
+                "tap DecoratedTabLayout#4", "tap HistoryListView#1",
+                OnDevice.WaitFor("offsettedDealIdHyperlink")]));
 
             Assert.Contains("v_toolbar_title TextView \"DID 3006061004\"", screen);
             Assert.Contains("offsettedDealIdHyperlink HyperlinkView \"DID 3006061003\"", screen);
@@ -39,7 +40,7 @@ namespace Client.Tests.MobileDroid
         public void J39_EventsFeed_ShowsTheAccountsEventsNewestFirst()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(["wait 3", .. OnDevice.SignIn("events@example.com", "history1234"),
-                "tap BlotterAppMenuItem", "wait 3"]));
+                "tap BlotterAppMenuItem", OnDevice.WaitFor("Account Created")]));
 
             Assert.Matches(new Regex("GBPUSD Position Closed(.|\\n)*Deposit Successful(.|\\n)*Account Created"), screen);
         }
@@ -48,7 +49,8 @@ namespace Client.Tests.MobileDroid
         public void J40_FilterTheFeed_LeavesOutTheUncheckedDeposits()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(["wait 3", .. OnDevice.SignIn("eventfilter@example.com", "history1234"),
-                "tap BlotterAppMenuItem", "tap toolbarItem_Button", "tap \"Deposit As Noun\"", "back"]));
+                "tap BlotterAppMenuItem", "tap toolbarItem_Button", "tap \"Deposit As Noun\"", "back",
+                OnDevice.WaitFor("Account Created Item View Model Title")]));
 
             Assert.Contains("text_blotter_item_title TextView \"Account Created Item View Model Title Demo 3006064\"", screen);
             Assert.DoesNotContain("Deposit Successful", screen);

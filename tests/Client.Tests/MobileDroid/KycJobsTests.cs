@@ -15,7 +15,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J15_ActivateAccountRibbon_OpensTheActivationScreen()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(15, "tap view_elronex_fluid_support_onboarding_item_title_text", "wait 3")));
+            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(15, "tap view_elronex_fluid_support_onboarding_item_title_text", OnDevice.WaitFor("continueOrActivateButton"))));
 
             Assert.Contains("textViewTitle TextView \"Details\"", screen);
             Assert.Contains("continueOrActivateButton Button \"Activate Account View Model Save And Continue\"", screen);
@@ -33,7 +33,8 @@ namespace Client.Tests.MobileDroid
 
         /// <summary>Agreement ticked, the appropriateness warning accepted, Activate.</summary>
         private static readonly string[] Activated =
-            ["tap view_profile_server_property_checkbox", "tap kyc_profile_final_section_accept_warning_button", "wait 4", "tap continueOrActivateButton", "wait 3"];
+            ["tap view_profile_server_property_checkbox", "tap kyc_profile_final_section_accept_warning_button", "wait 4", "tap continueOrActivateButton",
+                OnDevice.WaitFor("Title TextView \"Under Review\"")];
 
         [Fact]
         public void J64_ActivateAccount_SubmitsTheProfile()

@@ -19,7 +19,7 @@ namespace Client.Tests.MobileDroid
             OnDevice.Run(install, [.. OnDevice.SignIn("accalerts@example.com", "market1234"), .. OpenAlertSettings,
                 "tap alert_time_picker_internal_switch#1", "tap SoundDeviceSettingSwitch", "wait 2"]);
 
-            var screen = OnDevice.LastScreen(OnDevice.Run(install, [.. OpenAlertSettings]));
+            var screen = OnDevice.LastScreen(OnDevice.Run(install, [.. OpenAlertSettings, OnDevice.WaitFor("SoundDeviceSettingSwitch")]));
 
             Assert.Matches(new Regex(@"alert_time_picker_internal_switch SwitchCompat \[ \]\s+title_text_view TextView ""Email Alerts Take Profit"""), screen);
             Assert.Matches(new Regex(@"alert_time_picker_internal_switch SwitchCompat \[x\]\s+title_text_view TextView ""Email Alerts Stop Loss"""), screen);
@@ -30,7 +30,8 @@ namespace Client.Tests.MobileDroid
         public void J22_SymbolOverview_OpensFromTheWatchlistRowWithItsCardsAndTabs()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.NewInstall(),
-                [.. OnDevice.SignIn("overview@example.com", "market1234"), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1", "wait 4"]));
+                [.. OnDevice.SignIn("overview@example.com", "market1234"), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1",
+                    OnDevice.WaitFor("\"Economic Calendar\"")]));
 
             Assert.Contains("#0 TextView \"Overview\"", screen);
             Assert.Contains("SymbolOverviewMainTab_SymbolInfoMarketDepthCardView", screen);
@@ -41,7 +42,8 @@ namespace Client.Tests.MobileDroid
         public void J23_MarketDepth_CardShowsTheLevelsTheServerSends()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.NewInstall(),
-                ["wait 3", .. OnDevice.SignIn("depth@example.com", "market1234"), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1", "wait 5"]));
+                ["wait 3", .. OnDevice.SignIn("depth@example.com", "market1234"), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1",
+                    OnDevice.WaitFor("AskPrice TextView \"1.")]));
 
             Assert.Matches(new Regex("BidPrice TextView \"1\\.\\d{5}\""), screen);
             Assert.Matches(new Regex("AskPrice TextView \"1\\.\\d{5}\""), screen);
@@ -53,7 +55,7 @@ namespace Client.Tests.MobileDroid
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.NewInstall(),
                 ["wait 3", .. OnDevice.SignIn("calendar@example.com", "market1234"), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1", "wait 5",
-                    "tap seeMoreButton", "wait 3"]));
+                    "tap seeMoreButton", OnDevice.WaitFor("ECB Interest Rate Decision")]));
 
             Assert.Contains("v_toolbar_title TextView \"EURUSD Calendar\"", screen);
             Assert.Contains("Name TextView \"ECB Interest Rate Decision\"", screen);
@@ -63,7 +65,7 @@ namespace Client.Tests.MobileDroid
         public void J25_AffectedSymbols_OfACalendarEventInTheFeedOpenTheOverview()
         {
             var transcript = OnDevice.Run(OnDevice.NewInstall(), ["wait 3", .. OnDevice.SignIn("affected@example.com", "market1234"), "wait 4",
-                "tap BlotterAppMenuItem", "wait 5", "tap button_news_info_view_symbols", "wait 3", "tap name_textView", "wait 4"]);
+                "tap BlotterAppMenuItem", "wait 5", "tap button_news_info_view_symbols", "wait 3", "tap name_textView", OnDevice.WaitFor("symbolNameTextView")]);
             var screen = OnDevice.LastScreen(transcript);
 
             Assert.Contains("v_toolbar_title TextView \"Affected Symbols\"", transcript);

@@ -20,15 +20,22 @@ namespace Client.Tests.MobileDroid
         private static readonly Lazy<string> TrustFile = new(StartServer, LazyThreadSafetyMode.ExecutionAndPublication);
         private static readonly List<string> DataFolders = new();
 
-        /// <summary>The commands that sign in from the first screen of a new install.</summary>
-        public static string[] SignIn(string email, string password) =>
+        /// <summary>The commands that sign in from the first screen of a new install, waiting (at most a minute) for <paramref name="until"/>.</summary>
+        public static string[] SignIn(string email, string password, string until = "TradeAppMenuItem") =>
+            ["wait 60 \"LogInClickableTextView\"", "tap LogInClickableTextView", .. SignInAgain(email, password, until)];
+
+        /// <summary>The commands that sign in from the sign-in screen (where the app opens once a user has signed in).</summary>
+        public static string[] SignInAgain(string email, string password, string until = "TradeAppMenuItem") =>
         [
-            "tap LogInClickableTextView",
+            "wait 60 \"LoginButton Button\"",
             $"type EmailOrCTraderIdDecoratedEditText {email}",
             $"type PasswordDecoratedEditText {password}",
             "tap LoginButton",
-            "wait 2"
+            $"wait 60 \"{until}\""
         ];
+
+        /// <summary>Lets the app run until the screen shows <paramref name="text"/>, at most <paramref name="seconds"/> (a server's answer may be slow to come).</summary>
+        public static string WaitFor(string text, int seconds = 30) => $"wait {seconds} \"{text}\"";
 
         /// <summary>A new app-data folder (a new install); removed when the test run ends.</summary>
         public static string NewInstall()
@@ -121,7 +128,7 @@ namespace Client.Tests.MobileDroid
                 process.StandardInput.WriteLine(command);
             }
             process.StandardInput.Close();
-            if (!process.WaitForExit(300_000))
+            if (!process.WaitForExit(600_000))
             {
                 process.Kill(true);
                 Assert.Fail("the app did not end\n" + output.Result);
@@ -152,7 +159,7 @@ namespace Client.Tests.MobileDroid
                          "--settings", settingsFile,
                          "--data", dataFile,
                          "--trust-file", trustFile,
-                         "--for", "1800" // ends by itself should the test run be stopped before it ends the server
+                         "--for", "7200" // ends by itself should the test run be stopped before it ends the server
                      })
             {
                 start.ArgumentList.Add(argument);

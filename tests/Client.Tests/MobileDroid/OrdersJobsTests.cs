@@ -16,7 +16,8 @@ namespace Client.Tests.MobileDroid
         public void J27_MarketOrderTicket_PlacesTheOrderAndThePositionShows()
         {
             var screen = Run([.. SignIn("trade27"), "tap SparkWatchlistItem_BuyButton#1", "wait 3",
-                "tap NewMarketOrderFragmentPlaceButton", "wait 2", "tap DecoratedTabLayout#1", "wait 2"]);
+                "tap NewMarketOrderFragmentPlaceButton", "wait 2", "tap DecoratedTabLayout#1",
+                OnDevice.WaitFor("size_text_view TextView \"1k\"")]);
 
             Assert.Contains("symbol_name_text_view TextView \"EURUSD\"", screen);
             Assert.Contains("size_text_view TextView \"1k\"", screen);
@@ -35,12 +36,12 @@ namespace Client.Tests.MobileDroid
 
         /// <summary>A buy limit at 1.05000, under the walk's EURUSD ask (about 1.10).</summary>
         private static string[] PlaceLimitOrder(string price) => ["tap SparkWatchlistItem_BuyButton#1", "wait 3", "tap createOrderTabs#1",
-            "wait 2", $"type nc_entry_price {price}", "wait 1", "tap placeOrderButton", "wait 3"];
+            "wait 2", $"type nc_entry_price {price}", "wait 1", "tap placeOrderButton", $"wait 30 \"Order Placed At {price.TrimEnd('0')}\""];
 
         [Fact]
         public void J28_PendingLimitOrder_ShowsInTheOrdersList()
         {
-            var screen = Run([.. SignIn("trade28"), .. PlaceLimitOrder("1.05000"), "tap DecoratedTabLayout#2", "wait 2"]);
+            var screen = Run([.. SignIn("trade28"), .. PlaceLimitOrder("1.05000"), "tap DecoratedTabLayout#2", OnDevice.WaitFor("TextViewOrdersSymbolName")]);
 
             Assert.Contains("TextViewOrdersSymbolName TextView \"EURUSD\"", screen);
             Assert.Contains("TextViewOrdersSize TextView \"1k\"", screen);
@@ -51,7 +52,8 @@ namespace Client.Tests.MobileDroid
         public void J28_PendingStopLimitOrder_ShowsInTheOrdersList()
         {
             var transcript = OnDevice.Run([.. SignIn("trade28s"), "tap SparkWatchlistItem_BuyButton#1", "wait 3", "tap createOrderTabs#3", "wait 2",
-                "type nc_entry_price 1.20000", "wait 1", "tap place_new_stoplimit_order_place_order_btn", "wait 3", "tap DecoratedTabLayout#2", "wait 2"]);
+                "type nc_entry_price 1.20000", "wait 1", "tap place_new_stoplimit_order_place_order_btn", "wait 3", "tap DecoratedTabLayout#2",
+                OnDevice.WaitFor("TextViewOrdersSymbolName")]);
 
             Assert.Contains("BUY STOPLIMIT Order For 1k Of EURUSD At 1.2 Was Successfully Placed", transcript);
             Assert.Contains("TextViewOrdersSymbolName TextView \"EURUSD\"", OnDevice.LastScreen(transcript));
@@ -62,7 +64,7 @@ namespace Client.Tests.MobileDroid
         {
             var screen = Run([.. SignIn("trade29"), .. PlaceLimitOrder("1.05000"), "tap DecoratedTabLayout#2", "wait 2",
                 "tap recyclerView#1", "wait 2", "type nc_entry_price 1.06000", "wait 1", "tap ModifyOrderModifyButton", "wait 3",
-                "tap recyclerView#1", "wait 2"]);
+                "tap recyclerView#1", "wait 30 \"Buy Limit 1k EURUSD\""]);
 
             Assert.Contains("Buy Limit 1k EURUSD 1.06000", screen);
         }
@@ -72,7 +74,7 @@ namespace Client.Tests.MobileDroid
         public void J29_ModifyPendingOrderSize_TheOrderHasTheNewSize()
         {
             var screen = Run([.. SignIn("trade29z"), "tap btnNotNow", "wait 2", .. PlaceLimitOrder("1.05000"), "tap DecoratedTabLayout#2", "wait 2",
-                "tap recyclerView#1", "wait 2", "type dec_et_spinner 2000", "wait 2", "tap ModifyOrderModifyButton", "wait 3"]);
+                "tap recyclerView#1", "wait 2", "type dec_et_spinner 2000", "wait 2", "tap ModifyOrderModifyButton", OnDevice.WaitFor("TextViewOrdersSize TextView \"2k\"")]);
 
             Assert.Contains("TextViewOrdersSize TextView \"2k\"", screen);
         }
@@ -83,7 +85,7 @@ namespace Client.Tests.MobileDroid
         {
             var transcript = OnDevice.Run([.. SignIn("trade29d"), .. PlaceLimitOrder("1.05000"), "tap DecoratedTabLayout#0", "wait 2",
                 "tap SparkWatchlistItem_SparkCanvasView#1", "wait 3", .. ChartJobsTests.DailyBars, "touch chartPanelsView \"1k\"", "wait 1",
-                "drag chartPanelsView \"1k\" 104 400", "wait 3", "back", "wait 1", "tap DecoratedTabLayout#2", "wait 2", "tap recyclerView#1", "wait 2"]);
+                "drag chartPanelsView \"1k\" 104 400", "wait 3", "back", "wait 1", "tap DecoratedTabLayout#2", "wait 2", "tap recyclerView#1", "wait 30 \"Buy Limit 1k EURUSD\""]);
 
             Assert.Contains("Entry Price Of The Order With Id", transcript);
             Assert.Matches(@"Buy Limit 1k EURUSD 1\.0[6-9]\d{3}", OnDevice.LastScreen(transcript));
@@ -93,7 +95,8 @@ namespace Client.Tests.MobileDroid
         public void J30_CancelAllOrders_AfterConfirmingTheListIsEmpty()
         {
             var transcript = OnDevice.Run([.. SignIn("trade30"), .. PlaceLimitOrder("1.05000"), "tap DecoratedTabLayout#0", "wait 2",
-                .. PlaceLimitOrder("1.04000"), "tap DecoratedTabLayout#2", "wait 2", "tap cancelAll", "wait 1", "tap ButtonOk", "wait 3"]);
+                .. PlaceLimitOrder("1.04000"), "tap DecoratedTabLayout#2", "wait 2", "tap cancelAll", "wait 1", "tap ButtonOk",
+                "wait 30 \"#2 tabTextView TextView \"Orders\"\""]);
 
             Assert.Contains("Was Successfully Deleted", transcript);
             Assert.DoesNotContain("TextViewOrdersSymbolName", OnDevice.LastScreen(transcript));
@@ -103,7 +106,7 @@ namespace Client.Tests.MobileDroid
         public void J33_ClosePosition_AfterConfirmingItIsGone()
         {
             var screen = Run([.. SignIn("trade33"), "tap DecoratedTabLayout#1", "wait 2", "tap close_button_imageview#1", "wait 1",
-                "tap ButtonOk"]);
+                "tap ButtonOk", OnDevice.WaitFor("Was Filled")]);
 
             Assert.Contains("Your Request To Close Position 10k Of EURUSD Was Filled", screen);
             Assert.DoesNotContain("size_text_view", screen);

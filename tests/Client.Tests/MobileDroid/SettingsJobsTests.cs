@@ -23,7 +23,7 @@ namespace Client.Tests.MobileDroid
                 "tap main_screen_tab_layout#2", "tap AssetClassOptionSpinner#1", "tap \"Lots In Plural\"", "quit"));
 
             var screen = OnDevice.LastScreen(OnDevice.Run(install, "wait 3", "tap \"Navigate up\"", "tap \"Settings\"", "wait 1",
-                "tap main_screen_tab_layout#2"));
+                "tap main_screen_tab_layout#2", OnDevice.WaitFor("Lots In Plural")));
 
             Assert.Contains("TextView \"Lots In Plural\"", screen);
         }
@@ -72,7 +72,7 @@ namespace Client.Tests.MobileDroid
                 "wait 1", "tap \"Startup Report\"", "wait 2", "tap main_screen_tab_layout#5", "wait 2",
                 "tap StartupPerformanceTestToolFullLogTabView_FullLogCopyToClipboardButton", "wait 1", "back", "wait 1",
                 "tap \"Navigate up\"", "wait 1", "tap \"Share Bug Template\"", "wait 1",
-                "tap \"Navigate up\"", "wait 1", "tap \"Feature Monitor\"", "wait 2"));
+                "tap \"Navigate up\"", "wait 1", "tap \"Feature Monitor\"", OnDevice.WaitFor("FeatureMonitorItemView_FeatureNameTextView")));
 
             Assert.Contains("[device] clipboard Total: ", transcript);
             Assert.Contains("[device] share text/plain https://tracker.example/newIssue?", transcript);
@@ -83,7 +83,8 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J72_BalanceLine_ShowsTheAccountsBalanceAndEquity()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn("balance72@example.com", "tap \"Navigate up\"", "wait 1")));
+            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn("balance72@example.com", "tap \"Navigate up\"",
+                OnDevice.WaitFor("equityValue TextView \"USD\u00a012"))));
 
             // The amounts are written with no-break spaces.
             Assert.Contains("balanceValue TextView \"USD\u00a012\u00a0345.67\"", screen);

@@ -13,8 +13,8 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J2_SignInWithGoogleOrFacebook_OpensThatUsersAccount()
         {
-            var google = OnDevice.LastScreen(OnDevice.Run(["wait 5", "tap SignUpWithGoogleButton", "wait 8"]));
-            var facebook = OnDevice.LastScreen(OnDevice.Run(["wait 5", "tap SignUpWithFacebookButton", "wait 8"]));
+            var google = OnDevice.LastScreen(OnDevice.Run(["wait 5", "tap SignUpWithGoogleButton", "wait 8", OnDevice.WaitFor("LinkedTraderAccountLogin")]));
+            var facebook = OnDevice.LastScreen(OnDevice.Run(["wait 5", "tap SignUpWithFacebookButton", "wait 8", OnDevice.WaitFor("LinkedTraderAccountLogin")]));
 
             Assert.Contains("LinkedTraderAccountLogin TextView \"Demo USD\"", google);
             Assert.Contains("LinkedTraderAccountLogin TextView \"Demo GBP\"", facebook);
@@ -24,7 +24,7 @@ namespace Client.Tests.MobileDroid
         public void J3_SignUp_SignsTheNewIdInAndAsksForTheEula()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(["wait 5", "type EmailOrCTraderIdDecoratedEditText signup3@example.com",
-                "type PasswordDecoratedEditText signup1234", "tap SignUpButton", "wait 10"]));
+                "type PasswordDecoratedEditText signup1234", "tap SignUpButton", OnDevice.WaitFor("AcknowledgeAndContinueButton", 60)]));
 
             Assert.Contains("TradeAppMenuItem", screen);
             Assert.Contains("AcknowledgeAndContinueButton", screen);
@@ -34,7 +34,7 @@ namespace Client.Tests.MobileDroid
         public void J4_ForgotPassword_SendsTheResetLink()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(["wait 3", "tap LogInClickableTextView", "tap ForgotPasswordHyperlink",
-                "type forget_password_name forgot@example.com", "tap forget_password_reset", "wait 5"]));
+                "type forget_password_name forgot@example.com", "tap forget_password_reset", OnDevice.WaitFor("Password Reset Link Will Be Sent")]));
 
             Assert.Contains("Account Exists For forgot@example.com Password Reset Link Will Be Sent", screen);
         }

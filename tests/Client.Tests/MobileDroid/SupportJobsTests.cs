@@ -19,7 +19,7 @@ namespace Client.Tests.MobileDroid
                 "wait 2",
                 "type draftMessageEditText Hello broker",
                 "tap sendMessageButton",
-                "wait 2"
+                OnDevice.WaitFor("traderMessageContentTextView TextView \"Hello broker\"")
             ]));
 
             Assert.Contains("traderMessageContentTextView TextView \"Hello broker\"", screen);

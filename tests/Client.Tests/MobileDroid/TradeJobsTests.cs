@@ -14,7 +14,7 @@ namespace Client.Tests.MobileDroid
         public void J26_QuickTradeBuy_PlacesAMarketOrderAndThePositionShows()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run([.. OrdersJobsTests.SignIn("trade26"), "tap SparkWatchlistItem_TopLineContainer#1", "wait 4",
-                "tap SymbolQuickTradeButtonBuy", "wait 3", "tap tab_layout_view#1", "wait 3"]));
+                "tap SymbolQuickTradeButtonBuy", "wait 3", "tap tab_layout_view#1", OnDevice.WaitFor("size_text_view TextView \"1k\"")]));
 
             Assert.Contains("symbol_name_text_view TextView \"EURUSD\"", screen);
             Assert.Contains("size_text_view TextView \"1k\"", screen);
@@ -23,7 +23,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J31_DoublePosition_ThePositionHasTwiceItsSize()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run([.. OpenPosition("trade31"), "tap doubleButton", "wait 3"]));
+            var screen = OnDevice.LastScreen(OnDevice.Run([.. OpenPosition("trade31"), "tap doubleButton", OnDevice.WaitFor("size_text_view TextView \"40k\"")]));
 
             Assert.Contains("size_text_view TextView \"40k\"", screen);
         }
@@ -32,7 +32,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J31_ReversePosition_ThePositionIsSoldWithItsSize()
         {
-            var transcript = OnDevice.Run([.. OpenPosition("trade31r"), "tap reverseButton", "wait 3"]);
+            var transcript = OnDevice.Run([.. OpenPosition("trade31r"), "tap reverseButton", OnDevice.WaitFor("Was Filled")]);
 
             Assert.Contains("Your Request To SELL 40k Of EURUSD Was Filled", transcript);
             Assert.Contains("size_text_view TextView \"20k\"", OnDevice.LastScreen(transcript));

@@ -13,7 +13,7 @@ namespace Client.Tests.MobileDroid
         public void J17_Watchlist_ShowsPopularMarketsWithLiveQuotes()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.SignIn("watchlist7@example.com", "watch1234")
-                .Concat(new[] { "wait 3", "screen" }).ToArray()));
+                .Concat(new[] { "wait 3", OnDevice.WaitFor("SparkWatchlistItem_BuyButtonSecondLineTextView TextView \"1."), "screen" }).ToArray()));
 
             Assert.Contains("\"Market Watch Popular Markets\"", screen);
             Assert.Contains("SparkWatchlistItem_SymbolNameTextView TextView \"EURUSD\"", screen);
@@ -30,7 +30,7 @@ namespace Client.Tests.MobileDroid
             var install = OnDevice.NewInstall();
             OnDevice.Run(install, ["wait 3", .. OnDevice.SignIn("watchlist8@example.com", "watch1234"), "wait 4", .. CreateWatchlist("My Picks")]);
 
-            var screen = OnDevice.LastScreen(OnDevice.Run(install, ["wait 6"]));
+            var screen = OnDevice.LastScreen(OnDevice.Run(install, ["wait 6", OnDevice.WaitFor("valueTextView TextView \"My Picks\"")]));
 
             Assert.Contains("valueTextView TextView \"My Picks\"", screen);
         }
@@ -42,7 +42,7 @@ namespace Client.Tests.MobileDroid
             OnDevice.Run(install, ["wait 3", .. OnDevice.SignIn("watchlist9@example.com", "watch1234"), "wait 4", .. CreateWatchlist("Majors"),
                 "type FindAndAddSearchView_FilterTextView GBP", "wait 1", "tap check_box_click_area#0", "wait 2"]);
 
-            var screen = OnDevice.LastScreen(OnDevice.Run(install, ["wait 6"]));
+            var screen = OnDevice.LastScreen(OnDevice.Run(install, ["wait 6", OnDevice.WaitFor("TextView \"GBPUSD\"")]));
 
             Assert.Contains("valueTextView TextView \"Majors\"", screen);
             Assert.Contains("SparkWatchlistItem_SymbolNameTextView TextView \"GBPUSD\"", screen);
@@ -73,7 +73,7 @@ namespace Client.Tests.MobileDroid
             OnDevice.Run(install, ["wait 3", .. OnDevice.SignIn("watchlist11@example.com", "watch1234"), "wait 4", "tap editWatchlistButton", "wait 1",
                 "type NameEditTextView Mine", "tap OkButton", "wait 3", "tap editWatchlistButton", "wait 3", "drag recycler 0 2", "wait 2", "back", "wait 2"]);
 
-            var screen = OnDevice.LastScreen(OnDevice.Run(install, ["wait 6"]));
+            var screen = OnDevice.LastScreen(OnDevice.Run(install, ["wait 6", OnDevice.WaitFor("\"XAUUSD\"")]));
 
             Assert.Contains("valueTextView TextView \"Mine\"", screen);
             Assert.Matches(new Regex("\"GBPUSD\"[\\s\\S]*\"USDJPY\"[\\s\\S]*\"EURUSD\"[\\s\\S]*\"XAUUSD\""), screen);
@@ -85,7 +85,7 @@ namespace Client.Tests.MobileDroid
             var transcript = OnDevice.Run(OnDevice.NewInstall(), ["wait 3", .. OnDevice.SignIn("watchlist12@example.com", "watch1234"), "wait 4",
                 .. CreateWatchlist("Metals"), "back", "wait 2", "tap valueTextView", "tap \"Market Watch Popular Markets\"", "wait 2",
                 "tap SparkWatchlistItem_TopLineContainer#4", "wait 4", "tap statusImageView", "wait 1", "tap favoriteImageView", "wait 1", "tap #0",
-                "tap android:button1", "wait 2", "back", "wait 2", "tap valueTextView", "tap \"Metals\"", "wait 3"]);
+                "tap android:button1", "wait 2", "back", "wait 2", "tap valueTextView", "tap \"Metals\"", OnDevice.WaitFor("TextView \"XAUUSD\"")]);
             var screen = OnDevice.LastScreen(transcript);
 
             Assert.Contains("NotificationTextTextView TextView \"Trading The Symbol Is Open For Trading\"", transcript);
