@@ -359,8 +359,16 @@ namespace AndroidHost
             {
                 if (words[i].Length > 1 && words[i].StartsWith('"') && words[i].EndsWith('"'))
                 {
+                    // A text not drawn yet (the app still loading what it stands for) is waited for, as a view is.
                     var text = words[i][1..^1];
+                    var clock = Stopwatch.StartNew();
                     var drawn = new[] { view }.Concat(Descendants(view)).Where(_drawnTexts.ContainsKey).SelectMany(v => _drawnTexts[v]).LastOrDefault(t => t.Text == text);
+                    while (drawn.Text == null && clock.Elapsed < Patience && Run(TimeSpan.FromMilliseconds(250), out _))
+                    {
+                        LayOutAndDraw(view);
+                        drawn = new[] { view }.Concat(Descendants(view)).Where(_drawnTexts.ContainsKey).SelectMany(v => _drawnTexts[v]).LastOrDefault(t => t.Text == text);
+                    }
+
                     if (drawn.Text == null)
                     {
                         Report($"no {words[i]} drawn in {words[0]}");

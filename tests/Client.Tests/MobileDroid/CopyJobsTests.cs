@@ -18,7 +18,8 @@ namespace Client.Tests.MobileDroid
             var screen = OnDevice.LastScreen(OnDevice.Run([
                 .. OnDevice.SignIn("copy1@example.com", "copy1234"),
                 "tap CopyAppMenuItem",
-                OnDevice.WaitFor("\"Steady Trend\"")
+                OnDevice.WaitFor("\"Steady Trend\""),
+                "wait 3"
             ]));
 
             Assert.Contains("\"Gold Scalper\"", screen);
@@ -51,7 +52,7 @@ namespace Client.Tests.MobileDroid
                 "tap CopyAppMenuItem",
                 "wait 3",
                 "tap StartClickableArea#0",
-                OnDevice.WaitFor("totalTrades TextView")
+                OnDevice.WaitFor("totalTrades TextView \"500\"")
             ]));
 
             Assert.Contains("v_toolbar_title TextView \"Gold Scalper\"", screen);
@@ -138,7 +139,7 @@ namespace Client.Tests.MobileDroid
                 "wait 3",
                 .. OnDevice.SignIn("copy5@example.com", "copy1234"),
                 .. MyInvestment,
-                OnDevice.WaitFor("tv_account_number")
+                OnDevice.WaitFor("tv_account_number TextView \"9000805\"")
             ]));
 
             Assert.Contains("v_toolbar_title TextView \"Steady Trend\"", screen);

@@ -85,7 +85,7 @@ namespace Client.Tests.MobileDroid
         {
             var transcript = OnDevice.Run([.. SignIn("trade29d"), .. PlaceLimitOrder("1.05000"), "tap DecoratedTabLayout#0", "wait 2",
                 "tap SparkWatchlistItem_SparkCanvasView#1", "wait 3", .. ChartJobsTests.DailyBars, "touch chartPanelsView \"1k\"", "wait 1",
-                "drag chartPanelsView \"1k\" 104 400", "wait 3", "back", "wait 1", "tap DecoratedTabLayout#2", "wait 2", "tap recyclerView#1", "wait 30 \"Buy Limit 1k EURUSD\""]);
+                "drag chartPanelsView \"1k\" 104 400", OnDevice.WaitFor("Entry Price Of The Order With Id"), "back", "wait 1", "tap DecoratedTabLayout#2", "wait 2", "tap recyclerView#1", "wait 30 \"Buy Limit 1k EURUSD\""]);
 
             Assert.Contains("Entry Price Of The Order With Id", transcript);
             Assert.Matches(@"Buy Limit 1k EURUSD 1\.0[6-9]\d{3}", OnDevice.LastScreen(transcript));

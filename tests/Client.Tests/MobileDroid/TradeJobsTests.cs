@@ -28,6 +28,26 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("size_text_view TextView \"40k\"", screen);
         }
 
+        [Fact]
+        public void J32_SetTakeProfit_TheServerAcceptsIt()
+        {
+            var transcript = OnDevice.Run([.. OpenPosition("trade32"), "tap main_screen_tab_layout#1", "wait 2", "tap isEnableCheckBox", "wait 1",
+                "type incrementableNumericControl 500", "wait 2", "tap layout_sticky_button", OnDevice.WaitFor("Set Take Profit For Position")]);
+
+            Assert.Matches("Your Request To Set Take Profit For Position With Id \\d+ Was Successfully Placed", transcript);
+        }
+
+        /// <summary>trade32d's 10k buy is touched (selected) on the daily chart and its take-profit line dragged up to the top.</summary>
+        [Fact]
+        public void J32_TakeProfitLineDraggedOnTheChart_TheTakeProfitIsSet()
+        {
+            var transcript = OnDevice.Run([.. OrdersJobsTests.SignIn("trade32d"), "tap SparkWatchlistItem_SparkCanvasView#1", "wait 3",
+                .. ChartJobsTests.DailyBars, "touch chartPanelsView \"10k\"", "wait 1", "drag chartPanelsView \"TP\" 104 20",
+                OnDevice.WaitFor("Set Take Profit For Position")]);
+
+            Assert.Contains("Your Request To Set Take Profit For Position With Id", transcript);
+        }
+
         /// <summary>Reversing the 20k buy sells 40k on the position: 20k close it, 20k open the sell.</summary>
         [Fact]
         public void J31_ReversePosition_ThePositionIsSoldWithItsSize()
