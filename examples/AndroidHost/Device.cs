@@ -265,24 +265,28 @@ namespace AndroidHost
         }
 
         /// <summary>Lets the app run for <paramref name="seconds"/>, or until the screen shows <paramref name="until"/> when given.</summary>
-        private bool Wait(double seconds, string until = null)
+        private bool Wait(double seconds, string until = null) =>
+            RunUntil(until == null ? () => false : () => Screen().Contains(until, StringComparison.Ordinal), TimeSpan.FromSeconds(seconds));
+
+        /// <summary>Lets the app run until <paramref name="done"/> (looked at first and then every 250 ms), or for <paramref name="limit"/>. False once the app has ended.</summary>
+        private bool RunUntil(Func<bool> done, TimeSpan limit)
         {
             var clock = Stopwatch.StartNew();
-            var looked = TimeSpan.Zero;
-            while (clock.Elapsed.TotalSeconds < seconds)
+            var looked = TimeSpan.FromSeconds(-1);
+            while (clock.Elapsed < limit)
             {
-                if (!Run(TimeSpan.FromMilliseconds(50), out _))
-                {
-                    return false;
-                }
-
-                if (until != null && clock.Elapsed - looked > TimeSpan.FromMilliseconds(250))
+                if (clock.Elapsed - looked >= TimeSpan.FromMilliseconds(250))
                 {
                     looked = clock.Elapsed;
-                    if (Screen().Contains(until, StringComparison.Ordinal))
+                    if (done())
                     {
                         break;
                     }
+                }
+
+                if (!Run(TimeSpan.FromMilliseconds(50), out _))
+                {
+                    return false;
                 }
             }
 
@@ -361,13 +365,13 @@ namespace AndroidHost
                 {
                     // A text not drawn yet (the app still loading what it stands for) is waited for, as a view is.
                     var text = words[i][1..^1];
-                    var clock = Stopwatch.StartNew();
-                    var drawn = new[] { view }.Concat(Descendants(view)).Where(_drawnTexts.ContainsKey).SelectMany(v => _drawnTexts[v]).LastOrDefault(t => t.Text == text);
-                    while (drawn.Text == null && clock.Elapsed < Patience && Run(TimeSpan.FromMilliseconds(250), out _))
+                    (string Text, float X, float Y) drawn = default;
+                    RunUntil(() =>
                     {
                         LayOutAndDraw(view);
                         drawn = new[] { view }.Concat(Descendants(view)).Where(_drawnTexts.ContainsKey).SelectMany(v => _drawnTexts[v]).LastOrDefault(t => t.Text == text);
-                    }
+                        return drawn.Text != null;
+                    }, Patience);
 
                     if (drawn.Text == null)
                     {
@@ -527,9 +531,9 @@ namespace AndroidHost
 
         /// <summary>
         /// The view named by ID (its id name), ID#ROW (row ROW of the list ID, the view ID in row ROW of a list, or else the ROW-th view ID), #ROW (row
-        /// ROW of the first list) or "TEXT" (the view showing that text), looked for in the top window first.
+        /// ROW of the first list) or "TEXT" (the view showing that text), looked for in the top window first. One not on the screen
+        /// yet (the app still loading it) is waited for, at most <see cref="Patience"/>.
         /// </summary>
-        /// <summary>The view <paramref name="name"/> names; one not on the screen yet (the app still loading it) is waited for, at most <see cref="Patience"/>.</summary>
         private View Find(string name)
         {
             var hash = name.LastIndexOf('#');
@@ -539,13 +543,8 @@ namespace AndroidHost
                 return null;
             }
 
-            var clock = Stopwatch.StartNew();
-            var view = FindShown(name);
-            while (view == null && clock.Elapsed < Patience && Run(TimeSpan.FromMilliseconds(250), out _))
-            {
-                view = FindShown(name);
-            }
-
+            View view = null;
+            RunUntil(() => (view = FindShown(name)) != null, Patience);
             if (view == null)
             {
                 Report($"no {name} on the screen");

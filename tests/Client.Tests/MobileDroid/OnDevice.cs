@@ -22,16 +22,16 @@ namespace Client.Tests.MobileDroid
 
         /// <summary>The commands that sign in from the first screen of a new install, waiting (at most a minute) for <paramref name="until"/>.</summary>
         public static string[] SignIn(string email, string password, string until = "TradeAppMenuItem") =>
-            ["wait 60 \"LogInClickableTextView\"", "tap LogInClickableTextView", .. SignInAgain(email, password, until)];
+            [WaitFor("LogInClickableTextView", 60), "tap LogInClickableTextView", .. SignInAgain(email, password, until)];
 
         /// <summary>The commands that sign in from the sign-in screen (where the app opens once a user has signed in).</summary>
         public static string[] SignInAgain(string email, string password, string until = "TradeAppMenuItem") =>
         [
-            "wait 60 \"LoginButton Button\"",
+            WaitFor("LoginButton Button", 60),
             $"type EmailOrCTraderIdDecoratedEditText {email}",
             $"type PasswordDecoratedEditText {password}",
             "tap LoginButton",
-            $"wait 60 \"{until}\""
+            WaitFor(until, 60)
         ];
 
         /// <summary>Lets the app run until the screen shows <paramref name="text"/>, at most <paramref name="seconds"/> (a server's answer may be slow to come).</summary>

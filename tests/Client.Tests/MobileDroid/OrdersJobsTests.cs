@@ -36,7 +36,7 @@ namespace Client.Tests.MobileDroid
 
         /// <summary>A buy limit at 1.05000, under the walk's EURUSD ask (about 1.10).</summary>
         private static string[] PlaceLimitOrder(string price) => ["tap SparkWatchlistItem_BuyButton#1", "wait 3", "tap createOrderTabs#1",
-            "wait 2", $"type nc_entry_price {price}", "wait 1", "tap placeOrderButton", $"wait 30 \"Order Placed At {price.TrimEnd('0')}\""];
+            "wait 2", $"type nc_entry_price {price}", "wait 1", "tap placeOrderButton", OnDevice.WaitFor($"Order Placed At {price.TrimEnd('0')}")];
 
         [Fact]
         public void J28_PendingLimitOrder_ShowsInTheOrdersList()
@@ -64,7 +64,7 @@ namespace Client.Tests.MobileDroid
         {
             var screen = Run([.. SignIn("trade29"), .. PlaceLimitOrder("1.05000"), "tap DecoratedTabLayout#2", "wait 2",
                 "tap recyclerView#1", "wait 2", "type nc_entry_price 1.06000", "wait 1", "tap ModifyOrderModifyButton", "wait 3",
-                "tap recyclerView#1", "wait 30 \"Buy Limit 1k EURUSD\""]);
+                "tap recyclerView#1", OnDevice.WaitFor("Buy Limit 1k EURUSD")]);
 
             Assert.Contains("Buy Limit 1k EURUSD 1.06000", screen);
         }
@@ -85,7 +85,7 @@ namespace Client.Tests.MobileDroid
         {
             var transcript = OnDevice.Run([.. SignIn("trade29d"), .. PlaceLimitOrder("1.05000"), "tap DecoratedTabLayout#0", "wait 2",
                 "tap SparkWatchlistItem_SparkCanvasView#1", "wait 3", .. ChartJobsTests.DailyBars, "touch chartPanelsView \"1k\"", "wait 1",
-                "drag chartPanelsView \"1k\" 104 400", OnDevice.WaitFor("Entry Price Of The Order With Id"), "back", "wait 1", "tap DecoratedTabLayout#2", "wait 2", "tap recyclerView#1", "wait 30 \"Buy Limit 1k EURUSD\""]);
+                "drag chartPanelsView \"1k\" 104 400", OnDevice.WaitFor("Entry Price Of The Order With Id"), "back", "wait 1", "tap DecoratedTabLayout#2", "wait 2", "tap recyclerView#1", OnDevice.WaitFor("Buy Limit 1k EURUSD")]);
 
             Assert.Contains("Entry Price Of The Order With Id", transcript);
             Assert.Matches(@"Buy Limit 1k EURUSD 1\.0[6-9]\d{3}", OnDevice.LastScreen(transcript));
@@ -96,7 +96,7 @@ namespace Client.Tests.MobileDroid
         {
             var transcript = OnDevice.Run([.. SignIn("trade30"), .. PlaceLimitOrder("1.05000"), "tap DecoratedTabLayout#0", "wait 2",
                 .. PlaceLimitOrder("1.04000"), "tap DecoratedTabLayout#2", "wait 2", "tap cancelAll", "wait 1", "tap ButtonOk",
-                "wait 30 \"#2 tabTextView TextView \"Orders\"\""]);
+                OnDevice.WaitFor("#2 tabTextView TextView \"Orders\"")]);
 
             Assert.Contains("Was Successfully Deleted", transcript);
             Assert.DoesNotContain("TextViewOrdersSymbolName", OnDevice.LastScreen(transcript));
