@@ -7,9 +7,10 @@ namespace Server
     /// <summary>
     /// Starts the stand-in (README.md): reads the app's settings file and its own data, makes its certificates, listens
     /// on the trading and hub ports (TLS) and on the HTTP port, all on the loopback address, until Ctrl+C (or
-    /// --for SECONDS).
+    /// --for SECONDS, or --until-input-ends: until its standard input closes, as when the process that started it ends).
     /// Options: --settings FILE (the app's BuildConfiguration.json), --data FILE (data.json), --trust-file FILE (where
-    /// the PEM of its certificate authority goes; default &lt;temp&gt;/stub-server/ca.pem), --for SECONDS.
+    /// the PEM of its certificate authority goes; default &lt;temp&gt;/stub-server/ca.pem), --for SECONDS,
+    /// --until-input-ends.
     /// </summary>
     public static class Program
     {
@@ -21,6 +22,7 @@ namespace Server
             var dataFile = Path.Combine(AppContext.BaseDirectory, "data.json");
             var trustFile = Path.Combine(Path.GetTempPath(), "stub-server", "ca.pem");
             TimeSpan? runFor = null;
+            var untilInputEnds = false;
             for (var i = 0; i < args.Length; i++)
             {
                 var value = i + 1 < args.Length ? args[i + 1] : null;
@@ -42,8 +44,11 @@ namespace Server
                         runFor = TimeSpan.FromSeconds(double.Parse(value, System.Globalization.CultureInfo.InvariantCulture));
                         i++;
                         break;
+                    case "--until-input-ends":
+                        untilInputEnds = true;
+                        break;
                     default:
-                        Console.Error.WriteLine("usage: Server [--settings FILE] [--data FILE] [--trust-file FILE] [--for SECONDS]");
+                        Console.Error.WriteLine("usage: Server [--settings FILE] [--data FILE] [--trust-file FILE] [--for SECONDS] [--until-input-ends]");
                         return 2;
                 }
             }
@@ -71,6 +76,10 @@ namespace Server
             if (runFor.HasValue)
             {
                 stop.CancelAfter(runFor.Value);
+            }
+            if (untilInputEnds)
+            {
+                Task.Run(() => Console.In.ReadToEnd()).ContinueWith(_ => stop.Cancel());
             }
 
             using var http = new HttpFiles(settings, state, Path.Combine(Path.GetDirectoryName(Path.GetFullPath(trustFile))!, "reports"));

@@ -338,7 +338,7 @@ namespace Server
                 var order = new PendingOrder
                 {
                     OrderId = ++_lastTradeId, Login = account.Login, SymbolId = position.SymbolId, Buy = !position.Buy,
-                    Type = ProtoOrderType.Stop, Volume = position.Volume, PositionId = position.PositionId,
+                    Type = ProtoOrderType.Closed, Volume = position.Volume, PositionId = position.PositionId,
                     StopLoss = stopLoss, TakeProfit = takeProfit, Created = position.Updated, Updated = position.Updated
                 };
                 outcome.Reply = Execution(ProtoExecutionType.OrderReplaced, account, order, ProtoOrderStatus.Accepted, position, null, closing: true);

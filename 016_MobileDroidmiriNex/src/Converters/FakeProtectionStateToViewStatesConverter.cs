@@ -19,11 +19,12 @@ namespace Mobile.Droid.miriNex.Converters
         }
 
         /// <summary>
-        /// Public so code can call it without going through binding. Only Fake hides the view.
+        /// Public so code can call it without going through binding. Only a selected protection that
+        /// does not exist yet shows the placeholder that is dragged to create it.
         /// </summary>
         public static ViewStates Convert(ProtectionViewModelState value)
         {
-            return value == ProtectionViewModelState.Fake ? ViewStates.Gone : ViewStates.Visible;
+            return value == ProtectionViewModelState.NotExistedVisible ? ViewStates.Visible : ViewStates.Gone;
         }
 
         public static FakeProtectionStateToViewStatesConverter Instance { get; } = new FakeProtectionStateToViewStatesConverter();

@@ -7,8 +7,8 @@ using Mobile.ViewModels.Chart.Trades;
 namespace Mobile.Droid.miriNex.Converters
 {
     /// <summary>
-    /// Maps a protection's state to visibility: only the edit and add states show the view, every
-    /// other state hides it.
+    /// Maps a protection's state to visibility: only the states that display a protection at its
+    /// price (dragged, applying, existing, invalid) show the line, every other state hides it.
     /// </summary>
     public class ProtectionStateToViewStatesConverter : MvxValueConverter<ProtectionViewModelState, ViewStates>
     {
@@ -29,10 +29,10 @@ namespace Mobile.Droid.miriNex.Converters
         {
             switch (value)
             {
-                case ProtectionViewModelState.EditOpen:
-                case ProtectionViewModelState.EditPending:
-                case ProtectionViewModelState.AddNew:
-                case ProtectionViewModelState.AddNewPending:
+                case ProtectionViewModelState.Dragging:
+                case ProtectionViewModelState.Applying:
+                case ProtectionViewModelState.ExistedVisible:
+                case ProtectionViewModelState.InvalidExpanded:
                     return ViewStates.Visible;
                 default:
                     return ViewStates.Gone;

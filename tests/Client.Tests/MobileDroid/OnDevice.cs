@@ -152,14 +152,14 @@ namespace Client.Tests.MobileDroid
             var folder = Path.Combine(Path.GetTempPath(), "stub-server-test-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             var trustFile = Path.Combine(folder, "ca.pem");
-            var start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true };
+            var start = new ProcessStartInfo("dotnet") { RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true };
             foreach (var argument in new[]
                      {
                          typeof(global::Server.Program).Assembly.Location,
                          "--settings", settingsFile,
                          "--data", dataFile,
                          "--trust-file", trustFile,
-                         "--for", "7200" // ends by itself should the test run be stopped before it ends the server
+                         "--until-input-ends" // ends with the test run's process, however that ends
                      })
             {
                 start.ArgumentList.Add(argument);

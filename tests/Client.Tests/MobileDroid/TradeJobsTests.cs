@@ -37,15 +37,20 @@ namespace Client.Tests.MobileDroid
             Assert.Matches("Your Request To Set Take Profit For Position With Id \\d+ Was Successfully Placed", transcript);
         }
 
-        /// <summary>trade32d's 10k buy is touched (selected) on the daily chart and its take-profit line dragged up to the top.</summary>
+        /// <summary>trade32d's 10k buy is touched (selected) on the daily chart and its take-profit line dragged up to the top; the
+        /// close button beside the line's label (at the line, right of its title, pips and profit) then removes it, and the
+        /// placeholder to drag a new one shows again.</summary>
         [Fact]
-        public void J32_TakeProfitLineDraggedOnTheChart_TheTakeProfitIsSet()
+        public void J32_TakeProfitLineDraggedOnTheChartThenRemoved_TheTakeProfitIsSetThenGone()
         {
             var transcript = OnDevice.Run([.. OrdersJobsTests.SignIn("trade32d"), "tap SparkWatchlistItem_SparkCanvasView#1", "wait 3",
                 .. ChartJobsTests.DailyBars, "touch chartPanelsView \"10k\"", "wait 1", "drag chartPanelsView \"TP\" 104 20",
-                OnDevice.WaitFor("Set Take Profit For Position")]);
+                OnDevice.WaitFor("Set Take Profit For Position"), "wait 2", "touch chartPanelsView 488 27", "tap \"Yes\"",
+                OnDevice.WaitFor("FakeProtectionDetailsView drew \"TP\"")]);
 
             Assert.Contains("Your Request To Set Take Profit For Position With Id", transcript);
+            Assert.Contains("Position Protection Remove Protection Confirmation Message", transcript);
+            Assert.Contains("FakeProtectionDetailsView drew \"TP\"", OnDevice.LastScreen(transcript));
         }
 
         /// <summary>Reversing the 20k buy sells 40k on the position: 20k close it, 20k open the sell.</summary>

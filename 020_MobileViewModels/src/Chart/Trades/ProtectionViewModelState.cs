@@ -23,13 +23,6 @@ namespace Mobile.ViewModels.Chart.Trades
 		// Display "normal mode" protection with invalid value in expanded state
 		InvalidExpanded,
 		Active,
-		Edit,
-		EditOpen,
-		EditPending,
-		AddNew,
-		AddNewPending,
-		InvalidPrice,
-		Close,
-		Fake
+		Close
 	}
 }

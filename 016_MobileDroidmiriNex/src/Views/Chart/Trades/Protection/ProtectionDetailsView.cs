@@ -118,11 +118,12 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Protection
 
 		/// <summary>
 		/// The close button needs both the base condition (the close command can execute) and the
-		/// Edit state, so an executable command alone does not show it outside editing.
+		/// Dragging state (a selected line that can be modified), so an executable command alone does
+		/// not show it outside editing.
 		/// </summary>
-		protected override bool IsNeedToDrawCloseButton => base.IsNeedToDrawCloseButton && _state == ProtectionViewModelState.Edit;
+		protected override bool IsNeedToDrawCloseButton => base.IsNeedToDrawCloseButton && _state == ProtectionViewModelState.Dragging;
 
-		protected override bool IsNeedToDrawInvalidStateImage => _state == ProtectionViewModelState.InvalidPrice;
+		protected override bool IsNeedToDrawInvalidStateImage => _state == ProtectionViewModelState.InvalidExpanded;
 
 		public Color ProtectionColor
 		{
@@ -175,10 +176,10 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Protection
 			// The padding is reapplied every time the items are rebuilt. Without Resources it
 			// falls back to 0.
 			_drawableGrip.SetVerticalPadding(Resources?.GetDimension(Resource.Dimension.chart_trade_protection_grip_vertical_padding) ?? 0);
-			// Edit and InvalidPrice use the expanded layout. Every other state shows only the
+			// Dragging and InvalidExpanded use the expanded layout. Every other state shows only the
 			// title between two standard margins.
-			if (_state == ProtectionViewModelState.Edit ||
-			    _state == ProtectionViewModelState.InvalidPrice)
+			if (_state == ProtectionViewModelState.Dragging ||
+			    _state == ProtectionViewModelState.InvalidExpanded)
 			{
 				return CreateItemsForExpandedMode(resources).ToArray();
 			}
@@ -198,10 +199,10 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Protection
 			yield return MarginFactory.CreateStandard().ApplyResources(resources);
 			// In expanded mode this holds for both states that reach here, so the grip is always
 			// drawn. Active and Close only matter if this method is called from elsewhere.
-			if (_state == ProtectionViewModelState.Edit ||
+			if (_state == ProtectionViewModelState.Dragging ||
 			    _state == ProtectionViewModelState.Active ||
 			    _state == ProtectionViewModelState.Close ||
-			    _state == ProtectionViewModelState.InvalidPrice)
+			    _state == ProtectionViewModelState.InvalidExpanded)
 			{
 				yield return _drawableGrip.ApplyResources(resources);
 				yield return MarginFactory.CreateBig().ApplyResources(resources);
