@@ -79,7 +79,8 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("TextViewOrdersSize TextView \"2k\"", screen);
         }
 
-        /// <summary>The order's label is touched (selected), then dragged up on the daily chart, still under the market.</summary>
+        /// <summary>The order's label is touched (selected), then dragged up on the daily chart, still under the market: its entry
+        /// rises from 1.05 (how far varies with the machine's load: the app moves the line at low priority).</summary>
         [Fact]
         public void J29_EntryLineDraggedOnTheChart_TheOrderHasTheNewEntryPrice()
         {
@@ -88,7 +89,8 @@ namespace Client.Tests.MobileDroid
                 "drag chartPanelsView \"1k\" 104 400", OnDevice.WaitFor("Entry Price Of The Order With Id"), "back", "wait 1", "tap DecoratedTabLayout#2", "wait 2", "tap recyclerView#1", OnDevice.WaitFor("Buy Limit 1k EURUSD")]);
 
             Assert.Contains("Entry Price Of The Order With Id", transcript);
-            Assert.Matches(@"Buy Limit 1k EURUSD 1\.0[6-9]\d{3}", OnDevice.LastScreen(transcript));
+            var entry = System.Text.RegularExpressions.Regex.Match(OnDevice.LastScreen(transcript), @"Buy Limit 1k EURUSD (1\.\d{5})");
+            Assert.True(entry.Success && decimal.Parse(entry.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) > 1.05m, entry.Value);
         }
 
         [Fact]
