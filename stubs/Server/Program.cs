@@ -7,10 +7,9 @@ namespace Server
     /// <summary>
     /// Starts the stand-in (README.md): reads the app's settings file and its own data, makes its certificates, listens
     /// on the trading and hub ports (TLS) and on the HTTP port, all on the loopback address, until Ctrl+C (or
-    /// --for SECONDS, or --until-input-ends: until its standard input closes, as when the process that started it ends).
+    /// --until-input-ends: until its standard input closes, as when the process that started it ends).
     /// Options: --settings FILE (the app's BuildConfiguration.json), --data FILE (data.json), --trust-file FILE (where
-    /// the PEM of its certificate authority goes; default &lt;temp&gt;/stub-server/ca.pem), --for SECONDS,
-    /// --until-input-ends.
+    /// the PEM of its certificate authority goes; default &lt;temp&gt;/stub-server/ca.pem), --until-input-ends.
     /// </summary>
     public static class Program
     {
@@ -21,7 +20,6 @@ namespace Server
             var settingsFile = Path.Combine(AppContext.BaseDirectory, "BuildConfiguration.json");
             var dataFile = Path.Combine(AppContext.BaseDirectory, "data.json");
             var trustFile = Path.Combine(Path.GetTempPath(), "stub-server", "ca.pem");
-            TimeSpan? runFor = null;
             var untilInputEnds = false;
             for (var i = 0; i < args.Length; i++)
             {
@@ -40,15 +38,11 @@ namespace Server
                         trustFile = value;
                         i++;
                         break;
-                    case "--for" when value != null:
-                        runFor = TimeSpan.FromSeconds(double.Parse(value, System.Globalization.CultureInfo.InvariantCulture));
-                        i++;
-                        break;
                     case "--until-input-ends":
                         untilInputEnds = true;
                         break;
                     default:
-                        Console.Error.WriteLine("usage: Server [--settings FILE] [--data FILE] [--trust-file FILE] [--for SECONDS] [--until-input-ends]");
+                        Console.Error.WriteLine("usage: Server [--settings FILE] [--data FILE] [--trust-file FILE] [--until-input-ends]");
                         return 2;
                 }
             }
@@ -73,10 +67,6 @@ namespace Server
                 e.Cancel = true;
                 stop.Cancel();
             };
-            if (runFor.HasValue)
-            {
-                stop.CancelAfter(runFor.Value);
-            }
             if (untilInputEnds)
             {
                 Task.Run(() => Console.In.ReadToEnd()).ContinueWith(_ => stop.Cancel());
