@@ -80,7 +80,7 @@ namespace Client.Tests.MobileDroid
         }
 
         /// <summary>The order's label is touched (selected), then dragged up on the daily chart, still under the market: its entry
-        /// rises from 1.05 (how far varies with the machine's load: the app moves the line at low priority).</summary>
+        /// rises from 1.05 (how far varies with the machine's load, probably as the app moves the line at low priority).</summary>
         [Fact]
         public void J29_EntryLineDraggedOnTheChart_TheOrderHasTheNewEntryPrice()
         {
