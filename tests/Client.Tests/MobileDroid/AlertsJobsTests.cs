@@ -14,7 +14,7 @@ namespace Client.Tests.MobileDroid
         public void J49_CreatePriceAlert_ListsTheNewAlert()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(["wait 3", .. OnDevice.SignIn("newalert@example.com", "market1234"),
-                "tap \"Navigate up\"", "tap \"Create Price Alert\"", "type editText 1.5", "tap createPriceAlertButton",
+                "tap \"Navigate up\"", "tap \"Create Price Alert\"", OnDevice.WaitFor("symbolCurrentQuotesTextView TextView \"Bid"), "type editText 1.5", "tap createPriceAlertButton",
                 OnDevice.WaitFor("PriceTextView TextView \"1.50000\"")]));
 
             Assert.Contains("SymbolNameTextView TextView \"EURUSD\"", screen);

@@ -11,7 +11,7 @@ namespace Client.Tests.MobileDroid
     {
         /// <summary>Signs in and opens the full-screen chart of the first watchlist row.</summary>
         private static string[] OpenChart(int user) =>
-            ["wait 3", .. OnDevice.SignIn($"chart{user}@example.com", "chart1234"), "tap SparkWatchlistItem_SparkCanvasView#1"];
+            ["wait 3", .. OnDevice.SignIn($"chart{user}@example.com", "chart1234", OnDevice.Connected), "tap SparkWatchlistItem_SparkCanvasView#1"];
 
         private static string Run(string[] commands) => OnDevice.Run(commands);
 
@@ -23,12 +23,12 @@ namespace Client.Tests.MobileDroid
 
         /// <summary>Signs in and opens the feed, which brings the ideas of the symbols the user's saved filter follows.</summary>
         private static string[] OpenFeed(int user) =>
-            ["wait 3", .. OnDevice.SignIn($"chart{user}@example.com", "chart1234"), "tap BlotterAppMenuItem", "wait 3"];
+            ["wait 3", .. OnDevice.SignIn($"chart{user}@example.com", "chart1234", OnDevice.Connected), "tap BlotterAppMenuItem", "wait 3"];
 
         [Fact]
         public void J36_TradingCentralIdea_TradedFromTheFeedWithItsTakeProfit()
         {
-            var transcript = Run([.. OpenFeed(36), "tap buyButton#0", "tap ButtonOk", "wait 2", "tap TradeAppMenuItem", "tap \"Positions\"", OnDevice.WaitFor("size_text_view TextView \"1k\"")]);
+            var transcript = Run([.. OpenFeed(36), "tap trade_side_text_view", "tap ButtonOk", "wait 2", "tap TradeAppMenuItem", "tap \"Positions\"", OnDevice.WaitFor("size_text_view TextView \"1k\"")]);
 
             Assert.Contains("Content TextView \"Place New ", transcript);
             Assert.Matches(@"Trading Your Request To (BUY|SELL) 1k Of EURUSD Was Filled At", transcript);

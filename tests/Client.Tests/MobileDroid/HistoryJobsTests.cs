@@ -27,8 +27,8 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J37_History_OpensTheDealWithItsOpeningDeal()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run(["wait 3", .. OnDevice.SignIn("history@example.com", "history1234"),
-                "tap DecoratedTabLayout#4", "tap HistoryListView#1",
+            var screen = OnDevice.LastScreen(OnDevice.Run(["wait 3", .. OnDevice.SignIn("history@example.com", "history1234", OnDevice.Connected),
+                "tap DecoratedTabLayout#4", OnDevice.WaitFor("text_history_symbol"), "tap HistoryListView#1",
                 OnDevice.WaitFor("offsettedDealIdHyperlink")]));
 
             Assert.Contains("v_toolbar_title TextView \"DID 3006061004\"", screen);

@@ -30,7 +30,7 @@ namespace Client.Tests.MobileDroid
         public void J22_SymbolOverview_OpensFromTheWatchlistRowWithItsCardsAndTabs()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.NewInstall(),
-                [.. OnDevice.SignIn("overview@example.com", "market1234"), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1",
+                [.. OnDevice.SignIn("overview@example.com", "market1234", OnDevice.Connected), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1",
                     OnDevice.WaitFor("\"Economic Calendar\"")]));
 
             Assert.Contains("#0 TextView \"Overview\"", screen);
@@ -42,7 +42,7 @@ namespace Client.Tests.MobileDroid
         public void J23_MarketDepth_CardShowsTheLevelsTheServerSends()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.NewInstall(),
-                ["wait 3", .. OnDevice.SignIn("depth@example.com", "market1234"), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1",
+                ["wait 3", .. OnDevice.SignIn("depth@example.com", "market1234", OnDevice.Connected), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1",
                     OnDevice.WaitFor("AskPrice TextView \"1.")]));
 
             Assert.Matches(new Regex("BidPrice TextView \"1\\.\\d{5}\""), screen);
@@ -54,7 +54,7 @@ namespace Client.Tests.MobileDroid
         public void J24_EconomicCalendar_MoreEventsShowsTheServersEvents()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.NewInstall(),
-                ["wait 3", .. OnDevice.SignIn("calendar@example.com", "market1234"), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1", "wait 5",
+                ["wait 3", .. OnDevice.SignIn("calendar@example.com", "market1234", OnDevice.Connected), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1", "wait 5",
                     "tap seeMoreButton", OnDevice.WaitFor("ECB Interest Rate Decision")]));
 
             Assert.Contains("v_toolbar_title TextView \"EURUSD Calendar\"", screen);
@@ -64,7 +64,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J25_AffectedSymbols_OfACalendarEventInTheFeedOpenTheOverview()
         {
-            var transcript = OnDevice.Run(OnDevice.NewInstall(), ["wait 3", .. OnDevice.SignIn("affected@example.com", "market1234"), "wait 4",
+            var transcript = OnDevice.Run(OnDevice.NewInstall(), ["wait 3", .. OnDevice.SignIn("affected@example.com", "market1234", OnDevice.Connected), "wait 4",
                 "tap BlotterAppMenuItem", "wait 5", "tap button_news_info_view_symbols", "wait 3", "tap name_textView", OnDevice.WaitFor("symbolNameTextView")]);
             var screen = OnDevice.LastScreen(transcript);
 

@@ -34,6 +34,9 @@ namespace Client.Tests.MobileDroid
             WaitFor(until, 60)
         ];
 
+        /// <summary>What the trading screen's toolbar shows once the trading server's connection is up (the account's name): signing in waits for it where the job needs the account's data.</summary>
+        public const string Connected = "LinkedTraderAccountLogin";
+
         /// <summary>Lets the app run until the screen shows <paramref name="text"/>, at most <paramref name="seconds"/> (a server's answer may be slow to come).</summary>
         public static string WaitFor(string text, int seconds = 30) => $"wait {seconds} \"{text}\"";
 

@@ -8,7 +8,7 @@ namespace Client.Tests.MobileDroid
     /// </summary>
     public class OrdersJobsTests
     {
-        internal static string[] SignIn(string user) => ["wait 3", .. OnDevice.SignIn(user + "@example.com", "trade1234"), "wait 4"];
+        internal static string[] SignIn(string user) => ["wait 3", .. OnDevice.SignIn(user + "@example.com", "trade1234", OnDevice.Connected), "wait 4"];
 
         private static string Run(params string[] commands) => OnDevice.LastScreen(OnDevice.Run(commands));
 

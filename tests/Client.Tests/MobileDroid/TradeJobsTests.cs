@@ -8,7 +8,7 @@ namespace Client.Tests.MobileDroid
     /// </summary>
     public class TradeJobsTests
     {
-        private static string[] OpenPosition(string user) => [.. OrdersJobsTests.SignIn(user), "tap DecoratedTabLayout#1", "wait 2", "tap list_view#1", "wait 3"];
+        private static string[] OpenPosition(string user) => [.. OrdersJobsTests.SignIn(user), "tap DecoratedTabLayout#1", OnDevice.WaitFor("symbol_name_text_view"), "tap list_view#1", "wait 3"];
 
         [Fact]
         public void J26_QuickTradeBuy_PlacesAMarketOrderAndThePositionShows()
@@ -31,8 +31,8 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J32_SetTakeProfit_TheServerAcceptsIt()
         {
-            var transcript = OnDevice.Run([.. OpenPosition("trade32"), "tap main_screen_tab_layout#1", "wait 2", "tap isEnableCheckBox", "wait 1",
-                "type incrementableNumericControl 500", "wait 2", "tap layout_sticky_button", OnDevice.WaitFor("Set Take Profit For Position")]);
+            var transcript = OnDevice.Run([.. OpenPosition("trade32"), "tap main_screen_tab_layout#1", OnDevice.WaitFor("\"Take Profit\" [ ]"), "tap isEnableCheckBox", "wait 1",
+                "type incrementableNumericControl 500", OnDevice.WaitFor("ProfitTextView TextView \"USD 500.00\""), "tap layout_sticky_button", OnDevice.WaitFor("Set Take Profit For Position")]);
 
             Assert.Matches("Your Request To Set Take Profit For Position With Id \\d+ Was Successfully Placed", transcript);
         }

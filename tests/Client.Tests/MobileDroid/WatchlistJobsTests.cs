@@ -12,7 +12,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J17_Watchlist_ShowsPopularMarketsWithLiveQuotes()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.SignIn("watchlist7@example.com", "watch1234")
+            var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.SignIn("watchlist7@example.com", "watch1234", OnDevice.Connected)
                 .Concat(new[] { "wait 3", OnDevice.WaitFor("SparkWatchlistItem_BuyButtonSecondLineTextView TextView \"1."), "screen" }).ToArray()));
 
             Assert.Contains("\"Market Watch Popular Markets\"", screen);
@@ -28,7 +28,7 @@ namespace Client.Tests.MobileDroid
         public void J18_CreateWatchlist_IsKeptByTheHubAndSelectedAtTheNextStart()
         {
             var install = OnDevice.NewInstall();
-            OnDevice.Run(install, ["wait 3", .. OnDevice.SignIn("watchlist8@example.com", "watch1234"), "wait 4", .. CreateWatchlist("My Picks")]);
+            OnDevice.Run(install, ["wait 3", .. OnDevice.SignIn("watchlist8@example.com", "watch1234", OnDevice.Connected), "wait 4", .. CreateWatchlist("My Picks")]);
 
             var screen = OnDevice.LastScreen(OnDevice.Run(install, ["wait 6", OnDevice.WaitFor("valueTextView TextView \"My Picks\"")]));
 
@@ -39,7 +39,7 @@ namespace Client.Tests.MobileDroid
         public void J19_AddSymbolFoundBySearch_ShowsInTheNewWatchlist()
         {
             var install = OnDevice.NewInstall();
-            OnDevice.Run(install, ["wait 3", .. OnDevice.SignIn("watchlist9@example.com", "watch1234"), "wait 4", .. CreateWatchlist("Majors"),
+            OnDevice.Run(install, ["wait 3", .. OnDevice.SignIn("watchlist9@example.com", "watch1234", OnDevice.Connected), "wait 4", .. CreateWatchlist("Majors"),
                 "type FindAndAddSearchView_FilterTextView GBP", "wait 1", "tap check_box_click_area#0", "wait 2"]);
 
             var screen = OnDevice.LastScreen(OnDevice.Run(install, ["wait 6", OnDevice.WaitFor("TextView \"GBPUSD\"")]));
@@ -53,7 +53,7 @@ namespace Client.Tests.MobileDroid
         public void J18_RenameDuplicateAndDeleteWatchlists_AreKeptByTheHub()
         {
             var install = OnDevice.NewInstall();
-            var transcript = OnDevice.Run(install, ["wait 3", .. OnDevice.SignIn("watchlist10@example.com", "watch1234"), "wait 4", .. CreateWatchlist("Alpha"),
+            var transcript = OnDevice.Run(install, ["wait 3", .. OnDevice.SignIn("watchlist10@example.com", "watch1234", OnDevice.Connected), "wait 4", .. CreateWatchlist("Alpha"),
                 "back", "wait 2", "tap valueTextView", "wait 1", "longtap \"Alpha\"", "type android:custom Beta", "tap android:button1", "wait 2", "back",
                 "tap valueTextView", "tap \"Market Watch Popular Markets\"", "wait 2", "tap editWatchlistButton", "wait 1", "type NameEditTextView Copy1",
                 "tap OkButton", "wait 3", "tap valueTextView", "wait 1", "tap deletePopupButton#2", "wait 1", "tap ButtonOk", "wait 3"]);
@@ -70,7 +70,7 @@ namespace Client.Tests.MobileDroid
         public void J20_ReorderWatchlist_TheDraggedOrderIsKeptByTheHub()
         {
             var install = OnDevice.NewInstall();
-            OnDevice.Run(install, ["wait 3", .. OnDevice.SignIn("watchlist11@example.com", "watch1234"), "wait 4", "tap editWatchlistButton", "wait 1",
+            OnDevice.Run(install, ["wait 3", .. OnDevice.SignIn("watchlist11@example.com", "watch1234", OnDevice.Connected), "wait 4", "tap editWatchlistButton", "wait 1",
                 "type NameEditTextView Mine", "tap OkButton", "wait 3", "tap editWatchlistButton", "wait 3", "drag recycler 0 2", "wait 2", "back", "wait 2"]);
 
             var screen = OnDevice.LastScreen(OnDevice.Run(install, ["wait 6", OnDevice.WaitFor("\"XAUUSD\"")]));
@@ -82,7 +82,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J21_SymbolInSeveralWatchlists_TheStarsCheckedListGetsTheSymbol()
         {
-            var transcript = OnDevice.Run(OnDevice.NewInstall(), ["wait 3", .. OnDevice.SignIn("watchlist12@example.com", "watch1234"), "wait 4",
+            var transcript = OnDevice.Run(OnDevice.NewInstall(), ["wait 3", .. OnDevice.SignIn("watchlist12@example.com", "watch1234", OnDevice.Connected), "wait 4",
                 .. CreateWatchlist("Metals"), "back", "wait 2", "tap valueTextView", "tap \"Market Watch Popular Markets\"", "wait 2",
                 "tap SparkWatchlistItem_TopLineContainer#4", "wait 4", "tap statusImageView", "wait 1", "tap favoriteImageView", "wait 1", "tap #0",
                 "tap android:button1", "wait 2", "back", "wait 2", "tap valueTextView", "tap \"Metals\"", OnDevice.WaitFor("TextView \"XAUUSD\"")]);
