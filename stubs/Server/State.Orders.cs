@@ -170,7 +170,7 @@ namespace Server
                             outcome.Events.Add(cancelled);
                             return outcome;
                         }
-                        outcome.Events.AddRange(Fill(account, symbol, order, price, now, ProtoDealType.Buy, deals, accepted.Position.PositionId));
+                        outcome.Events.AddRange(Fill(account, symbol, order, price, now, buy ? ProtoDealType.Buy : ProtoDealType.Sell, deals, accepted.Position.PositionId));
                         break;
                     }
                     case ProtoOrderType.Limit:

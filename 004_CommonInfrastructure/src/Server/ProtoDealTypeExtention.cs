@@ -14,6 +14,10 @@ namespace Common.Infrastructure.Server
                     return DealType.Buy;
                 case ProtoDealType.Sell:
                     return DealType.Sell;
+                case ProtoDealType.Stoploss:
+                    return DealType.DealIsStopLoss;
+                case ProtoDealType.Takeprofit:
+                    return DealType.DealIsTakeProfit;
                 default:
                     // Unknown server values are handed to the helper with Buy as the fallback, so
                     // new enum members do not throw here.

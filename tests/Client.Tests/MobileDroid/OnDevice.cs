@@ -40,6 +40,10 @@ namespace Client.Tests.MobileDroid
         /// <summary>Lets the app run until the screen shows <paramref name="text"/>, at most <paramref name="seconds"/> (a server's answer may be slow to come).</summary>
         public static string WaitFor(string text, int seconds = 30) => $"wait {seconds} \"{text}\"";
 
+        /// <summary>The subjects of the reports the app sent to the test run's server stand-in so far (an error report is a fault).</summary>
+        public static string Reports() => string.Concat(Directory.CreateDirectory(Path.Combine(Path.GetDirectoryName(TrustFile.Value), "reports"))
+            .GetFiles("*Subject.txt", SearchOption.AllDirectories).Select(f => File.ReadAllText(f.FullName) + "\n"));
+
         /// <summary>A new app-data folder (a new install); removed when the test run ends.</summary>
         public static string NewInstall()
         {

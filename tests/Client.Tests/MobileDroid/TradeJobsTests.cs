@@ -28,13 +28,21 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("size_text_view TextView \"40k\"", screen);
         }
 
+        /// <summary>trade32's 10k buy gets a take profit 500 pips up; then a 1k buy is placed on the ticket with its take profit 1 pip
+        /// up and its stop loss 1 pip down (from -20 by the + button: the field refuses a typed "-"), which is the bid it fills
+        /// at: the server soon closes it by one of them, and the app reads the closing deal's type with no error report.</summary>
         [Fact]
-        public void J32_SetTakeProfit_TheServerAcceptsIt()
+        public void J32_SetTakeProfit_TheServerAcceptsIt_AndClosesAPositionByItsProtection()
         {
             var transcript = OnDevice.Run([.. OpenPosition("trade32"), "tap main_screen_tab_layout#1", OnDevice.WaitFor("\"Take Profit\" [ ]"), "tap isEnableCheckBox", "wait 1",
-                "type incrementableNumericControl 500", OnDevice.WaitFor("ProfitTextView TextView \"USD 500.00\""), "tap layout_sticky_button", OnDevice.WaitFor("Set Take Profit For Position")]);
+                "type incrementableNumericControl 500", OnDevice.WaitFor("ProfitTextView TextView \"USD 500.00\""), "tap layout_sticky_button", OnDevice.WaitFor("Set Take Profit For Position"),
+                "back", "tap DecoratedTabLayout#0", "tap SparkWatchlistItem_BuyButton#1", OnDevice.WaitFor("\"Stop Loss\" [x]"),
+                "tap isEnableCheckBox", "type incrementableNumericControl 1", .. Enumerable.Repeat("touch incrementButton#1 5 5", 19),
+                "tap NewMarketOrderFragmentPlaceButton", OnDevice.WaitFor("Was Triggered Order Filled At", 180), "wait 2"]);
 
             Assert.Matches("Your Request To Set Take Profit For Position With Id \\d+ Was Successfully Placed", transcript);
+            Assert.Matches("The (Stop Loss|Take Profit) Of Position With ID \\d+ Was Triggered", transcript);
+            Assert.DoesNotContain("ProtoDealType", OnDevice.Reports());
         }
 
         /// <summary>trade32d's 10k buy is touched (selected) on the daily chart and its take-profit line dragged up to the top; the
