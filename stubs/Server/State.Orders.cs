@@ -522,7 +522,8 @@ namespace Server
                 {
                     EntryPrice = (double)position.EntryPrice, Profit = Scaled(profit, digits), Swap = 0, Commission = 0,
                     Balance = Scaled(balance, digits), BalanceVersion = version, ClosedVolume = (long)(closedVolume * 100),
-                    QuoteToDepositConversionRate = (double)rate, NetProfit = Scaled(profit, digits), MoneyDigits = (uint)digits
+                    QuoteToDepositConversionRate = (double)rate, NetProfit = Scaled(profit, digits), MoneyDigits = (uint)digits,
+                    OffsetDealTimestamp = Ms(position.Opened)
                 };
                 if (position.StopLoss is { } sl) closed.StopLoss = (double)sl;
                 if (position.TakeProfit is { } tp) closed.TakeProfit = (double)tp;
@@ -538,6 +539,7 @@ namespace Server
                     position.StopLoss = null;
                     position.TakeProfit = null;
                     position.OpeningDealId = dealId;
+                    position.Opened = now;
                 }
             }
             position.Updated = now;

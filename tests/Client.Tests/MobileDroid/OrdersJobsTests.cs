@@ -104,14 +104,17 @@ namespace Client.Tests.MobileDroid
             Assert.DoesNotContain("TextViewOrdersSymbolName", OnDevice.LastScreen(transcript));
         }
 
+        /// <summary>The closed position (opened on 13/12/2026 at 08:00, data.json) is then in History with its opening time.</summary>
         [Fact]
         public void J33_ClosePosition_AfterConfirmingItIsGone()
         {
-            var screen = Run([.. SignIn("trade33"), "tap DecoratedTabLayout#1", "wait 2", "tap close_button_imageview#1", "wait 1",
-                "tap ButtonOk", OnDevice.WaitFor("Was Filled")]);
+            var transcript = OnDevice.Run([.. SignIn("trade33"), "tap DecoratedTabLayout#1", "wait 2", "tap close_button_imageview#1", "wait 1",
+                "tap ButtonOk", OnDevice.WaitFor("Was Filled"), "tap DecoratedTabLayout#4", OnDevice.WaitFor("text_history_opening_time TextView")]);
+            var screen = OnDevice.LastScreen(transcript[..transcript.IndexOf("> tap DecoratedTabLayout#4", StringComparison.Ordinal)]);
 
             Assert.Contains("Your Request To Close Position 10k Of EURUSD Was Filled", screen);
             Assert.DoesNotContain("size_text_view", screen);
+            Assert.Contains("text_history_opening_time TextView \"13/12/2026 08:00:00.000\"", OnDevice.LastScreen(transcript));
         }
 
         [Fact]
