@@ -703,7 +703,8 @@ namespace Server
             return needed > free ? $"The order needs {needed:0.##} {account.Currency} of margin, {free:0.##} is free" : null;
         }
 
-        private decimal Margin(Account account, Symbol symbol, decimal volume, decimal price) =>
+        /// <summary>The margin a volume of the symbol takes at the price: volume x price (in the account's currency) / leverage.</summary>
+        public decimal Margin(Account account, Symbol symbol, decimal volume, decimal price) =>
             Math.Round(volume * price * ConversionRate(symbol.QuoteAsset, account.Currency, DateTime.UtcNow) / Math.Max(1, account.Leverage),
                 MoneyDigitsOf(account));
 

@@ -4,9 +4,9 @@ namespace Server
 {
     /// <summary>
     /// Trading (see State.Orders.cs): new orders, closing positions, cancelling and amending orders, amending a position's
-    /// protection, the list of positions and orders. A request's reply is its first execution event (or a
-    /// ProtoOrderErrorEvent by the server's rules); the fills, margin changes and the trader's new balance follow as
-    /// events, also to the account's other connections.
+    /// protection, the list of positions and orders, the margin orders would take (State.Margin). A request's reply is
+    /// its first execution event (or a ProtoOrderErrorEvent by the server's rules); the fills, margin changes and the
+    /// trader's new balance follow as events, also to the account's other connections.
     /// </summary>
     public sealed partial class TradingConversation
     {
@@ -40,6 +40,19 @@ namespace Server
                 case ProtoAmendPositionStopLossTakeProfitReq amendPosition:
                     outcome = State.AmendPosition(_account, amendPosition);
                     break;
+                case ProtoCalculateExpectedMarginReq expected:
+                    var symbol = State.SymbolById(expected.SymbolId);
+                    var quote = State.QuoteOf(expected.SymbolId);
+                    var digits = State.AssetNamed(_account.Currency)?.Digits ?? 2;
+                    var margins = new ProtoCalculateExpectedMarginRes { MoneyDigits = (uint)digits };
+                    margins.Margin.AddRange(symbol == null ? [] : expected.Volume.Select(volume => new ProtoExpectedMargin
+                    {
+                        Volume = volume,
+                        BuyMargin = Scaled(State.Margin(_account, symbol, volume / 100m, quote.Ask), digits),
+                        SellMargin = Scaled(State.Margin(_account, symbol, volume / 100m, quote.Bid), digits)
+                    }));
+                    Connection.Send(margins, id);
+                    return true;
                 default:
                     return false;
             }

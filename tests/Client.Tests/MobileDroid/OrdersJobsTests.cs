@@ -12,13 +12,16 @@ namespace Client.Tests.MobileDroid
 
         private static string Run(params string[] commands) => OnDevice.LastScreen(OnDevice.Run(commands));
 
+        /// <summary>The ticket shows the margin of its 1k at the walk's EURUSD (about 1.10) and the account's leverage of 100.</summary>
         [Fact]
         public void J27_MarketOrderTicket_PlacesTheOrderAndThePositionShows()
         {
-            var screen = Run([.. SignIn("trade27"), "tap SparkWatchlistItem_BuyButton#1", "wait 3",
+            var transcript = OnDevice.Run([.. SignIn("trade27"), "tap SparkWatchlistItem_BuyButton#1", OnDevice.WaitFor("Volume Est Buy Margin USD"),
                 "tap NewMarketOrderFragmentPlaceButton", "wait 2", "tap DecoratedTabLayout#1",
                 OnDevice.WaitFor("size_text_view TextView \"1k\"")]);
 
+            Assert.Matches("ExpectedMarginTextView TextView \"Volume Est Buy Margin USD\u00a01[01]\\.\\d\\d\"", transcript);
+            var screen = OnDevice.LastScreen(transcript);
             Assert.Contains("symbol_name_text_view TextView \"EURUSD\"", screen);
             Assert.Contains("size_text_view TextView \"1k\"", screen);
         }
