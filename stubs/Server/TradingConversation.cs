@@ -145,7 +145,7 @@ namespace Server
             var asset = State.AssetNamed(account.Currency);
             var digits = asset?.Digits ?? 2;
             var user = State.Data.Users.FirstOrDefault(u => u.UserId == account.UserId);
-            return new ProtoTrader
+            var trader = new ProtoTrader
             {
                 TraderId = account.TraderId,
                 Login = account.Login,
@@ -171,6 +171,11 @@ namespace Server
                 MoneyDigits = (uint)digits,
                 SendOwnStatement = State.SendsStatements(account.Login)
             };
+            if (State.HistoryOf(account).Bonuses.LastOrDefault() is { } bonus)
+            {
+                trader.ManagerBonus = Scaled(bonus.BonusAfter, digits);
+            }
+            return trader;
         }
 
         private static string Md5(string text) =>

@@ -10,18 +10,24 @@ namespace Client.Tests.MobileDroid
     /// </summary>
     public class HistoryJobsTests
     {
+        /// <summary>The Bonuses tab shows only for an account with a bonus (transactions@'s welcome bonus of 150).</summary>
         [Fact]
-        public void J38_Transactions_ListTheDepositAndTheWithdrawal()
+        public void J38_TransactionsAndBonuses_ListTheDepositTheWithdrawalAndTheBonus()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run([
+            var transcript = OnDevice.Run([
                 .. OnDevice.SignIn("transactions@example.com", "history1234"),
                 "tap DecoratedTabLayout#5",
-                OnDevice.WaitFor("Withdrawal to bank")
-            ]));
+                OnDevice.WaitFor("Withdrawal to bank"),
+                "tap DecoratedTabLayout#6",
+                OnDevice.WaitFor("Welcome bonus")
+            ]);
 
-            Assert.Contains("First deposit", screen);
-            Assert.Contains("\"-2000.00\"", screen);
-            Assert.Contains("Withdrawal to bank", screen);
+            Assert.Contains("First deposit", transcript);
+            Assert.Contains("\"-2000.00\"", transcript);
+            Assert.Contains("Withdrawal to bank", transcript);
+            var bonuses = OnDevice.LastScreen(transcript);
+            Assert.Contains("externalNoteTextView TextView \"Welcome bonus\"", bonuses);
+            Assert.Contains("totalBonusTextView TextView \"USD\u00a0150.00\"", bonuses);
         }
 
         [Fact]
