@@ -143,7 +143,7 @@ namespace Server
             }
             foreach (var closing in history.Deals.Where(d => d.Closing).ToList())
             {
-                var deal = TradingConversation.Deal(closing, digits);
+                var deal = TradingConversation.Deal(closing, digits, State.BaseToUsd(closing));
                 deal.ClosePositionDetail.NetProfit = deal.ClosePositionDetail.Profit;
                 yield return (closing.Time, ProtoBlotterItemType.ItemPositionClosedByUser, new ProtoCSBlotterExecutionEvent
                 {

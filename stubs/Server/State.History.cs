@@ -96,6 +96,9 @@ namespace Server
             return inverse != null ? 1m / QuoteAt(inverse.SymbolId, time).Ask : 1m;
         }
 
+        /// <summary>The rate that turns the deal's base asset into US dollars at the deal's moment.</summary>
+        public decimal BaseToUsd(HistoryDeal deal) => ConversionRate(SymbolById(deal.SymbolId)?.BaseAsset, "USD", deal.Time);
+
         private AccountHistory BuildHistory(Account account)
         {
             var history = new AccountHistory { MoneyDigits = AssetNamed(account.Currency)?.Digits ?? 2 };

@@ -558,7 +558,7 @@ namespace Server
                 FilledVolume = (long)(order.Volume * 100), SymbolId = symbol.SymbolId, CreateTimestamp = Ms(order.Created),
                 ExecutionTimestamp = Ms(now), UtcLastUpdateTimestamp = Ms(now), ExecutionPrice = (double)price,
                 TradeSide = order.Buy ? ProtoTradeSide.Buy : ProtoTradeSide.Sell, DealStatus = ProtoDealStatus.Filled,
-                DealType = dealType, Commission = 0, BaseToUsdConversionRate = 1, MoneyDigits = (uint)digits,
+                DealType = dealType, Commission = 0, BaseToUsdConversionRate = (double)ConversionRate(symbol.BaseAsset, "USD", now), MoneyDigits = (uint)digits,
                 ClosePositionDetail = closed, LotSize = symbol.LotSize * 100, Label = order.Label ?? "", Comment = order.Comment ?? "",
                 Channel = order.Channel ?? ""
             };

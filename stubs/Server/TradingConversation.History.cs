@@ -20,7 +20,7 @@ namespace Server
                     response.Deal.AddRange(history.Deals
                         .Where(d => d.Closing && InRange(d.Time, dealList.FromTimestamp, dealList.ToTimestamp))
                         .Select(d => LightDeal(d, history.MoneyDigits,
-                            history.Deals.FirstOrDefault(o => o.DealId == d.OffsetDealId)?.Time ?? d.Time)));
+                            history.Deals.FirstOrDefault(o => o.DealId == d.OffsetDealId)?.Time ?? d.Time, State.BaseToUsd(d))));
                     Connection.Send(response, id);
                     return true;
                 }
@@ -30,7 +30,7 @@ namespace Server
                     var deal = history.Deals.FirstOrDefault(d => d.DealId == getDeal.DealId);
                     Connection.Send(deal == null
                         ? Error("ENTITY_NOT_FOUND", $"No deal {getDeal.DealId}")
-                        : new ProtoTraderGetDealRes { Deal = Deal(deal, history.MoneyDigits) }, id);
+                        : new ProtoTraderGetDealRes { Deal = Deal(deal, history.MoneyDigits, State.BaseToUsd(deal)) }, id);
                     return true;
                 }
                 case ProtoPositionDetailsReq details:
@@ -65,7 +65,7 @@ namespace Server
                             }
                         }
                     };
-                    response.Deal.AddRange(deals.Select(d => Deal(d, history.MoneyDigits)));
+                    response.Deal.AddRange(deals.Select(d => Deal(d, history.MoneyDigits, State.BaseToUsd(d))));
                     Connection.Send(response, id);
                     return true;
                 }
@@ -163,7 +163,7 @@ namespace Server
         /// <summary>A volume in the server's units (cents of the base asset).</summary>
         internal static long Cents(decimal units) => (long)decimal.Round(units * 100m);
 
-        internal static ProtoLightClosingDeal LightDeal(HistoryDeal deal, int digits, DateTime opened)
+        internal static ProtoLightClosingDeal LightDeal(HistoryDeal deal, int digits, DateTime opened, decimal baseToUsd)
         {
             var light = new ProtoLightClosingDeal
             {
@@ -179,6 +179,7 @@ namespace Server
                 TradeSide = deal.Buy ? ProtoTradeSide.Buy : ProtoTradeSide.Sell,
                 DealStatus = ProtoDealStatus.Filled,
                 DealType = deal.Buy ? ProtoDealType.Buy : ProtoDealType.Sell,
+                BaseToUsdConversionRate = (double)baseToUsd,
                 PriceSnapshotId = deal.DealId,
                 MoneyDigits = (uint)digits,
                 ClosePositionDetail = new ProtoLightClosePositionDetail
@@ -202,7 +203,7 @@ namespace Server
             return light;
         }
 
-        internal static ProtoDeal Deal(HistoryDeal deal, int digits) => new()
+        internal static ProtoDeal Deal(HistoryDeal deal, int digits, decimal baseToUsd) => new()
         {
             DealId = deal.DealId,
             OrderId = deal.DealId,
@@ -217,6 +218,7 @@ namespace Server
             TradeSide = deal.Buy ? ProtoTradeSide.Buy : ProtoTradeSide.Sell,
             DealStatus = ProtoDealStatus.Filled,
             DealType = deal.Buy ? ProtoDealType.Buy : ProtoDealType.Sell,
+            BaseToUsdConversionRate = (double)baseToUsd,
             PriceSnapshotId = deal.DealId,
             MoneyDigits = (uint)digits,
             ClosePositionDetail = deal.Closing

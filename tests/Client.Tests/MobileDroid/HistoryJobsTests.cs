@@ -40,6 +40,8 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("v_toolbar_title TextView \"DID 3006061004\"", screen);
             Assert.Contains("offsettedDealIdHyperlink HyperlinkView \"DID 3006061003\"", screen);
             Assert.Contains("\"03/12/2026 10:00:00.000 (UTC+0)\"", screen);
+            // 10 XAU closed at the walk's 2279.63: its closing and filled volume in US dollars.
+            Assert.Contains("\"USD\u00a022\u00a0796.30\"", screen);
         }
 
         [Fact]
