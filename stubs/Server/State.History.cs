@@ -183,7 +183,10 @@ namespace Server
             }
         }
 
-        /// <summary>The user's feed, oldest first; ids follow time, so a later item has a larger id.</summary>
+        /// <summary>
+        /// The user's feed, oldest first. An item's id is made from its time (milliseconds, then its place among items of
+        /// the same moment), so it keeps its id for good and a later item has a larger id.
+        /// </summary>
         public List<FeedItem> FeedOf(User user, Func<Account, AccountHistory, IEnumerable<(DateTime Time, Mobile.Protobuf.Blotter.ProtoBlotterItemType Type, object Payload)>> itemsOf,
             IEnumerable<(DateTime Time, Mobile.Protobuf.Blotter.ProtoBlotterItemType Type, object Payload)> userItems = null)
         {
@@ -191,7 +194,8 @@ namespace Server
                 .SelectMany(a => itemsOf(a, HistoryOf(a)).Select(i => (i.Time, Login: a.Login, i.Type, i.Payload)))
                 .Concat((userItems ?? []).Select(i => (i.Time, Login: 0L, i.Type, i.Payload)))
                 .OrderBy(i => i.Time).ThenBy(i => i.Login).ToList();
-            return raw.Select((i, index) => new FeedItem(index + 1, i.Time, i.Login, i.Type, i.Payload)).ToList();
+            return raw.Select((i, index) => new FeedItem(Ms(i.Time) * 100 + raw.Take(index).Count(o => o.Time == i.Time),
+                i.Time, i.Login, i.Type, i.Payload)).ToList();
         }
     }
 }

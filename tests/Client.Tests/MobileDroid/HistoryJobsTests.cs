@@ -44,13 +44,18 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("\"USD\u00a022\u00a0796.30\"", screen);
         }
 
+        /// <summary>A deposit made once the feed is loaded joins it (it ended the app when it took a calendar item's id); the feed
+        /// is seen again after signing in again, as the funds screen has no way back to it.</summary>
         [Fact]
-        public void J39_EventsFeed_ShowsTheAccountsEventsNewestFirst()
+        public void J39_EventsFeed_ShowsTheAccountsEventsNewestFirst_ANewDepositFirst()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run(["wait 3", .. OnDevice.SignIn("events@example.com", "history1234"),
-                "tap BlotterAppMenuItem", OnDevice.WaitFor("Account Created")]));
+            var screen = OnDevice.LastScreen(OnDevice.Run(["wait 3", .. OnDevice.SignIn("events@example.com", "history1234"), "tap BlotterAppMenuItem",
+                OnDevice.WaitFor("Account Created"), "tap \"Navigate up\"", "tap \"Deposit Menu Title\"", "type numericEditText 250",
+                "tap submitButton", OnDevice.WaitFor("Deposited To Your Demo Account"), "tap \"Navigate up\"", "tap \"Log out\"",
+                .. OnDevice.SignInAgain("events@example.com", "history1234"), "tap BlotterAppMenuItem", OnDevice.WaitFor("Account Created")]));
 
-            Assert.Matches(new Regex("GBPUSD Position Closed(.|\\n)*Deposit Successful(.|\\n)*Account Created"), screen);
+            Assert.Matches(new Regex("Deposit Successful(.|\\n)*GBPUSD Position Closed(.|\\n)*Deposit Successful(.|\\n)*Account Created"), screen);
+            Assert.DoesNotContain("Loading More Events", screen);
         }
 
         [Fact]
