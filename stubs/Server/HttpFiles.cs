@@ -11,7 +11,8 @@ namespace Server
     /// <summary>
     /// The HTTP side, at the addresses the settings file names: the proxy list (022 ProxyListDownloader, shape
     /// JsonProxyCloudConfiguration) and the maintenance period (013 MaintenancePeriodJsonDownloader, shape
-    /// MaintenancePeriodInfo), both written from the project's own JSON classes. Anything else is 404.
+    /// MaintenancePeriodInfo), both written from the project's own JSON classes; the app's error and troubleshooting
+    /// reports, posted to their addresses, are kept. Anything else is 404.
     /// </summary>
     public sealed class HttpFiles : IDisposable
     {
@@ -59,8 +60,8 @@ namespace Server
         }
 
         /// <summary>
-        /// An error report of the app (a multipart form: subject, description, the app's log and state as zip files):
-        /// its subject goes to the log, each part to a file of the reports folder, where a run reads what went wrong.
+        /// An error or troubleshooting report of the app (a multipart form: subject, description, the app's log and state as
+        /// zip files): its subject goes to the log, each part to a file of the reports folder, where a run reads what went wrong.
         /// </summary>
         private string KeepReport(HttpListenerRequest request)
         {
@@ -97,7 +98,7 @@ namespace Server
             {
                 body = Maintenance();
             }
-            else if (context.Request.HttpMethod == "POST" && path == _settings.ReportUrl?.AbsolutePath)
+            else if (context.Request.HttpMethod == "POST" && (path == _settings.ReportUrl?.AbsolutePath || path == _settings.TroubleshootingUrl?.AbsolutePath))
             {
                 body = KeepReport(context.Request);
             }

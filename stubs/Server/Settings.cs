@@ -17,6 +17,8 @@ namespace Server
         public Uri MaintenanceUrl { get; private init; }
         /// <summary>Where the app posts its error reports (CBraltarUrl).</summary>
         public Uri ReportUrl { get; private init; }
+        /// <summary>Where the app posts the troubleshooting report the user asks to send (CBraltarTroubleshootingUrl).</summary>
+        public Uri TroubleshootingUrl { get; private init; }
         public string PlantId { get; private init; }
         public string ApplicationId { get; private init; }
         public string BrokerName { get; private init; }
@@ -36,11 +38,12 @@ namespace Server
                 ProxyListUrl = new Uri((string)json["ProxyListUrl"]),
                 MaintenanceUrl = new Uri((string)json["MaintenanceUrl"]),
                 ReportUrl = new Uri((string)json["CBraltarUrl"]),
+                TroubleshootingUrl = new Uri((string)json["CBraltarTroubleshootingUrl"]),
                 PlantId = (string)json["PlantId"],
                 ApplicationId = (string)json["ApplicationId"],
                 BrokerName = (string)json["ImmutableSimplifiedBrokerName"]
             };
-            foreach (var uri in new[] { settings.ProxyListUrl, settings.MaintenanceUrl, settings.ReportUrl })
+            foreach (var uri in new[] { settings.ProxyListUrl, settings.MaintenanceUrl, settings.ReportUrl, settings.TroubleshootingUrl })
             {
                 if (!IPAddress.IsLoopback(address) || !IsLoopback(uri.Host))
                 {

@@ -56,13 +56,15 @@ namespace Client.Tests.MobileDroid
                 OnDevice.LastScreen(transcript));
         }
 
+        /// <summary>Submitting posts the report to the settings' troubleshooting address, where the server stand-in keeps it.</summary>
         [Fact]
         public void J70_SevenTapsOnTheLogo_AskToSendTheTroubleshootingReport()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run(new[] { "wait 3" }.Concat(Enumerable.Repeat("tap LogoImageView", 7)).ToArray()));
+            var transcript = OnDevice.Run(new[] { "wait 3" }.Concat(Enumerable.Repeat("tap LogoImageView", 7)).Concat(new[] { "tap ButtonOk", "wait 3" }).ToArray());
 
-            Assert.Contains("Title TextView \"Troubleshooting Title\"", screen);
-            Assert.Contains("ButtonOk Button \"Troubleshooting Submit\"", screen);
+            Assert.Contains("Title TextView \"Troubleshooting Title\"", transcript);
+            Assert.Contains("ButtonOk Button \"Troubleshooting Submit\"", transcript);
+            Assert.Contains("Troubleshooting information", OnDevice.Reports());
         }
 
         [Fact]
