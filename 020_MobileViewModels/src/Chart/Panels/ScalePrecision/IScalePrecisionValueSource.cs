@@ -2,7 +2,7 @@ using Common.Domain.ValueSources;
 
 namespace Mobile.ViewModels.Chart.Panels.ScalePrecision
 {
-    public interface IScalePrecisionValueSource : IValueSource<int>
+    public interface IScalePrecisionValueSource : IValueSource<int>, IDisposable
     {
     }
 }
