@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Accumulative Swing Index", IsOverlay = false)]
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("ASI")]
+    [System.Runtime.InteropServices.Guid("4a27b7d2-0e80-4ee0-a4bd-e464b0808324")]
     public class AccumulativeSwingIndexIndicator : Indicator, AccumulativeSwingIndex
     {
         [Parameter("Limit Move Value", DefaultValue = 12, MinValue = 1)]

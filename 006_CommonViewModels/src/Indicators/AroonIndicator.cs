@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Aroon", IsOverlay = false)]
     [Group(IndicatorGroupType.Trend)]
     [ShortName("Aroon")]
+    [System.Runtime.InteropServices.Guid("ddaf45d2-b867-4f5c-97e3-5bf49c52f5c4")]
     public class AroonIndicator : Indicator, Aroon
     {
         [Parameter("Periods", DefaultValue = 25, MinValue = 1)]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Average True Range", IsOverlay = false)]
     [Group(IndicatorGroupType.Volatility)]
     [ShortName("ATR")]
+    [System.Runtime.InteropServices.Guid("19450319-3e37-413c-93ec-6504cfe596d3")]
     public class AverageTrueRangeIndicator : Indicator, AverageTrueRange
     {
         [Parameter("Periods", DefaultValue = 14, MinValue = 1)]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Bollinger Bands", IsOverlay = true)]
     [Group(IndicatorGroupType.Volatility)]
     [ShortName("BB")]
+    [System.Runtime.InteropServices.Guid("8eceeb8d-8b0d-480c-b67c-1c58d4f1b3d5")]
     public class BollingerBandsIndicator : Indicator, BollingerBands
     {
         [Parameter("Source")]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Chaikin Money Flow", IsOverlay = false)]
     [Group(IndicatorGroupType.Volume)]
     [ShortName("CMF")]
+    [System.Runtime.InteropServices.Guid("e9d87037-33c4-432e-920e-5860cd5aa31d")]
     public class ChaikinMoneyFlowIndicator : Indicator, ChaikinMoneyFlow
     {
         [Parameter("Periods", DefaultValue = 21, MinValue = 1)]

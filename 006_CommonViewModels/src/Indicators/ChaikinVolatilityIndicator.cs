@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Chaikin Volatility", IsOverlay = false)]
     [Group(IndicatorGroupType.Volatility)]
     [ShortName("CV")]
+    [System.Runtime.InteropServices.Guid("4c713202-4fad-473e-9e5e-27d18ca254e6")]
     public class ChaikinVolatilityIndicator : Indicator, ChaikinVolatility
     {
         [Parameter("Periods", DefaultValue = 14, MinValue = 1)]

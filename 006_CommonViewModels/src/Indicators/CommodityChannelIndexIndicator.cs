@@ -12,6 +12,7 @@ namespace Common.Indicators
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("CCI")]
     [Levels(-100, 100)]
+    [System.Runtime.InteropServices.Guid("8217369b-ac25-4780-8e4a-8a868f005fde")]
     public class CommodityChannelIndexIndicator : Indicator, CommodityChannelIndex
     {
         [Parameter("Periods", DefaultValue = 20, MinValue = 1)]

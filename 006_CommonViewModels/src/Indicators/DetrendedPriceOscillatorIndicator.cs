@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Detrended Price Oscillator", IsOverlay = false)]
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("DPO")]
+    [System.Runtime.InteropServices.Guid("7ac9d40f-e72c-42d1-a0d5-d82c602124ac")]
     public class DetrendedPriceOscillatorIndicator : Indicator, DetrendedPriceOscillator
     {
         [Parameter("Source")]

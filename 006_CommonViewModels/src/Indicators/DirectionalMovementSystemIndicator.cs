@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Directional Movement System", IsOverlay = false)]
     [Group(IndicatorGroupType.Trend)]
     [ShortName("DMS")]
+    [System.Runtime.InteropServices.Guid("684898ff-c42e-47ea-8760-84a037b72ea7")]
     public class DirectionalMovementSystemIndicator : Indicator, DirectionalMovementSystem
     {
         [Parameter("Periods", DefaultValue = 14, MinValue = 1)]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Donchian Channel", IsOverlay = true)]
     [Group(IndicatorGroupType.Volatility)]
     [ShortName("DC")]
+    [System.Runtime.InteropServices.Guid("bec72b13-9a60-4388-8f37-4f91686531bf")]
     public class DonchianChannelIndicator : Indicator, DonchianChannel
     {
         [Parameter("Periods", DefaultValue = 20, MinValue = 1)]

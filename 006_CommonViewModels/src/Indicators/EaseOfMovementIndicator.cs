@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Ease of Movement", IsOverlay = false)]
     [Group(IndicatorGroupType.Volume)]
     [ShortName("EMV")]
+    [System.Runtime.InteropServices.Guid("a302fcf1-cf53-4298-9f6b-5e1f86314a69")]
     public class EaseOfMovementIndicator : Indicator, EaseOfMovement
     {
         [Parameter("Periods", DefaultValue = 14, MinValue = 1)]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Exponential Moving Average", IsOverlay = true)]
     [Group(IndicatorGroupType.Trend)]
     [ShortName("EMA")]
+    [System.Runtime.InteropServices.Guid("bf6f79b1-1e01-4346-b791-7f228ab35164")]
     public class ExponentialMovingAverageIndicator : Indicator, ExponentialMovingAverage
     {
         [Parameter("Source")]

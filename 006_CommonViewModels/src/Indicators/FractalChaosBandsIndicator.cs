@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Fractal Chaos Bands", IsOverlay = true)]
     [Group(IndicatorGroupType.Overlays)]
     [ShortName("FCB")]
+    [System.Runtime.InteropServices.Guid("6ba25916-4f0c-497b-9019-2ed471dbfe6a")]
     public class FractalChaosBandsIndicator : Indicator, FractalChaosBands
     {
         [Output("High")]

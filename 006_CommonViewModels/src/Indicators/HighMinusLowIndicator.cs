@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("High Minus Low", IsOverlay = false)]
     [Group(IndicatorGroupType.Volatility)]
     [ShortName("HML")]
+    [System.Runtime.InteropServices.Guid("d840a6c5-a08c-41cd-950c-c0b8cd80efe6")]
     public class HighMinusLowIndicator : Indicator, HighMinusLow
     {
         [Output("Main")]

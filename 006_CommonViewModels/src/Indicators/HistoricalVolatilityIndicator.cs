@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Historical Volatility", IsOverlay = false)]
     [Group(IndicatorGroupType.Volatility)]
     [ShortName("HV")]
+    [System.Runtime.InteropServices.Guid("8960890c-636c-486c-ae82-270f0c3540fc")]
     public class HistoricalVolatilityIndicator : Indicator, HistoricalVolatility
     {
         [Parameter("Source")]

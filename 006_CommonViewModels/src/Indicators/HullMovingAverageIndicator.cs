@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Hull Moving Average", IsOverlay = true)]
     [Group(IndicatorGroupType.Trend)]
     [ShortName("HMA")]
+    [System.Runtime.InteropServices.Guid("3efe6ed0-fd94-4b86-bd9c-2a99eef1c006")]
     public class HullMovingAverageIndicator : Indicator, HullMovingAverage
     {
         [Parameter("Source")]

@@ -12,6 +12,7 @@ namespace Common.Indicators
     [Group(IndicatorGroupType.Trend)]
     [ShortName("Ichimoku")]
     [Cloud("Senkou Span A", "Senkou Span B")]
+    [System.Runtime.InteropServices.Guid("73499676-344f-414e-8349-54d5a7bdc1b4")]
     public class IchimokuKinkoHyoIndicator : Indicator, IchimokuKinkoHyo
     {
         [Parameter("Tenkan Sen Periods", DefaultValue = 9, MinValue = 1)]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Keltner Channels", IsOverlay = true)]
     [Group(IndicatorGroupType.Volatility)]
     [ShortName("KC")]
+    [System.Runtime.InteropServices.Guid("80a7fdca-bf8d-432d-800c-e7937ef236f4")]
     public class KeltnerChannelsIndicator : Indicator, KeltnerChannels
     {
         [Parameter("MA Period", DefaultValue = 20, MinValue = 1)]

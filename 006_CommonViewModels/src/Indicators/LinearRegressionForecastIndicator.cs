@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Linear Regression Forecast", IsOverlay = true)]
     [Group(IndicatorGroupType.Trend)]
     [ShortName("LRF")]
+    [System.Runtime.InteropServices.Guid("29831555-9242-4d71-be7d-7a1a5ca0a74b")]
     public class LinearRegressionForecastIndicator : Indicator, LinearRegressionForecast
     {
         [Parameter("Source")]

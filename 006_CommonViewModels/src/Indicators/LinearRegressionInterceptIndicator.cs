@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Linear Regression Intercept", IsOverlay = false)]
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("LRI")]
+    [System.Runtime.InteropServices.Guid("9fc1d190-8204-45e1-8285-b7425e9a2969")]
     public class LinearRegressionInterceptIndicator : Indicator, LinearRegressionIntercept
     {
         [Parameter("Source")]

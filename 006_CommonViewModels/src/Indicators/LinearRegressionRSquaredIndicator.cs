@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Linear Regression R Squared", IsOverlay = false)]
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("LRR2")]
+    [System.Runtime.InteropServices.Guid("d6aa090e-612f-46b6-9355-ff41d2972790")]
     public class LinearRegressionRSquaredIndicator : Indicator, LinearRegressionRSquared
     {
         [Parameter("Source")]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Linear Regression Slope", IsOverlay = false)]
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("LRS")]
+    [System.Runtime.InteropServices.Guid("0d5c74ad-bfd4-493c-86f1-2c46bc371dd8")]
     public class LinearRegressionSlopeIndicator : Indicator, LinearRegressionSlope
     {
         [Parameter("Source")]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("MACD Crossover", IsOverlay = false)]
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("MACD")]
+    [System.Runtime.InteropServices.Guid("66ea044e-f371-4597-8228-4c99c9841f1a")]
     public class MacdCrossOverIndicator : Indicator, MacdCrossOver
     {
         [Parameter("Source")]

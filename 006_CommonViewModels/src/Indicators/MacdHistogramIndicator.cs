@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("MACD Histogram", IsOverlay = false)]
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("MACD")]
+    [System.Runtime.InteropServices.Guid("9bcb857c-e03c-48a4-b22d-9919f9112b38")]
     public class MacdHistogramIndicator : Indicator, MacdHistogram
     {
         [Parameter("Source")]

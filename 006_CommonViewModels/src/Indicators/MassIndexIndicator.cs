@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Mass Index", IsOverlay = false)]
     [Group(IndicatorGroupType.Volatility)]
     [ShortName("MI")]
+    [System.Runtime.InteropServices.Guid("c00c972f-492e-4fe2-9ec2-ac9f5c6f38d1")]
     public class MassIndexIndicator : Indicator, MassIndex
     {
         [Parameter("Periods", DefaultValue = 9, MinValue = 1)]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Median Price", IsOverlay = true)]
     [Group(IndicatorGroupType.Overlays)]
     [ShortName("MP")]
+    [System.Runtime.InteropServices.Guid("f70f3ef0-1873-4ed3-a903-ace3e4734f63")]
     public class MedianPriceIndicator : Indicator, MedianPrice
     {
         [Output("Main")]

@@ -12,6 +12,7 @@ namespace Common.Indicators
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("MO")]
     [Levels(100)]
+    [System.Runtime.InteropServices.Guid("921b1203-fd07-420f-9a71-1cc032fa344a")]
     public class MomentumOscillatorIndicator : Indicator, MomentumOscillator
     {
         [Parameter("Source")]

@@ -12,6 +12,7 @@ namespace Common.Indicators
     [Group(IndicatorGroupType.Volume)]
     [ShortName("MFI")]
     [Levels(20, 80)]
+    [System.Runtime.InteropServices.Guid("6e1f63bf-dc57-48b9-a444-dee09335a0a1")]
     public class MoneyFlowIndexIndicator : Indicator, MoneyFlowIndex
     {
         [Parameter("Periods", DefaultValue = 14, MinValue = 1)]

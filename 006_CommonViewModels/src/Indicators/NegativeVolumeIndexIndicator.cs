@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Negative Volume Index", IsOverlay = false)]
     [Group(IndicatorGroupType.Volume)]
     [ShortName("NVI")]
+    [System.Runtime.InteropServices.Guid("4902cd8f-016a-4807-82d9-513328239fa5")]
     public class NegativeVolumeIndexIndicator : Indicator, NegativeVolumeIndex
     {
         [Parameter("Source")]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("On Balance Volume", IsOverlay = false)]
     [Group(IndicatorGroupType.Volume)]
     [ShortName("OBV")]
+    [System.Runtime.InteropServices.Guid("8d7007a4-e81f-4435-90b8-fe84e30e1127")]
     public class OnBalanceVolumeIndicator : Indicator, OnBalanceVolume
     {
         [Parameter("Source")]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Accelerator Oscillator", IsOverlay = false)]
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("AC")]
+    [System.Runtime.InteropServices.Guid("bf55ffcb-dd21-45d0-a0f9-4e97af9d3755")]
     public class OneLineAcceleratorOscillatorIndicator : Indicator, AcceleratorOscillator
     {
         [Output("Main", IsHistogram = true)]

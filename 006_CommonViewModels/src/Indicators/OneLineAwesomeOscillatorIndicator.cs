@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Awesome Oscillator", IsOverlay = false)]
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("AO")]
+    [System.Runtime.InteropServices.Guid("cee20943-a8c1-44a8-930f-52cba4cd3cff")]
     public class OneLineAwesomeOscillatorIndicator : Indicator, AwesomeOscillator
     {
         [Output("Main", IsHistogram = true)]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Parabolic SAR", IsOverlay = true)]
     [Group(IndicatorGroupType.Trend)]
     [ShortName("PSAR")]
+    [System.Runtime.InteropServices.Guid("d054e8be-c9c7-4115-b251-ef59c1c5cbda")]
     public class ParabolicSARIndicator : Indicator, ParabolicSAR
     {
         [Parameter("Min AF", DefaultValue = 0.02, MinValue = 0, Step = 0.01)]

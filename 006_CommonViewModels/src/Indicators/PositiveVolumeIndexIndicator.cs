@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Positive Volume Index", IsOverlay = false)]
     [Group(IndicatorGroupType.Volume)]
     [ShortName("PVI")]
+    [System.Runtime.InteropServices.Guid("329cfa08-868c-4296-9622-3c110da33c4c")]
     public class PositiveVolumeIndexIndicator : Indicator, PositiveVolumeIndex
     {
         [Parameter("Source")]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Price Oscillator", IsOverlay = false)]
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("PO")]
+    [System.Runtime.InteropServices.Guid("b90e1507-0edb-40de-bc40-d19ed20569d9")]
     public class PriceOscillatorIndicator : Indicator, PriceOscillator
     {
         [Parameter("Source")]

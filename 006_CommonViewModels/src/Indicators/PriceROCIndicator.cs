@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Price Rate of Change", IsOverlay = false)]
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("ROC")]
+    [System.Runtime.InteropServices.Guid("cd2b8b27-d03d-4a9f-8fc1-9201a82c2712")]
     public class PriceROCIndicator : Indicator, PriceROC
     {
         [Parameter("Source")]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Price Volume Trend", IsOverlay = false)]
     [Group(IndicatorGroupType.Volume)]
     [ShortName("PVT")]
+    [System.Runtime.InteropServices.Guid("95f664fe-73b3-4621-ae0e-3dca6135d7d0")]
     public class PriceVolumeTrendIndicator : Indicator, PriceVolumeTrend
     {
         [Parameter("Source")]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Rainbow Oscillator", IsOverlay = false)]
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("RO")]
+    [System.Runtime.InteropServices.Guid("07feecc9-7571-4ce8-a760-cc44cac14bc1")]
     public class RainbowOscillatorIndicator : Indicator, RainbowOscillator
     {
         [Parameter("Source")]

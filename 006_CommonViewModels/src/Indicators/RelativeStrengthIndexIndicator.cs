@@ -12,6 +12,7 @@ namespace Common.Indicators
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("RSI")]
     [Levels(30, 70)]
+    [System.Runtime.InteropServices.Guid("74111d94-3dcd-46ec-a9ae-66edefa93628")]
     public class RelativeStrengthIndexIndicator : Indicator, RelativeStrengthIndex
     {
         [Parameter("Source")]

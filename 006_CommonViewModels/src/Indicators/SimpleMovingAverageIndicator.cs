@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Simple Moving Average", IsOverlay = true)]
     [Group(IndicatorGroupType.Trend)]
     [ShortName("SMA")]
+    [System.Runtime.InteropServices.Guid("f73d7d03-46be-4ca9-97b1-e3afbabbf292")]
     public class SimpleMovingAverageIndicator : Indicator, SimpleMovingAverage
     {
         [Parameter("Source")]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Standard Deviation", IsOverlay = false)]
     [Group(IndicatorGroupType.Volatility)]
     [ShortName("SD")]
+    [System.Runtime.InteropServices.Guid("00623164-74ae-4616-86f1-758065beddbb")]
     public class StandardDeviationIndicator : Indicator, StandardDeviation
     {
         [Parameter("Source")]

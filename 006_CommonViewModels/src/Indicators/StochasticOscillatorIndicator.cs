@@ -12,6 +12,7 @@ namespace Common.Indicators
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("SO")]
     [Levels(20, 80)]
+    [System.Runtime.InteropServices.Guid("5227eb65-27c2-462a-8ad8-c7aa2d3614ca")]
     public class StochasticOscillatorIndicator : Indicator, StochasticOscillator
     {
         [Parameter("%K Periods", DefaultValue = 9, MinValue = 1)]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Swing Index", IsOverlay = false)]
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("SI")]
+    [System.Runtime.InteropServices.Guid("0f5fcbf9-b12c-4b8a-b921-42424fc2d7f9")]
     public class SwingIndexIndicator : Indicator, SwingIndex
     {
         [Parameter("Limit Move Value", DefaultValue = 12, MinValue = 1)]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Time Series Moving Average", IsOverlay = true)]
     [Group(IndicatorGroupType.Trend)]
     [ShortName("TSMA")]
+    [System.Runtime.InteropServices.Guid("d41ebae3-df97-41d0-a2db-1c79dea67a69")]
     public class TimeSeriesMovingAverageIndicator : Indicator, TimeSeriesMovingAverage
     {
         [Parameter("Source")]

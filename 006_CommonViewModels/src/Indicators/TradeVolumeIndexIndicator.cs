@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Trade Volume Index", IsOverlay = false)]
     [Group(IndicatorGroupType.Volume)]
     [ShortName("TVI")]
+    [System.Runtime.InteropServices.Guid("59d91c5b-5297-46e0-aec7-47572ce700dd")]
     public class TradeVolumeIndexIndicator : Indicator, TradeVolumeIndex
     {
         [Parameter("Source")]

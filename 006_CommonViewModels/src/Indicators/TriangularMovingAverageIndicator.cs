@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Triangular Moving Average", IsOverlay = true)]
     [Group(IndicatorGroupType.Trend)]
     [ShortName("TMA")]
+    [System.Runtime.InteropServices.Guid("384abc1d-358e-4cf3-9319-b8e936a25ad2")]
     public class TriangularMovingAverageIndicator : Indicator, TriangularMovingAverage
     {
         [Parameter("Source")]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Trix", IsOverlay = false)]
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("TRIX")]
+    [System.Runtime.InteropServices.Guid("7de31c13-fddd-44af-a179-6e02bf361b17")]
     public class TrixIndicator : Indicator, Trix
     {
         [Parameter("Source")]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("True Range", IsOverlay = false)]
     [Group(IndicatorGroupType.Volatility)]
     [ShortName("TR")]
+    [System.Runtime.InteropServices.Guid("3bc3a72e-b6ca-4574-a9b5-3feeec28c4be")]
     public class TrueRangeIndicator : Indicator, TrueRange
     {
         [Output("Main")]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Typical Price", IsOverlay = true)]
     [Group(IndicatorGroupType.Overlays)]
     [ShortName("TP")]
+    [System.Runtime.InteropServices.Guid("7e5897df-93c0-4bbd-9ec9-81f11949b765")]
     public class TypicalPriceIndicator : Indicator, TypicalPrice
     {
         [Output("Main")]

@@ -12,6 +12,7 @@ namespace Common.Indicators
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("UO")]
     [Levels(30, 70)]
+    [System.Runtime.InteropServices.Guid("bebfd2cd-c57d-46b7-b52a-91e6076af275")]
     public class UltimateOscillatorIndicator : Indicator, UltimateOscillator
     {
         [Parameter("Cycle 1", DefaultValue = 7, MinValue = 1)]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Vertical Horizontal Filter", IsOverlay = false)]
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("VHF")]
+    [System.Runtime.InteropServices.Guid("9a1d3544-9a23-497c-8111-1c52194a86c4")]
     public class VerticalHorizontalFilterIndicator : Indicator, VerticalHorizontalFilter
     {
         [Parameter("Source")]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Vidya", IsOverlay = true)]
     [Group(IndicatorGroupType.Trend)]
     [ShortName("VIDYA")]
+    [System.Runtime.InteropServices.Guid("7bab1646-b9f4-47fe-980e-371e375259a5")]
     public class VidyaIndicator : Indicator, Vidya
     {
         [Parameter("Source")]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Volume Oscillator", IsOverlay = false)]
     [Group(IndicatorGroupType.Volume)]
     [ShortName("VO")]
+    [System.Runtime.InteropServices.Guid("200d3e16-0fac-481e-9b66-85c0b593ab23")]
     public class VolumeOscillatorIndicator : Indicator, VolumeOscillator
     {
         [Parameter("Short Term", DefaultValue = 9, MinValue = 1)]

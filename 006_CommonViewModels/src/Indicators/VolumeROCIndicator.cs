@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Volume Rate of Change", IsOverlay = false)]
     [Group(IndicatorGroupType.Volume)]
     [ShortName("VROC")]
+    [System.Runtime.InteropServices.Guid("9e79630f-945c-4cd3-85df-25ae9e144de8")]
     public class VolumeROCIndicator : Indicator, VolumeROC
     {
         [Parameter("Periods", DefaultValue = 14, MinValue = 1)]

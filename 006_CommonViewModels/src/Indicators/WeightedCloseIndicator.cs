@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Weighted Close", IsOverlay = true)]
     [Group(IndicatorGroupType.Overlays)]
     [ShortName("WC")]
+    [System.Runtime.InteropServices.Guid("9ce6c422-3f4c-4ce0-a99a-82005ae90f78")]
     public class WeightedCloseIndicator : Indicator, WeightedClose
     {
         [Output("Main")]

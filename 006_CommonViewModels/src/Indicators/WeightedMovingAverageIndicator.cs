@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Weighted Moving Average", IsOverlay = true)]
     [Group(IndicatorGroupType.Trend)]
     [ShortName("WMA")]
+    [System.Runtime.InteropServices.Guid("37b4703b-03d6-4784-a087-47f0d28fbcd5")]
     public class WeightedMovingAverageIndicator : Indicator, WeightedMovingAverage
     {
         [Parameter("Source")]

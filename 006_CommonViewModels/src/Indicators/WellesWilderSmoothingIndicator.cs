@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Welles Wilder Smoothing", IsOverlay = true)]
     [Group(IndicatorGroupType.Trend)]
     [ShortName("WWS")]
+    [System.Runtime.InteropServices.Guid("76ac3088-c60c-4b36-9312-c45e459f3eb1")]
     public class WellesWilderSmoothingIndicator : Indicator, WellesWilderSmoothing
     {
         [Parameter("Source")]

@@ -11,6 +11,7 @@ namespace Common.Indicators
     [Indicator("Williams Accumulation Distribution", IsOverlay = false)]
     [Group(IndicatorGroupType.Volume)]
     [ShortName("WAD")]
+    [System.Runtime.InteropServices.Guid("113e5b55-31e5-4bd2-a64b-eb00e7d73cd6")]
     public class WilliamsAccumulationDistributionIndicator : Indicator, WilliamsAccumulationDistribution
     {
         [Output("Main")]

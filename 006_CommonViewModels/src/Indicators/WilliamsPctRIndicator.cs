@@ -12,6 +12,7 @@ namespace Common.Indicators
     [Group(IndicatorGroupType.Oscillators)]
     [ShortName("%R")]
     [Levels(-80, -20)]
+    [System.Runtime.InteropServices.Guid("bae8e032-a6dd-4785-894c-52fb4a97ff5a")]
     public class WilliamsPctRIndicator : Indicator, WilliamsPctR
     {
         [Parameter("Periods", DefaultValue = 14, MinValue = 1)]
