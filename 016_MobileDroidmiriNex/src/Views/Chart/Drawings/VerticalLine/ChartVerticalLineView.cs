@@ -19,7 +19,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.VerticalLine
         public ChartVerticalLineView(Context context) : base(context)
         { }
         
-        public override InflatePriority InflatePriority { get; } = InflatePriority.High;
+        public override InflatePriority InflatePriority { get; } = InflatePriority.Immediate;
         protected override int LayoutId { get; } = Resource.Layout.view_chart_drawing_vertical_line;
 
         public bool ShowXAxisLabel
