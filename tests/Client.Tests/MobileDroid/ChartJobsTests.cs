@@ -43,6 +43,7 @@ namespace Client.Tests.MobileDroid
                 "tap ChartFramePeriodTextView", "wait 1"]));
 
             Assert.Contains("ChartFramePeriodTextView TextView \"m2\"", screen);
+            Assert.DoesNotContain("Invalid Chart Data Message", screen);
             Assert.Matches(@"flowView BindableFlowLayout\s+TextView TextView ""m1""\s+TextView TextView ""m3""\s+TextView TextView ""m15""", screen);
         }
 
@@ -56,34 +57,48 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("DistanceMeasureTimeFrameLabel TextView \"Crosshair Chart View Model Period ", screen);
         }
 
+        /// <summary>RSI (in a panel of its own) and a moving average added, RSI removed; after a restart the average comes back as itself.</summary>
         [Fact]
-        public void J43_Indicators_AddedFromTheSearchListedAndRemoved()
+        public void J43_Indicators_AddedFromTheSearchRemovedAndKeptAfterARestart()
         {
-            var transcript = Run([.. OpenChart(43), .. Tool("IndicatorImageView"), "tap searchTextView", "type search_text_view Simple",
-                "tap #0", "wait 1", "tap IndicatorImageView", "wait 1", "tap editImageView", "tap removeIndicator", "wait 1"]);
+            var install = OnDevice.NewInstall();
+            string[] add(string name) => ["tap IndicatorImageView", "tap searchTextView", $"type search_text_view {name}", "tap #0", "wait 1"];
+            var transcript = OnDevice.Run(install, [.. OpenChart(43), "tap IndicatorImageView", "tap later_button", .. add("Relative"), .. add("Simple"),
+                "tap IndicatorImageView", "wait 1", "tap editImageView", OnDevice.WaitFor("removeIndicator"), "tap removeIndicator#0", "wait 2"]);
 
             var listed = transcript[transcript.LastIndexOf("> tap editImageView", System.StringComparison.Ordinal)..];
-            Assert.Matches(@"name TextView ""Simple Moving Average""\s+parameters TextView ""\(Close, 14\)""", listed);
+            Assert.Matches(@"name TextView ""Relative Strength Index""\s+parameters TextView ""\(Close, 14\)""", listed);
             var screen = OnDevice.LastScreen(transcript);
+            Assert.DoesNotContain("Error Report Has Been Sent", transcript);
             Assert.Contains("v_toolbar_title TextView \"Indicators\"", screen);
-            Assert.DoesNotContain("Simple Moving Average", screen);
+            Assert.DoesNotContain("Relative Strength Index", screen);
+
+            var again = OnDevice.LastScreen(OnDevice.Run(install, [.. OnDevice.SignInAgain("chart43@example.com", "chart1234", OnDevice.Connected),
+                "tap SparkWatchlistItem_SparkCanvasView#1", "wait 3", "tap IndicatorImageView", "wait 1", "tap editImageView", OnDevice.WaitFor("parameters TextView")]));
+            Assert.Matches(@"#0\s+name TextView ""Simple Moving Average""\s+parameters TextView ""\(Close, 14\)""", again);
         }
 
+        /// <summary>A horizontal line added, its width edited, and a vertical line added and shown with its time on the axis; both removed.</summary>
         [Fact]
-        public void J44_Drawings_HorizontalLineAddedEditedAndRemoved()
+        public void J44_Drawings_HorizontalAndVerticalLinesAddedEditedAndRemoved()
         {
-            var transcript = Run([.. OpenChart(44), .. Tool("DrawingImageView"), "tap HorizontalLineImageView", "wait 1",
+            var transcript = Run([.. OpenChart(44), .. Tool("DrawingImageView"), "tap HorizontalLineImageView", "wait 1", "draw chartPanelsView",
+                "tap DrawingImageView", "tap VerticalLineImageView", "wait 1",
                 "tap DrawingImageView", "tap AdvancedTextClickableArea", "tap ClickableView", "type editText#2 3", "wait 1",
-                "tap ClickableView", "tap ClickableView", "wait 1", "tap DeleteImageView", "wait 1"]);
+                "tap ClickableView", "tap ClickableView", "wait 1", "tap DeleteImageView", "wait 1", "tap DeleteImageView", "wait 1"]);
 
             string Between(string from, string to) => transcript[transcript.IndexOf(from, StringComparison.Ordinal)..transcript.IndexOf(to, StringComparison.Ordinal)];
             Assert.Matches(@"chartHorizontalLineCollectionView ChartHorizontalLineCollectionView\s+(FrameLayout\s+)?priceLineView PriceLineView",
-                Between("> tap HorizontalLineImageView", "> tap AdvancedTextClickableArea"));
+                Between("> tap HorizontalLineImageView", "> tap VerticalLineImageView"));
+            Assert.Matches(@"chartVerticalLineCollectionView ChartVerticalLineCollectionView\s+viewDateTimeLine DateTimeLineView drew ""\d\d:\d\d \d\d\.\d\d\.\d{4}""",
+                Between("> tap VerticalLineImageView", "> tap AdvancedTextClickableArea"));
             // The line width typed in is what the drawing's parameter holds when its rows are shown again.
             var edited = transcript[transcript.LastIndexOf("> tap ClickableView", StringComparison.Ordinal)..transcript.IndexOf("> tap DeleteImageView", StringComparison.Ordinal)];
             Assert.Contains("TitleView TextView \"Horizontal Line\"", edited);
+            Assert.Contains("TitleView TextView \"Vertical Line\"", edited);
             Assert.Matches(@"editText AppCompatEditText ""3""\s+decrementButton ImageButton\s+incrementButton ImageButton\s+text_view_title TextView ""Line Width""", edited);
-            Assert.DoesNotContain("Horizontal Line", OnDevice.LastScreen(transcript));
+            Assert.DoesNotContain("Error Report Has Been Sent", transcript);
+            Assert.DoesNotMatch("(Horizontal|Vertical) Line", OnDevice.LastScreen(transcript));
         }
 
         [Fact]
