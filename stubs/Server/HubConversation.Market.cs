@@ -70,7 +70,7 @@ namespace Server
                     }
                     _sentimentSymbols.Add(subscribe.SymbolName);
                     Connection.Send(new ProtoCHSubscribeMarketSentimentRes(), id);
-                    Connection.Send(new ProtoCHMarketSentimentEvent { SymbolName = subscribe.SymbolName, BuySentiment = buyers });
+                    Connection.Send(new ProtoCHMarketSentimentEvent { SymbolName = subscribe.SymbolName, BuySentiment = buyers / 100 });
                     return true;
                 case ProtoCHUnsubscribeMarketSentimentReq unsubscribe:
                     _sentimentSymbols.Remove(unsubscribe.SymbolName ?? "");
