@@ -5,8 +5,9 @@ namespace Server
     /// <summary>
     /// Symbols, assets and quotes of the trading server: the light list, the popular (favorite) list, categories,
     /// asset classes, aliases, full symbols by id or name, descriptions, conversion chains, dynamic leverage, assets by
-    /// id or name, and the spot subscriptions (a ProtoSpotEvent per subscribed symbol each time its price moves, with the
-    /// live bars of its trend-bar subscriptions, see TradingConversation.Charts.cs).
+    /// id or name, and the spot subscriptions (a ProtoSpotEvent per subscribed symbol each time its price moves: bid, ask, the
+    /// day's open (as sessionClose, where the app reads it), high and low, with the live bars of its trend-bar subscriptions,
+    /// see TradingConversation.Charts.cs).
     /// </summary>
     public sealed partial class TradingConversation
     {
@@ -173,11 +174,15 @@ namespace Server
         private void SendSpot(long symbolId)
         {
             var quote = State.QuoteOf(symbolId);
+            var day = State.CurrentBar(symbolId, ProtoTrendbarPeriod.D1);
             var spot = new ProtoSpotEvent
             {
                 SymbolId = symbolId,
                 Bid = ToWire(quote.Bid),
                 Ask = ToWire(quote.Ask),
+                SessionClose = ToWire(day.Open),
+                High = ToWire(day.High),
+                Low = ToWire(day.Low),
                 Timestamp = Milliseconds(quote.Time)
             };
             spot.Trendbar.AddRange(LiveBarsOf(symbolId));

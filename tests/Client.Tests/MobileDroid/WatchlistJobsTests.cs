@@ -19,6 +19,14 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("SparkWatchlistItem_SymbolNameTextView TextView \"EURUSD\"", screen);
             Assert.Matches(new Regex("SparkWatchlistItem_SellButtonSecondLineTextView TextView \"1\\.\\d{5}\""), screen);
             Assert.Matches(new Regex("SparkWatchlistItem_BuyButtonSecondLineTextView TextView \"1\\.\\d{5}\""), screen);
+            // The day's change from its open, high and low come with the quotes.
+            var row = Regex.Match(screen, "\"EURUSD\"[\\s\\S]*?DailyDeviationTextView TextView \"([+-]?\\d+\\.\\d) \\(([+-]?\\d+\\.\\d\\d)%\\)\"[\\s\\S]*?highTextView TextView \"\\D*(1\\.\\d{5})\"\\s+lowTextView TextView \"\\D*(1\\.\\d{5})\"[\\s\\S]*?SellButtonSecondLineTextView TextView \"(1\\.\\d{5})\"");
+            Assert.True(row.Success, screen);
+            var (high, low, bid) = (decimal.Parse(row.Groups[3].Value), decimal.Parse(row.Groups[4].Value), decimal.Parse(row.Groups[5].Value));
+            var open = bid - decimal.Parse(row.Groups[1].Value) * 0.0001m;
+            Assert.InRange(bid, low, high);
+            Assert.InRange(open, low, high);
+            Assert.InRange(decimal.Parse(row.Groups[2].Value) - (bid - open) / open * 100, -0.01m, 0.01m);
         }
 
         private static string[] CreateWatchlist(string name) =>
