@@ -47,13 +47,15 @@ namespace Client.Tests.MobileDroid
         public void J19_AddSymbolFoundBySearch_ShowsInTheNewWatchlist()
         {
             var install = OnDevice.NewInstall();
-            OnDevice.Run(install, ["wait 3", .. OnDevice.SignIn("watchlist9@example.com", "watch1234", OnDevice.Connected), "wait 4", .. CreateWatchlist("Majors"),
-                "type FindAndAddSearchView_FilterTextView GBP", "wait 1", "tap check_box_click_area#0", "wait 2"]);
+            var transcript = OnDevice.Run(install, ["wait 3", .. OnDevice.SignIn("watchlist9@example.com", "watch1234", OnDevice.Connected), "wait 4", .. CreateWatchlist("Majors"),
+                "type FindAndAddSearchView_FilterTextView AUD", OnDevice.WaitFor("symbol_item_name TextView \"AUDUSD\""), "tap check_box_click_area#0", "wait 2",
+                "tap ApplyFloatingButton", "wait 2"]);
 
-            var screen = OnDevice.LastScreen(OnDevice.Run(install, ["wait 6", OnDevice.WaitFor("TextView \"GBPUSD\"")]));
+            var screen = OnDevice.LastScreen(OnDevice.Run(install, ["wait 6", OnDevice.WaitFor("TextView \"AUDUSD\"")]));
 
+            Assert.DoesNotContain("[device] no ApplyFloatingButton", transcript);
             Assert.Contains("valueTextView TextView \"Majors\"", screen);
-            Assert.Contains("SparkWatchlistItem_SymbolNameTextView TextView \"GBPUSD\"", screen);
+            Assert.Contains("SparkWatchlistItem_SymbolNameTextView TextView \"AUDUSD\"", screen);
             Assert.DoesNotContain("\"EURUSD\"", screen);
         }
 

@@ -178,6 +178,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.FindAndAddTree
         protected override async Task InitializeAsync(FindAndAddSymbolTreeViewModelParameters parameters,
             IPublicCancellationToken cancellationToken)
         {
+            // The repository loads only when asked; IsLoading shows until it is ready.
+            _lazyLightSymbolRepository.LoadItemsIfNeeded();
             await base.InitializeAsync(parameters, cancellationToken);
 
             // The selection mode has to be set before symbols are built, because every row view
