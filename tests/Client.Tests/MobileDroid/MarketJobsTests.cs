@@ -27,15 +27,21 @@ namespace Client.Tests.MobileDroid
         }
 
         [Fact]
-        public void J22_SymbolOverview_OpensFromTheWatchlistRowWithItsCardsAndTabs()
+        public void J22_SymbolOverview_OpensFromTheWatchlistRowWithTheCardsThatHaveData()
         {
+            // USDJPY: its sentiment is 71% buyers; the calendar always has a USD or JPY event within the day ahead.
             var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.NewInstall(),
-                [.. OnDevice.SignIn("overview@example.com", "market1234", OnDevice.Connected), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1",
-                    OnDevice.WaitFor("\"Economic Calendar\"")]));
+                [.. OnDevice.SignIn("overview@example.com", "market1234", OnDevice.Connected), "wait 4", "tap SparkWatchlistItem_TopLineContainer#3",
+                    OnDevice.WaitFor("\"Economic Calendar\""), OnDevice.WaitFor("TextView \"71%\"")]));
 
             Assert.Contains("#0 TextView \"Overview\"", screen);
+            Assert.Matches(new Regex("lowTextView TextView \"\\D*1\\d\\d\\.\\d{3}\"\\s+highTextView TextView \"\\D*1\\d\\d\\.\\d{3}\""), screen);
             Assert.Contains("SymbolOverviewMainTab_SymbolInfoMarketDepthCardView", screen);
+            Assert.Contains("control_two_side_percentage_control_left_side_text_view TextView \"29%\"", screen);
+            Assert.DoesNotContain("SymbolOverviewMainTab_SymbolInfoTopSentimentsCardView", screen);
             Assert.Contains("cardTitleTextView TextView \"Economic Calendar\"", screen);
+            Assert.DoesNotContain("loadingTextView", screen);
+            Assert.DoesNotContain("SymbolOverviewMainTab_SymbolInfoAutochartistsCardView", screen);
         }
 
         [Fact]

@@ -3,17 +3,20 @@ using System.ComponentModel;
 using System.Linq.Expressions;
 using Android.Views;
 using Mobile.Droid.Infrastructure.Views;
+using Mobile.Droid.miriNex.Converters;
 using Mobile.Droid.miriNex.Extensions;
 using Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview.MainTab.Cards;
 using Mobile.ViewModels.Apps.TradeApp.SymbolOverview.MainTab;
 using MvvmCross.Binding.BindingContext;
+using MvvmCross.Platform.Converters;
 
 namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview.MainTab
 {
     /// <summary>
     /// Main tab of the symbol overview: the cards every trading mode shows (chart, sentiments,
     /// market depth, news, description, autochartists, details, trade statistics, market hours,
-    /// leverage) each get their card view model; the derived tab adds its own main card.
+    /// leverage) each get their card view model, and those that may have nothing to show their
+    /// visibility; the derived tab adds its own main card.
     /// </summary>
     public abstract class SymbolOverviewMainTabViewBase<TViewModel> : TabFragment<TViewModel>
         where TViewModel : SymbolOverviewMainTabViewModelBase
@@ -35,6 +38,21 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview.MainTab
             BindCard(bindingSet, TradeStatisticsCardView, vm => vm.SymbolOverviewTradeStatisticsCardViewModel);
             BindCard(bindingSet, MarketHoursCardView, vm => vm.SymbolOverviewMarketHoursCardViewModel);
             BindCard(bindingSet, LeverageCardView, vm => vm.SymbolOverviewLeverageCardViewModel);
+
+            // The cards whose view model says whether it has anything to show; the sentiments one
+            // shows at most one of its two places.
+            BindCardVisibility(bindingSet, TopSentimentsCardView, vm => vm.SymbolOverviewSentimentsCardViewModel.Visibility, SymbolInfoTopSentimentsCardViewVisibilityConverter.Instance);
+            BindCardVisibility(bindingSet, BottomSentimentsCardView, vm => vm.SymbolOverviewSentimentsCardViewModel.Visibility, SymbolInfoBottomSentimentsCardViewVisibilityConverter.Instance);
+            BindCardVisibility(bindingSet, NewsCardView, vm => vm.SymbolOverviewNewsCardViewModel.IsVisible);
+            BindCardVisibility(bindingSet, SymbolDescriptionCardView, vm => vm.SymbolOverviewSymbolDescriptionCardViewModel.IsVisible);
+            BindCardVisibility(bindingSet, AutochartistsCardView, vm => vm.SymbolOverviewAutochartistsCardViewModel.IsVisible);
+        }
+
+        private static void BindCardVisibility(MvxFluentBindingDescriptionSet<BaseFragment<TViewModel>, TViewModel> bindingSet, View cardView,
+            Expression<Func<TViewModel, object>> source, IMvxValueConverter converter = null)
+        {
+            if (cardView != null)
+                bindingSet.BindVisibility(cardView, source, converter ?? VisibilityConverter.TrueToVisibleFalseToGoneConverter);
         }
 
         private static void BindCard<TCardView, TCardViewModel>(MvxFluentBindingDescriptionSet<BaseFragment<TViewModel>, TViewModel> bindingSet,

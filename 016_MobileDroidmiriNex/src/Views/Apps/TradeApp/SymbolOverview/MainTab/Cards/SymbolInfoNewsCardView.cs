@@ -29,10 +29,12 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.SymbolOverview.MainTab.Cards
             base.CreateBindings(bindingSet);
 
             // The news info view gets its own data context, so its inner bindings resolve against
-            // the main news view model rather than this card.
+            // the main news view model rather than this card; the loading text shows until it has
+            // loaded.
             bindingSet.BindDataContext(NewsInfoView, vm => vm.MainNewsInfoViewModel)
                 .BindClick(SeeMoreButton, vm => vm.MoreEventsCommand)
-                .BindClickWithoutCanExecuteSubscription(ClickableConstraintLayout, vm => vm.ShowDetailsCommand);
+                .BindClickWithoutCanExecuteSubscription(ClickableConstraintLayout, vm => vm.ShowDetailsCommand)
+                .BindInvertedVisibility(LoadingTextView, vm => vm.IsVisible);
         }
 
         protected override void Localize()
