@@ -45,15 +45,15 @@ namespace Client.Tests.MobileDroid
         }
 
         [Fact]
-        public void J23_MarketDepth_CardShowsTheLevelsTheServerSends()
+        public void J23_MarketDepth_ThePageShowsTheLevelsTheServerSends()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.NewInstall(),
                 ["wait 3", .. OnDevice.SignIn("depth@example.com", "market1234", OnDevice.Connected), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1",
-                    OnDevice.WaitFor("AskPrice TextView \"1.")]));
+                    OnDevice.WaitFor("AskPrice TextView \"1."), "tap symbolInfoSeeMoreMarketDepthButtonView", OnDevice.WaitFor("MarketDepthCollection"), "wait 3"]));
 
+            Assert.Contains("v_toolbar_title TextView \"Depth Of Market Standard\"", screen);
             Assert.Matches(new Regex("BidPrice TextView \"1\\.\\d{5}\""), screen);
             Assert.Matches(new Regex("AskPrice TextView \"1\\.\\d{5}\""), screen);
-            Assert.DoesNotContain("Trading The Market For This Symbol Is Closed", screen);
         }
 
         [Fact]

@@ -54,8 +54,10 @@ namespace Mobile.ViewModels.Apps.TradeApp.MarketDepth
             await _symbolRepository.ReadyAsync(cancellationToken);
 
             var symbolModelPromiseResult = await _symbolRepository.GetSymbolModelById(_symbolId, cancellationToken);
-            // Stays null until initialization completes, which is why Dispose uses a null check.
+            // Stays null until initialization completes, which is why Dispose uses a null check; the
+            // view may have bound before, so the change is raised.
             CollectionViewModel = _marketDepthItemsCollectionViewModelFactory.Create(symbolModelPromiseResult.SymbolModel);
+            RaisePropertyChanged(nameof(CollectionViewModel));
         }
 
         private CreateOrderViewModelParameters GetCreateOrderNavigationParameters()
