@@ -57,14 +57,18 @@ namespace Client.Tests.MobileDroid
         }
 
         [Fact]
-        public void J24_EconomicCalendar_MoreEventsShowsTheServersEvents()
+        public void J24_EconomicCalendar_MoreEventsShowsTheServersEventsAndTheFilterKeepsTomorrows()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.NewInstall(),
-                ["wait 3", .. OnDevice.SignIn("calendar@example.com", "market1234", OnDevice.Connected), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1", "wait 5",
-                    "tap seeMoreButton", OnDevice.WaitFor("ECB Interest Rate Decision")]));
+            var transcript = OnDevice.Run(OnDevice.NewInstall(),
+                ["wait 3", .. OnDevice.SignIn("calendar@example.com", "market1234", OnDevice.Connected), "tap btnNotNow", "wait 4",
+                    "tap SparkWatchlistItem_TopLineContainer#3", OnDevice.WaitFor("seeMoreButton"), "tap seeMoreButton", OnDevice.WaitFor("Non-Farm Payrolls"),
+                    "tap floatingButton", "tap \"Tomorrow\"", "tap android:button1", "wait 3"]);
+            var screen = OnDevice.LastScreen(transcript);
 
-            Assert.Contains("v_toolbar_title TextView \"EURUSD Calendar\"", screen);
-            Assert.Contains("Name TextView \"ECB Interest Rate Decision\"", screen);
+            Assert.Contains("v_toolbar_title TextView \"USDJPY Calendar\"", screen);
+            Assert.Contains("Name TextView \"Non-Farm Payrolls\"", transcript);
+            Assert.Contains("Name TextView \"Tankan Manufacturing Index\"", screen);
+            Assert.DoesNotContain("Non-Farm Payrolls", screen);
         }
 
         [Fact]

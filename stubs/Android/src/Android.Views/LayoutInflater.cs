@@ -41,6 +41,9 @@ namespace Android.Views
 
         public virtual View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
+            // Android's own row of a single-choice dialog (android.R.layout.select_dialog_singlechoice, not an app file).
+            if (resource == Android.Resource.Layout.SelectDialogSingleChoice && !attachToRoot)
+                return new Widget.CheckedTextView(Context) { Id = Android.Resource.Id.Text1 };
             var layout = LoadLayout(resource);
             var element = layout.Root;
             if (element.Name.LocalName == "merge")

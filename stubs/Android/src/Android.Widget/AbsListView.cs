@@ -45,7 +45,11 @@ namespace Android.Widget
             if (ChoiceMode == ChoiceMode.None)
                 return;
             if (value && ChoiceMode == ChoiceMode.Single)
+            {
+                foreach (var other in _checked)
+                    (GetChildAt(other) as CheckedTextView)?.SetCheckedState(false);
                 _checked.Clear();
+            }
             if (value)
                 _checked.Add(position);
             else

@@ -14,11 +14,11 @@ namespace Mobile.ViewModels.Apps.TradeApp.News.Timeline
 		private readonly IDialogService _dialogService;
 
 		/// <summary>
-		/// Every enum value is offered, in declaration order; each must have a label in
-		/// ToDisplayName or showing the dialog throws.
+		/// The enum values that have a label in ToDisplayName, in declaration order (TodayAndTomorrow
+		/// has none and is not offered).
 		/// </summary>
 		private static readonly DateTimeFilter[] _allFilters =
-			EnumExtensions.GetValues<DateTimeFilter>().ToArray();
+			EnumExtensions.GetValues<DateTimeFilter>().Where(filter => filter != DateTimeFilter.TodayAndTomorrow).ToArray();
 
 		public SelectNewsFilterDialogService(IDialogService dialogService)
 		{
