@@ -40,12 +40,12 @@ namespace Mobile.ViewModels.Navigation
 			}
 
 			// Without a symbol overview in the back stack, the whole stack is replaced by the
-			// trade app, opened on the Orders or Activity tab.
+			// trade app, opened on the Orders or Positions tab.
 			if (_backStackInformationService.ContainsExactType(typeof(SymbolOverviewViewModel)) == false)
 			{
 				var tradeTabs = afterPlaceOrderNavigationAction == AfterPlaceOrderNavigationAction.NavigateToOrders
 					? TradeTabs.Orders
-					: TradeTabs.History;
+					: TradeTabs.Positions;
 
 				var parameters = new TradeAppViewModelParameters
 				{
@@ -65,7 +65,7 @@ namespace Mobile.ViewModels.Navigation
 
 			var desiredTabKind = afterPlaceOrderNavigationAction == AfterPlaceOrderNavigationAction.NavigateToOrders
 				? SymbolOverviewTabs.Orders
-				: SymbolOverviewTabs.History;
+				: SymbolOverviewTabs.Positions;
 
 			// The trade app sits beneath the symbol overview, so going back from the overview
 			// lands in the trade app.

@@ -12,12 +12,12 @@ namespace Client.Tests.MobileDroid
 
         private static string Run(params string[] commands) => OnDevice.LastScreen(OnDevice.Run(commands));
 
+        /// <summary>Once the order is placed, the app opens the Positions tab itself.</summary>
         [Fact]
         public void J27_MarketOrderTicket_PlacesTheOrderAndThePositionShows()
         {
             var screen = Run([.. SignIn("trade27"), "tap SparkWatchlistItem_BuyButton#1", "wait 3",
-                "tap NewMarketOrderFragmentPlaceButton", "wait 2", "tap DecoratedTabLayout#1",
-                OnDevice.WaitFor("size_text_view TextView \"1k\"")]);
+                "tap NewMarketOrderFragmentPlaceButton", OnDevice.WaitFor("size_text_view TextView \"1k\"")]);
 
             Assert.Contains("symbol_name_text_view TextView \"EURUSD\"", screen);
             Assert.Contains("size_text_view TextView \"1k\"", screen);
