@@ -25,14 +25,20 @@ namespace Client.Tests.MobileDroid
         private static string[] OpenFeed(int user) =>
             ["wait 3", .. OnDevice.SignIn($"chart{user}@example.com", "chart1234", OnDevice.Connected), "tap BlotterAppMenuItem", "wait 3"];
 
+        /// <summary>With the stop-loss switch on, the idea's stop loss is its pivot (the level its title says the preference holds on,
+        /// under the price for a buy, over it for a sell). The pivot may be near the price: the position may be stopped out soon.</summary>
         [Fact]
         public void J36_TradingCentralIdea_TradedFromTheFeedWithItsTakeProfit()
         {
-            var transcript = Run([.. OpenFeed(36), "tap trade_side_text_view", "tap ButtonOk", "wait 2", "tap TradeAppMenuItem", "tap \"Positions\"", OnDevice.WaitFor("size_text_view TextView \"1k\"")]);
+            var transcript = Run([.. OpenFeed(36), "tap stopLossSwitch", "wait 1", "tap trade_side_text_view", "tap ButtonOk",
+                OnDevice.WaitFor("Was Filled At")]);
 
             Assert.Contains("Content TextView \"Place New ", transcript);
             Assert.Matches(@"Trading Your Request To (BUY|SELL) 1k Of EURUSD Was Filled At", transcript);
-            Assert.Matches(@"symbol_name_text_view TextView ""EURUSD""\s+size_text_view TextView ""1k""", OnDevice.LastScreen(transcript));
+            var card = transcript[transcript.LastIndexOf("> tap trade_side_text_view", StringComparison.Ordinal)..];
+            var pivot = System.Text.RegularExpressions.Regex.Match(card, @"prevails as long as (\d\.\d{5}) is").Groups[1].Value;
+            Assert.Contains("stopLossSwitch SwitchCompat [x]", card);
+            Assert.Contains($"stopLossTitleTextView TextView \"Targets Set Stop Loss At {pivot}\"", card);
         }
 
         [Fact]

@@ -8,7 +8,7 @@ using Mobile.ViewModels.Controls.Protections.Validation.Price;
 namespace Mobile.ViewModels.Targets.Trade
 {
     /// <summary>
-    /// Price limit clamped by the target pivot: for Sell the lower of the two, for Buy the higher.
+    /// Price limit clamped by the target pivot: for Sell the higher of the two, for Buy the lower.
     /// </summary>
     public class GuaranteedStopLossValueSource : ValueSourcePerDependency<decimal?>, IGuaranteedStopLossValueSource
     {
@@ -58,10 +58,10 @@ namespace Mobile.ViewModels.Targets.Trade
             switch (_tradeSideContext.Value)
             {
                 case TradeSide.Sell:
-                    // Sell, limit 1.20, pivot 1.25 gives 1.20.
-                    return Math.Min(limit, pivot);
-                case TradeSide.Buy:
+                    // Sell, limit 1.20, pivot 1.25 gives 1.25.
                     return Math.Max(limit, pivot);
+                case TradeSide.Buy:
+                    return Math.Min(limit, pivot);
                 default:
                     // Any trade side other than Sell or Buy throws.
                     throw new ArgumentOutOfRangeException();

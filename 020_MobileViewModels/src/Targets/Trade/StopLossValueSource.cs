@@ -8,8 +8,8 @@ using Mobile.ViewModels.Controls.Protections.Validation.Price;
 namespace Mobile.ViewModels.Targets.Trade
 {
     /// <summary>
-    /// Same clamp as the guaranteed stop-loss: Sell takes the lower of the limit and pivot, Buy the
-    /// higher.
+    /// Same clamp as the guaranteed stop-loss: Sell takes the higher of the limit and pivot, Buy the
+    /// lower, so the stop is the pivot unless that is nearer the price than the limit allows.
     /// </summary>
     public class StopLossValueSource : ValueSourcePerDependency<decimal?>, IStopLossValueSource
     {
@@ -59,10 +59,10 @@ namespace Mobile.ViewModels.Targets.Trade
             switch (_tradeSideContext.Value)
             {
                 case TradeSide.Sell:
-                    return Math.Min(limit, pivot);
-                case TradeSide.Buy:
-                    // Buy, limit 1.20, pivot 1.25 gives 1.25.
                     return Math.Max(limit, pivot);
+                case TradeSide.Buy:
+                    // Buy, limit 1.20, pivot 1.25 gives 1.20.
+                    return Math.Min(limit, pivot);
                 default:
                     throw new ArgumentOutOfRangeException();
             }
