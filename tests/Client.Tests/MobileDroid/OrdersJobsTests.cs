@@ -47,16 +47,25 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("TextViewOrdersSize TextView \"1k\"", screen);
         }
 
-        /// <summary>A buy stop-limit at 1.20000, over the walk's EURUSD ask (about 1.10).</summary>
+        /// <summary>A buy stop-limit at 1.20000, over the walk's EURUSD ask (about 1.10). On the way, the Sell button of the Limit,
+        /// Stop and Stop Limit tabs shows the live bid, some seconds after the tab opened.</summary>
         [Fact]
         public void J28_PendingStopLimitOrder_ShowsInTheOrdersList()
         {
-            var transcript = OnDevice.Run([.. SignIn("trade28s"), "tap SparkWatchlistItem_BuyButton#1", "wait 3", "tap createOrderTabs#3", "wait 2",
+            var transcript = OnDevice.Run([.. SignIn("trade28s"), "tap SparkWatchlistItem_BuyButton#1", "wait 3", "tap createOrderTabs#1", "wait 4",
+                "tap createOrderTabs#2", "wait 4", "tap createOrderTabs#3", "wait 4",
                 "type nc_entry_price 1.20000", "wait 1", "tap place_new_stoplimit_order_place_order_btn", "wait 3", "tap DecoratedTabLayout#2",
                 OnDevice.WaitFor("TextViewOrdersSymbolName")]);
 
             Assert.Contains("BUY STOPLIMIT Order For 1k Of EURUSD At 1.2 Was Successfully Placed", transcript);
             Assert.Contains("TextViewOrdersSymbolName TextView \"EURUSD\"", OnDevice.LastScreen(transcript));
+            foreach (var (sell, bidAsk) in new[] { ("sellButton", "bidAskTextView"), ("NewOrder_StopPendingView_SellButton", "NewOrder_StopPendingView_BidAskTextView"),
+                ("place_new_stoplimit_order_sell_btn", "place_new_stoplimit_order_bid_ask_text_view") })
+            {
+                var screen = transcript.Split("\n> ").Last(s => s.Contains($"{sell} SellSelectableButton"));
+                var bid = System.Text.RegularExpressions.Regex.Match(screen, bidAsk + @" TextView ""Bid (\S+) Ask").Groups[1].Value;
+                Assert.Matches($@"{sell} SellSelectableButton(\s+[^\n]*){{3}}\s+control_symbol_standard_trade_button_spot_price_text_view TextView ""{bid}""", screen);
+            }
         }
 
         [Fact]

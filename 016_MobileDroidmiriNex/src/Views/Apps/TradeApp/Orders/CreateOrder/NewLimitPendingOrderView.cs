@@ -48,6 +48,9 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Orders.CreateOrder
 					.For(btn => btn.Enabled)
 					.To(vm => vm.IsSellEnabled);
 			_ = bindingSet.BindIsSelected(SellButton, vm => vm.TradeSide, TradeSideSellToTrueBuyToFalseConverter.Instance);
+			_ = bindingSet.Bind(SellButton)
+					.For(btn => btn.Quote)
+					.To(vm => vm.SymbolQuotesViewModel.Bid);
 			_ = bindingSet.Bind(BuyButton)
 					.For(btn => btn.Quote)
 					.To(vm => vm.SymbolQuotesViewModel.Ask);
@@ -105,8 +108,6 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Orders.CreateOrder
 			SymbolTakeProfitControl.DataContext = viewModel.TakeProfitViewModel;
 			SymbolStopLossControl.DataContext = viewModel.StopLossViewModel;
 
-			// Only the sell quote is seeded here; no live binding for the sell button's quote is
-			// set up in CreateBindings, only its Enabled and selected state.
 			SellButton.Quote = viewModel.SymbolQuotesViewModel.Bid;
 			SellButton.Enabled = viewModel.IsSellEnabled;
 			// The two converters are opposite mappings of the same TradeSide, so exactly one of

@@ -78,6 +78,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Orders.CreateOrder
             // Sell and Buy both bind TwoWay to TradeSide through opposite converters, so selecting
             // one side makes the other read as unselected.
             bindingSet.BindIsSelected(SellButton, vm => vm.TradeSide, TradeSideSellToTrueBuyToFalseConverter.Instance, MvvmCross.Binding.MvxBindingMode.TwoWay);
+            bindingSet.Bind(SellButton).For(btn => btn.Quote).To(vm => vm.SymbolQuotesViewModel.Bid);
 
             // The buy button shows the ask, since a buy would fill at the ask.
             bindingSet.Bind(BuyButton).For(btn => btn.Quote).To(vm => vm.SymbolQuotesViewModel.Ask);

@@ -77,6 +77,10 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Orders.CreateOrder
             // turns it off, so at most one stays selected.
             bindingSet.BindIsSelected(SellButton, vm => vm.TradeSide, TradeSideSellToTrueBuyToFalseConverter.Instance, MvxBindingMode.TwoWay);
 
+            bindingSet.Bind(SellButton)
+                .For(btn => btn.Quote)
+                .To(vm => vm.SymbolQuotesViewModel.Bid);
+
             bindingSet.Bind(BuyButton)
                 .For(btn => btn.Quote)
                 .To(vm => vm.SymbolQuotesViewModel.Ask);
