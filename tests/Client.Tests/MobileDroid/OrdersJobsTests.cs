@@ -134,12 +134,14 @@ namespace Client.Tests.MobileDroid
             Assert.DoesNotContain("size_text_view TextView \"5k\"", screen);
         }
 
+        /// <summary>A 1k EURUSD buy at today's price joins the two older ones: the group's price, their average, has the symbol's 5 digits.</summary>
         [Fact]
         public void J35_GroupPositions_ShowsOneRowPerSymbolWithTheTotalSize()
         {
-            var screen = Run([.. SignIn("trade35"), "tap DecoratedTabLayout#1", "wait 2", "tap toolbarItem_Button", "wait 2"]);
+            var screen = Run([.. SignIn("trade35"), "tap SparkWatchlistItem_BuyButton#1", "wait 3", "tap NewMarketOrderFragmentPlaceButton",
+                OnDevice.WaitFor("size_text_view TextView \"1k\""), "tap toolbarItem_Button", "wait 2"]);
 
-            Assert.Contains("aggregated_position_size_text_view TextView \"30k\"", screen);
+            Assert.Matches(@"aggregated_position_size_text_view TextView ""31k""(\s+[^\n]*){2}\s+group_positions_size_text_view TextView ""1\.\d{5}""", screen);
             Assert.Contains("aggregated_position_symbol_name_text_view TextView \"GBPUSD\"", screen);
         }
     }

@@ -94,7 +94,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Aggregated
 
         public string SymbolName { get; }
 
-        public decimal? Price => AggregatedPosition.EntryPrice;
+        public decimal? Price => AggregatedPosition.Symbol.DigitsInfo.RoundPrice(AggregatedPosition.EntryPrice);
 
         public decimal? NetProfit => _netProfit.Value;
 
