@@ -170,7 +170,7 @@ namespace Mobile.Infrastructure.Container
             }
             if (serviceType.FullName == "Mobile.ViewModels.Login.IDepositViewModel")
             {
-                return CreateRegistrations(typeof(Mobile.ViewModels.Login.DepositViewModel), InstanceKind.PerLifetimeScope, Owned.ByContainer, typeof(Mobile.ViewModels.Login.IDepositViewModel));
+                return CreateRegistrations(typeof(Mobile.ViewModels.Login.DepositViewModel), InstanceKind.PerDependency, Owned.Externally, typeof(Mobile.ViewModels.Login.IDepositViewModel));
             }
             if (serviceType.FullName == "Mobile.ViewModels.Apps.TradeApp.Positions.CloseFilteredPositions.ISymbolSearchViewModel")
             {

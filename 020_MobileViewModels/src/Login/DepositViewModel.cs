@@ -11,10 +11,7 @@ using Common.ViewModels.Threading;
 
 namespace Mobile.ViewModels.Login
 {
-    /// <summary>
-    /// Scoped, so one instance is shared within a container scope.
-    /// </summary>
-    [Export(InstanceKind.PerLifetimeScope, typeof(IDepositViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IDepositViewModel))]
     public class DepositViewModel : ViewModelWithPropagatedValidation, IDepositViewModel
     {
         private readonly IMobileThreadSafeField<decimal> _value;

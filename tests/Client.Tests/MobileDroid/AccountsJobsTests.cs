@@ -27,11 +27,12 @@ namespace Client.Tests.MobileDroid
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(8, ManageAccounts.Concat(
             [
-                "tap newDemoAccount", "wait 2", "type numericEditText 5000", "wait 1", "tap create_demo_account_button", "wait 8",
-                "tap \"Navigate up\"", OnDevice.WaitFor("balanceValue TextView \"USD\u00A05\u00A0000.00\"")
+                "tap newDemoAccount", "wait 2", "tap create_demo_account_currency_spinner", "tap \"EUR\"", "type numericEditText 5000",
+                "wait 1", "tap create_demo_account_button", "wait 8",
+                "tap \"Navigate up\"", OnDevice.WaitFor("balanceValue TextView \"EUR\u00A05\u00A0000.00\"")
             ]).ToArray())));
 
-            Assert.Contains("balanceValue TextView \"USD\u00A05\u00A0000.00\"", screen);
+            Assert.Contains("balanceValue TextView \"EUR\u00A05\u00A0000.00\"", screen);
         }
 
         [Fact]
