@@ -56,13 +56,15 @@ namespace Client.Tests.MobileDroid
         public void J66_QuickTradeDefaults_AreKeptAfterARestart()
         {
             var install = OnDevice.NewInstall();
-            OnDevice.Run(install, SignedIn("quicktrade@example.com", Settings.Concat([
-                "tap main_screen_tab_layout#3", "tap \"Take Profit\"", "type editText 25", "tap \"Market Range\"",
+            var first = OnDevice.Run(install, SignedIn("quicktrade@example.com", Settings.Concat([
+                "tap main_screen_tab_layout#3", "tap \"Take Profit\"", "type editText 0", "type editText 25", "tap \"Market Range\"",
                 "tap QuickTradeSettingsView_EnableSingleTapSwitcher", "wait 1"]).ToArray()));
 
             var screen = OnDevice.LastScreen(OnDevice.Run(install, new[] { "wait 3" }.Concat(Settings)
                 .Concat(["tap main_screen_tab_layout#3", "tap QuickTradeSettingsView_EnableSingleTapSwitcher", "wait 1"]).ToArray()));
 
+            // A take profit of 0 pips gets the validator's error.
+            Assert.Contains("editText DecoratedEditText error \"The Minimum Value Is 0.1\"", first);
             Assert.Contains("isEnableCheckBox CheckBox \"Take Profit\" [x]", screen);
             Assert.Contains("editText AppCompatEditText \"25\"", screen);
             Assert.Contains("cb_market_range_enabled CheckBox \"Market Range\" [x]", screen);

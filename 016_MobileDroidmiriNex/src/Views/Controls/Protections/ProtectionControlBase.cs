@@ -42,7 +42,7 @@ namespace Mobile.Droid.miriNex.Views.Controls.Protections
             bindingSet.BindChecked(IsEnabledCheckBox, vm => vm.IsEnabled);
             // Binding with validation lets the view model reject pips values, and DefaultValue
             // supplies the value the numeric control starts from.
-            bindingSet.BindWithValidation(IncrementableNumericControl, nameof(IncrementableNumericControl.Value), vm => vm.PipsValue)
+            bindingSet.BindWithValidation(IncrementableNumericControl, nameof(IProtectionViewModel.PipsValue), vm => vm.PipsValue)
                 .BindProperty(IncrementableNumericControl, v => v.DefaultValue, vm => vm.PipsDefaultValue);
         }
 
