@@ -174,11 +174,11 @@ namespace Mobile.ViewModels.ServerParameters
                                                                         hostName,
                                                                         newValue =>
                                                                         {
-                                                                            // Only the host is passed here; the other
-                                                                            // SaveServerConfig arguments are left to their
-                                                                            // defaults.
+                                                                            // The address is the server connected to and the
+                                                                            // host name shown; the other SaveServerConfig
+                                                                            // arguments are left to their defaults.
                                                                             _cloudParametersMementoWrapper.SaveServerConfig(
-                                                                                                                            hostName: newValue);
+                                                                                                                            newValue, newValue);
 
                                                                             _persistenceService.SaveAsync();
                                                                         });

@@ -31,19 +31,26 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J68_ServerParameters_AreKeptAfterLeavingTheApp_AndReset()
         {
-            // A dev build (test tools shown): the connection settings are an item of the test tools.
+            // A dev build (test tools shown): the connection settings are an item of the test tools. A port field takes
+            // digits only (the letter typed is not taken); the server stand-in listens on 127.0.0.1 alone, so at the
+            // address typed, 127.0.0.2, the trading connection is refused until the reset. The tutorial is declined: while
+            // it is offered, each attempt to connect closes the side menu.
             var install = OnDevice.NewInstall();
-            OnDevice.RunDevBuild(install, SignedIn("serverparams68@example.com", "tap \"Navigate up\"", "wait 1",
+            var first = OnDevice.RunDevBuild(install, SignedIn("serverparams68@example.com", "tap btnNotNow", "tap \"Navigate up\"", "wait 1",
                 "tap \"Connection settings\"", "wait 2", "tap use_custom_cserver_settings_switch", "wait 1",
-                "type plant_id_editText myplant", "wait 1", "quit"));
+                "type plant_id_editText myplant", "type cserver_port_editText 50x35", "type server_uri_editText 127.0.0.2", "wait 1", "quit"));
 
-            var transcript = OnDevice.RunDevBuild(install, "wait 3", "tap \"Navigate up\"", "wait 1", "tap \"Connection settings\"",
-                "wait 2", "tap reset_connection_settings", "wait 1");
+            var transcript = OnDevice.RunDevBuild(install, "wait 3", OnDevice.WaitFor("TradeAppMenuItem", 60), OnDevice.WaitFor(OnDevice.Connected, 15),
+                "tap \"Navigate up\"", "tap \"Connection settings\"", "wait 2", "tap reset_connection_settings", "wait 1", "back",
+                OnDevice.WaitFor(OnDevice.Connected));
 
+            Assert.DoesNotContain("cserver_port_editText EditText \"50x", first);
+            Assert.Contains("v_header_text_connecting TextView \"No Connection View Connecting\"",
+                OnDevice.LastScreen(transcript.Split("> tap \"Navigate up\"")[0]));
+            Assert.Contains("server_uri_editText EditText \"127.0.0.2\"", transcript);
             Assert.Contains("plant_id_editText EditText \"myplant\"", transcript);
-            var screen = OnDevice.LastScreen(transcript);
-            Assert.Contains("v_toolbar_title TextView \"Connection Settings\"", screen);
-            Assert.Contains("plant_id_editText EditText \"local\" (disabled)", screen);
+            Assert.Contains("plant_id_editText EditText \"local\" (disabled)", transcript);
+            Assert.Contains(OnDevice.Connected + " TextView", OnDevice.LastScreen(transcript));
         }
 
         [Fact]

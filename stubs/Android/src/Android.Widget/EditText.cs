@@ -1,5 +1,6 @@
 using Android.Content;
 using Android.Runtime;
+using Android.Text;
 using Android.Util;
 using Android.Views;
 
@@ -54,9 +55,15 @@ namespace Android.Widget
                 PressKey(character);
         }
 
-        /// <summary>One key: the character replaces the selection, through the input filters, raising the text events.</summary>
+        /// <summary>
+        /// One key: the character replaces the selection, through the input filters, raising the text events. A number
+        /// field's keyboard has digits only (a sign, a point where its flags allow them): it gives no other key.
+        /// </summary>
         public void PressKey(char character)
         {
+            if ((InputType & InputTypes.MaskClass) == InputTypes.ClassNumber && !char.IsDigit(character)
+                && !(character == '-' && InputType.HasFlag(InputTypes.NumberFlagSigned)) && !(character == '.' && InputType.HasFlag(InputTypes.NumberFlagDecimal)))
+                return;
             int start = System.Math.Min(SelectionStart, SelectionEnd), end = System.Math.Max(SelectionStart, SelectionEnd);
             if (start < 0)
                 start = end = TextFormatted.Length();

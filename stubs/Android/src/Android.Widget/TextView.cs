@@ -41,6 +41,8 @@ namespace Android.Widget
                 MaxLines = maxLines;
             if (attrs.GetAttributeValue(AttributeNames.Android, "textAllCaps") == "true")
                 AllCaps = true;
+            if (attrs.GetAttributeValue(AttributeNames.Android, "inputType") is { } inputType && AndroidResources.TryGetEnum("inputType", inputType, out var type))
+                InputType = (InputTypes)type;
         }
 
         /// <summary>A literal, or "@string/name" read from the app's values.</summary>
