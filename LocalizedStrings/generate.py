@@ -6,7 +6,8 @@ of the class (`using X = Mobile.LocalizedStrings.MobileStrings;`), `nameof(Mobil
 the bare keys of the files that say `using static Mobile.LocalizedStrings.MobileStrings;`.
 Each text is the plain English made from its key: the key split into words, a `_0`, `_1` ... part
 giving `{0}`, `{1}` ... . A key that the code formats with more values than its key names gets the
-missing `{n}` appended, so no value is dropped.
+missing `{n}` appended, so no value is dropped; so does a key passed as the format of a format
+converter (`StringFormatConverter.Instance, MobileStrings.Key`), which formats one value.
 Run: python3 LocalizedStrings/generate.py  (from the repository root or anywhere).
 """
 import collections
@@ -118,6 +119,9 @@ def scan():
             m = re.search(r'\bFormat\w*\s*\(\s*$', head)
             if m and s[end:].lstrip().startswith(','):
                 args[(cls, key)] = max(args[(cls, key)], count_args(s, s.index(',', end) + 1))
+            # the format of a binding's converter: `XFormatConverter.Instance, Key` formats one value
+            if re.search(r'FormatConverter\.Instance\s*,\s*(?:converterParameter\s*:\s*)?$', head):
+                args[(cls, key)] = max(args[(cls, key)], 1)
         for name, (cls, key) in variables.items():
             for m in re.finditer(r'\bFormat\w*\s*\(\s*%s\s*,' % re.escape(name), s):
                 args[(cls, key)] = max(args[(cls, key)], count_args(s, m.end()))

@@ -221,7 +221,7 @@ namespace Mobile.LocalizedStrings
         public static string Copy_AddFunds_AmountInfoMessage => "Copy Add Funds Amount Info Message";
         public static string Copy_AddFunds_AmountToAdd => "Copy Add Funds Amount To Add";
         public static string Copy_AddFunds_AvailableFundsTemplate => "Copy Add Funds Available Funds Template {0}";
-        public static string Copy_AddFunds_EquityTemplate => "Copy Add Funds Equity Template";
+        public static string Copy_AddFunds_EquityTemplate => "Copy Add Funds Equity Template {0}";
         public static string Copy_AddFunds_Failed_NotEnoughBalanceTemplate => "Copy Add Funds Failed Not Enough Balance Template {0} {1}";
         public static string Copy_AddFunds_Failed_UnspecifiedErrorTemplate => "Copy Add Funds Failed Unspecified Error Template {0}";
         public static string Copy_AddFunds_FundsAdded => "Copy Add Funds Funds Added";
@@ -883,7 +883,7 @@ namespace Mobile.LocalizedStrings
         public static string ProfileManagement_Unemployed => "Profile Management Unemployed";
         public static string ProfileManagement_UploadAddressFormDescription => "Profile Management Upload Address Form Description";
         public static string ProfileManagement_UploadAddressFormTitle => "Profile Management Upload Address Form Title";
-        public static string ProfileManagement_UploadDocumentName => "Profile Management Upload Document Name";
+        public static string ProfileManagement_UploadDocumentName => "Profile Management Upload Document Name {0}";
         public static string ProfileManagement_UploadIdFormDescription => "Profile Management Upload Id Form Description";
         public static string ProfileManagement_UploadIdFormTitle => "Profile Management Upload Id Form Title";
         public static string ProfileManagement_UserAgeIsUnder18YearsOldErrorMessage => "Profile Management User Age Is Under 18 Years Old Error Message";
@@ -1195,8 +1195,8 @@ namespace Mobile.LocalizedStrings
         public static string TradingAccounts => "Trading Accounts";
         public static string TradingCentral => "Trading Central";
         public static string TradingCentralDisclaimer => "Trading Central Disclaimer";
-        public static string TradingNotification_Errors => "Trading Notification Errors";
-        public static string TradingNotification_OrdersFilled => "Trading Notification Orders Filled";
+        public static string TradingNotification_Errors => "Trading Notification Errors {0}";
+        public static string TradingNotification_OrdersFilled => "Trading Notification Orders Filled {0}";
         public static string TradingNotification_TradingEvents => "Trading Notification Trading Events";
         public static string Trading_Accounts => "Trading Accounts";
         public static string Trading_CloseOnlyForAccount => "Trading Close Only For Account";
