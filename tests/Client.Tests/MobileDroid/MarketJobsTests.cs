@@ -27,38 +27,48 @@ namespace Client.Tests.MobileDroid
         }
 
         [Fact]
-        public void J22_SymbolOverview_OpensFromTheWatchlistRowWithItsCardsAndTabs()
+        public void J22_SymbolOverview_OpensFromTheWatchlistRowWithTheCardsThatHaveData()
         {
+            // USDJPY: its sentiment is 71% buyers; the calendar always has a USD or JPY event within the day ahead.
             var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.NewInstall(),
-                [.. OnDevice.SignIn("overview@example.com", "market1234", OnDevice.Connected), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1",
-                    OnDevice.WaitFor("\"Economic Calendar\"")]));
+                [.. OnDevice.SignIn("overview@example.com", "market1234", OnDevice.Connected), "wait 4", "tap SparkWatchlistItem_TopLineContainer#3",
+                    OnDevice.WaitFor("\"Economic Calendar\""), OnDevice.WaitFor("TextView \"71%\"")]));
 
             Assert.Contains("#0 TextView \"Overview\"", screen);
+            Assert.Matches(new Regex("lowTextView TextView \"\\D*1\\d\\d\\.\\d{3}\"\\s+highTextView TextView \"\\D*1\\d\\d\\.\\d{3}\""), screen);
             Assert.Contains("SymbolOverviewMainTab_SymbolInfoMarketDepthCardView", screen);
+            Assert.Contains("control_two_side_percentage_control_left_side_text_view TextView \"29%\"", screen);
+            Assert.DoesNotContain("SymbolOverviewMainTab_SymbolInfoTopSentimentsCardView", screen);
             Assert.Contains("cardTitleTextView TextView \"Economic Calendar\"", screen);
+            Assert.DoesNotContain("loadingTextView", screen);
+            Assert.DoesNotContain("SymbolOverviewMainTab_SymbolInfoAutochartistsCardView", screen);
         }
 
         [Fact]
-        public void J23_MarketDepth_CardShowsTheLevelsTheServerSends()
+        public void J23_MarketDepth_ThePageShowsTheLevelsTheServerSends()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.NewInstall(),
                 ["wait 3", .. OnDevice.SignIn("depth@example.com", "market1234", OnDevice.Connected), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1",
-                    OnDevice.WaitFor("AskPrice TextView \"1.")]));
+                    OnDevice.WaitFor("AskPrice TextView \"1."), "tap symbolInfoSeeMoreMarketDepthButtonView", OnDevice.WaitFor("MarketDepthCollection"), "wait 3"]));
 
+            Assert.Contains("v_toolbar_title TextView \"Depth Of Market Standard\"", screen);
             Assert.Matches(new Regex("BidPrice TextView \"1\\.\\d{5}\""), screen);
             Assert.Matches(new Regex("AskPrice TextView \"1\\.\\d{5}\""), screen);
-            Assert.DoesNotContain("Trading The Market For This Symbol Is Closed", screen);
         }
 
         [Fact]
-        public void J24_EconomicCalendar_MoreEventsShowsTheServersEvents()
+        public void J24_EconomicCalendar_MoreEventsShowsTheServersEventsAndTheFilterKeepsTomorrows()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.NewInstall(),
-                ["wait 3", .. OnDevice.SignIn("calendar@example.com", "market1234", OnDevice.Connected), "wait 4", "tap SparkWatchlistItem_TopLineContainer#1", "wait 5",
-                    "tap seeMoreButton", OnDevice.WaitFor("ECB Interest Rate Decision")]));
+            var transcript = OnDevice.Run(OnDevice.NewInstall(),
+                ["wait 3", .. OnDevice.SignIn("calendar@example.com", "market1234", OnDevice.Connected), "tap btnNotNow", "wait 4",
+                    "tap SparkWatchlistItem_TopLineContainer#3", OnDevice.WaitFor("seeMoreButton"), "tap seeMoreButton", OnDevice.WaitFor("Non-Farm Payrolls"),
+                    "tap floatingButton", "tap \"Tomorrow\"", "tap android:button1", "wait 3"]);
+            var screen = OnDevice.LastScreen(transcript);
 
-            Assert.Contains("v_toolbar_title TextView \"EURUSD Calendar\"", screen);
-            Assert.Contains("Name TextView \"ECB Interest Rate Decision\"", screen);
+            Assert.Contains("v_toolbar_title TextView \"USDJPY Calendar\"", screen);
+            Assert.Contains("Name TextView \"Non-Farm Payrolls\"", transcript);
+            Assert.Contains("Name TextView \"Tankan Manufacturing Index\"", screen);
+            Assert.DoesNotContain("Non-Farm Payrolls", screen);
         }
 
         [Fact]
