@@ -212,8 +212,8 @@ namespace AndroidHost
                     var field = Find(parts[0]);
                     var edit = field as EditText ?? Descendants(field).OfType<EditText>().FirstOrDefault();
                     var text = parts.Length > 1 ? parts[1] : string.Empty;
-                    act = field == null ? null : edit == null ? () => Report($"{parts[0]} is no text field") : () => edit.TypeText(text[..Math.Min(1, text.Length)]);
-                    (typing, keys) = (edit, edit == null ? string.Empty : text[Math.Min(1, text.Length)..]);
+                    act = field == null ? null : edit == null ? () => Report($"{parts[0]} is no text field") : !edit.Enabled ? () => Report($"{parts[0]} is disabled") : () => edit.TypeText(text[..Math.Min(1, text.Length)]);
+                    (typing, keys) = (edit, edit?.Enabled != true ? string.Empty : text[Math.Min(1, text.Length)..]);
                     break;
                 case "drag" when Words(rest).Count > 3 || Words(rest).Skip(1).Any(w => w.StartsWith('"')):
                 case "touch":
@@ -531,7 +531,7 @@ namespace AndroidHost
 
         /// <summary>
         /// The view named by ID (its id name), ID#ROW (row ROW of the list ID, the view ID in row ROW of a list, or else the ROW-th view ID), #ROW (row
-        /// ROW of the first list) or "TEXT" (the view showing that text), looked for in the top window first. One not on the screen
+        /// ROW of the first list) or "TEXT" (the view showing that text), looked for in the top window only. One not on the screen
         /// yet (the app still loading it) is waited for, at most <see cref="Patience"/>.
         /// </summary>
         private View Find(string name)
@@ -564,7 +564,8 @@ namespace AndroidHost
 
             var id = hash >= 0 && !name.StartsWith('"') ? name.Substring(0, hash) : name;
             var text = id.Length > 1 && id.StartsWith('"') && id.EndsWith('"') ? id.Substring(1, id.Length - 2) : null;
-            foreach (var root in ShownWindows.Roots.Where(r => r.Visibility == ViewStates.Visible).Reverse())
+            // Input reaches the top window only: a dialog or popup over the screen takes the touches and the keys.
+            foreach (var root in ShownWindows.Roots.Where(r => r.Visibility == ViewStates.Visible).Reverse().Take(1))
             {
                 var visible = Visible(root).ToList();
                 if (text != null)
@@ -776,7 +777,7 @@ namespace AndroidHost
 
         private static IEnumerable<View> Descendants(View view) => view == null ? Enumerable.Empty<View>() : Children(view).SelectMany(c => new[] { c }.Concat(Descendants(c)));
 
-        /// <summary>The visible views under a root, top-down.</summary>
+        /// <summary>The visible views under a root that a finger reaches, top-down: an open drawer covers its layout's content.</summary>
         private static IEnumerable<View> Visible(View view)
         {
             if (view.Visibility != ViewStates.Visible)
@@ -785,7 +786,8 @@ namespace AndroidHost
             }
 
             yield return view;
-            foreach (var child in Children(view).SelectMany(Visible))
+            var drawers = view is AndroidX.DrawerLayout.Widget.DrawerLayout layout ? Children(view).Where(layout.IsDrawerOpen).ToList() : null;
+            foreach (var child in (drawers?.Count > 0 ? drawers : Children(view)).SelectMany(Visible))
             {
                 yield return child;
             }
