@@ -28,10 +28,12 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("\"Watchlists\"", screen);
         }
 
+        /// <summary>The dialog takes the touches: the sign-in screen under it takes no typing or tap.</summary>
         [Fact]
         public void SignIn_WithAWrongPassword_IsRefusedWithTheAppsMessage()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.SignIn("demo@example.com", "wrong-password", "Incorrect Credentials")));
+            var screen = OnDevice.LastScreen(OnDevice.Run([.. OnDevice.SignIn("demo@example.com", "wrong-password", "Incorrect Credentials"),
+                "type PasswordDecoratedEditText demo1234", "tap LoginButton", "wait 3"]));
 
             Assert.Contains("Incorrect Credentials", screen);
             Assert.DoesNotContain("TradeAppMenuItem", screen);
