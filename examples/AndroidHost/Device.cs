@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Globalization;
 using System.Reflection;
 using System.Text;
 using Android.App;
@@ -210,8 +211,16 @@ namespace AndroidHost
                 case "type":
                     var parts = rest.Split(' ', 2);
                     var field = Find(parts[0]);
-                    var edit = field as EditText ?? Descendants(field).OfType<EditText>().FirstOrDefault();
                     var text = parts.Length > 1 ? parts[1] : string.Empty;
+                    if (field is DatePicker picker)
+                    {
+                        // A date picker's wheels turn to the date typed, YYYY-MM-DD.
+                        act = DateTime.TryParseExact(text, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var date)
+                            ? () => picker.DateTime = date : () => Report($"{parts[0]} takes a date, YYYY-MM-DD");
+                        break;
+                    }
+
+                    var edit = field as EditText ?? Descendants(field).OfType<EditText>().FirstOrDefault();
                     act = field == null ? null : edit == null ? () => Report($"{parts[0]} is no text field") : !edit.Enabled ? () => Report($"{parts[0]} is disabled") : () => edit.TypeText(text[..Math.Min(1, text.Length)]);
                     (typing, keys) = (edit, edit?.Enabled != true ? string.Empty : text[Math.Min(1, text.Length)..]);
                     break;
@@ -581,7 +590,8 @@ namespace AndroidHost
 
                 if (row < 0)
                 {
-                    var found = visible.FirstOrDefault(v => IdName(v.Id) == id);
+                    // A view with no id is named by its class, as the screen shows it (a dialog's DatePicker).
+                    var found = visible.FirstOrDefault(v => IdName(v.Id) == id) ?? visible.FirstOrDefault(v => IdName(v.Id) == null && v.GetType().Name == id);
                     if (found != null)
                     {
                         return found;
@@ -725,8 +735,8 @@ namespace AndroidHost
             }
         }
 
-        /// <summary>A text view's text; a web view's page address (the device renders no page).</summary>
-        private static string TextOf(View view) => (view as TextView)?.Text ?? (view as Android.Webkit.WebView)?.Url;
+        /// <summary>A text view's text; a web view's page address (the device renders no page); the date a date picker's wheels show.</summary>
+        private static string TextOf(View view) => (view as TextView)?.Text ?? (view as Android.Webkit.WebView)?.Url ?? (view as DatePicker)?.DateTime.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
 
         private static string Describe(View view) => IdName(view.Id) ?? (TextOf(view) is { Length: > 0 } text ? Quote(text) : view.GetType().Name);
 

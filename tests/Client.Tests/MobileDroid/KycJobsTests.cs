@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 namespace Client.Tests.MobileDroid
@@ -21,11 +22,14 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("continueOrActivateButton Button \"Activate Account View Model Save And Continue\"", screen);
         }
 
-        /// <summary>From the side menu to the last section: the details typed, details and questionnaire saved.</summary>
+        /// <summary>From the side menu to the last section: the details typed (the date of birth on the date picker's wheels, an
+        /// under-age one first), details and questionnaire saved.</summary>
         private static readonly string[] DetailsSaved =
         [
             "tap \"Navigate up\"", "tap \"Fluid Onboarding Ribbon Activate Account\"", "wait 3",
-            "type propertiesListView#0 Jane", "type propertiesListView#1 Doe", "type dateInsetEditText 01/02/1990",
+            "type propertiesListView#0 Jane", "type propertiesListView#1 Doe",
+            "tap dateInsetEditText#1", "type DatePicker 2015-06-01", "tap android:button1",
+            "tap dateInsetEditText#1", "type DatePicker 1990-02-01", "tap android:button1",
             "tap BindableSpinner", "tap \"CYPRUS\"", "type propertiesListView#4 35712345678",
             "type propertiesListView#5 1 Main Street", "type propertiesListView#6 Limassol", "type propertiesListView#7 3036",
             "wait 5", "tap continueOrActivateButton", "wait 2", "tap continueOrActivateButton", "wait 2"
@@ -36,12 +40,16 @@ namespace Client.Tests.MobileDroid
             ["tap view_profile_server_property_checkbox", "tap kyc_profile_final_section_accept_warning_button", "wait 4", "tap continueOrActivateButton",
                 OnDevice.WaitFor("Title TextView \"Under Review\"")];
 
+        /// <summary>The activation screen opened again shows the profile as the hub keeps it: the date of birth picked.</summary>
         [Fact]
         public void J64_ActivateAccount_SubmitsTheProfile()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(64, [.. DetailsSaved, .. Activated])));
+            var transcript = OnDevice.Run(SignedIn(64, [.. DetailsSaved, "back", "tap \"Navigate up\"",
+                "tap \"Fluid Onboarding Ribbon Activate Account\"", OnDevice.WaitFor("dateInsetEditText AppCompatEditText"), .. Activated]));
 
-            Assert.Contains("Title TextView \"Under Review\"", screen);
+            Assert.Contains("error \"Profile Management User Age Is Under 18 Years Old Error Message\"", transcript);
+            Assert.Contains("dateInsetEditText AppCompatEditText \"01/02/1990\"", transcript[transcript.LastIndexOf("> back", StringComparison.Ordinal)..]);
+            Assert.Contains("Title TextView \"Under Review\"", OnDevice.LastScreen(transcript));
         }
 
         /// <summary>
