@@ -104,10 +104,43 @@ namespace AndroidHost
 
             device.Leave();
             screen.Flush();
+            if (Android.App.ActivityThread.Restarting)
+            {
+                return StartAgain(args, commands);
+            }
 
             // The app's own threads do not hold the process, as on a device where the process ends with the app.
             Environment.Exit(device.Crash == null ? 0 : 1);
             return 0;
+        }
+
+        /// <summary>
+        /// The app's process was killed with an activity start held for it (a restart): as Android starts the app's process
+        /// again, the device starts itself again on the same install (not --fresh) and hands it the input still to come.
+        /// </summary>
+        private static int StartAgain(string[] args, BlockingCollection<string> commands)
+        {
+            var start = new System.Diagnostics.ProcessStartInfo(Environment.ProcessPath) { RedirectStandardInput = true };
+            if (Path.GetFileNameWithoutExtension(Environment.ProcessPath) == "dotnet")
+            {
+                start.ArgumentList.Add(typeof(Program).Assembly.Location);
+            }
+
+            foreach (var arg in args.Where(a => a != "--fresh"))
+            {
+                start.ArgumentList.Add(arg);
+            }
+
+            using var process = System.Diagnostics.Process.Start(start);
+            foreach (var line in commands.GetConsumingEnumerable())
+            {
+                process.StandardInput.WriteLine(line);
+            }
+
+            process.StandardInput.Close();
+            process.WaitForExit();
+            Environment.Exit(process.ExitCode);
+            return process.ExitCode;
         }
 
         /// <summary>The lines typed on stdin, read on a thread of their own so that the main loop runs meanwhile.</summary>

@@ -4,7 +4,7 @@ using Xunit;
 namespace Client.Tests.MobileDroid
 {
     /// <summary>
-    /// J67 (lots/units per asset class, kept after the app is left and started again), J68 (server parameters, in a dev
+    /// J65 (the app's language), J67 (lots/units per asset class, kept after the app is left and started again), J68 (server parameters, in a dev
     /// build), J69 (app tutorial), J70 (troubleshooting report), J71 (test tools, in a dev build) and J72 (the balance
     /// line, display only), each with its own user of
     /// stubs/Server/data.json (password account1234).
@@ -13,6 +13,19 @@ namespace Client.Tests.MobileDroid
     {
         private static string[] SignedIn(string email, params string[] commands) =>
             new[] { "wait 3" }.Concat(OnDevice.SignIn(email, "account1234")).Append("wait 2").Concat(commands).ToArray();
+
+        /// <summary>Choosing another language restarts the app (its process killed, the launch intent sent first): it comes
+        /// back on the same install, signed in, in that language.</summary>
+        [Fact]
+        public void J65_ChooseAnotherLanguage_TheAppComesBackInIt()
+        {
+            var transcript = OnDevice.Run(SignedIn("language65@example.com", "tap \"Navigate up\"", "tap \"Settings\"",
+                "tap GeneralSettingsView_LanguageSpinner", "tap \"Deutsch\"", OnDevice.WaitFor(OnDevice.Connected, 60), "tap \"Navigate up\"",
+                "tap \"Settings\"", OnDevice.WaitFor("TextView \"Deutsch\"")));
+
+            Assert.Contains("[device] app process killed; started again", transcript);
+            Assert.Contains("GeneralSettingsView_LanguageSpinner BindableSpinner\n              TextView \"Deutsch\"", OnDevice.LastScreen(transcript));
+        }
 
         [Fact]
         public void J67_LotsOrUnitsPerAssetClass_AreKeptAfterLeavingTheApp()

@@ -46,6 +46,29 @@ namespace Android.App
         /// <summary>Dialogs being shown, oldest first.</summary>
         public static IReadOnlyList<Dialog> ShownDialogs => _dialogs.ToArray();
 
+        /// <summary>
+        /// Set when the app's process was killed while the system still had an activity for it: as Android does, the host
+        /// starts the app's process again on the same install (a restart, as the launch intent sent before the kill asks).
+        /// </summary>
+        public static bool Restarting { get; internal set; }
+
+        /// <summary>
+        /// Whether the system has an activity of the app left should its process die now: a start asked for and not carried
+        /// out yet, or one under the top activity (the top one dies with the process; a finishing one is gone).
+        /// </summary>
+        internal static bool HasActivitiesLeft
+        {
+            get
+            {
+                lock (_held)
+                {
+                    return _held.Count > 0 || _stack.Count(a => !a.IsFinishing) > 1;
+                }
+            }
+        }
+
+        private static readonly List<Intent> _held = new List<Intent>();
+
         /// <summary>Every "[device] open ..." description printed so far.</summary>
         public static IReadOnlyList<string> OpenedOutside => _opened.ToArray();
 
@@ -184,7 +207,20 @@ namespace Android.App
                 throw new ActivityNotFoundException($"Unable to find explicit activity class {intent.Component}");
             }
 
-            Post(() => Launch(type, intent, from, requestCode));
+            // The system holds the start until the main loop carries it out (see HasActivitiesLeft).
+            lock (_held)
+            {
+                _held.Add(intent);
+            }
+
+            Post(() =>
+            {
+                Launch(type, intent, from, requestCode);
+                lock (_held)
+                {
+                    _held.Remove(intent);
+                }
+            });
         }
 
         internal static void FinishActivity(Activity activity) => Post(() => Finish(activity, true));

@@ -7,7 +7,10 @@ namespace Android.OS
 
         public static int MyTid() => System.Environment.CurrentManagedThreadId;
 
-        /// <summary>Killing the app's own process ends it as Android would: the device says so and the main loop quits.</summary>
+        /// <summary>
+        /// Killing the app's own process ends it as Android would: the device says so and the main loop quits. An activity the
+        /// system still has for the app (ActivityThread.Restarting) starts its process again.
+        /// </summary>
         public static void KillProcess(int pid)
         {
             if (pid != MyPid())
@@ -15,7 +18,8 @@ namespace Android.OS
                 return;
             }
 
-            Android.App.ActivityThread.DeviceOutput.WriteLine("[device] app process killed");
+            Android.App.ActivityThread.Restarting = Android.App.ActivityThread.HasActivitiesLeft;
+            Android.App.ActivityThread.DeviceOutput.WriteLine("[device] app process killed" + (Android.App.ActivityThread.Restarting ? "; started again" : string.Empty));
             Android.App.ActivityThread.DeviceOutput.Flush();
             Looper.MainLooper?.Quit();
         }
