@@ -72,7 +72,9 @@ namespace AndroidHost
             ResourceTable.ResourcesDirectory = Path.Combine(appDirectory, "Resources");
             ActivityThread.AppDataDirectory = appDataDirectory;
             ActivityThread.DeviceOutput = _output;
-            Plugin.Media.CrossMedia.Current = new Gallery(_output);
+            var gallery = new Gallery(_output);
+            Plugin.Media.CrossMedia.Current = gallery;
+            ActivityThread.DocumentPicker = gallery.PickFile;
 
             // The app's code is loaded from its package before the manifest's classes are looked up in it.
             Assembly.Load(AppAssembly);

@@ -5,7 +5,8 @@ namespace AndroidHost
     /// <summary>
     /// The device's photos (what Plugin.Media asks of the platform): no camera, and a gallery holding one picture, a photo of
     /// a document. Picking a photo hands that picture back, as a user choosing it in the picker does, and says so
-    /// ("[device] pick photo ...").
+    /// ("[device] pick photo ..."). The device's files hold the same document: picking a file (the system's document
+    /// picker) hands it back from the device's storage ("[device] pick file ...").
     /// </summary>
     internal sealed class Gallery : IMedia
     {
@@ -33,6 +34,19 @@ namespace AndroidHost
         {
             _output.WriteLine("[device] pick photo " + Photo);
             return Task.FromResult(new MediaFile(Photo, () => new MemoryStream(PhotoBytes)));
+        }
+
+        /// <summary>The document picker's answer (<see cref="Android.App.ActivityThread.DocumentPicker"/>): the document, kept in the device's storage.</summary>
+        public Android.Net.Uri PickFile(Android.Content.Intent intent)
+        {
+            var file = new Java.IO.File(Android.OS.Environment.GetExternalStoragePublicDirectory(Android.OS.Environment.DirectoryPictures), Path.GetFileName(Photo));
+            if (!file.Exists())
+            {
+                File.WriteAllBytes(file.AbsolutePath, PhotoBytes);
+            }
+
+            _output.WriteLine("[device] pick file " + Photo);
+            return Android.Net.Uri.FromFile(file);
         }
     }
 }

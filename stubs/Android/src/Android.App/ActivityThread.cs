@@ -46,6 +46,9 @@ namespace Android.App
         /// <summary>Dialogs being shown, oldest first.</summary>
         public static IReadOnlyList<Dialog> ShownDialogs => _dialogs.ToArray();
 
+        /// <summary>The device's document picker (set by the host): the document it hands back for an intent that picks one, or null.</summary>
+        public static Func<Intent, Android.Net.Uri> DocumentPicker { get; set; }
+
         /// <summary>
         /// Set when the app's process was killed while the system still had an activity for it: as Android does, the host
         /// starts the app's process again on the same install (a restart, as the launch intent sent before the kill asks).
@@ -195,6 +198,14 @@ namespace Android.App
             if (intent.Component == null)
             {
                 var what = DescribeExternal(intent) ?? throw new ActivityNotFoundException("No Activity found to handle " + intent);
+                if (what.Contains("pick ") && from != null && requestCode >= 0 && DocumentPicker != null)
+                {
+                    // The device's picker answers a pick started for a result with the document chosen.
+                    var picked = DocumentPicker(intent);
+                    Post(() => from.PerformActivityResult(requestCode, picked == null ? Result.Canceled : Result.Ok, picked == null ? null : new Intent().SetData(picked)));
+                    return;
+                }
+
                 _opened.Add(what);
                 DeviceOutput.WriteLine("[device] " + (what.StartsWith("share ") ? what : "open " + what));
                 DeviceOutput.Flush();
