@@ -8,11 +8,22 @@ namespace Server
         public Dictionary<string, int> KycStatuses { get; set; } = new(StringComparer.OrdinalIgnoreCase);
     }
 
-    /// <summary>A message of the user's chat with the broker (J14: the leverage change request).</summary>
+    /// <summary>A message of the user's chat with the broker (J14: the leverage change request), with the file it carries (J61).</summary>
     public sealed class ChatMessage
     {
         public long Id { get; set; }
         public string Text { get; set; }
         public DateTime Created { get; set; }
+        public ChatFile File { get; set; }
+    }
+
+    /// <summary>A file the user attaches to a chat message: its name and size as the upload started, and the content uploaded so far.</summary>
+    public sealed class ChatFile
+    {
+        public long Id { get; set; }
+        public long UserId { get; set; }
+        public string Name { get; set; }
+        public long Size { get; set; }
+        public byte[] Content { get; set; } = [];
     }
 }

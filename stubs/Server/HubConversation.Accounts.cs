@@ -5,7 +5,8 @@ namespace Server
     /// <summary>
     /// The user's trading accounts: opening a demo or live account (with the token that opens it on the trading
     /// server), renaming and hiding one, the confirmation e-mail and the one-time token the cID web pages are opened with;
-    /// the user's messages to the broker (the leverage change request is one).
+    /// the user's messages to the broker (the leverage change request is one) and the files they carry: uploaded in parts
+    /// after the upload is started, downloaded in parts (content events) once complete.
     /// </summary>
     public sealed partial class HubConversation
     {
@@ -57,11 +58,50 @@ namespace Server
                             : Error("CH_KYC_NOT_FOUND", $"No profile of {_user.Email} with the broker"), id);
                     }
                     return true;
+                case ProtoCIDStartFileUploadReq start:
+                    if (SignedIn(id))
+                    {
+                        var file = State.StartChatFile(_user, start.FileName, start.FileSize);
+                        Connection.Log($"chat file {file.Id} from {_user.Email}: {file.Name}, {file.Size} bytes");
+                        Connection.Send(new ProtoCIDStartFileUploadRes { FileId = file.Id }, id);
+                    }
+                    return true;
+                case ProtoCIDFileUploadReq upload:
+                    if (SignedIn(id))
+                    {
+                        Connection.Send(State.AddChatFileContent(_user, upload.FileId, upload.Content ?? []) == null
+                            ? Error("CH_FILE_NOT_FOUND", $"No upload of file {upload.FileId} with room for {upload.Content?.Length} more bytes")
+                            : new ProtoCIDFileUploadRes(), id);
+                    }
+                    return true;
+                case ProtoCIDFileDownloadReq download:
+                    if (SignedIn(id))
+                    {
+                        var file = State.ChatFileOf(_user, download.FileId);
+                        var content = file?.Content;
+                        if (content == null || content.Length < file.Size)
+                        {
+                            Connection.Send(Error("CH_FILE_NOT_FOUND", $"No uploaded file {download.FileId}"), id);
+                            return true;
+                        }
+                        Connection.Send(new ProtoCIDFileDownloadRes(), id);
+                        foreach (var part in content.Chunk(64 * 1024))
+                        {
+                            Connection.Send(new ProtoCIDFileDownloadContentEvent { FileId = file.Id, Content = part });
+                        }
+                    }
+                    return true;
                 case ProtoCIDSendMessageToBrokerReq send:
                     if (SignedIn(id))
                     {
-                        var sent = State.AddChatMessage(_user, send.Text);
-                        Connection.Log($"chat message {sent.Id} from {_user.Email}: {sent.Text}");
+                        var attached = send.ShouldSerializeFileId() ? State.ChatFileOf(_user, send.FileId) : null;
+                        if (send.ShouldSerializeFileId() && attached == null)
+                        {
+                            Connection.Send(Error("CH_FILE_NOT_FOUND", $"No file {send.FileId} of this user"), id);
+                            return true;
+                        }
+                        var sent = State.AddChatMessage(_user, send.Text, attached);
+                        Connection.Log($"chat message {sent.Id} from {_user.Email}: {sent.Text}{(attached == null ? "" : $" (file {attached.Id})")}");
                         Connection.Send(new ProtoCIDSendMessageToBrokerRes(), id);
                         Connection.Send(new ProtoCIDNewMessageEvent { Message = ToProto(sent) });
                     }
@@ -91,7 +131,8 @@ namespace Server
         {
             MessageId = message.Id,
             Text = message.Text,
-            CreateTimestamp = new DateTimeOffset(message.Created).ToUnixTimeMilliseconds()
+            CreateTimestamp = new DateTimeOffset(message.Created).ToUnixTimeMilliseconds(),
+            File = message.File == null ? null : new ProtoCIDMessageFile { FileId = message.File.Id, Name = message.File.Name, Size = message.File.Size }
         };
 
         private void CreateAccount(ProtoCIDCreateTraderAccountReq request, string id)

@@ -9,6 +9,7 @@ namespace Server
         private readonly HashSet<long> _hiddenAccounts = new();
         private readonly Dictionary<long, int> _confirmationEmails = new();
         private readonly Dictionary<long, List<ChatMessage>> _chats = new();
+        private readonly Dictionary<long, ChatFile> _chatFiles = new();
 
         /// <summary>Raised (outside the lock) when a user gets a new account.</summary>
         public event Action<Account> AccountAdded;
@@ -106,8 +107,8 @@ namespace Server
             }
         }
 
-        /// <summary>Keeps a message the user sent to the broker; ids count from 1 per user.</summary>
-        public ChatMessage AddChatMessage(User user, string text)
+        /// <summary>Keeps a message the user sent to the broker, with the file it carries (or none); ids count from 1 per user.</summary>
+        public ChatMessage AddChatMessage(User user, string text, ChatFile file = null)
         {
             lock (_lock)
             {
@@ -115,9 +116,44 @@ namespace Server
                 {
                     _chats[user.UserId] = chat = new List<ChatMessage>();
                 }
-                var message = new ChatMessage { Id = chat.Count + 1, Text = text, Created = DateTime.UtcNow };
+                var message = new ChatMessage { Id = chat.Count + 1, Text = text, Created = DateTime.UtcNow, File = file };
                 chat.Add(message);
                 return message;
+            }
+        }
+
+        /// <summary>Starts the upload of a file the user attaches to a chat message; ids count from 1 over all users.</summary>
+        public ChatFile StartChatFile(User user, string name, long size)
+        {
+            lock (_lock)
+            {
+                var file = new ChatFile { Id = _chatFiles.Count + 1, UserId = user.UserId, Name = name, Size = size };
+                _chatFiles[file.Id] = file;
+                return file;
+            }
+        }
+
+        /// <summary>The user's file of that id, or null.</summary>
+        public ChatFile ChatFileOf(User user, long fileId)
+        {
+            lock (_lock)
+            {
+                return _chatFiles.TryGetValue(fileId, out var file) && file.UserId == user.UserId ? file : null;
+            }
+        }
+
+        /// <summary>Adds the next part of the user's file; null when the user has no such file or the part goes beyond its size.</summary>
+        public ChatFile AddChatFileContent(User user, long fileId, byte[] content)
+        {
+            lock (_lock)
+            {
+                var file = ChatFileOf(user, fileId);
+                if (file == null || file.Content.Length + content.Length > file.Size)
+                {
+                    return null;
+                }
+                file.Content = [.. file.Content, .. content];
+                return file;
             }
         }
 
