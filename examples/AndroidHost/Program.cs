@@ -115,8 +115,8 @@ namespace AndroidHost
         }
 
         /// <summary>
-        /// The app's process was killed with an activity start held for it (a restart): as Android starts the app's process
-        /// again, the device starts itself again on the same install (not --fresh) and hands it the input still to come.
+        /// The app's process was killed while Android still had an activity of it (a restart): as Android starts the app's
+        /// process again, the device starts itself again on the same install (not --fresh) and hands it the input still to come.
         /// </summary>
         private static int StartAgain(string[] args, BlockingCollection<string> commands)
         {
