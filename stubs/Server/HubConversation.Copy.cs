@@ -352,9 +352,10 @@ namespace Server
                 (string.IsNullOrEmpty(search.StrategyProviderName) || p.Name.Contains(search.StrategyProviderName, StringComparison.OrdinalIgnoreCase))
                 && (!search.ShouldSerializeLive() || p.Live == search.Live)
                 && p.Balance >= search.Balance
-                && In(search.Roi, PeriodRoi(p, period)) && In(search.AllTimeRoi, p.AllTimeRoi)
-                && In(search.FollowersAmount, Copiers(p, true) + Copiers(p, false))
-                && In(search.ManagementFee, p.ManagementFee) && In(search.PerformanceFee, p.PerformanceFee)
+                && In(search.Roi, ServerPercent(PeriodRoi(p, period))) && In(search.AllTimeRoi, ServerPercent(p.AllTimeRoi))
+                && In(search.FollowersAmount, Copiers(p, true) + Copiers(p, false)) && In(search.FundsInManagement, Scaled(p.FollowersFundsInUsd, 2))
+                && In(search.CommissionRate, Scaled(p.CommissionRate, 2))
+                && In(search.ManagementFee, ServerPercent(p.ManagementFee)) && In(search.PerformanceFee, ServerPercent(p.PerformanceFee))
                 && (search.ToTimestamp == 0 || Milliseconds(p.Registered) <= search.ToTimestamp));
             found = search.SearchSortingType switch
             {

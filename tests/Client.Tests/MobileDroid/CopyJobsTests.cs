@@ -13,17 +13,20 @@ namespace Client.Tests.MobileDroid
             ["tap CopyAppMenuItem", "wait 3", "tap main_screen_tab_layout#1", "wait 3", "tap SymbolsTreeDecoratedRecyclerView#3", "wait 3"];
 
         [Fact]
-        public void J52_Strategies_ListedBestRoiFirst()
+        public void J52_Strategies_FilteredAndSortedFromTheMenu()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run([
                 .. OnDevice.SignIn("copy1@example.com", "copy1234"),
                 "tap CopyAppMenuItem",
                 OnDevice.WaitFor("\"Steady Trend\""),
-                "wait 3"
+                "tap toolbarItem_Button#1", "tap \"Strategy Providers Filter View Model Filter Strategies\"",
+                "type range_slider_upper#2 25", "type range_slider_lower#2 0", "back", OnDevice.WaitFor("\"Steady Trend\""),
+                "tap toolbarItem_Button#1", "tap \"Sort Strategies\"", "tap CopiersButton", OnDevice.WaitFor("Sorted By Copiers"), "wait 3"
             ]));
 
-            Assert.Contains("\"Gold Scalper\"", screen);
-            Assert.True(screen.IndexOf("Gold Scalper") < screen.IndexOf("Steady Trend"));
+            Assert.DoesNotContain("\"Gold Scalper\"", screen);
+            Assert.Contains("\"Euro Swing\"", screen);
+            Assert.True(screen.IndexOf("\"Euro Swing\"") < screen.IndexOf("\"Yen Carry\""));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using Android.Content;
+using Android.Graphics;
 using Android.Runtime;
 using Android.Util;
 using Android.Views;
@@ -44,12 +45,6 @@ namespace Google.Android.Material.Slider
                 var values = (value ?? throw new Java.Lang.IllegalArgumentException("At least one value must be set")).ToList();
                 if (values.Count == 0)
                     throw new Java.Lang.IllegalArgumentException("At least one value must be set");
-                foreach (var v in values)
-                {
-                    if (v.Value < ValueFrom || v.Value > ValueTo)
-                        throw new Java.Lang.IllegalStateException($"Slider value({v.Value}) must be greater or equal to valueFrom({ValueFrom}), and lower or equal to valueTo({ValueTo})");
-                }
-
                 var old = _values;
                 _values = values.OrderBy(v => v.Value).ToList();
                 for (var i = 0; i < _values.Count; i++)
@@ -57,6 +52,16 @@ namespace Google.Android.Material.Slider
                     if (i >= old.Count || old[i].Value != _values[i].Value)
                         DispatchChange(_values[i].Value, false);
                 }
+            }
+        }
+
+        /// <summary>As Material's slider, the values are checked against ValueFrom..ValueTo when drawn, not when set (a range may follow its values).</summary>
+        protected override void OnDraw(Canvas canvas)
+        {
+            foreach (var v in _values)
+            {
+                if (v.Value < ValueFrom || v.Value > ValueTo)
+                    throw new Java.Lang.IllegalStateException($"Slider value({v.Value}) must be greater or equal to valueFrom({ValueFrom}), and lower or equal to valueTo({ValueTo})");
             }
         }
 

@@ -12,5 +12,8 @@ namespace MvvmCross.Binding.Droid.Views
         }
 
         public object Object { get; }
+
+        /// <summary>The item's own text (what an auto-complete field puts in when the item is picked).</summary>
+        public override string ToString() => Object?.ToString() ?? string.Empty;
     }
 }

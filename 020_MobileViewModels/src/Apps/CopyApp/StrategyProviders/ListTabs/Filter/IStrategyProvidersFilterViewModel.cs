@@ -11,7 +11,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.Filter
     /// <summary>
     /// Full-screen filter page; each Selected value should be taken from the array that follows it.
     /// </summary>
-    public interface IStrategyProvidersFilterViewModel : IFullScreenViewModel, IAnalyticIdProvider, IDisposable
+    public interface IStrategyProvidersFilterViewModel : ICustomBackPressedHandlerViewModel, IAnalyticIdProvider, IDisposable
     {
         StrategyProviderAccountType SelectedAccountType { get; set; }
         StrategyProviderAccountType[] AccountTypes { get; }

@@ -2,7 +2,7 @@ using Mobile.ViewModels.TabToolbarItems;
 
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.TabToolbarItems.ViewModels
 {
-	public interface IStrategyProvidersToolbarMenuItemViewModel : IToolbarItemViewModel
+	public interface IStrategyProvidersToolbarMenuItemViewModel : IToolbarMenuViewModel
 	{
 	}
 }
