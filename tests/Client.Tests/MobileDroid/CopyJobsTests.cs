@@ -29,21 +29,28 @@ namespace Client.Tests.MobileDroid
             Assert.True(screen.IndexOf("\"Euro Swing\"") < screen.IndexOf("\"Yen Carry\""));
         }
 
+        /// <summary>Two strategies marked, the first (Steady Trend) unmarked again in Favorites: each card shows its strategy, not the removed-strategy overlay.</summary>
         [Fact]
-        public void J53_FavouriteStrategy_ShowsInFavorites()
+        public void J53_FavouriteStrategies_ShowInFavoritesAndLeaveIt()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run([
+            var transcript = OnDevice.Run([
                 .. OnDevice.SignIn("copy2@example.com", "copy1234"),
                 "tap CopyAppMenuItem",
-                "wait 3",
+                OnDevice.WaitFor("\"Euro Swing\""),
                 "tap ToggleIsFavoriteStatusImageButton#1",
+                "tap ToggleIsFavoriteStatusImageButton#3",
                 "wait 2",
                 "tap main_screen_tab_layout#2",
+                OnDevice.WaitFor("\"Euro Swing\""),
                 "wait 2",
-                OnDevice.WaitFor("\"Steady Trend\"")
-            ]));
+                "tap ToggleIsFavoriteStatusImageButton#0",
+                "wait 3"
+            ]);
+            var screen = OnDevice.LastScreen(transcript);
 
-            Assert.Contains("\"Steady Trend\"", screen);
+            Assert.DoesNotContain("Removed By Provider", transcript);
+            Assert.Contains("\"Euro Swing\"", screen);
+            Assert.DoesNotContain("\"Steady Trend\"", screen);
             Assert.DoesNotContain("\"Gold Scalper\"", screen);
         }
 

@@ -7,11 +7,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.StrategyProviders.List
     {        
         #region Properties
 
-        /// <summary>
-        /// The overlay is found by a raw numeric id instead of a Resource.Id constant, so it will
-        /// not follow the id if resources are regenerated.
-        /// </summary>
-        private StrategyProviderListItemDeletedOverlay DeletedOverlay => FindViewById<StrategyProviderListItemDeletedOverlay>(2131232750);
+        private StrategyProviderListItemDeletedOverlay DeletedOverlay => FindViewById<StrategyProviderListItemDeletedOverlay>(Resource.Id.StrategyProviderListItemDeletedOverlay);
 
         #endregion
 

@@ -7,11 +7,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.StrategyProviders.List
     {
         #region Properties
 
-        /// <summary>
-        /// Raw numeric id for the overlay, different from the one the card holder uses; it is not
-        /// tied to a Resource.Id constant.
-        /// </summary>
-        private StrategyProviderListItemDeletedOverlay DeletedOverlay => FindViewById<StrategyProviderListItemDeletedOverlay>(2131232782);
+        private StrategyProviderListItemDeletedOverlay DeletedOverlay => FindViewById<StrategyProviderListItemDeletedOverlay>(Resource.Id.deletedOverlay);
 
         #endregion
         
