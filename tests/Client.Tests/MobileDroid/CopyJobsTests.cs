@@ -97,7 +97,8 @@ namespace Client.Tests.MobileDroid
 
         /// <summary>
         /// The notice names the amount as the view model holds it: "500", or "500.00" when the follower's update (which
-        /// re-binds the amount field's digits and re-reads its text) reached the screen before the deposit's answer.
+        /// re-binds the amount field's digits and re-reads its text) reached the screen before the deposit's answer. The
+        /// investment's page the app returns to shows the new equity.
         /// </summary>
         [Fact]
         public void J57_AddFunds_MovesMoneyFromTheAccount()
@@ -106,10 +107,12 @@ namespace Client.Tests.MobileDroid
                 "wait 3",
                 .. OnDevice.SignIn("copy6@example.com", "copy1234"),
                 .. MyInvestment,
-                "tap start_copy_button", "wait 3", "type numericEditText 500", "wait 2", "tap addFundsButton", OnDevice.WaitFor("Funds Added Message Template")
+                "tap start_copy_button", "wait 3", "type numericEditText 500", "wait 2", "tap addFundsButton", OnDevice.WaitFor("Funds Added Message Template"),
+                OnDevice.WaitFor("tv_equity TextView \"2500.00\"")
             ]);
 
             Assert.Matches(@"Funds Added Message Template 500(\.00)? USD 3006806 Steady Trend", transcript);
+            Assert.Contains("tv_equity TextView \"2500.00\"", OnDevice.LastScreen(transcript));
         }
 
         [Fact]
@@ -120,12 +123,11 @@ namespace Client.Tests.MobileDroid
                 .. OnDevice.SignIn("copy10@example.com", "copy1234"),
                 .. MyInvestment,
                 "tap action_menu_button", "wait 1", "tap \"Remove Funds Menu Item Remove Funds\"", "wait 3",
-                "type amountToRemoveTextView 300", "wait 2", "tap removeFundsButton", "wait 5", "back",
-                OnDevice.WaitFor("Follower_Equity_TextView TextView \"USD\u00A01700.00\"")
+                "type amountToRemoveTextView 300", "wait 2", "tap removeFundsButton", OnDevice.WaitFor("tv_equity TextView \"1700.00\"")
             ]);
 
             Assert.Contains("Funds Removed 300 USD Successfully From Account 9000810", transcript);
-            Assert.Contains("Follower_Equity_TextView TextView \"USD\u00A01700.00\"", OnDevice.LastScreen(transcript));
+            Assert.Contains("tv_equity TextView \"1700.00\"", OnDevice.LastScreen(transcript));
         }
 
         [Fact]

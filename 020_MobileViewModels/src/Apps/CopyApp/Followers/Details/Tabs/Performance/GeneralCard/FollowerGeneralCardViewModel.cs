@@ -97,6 +97,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.Gene
             // Handlers are attached after every field exists so no event can refresh a field that
             // is still null.
             _followerAllTimeRoiValueSource.Invalidated += OnFollowerAllTimeRoiValueInvalidated;
+            _equityValueSource.ValueSourceInvalidated += OnEquityValueSourceInvalidated;
             _followerContext.FollowerChanged += OnFollowerChanged;
             _followerContext.FollowerOrStrategyUpdated += OnFollowerOrStrategyUpdated;
 
@@ -130,6 +131,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.Gene
             _leverageField.Refresh();
             RaisePropertyChanged(nameof(FollowerDepositCurrency));
         }
+
+        private void OnEquityValueSourceInvalidated() => RaisePropertyChanged(nameof(Equity));
 
         private void OnFollowerAllTimeRoiValueInvalidated()
         {
@@ -197,12 +200,14 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.Gene
         {
             _followerAllTimeRoiValueSource.Dispose();
             _followerAllTimeRoiValueSource.Invalidated -= OnFollowerAllTimeRoiValueInvalidated;
+            _equityValueSource.ValueSourceInvalidated -= OnEquityValueSourceInvalidated;
             _equityValueSource.Dispose();
 
             _followerAllTimeRoiValueSource = _followerAllTimeRoiValueSourceFactory.Create(_followerContext.Follower);
             _equityValueSource = _followerEquityValueSourceFactory.Create(_followerContext.Follower)
                 .ToThreadSafeViewModel();
             _followerAllTimeRoiValueSource.Invalidated += OnFollowerAllTimeRoiValueInvalidated;
+            _equityValueSource.ValueSourceInvalidated += OnEquityValueSourceInvalidated;
 
             _traderLoginField.Refresh();
             _equityStopLossField.Refresh();
@@ -222,6 +227,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.Gene
             // Handlers are detached before the sources are disposed so no late event reaches a
             // disposed card.
             _followerAllTimeRoiValueSource.Invalidated -= OnFollowerAllTimeRoiValueInvalidated;
+            _equityValueSource.ValueSourceInvalidated -= OnEquityValueSourceInvalidated;
             _followerContext.FollowerChanged -= OnFollowerChanged;
             _followerContext.FollowerOrStrategyUpdated -= OnFollowerOrStrategyUpdated;
             _followerAccountProvider.IsReadyChanged -= OnFollowerAccountProviderIsReadyChanged;
