@@ -72,14 +72,17 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J55_CopyStrategy_StartsCopying()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run([
+            var transcript = OnDevice.Run([
                 "wait 3",
                 .. OnDevice.SignIn("copy4@example.com", "copy1234"),
                 "tap CopyAppMenuItem", "wait 3", "tap StartClickableArea#0", "wait 3", "tap startOrRestartCopyingButton", "wait 3",
                 "type numericEditText 1500", "wait 2", "tap StartCopyingButton", OnDevice.WaitFor("You Have Successfully Started Copying")
-            ]));
+            ]);
 
-            Assert.Contains("You Have Successfully Started Copying Gold Scalper Strategy", screen);
+            Assert.Contains("main_text TextView \"Copy USD\"", transcript);
+            Assert.DoesNotContain("Linked Trading Accounts", transcript);
+            Assert.DoesNotContain("ManageAccountsButton", transcript);
+            Assert.Contains("You Have Successfully Started Copying Gold Scalper Strategy", OnDevice.LastScreen(transcript));
         }
 
         [Fact]
