@@ -88,14 +88,15 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J56_StopCopying_StopsTheInvestment()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run([
+            var transcript = OnDevice.Run([
                 "wait 3",
                 .. OnDevice.SignIn("copy7@example.com", "copy1234"),
                 .. MyInvestment,
                 "tap action_menu_button", "wait 1", "tap \"Stop Copying\"", "wait 3", "tap StopCopyingButton", OnDevice.WaitFor("tv_status TextView \"Stopped\"")
-            ]));
+            ]);
 
-            Assert.Contains("tv_status TextView \"Stopped\"", screen);
+            Assert.DoesNotContain("Stop Loss Will Be Removed", transcript);
+            Assert.Contains("tv_status TextView \"Stopped\"", OnDevice.LastScreen(transcript));
         }
 
         /// <summary>
@@ -129,6 +130,7 @@ namespace Client.Tests.MobileDroid
                 "type amountToRemoveTextView 300", "wait 2", "tap removeFundsButton", OnDevice.WaitFor("tv_equity TextView \"1700.00\"")
             ]);
 
+            Assert.DoesNotContain("Stop Loss Will Be Removed", transcript);
             Assert.Contains("Funds Removed 300 USD Successfully From Account 9000810", transcript);
             Assert.Contains("tv_equity TextView \"1700.00\"", OnDevice.LastScreen(transcript));
         }
