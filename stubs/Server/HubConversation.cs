@@ -44,7 +44,8 @@ namespace Server
             State.CloudChanged += OnCloudChanged;
             State.AccountAdded += OnAccountAdded;
             State.HistoryChanged += OnHistoryChanged;
-            State.FollowerChanged += OnFollowerChanged;
+            // The hub tells of a follower's trading account, the copy hub of the follower (State raises the account first).
+            if (_copy) State.FollowerChanged += OnFollowerChanged; else State.FollowerAccountChanged += OnFollowerChanged;
         }
 
         public override void Detach()
@@ -54,6 +55,7 @@ namespace Server
             State.AccountAdded -= OnAccountAdded;
             State.HistoryChanged -= OnHistoryChanged;
             State.FollowerChanged -= OnFollowerChanged;
+            State.FollowerAccountChanged -= OnFollowerChanged;
             StopMarket();
         }
 

@@ -10,8 +10,15 @@ namespace Server
         private List<CopyFollower> _followers;
         private readonly Dictionary<long, HashSet<long>> _favourites = new();
 
-        /// <summary>Raised (outside the lock) when a follower is created or changes.</summary>
+        /// <summary>Raised (outside the lock) when a follower is created or changes, after FollowerAccountChanged.</summary>
         public event Action<CopyFollower, bool> FollowerChanged;
+
+        /// <summary>Raised first when a follower is created or changes: its own trading account (the hub's side).</summary>
+        public event Action<CopyFollower, bool> FollowerAccountChanged;
+
+        /// <summary>A server makes a new follower's trading account first and then follows with it: the app finds the
+        /// follower's parent account through that account, so it must know the account when the follower comes.</summary>
+        private static readonly TimeSpan FollowerAfterItsAccount = TimeSpan.FromMilliseconds(300);
 
         private List<CopyFollower> Followers => _followers ??= Data.CopyFollowers.ToList();
 
@@ -74,7 +81,7 @@ namespace Server
                 Followers.Add(follower);
             }
             AccountChanged?.Invoke(account);
-            FollowerChanged?.Invoke(follower, true);
+            RaiseFollowerChanged(follower, true);
             return follower;
         }
 
@@ -98,7 +105,7 @@ namespace Server
                 account.Balance -= amount;
             }
             AccountChanged?.Invoke(account);
-            FollowerChanged?.Invoke(follower, false);
+            RaiseFollowerChanged(follower, false);
             return null;
         }
 
@@ -109,7 +116,17 @@ namespace Server
             {
                 change(follower);
             }
-            FollowerChanged?.Invoke(follower, false);
+            RaiseFollowerChanged(follower, false);
+        }
+
+        private void RaiseFollowerChanged(CopyFollower follower, bool created)
+        {
+            FollowerAccountChanged?.Invoke(follower, created);
+            if (created)
+            {
+                Thread.Sleep(FollowerAfterItsAccount);
+            }
+            FollowerChanged?.Invoke(follower, created);
         }
 
         public long[] FavouritesOf(long userId)

@@ -149,18 +149,22 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("tv_equity_stop_loss TextView \"1500.00\"", screen);
         }
 
+        /// <summary>With Copying open before, a second investment (Euro Swing, beside Steady Trend) is listed as soon as it starts.</summary>
         [Fact]
-        public void J59_MyInvestment_ShowsItsDetails()
+        public void J59_MyInvestments_ListTheNewOneAndShowItsDetails()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run([
                 "wait 3",
                 .. OnDevice.SignIn("copy5@example.com", "copy1234"),
-                .. MyInvestment,
-                OnDevice.WaitFor("tv_account_number TextView \"9000805\"")
+                "tap CopyAppMenuItem", "wait 3", "tap main_screen_tab_layout#1", OnDevice.WaitFor("StrategyName_TextView TextView \"Steady Trend\""),
+                "tap main_screen_tab_layout#0", OnDevice.WaitFor("\"Euro Swing\""), "tap StartClickableArea#3", "wait 3", "tap startOrRestartCopyingButton", "wait 3",
+                "type numericEditText 300", "wait 2", "tap StartCopyingButton", OnDevice.WaitFor("You Have Successfully Started Copying"),
+                "back", "wait 3", "tap main_screen_tab_layout#1", OnDevice.WaitFor("StrategyName_TextView TextView \"Euro Swing\""),
+                "tap \"Euro Swing\"", OnDevice.WaitFor("tv_account_number")
             ]));
 
-            Assert.Contains("v_toolbar_title TextView \"Steady Trend\"", screen);
-            Assert.Contains("tv_account_number TextView \"9000805\"", screen);
+            Assert.Contains("v_toolbar_title TextView \"Euro Swing\"", screen);
+            Assert.Matches(@"tv_account_number TextView ""900\d{4}""", screen);
         }
 
         [Fact]
