@@ -13,34 +13,44 @@ namespace Client.Tests.MobileDroid
             ["tap CopyAppMenuItem", "wait 3", "tap main_screen_tab_layout#1", "wait 3", "tap SymbolsTreeDecoratedRecyclerView#3", "wait 3"];
 
         [Fact]
-        public void J52_Strategies_ListedBestRoiFirst()
+        public void J52_Strategies_FilteredAndSortedFromTheMenu()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run([
                 .. OnDevice.SignIn("copy1@example.com", "copy1234"),
                 "tap CopyAppMenuItem",
                 OnDevice.WaitFor("\"Steady Trend\""),
-                "wait 3"
+                "tap toolbarItem_Button#1", "tap \"Strategy Providers Filter View Model Filter Strategies\"",
+                "type range_slider_upper#2 25", "type range_slider_lower#2 0", "back", OnDevice.WaitFor("\"Steady Trend\""),
+                "tap toolbarItem_Button#1", "tap \"Sort Strategies\"", "tap CopiersButton", OnDevice.WaitFor("Sorted By Copiers"), "wait 3"
             ]));
 
-            Assert.Contains("\"Gold Scalper\"", screen);
-            Assert.True(screen.IndexOf("Gold Scalper") < screen.IndexOf("Steady Trend"));
+            Assert.DoesNotContain("\"Gold Scalper\"", screen);
+            Assert.Contains("\"Euro Swing\"", screen);
+            Assert.True(screen.IndexOf("\"Euro Swing\"") < screen.IndexOf("\"Yen Carry\""));
         }
 
+        /// <summary>Two strategies marked, the first (Steady Trend) unmarked again in Favorites: each card shows its strategy, not the removed-strategy overlay.</summary>
         [Fact]
-        public void J53_FavouriteStrategy_ShowsInFavorites()
+        public void J53_FavouriteStrategies_ShowInFavoritesAndLeaveIt()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run([
+            var transcript = OnDevice.Run([
                 .. OnDevice.SignIn("copy2@example.com", "copy1234"),
                 "tap CopyAppMenuItem",
-                "wait 3",
+                OnDevice.WaitFor("\"Euro Swing\""),
                 "tap ToggleIsFavoriteStatusImageButton#1",
+                "tap ToggleIsFavoriteStatusImageButton#3",
                 "wait 2",
                 "tap main_screen_tab_layout#2",
+                OnDevice.WaitFor("\"Euro Swing\""),
                 "wait 2",
-                OnDevice.WaitFor("\"Steady Trend\"")
-            ]));
+                "tap ToggleIsFavoriteStatusImageButton#0",
+                "wait 3"
+            ]);
+            var screen = OnDevice.LastScreen(transcript);
 
-            Assert.Contains("\"Steady Trend\"", screen);
+            Assert.DoesNotContain("Removed By Provider", transcript);
+            Assert.Contains("\"Euro Swing\"", screen);
+            Assert.DoesNotContain("\"Steady Trend\"", screen);
             Assert.DoesNotContain("\"Gold Scalper\"", screen);
         }
 
@@ -62,32 +72,37 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J55_CopyStrategy_StartsCopying()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run([
+            var transcript = OnDevice.Run([
                 "wait 3",
                 .. OnDevice.SignIn("copy4@example.com", "copy1234"),
                 "tap CopyAppMenuItem", "wait 3", "tap StartClickableArea#0", "wait 3", "tap startOrRestartCopyingButton", "wait 3",
                 "type numericEditText 1500", "wait 2", "tap StartCopyingButton", OnDevice.WaitFor("You Have Successfully Started Copying")
-            ]));
+            ]);
 
-            Assert.Contains("You Have Successfully Started Copying Gold Scalper Strategy", screen);
+            Assert.Contains("main_text TextView \"Copy USD\"", transcript);
+            Assert.DoesNotContain("Linked Trading Accounts", transcript);
+            Assert.DoesNotContain("ManageAccountsButton", transcript);
+            Assert.Contains("You Have Successfully Started Copying Gold Scalper Strategy", OnDevice.LastScreen(transcript));
         }
 
         [Fact]
         public void J56_StopCopying_StopsTheInvestment()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run([
+            var transcript = OnDevice.Run([
                 "wait 3",
                 .. OnDevice.SignIn("copy7@example.com", "copy1234"),
                 .. MyInvestment,
                 "tap action_menu_button", "wait 1", "tap \"Stop Copying\"", "wait 3", "tap StopCopyingButton", OnDevice.WaitFor("tv_status TextView \"Stopped\"")
-            ]));
+            ]);
 
-            Assert.Contains("tv_status TextView \"Stopped\"", screen);
+            Assert.DoesNotContain("Stop Loss Will Be Removed", transcript);
+            Assert.Contains("tv_status TextView \"Stopped\"", OnDevice.LastScreen(transcript));
         }
 
         /// <summary>
         /// The notice names the amount as the view model holds it: "500", or "500.00" when the follower's update (which
-        /// re-binds the amount field's digits and re-reads its text) reached the screen before the deposit's answer.
+        /// re-binds the amount field's digits and re-reads its text) reached the screen before the deposit's answer. The
+        /// investment's page the app returns to shows the new equity.
         /// </summary>
         [Fact]
         public void J57_AddFunds_MovesMoneyFromTheAccount()
@@ -96,10 +111,12 @@ namespace Client.Tests.MobileDroid
                 "wait 3",
                 .. OnDevice.SignIn("copy6@example.com", "copy1234"),
                 .. MyInvestment,
-                "tap start_copy_button", "wait 3", "type numericEditText 500", "wait 2", "tap addFundsButton", OnDevice.WaitFor("Funds Added Message Template")
+                "tap start_copy_button", "wait 3", "type numericEditText 500", "wait 2", "tap addFundsButton", OnDevice.WaitFor("Funds Added Message Template"),
+                OnDevice.WaitFor("tv_equity TextView \"2500.00\"")
             ]);
 
             Assert.Matches(@"Funds Added Message Template 500(\.00)? USD 3006806 Steady Trend", transcript);
+            Assert.Contains("tv_equity TextView \"2500.00\"", OnDevice.LastScreen(transcript));
         }
 
         [Fact]
@@ -110,12 +127,12 @@ namespace Client.Tests.MobileDroid
                 .. OnDevice.SignIn("copy10@example.com", "copy1234"),
                 .. MyInvestment,
                 "tap action_menu_button", "wait 1", "tap \"Remove Funds Menu Item Remove Funds\"", "wait 3",
-                "type amountToRemoveTextView 300", "wait 2", "tap removeFundsButton", "wait 5", "back",
-                OnDevice.WaitFor("Follower_Equity_TextView TextView \"USD\u00A01700.00\"")
+                "type amountToRemoveTextView 300", "wait 2", "tap removeFundsButton", OnDevice.WaitFor("tv_equity TextView \"1700.00\"")
             ]);
 
+            Assert.DoesNotContain("Stop Loss Will Be Removed", transcript);
             Assert.Contains("Funds Removed 300 USD Successfully From Account 9000810", transcript);
-            Assert.Contains("Follower_Equity_TextView TextView \"USD\u00A01700.00\"", OnDevice.LastScreen(transcript));
+            Assert.Contains("tv_equity TextView \"1700.00\"", OnDevice.LastScreen(transcript));
         }
 
         [Fact]
@@ -132,18 +149,22 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("tv_equity_stop_loss TextView \"1500.00\"", screen);
         }
 
+        /// <summary>With Copying open before, a second investment (Euro Swing, beside Steady Trend) is listed as soon as it starts.</summary>
         [Fact]
-        public void J59_MyInvestment_ShowsItsDetails()
+        public void J59_MyInvestments_ListTheNewOneAndShowItsDetails()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run([
                 "wait 3",
                 .. OnDevice.SignIn("copy5@example.com", "copy1234"),
-                .. MyInvestment,
-                OnDevice.WaitFor("tv_account_number TextView \"9000805\"")
+                "tap CopyAppMenuItem", "wait 3", "tap main_screen_tab_layout#1", OnDevice.WaitFor("StrategyName_TextView TextView \"Steady Trend\""),
+                "tap main_screen_tab_layout#0", OnDevice.WaitFor("\"Euro Swing\""), "tap StartClickableArea#3", "wait 3", "tap startOrRestartCopyingButton", "wait 3",
+                "type numericEditText 300", "wait 2", "tap StartCopyingButton", OnDevice.WaitFor("You Have Successfully Started Copying"),
+                "back", "wait 3", "tap main_screen_tab_layout#1", OnDevice.WaitFor("StrategyName_TextView TextView \"Euro Swing\""),
+                "tap \"Euro Swing\"", OnDevice.WaitFor("tv_account_number")
             ]));
 
-            Assert.Contains("v_toolbar_title TextView \"Steady Trend\"", screen);
-            Assert.Contains("tv_account_number TextView \"9000805\"", screen);
+            Assert.Contains("v_toolbar_title TextView \"Euro Swing\"", screen);
+            Assert.Matches(@"tv_account_number TextView ""900\d{4}""", screen);
         }
 
         [Fact]
