@@ -80,7 +80,7 @@ namespace Client.Tests.MobileDroid
             Assert.DoesNotContain("Relative Strength Index", screen);
 
             var again = OnDevice.LastScreen(OnDevice.Run(install, [.. OnDevice.SignInAgain("chart43@example.com", "chart1234", OnDevice.Connected),
-                "tap SparkWatchlistItem_SparkCanvasView#1", "wait 3", "tap IndicatorImageView", "wait 1", "tap editImageView", OnDevice.WaitFor("parameters TextView")]));
+                "tap SparkWatchlistItem_SparkCanvasView#1", "wait 3", "tap IndicatorImageView", "tap later_button", "tap editImageView", OnDevice.WaitFor("parameters TextView")]));
             Assert.Matches(@"#0\s+name TextView ""Simple Moving Average""\s+parameters TextView ""\(Close, 14\)""", again);
         }
 
