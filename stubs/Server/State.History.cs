@@ -194,8 +194,9 @@ namespace Server
                 .SelectMany(a => itemsOf(a, HistoryOf(a)).Select(i => (i.Time, Login: a.Login, i.Type, i.Payload)))
                 .Concat((userItems ?? []).Select(i => (i.Time, Login: 0L, i.Type, i.Payload)))
                 .OrderBy(i => i.Time).ThenBy(i => i.Login).ToList();
-            return raw.Select((i, index) => new FeedItem(Ms(i.Time) * 100 + raw.Take(index).Count(o => o.Time == i.Time),
-                i.Time, i.Login, i.Type, i.Payload)).ToList();
+            return raw.GroupBy(i => Ms(i.Time))
+                .SelectMany(moment => moment.Select((i, place) => new FeedItem(moment.Key * 100 + place, i.Time, i.Login, i.Type, i.Payload)))
+                .ToList();
         }
     }
 }
