@@ -67,10 +67,12 @@ namespace Mobile.ViewModels.Apps.TradeApp.PriceAlerts
         public string ConditionString => _conditionStringCalculator.GetConditionString(PriceAlert.QuoteType, PriceAlert.ConditionType);
 
         /// <summary>
-        /// A failed lookup keeps the absent-symbol status.
+        /// The lookup waits until the repository is ready; a failed lookup keeps the absent-symbol status.
         /// </summary>
         private async Task SetSymbolAsync(ISymbolRepository symbolRepository)
         {
+            await symbolRepository.ReadyAsync(_cancellationToken.PublicToken);
+
             var result = await symbolRepository
                 .GetSymbolModelByName(PriceAlert.SymbolName, _cancellationToken.PublicToken)
                 .AsTaskWithoutException(_cancellationToken.PublicToken);
