@@ -55,6 +55,7 @@ namespace Client.Tests.MobileDroid
                 "tap notifications_recyclerView#0", "wait 1"));
 
             Assert.Contains("NotificationTextTextView TextView \"Trading Your Request To Close Position 10k Of EURUSD", transcript);
+            Assert.DoesNotContain("Orders Filled 0", transcript);
             Assert.DoesNotContain("NotificationTextTextView", OnDevice.LastScreen(transcript));
         }
     }
