@@ -122,6 +122,13 @@ namespace Mobile.ViewModels.Chart.Panels
 
         private void AddIndicatorsIfNeeded(IEnumerable<UIThreadIndicatorSettings> uiThreadIndicatorSettings)
         {
+            // Settings added before the data source is ready (the saved ones, which come after the
+            // chart is built) are added by SetupIndicatorsIfNeeded with the rest, not twice.
+            if (!_indicatorsSetup)
+            {
+                return;
+            }
+
             foreach (var indicatorSettings in uiThreadIndicatorSettings)
             {
                 AddIndicatorIfNeeded(indicatorSettings);

@@ -3,7 +3,7 @@ namespace Mobile.ViewModels.Chart.Settings
 	public interface IMainThreadChartSettingsServiceFromUIThreadAccessor
 	{
 		/// <summary>
-		/// Safe to call many times; creates the service only once.
+		/// Creates the service only once; each call has it send its initial settings again.
 		/// </summary>
 		void CreateInMainThreadIfNotCreated();
 	}

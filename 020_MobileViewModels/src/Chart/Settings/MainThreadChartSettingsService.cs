@@ -75,10 +75,6 @@ namespace Mobile.ViewModels.Chart.Settings
 			_chartMessageDispatcher = chartMessageDispatcher;
 			_buildConfiguration = buildConfiguration;
 			_chartMessageDispatcher.Subscribe<ChartSettingsUpdatedMessage>(OnChartSettingsUpdatedMessage);
-
-			// The constructor starts this without awaiting it, so initialization finishes later,
-			// once the indicator registry is ready.
-			SendInitializeMessage();
 		}
 
 		public ChartOption Options
@@ -223,7 +219,12 @@ namespace Mobile.ViewModels.Chart.Settings
 			_indicators.Add(mainThreadIndicatorSettings);
 		}
 
-		private async void SendInitializeMessage()
+		/// <summary>
+		/// Sent when the UI-thread service, already subscribed, asks for it (see the accessor below),
+		/// not on construction: the full-screen chart's sheets create this service before that. Not
+		/// awaited, so initialization finishes later, once the indicator registry is ready.
+		/// </summary>
+		internal async void SendInitializeMessage()
 		{
 			// Metadata lookups below need the registry to be loaded; cancellation on dispose stops
 			// this wait.
@@ -307,7 +308,8 @@ namespace Mobile.ViewModels.Chart.Settings
 
 		/// <summary>
 		/// This queues creation and returns at once; the service constructor and its subscriptions
-		/// then run on the main thread.
+		/// then run on the main thread, and the service (new or made earlier) sends its initial
+		/// settings to the caller's subscriptions.
 		/// </summary>
 		public void CreateInMainThreadIfNotCreated()
 		{
@@ -319,7 +321,7 @@ namespace Mobile.ViewModels.Chart.Settings
 
 		private void ForceServiceCreation()
 		{
-			PropertyExtension.ForcePropertyGetter(_lazyMainThreadService.Value);
+			((MainThreadChartSettingsService)_lazyMainThreadService.Value).SendInitializeMessage();
 		}
 	}
 }
