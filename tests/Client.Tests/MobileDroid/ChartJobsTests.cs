@@ -63,7 +63,7 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("DistanceMeasureTimeFrameLabel TextView \"Crosshair Chart View Model Period ", screen);
         }
 
-        /// <summary>RSI (in a panel of its own) and a moving average added, RSI removed; after a restart the average comes back as itself.</summary>
+        /// <summary>RSI (in a panel of its own) and a moving average added, RSI removed; after a restart the average comes back as itself, drawn on the chart.</summary>
         [Fact]
         public void J43_Indicators_AddedFromTheSearchRemovedAndKeptAfterARestart()
         {
@@ -79,9 +79,14 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("v_toolbar_title TextView \"Indicators\"", screen);
             Assert.DoesNotContain("Relative Strength Index", screen);
 
-            var again = OnDevice.LastScreen(OnDevice.Run(install, [.. OnDevice.SignInAgain("chart43@example.com", "chart1234", OnDevice.Connected),
-                "tap SparkWatchlistItem_SparkCanvasView#1", "wait 3", "tap IndicatorImageView", "tap later_button", "tap editImageView", OnDevice.WaitFor("parameters TextView")]));
-            Assert.Matches(@"#0\s+name TextView ""Simple Moving Average""\s+parameters TextView ""\(Close, 14\)""", again);
+            var restarted = OnDevice.Run(install, [.. OnDevice.SignInAgain("chart43@example.com", "chart1234", OnDevice.Connected),
+                "tap SparkWatchlistItem_SparkCanvasView#1", "wait 3", "draw chartPanelsView", OnDevice.WaitFor("SMA (C, 14)", 10),
+                "tap IndicatorImageView", "tap later_button", "tap editImageView", OnDevice.WaitFor("parameters TextView")]);
+            // The kept average is drawn on the chart, once (its title over the main panel); the removed RSI not (no panel of its own).
+            var drawn = OnDevice.LastScreen(restarted[..restarted.IndexOf("> tap IndicatorImageView", System.StringComparison.Ordinal)]);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(drawn, @"""SMA \(C, 14\)"" at"));
+            Assert.DoesNotContain("indicatorPanelGridArea", drawn);
+            Assert.Matches(@"#0\s+name TextView ""Simple Moving Average""\s+parameters TextView ""\(Close, 14\)""", OnDevice.LastScreen(restarted));
         }
 
         /// <summary>A horizontal line added, its width edited, and a vertical line added and shown with its time on the axis; both removed.</summary>
