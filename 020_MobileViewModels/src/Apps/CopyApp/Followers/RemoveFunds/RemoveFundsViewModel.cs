@@ -377,8 +377,10 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds
 			_actionMenuLocation = parameters.ActionMenuLocation;
 
 			// Combines the follower with the entered amount; fed by _amountValueSource, which
-			// UpdateFields keeps in step with Amount.
+			// UpdateFields keeps in step with Amount. The view may have bound before, so the change
+			// is raised.
 			IsWarningMessageAboutDeactivatedOfStopLossVisible = _equityStopLossDeactivationRequiredValueSourceFactory.Create(_followerProvider, _amountValueSource).ToThreadSafeViewModel();
+			RaisePropertyChanged(nameof(IsWarningMessageAboutDeactivatedOfStopLossVisible));
 
 			// Closes this screen when the follower disappears from the repository.
 			_autoCloseFollowerScreenService = _autoCloseFollowerScreenServiceFactory.Create(AutoCloseFollowerScreenSettings.CloseIfFollowerIsMissing, this, _followerProvider);
