@@ -196,7 +196,7 @@ namespace Mobile.Infrastructure.Container
                     new Type[] {typeof(IChartTutorialViewModel)});
             // Only the concrete type is registered; no interface maps to this view model.
             if (serviceType.FullName == "Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.Filter.StrategyProvidersFilterViewModel")
-                return CreateRegistrations(typeof(StrategyProvidersFilterViewModel), InstanceKind.Single, Owned.ByContainer,
+                return CreateRegistrations(typeof(StrategyProvidersFilterViewModel), InstanceKind.PerDependency, Owned.Externally,
                     new Type[] {typeof(StrategyProvidersFilterViewModel)});
             return EmptyArray;
         }

@@ -17,10 +17,10 @@ using InstanceKind = Core.Container.Attributes.InstanceKind;
 namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.Filter
 {
     /// <summary>
-    /// Registered as a singleton, so every navigation to this screen gets the same instance and the
-    /// same _isApplied flag.
+    /// Created for each navigation to this screen, as closing the screen disposes it; so each opening
+    /// has its own _isApplied flag.
     /// </summary>
-    [Export(InstanceKind.Single, "Copy", typeof(StrategyProvidersFilterViewModel))]
+    [Export(InstanceKind.PerDependency, "Copy", typeof(StrategyProvidersFilterViewModel))]
     public class StrategyProvidersFilterViewModel : TabOrScreenViewModel, IStrategyProvidersFilterViewModel
     {
         private readonly IAnalyticService _analyticService;
@@ -88,8 +88,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.Filter
         public void HandleBackPressed()
         {
             // Back can be handled more than once before the screen closes; the flag makes sure the
-            // settings are saved, tracked and the screen closed only once. It is never reset, so
-            // this singleton instance applies at most once.
+            // settings are saved, tracked and the screen closed only once per opening.
             if (_isApplied)
                 return;
 
