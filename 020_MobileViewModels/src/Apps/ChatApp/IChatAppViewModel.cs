@@ -8,7 +8,7 @@ namespace Mobile.ViewModels.Apps.ChatApp
     /// <summary>
     /// Root page for broker chat. It has no back stack and no trade tabs below it.
     /// </summary>
-    public interface IChatAppViewModel : IRootViewModel, IPageViewModelWithoutBackStack, IPageViewModelWithoutTradeTabsBelow
+    public interface IChatAppViewModel : IRootViewModel, IPageViewModelWithoutBackStack, IPageViewModelWithoutTradeTabsBelow, ICustomBackPressedHandlerViewModel
     {
         UIThreadCollection<IChatMessageViewModel> Messages { get; }
         ILoadingStatusViewModel LoadingStatusViewModel { get; }

@@ -21,7 +21,8 @@ namespace Mobile.ViewModels.Apps.CopyApp
         IPageViewModel,
         IAsyncInitialization,
         IViewModelWithValidation,
-        IActionButtonOwner
+        IActionButtonOwner,
+        ICustomBackPressedHandlerViewModel
     {
         INavigationCommand ShowHelpCommand { get; }
     }

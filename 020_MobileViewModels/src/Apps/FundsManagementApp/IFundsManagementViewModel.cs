@@ -2,7 +2,7 @@ using Mobile.ViewModels.Tabs;
 
 namespace Mobile.ViewModels.Apps.FundsManagementApp
 {
-	public interface IFundsManagementViewModel : ITabbedPageViewModel
+	public interface IFundsManagementViewModel : ITabbedPageViewModel, ICustomBackPressedHandlerViewModel
 	{
 	}
 }
