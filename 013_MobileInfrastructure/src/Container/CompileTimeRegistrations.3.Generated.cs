@@ -66,7 +66,7 @@ namespace Mobile.Infrastructure.Container
       }
       if(serviceType.FullName == "Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal.IWithdrawalDemoViewModel")
       {
-        return CreateRegistrations( typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal.WithdrawalDemoViewModel), global::Core.Container.Attributes.InstanceKind.Single, global::Core.Container.Build.Owned.ByContainer
+        return CreateRegistrations( typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal.WithdrawalDemoViewModel), global::Core.Container.Attributes.InstanceKind.PerDependency, global::Core.Container.Build.Owned.Externally
                                   , new global::System.Type[]{typeof(global::Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal.IWithdrawalDemoViewModel)});
       }
       // Reached only when no name in this method matched. The caller then gets EmptyArray instead

@@ -26,10 +26,11 @@ using MvvmCross.Localization;
 namespace Mobile.ViewModels.Apps.FundsManagementApp.Withdrawal
 {
     /// <summary>
-    /// Singleton demo withdrawal form: the amount is checked against the available balance, one
-    /// request is sent, a result popup is shown, and then the form is reset.
+    /// Demo withdrawal form, one per withdrawal tab (which disposes it): the amount is checked
+    /// against the available balance, one request is sent, a result popup is shown, and then the
+    /// form is reset.
     /// </summary>
-    [Export(InstanceKind.Single, typeof(IWithdrawalDemoViewModel))]
+    [Export(InstanceKind.PerDependency, typeof(IWithdrawalDemoViewModel))]
     public class WithdrawalDemoViewModel : ViewModelWithPropagatedValidation, IWithdrawalDemoViewModel
     {
         private readonly IAccountCalculatedInfoProvider _accountCalculatedInfoProvider;
