@@ -117,19 +117,25 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("v_toolbar_title TextView \"Settings\"", OnDevice.LastScreen(transcript));
         }
 
+        /// <summary>Back from Withdrawal returns to Deposit, back from Deposit to the trading screen; so on a second opening.</summary>
         [Fact]
         public void J63_DemoDepositAndWithdrawal_MoveTheBalance()
         {
             // funds63's demo account holds USD 10000: +250, then -100. Amounts are shown with no-break spaces (006 MoneyFormatter).
-            var screen = OnDevice.LastScreen(OnDevice.Run(
+            var transcript = OnDevice.Run(
             [
                 "wait 3", .. OnDevice.SignIn("funds63@example.com", "funds1234"), "wait 5",
                 "tap DepositAppMenuItem", "wait 3", "type numericEditText 250", "wait 1", "tap submitButton", "wait 3",
                 "tap main_screen_tab_layout#1", "wait 3", "type numericEditText 100", "wait 1", "tap submitButton",
-                OnDevice.WaitFor("availableForWithdrawalValue TextView \"USD\u00A010150.00\"")
-            ]));
+                OnDevice.WaitFor("availableForWithdrawalValue TextView \"USD\u00A010150.00\""),
+                "back", "back", "tap DepositAppMenuItem", "wait 3", "back", "wait 1"
+            ]);
+            var backs = transcript.Split("\n> ").Where(step => step.StartsWith("back\n")).ToArray();
 
-            Assert.Contains("availableForWithdrawalValue TextView \"USD\u00A010150.00\"", screen);
+            Assert.Contains("availableForWithdrawalValue TextView \"USD\u00A010150.00\"", OnDevice.LastScreen(transcript[..transcript.IndexOf("\n> back", StringComparison.Ordinal)]));
+            Assert.Equal(3, backs.Length);
+            Assert.Contains("DepositDemoView", backs[0]);
+            Assert.All(backs[1..], step => Assert.Contains("TradeAppMenuItem TextView \"Trade\" (selected)", step));
         }
     }
 }

@@ -12,18 +12,32 @@ namespace Client.Tests.MobileDroid
         private static readonly string[] MyInvestment =
             ["tap CopyAppMenuItem", "wait 3", "tap main_screen_tab_layout#1", "wait 3", "tap SymbolsTreeDecoratedRecyclerView#3", "wait 3"];
 
+        /// <summary>
+        /// Back from Favorites and from Copying returns to the strategies, the filter applies at each opening (first
+        /// closed with back, performance fee up to 20; then with the up arrow, up to 25), and back from the strategies
+        /// returns to the trading screen.
+        /// </summary>
         [Fact]
         public void J52_Strategies_FilteredAndSortedFromTheMenu()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run([
+            var transcript = OnDevice.Run([
                 .. OnDevice.SignIn("copy1@example.com", "copy1234"),
                 "tap CopyAppMenuItem",
                 OnDevice.WaitFor("\"Steady Trend\""),
+                "tap main_screen_tab_layout#2", "wait 2", "back", "tap main_screen_tab_layout#1", "wait 2", "back",
                 "tap toolbarItem_Button#1", "tap \"Strategy Providers Filter View Model Filter Strategies\"",
-                "type range_slider_upper#2 25", "type range_slider_lower#2 0", "back", OnDevice.WaitFor("\"Steady Trend\""),
-                "tap toolbarItem_Button#1", "tap \"Sort Strategies\"", "tap CopiersButton", OnDevice.WaitFor("Sorted By Copiers"), "wait 3"
-            ]));
+                "type range_slider_upper#2 20", "type range_slider_lower#2 0", "back", OnDevice.WaitFor("\"Steady Trend\""),
+                "tap toolbarItem_Button#1", "tap \"Strategy Providers Filter View Model Filter Strategies\"",
+                "type range_slider_upper#2 25", "type range_slider_lower#2 0", "tap \"Navigate up\"", OnDevice.WaitFor("\"Steady Trend\""),
+                "tap toolbarItem_Button#1", "tap \"Sort Strategies\"", "tap CopiersButton", OnDevice.WaitFor("Sorted By Copiers"), "wait 3",
+                "back", "wait 2"
+            ]);
+            var backs = transcript.Split("\n> ").Where(step => step.StartsWith("back\n")).ToArray();
+            var screen = OnDevice.LastScreen(transcript[..transcript.LastIndexOf("\n> back", StringComparison.Ordinal)]);
 
+            Assert.Equal(4, backs.Length);
+            Assert.All(backs[..3], step => Assert.Contains("StrategyProvidersCardsView", step));
+            Assert.Contains("TradeAppMenuItem TextView \"Trade\" (selected)", backs[3]);
             Assert.DoesNotContain("\"Gold Scalper\"", screen);
             Assert.Contains("\"Euro Swing\"", screen);
             Assert.True(screen.IndexOf("\"Euro Swing\"") < screen.IndexOf("\"Yen Carry\""));
@@ -126,11 +140,19 @@ namespace Client.Tests.MobileDroid
                 "wait 3",
                 .. OnDevice.SignIn("copy10@example.com", "copy1234"),
                 .. MyInvestment,
+                "tap action_menu_button", "wait 1", "tap \"Equity Stop Loss\"", "wait 3", "type EquityNumericControl 1500", "wait 2",
+                "tap Apply", OnDevice.WaitFor("tv_equity_stop_loss TextView \"1500.00\""), "tap notifications_recyclerView#0", "wait 1",
                 "tap action_menu_button", "wait 1", "tap \"Remove Funds Menu Item Remove Funds\"", "wait 3",
-                "type amountToRemoveTextView 300", "wait 2", "tap removeFundsButton", OnDevice.WaitFor("tv_equity TextView \"1700.00\"")
+                "type amountToRemoveTextView 600", "wait 2", "type amountToRemoveTextView 300", "wait 2", "tap removeFundsButton",
+                OnDevice.WaitFor("tv_equity TextView \"1700.00\"")
             ]);
+            var removing = transcript.IndexOf("> type amountToRemoveTextView 300", StringComparison.Ordinal);
 
-            Assert.DoesNotContain("Stop Loss Will Be Removed", transcript);
+            // With the equity stop loss at 1500, removing 600 of 2000 would take the equity under it: the first opening of
+            // Remove Funds warns; removing 300 does not. (The stop loss's notice is tapped away first, so the removal's shows.)
+            Assert.Contains("warningMessageAboutDeactivateStopLossTextView TextView \"Your Equity Stop Loss Will Be Removed\"",
+                transcript[transcript.IndexOf("> type amountToRemoveTextView 600", StringComparison.Ordinal)..removing]);
+            Assert.DoesNotContain("Stop Loss Will Be Removed", transcript[removing..]);
             Assert.Contains("Funds Removed 300 USD Successfully From Account 9000810", transcript);
             Assert.Contains("tv_equity TextView \"1700.00\"", OnDevice.LastScreen(transcript));
         }

@@ -11,7 +11,7 @@ namespace Client.Tests.MobileDroid
     {
         /// <summary>
         /// A picture from the gallery sent with a text, then a file from the device's files; a new install reads them from
-        /// the hub's history, and the picture, downloaded, opens.
+        /// the hub's history, and the picture, downloaded, opens. Back from the chat returns to the trading screen.
         /// </summary>
         [Fact]
         public void J61_ChatWithBroker_SendsAPictureWithTextAndAFile_ShownInTheHistory()
@@ -19,13 +19,14 @@ namespace Client.Tests.MobileDroid
             string[] chat = ["wait 3", .. OnDevice.SignIn("funds61@example.com", "funds1234"), "tap ChatAppMenuItem", "wait 2"];
             var sent = OnDevice.Run([.. chat, "tap attachFileButton", "tap add_image_container", "type draftMessageEditText Hello broker",
                 "tap sendMessageButton", OnDevice.WaitFor("ChatMessageAttachmentName"), "tap attachFileButton", "tap add_file_container",
-                "tap sendMessageButton", "wait 5"]);
+                "tap sendMessageButton", "wait 5", "back", "wait 1"]);
             var history = OnDevice.Run([.. chat, OnDevice.WaitFor("traderMessageContentTextView TextView \"Hello broker\""),
                 "tap ChatMessageAttachmentIconContainer#1", OnDevice.WaitFor("ChatMessageAttachmentImagePreview"),
                 "tap ChatMessageAttachmentIconContainer#1", "wait 2"]);
 
             Assert.Contains("[device] pick photo", sent);
             Assert.Contains("[device] pick file", sent);
+            Assert.Contains("TradeAppMenuItem TextView \"Trade\" (selected)", OnDevice.LastScreen(sent));
             var screen = OnDevice.LastScreen(history);
             Assert.Equal(2, screen.Split("ChatMessageAttachmentName TextView \"document.png\"").Length - 1);
             Assert.Matches("ChatMessageAttachmentName TextView \"document.png\"\n(.*\n){0,4}.*traderMessageContentTextView TextView \"Hello broker\"", screen);
