@@ -205,8 +205,9 @@ namespace Server
         }
 
         /// <summary>
-        /// A bar from the walk. Bars under an hour take each minute's high and low from its ticks; longer ones take them
-        /// from the minute opens (cheap over months). The minute open now always adds its ticks up to now.
+        /// A bar from the walk. Bars under an hour, and any bar over today's minutes, take each minute's high and low from
+        /// its ticks (the day's high and low never fall); longer ones take them from the minute opens of past days (cheap
+        /// over months). The minute open now always adds its ticks up to now.
         /// </summary>
         private Bar BarOf(Symbol symbol, DateTime start, DateTime end, DateTime now, bool fine)
         {
@@ -232,7 +233,7 @@ namespace Server
                     continue;
                 }
                 var index = (int)(minute - dayStart);
-                if (fine)
+                if (fine || day == FloorDiv(nowMinute, MinutesPerDay))
                 {
                     var ticks = Ticks(symbol, day, walk);
                     high = Math.Max(high, ticks.High[index]);
