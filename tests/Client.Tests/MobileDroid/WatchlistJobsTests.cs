@@ -9,11 +9,13 @@ namespace Client.Tests.MobileDroid
     /// </summary>
     public class WatchlistJobsTests
     {
+        /// <summary>The day's high and low of each row, watched across a minute's end, never narrow.</summary>
         [Fact]
         public void J17_Watchlist_ShowsPopularMarketsWithLiveQuotes()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run(OnDevice.SignIn("watchlist7@example.com", "watch1234", OnDevice.Connected)
-                .Concat(new[] { "wait 3", OnDevice.WaitFor("SparkWatchlistItem_BuyButtonSecondLineTextView TextView \"1."), "screen" }).ToArray()));
+            var transcript = OnDevice.Run(OnDevice.SignIn("watchlist7@example.com", "watch1234", OnDevice.Connected)
+                .Concat(new[] { "wait 3", OnDevice.WaitFor("SparkWatchlistItem_BuyButtonSecondLineTextView TextView \"1."), "screen", "wait 70" }).ToArray());
+            var screen = OnDevice.LastScreen(transcript);
 
             Assert.Contains("\"Market Watch Popular Markets\"", screen);
             Assert.Contains("SparkWatchlistItem_SymbolNameTextView TextView \"EURUSD\"", screen);
@@ -27,7 +29,16 @@ namespace Client.Tests.MobileDroid
             Assert.InRange(bid, low, high);
             Assert.InRange(open, low, high);
             Assert.InRange(decimal.Parse(row.Groups[2].Value) - (bid - open) / open * 100, -0.01m, 0.01m);
+            var later = DayRanges(screen);
+            foreach (var (symbol, (dayHigh, dayLow)) in DayRanges(OnDevice.LastScreen(transcript[..transcript.LastIndexOf("\n> wait 70")])))
+            {
+                Assert.True(later[symbol].High >= dayHigh && later[symbol].Low <= dayLow, $"{symbol} {dayHigh}/{dayLow} then {later[symbol]}");
+            }
         }
+
+        private static Dictionary<string, (decimal High, decimal Low)> DayRanges(string screen) =>
+            Regex.Matches(screen, "SymbolNameTextView TextView \"(\\w+)\"[\\s\\S]*?highTextView TextView \"\\D*([\\d.]+)\"\\s+lowTextView TextView \"\\D*([\\d.]+)\"")
+                .ToDictionary(m => m.Groups[1].Value, m => (decimal.Parse(m.Groups[2].Value), decimal.Parse(m.Groups[3].Value)));
 
         private static string[] CreateWatchlist(string name) =>
             ["tap \"Market Watch Popular Markets\"", "tap editPopupTextview", $"type android:custom {name}", "tap android:button1", "wait 3"];
