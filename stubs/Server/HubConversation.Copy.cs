@@ -169,7 +169,7 @@ namespace Server
                 case ProtoJMStopFollowingReq stop:
                     if (Follower(stop.StrategyFollowerId, id) is { } stopped)
                     {
-                        State.ChangeFollower(stopped, f => f.Active = false);
+                        State.ChangeFollower(stopped, f => { f.Active = false; f.EquityStopLoss = 0; });
                         Connection.Send(new ProtoJMStopFollowingRes(), id);
                     }
                     return true;
