@@ -85,6 +85,7 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("You Have Successfully Started Copying Gold Scalper Strategy", OnDevice.LastScreen(transcript));
         }
 
+        /// <summary>With an equity stop loss set first: the screen warns that stopping removes it, and the hub removes it.</summary>
         [Fact]
         public void J56_StopCopying_StopsTheInvestment()
         {
@@ -92,11 +93,15 @@ namespace Client.Tests.MobileDroid
                 "wait 3",
                 .. OnDevice.SignIn("copy7@example.com", "copy1234"),
                 .. MyInvestment,
-                "tap action_menu_button", "wait 1", "tap \"Stop Copying\"", "wait 3", "tap StopCopyingButton", OnDevice.WaitFor("tv_status TextView \"Stopped\"")
+                "tap action_menu_button", "wait 1", "tap \"Equity Stop Loss\"", "wait 3", "type EquityNumericControl 1500", "wait 2",
+                "tap Apply", OnDevice.WaitFor("tv_equity_stop_loss TextView \"1500.00\""),
+                "tap action_menu_button", "wait 1", "tap \"Stop Copying\"", "wait 3", "tap StopCopyingButton", OnDevice.WaitFor("tv_status TextView \"Stopped\""),
+                OnDevice.WaitFor("tv_equity_stop_loss TextView hint")
             ]);
 
-            Assert.DoesNotContain("Stop Loss Will Be Removed", transcript);
+            Assert.Contains("WarningMessageAboutDeactivateStopLossTextView TextView \"Your Equity Stop Loss Will Be Removed\"", transcript);
             Assert.Contains("tv_status TextView \"Stopped\"", OnDevice.LastScreen(transcript));
+            Assert.Contains("tv_equity_stop_loss TextView hint \"-\"", OnDevice.LastScreen(transcript));
         }
 
         /// <summary>
