@@ -703,10 +703,13 @@ namespace Server
             return needed > free ? $"The order needs {needed:0.##} {account.Currency} of margin, {free:0.##} is free" : null;
         }
 
-        /// <summary>The margin a volume of the symbol takes at the price: volume x price (in the account's currency) / leverage.</summary>
+        /// <summary>
+        /// The margin a volume of the symbol takes at the price: volume x price (in the account's currency) / leverage; the
+        /// volume itself / leverage when the base asset is the account's currency.
+        /// </summary>
         public decimal Margin(Account account, Symbol symbol, decimal volume, decimal price) =>
-            Math.Round(volume * price * ConversionRate(symbol.QuoteAsset, account.Currency, DateTime.UtcNow) / Math.Max(1, account.Leverage),
-                MoneyDigitsOf(account));
+            Math.Round((symbol.BaseAsset == account.Currency ? volume : volume * price * ConversionRate(symbol.QuoteAsset, account.Currency, DateTime.UtcNow))
+                / Math.Max(1, account.Leverage), MoneyDigitsOf(account));
 
         private decimal OpenProfit(Account account, OpenPosition position)
         {
