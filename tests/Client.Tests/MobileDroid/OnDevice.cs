@@ -144,11 +144,11 @@ namespace Client.Tests.MobileDroid
             return output.Result;
         }
 
-        /// <summary>The screen printed after the last command (or the first screen when none was given).</summary>
+        /// <summary>The screen printed after the last command, without the command's own line (or the first screen when none was given).</summary>
         public static string LastScreen(string transcript)
         {
             var last = transcript.LastIndexOf("\n> ", StringComparison.Ordinal);
-            return last < 0 ? transcript : transcript[(last + 1)..];
+            return last < 0 ? transcript : transcript[(transcript.IndexOf('\n', last + 1) + 1)..];
         }
 
         private static string StartServer() =>
