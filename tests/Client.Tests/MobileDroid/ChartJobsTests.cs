@@ -30,7 +30,7 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J36_TradingCentralIdea_TradedFromTheFeedWithItsTakeProfit()
         {
-            var transcript = Run([.. OpenFeed(36), "tap stopLossSwitch", "wait 1", "tap trade_side_text_view", "tap ButtonOk",
+            var transcript = Run([.. OpenFeed(36), "tap stopLossSwitch", "wait 1", "tap trade_side_text_view", OnDevice.WaitFor("Place New"), "tap ButtonOk",
                 OnDevice.WaitFor("Was Filled At")]);
 
             Assert.Contains("Content TextView \"Place New ", transcript);
