@@ -92,6 +92,17 @@ namespace Server
             {
                 (res.Resistance1, res.Resistance2, res.Resistance3) = (res.Pivot, res.Resistance1, res.Resistance2);
             }
+            // The targets lie ahead of the price (a buy's above the ask, a sell's under the bid): a level it has passed gives
+            // way to the next one, a step of the range further.
+            var step = Round(Math.Max(high - low, Math.Pow(10, -symbol.Digits)));
+            var ask = (double)State.QuoteOf(symbol.SymbolId).Ask;
+            while (up ? res.Resistance1 <= ask : res.Support1 >= bid)
+            {
+                if (up)
+                    (res.Resistance1, res.Resistance2, res.Resistance3) = (res.Resistance2, res.Resistance3, Round(res.Resistance3 + step));
+                else
+                    (res.Support1, res.Support2, res.Support3) = (res.Support2, res.Support3, Round(res.Support3 - step));
+            }
             res.Title = up
                 ? $"{alias} ({span}): the upside prevails as long as {F(res.Pivot)} is support"
                 : $"{alias} ({span}): the downside prevails as long as {F(res.Pivot)} is resistance";
