@@ -78,7 +78,8 @@ namespace Server
                 Support2 = Round(pivot - (high - low)),
                 Support3 = Round(low - 2 * (high - pivot))
             };
-            var bid = (double)State.QuoteOf(symbol.SymbolId).Bid;
+            var quote = State.QuoteOf(symbol.SymbolId);
+            double bid = (double)quote.Bid, ask = (double)quote.Ask;
             string F(double value) => value.ToString("F" + symbol.Digits, CultureInfo.InvariantCulture);
             var span = term == ProtoCIDAnalyticalDataTargetTerm.Long ? "medium term" : "intraday";
             var up = bid >= pivot;
@@ -95,7 +96,6 @@ namespace Server
             // The targets lie ahead of the price (a buy's above the ask, a sell's under the bid): a level it has passed gives
             // way to the next one, a step of the range further.
             var step = Round(Math.Max(high - low, Math.Pow(10, -symbol.Digits)));
-            var ask = (double)State.QuoteOf(symbol.SymbolId).Ask;
             while (up ? res.Resistance1 <= ask : res.Support1 >= bid)
             {
                 if (up)

@@ -215,6 +215,7 @@ namespace Server
             var firstMinute = MinuteIndex(start);
             var endMinute = MinuteIndex(end);
             var nowMinute = FloorDiv(lastTick, TicksPerMinute);
+            var today = FloorDiv(nowMinute, MinutesPerDay);
             double open = MinuteOpen(symbol, firstMinute), high = open, low = open, close = open;
             long volume = 0;
             var minute = firstMinute;
@@ -233,7 +234,7 @@ namespace Server
                     continue;
                 }
                 var index = (int)(minute - dayStart);
-                if (fine || day == FloorDiv(nowMinute, MinutesPerDay))
+                if (fine || day == today)
                 {
                     var ticks = Ticks(symbol, day, walk);
                     high = Math.Max(high, ticks.High[index]);

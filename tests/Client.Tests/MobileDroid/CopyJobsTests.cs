@@ -12,6 +12,11 @@ namespace Client.Tests.MobileDroid
         private static readonly string[] MyInvestment =
             ["tap CopyAppMenuItem", "wait 3", "tap main_screen_tab_layout#1", "wait 3", "tap SymbolsTreeDecoratedRecyclerView#3", "wait 3"];
 
+        /// <summary>Sets the open investment's equity stop loss to 1500 from its menu and waits until it shows.</summary>
+        private static readonly string[] EquityStopLoss1500 =
+            ["tap action_menu_button", "wait 1", "tap \"Equity Stop Loss\"", "wait 3", "type EquityNumericControl 1500", "wait 2",
+                "tap Apply", OnDevice.WaitFor("tv_equity_stop_loss TextView \"1500.00\"")];
+
         /// <summary>
         /// Back from Favorites and from Copying returns to the strategies, the filter applies at each opening (first
         /// closed with back, performance fee up to 20; then with the up arrow, up to 25), and back from the strategies
@@ -107,8 +112,7 @@ namespace Client.Tests.MobileDroid
                 "wait 3",
                 .. OnDevice.SignIn("copy7@example.com", "copy1234"),
                 .. MyInvestment,
-                "tap action_menu_button", "wait 1", "tap \"Equity Stop Loss\"", "wait 3", "type EquityNumericControl 1500", "wait 2",
-                "tap Apply", OnDevice.WaitFor("tv_equity_stop_loss TextView \"1500.00\""),
+                .. EquityStopLoss1500,
                 "tap action_menu_button", "wait 1", "tap \"Stop Copying\"", "wait 3", "tap StopCopyingButton", OnDevice.WaitFor("tv_status TextView \"Stopped\""),
                 OnDevice.WaitFor("tv_equity_stop_loss TextView hint")
             ]);
@@ -145,8 +149,7 @@ namespace Client.Tests.MobileDroid
                 "wait 3",
                 .. OnDevice.SignIn("copy10@example.com", "copy1234"),
                 .. MyInvestment,
-                "tap action_menu_button", "wait 1", "tap \"Equity Stop Loss\"", "wait 3", "type EquityNumericControl 1500", "wait 2",
-                "tap Apply", OnDevice.WaitFor("tv_equity_stop_loss TextView \"1500.00\""), "tap notifications_recyclerView#0", "wait 1",
+                .. EquityStopLoss1500, "tap notifications_recyclerView#0", "wait 1",
                 "tap action_menu_button", "wait 1", "tap \"Remove Funds Menu Item Remove Funds\"", "wait 3",
                 "type amountToRemoveTextView 600", "wait 2", "type amountToRemoveTextView 300", "wait 2", "tap removeFundsButton",
                 OnDevice.WaitFor("tv_equity TextView \"1700.00\"")
