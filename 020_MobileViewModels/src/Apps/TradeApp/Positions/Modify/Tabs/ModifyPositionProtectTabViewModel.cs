@@ -98,6 +98,11 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
             // RaiseModifyCommandAndStickyButtonState when it changes, or the button goes stale.
             ModifyCommand = mobileRelayCommandFactory.Create(Modify, CanModify, true);
 
+            // Created before the child view models' handlers are subscribed: a change they raised
+            // while being created may reach OnProtectionPropertyChanged on the UI thread while
+            // this constructor still runs on the main thread, and the handler reads the token.
+            _cancellationToken = cancellationTokenFactory.Create();
+
             // Every handler added here is removed in Dispose. Keep the two lists matched, or the
             // scope stays rooted by these sources.
             _connectionStatusProvider.IsReadyChanged += OnConnectionIsReadyChanged;
@@ -107,10 +112,6 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
             _positionContext.PositionUpdated += PositionChanged;
             CurrentSymbolModel.Updated += CurrentSymbolModelOnUpdated;
 
-            // Created after the child view models subscribe, but no dispatch can run before the
-            // constructor finishes, so the field is set before OnProtectionPropertyChanged reads
-            // it.
-            _cancellationToken = cancellationTokenFactory.Create();
             _tradeSide = tradeSideContext.Value;
             // This must come before LoadProtections, which changes child properties, so the state
             // field exists when later refreshes reach it.
