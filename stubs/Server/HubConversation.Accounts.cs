@@ -52,10 +52,7 @@ namespace Server
                 case ProtoCIDPellaroGetKycUserReq kyc:
                     if (SignedIn(id))
                     {
-                        var profile = State.KycOf(_user, kyc.PlantId);
-                        Connection.Send(profile != null
-                            ? new ProtoCIDPellaroGetKycUserRes { Data = profile }
-                            : Error("CH_KYC_NOT_FOUND", $"No profile of {_user.Email} with the broker"), id);
+                        Connection.Send(new ProtoCIDPellaroGetKycUserRes { Data = State.KycOf(_user, kyc.PlantId) }, id);
                     }
                     return true;
                 case ProtoCIDStartFileUploadReq start:

@@ -84,11 +84,6 @@ namespace Server
 
         private void SendKyc(ProtoCIDPellaroKyc kyc, object response, string id)
         {
-            if (kyc == null)
-            {
-                Connection.Send(Error("CH_KYC_NOT_FOUND", $"No profile of {_user.Email} with the broker"), id);
-                return;
-            }
             Connection.Send(response, id);
             Connection.Send(new ProtoCIDPellaroKycUpdateEvent { Data = kyc });
         }

@@ -5,38 +5,34 @@ using ProtoBuf;
 namespace Server
 {
     /// <summary>
-    /// The users' profiles (KYC) at the broker: one per user of the data's <c>KycStatuses</c>, made on first use with the
-    /// status given there; the fields a save sends, the documents uploaded, and the status a submit moves on. Each field's
+    /// The users' profiles (KYC) at the broker: one per user, made on first use with the status the data's
+    /// <c>KycStatuses</c> gives, validated for a user it does not list (the data's live accounts hold money, which a broker
+    /// allows only to an activated profile); the fields a save sends, the documents uploaded, and the status a submit moves on. Each field's
     /// validity (<c>...Valid</c>) is worked out from the profile: a field is valid once it holds an answer (a yes/no
     /// question not answered yet reads as no, as the app shows it).
     /// </summary>
     public sealed partial class State
     {
-        private const int KycDraft = 0, KycSubmitted = 1, KycRevisionRequired = 4;
+        private const int KycDraft = 0, KycSubmitted = 1, KycValidated = 2, KycRevisionRequired = 4;
 
         private readonly Dictionary<long, ProtoCIDPellaroKyc> _kycs = new();
 
-        /// <summary>The user's profile (a copy), or null for a user with no profile at the broker.</summary>
+        /// <summary>The user's profile (a copy).</summary>
         public ProtoCIDPellaroKyc KycOf(User user, string plantId)
         {
             lock (_lock)
             {
                 var kyc = Kyc(user, plantId);
-                return kyc == null ? null : Serializer.DeepClone(kyc);
+                return Serializer.DeepClone(kyc);
             }
         }
 
-        /// <summary>Stores the fields the request carries (those it sets); null when the user has no profile, else the
-        /// profile as it is now.</summary>
+        /// <summary>Stores the fields the request carries (those it sets); returns the profile as it is now.</summary>
         public ProtoCIDPellaroKyc UpdateKyc(User user, ProtoCIDPellaroKycUpdateUserReq request)
         {
             lock (_lock)
             {
                 var kyc = Kyc(user, request.PlantId);
-                if (kyc == null)
-                {
-                    return null;
-                }
                 foreach (var field in typeof(ProtoCIDPellaroKycUpdateUserReq).GetProperties())
                 {
                     var target = typeof(ProtoCIDPellaroKyc).GetProperty(field.Name);
@@ -50,16 +46,12 @@ namespace Server
             }
         }
 
-        /// <summary>Adds an uploaded document to the profile; null when the user has no profile.</summary>
+        /// <summary>Adds an uploaded document to the profile.</summary>
         public ProtoCIDPellaroKyc AddKycDocument(User user, ProtoCIDPellaroKycDocumentUploadUserReq request)
         {
             lock (_lock)
             {
                 var kyc = Kyc(user, request.PlantId);
-                if (kyc == null)
-                {
-                    return null;
-                }
                 kyc.Document.Add(new ProtoCIDPellaroKycDocument
                 {
                     DocumentId = _kycs.Values.SelectMany(k => k.Document).Select(d => d.DocumentId).DefaultIfEmpty(0).Max() + 1,
@@ -80,10 +72,6 @@ namespace Server
             lock (_lock)
             {
                 var kyc = Kyc(user, plantId);
-                if (kyc == null)
-                {
-                    return (null, $"No profile of {user.Email} with the broker");
-                }
                 if ((int)kyc.Status != KycDraft && (int)kyc.Status != KycRevisionRequired)
                 {
                     return (null, "The profile was submitted already");
@@ -104,7 +92,7 @@ namespace Server
             {
                 if (!Data.KycStatuses.TryGetValue(user.Email, out var status))
                 {
-                    return null;
+                    status = KycValidated;
                 }
                 kyc = new ProtoCIDPellaroKyc { PlantId = plantId, Status = (ProtoCIDPellaroKycStatus)status, Email = user.Email };
                 Validate(kyc);

@@ -25,14 +25,18 @@ namespace Client.Tests.MobileDroid
         [Fact]
         public void J8_OpenDemoAccount_SignsIntoTheNewAccount()
         {
-            var screen = OnDevice.LastScreen(OnDevice.Run(SignedIn(8, ManageAccounts.Concat(
+            var transcript = OnDevice.Run(SignedIn(8, ManageAccounts.Concat(
             [
-                "tap newDemoAccount", "wait 2", "tap create_demo_account_currency_spinner", "tap \"EUR\"", "type numericEditText 5000",
-                "wait 1", "tap create_demo_account_button", "wait 8",
-                "tap \"Navigate up\"", OnDevice.WaitFor("balanceValue TextView \"EUR\u00A05\u00A0000.00\"")
-            ]).ToArray())));
+                "tap newDemoAccount", "wait 2", "tap create_demo_account_currency_spinner", "tap \"GBP\"", "type numericEditText 5000",
+                "tap leverage_spinner", "tap \"1:10\"", "wait 1", "tap create_demo_account_button", "wait 8",
+                "tap \"Navigate up\"", OnDevice.WaitFor("balanceValue TextView \"GBP\u00A05\u00A0000.00\""), "back",
+                "tap SparkWatchlistItem_SellButton#2", OnDevice.WaitFor("Volume Est Sell Margin GBP"), "tap NewMarketOrderFragmentPlaceButton",
+                OnDevice.WaitFor("Was Filled")
+            ]).ToArray()));
 
-            Assert.Contains("balanceValue TextView \"EUR\u00A05\u00A0000.00\"", screen);
+            // GBPUSD's base asset is the account's: its margin is the volume / leverage, and the sell is filled at once.
+            Assert.Contains("ExpectedMarginTextView TextView \"Volume Est Sell Margin GBP\u00A0100.00\"", transcript);
+            Assert.Contains("Your Request To SELL 1k Of GBPUSD Was Filled", OnDevice.LastScreen(transcript));
         }
 
         [Fact]
@@ -117,10 +121,15 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("v_toolbar_title TextView \"Settings\"", OnDevice.LastScreen(transcript));
         }
 
-        /// <summary>Back from Withdrawal returns to Deposit, back from Deposit to the trading screen; so on a second opening.</summary>
+        /// <summary>Back from Withdrawal returns to Deposit, back from Deposit to the trading screen; so on a second opening.
+        /// demo@'s live account (5000102, EUR, a profile the stand-in validates) opens the embedded deposit page of its login.</summary>
         [Fact]
-        public void J63_DemoDepositAndWithdrawal_MoveTheBalance()
+        public void J63_DepositAndWithdrawal_DemoMovesTheBalance_LiveOpensTheDepositPage()
         {
+            var live = OnDevice.LastScreen(OnDevice.Run(["wait 3", .. OnDevice.SignIn("demo@example.com", "demo1234", OnDevice.Connected), "wait 5",
+                "tap DepositAppMenuItem", OnDevice.WaitFor("DepositLiveView")]));
+            Assert.Contains("/deposit?account=5000102&currency=EUR&kycStatus=2&", live);
+
             // funds63's demo account holds USD 10000: +250, then -100. Amounts are shown with no-break spaces (006 MoneyFormatter).
             var transcript = OnDevice.Run(
             [
