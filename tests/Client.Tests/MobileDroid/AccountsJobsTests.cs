@@ -34,9 +34,11 @@ namespace Client.Tests.MobileDroid
                 OnDevice.WaitFor("Was Filled")
             ]).ToArray()));
 
-            // GBPUSD's base asset is the account's: its margin is the volume / leverage, and the sell is filled at once.
+            // GBPUSD's base asset is the account's: its margin is the volume / leverage, and the sell is filled at once. The fill's
+            // notification closes 4 s after it shows (PopupNotificationService), and the device prints the screen once the app is idle
+            // again, which under load may come later: the whole transcript is read, as for any notification.
             Assert.Contains("ExpectedMarginTextView TextView \"Volume Est Sell Margin GBP\u00A0100.00\"", transcript);
-            Assert.Contains("Your Request To SELL 1k Of GBPUSD Was Filled", OnDevice.LastScreen(transcript));
+            Assert.Contains("Your Request To SELL 1k Of GBPUSD Was Filled", transcript);
         }
 
         [Fact]

@@ -101,7 +101,7 @@ namespace Client.Tests.MobileDroid
             Assert.Contains("main_text TextView \"Copy USD\"", transcript);
             Assert.DoesNotContain("Linked Trading Accounts", transcript);
             Assert.DoesNotContain("ManageAccountsButton", transcript);
-            Assert.Contains("You Have Successfully Started Copying Gold Scalper Strategy", OnDevice.LastScreen(transcript));
+            Assert.Contains("You Have Successfully Started Copying Gold Scalper Strategy", transcript);
         }
 
         /// <summary>With an equity stop loss set first: the screen warns that stopping removes it, and the hub removes it.</summary>
