@@ -212,7 +212,7 @@ namespace dorlaTor.API
             get { return _points; }
             set
             {
-                if (_points == null)
+                if (value == null)
                 {
                     throw new ArgumentException("Value cannot be null");
                 }
@@ -279,7 +279,7 @@ namespace dorlaTor.API
             get { return _points; }
             set
             {
-                if (_points == null)
+                if (value == null)
                 {
                     throw new ArgumentException("Value cannot be null");
                 }
