@@ -460,12 +460,13 @@ namespace dorlaTor.API
 
             childControl = value;
 
-            if (childControl == null)
+            if (oldChildControl != null)
             {
                 oldChildControl.ParentId = null;
                 NotifyProvider?.NotifyChildRemoved(oldChildControl);
             }
-            else
+
+            if (childControl != null)
             {
                 childControl.ParentId = UniqueId;
                 NotifyProvider?.NotifyChildAdded(this, childControl);
