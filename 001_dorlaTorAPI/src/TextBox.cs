@@ -117,10 +117,10 @@ namespace dorlaTor.API
             get { return _minLines; }
             set
             {
-                if (_minLines <= 0)
+                if (value <= 0)
                     throw new ArgumentException($"{value} is not a valid value. MinLines must be greater than '{0}'");
 
-                if (_minLines > _maxLines)
+                if (value > _maxLines)
                     throw new ArgumentException($"{value} is not a valid value. MinLines is greater than MaxLines.");
 
                 if (_minLines == value)
@@ -137,10 +137,10 @@ namespace dorlaTor.API
             get { return _maxLines; }
             set
             {
-                if (_maxLines <= 0)
+                if (value <= 0)
                     throw new ArgumentException($"{value} is not a valid value. MaxLines must be greater than '{0}'");
 
-                if (_minLines > _maxLines)
+                if (_minLines > value)
                     throw new ArgumentException($"{value} is not a valid value. MinLines is greater than MaxLines.");
 
                 if (_maxLines == value)
@@ -157,7 +157,7 @@ namespace dorlaTor.API
             get { return _maxLength; }
             set
             {
-                if (_maxLength < 0)
+                if (value < 0)
                     throw new ArgumentException($"{value} is not a valid value. MaxLength must be greater or equal to '{0}'");
 
                 if (_maxLength == value)
