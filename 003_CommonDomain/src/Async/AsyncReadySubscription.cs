@@ -50,9 +50,10 @@ namespace Common.Domain.Async
         {
             _readyStatusProvider = readyStatusProvider;
             _cancellationTokenRegistration = cancellationToken.Register(OnCancel);
-            // Unlike the loading subscription, the state is not checked here after subscribing;
-            // WaitForReady checks IsReady just before creating it.
+            // Like the loading subscription, the state is checked here after subscribing,
+            // since it may change after WaitForReady checks IsReady.
             _readyStatusProvider.IsReadyChanged += CheckForCompletion;
+            CheckForCompletion();
         }
 
         private void OnCancel()
