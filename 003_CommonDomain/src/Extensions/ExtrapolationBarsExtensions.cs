@@ -17,7 +17,7 @@ namespace Common.Domain.Extensions
 		/// </summary>
 		public static TimeSpan ToGlobalStartTrading(this DateTime utc, TimeSpan newYorkUtcOffset)
 		{
-			return utc - DateTime.MinValue.ToUniversalTime() + StartTradingZeroOffset(newYorkUtcOffset);
+			return utc - DateTime.SpecifyKind(DateTime.MinValue, DateTimeKind.Utc) + StartTradingZeroOffset(newYorkUtcOffset);
 		}
 
 		/// <summary>
@@ -25,7 +25,7 @@ namespace Common.Domain.Extensions
 		/// </summary>
 		public static DateTime FromGlobalStartTrading(this TimeSpan alignmentDateUtcTicks, TimeSpan newYorkUtcOffset)
 		{
-			var utc = DateTime.MinValue.ToUniversalTime() + (alignmentDateUtcTicks - StartTradingZeroOffset(newYorkUtcOffset));
+			var utc = DateTime.SpecifyKind(DateTime.MinValue, DateTimeKind.Utc) + (alignmentDateUtcTicks - StartTradingZeroOffset(newYorkUtcOffset));
 			return utc;
 		}
 
