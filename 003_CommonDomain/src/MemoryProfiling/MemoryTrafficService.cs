@@ -6,11 +6,12 @@ namespace Common.Domain.MemoryProfiling
 {
     /// <summary>
     /// The static constructor subscribes to the monitor events, so nothing is counted until this
-    /// type is first touched. Dictionary access has no locking.
+    /// type is first touched. The event handlers and Reset share one lock.
     /// </summary>
     public static class MemoryTrafficService
     {
         private static readonly Dictionary<Type, AllocationInfo> _allocations;
+        private static readonly object _syncRoot = new object();
 
         static MemoryTrafficService()
         {
@@ -51,10 +52,13 @@ namespace Common.Domain.MemoryProfiling
 
         public static void Reset()
         {
-            TrackingObjectAllocationsCount = 0;
-            TrackingObjectCollectionsCount = 0;
+            lock (_syncRoot)
+            {
+                TrackingObjectAllocationsCount = 0;
+                TrackingObjectCollectionsCount = 0;
 
-            _allocations.Clear();
+                _allocations.Clear();
+            }
         }
 
         private static AllocationInfo GetOrCreateAllocationInfo(MemoryTrackingObjectInfo memoryTrackingObjectInfo)
@@ -73,28 +77,34 @@ namespace Common.Domain.MemoryProfiling
         /// </summary>
         private static void OnTrackingObjectAllocated(MemoryTrackingObjectInfo memoryTrackingObjectInfo)
         {
-            TrackingObjectAllocationsCount++;
-            if (!IsRecording)
+            lock (_syncRoot)
             {
-                return;
-            }
+                TrackingObjectAllocationsCount++;
+                if (!IsRecording)
+                {
+                    return;
+                }
 
-            var allocationInfo = GetOrCreateAllocationInfo(memoryTrackingObjectInfo);
-            allocationInfo.AddAllocation(memoryTrackingObjectInfo.StackTrace);
+                var allocationInfo = GetOrCreateAllocationInfo(memoryTrackingObjectInfo);
+                allocationInfo.AddAllocation(memoryTrackingObjectInfo.StackTrace);
+            }
         }
 
         private static void OnTrackingObjectCollected(MemoryTrackingObjectInfo memoryTrackingObjectInfo)
         {
-            TrackingObjectCollectionsCount++;
-            if (!IsRecording)
+            lock (_syncRoot)
             {
-                return;
-            }
+                TrackingObjectCollectionsCount++;
+                if (!IsRecording)
+                {
+                    return;
+                }
 
-            // A collection whose allocation was never recorded still creates an entry, so
-            // RemainingCount can go negative.
-            var allocationInfo = GetOrCreateAllocationInfo(memoryTrackingObjectInfo);
-            allocationInfo.AddCollection(memoryTrackingObjectInfo.StackTrace);
+                // A collection whose allocation was never recorded still creates an entry, so
+                // RemainingCount can go negative.
+                var allocationInfo = GetOrCreateAllocationInfo(memoryTrackingObjectInfo);
+                allocationInfo.AddCollection(memoryTrackingObjectInfo.StackTrace);
+            }
         }
 
         /// <summary>
