@@ -69,7 +69,9 @@ namespace Common.Domain.Symbols.Quotes
         {
           // Promises that are already completed are skipped, so RaiseCompleted is never called
           // twice on one promise.
-          if (!promise.IsCompleted)
+          // A promise also listed under another id that is not yet subscribed keeps waiting.
+          if (!promise.IsCompleted && !_subscribedEvents.Any(pair => pair.Key != symbolId &&
+                pair.Value.Contains(promise) && !_isSymbolSubscribedProvider.IsSubscribed(pair.Key)))
             promise.RaiseCompleted(PromiseResult.Success);
         }
 
