@@ -8,13 +8,13 @@ namespace Common.Domain.Symbols.Quotes.Vwap
   public class StakeToVolumeConversionService : IStakeToVolumeConversionService
   {
     /// <summary>
-    /// Returns null when the exchange rate is null, because decimal? multiplication lifts null.
+    /// Returns null when the exchange rate is null, because decimal? division lifts null.
     /// </summary>
     public decimal? Convert(ISymbol symbolModel, decimal stake, decimal? quoteToDepositExchangeRate)
     {
       // Stake divided by pip size, for example stake 10 with pip size 0.0001 gives 100000.
       var baseToQuoteExchangeRate = stake / symbolModel.DigitsInfo.PipSize;
-      return quoteToDepositExchangeRate * baseToQuoteExchangeRate;
+      return baseToQuoteExchangeRate / quoteToDepositExchangeRate;
     }
   }
 }
