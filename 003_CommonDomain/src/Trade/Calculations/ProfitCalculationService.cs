@@ -82,13 +82,12 @@ namespace Common.Domain.Trade.Calculations
         }
 
         /// <summary>
-        /// Returns null only when the conversion rate is unknown; a missing close price counts as
-        /// 0.
+        /// Returns null when the conversion rate or close price is unknown.
         /// </summary>
         public static decimal? CalculateNetProfit(IPositionForCalculation position, bool includeClosingCommission, int profitAssetDigits)
         {
             decimal? quoteToDepositConversionRate = position.GetQuoteToDepositConversionRate();
-            if (quoteToDepositConversionRate == null)
+            if (quoteToDepositConversionRate == null || position.EstimatedClosePrice == null)
             {
                 return null;
             }
