@@ -153,7 +153,7 @@ namespace Common.Domain.TrendBars.ExtrapolationBars
             {
                 case RoundedTo.Closest:
                     // Ties go to the left index.
-                    return dateTime - leftDateTime <= rightDateTime - dateTime ? leftIndex : rightIndex;
+                    return dateTime - GetInterpolatedOpenTime(leftIndex) <= GetInterpolatedOpenTime(rightIndex) - dateTime ? leftIndex : rightIndex;
                 case RoundedTo.Left:
                     return leftIndex;
                 case RoundedTo.Right:
