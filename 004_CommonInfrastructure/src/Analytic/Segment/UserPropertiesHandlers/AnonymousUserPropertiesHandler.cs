@@ -27,9 +27,8 @@ namespace Common.Infrastructure.Analytic.Segment.UserPropertiesHandlers
 				.Where(pair => IsAnonymousUserProperty(pair.Key, isFirebaseDataSending))
 				.ToDictionary(pair => CustomProperties.ToAnalyticProperty(pair.Key), pair => pair.Value);
 
-			// This is set after filtering and overwritten on every call, so a batch without
-			// Firebase keys clears the flag again.
-			_isFirebaseDataSent = isFirebaseDataSending;
+			// This is set after filtering and, once true, stays true for every later call.
+			_isFirebaseDataSent = _isFirebaseDataSent || isFirebaseDataSending;
 
 			return result;
 		}
@@ -44,7 +43,7 @@ namespace Common.Infrastructure.Analytic.Segment.UserPropertiesHandlers
 		};
 
 		/// <summary>
-		/// Remembers whether the previous call carried Firebase campaign data.
+		/// Remembers whether any earlier call carried Firebase campaign data.
 		/// </summary>
 		private bool _isFirebaseDataSent;
 
