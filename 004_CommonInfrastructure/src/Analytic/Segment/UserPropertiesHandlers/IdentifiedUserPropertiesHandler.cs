@@ -45,7 +45,7 @@ namespace Common.Infrastructure.Analytic.Segment.UserPropertiesHandlers
 				return new Dictionary<string, object>();
 			}
 
-			return identifiedUserProperties;
+			return userId.IsNullOrEmpty() ? new Dictionary<string, object>() : identifiedUserProperties;
 		}
 	}
 }
