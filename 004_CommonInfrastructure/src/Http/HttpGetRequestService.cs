@@ -52,7 +52,11 @@ namespace Common.Infrastructure.Http
             IHttpWebRequest httpWebRequest = _httpWebRequestFactory.GetRequest(url);
             try
             {
-                string result = new StreamReader(httpWebRequest.GetResponse().GetResponseStream()).ReadToEnd();
+                string result;
+                using (var reader = new StreamReader(httpWebRequest.GetResponse().GetResponseStream()))
+                {
+                    result = reader.ReadToEnd();
+                }
                 taskCompletionSource.SetResult(result);
             }
             catch (Exception ex)
