@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net;
+using System.Text;
 using Common.Infrastructure.Api.UploadingParameters;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 
@@ -71,14 +72,15 @@ namespace Common.Infrastructure.Http
 
         private void WriteParameters(Stream stream, IEnumerable<IUploadParameter> parameters)
         {
-            // Starts with the boundary, and one follows every part. The last one has no closing
-            // "--", which leaves the format to the server.
-            stream.Write(_httpRequestParameters.BoundaryBytes, 0, _httpRequestParameters.BoundaryBytes.Length);
+            // The boundary comes before every part, and the body ends with the closing delimiter,
+            // which carries the trailing "--".
             foreach (IUploadParameter uploadParameter in parameters)
             {
-                uploadParameter.Write(stream);
                 stream.Write(_httpRequestParameters.BoundaryBytes, 0, _httpRequestParameters.BoundaryBytes.Length);
+                uploadParameter.Write(stream);
             }
+            var closingBytes = Encoding.ASCII.GetBytes("\r\n--" + _httpRequestParameters.Boundary + "--\r\n");
+            stream.Write(closingBytes, 0, closingBytes.Length);
         }
 
         private HttpWebRequest CreateUploadHttpRequest(Uri uri)
