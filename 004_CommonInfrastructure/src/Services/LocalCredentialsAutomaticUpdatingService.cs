@@ -43,9 +43,10 @@ namespace Common.Infrastructure.Services
             _depositAssetNameEagerValueSource = depositAssetNameEagerValueSource;
 
             // Runs once at construction so state already present is applied before any event
-            // arrives; both calls return early when data is not yet there.
+            // arrives; the credential and login calls return early when data is not yet there.
             UpdateCurrentLoggedInUser();
             OnSystemReady();
+            UpdateIsReady();
 
             _tradingAccountInfoRepository.IsReadyChanged += OnTradingAccountInfoRepositoryIsReadyChanged;
             // This instance is the listener; OnUpdated is its callback.
