@@ -35,7 +35,7 @@ namespace Common.Infrastructure.Symbols
             if (!_symbolGroupsSortOrders.ContainsKey(x.SymbolCategoryId))
             {
                 _logger.Warn($"Could not resolve Symbol Category (ID={x.SymbolCategoryId}) from initialized dictionary.");
-                return -1;
+                return _symbolGroupsSortOrders.ContainsKey(y.SymbolCategoryId) ? -1 : x.SymbolCategoryId.CompareTo(y.SymbolCategoryId);
             }
 
             if (!_symbolGroupsSortOrders.ContainsKey(y.SymbolCategoryId))
