@@ -101,12 +101,9 @@ namespace Common.Infrastructure.Targets
 		{
 			var target = new Target(targetKey.SymbolAlias, targetKey.TargetTerm);
 
-			// Guards against adding the same key twice if a target is recreated before the
+			// Replaces any earlier target under the same key if a target is recreated before the
 			// deferred batch runs.
-			if (!_scheduledTargets.ContainsKey(targetKey))
-			{
-				_scheduledTargets.Add(targetKey, target);
-			}
+			_scheduledTargets[targetKey] = target;
 
 			_updateScheduledTargetsEvent.RaiseIfNeeded();
 			return target;
