@@ -113,6 +113,7 @@ namespace Common.Infrastructure.Timers
 				return;
 			}
 
+			_previousTickTime = Now;
 			_powerConsumingTimer.Interval = Interval;
 			Tick.Raise();
 		}
