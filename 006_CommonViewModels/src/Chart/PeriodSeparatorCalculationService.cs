@@ -41,7 +41,7 @@ namespace Common.ViewModels.Chart
             startDateTime = startDateTime.Add(-userOffset);
             endDateTime = endDateTime.Add(-userOffset);
             var separatorTimes = new List<DateTime>();
-            var expectedDate = CalculateFirstExpectedDate(startDateTime, chartFramePeriod).Add(-userOffset);
+            var expectedDate = CalculateFirstExpectedDate(startDateTime.Add(userOffset), chartFramePeriod).Add(-userOffset);
             var lastDateTime = DateTime.MinValue;
             foreach (var openDateTime in openDateTimes)
             {
