@@ -30,12 +30,14 @@ public class MoneyFormatter : IMoneyFormatter
     }
 
     /// <summary>
-    /// Trims every trailing zero, so "10.00" becomes "10."; the point is not removed.
+    /// Trims trailing zeroes of the fraction, and the point when nothing follows it, so "10.00" becomes "10".
     /// </summary>
     public string FormatWithPrecisionTrimTrailingZeroes(decimal value, int digits)
     {
-        return MoneyFormatHelper.FormatMoneyWithPrecisionAndGroupSeparator(value, digits, "")
-            .TrimEnd('0');
+        var formatted = MoneyFormatHelper.FormatMoneyWithPrecisionAndGroupSeparator(value, digits, "");
+        return digits > 0
+            ? formatted.TrimEnd('0').TrimEnd('.')
+            : formatted;
     }
 
     /// <summary>
