@@ -48,7 +48,16 @@ namespace Common.ViewModels.MarketSessions
         public TimeSpan TimeTillActive(DateTime utcTime)
         {
             var currentTime = TimeZoneInfo.ConvertTime(DateTime.SpecifyKind(utcTime, DateTimeKind.Utc), _timeZoneInfo);
+            if (WorksAt(utcTime))
+                return TimeSpan.Zero;
             var date = GetMarketActiveDate(currentTime.Date);
+            if (_localEnd <= _localStart)
+            {
+                // Overnight window: a weekday opens at midnight when its early part is not empty.
+                if (date != currentTime.Date)
+                    return date.Add(_localEnd > TimeSpan.Zero ? TimeSpan.Zero : _localStart) - currentTime;
+                return date.Add(_localStart) - currentTime;
+            }
             var start = date.Add(_localStart);
             var end = date.Add(_localEnd);
 
