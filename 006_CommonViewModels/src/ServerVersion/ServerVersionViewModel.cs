@@ -12,7 +12,7 @@ namespace Common.ViewModels.ServerVersion
     public class ServerVersionViewModel : NotificationObject, IServerVersionViewModel
     {
         private readonly IServerVersionRepository _serverVersionRepository;
-        private string _serverVersion;
+        private string _serverVersion = string.Empty;
 
         public ServerVersionViewModel(IServerVersionRepository serverVersionRepository)
         {
