@@ -58,7 +58,7 @@ namespace Common.ViewModels.ValueSources.Orders
                 return MobileStrings.NA;
             }
 
-            string distance = _timeDistanceCalculator.Calculate(value, _value).ToString();
+            string distance = _timeDistanceCalculator.Calculate(value, _value)?.ToString();
 
             // At exactly the expiration moment every part is zero, ToString returns an empty
             // string, and NA is shown.
