@@ -4,8 +4,7 @@ using Core.Connection.Protobuf.Server.Interfaces;
 namespace Core.Connection.Protobuf.Server.Common
 {
     /// <summary>
-    /// Operation and Id have no setters and no initializers, so they always read as default values.
-    /// Only Symbol carries data. Field numbers follow the other change events.
+    /// Operation is set by the sender together with Symbol; Id is the symbol's id. Field numbers follow the other change events.
     /// </summary>
     [ProtoBuf.ProtoContract]
     public class ProtoSymbolChangedEvent : IProtoObjectChangedEvent<ProtoSymbol>, IHasPayloadType
@@ -17,7 +16,7 @@ namespace Core.Connection.Protobuf.Server.Common
         [ProtoBuf.ProtoMember(2, Name = @"symbol")]
         public ProtoSymbol Symbol { get; set; }
         public ProtoSymbol Item => Symbol;
-        public ProtoCrudOperation Operation { get; }
-        public long Id { get; }
+        public ProtoCrudOperation Operation { get; set; }
+        public long Id => Symbol.SymbolId;
     }
 }
