@@ -40,9 +40,22 @@ internal class Registry : IDisposable
     /// <summary>
     /// Copied to an array so callers can enumerate without holding the lock.
     /// </summary>
-    public IEnumerable<IComponentRegistration> Registrations =>
-        _registrations.Values .Select(registration => registration.ThreadSafeComponentRegistration)
-            .ToArray();
+    public IEnumerable<IComponentRegistration> Registrations
+    {
+        get
+        {
+            _lock.EnterReadLock();
+            try
+            {
+                return _registrations.Values .Select(registration => registration.ThreadSafeComponentRegistration)
+                    .ToArray();
+            }
+            finally
+            {
+                _lock.ExitReadLock();
+            }
+        }
+    }
 
     public bool HasRegistration(Type serviceType)
     {
