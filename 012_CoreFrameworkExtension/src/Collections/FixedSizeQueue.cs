@@ -37,7 +37,8 @@ namespace Core.Framework.Extension.Collections
 
         public bool Any()
         {
-            return _queue.Any();
+            lock(_syncObject)
+                return _queue.Any();
         }
 
         /// <summary>
