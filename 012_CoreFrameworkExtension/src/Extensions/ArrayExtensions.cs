@@ -269,14 +269,14 @@ namespace Core.Framework.Extension.Extensions
             }
 
             // Integer division drops a trailing partial element, e.g. 10 bytes of 4-byte elements
-            // give 2 elements, yet the copy below still writes all source bytes past them.
+            // give 2 elements, and the trailing bytes are not copied.
             var destination = new T[source.Length / Marshal.SizeOf(typeof(T))];
             var handle = GCHandle.Alloc(destination, GCHandleType.Pinned);
             try
             {
                 var pointer = handle.AddrOfPinnedObject();
-                // The copy length is source.Length, not the destination size.
-                Marshal.Copy(source, 0, pointer, source.Length);
+                // The copy length is the destination size, not source.Length.
+                Marshal.Copy(source, 0, pointer, destination.Length * Marshal.SizeOf(typeof(T)));
                 return destination;
             }
             finally
