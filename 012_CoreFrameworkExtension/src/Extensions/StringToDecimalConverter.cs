@@ -35,9 +35,13 @@ namespace Core.Framework.Extension.Extensions {
                 numberStyles |= NumberStyles.AllowLeadingSign;
             }
 
-            // Parsing uses the current culture, so the point must be that culture's decimal
-            // separator for the text to parse.
-            return decimal.TryParse(sourceToParse, numberStyles, _currentCultureProvider.CurrentCulture, out result);
+            // Parsing uses the current culture's number format, with the point as decimal
+            // separator and the space as group separator, matching the validation above.
+            NumberFormatInfo numberFormat = (NumberFormatInfo)NumberFormatInfo.GetInstance(_currentCultureProvider.CurrentCulture).Clone();
+            numberFormat.NumberDecimalSeparator = ".";
+            numberFormat.NumberGroupSeparator = " ";
+
+            return decimal.TryParse(sourceToParse, numberStyles, numberFormat, out result);
         }
 
         public static decimal StringToDecimal(this string source, bool allowNegative = false) {
