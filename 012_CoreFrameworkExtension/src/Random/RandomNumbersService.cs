@@ -22,7 +22,7 @@ namespace Core.Framework.Extension.Random
             lock (_randomizer)
             {
                 var randomDouble = _randomizer.NextDouble();
-                return checked(@from + (long)(randomDouble * (to - @from)));
+                return checked(@from + (long)(randomDouble * ((double)(to - @from) + 1)));
             }
         }
 
