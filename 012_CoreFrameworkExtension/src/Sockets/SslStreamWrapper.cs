@@ -35,7 +35,7 @@ namespace Core.Framework.Extension.Sockets
             var task = _sslStream
                 .AuthenticateAsClientAsync(authenticationOptions, _cancellationToken);
             var timeoutMilliseconds = _authenticateTimeoutInSeconds * 1000;
-            var isAuthenticated = task.Wait(timeoutMilliseconds);
+            var isAuthenticated = Task.WaitAny(new Task[] { task }, timeoutMilliseconds) == 0;
             task.HandleException()
                 .ContinueWith(result =>
                 {
@@ -56,6 +56,7 @@ namespace Core.Framework.Extension.Sockets
                 throw new TimeoutException(string.Format("AuthenticateAsClient failed. Timeout {0} sec has expired", _authenticateTimeoutInSeconds));
             }
 
+            task.GetAwaiter().GetResult();
             _stopwatch.Stop();
         }
 
