@@ -54,9 +54,8 @@ namespace Mobile.Infrastructure.Autochartist
                             AddToCache(symbolAlias, result);
                         }
 
-                        // The loader's success flag is not passed on. This reports true whatever
-                        // the loader returned.
-                        publicPromise.RaiseCompleted(new LoadingAutochartistResult(true, result));
+                        // The loader's result is passed on as is, including its success flag.
+                        publicPromise.RaiseCompleted(newsResult);
                     }
                 );
 
