@@ -112,10 +112,17 @@ namespace Mobile.Infrastructure.CId.Chat
                 return;
             }
 
+            var sessionToken = _sessionCancellationToken;
             var batch = await _chatMessageLoader.LoadMore(
                     favoriteMessageId,
                     _sessionCancellationToken.PublicToken)
                 .HandleCancellationForNullable();
+
+            // A result that belongs to an earlier session is ignored.
+            if (sessionToken != _sessionCancellationToken)
+            {
+                return;
+            }
 
             // A null batch stops paging until the next OnLoaderReady resets _noMoreItems.
             if (batch == null)
@@ -148,6 +155,7 @@ namespace Mobile.Infrastructure.CId.Chat
 
             if (result == null)
             {
+                IsLoading = false;
                 return;
             }
 
