@@ -239,10 +239,11 @@ namespace Mobile.Infrastructure.Connection.AutoConnect
 		{
 			// Ready means CId has already recovered. A manual disconnect was intended, so neither
 			// case is retried.
-			if (IsCIdDisconnectedManually || IsCIdConnectionReady)
+			if (IsCIdDisconnectedManually || IsCIdConnectionReady || IsPaused)
 			{
 				_logger.Info($"OnCidConnectionLost: schedule reconnect rejected. Details: " +
 				             $"IsDisconnectedManually: {IsCIdDisconnectedManually}, " +
+				             $"{nameof(IsPaused)}: {IsPaused}, " +
 				             $"{nameof(CIdConnectionState)}: {CIdConnectionState}");
 
 				return;
