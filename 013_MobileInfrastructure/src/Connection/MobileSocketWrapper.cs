@@ -58,7 +58,14 @@ namespace Mobile.Infrastructure.Connection
     private void HandleConnectWithTimeoutResult(Task connectTask, SocketLogger logger)
     {
       var millisecondsTimeout = _connectTimeoutInSeconds * 1000;
-      connectTask.Wait(millisecondsTimeout);
+      try
+      {
+        connectTask.Wait(millisecondsTimeout);
+      }
+      catch (AggregateException)
+      {
+        // A faulted connect is judged by _socket.Connected below.
+      }
       // If the connect task faults, its exception is logged, even when the fault comes after the
       // timeout.
       connectTask.HandleException().ContinueWith(result => logger.Error(result.Exception), TaskContinuationOptions.OnlyOnFaulted);
