@@ -34,6 +34,7 @@ namespace Mobile.Infrastructure.Connection.Reconnect
       long? currentUserLogin = _connectionManager.Server.CurrentUser?.Login;
       _logger.Info("CurrentUserLogin: " + currentUserLogin.ToStringOrNullValue("<NULL>"));
       _autoConnectService.Connect();
+      Reconnected?.Invoke();
     }
 
     public event Action Reconnected;
