@@ -62,7 +62,7 @@ public class FollowerFundsManagementRequestService : ReadyStatusWrapper, IFollow
 
         // Only the error code JM_NOT_ENOUGH_MONEY maps to NotEnoughMoney. Every other failure is
         // reported as Error.
-        return resultTask.Error.ErrorCode == "JM_NOT_ENOUGH_MONEY"
+        return resultTask.Error?.ErrorCode == "JM_NOT_ENOUGH_MONEY"
             ? DepositInvestmentResult.NotEnoughMoney
             : DepositInvestmentResult.UnspecifiedError;
     }
