@@ -19,6 +19,7 @@ public class SelectedAccountPlantStatusValueSource : AbstractValueSource<PlantSt
     private readonly IPlantStatusProvider _plantStatusProvider;
     private readonly ISelectedAccountProvider _selectedAccountProvider;
     private PlantStatus? _value;
+    private int _calculationVersion;
 
     public SelectedAccountPlantStatusValueSource(ISelectedAccountProvider selectedAccountProvider,
         IPlantStatusProvider plantStatusProvider,
@@ -39,6 +40,7 @@ public class SelectedAccountPlantStatusValueSource : AbstractValueSource<PlantSt
 
     private async void CalculateValueAsync()
     {
+        var calculationVersion = ++_calculationVersion;
         if (_selectedAccountProvider.SelectedAccount == null)
         {
             _value = null;
@@ -48,6 +50,12 @@ public class SelectedAccountPlantStatusValueSource : AbstractValueSource<PlantSt
 
         var accountPlantStatus = await _plantStatusProvider.GetPlantStatusAsync(_selectedAccountProvider.SelectedAccount.PlantId, _instanceCancellationToken.PublicToken)
             .HandleCancellationForValueTypeResult();
+
+        // A newer calculation has started since this lookup began, so its result is stale.
+        if (calculationVersion != _calculationVersion)
+        {
+            return;
+        }
 
         // Once Dispose has cancelled the token, a late result is dropped and the value is reset to
         // null.
