@@ -179,6 +179,13 @@ namespace Mobile.Infrastructure.Copy.StrategyProviders.Rois
             // whole batch.
             StrategyProviderRoiRequestContext firstContext = requestsContexts.First();
 
+            // Without any registration time no start can be computed for this period either.
+            if (firstContext.StrategyRoiPeriod == StrategyRoiPeriod.All &&
+                !requestsContexts.Any(c => c.TraderRegistrationUtcDateTime.HasValue))
+            {
+                return null;
+            }
+
             DateTime fromDateTime = firstContext.StrategyRoiPeriod == StrategyRoiPeriod.All
                 ? GetFromDateTimeForAllStatisticPeriod(requestsContexts)
                 : _timeService.ServerUtcNow.Value.Subtract(firstContext.StrategyRoiPeriod.ToTimeSpan());
