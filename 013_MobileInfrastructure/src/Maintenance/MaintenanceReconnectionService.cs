@@ -73,6 +73,7 @@ namespace Mobile.Infrastructure.Maintenance
         /// </summary>
         private void ScheduleReconnect(MaintenanceMode maintenanceMode)
         {
+            TryDropDeferCall();
             _eventWithThrottling = _eventWithThrottlingFactory.Create(
                 maintenanceMode.MaintenanceDateEnd!.Value - (_timeService.ServerUtcNow ?? _localTimeService.LocalUtcNow),
                 false, TimerPriority.High);
