@@ -119,19 +119,24 @@ namespace Mobile.Infrastructure.Persistence.PersistenceService
 			else
 			{
 				_saveOperationTaskCompletionSource = new TaskCompletionSource<object>();
-				await SaveInternal();
-				// Repeats until a pass finishes with no new request, so changes made during a save
-				// are still written.
-				while (_additionalSaveRequested)
+				try
 				{
-					_additionalSaveRequested = false;
 					await SaveInternal();
+					// Repeats until a pass finishes with no new request, so changes made during a save
+					// are still written.
+					while (_additionalSaveRequested)
+					{
+						_additionalSaveRequested = false;
+						await SaveInternal();
+					}
 				}
-
-				// Waiters are released before the source is cleared. The next call then starts a
-				// new run.
-				_saveOperationTaskCompletionSource.SetResult(true);
-				_saveOperationTaskCompletionSource = null;
+				finally
+				{
+					// Waiters are released before the source is cleared. The next call then starts a
+					// new run.
+					_saveOperationTaskCompletionSource.SetResult(true);
+					_saveOperationTaskCompletionSource = null;
+				}
 			}
 		}
 
@@ -322,11 +327,14 @@ namespace Mobile.Infrastructure.Persistence.PersistenceService
 		{
 			// GetMemento may already have created this type. KeepMemento's Add would throw on a
 			// duplicate.
-			if (TryGetMemento(mementoType, out _))
-				return;
+			lock (_syncObject)
+			{
+				if (TryGetMemento(mementoType, out _))
+					return;
 
-			var memento = (IRootMemento)_mementoFactory.Create(mementoType);
-			KeepMemento(memento);
+				var memento = (IRootMemento)_mementoFactory.Create(mementoType);
+				KeepMemento(memento);
+			}
 		}
 
 		private DynamicVariantType TryGetStorage(string identity)
@@ -381,12 +389,15 @@ namespace Mobile.Infrastructure.Persistence.PersistenceService
 
 				// Reached with nothing kept when no storage was found or translation failed. A
 				// default instance is then created and kept.
-				if (TryGetMemento(mementoType, out var memento))
-					return memento;
+				lock (_syncObject)
+				{
+					if (TryGetMemento(mementoType, out var memento))
+						return memento;
 
-				memento = (IRootMemento)_mementoFactory.Create(mementoType);
-				KeepMemento(memento);
-				return memento;
+					memento = (IRootMemento)_mementoFactory.Create(mementoType);
+					KeepMemento(memento);
+					return memento;
+				}
 			}
 		}
 	}
