@@ -82,7 +82,14 @@ namespace Mobile.Infrastructure.PromptReview
             }
                 
             // Waits until the exchanger can be read; the token is cancelled in Dispose.
-            await _depositToUsdExchangerProvider.ReadyAsync(_privateCancellationToken.PublicToken);
+            try
+            {
+                await _depositToUsdExchangerProvider.ReadyAsync(_privateCancellationToken.PublicToken);
+            }
+            catch (OperationCanceledException)
+            {
+                return;
+            }
 
             var depositToUsdExchanger = _depositToUsdExchangerProvider.Value;
             // Covers both a missing exchanger and one that cannot convert.
@@ -131,9 +138,9 @@ namespace Mobile.Infrastructure.PromptReview
                 || _promptReviewPersistenceService.RedirectToStoreDates.Count < AllowedAmountOfRedirectsDuringYear)
                 return false;
 
-            // OrderBy then First yields the earliest stored date, and TimeSpan.Days truncates.
+            // OrderByDescending, Take and Last yield the third most recent stored date, and TimeSpan.Days truncates.
             // Redirects 400, 200 and 10 days ago give 400 > 365, so nothing is blocked.
-            var dateWhenDislikedDialogWasShown = _promptReviewPersistenceService.RedirectToStoreDates.OrderBy(dates => dates).Take(AllowedAmountOfRedirectsDuringYear).First();
+            var dateWhenDislikedDialogWasShown = _promptReviewPersistenceService.RedirectToStoreDates.OrderByDescending(dates => dates).Take(AllowedAmountOfRedirectsDuringYear).Last();
             return (_localTimeService.LocalUtcNow - dateWhenDislikedDialogWasShown).Days <= DaysInYear;
         }
 
