@@ -89,7 +89,7 @@ namespace Mobile.Infrastructure.Pushes.Messages.Notifications
         /// Underscores are removed and the text lower-cased so it matches OrderType names
         /// case-insensitively, e.g. "MARKET_RANGE" becomes "marketrange".
         /// </summary>
-        private string OrderTypeString => Get(OrderTypeKey)?.Replace("_", string.Empty).ToLower();
+        private string OrderTypeString => Get(OrderTypeKey)?.Replace("_", string.Empty).ToLowerInvariant();
         /// <summary>
         /// Null when the login field is absent or empty. A non-numeric value throws from int.Parse.
         /// </summary>
