@@ -53,7 +53,14 @@ namespace Mobile.Infrastructure.Pushes.Messages
             while (_queue.Count > 0)
             {
                 var pushData = _queue.Dequeue();
-                TranslatePush(pushData);
+                try
+                {
+                    TranslatePush(pushData);
+                }
+                catch (System.Exception e)
+                {
+                    _logger.Warn("Push translation error. " + pushData.FormatForLog() + " " + e);
+                }
             }
         }
 
