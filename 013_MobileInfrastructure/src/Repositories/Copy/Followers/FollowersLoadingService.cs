@@ -32,6 +32,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.Followers
         private readonly CancellationToken _instanceCancellationToken;
         private readonly IFollowerMultiTranslator _translator;
         private readonly CancellationTokenSource _instanceCancellationTokenSource;
+        private Task _lastFollowerEventTask = Task.FromResult(true);
 
         public FollowersLoadingService(IFollowerMultiTranslator translator, ICopyCommunicator copyCommunicator, ICopyAvailableRequestsStatusReader availableRequestsStatusReader) : base(ThreadKind.Main)
         {
@@ -92,20 +93,34 @@ namespace Mobile.Infrastructure.Repositories.Copy.Followers
             if (!IsReady)
                 return;
 
-            switch (protoJMFollowerEvent.Action)
+            // Events are handled one after another in arrival order.
+            var previousEventTask = _lastFollowerEventTask;
+            var eventCompletion = new TaskCompletionSource<bool>();
+            _lastFollowerEventTask = eventCompletion.Task;
+
+            try
             {
-                case ProtoCHStrategyFollowerUpdateAction.FollowerUpdateActionCreated:
-                    await TryRaiseFollowerCreatedEvent(protoJMFollowerEvent);
-                    break;
-                case ProtoCHStrategyFollowerUpdateAction.FollowerUpdateActionDeleted:
-                    RaiseFollowerDeletedEvent(protoJMFollowerEvent);
-                    break;
-                case ProtoCHStrategyFollowerUpdateAction.FollowerUpdateActionUpdated:
-                    await TryRaiseFollowerUpdatedEvent(protoJMFollowerEvent);
-                    break;
-                default:
-                    // An unknown action value throws from this async void handler.
-                    throw new ArgumentOutOfRangeException();
+                await previousEventTask;
+
+                switch (protoJMFollowerEvent.Action)
+                {
+                    case ProtoCHStrategyFollowerUpdateAction.FollowerUpdateActionCreated:
+                        await TryRaiseFollowerCreatedEvent(protoJMFollowerEvent);
+                        break;
+                    case ProtoCHStrategyFollowerUpdateAction.FollowerUpdateActionDeleted:
+                        RaiseFollowerDeletedEvent(protoJMFollowerEvent);
+                        break;
+                    case ProtoCHStrategyFollowerUpdateAction.FollowerUpdateActionUpdated:
+                        await TryRaiseFollowerUpdatedEvent(protoJMFollowerEvent);
+                        break;
+                    default:
+                        // An unknown action value throws from this async void handler.
+                        throw new ArgumentOutOfRangeException();
+                }
+            }
+            finally
+            {
+                eventCompletion.SetResult(true);
             }
         }
 
@@ -123,7 +138,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.Followers
         }
         private void RaiseFollowerDeletedEvent(ProtoJMFollowerEvent protoJMFollowerEvent)
         {
-            // A delete needs only the id, so it is raised without translation and without waiting.
+            // A delete needs only the id, so it is raised without translation.
             var strategyFollowerId = protoJMFollowerEvent.LightFollower.StrategyFollowerId;
             FollowerDeleted?.Raise(strategyFollowerId);
         }
