@@ -151,7 +151,7 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders.Statistic
         /// </summary>
         private async void UnsubscribeFromAllTradingExecutionEvents()
         {
-            foreach (var strategyProviderId in _updatesCallbacks.Keys)
+            foreach (var strategyProviderId in _updatesCallbacks.Keys.ToList())
                 await _loader.UnsubscribeFromExecutionEventsAsync(strategyProviderId, PublicCancellationToken.None);
         }
 
