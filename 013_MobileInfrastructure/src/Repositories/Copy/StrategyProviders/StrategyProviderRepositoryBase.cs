@@ -97,8 +97,15 @@ namespace Mobile.Infrastructure.Repositories.Copy.StrategyProviders
       if (loadedStrategyProvider == null)
         return TryResult.From((IStrategyProvider)null);
 
-      _strategyProvidersCache.AddIfNew(loadedStrategyProvider);
-      return TryResult.From(loadedStrategyProvider);
+      var providerInCache = _strategyProvidersCache.Get(loadedStrategyProvider.Id);
+      if (providerInCache == null)
+      {
+        _strategyProvidersCache.AddIfNew(loadedStrategyProvider);
+        return TryResult.From(loadedStrategyProvider);
+      }
+
+      providerInCache.Update(loadedStrategyProvider);
+      return TryResult.From(providerInCache);
     }
 
     public async Task<bool> LoadMoreAsync(CancellationToken cancellationToken)
