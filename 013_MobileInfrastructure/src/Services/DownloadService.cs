@@ -25,7 +25,7 @@ namespace Mobile.Infrastructure.Services
             _httpClientFactory = httpClientFactory;
         }
 
-        private HttpClient HttpClient => _httpClient ??= _httpClientFactory.Create(_ignoreCertificateValidationService);
+        private HttpClient HttpClient => _httpClient ??= new HttpClient();
 
         public Task<byte[]> DownloadAsByteArrayAsync(string uri,
             IPublicCancellationToken cancellationToken)
