@@ -44,18 +44,26 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.ListOfSymbo
 
         private async void GetSymbolForTutorial()
         {
-            var symbolForTutorial = await _symbolForTutorialFromConfigurationProvider.Get(PublicCancellationToken.None);
-            if (symbolForTutorial == null)
+            try
             {
-                // With no configured tutorial symbol, the wait ends at once with false.
-                _taskCompletionSource.SetResult(false);
-                return;
-            }
+                var symbolForTutorial = await _symbolForTutorialFromConfigurationProvider.Get(PublicCancellationToken.None);
+                if (symbolForTutorial == null)
+                {
+                    // With no configured tutorial symbol, the wait ends at once with false.
+                    _taskCompletionSource.TrySetResult(false);
+                    return;
+                }
 
-            _symbolForTutorialName = symbolForTutorial.Name;
-            // Checks the list as it is now, since the symbol may already be first and no further
-            // event would come.
-            CheckFirstSymbol();
+                _symbolForTutorialName = symbolForTutorial.Name;
+                // Checks the list as it is now, since the symbol may already be first and no further
+                // event would come.
+                CheckFirstSymbol();
+            }
+            catch
+            {
+                // If the configured symbol cannot be fetched, the wait ends with false.
+                _taskCompletionSource.TrySetResult(false);
+            }
         }
 
         private void CheckFirstSymbol()
@@ -75,7 +83,7 @@ namespace Mobile.Infrastructure.Tutorial.StateMachine.TutorialStates.ListOfSymbo
             if (firstSymbolInWatchlist.WatchlistSymbolItem.Name == _symbolForTutorialName)
             {
                 // A different symbol at the top leaves the task pending until a later change.
-                _taskCompletionSource.SetResult(true);
+                _taskCompletionSource.TrySetResult(true);
             }
         }
 
