@@ -50,14 +50,21 @@ namespace Mobile.AlgoModel
         /// </summary>
         public void OnDeferExchangerChanged(IDeferExchanger deferExchanger)
         {
-            if (!_deferExchanger.CanExchange)
+            if (deferExchanger != _deferExchanger)
+            {
+                deferExchanger.ChangedEvent.RemoveListener(this);
+                deferExchanger.Dispose();
+                return;
+            }
+
+            if (!deferExchanger.CanExchange)
             {
                 return;
             }
 
-            var rate = _deferExchanger.Exchange(1);
-            _deferExchanger.ChangedEvent.RemoveListener(this);
-            _deferExchanger.Dispose();
+            var rate = deferExchanger.Exchange(1);
+            deferExchanger.ChangedEvent.RemoveListener(this);
+            deferExchanger.Dispose();
             _deferExchanger = null;
             _callback(rate);
         }
