@@ -41,11 +41,12 @@ namespace Mobile.AlgoModel.PluginSystem
             try
             {
                 IndicatorMetadata[] metadata = await _metadataLoader.Load();
-                // The query is lazy, so each enumeration of AlgoTypes creates new AlgoType
-                // objects.
+                // The query is materialised once, so every enumeration of AlgoTypes returns the
+                // same AlgoType objects.
                 AlgoTypes = metadata
                     .Where(IsIndicatorVisible)
-                    .Select(CreateAlgoType);
+                    .Select(CreateAlgoType)
+                    .ToArray();
             }
             catch (Exception exception)
             {
