@@ -60,7 +60,13 @@ namespace Mobile.AlgoModel
 			byte[] streamBytes = new byte[stream.Length];
 			// The checked cast throws OverflowException for streams over int.MaxValue bytes
 			// instead of silently truncating the read length.
-			stream.Read(streamBytes, 0, checked((int) stream.Length));
+			int length = checked((int) stream.Length);
+			int offset = 0;
+			int read;
+			while (offset < length && (read = stream.Read(streamBytes, offset, length - offset)) > 0)
+			{
+				offset += read;
+			}
 			Assembly assembly = Assembly.Load(streamBytes);
 			return GetAlgoMetadata(assembly);
 		}
