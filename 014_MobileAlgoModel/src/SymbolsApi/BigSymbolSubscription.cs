@@ -79,6 +79,7 @@ namespace Mobile.AlgoModel.SymbolsApi
             // completes below, so a missing symbol does not block waiting code.
             if (result.Succeed)
             {
+                RemoveSubscription();
                 _symbolModel = result.SymbolModel;
                 _symbolModel.QuotesChanged += OnQuotesChanged;
                 _subscription = _spotQuoteSubscriptionManager.SubscribeToSymbols(_symbolModel.AsArray());
