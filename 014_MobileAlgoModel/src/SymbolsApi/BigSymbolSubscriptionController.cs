@@ -86,8 +86,17 @@ namespace Mobile.AlgoModel.SymbolsApi
 
         private SymbolQuoteData SubscribeInternal(IBigSymbolSubscription subscription)
         {
-            // Dictionary.Add throws if this symbol name is already held by this controller.
-            _subscriptions.Add(subscription.SymbolName, subscription);
+            // A symbol name already held by this controller is replaced by the newer subscription.
+            IBigSymbolSubscription existing;
+            if (_subscriptions.TryGetValue(subscription.SymbolName, out existing))
+            {
+                existing.QuotesChanged -= OnSubscriptionQuotesChanged;
+                if (!ReferenceEquals(existing, subscription))
+                {
+                    existing.Dispose();
+                }
+            }
+            _subscriptions[subscription.SymbolName] = subscription;
 
             subscription.QuotesChanged += OnSubscriptionQuotesChanged;
 
