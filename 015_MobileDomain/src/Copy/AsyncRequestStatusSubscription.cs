@@ -42,9 +42,8 @@ public class AsyncRequestStatusSubscription
 
 	private void OnStatusChanged()
 	{
-		// Only an exact match completes the wait. If the status jumps past the target, the wait
-		// keeps going.
-		if (_copyAvailableRequestsStatusReader.Status != _status) return;
+		// A status at or above the target completes the wait, even if it jumps past the target.
+		if (_copyAvailableRequestsStatusReader.Status < _status) return;
 
 		// Cleanup runs before the task completes, so code continuing from the await sees no live
 		// handler.
