@@ -48,8 +48,9 @@ public class MinInvestmentInCurrentTraderAccountCurrencyValueSource : ValueSourc
 	{
 		if(_tradingAccountProvider.SelectedAccount == null)
 		{
-			// Invalidate is skipped here, so listeners are not told the value became null.
+			// Listeners are told the value became null.
 			_minInvestment=null;
+			Invalidate();
 			return;
 		}
 		
