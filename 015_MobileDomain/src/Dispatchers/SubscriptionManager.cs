@@ -19,21 +19,21 @@ namespace Mobile.Domain.Dispatchers
 		private readonly ICallbackWrapper[] _empty = new ICallbackWrapper[0];
 
 		/// <summary>
-		/// Read and write are separate steps, so two adds racing on one type can lose one of them.
+		/// The new array is swapped in atomically, so concurrent adds on one type are all kept.
 		/// The same wrapper added twice is kept twice.
 		/// </summary>
 		public void AddCallback(Type messageType, ICallbackWrapper callbackWrapper)
 		{
-			if (_subscriptions.TryGetValue(messageType, out var callbacks))
-			{
-				var newCallbacks = new ICallbackWrapper[callbacks.Length + 1];
-				callbacks.CopyTo(newCallbacks, 0);
-				newCallbacks[newCallbacks.Length - 1] = callbackWrapper;
+			_subscriptions.AddOrUpdate(messageType,
+				_ => new[] {callbackWrapper},
+				(_, callbacks) =>
+				{
+					var newCallbacks = new ICallbackWrapper[callbacks.Length + 1];
+					callbacks.CopyTo(newCallbacks, 0);
+					newCallbacks[newCallbacks.Length - 1] = callbackWrapper;
 
-				_subscriptions[messageType] = newCallbacks;
-			}
-			else
-				_subscriptions[messageType] = new[] {callbackWrapper};
+					return newCallbacks;
+				});
 		}
 
 		public void RemoveCallback(Type messageType, ICallbackWrapper callbackWrapper)
