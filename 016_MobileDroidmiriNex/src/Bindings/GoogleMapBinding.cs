@@ -84,6 +84,7 @@ namespace Mobile.Droid.miriNex.Bindings {
       // The number is a marker hue in degrees, as the Maps library expects.
       markerOptions.SetIcon(BitmapDescriptorFactory.DefaultMarker(215f));
 
+      _googleMap.Clear();
       _googleMap
         .AddMarker(markerOptions)
         .ShowInfoWindow();

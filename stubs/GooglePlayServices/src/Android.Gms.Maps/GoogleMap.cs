@@ -24,6 +24,12 @@ namespace Android.Gms.Maps
             return marker;
         }
 
+        /// <summary>Removes every marker from the map.</summary>
+        public void Clear()
+        {
+            _markers.Clear();
+        }
+
         public void MoveCamera(CameraUpdate update)
         {
             Camera = update;
