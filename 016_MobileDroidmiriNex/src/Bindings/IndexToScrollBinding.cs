@@ -72,9 +72,11 @@ namespace Mobile.Droid.miriNex.Bindings
             var firstCompletelyVisibleItemPosition = GetFirstVisibleItemPosition(indexToScrollValue);
 
             var isNeedToScroll = firstCompletelyVisibleItemPosition != indexToScrollValue;
-            // NoPosition (-1) means the items are not laid out yet, so the scroll result cannot be
-            // checked.
-            var noPosition = firstCompletelyVisibleItemPosition == NoPosition;
+            // NoPosition (-1) while the adapter has items but none are attached means the items are
+            // not laid out yet, so the scroll result cannot be checked.
+            var layoutManager = _view.GetLayoutManager();
+            var noPosition = firstCompletelyVisibleItemPosition == NoPosition
+                && layoutManager != null && layoutManager.ChildCount == 0 && layoutManager.ItemCount > 0;
             _logger.Info($"isNeedToScroll: {isNeedToScroll}, noPosition: {noPosition}");
 
             // Retries only while nothing is laid out; a settled position that differs from the
