@@ -27,8 +27,8 @@ namespace Mobile.Droid.miriNex.Bindings
         {
             _containerView = containerView;
             var minHeightDp = containerView.Resources.GetDimension(Resource.Dimension.AutoScaleButtonHeight);
-            // Converted once, so later changes in density are not picked up.
-            _minContainerPixelHeightForVisibilityAllowed = minHeightDp.ToPixels();
+            // Read once, so later changes in density are not picked up.
+            _minContainerPixelHeightForVisibilityAllowed = minHeightDp;
         }
 
         public override Type TargetType => typeof(object);
