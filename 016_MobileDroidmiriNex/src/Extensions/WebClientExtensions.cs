@@ -52,8 +52,11 @@ namespace Mobile.Droid.miriNex.Extensions
 
 		private static string FormatDictionary(IDictionary<string, string> dictionary)
 		{
-			// Null header values print as "<NULL>". A null dictionary is not guarded here, so
-			// Select would throw.
+			// Null header values print as "<NULL>". A null dictionary also prints as "<NULL>".
+			if (dictionary == null)
+			{
+				return "<NULL>";
+			}
 			IEnumerable<string> headersStrings = dictionary.Select(kvp => $"{kvp.Key}:{kvp.Value.ToStringOrNullValue("<NULL>")}");
 			string headersString = headersStrings.JoinToString(", ");
 			return headersString;
