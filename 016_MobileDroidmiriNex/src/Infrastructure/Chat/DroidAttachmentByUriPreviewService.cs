@@ -47,7 +47,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Chat
             
             // NewTask is needed because the chooser is started from the application context rather
             // than an activity.
-            chooserIntent?.SetFlags(ActivityFlags.NewTask | ActivityFlags.ClearTop | ActivityFlags.LaunchAdjacent);
+            chooserIntent?.AddFlags(ActivityFlags.NewTask | ActivityFlags.ClearTop | ActivityFlags.LaunchAdjacent);
 
             return chooserIntent;
         }
