@@ -48,7 +48,10 @@ namespace Mobile.Droid.miriNex.Infrastructure.Chat
             using var resizedImage = Bitmap.CreateScaledBitmap(originalImage, (int)width, (int)height, true);
             // The original is recycled at once so that both full bitmaps are not held in memory
             // during JPEG encoding.
-            originalImage.Recycle();
+            if (!ReferenceEquals(resizedImage, originalImage))
+            {
+                originalImage.Recycle();
+            }
 
             if (resizedImage == null)
             {
