@@ -73,8 +73,15 @@ namespace Mobile.Droid.miriNex.Infrastructure.Chat
 
             var cursor = _contentResolver.Query(parsedUri, null, null, null);
 
-            // The cursor is not closed here.
-            return cursor != null && cursor.Count > 0;
+            // The cursor is closed once its count has been read.
+            try
+            {
+                return cursor != null && cursor.Count > 0;
+            }
+            finally
+            {
+                cursor?.Close();
+            }
         }
         
         /// <summary>
