@@ -215,6 +215,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Dialogs
                     .SetMultiChoiceItems(items.Select(x => x.Title).ToArray(), items.Select(x => x.IsChecked).ToArray(), OnMultiClick)
                     .SetPositiveButton(MobileStrings.OK, OnOkClick)
                     .SetNegativeButton(MobileStrings.Cancel, OnCancelClick)
+                    .SetOnCancelListener(new DialogInterfaceOnCancelListener<bool>(taskCompletionSource, false))
                     .Show();
             }
         }
