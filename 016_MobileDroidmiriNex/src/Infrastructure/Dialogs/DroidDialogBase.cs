@@ -69,7 +69,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Dialogs
         }
 
         /// <summary>
-        /// The fallback result is passed on but is not used when the activity is set up.
+        /// The fallback result is set when no main activity is available.
         /// </summary>
         protected void TryCreateDialogInUiThread(TResult fallBackResult = default(TResult))
         {
@@ -108,6 +108,12 @@ namespace Mobile.Droid.miriNex.Infrastructure.Dialogs
             // The activity can be null here, even though the abstract method expects one that is
             // not null.
             Activity = _mainActivityProvider.MainActivity;
+            if (Activity == null)
+            {
+                TrySetResultInUiThread(fallBackResult);
+                return;
+            }
+
             OnActivityInitializedInUiThread(Activity);
         }
 
