@@ -16,7 +16,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Network
         }
 
         /// <summary>
-        /// This may be the logger's live dictionary value collection rather than a copy.
+        /// A copy of the logger's networks, taken under its lock.
         /// </summary>
         public IReadOnlyCollection<DroidNetworkInfo> Networks { get; }
 

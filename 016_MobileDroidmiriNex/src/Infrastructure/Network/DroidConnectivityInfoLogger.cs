@@ -33,9 +33,9 @@ namespace Mobile.Droid.miriNex.Infrastructure.Network
             {
                 if (_networksDictionary.Count == 0)
                     return null;
-                // The collections are passed without copying, so a caller that reads them outside
-                // the lock may see later changes.
-                return new DroidConnectivityInfo(_networksDictionary.Values , _callbackLogRecords);
+                // The collections are copied under the lock, so a caller can read them outside
+                // the lock without seeing later changes.
+                return new DroidConnectivityInfo(new Dictionary<long , DroidNetworkInfo>(_networksDictionary).Values , new LinkedList<DroidConnectivityCallbackLogRecord>(_callbackLogRecords));
             }
         }
 
