@@ -248,10 +248,21 @@ namespace Mobile.Droid.miriNex.Infrastructure.ThirdPartyAuthentication.Google
             if (GetAuthTokenFuture(account, out var future))
             {
                 // Waits up to two minutes for the token result.
-                var authTokenResult = await future.GetResultAsync(2, TimeUnit.Minutes);
-                var bundle = authTokenResult.JavaCast<Bundle>();
+                Bundle bundle;
+                try
+                {
+                    var authTokenResult = await future.GetResultAsync(2, TimeUnit.Minutes);
+                    bundle = authTokenResult.JavaCast<Bundle>();
+                }
+                catch (Exception e)
+                {
+                    _logger.Warn($"Can not get auth token: {e.Message}");
+                    await _googleApiClient!.SignOutAsync();
+                    TrySetErrorResult(new Error($"Can not get auth token: {e.Message}"));
+                    return;
+                }
                 var token = bundle.GetString(authToken);
-                // The Google session is signed out on both paths, so the next request shows the
+                // The Google session is signed out on every path, so the next request shows the
                 // account chooser again.
                 await _googleApiClient!.SignOutAsync();
                 TrySetResult(new RequestExternalTokenResult(true, token, null));
