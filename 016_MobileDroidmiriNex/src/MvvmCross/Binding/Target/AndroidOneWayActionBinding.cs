@@ -35,11 +35,11 @@ namespace MvvmCross.Binding.Droid.Target
         }
 
         /// <summary>
-        /// A null target counts as valid here, so the action is still called with a null target.
+        /// A null target counts as invalid here, so the action is not called with a null target.
         /// </summary>
         private static bool TargetIsInvalid(IJavaObject target)
         {
-            return target != null && (target.Handle == IntPtr.Zero);
+            return target == null || (target.Handle == IntPtr.Zero);
         }
     }
 }
