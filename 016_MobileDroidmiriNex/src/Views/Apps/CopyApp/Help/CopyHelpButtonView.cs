@@ -29,6 +29,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.Help
             // plays from the start.
             ResetHelpAnimation();
             StartHelpAnimation();
+            HelpActivationView.Touch += OnHelpActivationViewTouch;
         }
 
         private void ResetHelpAnimation()
