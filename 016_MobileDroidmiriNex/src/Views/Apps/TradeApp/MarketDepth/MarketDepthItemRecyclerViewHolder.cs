@@ -151,6 +151,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.MarketDepth
             // Covers a holder that is already laid out when attached, because LayoutChange does
             // not fire again if the width is unchanged.
             CacheAndRefreshBidPercentageLineWrapperWidth();
+            CacheAndRefreshAskPercentageLineWrapperWidth();
         }
 
         public override void OnDetachedFromWindow()
