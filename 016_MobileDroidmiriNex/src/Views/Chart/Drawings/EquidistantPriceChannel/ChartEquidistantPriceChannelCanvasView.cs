@@ -25,8 +25,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.EquidistantPriceChannel
         private bool _isSelected;
 
         /// <summary>
-        /// Starts as an empty array, not null, because the Lines setter calls Equals on the current
-        /// value.
+        /// Starts as an empty array, not null, so there is a sequence to iterate before binding.
         /// </summary>
         private IEnumerable<ILineShapeViewModel> _lines = new ILineShapeViewModel[0];
 
@@ -67,7 +66,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Drawings.EquidistantPriceChannel
             {
                 // Skips work when the same sequence is assigned again, so handlers are never
                 // attached twice.
-                if (_lines.Equals(value))
+                if (Equals(_lines, value))
                     return;
 
                 // Detach from the old shapes before swapping, otherwise they would keep
