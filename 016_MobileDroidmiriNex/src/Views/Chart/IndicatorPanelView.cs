@@ -143,7 +143,8 @@ public class IndicatorPanelView : ChartViewWithInnerControllers<IndicatorPanelVi
 
         // A new token per view model, so a dispose that runs during the await below cancels only
         // this load.
-        _privateCancellationToken = new PrivateCancellationToken();
+        IPrivateCancellationToken privateCancellationToken = new PrivateCancellationToken();
+        _privateCancellationToken = privateCancellationToken;
 
         var panelContext = newViewModel.PanelContext;
         
@@ -163,12 +164,12 @@ public class IndicatorPanelView : ChartViewWithInnerControllers<IndicatorPanelVi
 
         // Awaiting can let DisposeControllersIfNeeded run first; it cancels and nulls the field,
         // which the check below catches.
-        var drawingViewModels = await newViewModel.DrawingViewModelCollection.GetMainThreadViewModelAsync(_privateCancellationToken.PublicToken)
+        var drawingViewModels = await newViewModel.DrawingViewModelCollection.GetMainThreadViewModelAsync(privateCancellationToken.PublicToken)
             .HandleCancellation();
 
-        // Null or cancelled means the controllers were disposed while waiting; making the
+        // A cancelled or replaced token means the controllers were disposed while waiting; making the
         // vertical-line controller now would leave it with no one to dispose it.
-        if (_privateCancellationToken == null || _privateCancellationToken.IsCanceled)
+        if (privateCancellationToken.IsCanceled || !ReferenceEquals(_privateCancellationToken, privateCancellationToken))
         {
             return;
         }
