@@ -175,6 +175,7 @@ namespace Mobile.Droid.miriNex.Views.Chart
             // cleared in DisposeControllersIfNeeded, so an older pending await only sees its own
             // cancelled token.
             _privateCancellationToken = new PrivateCancellationToken();
+            var privateCancellationToken = _privateCancellationToken;
             
             // The scroll, zoom, auto-scale, double-tap and crosshair controllers are created
             // before the await. This means they work even if the drawing collection never arrives.
@@ -191,11 +192,11 @@ namespace Mobile.Droid.miriNex.Views.Chart
 
             // The await uses this call's own token, so disposing the view while the drawing
             // collection is still loading cancels the wait.
-            var drawingsCollectionViewModel = await panelViewModel.DrawingViewModelCollection.GetMainThreadViewModelAsync(_privateCancellationToken.PublicToken).HandleCancellationForNullable();
+            var drawingsCollectionViewModel = await panelViewModel.DrawingViewModelCollection.GetMainThreadViewModelAsync(privateCancellationToken.PublicToken).HandleCancellationForNullable();
             // The await can finish after DisposeControllersIfNeeded has cancelled the token and
-            // set the field to null. Checking both cases here stops drawing and trade controllers
+            // set the field to null. Checking this call's own token here stops drawing and trade controllers
             // from being created for a view whose controllers were already torn down.
-            if (_privateCancellationToken == null || _privateCancellationToken.IsCanceled) return;
+            if (privateCancellationToken.IsCanceled) return;
             
             _verticalLineCollectionController = Resolve<IDrawingsCollectionControllerFactory>().Create(
                 panelContext,
