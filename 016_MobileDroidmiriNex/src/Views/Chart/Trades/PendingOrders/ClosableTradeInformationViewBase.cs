@@ -49,6 +49,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.PendingOrders
 
 		protected override void OnDraw(Canvas canvas)
 		{
+			_closeButtonBounds = System.Drawing.RectangleF.Empty;
 			if (!IsInVisibleArea(YPixel) ||
 			    canvas == null)
 			{
