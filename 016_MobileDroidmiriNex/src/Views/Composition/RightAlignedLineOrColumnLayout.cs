@@ -63,7 +63,7 @@ namespace Mobile.Droid.miriNex.Views.Composition
 
                     // Wrap check: with width 300 and children of 120, the third child (240 + 120 >
                     // 300) starts a new line at y += _lineHeight.
-                    if (xpositon + childw > width)
+                    if (xpositon + childw > width + PaddingLeft)
                     {
                         xpositon = PaddingLeft;
                         ypostion += _lineHeight;
@@ -74,10 +74,10 @@ namespace Mobile.Droid.miriNex.Views.Composition
 
                 // Height becomes the content height when unconstrained, or when AtMost and the
                 // content is shorter than the limit; Exactly keeps the given height.
-                if (MeasureSpec.GetMode(heightMeasureSpec) == MeasureSpecMode.Unspecified || (MeasureSpec.GetMode(heightMeasureSpec) == MeasureSpecMode.AtMost && ypostion + _lineHeight < height))
-                    height = ypostion + _lineHeight;
+                if (MeasureSpec.GetMode(heightMeasureSpec) == MeasureSpecMode.Unspecified || (MeasureSpec.GetMode(heightMeasureSpec) == MeasureSpecMode.AtMost && ypostion + _lineHeight - PaddingTop < height))
+                    height = ypostion + _lineHeight - PaddingTop;
 
-                SetMeasuredDimension(width, height);
+                SetMeasuredDimension(width + PaddingLeft + PaddingRight, height + PaddingTop + PaddingBottom);
             }
         }
 
@@ -87,7 +87,7 @@ namespace Mobile.Droid.miriNex.Views.Composition
             {
                 // Positions are measured from the right edge, so the first child sits rightmost
                 // and later ones move leftwards.
-                var xpostion = right - PaddingRight;
+                var xpostion = right - left - PaddingRight;
                 var ypostion = PaddingTop;
 
                 for (var i = 0; i < ChildCount; i++)
@@ -102,9 +102,9 @@ namespace Mobile.Droid.miriNex.Views.Composition
 
                     // Wraps when the child's left edge would pass the left bound, mirroring the
                     // measure pass so both agree on the line breaks.
-                    if (xpostion - childw < left)
+                    if (xpostion - childw < PaddingLeft)
                     {
-                        xpostion = right - PaddingRight;
+                        xpostion = right - left - PaddingRight;
                         ypostion += _lineHeight;
                     }
 
