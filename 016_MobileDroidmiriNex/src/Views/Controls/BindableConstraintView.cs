@@ -146,6 +146,9 @@ namespace Mobile.Droid.miriNex.Views.Controls
         /// </summary>
         private void Inflate()
         {
+            if (IsLayoutInflated)
+                return;
+
             OnBeforeInflate();
             LayoutInflater = LayoutInflater.From(Context);
             if (LayoutInflater == null)
@@ -194,8 +197,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
 
         protected virtual void OnLayoutAttachedToWindow()
         {
-            // Clears the flag so the next detach is handled again; an override that does not call
-            // base leaves later detaches ignored.
+            // Clears the flag so the next detach is handled again.
             _isDetachedFromWindow = false;
         }
 
@@ -223,6 +225,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
         {
             base.OnAttachedToWindow();
             _isAttachedToWindow = true;
+            _isDetachedFromWindow = false;
 
             // A fresh source each attach, because the previous detach cancelled and disposed the
             // old one.
@@ -262,7 +265,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
         protected sealed override void OnDetachedFromWindow()
         {
             base.OnDetachedFromWindow();
-            // Guards against repeated detach; it is reset only through OnLayoutAttachedToWindow.
+            // Guards against repeated detach; it is reset on every attach.
             if (_isDetachedFromWindow)
                 return;
 
