@@ -331,17 +331,16 @@ namespace Mobile.Droid.miriNex.Views.Controls.ComboBoxes
 
         private void CreateSelectedViewIfNeeded()
         {
-            // With no selection there is no selected view, and Content has no click handler, so
-            // the popup cannot be opened.
+            // Content always holds exactly one OnClick subscription, so the popup can be opened
+            // even with no selection; with no selection there is no selected view to build.
+            Content.Click -= OnClick;
+            Content.Click += OnClick;
             if (SelectedItem == null)
                 return;
             
             _selectedView = Adapter.CreateSelectedItemView(SelectedItem, SelectedItemContainer, _selectedTemplateId);
             SelectedItemContainer.RemoveAllViews();
             SelectedItemContainer.AddView(_selectedView.Content);
-            // Every call adds another OnClick subscription while detach removes only one; OnClick
-            // itself ignores clicks while the popup shows.
-            Content.Click += OnClick;
         }
 
         protected override void OnDetachedFromWindow()
