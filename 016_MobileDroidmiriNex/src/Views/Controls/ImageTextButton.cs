@@ -32,12 +32,12 @@ namespace Mobile.Droid.miriNex.Views.Controls
 
         private enum AttributesIndexes
         {
-            Text = 0,
-            MaxLines = 1,
-            AllCaps = 2,
-            PaddingStart = 3,
-            PaddingEnd = 4,
-            SourceResId = 5
+            SourceResId = 0,
+            Text = 1,
+            PaddingStart = 2,
+            PaddingEnd = 3,
+            AllCaps = 4,
+            MaxLines = 5
         }
 
         public ImageTextButton(Context context, IAttributeSet attrs) : base(context, attrs)
