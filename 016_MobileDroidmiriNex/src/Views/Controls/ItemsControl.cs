@@ -129,7 +129,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
 		{
             ThreadAssert.IsUI();
 
-			// Only Add, Remove and Reset are handled. Replace and Move fall through to the throw.
+			// Add and Remove are handled item by item. Replace and Move rebuild all views like Reset.
 			switch (e.Action)
 			{
 				case NotifyCollectionChangedAction.Add:
@@ -158,6 +158,8 @@ namespace Mobile.Droid.miriNex.Views.Controls
 					return;
 
 				case NotifyCollectionChangedAction.Reset:
+				case NotifyCollectionChangedAction.Replace:
+				case NotifyCollectionChangedAction.Move:
 					OnReset();
 					return;
 			}
