@@ -103,6 +103,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
 		protected override void OnAttachedToWindow()
 		{
 			base.OnAttachedToWindow();
+			UpdateFilters();
 			_decoratedEditText.TextChanged += OnTextChanged;
 			_decoratedEditText.FocusChanged += OnDecoratedEditTextFocusChanged;
 			_decoratedEditText.Done += OnDone;
@@ -122,7 +123,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
 			_decoratedEditText.TextChanged -= OnTextChanged;
 			_decoratedEditText.FocusChanged -= OnDecoratedEditTextFocusChanged;
 			_decoratedEditText.Done -= OnDone;
-			// Filters are cleared and disposed on detach and are not reinstalled on a later
+			// Filters are cleared and disposed on detach and are reinstalled on a later
 			// attach.
 			_decoratedEditText.SetFilters(new IInputFilter[0]);
 
