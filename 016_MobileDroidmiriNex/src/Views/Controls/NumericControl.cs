@@ -177,6 +177,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
         protected override void OnAttachedToWindow()
         {
             base.OnAttachedToWindow();
+            UpdateFiltersAndFormatting();
 			
             _decoratedEditText.TextChanged += OnTextChanged;
             _decoratedEditText.FocusChanged += OnDecoratedEditTextFocusChanged;
