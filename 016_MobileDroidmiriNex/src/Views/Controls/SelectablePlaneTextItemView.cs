@@ -66,6 +66,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
 
         protected override void OnAttachedToWindow()
         {
+            base.OnAttachedToWindow();
             // Reapplies the style on attach so a selection set before attaching is shown.
             UpdateStyle(IsItemSelected);
             Click += OnClick;
@@ -74,6 +75,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
         protected override void OnDetachedFromWindow()
         {
             Click -= OnClick;
+            base.OnDetachedFromWindow();
         }
 
         private void OnClick(object sender, EventArgs e)
