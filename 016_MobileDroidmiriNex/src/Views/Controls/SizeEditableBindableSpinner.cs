@@ -123,6 +123,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
                     return;
                 }
 
+                _actualItemSource = null;
                 Adapter.ItemsSource = value;
             }
         }
@@ -223,8 +224,8 @@ namespace Mobile.Droid.miriNex.Views.Controls
 
         private void OnPopupWindowDismissEvent(object sender, EventArgs e)
         {
-            // Applies the items parked while the popup was open. The parked value is kept, so
-            // later dismissals reapply it.
+            // Applies the items parked while the popup was open. Applying them clears the parked
+            // value.
             if (!_listPopupWindow.IsShowing && _actualItemSource != null)
             {
                 ItemsSource = _actualItemSource;
