@@ -49,7 +49,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
 
             // Down and Up/Cancel are consumed. Other listed actions return false and pass through
             // to the view. Unlisted actions throw.
-            switch (e.Action)
+            switch (e.ActionMasked)
             {
                 case MotionEventActions.Down:
                     return OnButtonDown();
