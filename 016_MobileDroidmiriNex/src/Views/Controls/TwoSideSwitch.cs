@@ -61,7 +61,11 @@ namespace Mobile.Droid.miriNex.Views.Controls
         public bool IsHighlightingRightOption
         {
             get => _switch.Checked;
-            set => _switch.Checked = value;
+            set
+            {
+                _switch.Checked = value;
+                UpdateOptionsChecked();
+            }
         }
 
         public override bool Enabled
