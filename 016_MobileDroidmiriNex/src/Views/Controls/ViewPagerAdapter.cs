@@ -222,6 +222,11 @@ namespace Mobile.Droid.miriNex.Views.Controls
             return new Java.Lang.String(TabViewModels.ElementAt(position).Title);
         }
 
+        public override long GetItemId(int position)
+        {
+            return TabViewModels.NotNull().ElementAt(position).GetHashCode();
+        }
+
         public override Fragment GetItem(int position)
         {
             var cachedFragment = GetFragmentFromCache(position);
@@ -294,6 +299,8 @@ namespace Mobile.Droid.miriNex.Views.Controls
         {
             if (TabViewModels is null)
             {
+                _fragmentByTabViewModelCache.Clear();
+                NotifyDataSetChanged();
                 return;
             }
 
