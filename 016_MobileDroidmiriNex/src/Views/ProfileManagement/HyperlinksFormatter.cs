@@ -13,8 +13,8 @@ namespace Mobile.Droid.miriNex.Views.ProfileManagement
     public static class HyperlinksFormatter
     {
         /// <summary>
-        /// These two spans are single shared instances, so every link in a converted text uses the
-        /// same span objects.
+        /// These two spans are single shared instances; every link in a converted text gets its own
+        /// wrapper of them.
         /// </summary>
         private static readonly UnderlineSpan _underlineSpan = new UnderlineSpan();
 
@@ -42,8 +42,8 @@ namespace Mobile.Droid.miriNex.Views.ProfileManagement
                     Command = hyperlink.Command
                 };
                 
-                stringToSpan.SetSpan(_underlineSpan, 0, spanLength, SpanTypes.ExclusiveExclusive);
-                stringToSpan.SetSpan(_hyperlinkColorSpan, 0, spanLength, SpanTypes.ExclusiveExclusive);
+                stringToSpan.SetSpan(CharacterStyle.Wrap(_underlineSpan), 0, spanLength, SpanTypes.ExclusiveExclusive);
+                stringToSpan.SetSpan(CharacterStyle.Wrap(_hyperlinkColorSpan), 0, spanLength, SpanTypes.ExclusiveExclusive);
                 stringToSpan.SetSpan(linkSpan, 0, spanLength, SpanTypes.ExclusiveExclusive);
                 
                 stringBuilder.Append(stringToSpan);
