@@ -173,13 +173,14 @@ namespace Mobile.Droid.miriNex.Views.Tutorial
 
         /// <summary>
         /// Each call cancels the previous run's token, so a step change during an await drops the
-        /// older wait or scroll. That older run still resumes afterwards, and later steps can
-        /// overlap it.
+        /// older wait or scroll. That older run stops when it resumes, so it never overwrites a
+        /// newer step.
         /// </summary>
         private async void ScrollAndRefreshScreenHighlightedItems()
         {
             _privateCancellationToken?.Cancel();
             _privateCancellationToken = _privateCancellationTokenFactoryLazy.Value.Create();
+            var cancellationToken = _privateCancellationToken;
 
             // Listeners must be removed before PrepareHighlightedItems replaces the list, or the
             // old views would keep this listener attached.
@@ -192,10 +193,14 @@ namespace Mobile.Droid.miriNex.Views.Tutorial
             if (step.HasValue)
             {
                 if (_waitForTutorialIfNeededService != null)
-                    await _waitForTutorialIfNeededService.WaitIfNeeded(step.Value, _privateCancellationToken.PublicToken);
+                    await _waitForTutorialIfNeededService.WaitIfNeeded(step.Value, cancellationToken.PublicToken);
+                if (cancellationToken.IsCanceled)
+                    return;
 
                 if (_scrollIfNeededService != null)
-                    await _scrollIfNeededService.ScrollIfNeeded(step.Value, _privateCancellationToken.PublicToken);
+                    await _scrollIfNeededService.ScrollIfNeeded(step.Value, cancellationToken.PublicToken);
+                if (cancellationToken.IsCanceled)
+                    return;
 
                 // Views are looked up only after waiting and scrolling, when the target fragment's
                 // views exist and are in place.
