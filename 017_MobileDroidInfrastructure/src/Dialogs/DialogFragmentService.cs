@@ -24,16 +24,16 @@ namespace Mobile.Droid.Infrastructure.Dialogs
 
 		public async Task<DialogButton> ShowConfirmationFragmentAsync(string title, string content, string okButton, string cancelButton, IPublicCancellationToken publicCancellationToken)
 		{
-			// The token is passed only to the completion source's constructor; cancelling it does
-			// not complete the returned task or close the dialog.
+			// Cancelling the token completes the returned task as cancelled but does not close
+			// the dialog.
 			var taskCompletionSourceResult = new TaskCompletionSource<DialogButton>(publicCancellationToken.SystemThreadingToken);
 
 			var viewModel = new ModelessConfirmationDialogFragmentViewModel(taskCompletionSourceResult, title, content, okButton, cancelButton, _navigationService);
-			// The view model owns completing the source; if it never does, the returned task never
-			// finishes.
+			// The view model owns completing the source; if it never does and the token is not
+			// cancelled, the returned task never finishes.
 			_navigationService.Push(viewModel);
 
-			return await taskCompletionSourceResult.Task;
+			return await taskCompletionSourceResult.Task.WaitAsync(publicCancellationToken.SystemThreadingToken);
 		}
 
 		public async Task<DialogButton> ShowModalConfirmationFragmentAsync(string title, string content, string okButton, string cancelButton, IPublicCancellationToken publicCancellationToken)
