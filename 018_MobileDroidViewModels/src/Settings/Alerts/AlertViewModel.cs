@@ -30,6 +30,7 @@ namespace Mobile.Droid.ViewModels.Settings.Alerts
         private readonly ISendEmailValueSource _sendEmailValueSource;
         private readonly IMobileThreadSafeField<string> _title;
         protected readonly ISingularAsyncOperation SendNotificationsSettingsOperation;
+        private bool _isReloadingFlags;
 
         public AlertViewModel(
             ICIdEmailAlert alert,
@@ -100,7 +101,7 @@ namespace Mobile.Droid.ViewModels.Settings.Alerts
         {
             // A send starts only when the value differs from the alert's stored flag. Values that
             // already equal it, such as push values reloaded from the alert, start nothing.
-            if (latestValue != _alert.SendEmail)
+            if (!_isReloadingFlags && latestValue != _alert.SendEmail)
             {
                 SendNotificationsSettingsOperation.Start();
             }
@@ -126,7 +127,15 @@ namespace Mobile.Droid.ViewModels.Settings.Alerts
 
         private void UpdateEmailAndPushFlags()
         {
-            IsEmailNotificationsEnabled = _sendEmailValueSource.Value;
+            _isReloadingFlags = true;
+            try
+            {
+                IsEmailNotificationsEnabled = _sendEmailValueSource.Value;
+            }
+            finally
+            {
+                _isReloadingFlags = false;
+            }
             IsPushNotificationsEnabled = _alert.SendPush;
         }
 
