@@ -244,7 +244,11 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds {
                 return;
             }
             _availableFundsInfo = await _availableFundsService.GetAvailableFundsAsync(account.TraderLogin, account.PlantId, false, _instanceCancellationToken.PublicToken).HandleCancellationForNullable();
-            // A null result, including a cancelled request, shows the generic error popup. The
+            // A cancelled instance token means the view model was disposed during the request.
+            if (_instanceCancellationToken.IsCanceled) {
+                return;
+            }
+            // A null result shows the generic error popup. The
             // fields are still refreshed, so AvailableFunds becomes null and AvailableFundsString
             // becomes empty instead of keeping an old figure.
             if (_availableFundsInfo == null) {
