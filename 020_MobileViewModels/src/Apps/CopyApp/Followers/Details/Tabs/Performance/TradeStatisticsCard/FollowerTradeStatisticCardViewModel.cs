@@ -48,6 +48,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.Trad
         private readonly IDisposable _statisticsUpdatesSubscription;
         private readonly ITimeService _timeService;
         private TradeStatisticPeriod _statisticPeriod;
+        private int _refreshVersion;
 
         public FollowerTradeStatisticCardViewModel(IFollowerContext followerContext,
             IFollowerStatisticRepository followerStatisticRepository,
@@ -115,6 +116,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.Trad
 
         private async Task RefreshStatistic()
         {
+            int version = ++_refreshVersion;
             // Server time must be ready before the window start can be computed from it.
             await _timeService.ReadyAsync(_instanceCancellationToken.PublicToken);
             // The window starts at midnight of the day the period length before server now, e.g. a
@@ -128,6 +130,10 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.Trad
                     _instanceCancellationToken.PublicToken);
 
             ICIdTraderAccount account = await _followerAccountProvider.GetAsync(_instanceCancellationToken.PublicToken);
+            if (version != _refreshVersion)
+            {
+                return;
+            }
 
             // Currency and digits are set before Statistic so the values are formatted with the
             // account's precision when the statistic arrives.
