@@ -86,11 +86,13 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.EmailStatements
         private void OnFollowersAdded(System.Collections.Generic.IReadOnlyCollection<IFollower> newItems)
         {
             newItems.ForEach(follower => follower.Updated += OnGroupOptionValueChanged);
+            IsChecked = CalculateIsChecked();
         }
 
         private void OnFollowersRemoved(System.Collections.Generic.IReadOnlyCollection<IFollower> removedItems)
         {
             removedItems.ForEach(follower => follower.Updated -= OnGroupOptionValueChanged);
+            IsChecked = CalculateIsChecked();
         }
 
         private void OnGroupOptionValueChanged()
