@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Threading;
@@ -20,6 +21,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds
         private readonly IFollowerFundsManagementService _followerFundsManagementService;
         private readonly IRepositoryItemProvider<IFollower> _followerProvider;
         private bool? _value;
+        private int _calculationVersion;
 
         public EquityStopLossDeactivationRequiredValueSource(IRepositoryItemProvider<IFollower> followerProvider,
                                                              IValueSource<decimal> amountValueSource,
@@ -44,11 +46,12 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds
 
         /// <summary>
         /// This is async void because it serves as an event handler, so exceptions from the service
-        /// call are not observed by any caller. Overlapping calls can finish out of order, and the
-        /// last one to finish sets the value.
+        /// call are not observed by any caller. Overlapping calls can finish out of order; only the
+        /// most recently started one sets the value.
         /// </summary>
         private async void CalculateValue()
         {
+            var version = Interlocked.Increment(ref _calculationVersion);
             // Until both sources are ready and a follower exists, the previous value is kept,
             // which is null at the start.
             if (!_followerProvider.IsReady || !_followerFundsManagementService.IsReady || _followerProvider.Item == null)
@@ -57,6 +60,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds
             var follower = _followerProvider.Item;
             // The amount is read when the calculation starts, not when the result arrives.
             var stopLossDeactivationRequired = await _followerFundsManagementService.CalculateEquityStopLossDeactivationRequiredAsync(follower, _amountValueSource.Value, PublicCancellationToken.None);
+            if (version != Volatile.Read(ref _calculationVersion))
+                return;
             _value = stopLossDeactivationRequired;
             Invalidate();
         }
