@@ -295,13 +295,13 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.SetEquityStopLoss
         }
 
         /// <summary>
-        /// Every change of the allowed maximum overwrites the entered level with the new maximum (0
-        /// if none), discarding the user's input.
+        /// Every change of the allowed maximum re-raises the entered level so bindings and
+        /// validation re-evaluate it against the new maximum, keeping the user's input.
         /// </summary>
         private void OnMaxEquityStopLossChanged()
         {
-            var maxEquityLevel = _maxEquityStopLossValueSource?.Value;
-            EquityLevel = maxEquityLevel.GetValueOrDefault();
+            RaisePropertyChanged(nameof(EquityLevel));
+            RaiseApplyCommandCanExecuteChanged();
         }
 
 
