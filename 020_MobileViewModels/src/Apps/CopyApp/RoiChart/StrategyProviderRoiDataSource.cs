@@ -144,12 +144,15 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChart
                 return;
             }
 
+            StrategyRoiPeriod requestedPeriod = _statisticPeriod;
             IReadOnlyList<Roi> rois = await _strategyProviderRoiService.GetRoiAsync(_strategyProvider,
-                StrategyRoiPeriod, _cancellationToken).HandleCancellationForNullable();
+                requestedPeriod, _cancellationToken).HandleCancellationForNullable();
 
             // A cancelled fetch gives null. So does a fetch that finishes after Dispose. In both
-            // cases the previous Rois stay in place.
-            if (_cancellationToken.IsCancellationRequested || rois == null)
+            // cases the previous Rois stay in place. A result for a period that is no longer
+            // selected is dropped as well.
+            if (_cancellationToken.IsCancellationRequested || rois == null ||
+                requestedPeriod != _statisticPeriod)
             {
                 return;
             }
