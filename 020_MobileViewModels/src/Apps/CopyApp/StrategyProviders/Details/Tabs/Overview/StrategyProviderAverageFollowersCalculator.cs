@@ -93,7 +93,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
             {
                 // This gives the remainder of the creation month after the creation day. Created
                 // on the 20th of a 31-day month gives 11.
-                return strategyCreationUtcTime.TruncateToMonth().GetDaysInMonth() - strategyCreationUtcTime.Day;
+                return Math.Max(1, strategyCreationUtcTime.TruncateToMonth().GetDaysInMonth() - strategyCreationUtcTime.Day);
             }
 
             if (month == _utcNow.TruncateToMonth())
