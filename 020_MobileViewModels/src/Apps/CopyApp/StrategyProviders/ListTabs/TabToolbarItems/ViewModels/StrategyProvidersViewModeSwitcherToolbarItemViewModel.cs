@@ -34,8 +34,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.ListTabs.TabToolbarIt
 			// is shown.
 			_tabToolbarItemKindField = CalculatedFields.CreateCalculatedField(this, nameof(Kind),
 				() => !_strategyProvidersViewModeService.UseCard
-					? TabToolbarItemKind.StrategyProvidersList
-					: TabToolbarItemKind.StrategyProvidersCards);
+					? TabToolbarItemKind.StrategyProvidersCards
+					: TabToolbarItemKind.StrategyProvidersList);
 
 			// Only the kind refreshes on the shared event, so other switcher instances get their
 			// icon updated but keep their old title until their own command runs.
