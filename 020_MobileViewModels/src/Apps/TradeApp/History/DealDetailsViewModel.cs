@@ -301,6 +301,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.History
 
 			if (!await GetDealById(dealId, cancellationToken))
 			{
+				IsNeedToShowSpinner = false;
 				return;
 			}
 
