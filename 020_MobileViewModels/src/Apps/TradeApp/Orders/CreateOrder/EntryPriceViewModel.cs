@@ -251,9 +251,9 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
         {
             if (Price != null)
             {
-                // The trigger method only affects the distance for stop-limit orders; for other
+                // The trigger method only affects the distance for stop and stop-limit orders; for other
                 // types null is passed, so the selected method is ignored.
-                var currentOrderTriggerMethod = PendingOrderType == PendingOrderType.StopLimit ? (OrderTriggerMethod?)SelectedTriggerMethod.Value : null;
+                var currentOrderTriggerMethod = PendingOrderType == PendingOrderType.StopLimit || PendingOrderType == PendingOrderType.Stop ? (OrderTriggerMethod?)SelectedTriggerMethod.Value : null;
                 var distanceValue = _orderValuesFactory.CreateCurrentDistanceValue(_trader, Symbol, TradeSide, Price.Value, currentOrderTriggerMethod);
                 // The setter disposes the previous distance source, so every recalculation
                 // replaces the old one without leaking its subscription.
