@@ -31,13 +31,13 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.EntryPrices
         }
 
         /// <summary>
-        /// Buy reads Bid and anything else reads Ask. Any missing symbol or quote yields null.
+        /// Buy reads Ask and anything else reads Bid. Any missing symbol or quote yields null.
         /// </summary>
         protected override decimal? CalculateValue()
         {
             return _tradeSideContext.Value == TradeSide.Buy
-                ? _symbolContext?.Value?.Bid?.Value
-                : _symbolContext?.Value?.Ask?.Value;
+                ? _symbolContext?.Value?.Ask?.Value
+                : _symbolContext?.Value?.Bid?.Value;
         }
 
         public override void Dispose()
