@@ -391,6 +391,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify
             _childViewModelsHasChangesAggregator = _lifetimeScope.Resolve<Common.ViewModels.ChangesTracking.IHasChangesAggregatorFactory>()
                                                                  .Create(EntryPriceViewModel, TakeProfitViewModel, StopLossViewModel, ExpiryViewModel);
             _childViewModelsHasChangesAggregator.HasChangesChanged += OnChildViewModelHasChangesChanged;
+            _sizeContext.ValueChanged += OnChildViewModelHasChangesChanged;
 
             // Stop and StopLimit orders count here. Only StopLimit has a limit range.
             IsStopOrStopLimitOrder = EntryPriceViewModel.PendingOrderType == Common.Domain.Trade.PendingOrderType.Stop ||
@@ -620,6 +621,11 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.Modify
             if (_childViewModelsHasChangesAggregator != null)
             {
                 _childViewModelsHasChangesAggregator.HasChangesChanged -= OnChildViewModelHasChangesChanged;
+            }
+
+            if (_sizeContext != null)
+            {
+                _sizeContext.ValueChanged -= OnChildViewModelHasChangesChanged;
             }
 
             CancelCommand.Dispose();
