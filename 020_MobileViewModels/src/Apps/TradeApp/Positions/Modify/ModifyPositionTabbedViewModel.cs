@@ -220,7 +220,10 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify
                 return;
             }
 
-            _symbolContextWatcher.ItemNotFound -= OnSymbolNotFound;
+            if (_symbolContextWatcher != null)
+            {
+                _symbolContextWatcher.ItemNotFound -= OnSymbolNotFound;
+            }
 
             // The position watcher can still be null if initialization ended after the symbol
             // step.
