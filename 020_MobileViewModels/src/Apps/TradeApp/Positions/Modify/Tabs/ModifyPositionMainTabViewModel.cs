@@ -65,6 +65,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
 
     private readonly ITradingCommandService _tradingCommandService;
 
+    private bool _executionBlockedByErrors;
+
     private IModifyAction _modifyAction;
 
     private string _modifyMessage;
@@ -233,14 +235,21 @@ namespace Mobile.ViewModels.Apps.TradeApp.Positions.Modify.Tabs
     protected override void OnErrorsChanged()
     {
       base.OnErrorsChanged();
-      // A validation error revokes execution permission, and nothing in this class grants it back.
-      // Once the form has had an error, the shared context stays blocked even after the error
-      // clears.
+      // A validation error revokes execution permission, and it is granted back once the errors
+      // clear, unless something else revoked it.
       if (HasErrors && _commandExecutionContext.IsExecutionAllowed)
       {
         _commandExecutionContext.IsExecutionAllowed = false;
+        _executionBlockedByErrors = true;
+      }
+      else if (!HasErrors && _executionBlockedByErrors)
+      {
+        _executionBlockedByErrors = false;
+        _commandExecutionContext.IsExecutionAllowed = true;
       }
       ModifyCommand.RaiseCanExecuteChanged();
+      RaiseCanExecuteChangedForCommands();
+      _stickyButtonStateField.Refresh();
     }
 
     private StickyButtonState CalculateStickyButtonState()
