@@ -99,6 +99,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview
                 RaisePropertyChanged(nameof(SymbolStatusMessageViewModel));
 
                 SymbolSelectorViewModel = _lifetimeScope.Resolve<IFactory<ISymbolSelectorViewModel>>().Create();
+                RaisePropertyChanged(nameof(SymbolSelectorViewModel));
 
                 // Subscribed only after the context exists. If the symbol is reported missing
                 // later, the screen closes itself.
