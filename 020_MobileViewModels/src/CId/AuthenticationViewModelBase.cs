@@ -160,7 +160,8 @@ namespace Mobile.ViewModels.CId
             {
                 case CIdAuthenticationFailedError cIdAuthenticationFailedError:
                     return OnCIdAuthenticationFailed(cIdAuthenticationFailedError);
-                // Unknown errors show a fixed technical message instead of the server description.
+                // Unknown or missing errors show a fixed technical message instead of the server description.
+                case null:
                 case CIdAuthenticationUnknownError _:
                     return DialogService.ShowMessageBoxAsync(
                         MobileStrings.TechnicalError,
