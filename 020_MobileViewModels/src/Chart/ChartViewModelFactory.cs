@@ -103,10 +103,16 @@ namespace Mobile.ViewModels.Chart
                 {
                     using (SystemTrace.Measure("Resolve ChartViewModel"))
                     {
-                        // If construction throws, SetResult is never reached and the returned task
-                        // never completes.
-                        var chartViewModel = CreateForUiThread(chartViewModelFactoryParameters); 
-                        taskCompletionSource.SetResult(chartViewModel);
+                        // If construction throws, the exception is set on the returned task instead.
+                        try
+                        {
+                            var chartViewModel = CreateForUiThread(chartViewModelFactoryParameters); 
+                            taskCompletionSource.SetResult(chartViewModel);
+                        }
+                        catch (Exception exception)
+                        {
+                            taskCompletionSource.SetException(exception);
+                        }
                     }
                 }, DispatcherPriority.High, PublicCancellationToken.None);
 
