@@ -157,7 +157,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
                 OnChartViewModelCreated,
                 null,
                 CancellationToken.None,
-                TaskContinuationOptions.OnlyOnRanToCompletion,
+                TaskContinuationOptions.None,
                 _taskSchedulersProvider.UIThread);
 
             // The tools panel and sheet are set up only after the chart continuation has run.
@@ -172,7 +172,10 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
         private void OnChartViewModelCreated(Task<IChartViewModel> task, object state)
         {
             ThreadAssert.IsUI();
-            ChartViewModel = task.Result;
+            if (task.Status == TaskStatus.RanToCompletion)
+            {
+                ChartViewModel = task.Result;
+            }
         }
 
         /// <summary>
