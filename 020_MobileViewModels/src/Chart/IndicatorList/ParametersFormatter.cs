@@ -49,7 +49,7 @@ namespace Mobile.ViewModels.Chart.IndicatorList
                 return string.Empty;
             }
 
-            var values = parameters.Values.Select(value => value.ToString());
+            var values = parameters.Values.Select(value => value?.ToString() ?? string.Empty);
             return "(" + string.Join(", ", values) + ")";
         }
 
