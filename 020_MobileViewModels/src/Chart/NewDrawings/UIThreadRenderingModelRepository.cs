@@ -76,7 +76,8 @@ namespace Mobile.ViewModels.Chart.NewDrawings
             var renderingModel = await _renderingModelService.CreateRenderingModelAsync(drawing, _privateCancellationToken.PublicToken).HandleCancellation();
             // After Dispose the token is cancelled, so a model that finishes creating late is
             // dropped and no subscription is made.
-            if (renderingModel == null || _privateCancellationToken.IsCanceled) return;
+            // A drawing removed while its model was being created is also dropped.
+            if (renderingModel == null || _privateCancellationToken.IsCanceled || !_drawingRepository.Items.Contains(drawing)) return;
             // Applies the drawing's current settings before the model becomes visible through
             // Items.
             _renderingModelService.UpdateRenderingModel(renderingModel, drawing);
