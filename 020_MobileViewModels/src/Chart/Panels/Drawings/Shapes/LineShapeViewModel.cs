@@ -154,9 +154,9 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.Shapes
         return default;
       }
 
-      // When several edges qualify, the crossing with the smallest |X| + |Y| wins, e.g. (0, 300)
-      // scores 300 and beats (800, 50) at 850.
-      var nearestRayEndPoint = rayEndPointCandidates.MinBy(point => Math.Abs(point.X) + Math.Abs(point.Y));
+      // When several edges qualify, the crossing with the smallest |dX| + |dY| from the ray start
+      // wins, since the ray leaves the screen at the first edge it meets.
+      var nearestRayEndPoint = rayEndPointCandidates.MinBy(point => Math.Abs(point.X - Segment.StartPoint.X) + Math.Abs(point.Y - Segment.StartPoint.Y));
       return nearestRayEndPoint;
     }
 
