@@ -62,8 +62,9 @@ namespace Mobile.ViewModels.Chart.Panels.Indicators
 
             _instances.Remove(uiThreadIndicatorInstance);
             _indicatorInstancePerChartStorage.Remove(uiThreadIndicatorInstance);
-            // Handlers are unsubscribed, but the removed instance is not disposed here.
+            // Handlers are unsubscribed, then the removed instance is disposed.
             UnsubscribeFromIndicatorInstance(uiThreadIndicatorInstance);
+            (uiThreadIndicatorInstance as IDisposable)?.Dispose();
             return true;
         }
 
