@@ -60,6 +60,7 @@ namespace Mobile.ViewModels.Chart.Settings.Parameters
         /// </summary>
         private void OnValueChanged(T latestValue)
         {
+            RefreshErrors();
             if (HasErrors)
             {
                 return;
