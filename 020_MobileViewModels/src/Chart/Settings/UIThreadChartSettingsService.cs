@@ -145,7 +145,7 @@ namespace Mobile.ViewModels.Chart.Settings
 				return;
 			}
 
-			AddIndicators(indicatorsData);
+			AddIndicators(indicatorsData.Where(data => Indicators.All(i => i.InstanceId != data.InstanceId)));
 		}
 
 		private void AddIndicators(IEnumerable<IndicatorData> indicatorsData)
