@@ -116,9 +116,14 @@ namespace Mobile.ViewModels.Chart.Symbol
 
         public void Dispose()
         {
-            // Only the Ready subscription is removed; the QuotesChanged subscription on the symbol
-            // model is not.
-            _mainThreadDispatcher.ExecuteAsync(()=>_symbolRepository.Value.Ready -= OnSymbolRepositoryReady);
+            // Both the Ready subscription and the QuotesChanged subscription on the symbol
+            // model are removed on the main thread.
+            _mainThreadDispatcher.ExecuteAsync(()=>
+            {
+                _symbolRepository.Value.Ready -= OnSymbolRepositoryReady;
+                if (_symbolModel != null)
+                    _symbolModel.QuotesChanged -= OnQuotesChangedMainThread;
+            });
         }
     }
 }
