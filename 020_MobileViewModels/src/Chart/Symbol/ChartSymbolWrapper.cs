@@ -24,8 +24,8 @@ namespace Mobile.ViewModels.Chart.Symbol
         public event Action UIThreadReplaced;
 
         /// <summary>
-        /// Completes once a UI-thread symbol exists. One shared completion source is used, so a
-        /// cancellation from any caller cancels the task for every waiter.
+        /// Completes once a UI-thread symbol exists. A cancellation from one caller cancels
+        /// only that caller's wait.
         /// </summary>
         public Task WaitForUIThreadSymbolAsync(IPublicCancellationToken cancellationToken)
         {
@@ -35,7 +35,10 @@ namespace Mobile.ViewModels.Chart.Symbol
             }
             else
             {
-                cancellationToken.Register(() => { _taskCompletionSource.TrySetCanceled(); });
+                var waiter = new TaskCompletionSource<object>();
+                cancellationToken.Register(() => { waiter.TrySetCanceled(); });
+                _taskCompletionSource.Task.ContinueWith(_ => waiter.TrySetResult(null), TaskContinuationOptions.ExecuteSynchronously);
+                return waiter.Task;
             }
 
             return _taskCompletionSource.Task;
