@@ -76,6 +76,8 @@ namespace Mobile.ViewModels.Chart.Targets.ActionSheet
             // The property has a private setter that raises nothing itself, so the binding only
             // sees the new content through this explicit notification.
             RaisePropertyChanged(nameof(TargetActionSheetContentViewModel));
+            if (_threadSafeChartContext.SelectedSheetContext.MainThreadValue == SelectedSheet.TargetActionSheet)
+                TargetActionSheetContentViewModel.Activate();
         }
 
         /// <summary>
