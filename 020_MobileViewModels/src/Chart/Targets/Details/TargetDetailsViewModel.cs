@@ -102,6 +102,7 @@ namespace Mobile.ViewModels.Chart.Targets.Details
 
         public void Dispose()
         {
+            _userTimeStringWithOffsetProvider.IsReadyChanged -= RefreshUserDateTimeString;
             ImageViewModel?.Dispose();
             TradeViewModel?.Dispose();
         }
