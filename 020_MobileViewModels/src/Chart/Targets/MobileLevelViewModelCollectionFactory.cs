@@ -44,7 +44,8 @@ namespace Mobile.ViewModels.Chart.Targets
             return (displayAllSupportResistances
                     ? _levelViewModelCollectionFactory.Create(target)
                     : _levelViewModelTargetAndPivotCollectionFactory.CreateOnlyTargetAndPivot(target))
-                .Select(model => GetMobileLevelViewModel(panelContext, target, model));
+                .Select(model => GetMobileLevelViewModel(panelContext, target, model))
+                .ToList();
         }
 
         private MobileLevelViewModel GetMobileLevelViewModel(IPanelContext panelContext, ITarget target, ILevelViewModel levelViewModel)
