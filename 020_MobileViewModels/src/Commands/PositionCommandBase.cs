@@ -63,6 +63,7 @@ namespace Mobile.ViewModels.Commands
                 return;
             }
 
+            _positionCommand = null;
             UnlockContextIfNeeded();
         }
 
@@ -128,7 +129,10 @@ namespace Mobile.ViewModels.Commands
             _serverConnectionStatusProvider.IsReadyChanged -= OnServerConnectionStatusProviderOnIsReadyChanged;
             SymbolStatusValueSource.Invalidated -= OnSymbolStatusValueSourceInvalidated;
             SymbolStatusValueSource.Dispose();
-            UnlockContextIfNeeded();
+            if (_positionCommand != null)
+            {
+                UnlockContextIfNeeded();
+            }
             base.Dispose();
         }
     }
