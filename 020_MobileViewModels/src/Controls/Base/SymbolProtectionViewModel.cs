@@ -47,8 +47,8 @@ namespace Mobile.ViewModels.Controls.Base
         {
             get => _balancePercent;
 
-            // Replacing a value disposes the old one, so each assigned view model is owned here
-            // until replaced.
+            // Replacing a value disposes the old one unless it is the shared placeholder, so each
+            // other assigned view model is owned here until replaced.
             private set
             {
                 if (_balancePercent == value)
@@ -56,7 +56,7 @@ namespace Mobile.ViewModels.Controls.Base
                     return;
                 }
 
-                _balancePercent?.Dispose();
+                if (_balancePercent != _defaultValueSourceViewModel) _balancePercent?.Dispose();
                 _balancePercent = value;
 
                 RaisePropertyChanged();
@@ -76,7 +76,7 @@ namespace Mobile.ViewModels.Controls.Base
                     return;
                 }
 
-                _profit?.Dispose();
+                if (_profit != _defaultValueSourceViewModel) _profit?.Dispose();
                 _profit = value;
 
                 RaisePropertyChanged();
@@ -158,10 +158,10 @@ namespace Mobile.ViewModels.Controls.Base
         /// </summary>
         private void StopCalculations()
         {
-            Profit?.Dispose();
+            if (Profit != _defaultValueSourceViewModel) Profit?.Dispose();
             _profit = null;
 
-            BalancePercent?.Dispose();
+            if (BalancePercent != _defaultValueSourceViewModel) BalancePercent?.Dispose();
             _balancePercent = null;
         }
 
@@ -203,8 +203,8 @@ namespace Mobile.ViewModels.Controls.Base
             EntryPriceValueSource.Dispose();
             EstimatedPriceViewModel.Dispose();
             
-            Profit?.Dispose();
-            BalancePercent?.Dispose();
+            if (Profit != _defaultValueSourceViewModel) Profit?.Dispose();
+            if (BalancePercent != _defaultValueSourceViewModel) BalancePercent?.Dispose();
 
             _validator.Dispose();
 
