@@ -36,11 +36,13 @@ namespace Mobile.ViewModels.Controls.Protections
                                             (tradeSide == TradeSide.Buy
                                                 ? price >= guaranteedStopLossLimit
                                                 : price <= guaranteedStopLossLimit);
-            // When both limits are broken a single limit is reported, the larger of the two (for
-            // example 1.2000 over 1.1950), whatever the side.
+            // When both limits are broken a single limit is reported, the stricter of the two: the
+            // smaller for a buy and the larger for a sell.
             if (isStopLossError && isGuaranteedStopLossError)
             {
-                return System.Math.Max(guaranteedStopLossLimit, stopLossLimit);
+                return tradeSide == TradeSide.Buy
+                    ? System.Math.Min(guaranteedStopLossLimit, stopLossLimit)
+                    : System.Math.Max(guaranteedStopLossLimit, stopLossLimit);
             }
             if (isStopLossError)
             {
