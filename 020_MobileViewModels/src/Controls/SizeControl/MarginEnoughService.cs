@@ -96,8 +96,8 @@ namespace Mobile.ViewModels.Controls.SizeControl
                 return _accountCalculatedInfoProvider.Equity;
             }
 
-            // The delta is added directly to equity, so its sign comes from the calculation.
-            return deltaEquityInDepositAsset.Value + _accountCalculatedInfoProvider.Equity;
+            // The delta is a cost, so it is subtracted from equity.
+            return _accountCalculatedInfoProvider.Equity - deltaEquityInDepositAsset.Value;
         }
 
         private async Task<decimal?> ExchangeToDepositAssetAsync(decimal amount, IAsset fromAsset)
@@ -143,11 +143,11 @@ namespace Mobile.ViewModels.Controls.SizeControl
             // The symbol's current margin contribution is swapped out for the recalculated one;
             // the strategy decides how buy and sell margins combine.
             var beforeMargin = _marginCalculationStrategyProvider.Strategy.Calculate(buyMarginBase, sellMarginBase);
-            // The sell margin is added to the buy base and the buy margin to the sell base, as
+            // The sell margin is added to the sell base and the buy margin to the buy base, as
             // passed to the strategy.
-            var deltaMarginIfSell = _marginCalculationStrategyProvider.Strategy.Calculate(buyMarginBase + expectedMargin.Value.SellMargin, sellMarginBase);
+            var deltaMarginIfSell = _marginCalculationStrategyProvider.Strategy.Calculate(buyMarginBase, sellMarginBase + expectedMargin.Value.SellMargin);
             var afterMarginIfSell = _accountCalculatedInfoProvider.MarginUsed - beforeMargin + deltaMarginIfSell;
-            var deltaMarginIfBuy = _marginCalculationStrategyProvider.Strategy.Calculate(buyMarginBase, sellMarginBase + expectedMargin.Value.BuyMargin);
+            var deltaMarginIfBuy = _marginCalculationStrategyProvider.Strategy.Calculate(buyMarginBase + expectedMargin.Value.BuyMargin, sellMarginBase);
             var afterMarginIfBuy = _accountCalculatedInfoProvider.MarginUsed - beforeMargin + deltaMarginIfBuy;
             return afterMarginIfSell < afterMarginIfBuy ? afterMarginIfSell : afterMarginIfBuy;
         }
