@@ -22,12 +22,12 @@ namespace Mobile.ViewModels.Geometry
             }
 
             var point = crossPoint.Value;
-            // The box test is exact with no tolerance, so a crossing off by rounding on a
-            // horizontal or vertical boundary can be missed.
-            return point.X >= Math.Min(boundarySegment.StartPoint.X, boundarySegment.EndPoint.X) &&
-                   point.X <= Math.Max(boundarySegment.StartPoint.X, boundarySegment.EndPoint.X) &&
-                   point.Y >= Math.Min(boundarySegment.StartPoint.Y, boundarySegment.EndPoint.Y) &&
-                   point.Y <= Math.Max(boundarySegment.StartPoint.Y, boundarySegment.EndPoint.Y);
+            // The box test allows Epsilon of slack, so a crossing off by rounding on a
+            // horizontal or vertical boundary is still found.
+            return point.X >= Math.Min(boundarySegment.StartPoint.X, boundarySegment.EndPoint.X) - Epsilon &&
+                   point.X <= Math.Max(boundarySegment.StartPoint.X, boundarySegment.EndPoint.X) + Epsilon &&
+                   point.Y >= Math.Min(boundarySegment.StartPoint.Y, boundarySegment.EndPoint.Y) - Epsilon &&
+                   point.Y <= Math.Max(boundarySegment.StartPoint.Y, boundarySegment.EndPoint.Y) + Epsilon;
         }
 
         public static PixelCoordinates? CalculateLinesCrossPoint(Line line1, Line line2)
