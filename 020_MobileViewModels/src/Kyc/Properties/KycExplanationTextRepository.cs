@@ -41,7 +41,7 @@ namespace Mobile.ViewModels.Kyc.Properties
             // Only the language part is used, lowercased, so "de-AT" looks up "de". A missing key
             // falls back to DefaultExplanation, as a null culture name does.
             var cultureArray = cultureName.Split('-');
-            if (cultureArray.Length < 2)
+            if (cultureArray.Length < 1)
             {
                 return settings.DefaultExplanation;
             }
