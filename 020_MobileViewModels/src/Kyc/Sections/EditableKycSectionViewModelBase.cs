@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using Common.Domain.Connection;
@@ -34,6 +35,7 @@ namespace Mobile.ViewModels.Kyc.Sections
         private readonly IKycProfileRepository _kycProfileRepository;
         private readonly IViewModelCollection<IKycProfilePropertyViewModel> _propertiesInnerCollection;
         private readonly IStateProvidersFactory _stateProvidersFactory;
+        private readonly List<IKycProfilePropertyViewModel> _subscribedDataProviders = new List<IKycProfilePropertyViewModel>();
 
         protected EditableKycSectionViewModelBase(
             IViewModelCollection<IKycProfilePropertyViewModel> profilePropertyViewModels,
@@ -59,8 +61,8 @@ namespace Mobile.ViewModels.Kyc.Sections
 
             ContinueCommand = new MobileRelayCommand(Continue, CanContinue);
             ResetProperties();
-            // This subscribes only to the properties present at construction. Properties added
-            // later by a collection change are not subscribed, and the same set is unsubscribed in
+            // This subscribes to the data providers present now. ResetProperties renews the
+            // subscriptions after each collection change, and the current set is unsubscribed in
             // Dispose.
             SubscribeToCommonPropertyDataProviders();
         }
@@ -71,9 +73,9 @@ namespace Mobile.ViewModels.Kyc.Sections
 
         private void SubscribeToCommonPropertyDataProviders()
         {
-            _propertiesInnerCollection
-                .Where(p => p.IsCommonPropertyDataProvider)
-                .ForEach(model => model.Changed += OnCommonPropertyDataProviderChanged);
+            UnsubscribeFromCommonPropertyDataProviders();
+            _subscribedDataProviders.AddRange(_propertiesInnerCollection.Where(p => p.IsCommonPropertyDataProvider));
+            _subscribedDataProviders.ForEach(model => model.Changed += OnCommonPropertyDataProviderChanged);
         }
 
         private void ResetProperties()
@@ -91,6 +93,8 @@ namespace Mobile.ViewModels.Kyc.Sections
                 InsertInGroup(kycProfilePropertyViewModel);
                 AddChildrenForValidation(kycProfilePropertyViewModel);
             }
+
+            SubscribeToCommonPropertyDataProviders();
         }
 
         private void OnCommonPropertyDataProviderChanged()
@@ -189,9 +193,8 @@ namespace Mobile.ViewModels.Kyc.Sections
 
         private void UnsubscribeFromCommonPropertyDataProviders()
         {
-            _propertiesInnerCollection
-                .Where(p => p.IsCommonPropertyDataProvider)
-                .ForEach(model => model.Changed -= OnCommonPropertyDataProviderChanged);
+            _subscribedDataProviders.ForEach(model => model.Changed -= OnCommonPropertyDataProviderChanged);
+            _subscribedDataProviders.Clear();
         }
 
         public override void Dispose()
