@@ -50,7 +50,7 @@ namespace Common.Infrastructure.Analytic.Segment.UserPropertiesHandlers
 					.Where(pair => IgnoreAttributionSystemsDataIfNeeded(pair, isFirebaseDataSending))
 					.ToDictionary(pair => CustomProperties.ToAnalyticProperty(pair.Key), pair => pair.Value);
 
-				_isFirebaseDataSent = isFirebaseDataSending;
+				_isFirebaseDataSent = _isFirebaseDataSent || isFirebaseDataSending;
 
 				return result;
 			}
@@ -78,7 +78,7 @@ namespace Common.Infrastructure.Analytic.Segment.UserPropertiesHandlers
 			}
 
 			// Drops attribution-system data when Firebase data is present now or was present in
-			// the previous identified call.
+			// any earlier identified call.
 			return !isFirebaseDataSending && !_isFirebaseDataSent;
 		}
 
