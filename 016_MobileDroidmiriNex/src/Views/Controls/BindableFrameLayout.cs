@@ -124,6 +124,9 @@ namespace Mobile.Droid.miriNex.Views.Controls
 
 		private void Inflate()
 		{
+			if (IsLayoutInflated)
+				return;
+
 			AddSubviews();
 			IsLayoutInflated = true;
 
@@ -171,6 +174,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
 		{
 			base.OnAttachedToWindow();
 			_isAttachedToWindow = true;
+			_isDetachedFromWindow = false;
 
 			// A fresh source per attach, because the previous one is cancelled and disposed on
 			// detach.
@@ -219,8 +223,8 @@ namespace Mobile.Droid.miriNex.Views.Controls
 		protected sealed override void OnDetachedFromWindow()
 		{
 			base.OnDetachedFromWindow();
-			// Guards against a second detach without an intervening attach;
-			// OnLayoutAttachedToWindow resets the flag.
+			// Guards against a second detach without an intervening attach; every attach resets
+			// the flag.
 			if (_isDetachedFromWindow)
 				return;
 
