@@ -143,6 +143,10 @@ namespace Mobile.Droid.miriNex.Views.Controls
         /// </summary>
         private void Inflate()
         {
+            if (IsLayoutInflated)
+            {
+                return;
+            }
             OnBeforeInflate();
             LayoutInflater = LayoutInflater.From(Context)!;
             LayoutInflater?.Inflate(LayoutId, this, true);
@@ -204,6 +208,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
         {
             base.OnAttachedToWindow();
             _isAttachedToWindow = true;
+            _isDetachedFromWindow = false;
             // A new token per attach, because detach cancels and disposes the previous source.
             _inflateCancellationTokenSource = new CancellationTokenSource();
             _inflateCancellationToken = _inflateCancellationTokenSource.Token;
