@@ -43,7 +43,7 @@ namespace Mobile.Droid.Infrastructure.Dialogs
 			var viewModel = new ModalConfirmationDialogFragmentViewModel(taskCompletionSourceResult, title, content, okButton, cancelButton, _navigationService);
 			_navigationService.Push(viewModel);
 
-			return await taskCompletionSourceResult.Task;
+			return await taskCompletionSourceResult.Task.WaitAsync(publicCancellationToken.SystemThreadingToken);
 		}
 
 		/// <summary>
@@ -60,7 +60,7 @@ namespace Mobile.Droid.Infrastructure.Dialogs
 				_navigationCommandFactory);
 			_navigationService.Push(viewModel);
 
-			return await taskCompletionSourceResult.Task;
+			return await taskCompletionSourceResult.Task.WaitAsync(publicCancellationToken.SystemThreadingToken);
 		}
 	}
 }
