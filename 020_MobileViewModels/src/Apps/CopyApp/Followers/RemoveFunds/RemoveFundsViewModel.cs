@@ -422,9 +422,14 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.RemoveFunds
 				return;
 			}
 
-			// A null result, including cancellation, leaves both fee strings empty and shows a
-			// generic error popup.
+			// A null result leaves both fee strings empty and shows a generic error popup. A
+			// cancelled instance token means the view model was disposed during the request.
 			_availableFundsInfo = await _availableFundsService.GetAvailableFundsAsync(follower.TraderLogin, follower.PlantId, true, _instanceCancellationToken.PublicToken).HandleCancellationForNullable();
+			if (_instanceCancellationToken.IsCanceled)
+			{
+				return;
+			}
+
 			if (_availableFundsInfo is null)
 			{
 				ShowErrorNotification();
