@@ -290,6 +290,11 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StopCopying
             {
                 _availableFundsInfo = await _availableFundsService
                     .GetAvailableFundsAsync(_account.TraderLogin, _account.PlantId, returnUnrealizedFeesForSubAccount: true, _instanceCancellationToken.PublicToken).HandleCancellationForNullable();
+                // A cancelled instance token means the view model was disposed during the request.
+                if (_instanceCancellationToken.IsCanceled)
+                {
+                    return;
+                }
              
 
                 // A null result shows the error popup. The fee strings are refreshed either way
