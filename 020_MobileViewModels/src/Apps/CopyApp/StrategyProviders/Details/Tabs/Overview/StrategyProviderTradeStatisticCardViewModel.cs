@@ -42,6 +42,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
         private readonly ITimeService _timeService;
         private readonly IDialogService _dialogService;
         private TradeStatisticPeriod _statisticPeriod;
+        private int _refreshVersion;
 
         private readonly IPrivateCancellationToken _instanceCancellationToken;
 
@@ -96,11 +97,12 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
         }
 
         /// <summary>
-        /// Async void, so callers never observe completion. Overlapping runs are not serialised,
-        /// and the last one to finish sets the displayed values.
+        /// Async void, so callers never observe completion. Overlapping runs are not serialised;
+        /// only the most recently started one sets the displayed values.
         /// </summary>
         private async void RefreshStatistic()
         {
+            var version = ++_refreshVersion;
             // Closed strategies and strategies without details are skipped, leaving whatever was
             // shown before. Details is read unguarded further down.
             if (_strategyProviderContext.StrategyProvider.Status == StrategyProviderStatus.Deleted
@@ -139,8 +141,9 @@ namespace Mobile.ViewModels.Apps.CopyApp.StrategyProviders.Details.Tabs.Overview
                     from, _instanceCancellationToken.PublicToken)
                 .HandleCancellationForNullable();
 
-            // Disposal during the fetch must not write into the already disposed child view model.
-            if (_instanceCancellationToken.IsCanceled)
+            // Disposal during the fetch must not write into the already disposed child view model,
+            // nor may an older run overwrite a newer period's values.
+            if (_instanceCancellationToken.IsCanceled || version != _refreshVersion)
             {
                 return;
             }
