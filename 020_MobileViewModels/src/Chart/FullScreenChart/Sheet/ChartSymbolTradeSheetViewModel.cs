@@ -91,6 +91,8 @@ namespace Mobile.ViewModels.Chart.FullScreenChart.Sheet
                                                                                        "chartQT");
 
             RaisePropertyChanged(nameof(SymbolTradeWithInfoViewModel));
+            if (_threadSafeChartContext.SelectedSheetContext.MainThreadValue == SelectedSheet.QuickTrade)
+                Activate();
         }
 
         /// <summary>
