@@ -107,11 +107,13 @@ namespace Mobile.ViewModels.Apps.CopyApp.RoiChart
             }
 
             DateTime requestTime = _timeService.ServerUtcNow.Value;
-            IReadOnlyList<Roi>? result = await _followerRoiService.GetRoiAsync(_follower, StrategyRoiPeriod,
+            StrategyRoiPeriod requestedPeriod = _historyLoadingPeriod;
+            IReadOnlyList<Roi>? result = await _followerRoiService.GetRoiAsync(_follower, requestedPeriod,
                     requestTime, _privateCancellationToken.PublicToken)
                 .HandleCancellationForNullable();
 
-            if (_privateCancellationToken.IsCanceled)
+            // A result for a period that is no longer selected is dropped.
+            if (_privateCancellationToken.IsCanceled || requestedPeriod != _historyLoadingPeriod)
             {
                 return;
             }
