@@ -1,3 +1,5 @@
+using System.Globalization;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Client.Tests.MobileDroid
@@ -21,6 +23,12 @@ namespace Client.Tests.MobileDroid
                 "tap NewMarketOrderFragmentPlaceButton", OnDevice.WaitFor("size_text_view TextView \"1k\"")]);
 
             Assert.Matches("ExpectedMarginTextView TextView \"Volume Est Buy Margin USD\u00a01[01]\\.\\d\\d\"", transcript);
+            // A buy fills at the ask: the stop loss's estimated price is 20 pips under the ask the ticket shows, not under the bid
+            // (the nearer of the two, as the estimate may lag the buttons by a tick).
+            var ticket = transcript[transcript.IndexOf("> wait 30 \"Volume Est Buy Margin USD", StringComparison.Ordinal)..transcript.IndexOf("> tap NewMarketOrderFragmentPlaceButton", StringComparison.Ordinal)];
+            decimal after(string view, string price) => decimal.Parse(Regex.Match(ticket[ticket.IndexOf(view, StringComparison.Ordinal)..], price + " \"([\\d.]+)\"").Groups[1].Value, CultureInfo.InvariantCulture);
+            var entry = after("NewMarketOrderFragmentSymbolStopLossControl", "etEstimationValue EditText") + 0.00200m;
+            Assert.True(Math.Abs(entry - after("NewMarketOrderFragmentBuy ", "spot_price_text_view TextView")) < Math.Abs(entry - after("NewMarketOrderFragmentSell ", "spot_price_text_view TextView")), ticket);
             var screen = OnDevice.LastScreen(transcript);
             Assert.Contains("symbol_name_text_view TextView \"EURUSD\"", screen);
             Assert.Contains("size_text_view TextView \"1k\"", screen);
