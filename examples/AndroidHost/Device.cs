@@ -33,6 +33,12 @@ namespace AndroidHost
         /// <summary>The texts each view drew when last drawn, with the middle of where each went.</summary>
         private readonly Dictionary<View, List<(string Text, float X, float Y)>> _drawnTexts = new Dictionary<View, List<(string Text, float X, float Y)>>();
 
+        /// <summary>
+        /// The screens seen each second the app stayed busy after the last command and the one before it, as a user sees them while
+        /// the app works: a popup that shows and closes again (4 s) before the app is idle is found by the next wait.
+        /// </summary>
+        private List<string> _seenWhileBusy = new List<string>(), _seenBefore = new List<string>();
+
         /// <summary>When the last touch ended (uptime ms): a new touch comes later than a double tap would.</summary>
         private long _lastTouchUp = -1000;
 
@@ -90,11 +96,18 @@ namespace AndroidHost
             var clock = Stopwatch.StartNew();
             var quietSince = TimeSpan.Zero;
             var poolDone = ThreadPool.CompletedWorkItemCount;
+            var seen = TimeSpan.Zero;
             while (clock.Elapsed < limit)
             {
                 if (!Run(TimeSpan.FromMilliseconds(20), out var ran))
                 {
                     return false;
+                }
+
+                if (clock.Elapsed - seen >= TimeSpan.FromSeconds(1))
+                {
+                    seen = clock.Elapsed;
+                    _seenWhileBusy.Add(Screen());
                 }
 
                 var done = ThreadPool.CompletedWorkItemCount;
@@ -175,6 +188,7 @@ namespace AndroidHost
         /// </summary>
         public bool Execute(string line)
         {
+            (_seenBefore, _seenWhileBusy) = (_seenWhileBusy, new List<string>());
             var words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0)
             {
@@ -276,8 +290,17 @@ namespace AndroidHost
         }
 
         /// <summary>Lets the app run for <paramref name="seconds"/>, or until the screen shows <paramref name="until"/> when given.</summary>
-        private bool Wait(double seconds, string until = null) =>
-            RunUntil(until == null ? () => false : () => Screen().Contains(until, StringComparison.Ordinal), TimeSpan.FromSeconds(seconds));
+        private bool Wait(double seconds, string until = null)
+        {
+            var seen = until == null ? null : _seenBefore.Find(screen => screen.Contains(until, StringComparison.Ordinal));
+            if (seen != null)
+            {
+                _output.Write("[device] shown while the app was busy:" + System.Environment.NewLine + seen);
+                return true;
+            }
+
+            return RunUntil(until == null ? () => false : () => Screen().Contains(until, StringComparison.Ordinal), TimeSpan.FromSeconds(seconds));
+        }
 
         /// <summary>Lets the app run until <paramref name="done"/> (looked at first and then every 250 ms), or for <paramref name="limit"/>. False once the app has ended.</summary>
         private bool RunUntil(Func<bool> done, TimeSpan limit)
