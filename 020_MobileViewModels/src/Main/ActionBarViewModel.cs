@@ -52,8 +52,9 @@ namespace Mobile.ViewModels.Main
 			_activeScreenTitleProvider.Changed += OnActiveViewModelChanged;
 			_currentSymbolContextService.SymbolContextChanged += SymbolContextChanged;
 
-			// The symbol selector starts as null and is created only on the first symbol context
-			// change.
+			// The symbol selector is created for the current symbol context, if any, and rebuilt
+			// on each symbol context change.
+			SymbolContextChanged();
 			TopRightButtonsViewModel = topRightButtonsViewModelFactory.Create();
 		}
 
