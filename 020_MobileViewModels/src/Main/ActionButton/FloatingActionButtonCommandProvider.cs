@@ -1,6 +1,9 @@
 using System;
+using System.ComponentModel;
 using Core.Container.Attributes;
+using Core.Framework.Extension.Cancellation;
 using Core.Framework.Extension.Extensions;
+using Core.Framework.Extension.Threading;
 using Mobile.Domain.Tutorial;
 using Mobile.ViewModels.Navigation;
 
@@ -16,14 +19,18 @@ namespace Mobile.ViewModels.Main.ActionButton
         private readonly ICurrentTabViewModelService _currentTabViewModelService;
         private readonly ITutorialAvailabilityValueSource _tutorialAvailabilityValueSource;
         private readonly ITopViewModelService _topViewModelService;
+        private readonly IMainThreadDispatcher _mainThreadDispatcher;
 
         private ActionButtonCommand _actionButtonCommand;
+        private INotifyPropertyChanged _observedOwner;
 
         public FloatingActionButtonCommandProvider(
             ITopViewModelService topViewModelService,
             ICurrentTabViewModelService currentTabViewModelService,
-            ITutorialAvailabilityValueSource tutorialAvailabilityValueSource)
+            ITutorialAvailabilityValueSource tutorialAvailabilityValueSource,
+            IMainThreadDispatcher mainThreadDispatcher)
         {
+            _mainThreadDispatcher = mainThreadDispatcher;
             _topViewModelService = topViewModelService;
             _currentTabViewModelService = currentTabViewModelService;
             _tutorialAvailabilityValueSource = tutorialAvailabilityValueSource;
@@ -69,6 +76,7 @@ namespace Mobile.ViewModels.Main.ActionButton
         private void UpdateCommand()
         {
             var owner = GetActionButtonOwner();
+            ObserveOwner(owner as INotifyPropertyChanged);
 
             // An available tutorial always suppresses the button, even if an owner exists.
             ActionButtonCommand = !_tutorialAvailabilityValueSource.Value &&
@@ -77,8 +85,40 @@ namespace Mobile.ViewModels.Main.ActionButton
                 : null;
         }
 
+        private void ObserveOwner(INotifyPropertyChanged owner)
+        {
+            if (ReferenceEquals(_observedOwner, owner))
+            {
+                return;
+            }
+
+            if (_observedOwner != null)
+            {
+                _observedOwner.PropertyChanged -= OnOwnerPropertyChanged;
+            }
+
+            _observedOwner = owner;
+
+            if (_observedOwner != null)
+            {
+                _observedOwner.PropertyChanged += OnOwnerPropertyChanged;
+            }
+        }
+
+        // Property changes are raised on the UI thread; the command is recomputed on the main
+        // thread, where the tutorial availability is read.
+        private void OnOwnerPropertyChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (string.IsNullOrEmpty(e.PropertyName) ||
+                e.PropertyName == nameof(IActionButtonOwner.ActionButtonCommand))
+            {
+                _mainThreadDispatcher.ExecuteAsync(UpdateCommand, DispatcherPriority.Middle, PublicCancellationToken.None);
+            }
+        }
+
         public void Dispose()
         {
+            ObserveOwner(null);
             _tutorialAvailabilityValueSource.Invalidated -= UpdateCommand;
             _topViewModelService.ViewModelInstanceExceptDialogsChanged -= UpdateCommand;
             _currentTabViewModelService.Invalidated -= UpdateCommand;
