@@ -27,10 +27,11 @@ namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon
       _tutorialCurrentStepValueSource = tutorialCurrentStepValueSource;
       _tutorialAvailabilityValueSource = tutorialAvailabilityValueSource;
 
-      // The inner state and the tutorial step raise Invalidated, but availability is never
-      // subscribed, so a change in availability alone does not recalculate the value.
+      // The inner state, the tutorial step and the tutorial availability raise Invalidated, so a
+      // change in any of them recalculates the value.
       _fluidOnBoardingRibbonStateValueSource.Invalidated += OnFluidOnBoardingRibbonStateValueSourceInvalidated;
       _tutorialCurrentStepValueSource.Invalidated += OnTutorialCurrentStepValueSourceInvalidated;
+      _tutorialAvailabilityValueSource.Invalidated += OnTutorialAvailabilityValueSourceInvalidated;
     }
 
     protected override FluidOnboardingRibbonState CalculateValue()
@@ -55,13 +56,19 @@ namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon
       Invalidate();
     }
 
+    private void OnTutorialAvailabilityValueSourceInvalidated()
+    {
+      Invalidate();
+    }
+
     /// <summary>
     /// Unsubscribe before disposing the inner source, which this instance created and so owns. The
-    /// step source is injected, so it is only unsubscribed.
+    /// step and availability sources are injected, so they are only unsubscribed.
     /// </summary>
     public override void Dispose()
     {
       _tutorialCurrentStepValueSource.Invalidated -= OnTutorialCurrentStepValueSourceInvalidated;
+      _tutorialAvailabilityValueSource.Invalidated -= OnTutorialAvailabilityValueSourceInvalidated;
       _fluidOnBoardingRibbonStateValueSource.Invalidated -= OnFluidOnBoardingRibbonStateValueSourceInvalidated;
       _fluidOnBoardingRibbonStateValueSource.Dispose();
       base.Dispose();
