@@ -140,9 +140,14 @@ namespace Mobile.ViewModels.Main
                 }
             }, DispatcherPriority.High, _disposeCancellationToken.PublicToken);
 
-            // A cancelled dispatch is absorbed here; tcs is then never completed, so the final
-            // await does not return in that case.
+            // A cancelled dispatch is absorbed here; tcs is then completed with false, so the final
+            // await returns in that case.
             await initializationTask.HandleCancellation();
+            if (initializationTask.IsCanceled)
+            {
+                _initializationTaskCompletionSource.TrySetResult(null);
+                tcs.TrySetResult(false);
+            }
 
             Log($"Init finished. Task status: {initializationTask.Status}, IsInitialized: {IsInitialized}");
 
