@@ -371,9 +371,8 @@ namespace Mobile.ViewModels.ServerParameters
             UseCustomCServerSettings = false; // calls resetting properties involving _cloudParametersMementoWrapper
             // The field's callback runs later on the main thread; the built-in values read below need the flag now.
             _cloudParametersMementoWrapper.IsBpaChosen = true;
-            // First() throws when there are no built-in proxy infos, unlike the FirstOrDefault
-            // lookups elsewhere in this class.
-            CServerAddress = _serverParametersService.BuiltInProxyConfiguration.ProxyInfos.First().HostName;
+            // With no built-in proxy infos the address becomes null, as in the initial field setup.
+            CServerAddress = _serverParametersService.BuiltInProxyConfiguration.ProxyInfos.FirstOrDefault()?.HostName;
             // Each assignment goes through its field's change callback, so every one of these
             // lines writes to the saved config and starts another save.
             CServerPort = _serverParametersService.ServerWebSocketPort;
