@@ -29,14 +29,14 @@ namespace Mobile.ViewModels.Services
 		}
 
 		/// <summary>
-		/// True means the trade may go ahead: immediately when one-tap mode is disabled, otherwise
+		/// True means the trade may go ahead: immediately when the mode is Instantly, otherwise
 		/// only if the user answers Yes.
 		/// </summary>
 		public async Task<bool> AskForConfirmationIfNeeded(TapTradeMode tradeMode,
 			Common.Domain.TradeSide tradeSide, TradeSize size,
 			ISymbol symbol, IPublicCancellationToken cancellationToken)
 		{
-			if (tradeMode == TapTradeMode.Disabled)
+			if (tradeMode == TapTradeMode.Instantly)
 			{
 				return true;
 			}
