@@ -66,11 +66,12 @@ namespace Mobile.ViewModels.Settings.Alerts
         }
 
         /// <summary>
-        /// Disposes the child view models created in the constructor. The LoggedIn handler stays
-        /// attached to the provider.
+        /// Disposes the child view models created in the constructor. The LoggedIn handler is
+        /// detached from the provider.
         /// </summary>
         public virtual void Dispose()
         {
+            _cIdMainConnectionStatusProvider.LoggedIn -= OnLoggedIn;
             EmailConfirmationViewModel.Dispose();
             CurrentTradeAccountNotificationsSettings.Dispose();
         }
