@@ -14,12 +14,13 @@ namespace Mobile.ViewModels.Settings
         }
 
         /// <summary>
-        /// A null MinValue or MaxValue makes its comparison false, so an unset bound fails
-        /// validation rather than being skipped.
+        /// A null MinValue or MaxValue is treated as double.MinValue or double.MaxValue, so an
+        /// unset bound is skipped.
         /// </summary>
         private string ValidateValue(INumberParameterViewModel<double> viewModel)
         {
-            if (viewModel.Value <= viewModel.MaxValue && viewModel.Value >= viewModel.MinValue)
+            if (viewModel.Value <= viewModel.MaxValue.GetValueOrDefault(double.MaxValue)
+                && viewModel.Value >= viewModel.MinValue.GetValueOrDefault(double.MinValue))
             {
                 return null;
             }
