@@ -14,12 +14,12 @@ namespace Mobile.ViewModels.Settings
         }
 
         /// <summary>
-        /// A null MinValue or MaxValue makes its comparison false, so an unset bound fails
-        /// validation rather than being skipped.
+        /// A null MinValue or MaxValue is taken as int.MinValue or int.MaxValue, so an unset
+        /// bound is skipped rather than failing validation.
         /// </summary>
         private string ValidateValue(INumberParameterViewModel<int> viewmodel)
         {
-            if (viewmodel.Value <= viewmodel.MaxValue && viewmodel.Value >= viewmodel.MinValue)
+            if (viewmodel.Value <= viewmodel.MaxValue.GetValueOrDefault(int.MaxValue) && viewmodel.Value >= viewmodel.MinValue.GetValueOrDefault(int.MinValue))
             {
                 return null;
             }
