@@ -38,6 +38,7 @@ namespace Mobile.ViewModels.Symbols.DailyChange
         {
             DisposeInnerValueSource();
             InitializeInnerValueSource();
+            Invalidate();
         }
 
         /// <summary>
