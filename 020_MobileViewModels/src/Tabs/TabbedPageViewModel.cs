@@ -220,7 +220,7 @@ public abstract class TabbedPageViewModel<TInitParameter, TTabKind> : PageViewMo
 
     /// <summary>
     /// Makes the tab list match the given array in content and order: tabs not in the array are
-    /// removed first, then missing or misplaced ones are inserted at their index.
+    /// removed first, then missing ones are inserted and misplaced ones moved to their index.
     /// </summary>
     protected void SetUpTabs(params ITabViewModel?[] tabs)
     {
@@ -240,7 +240,7 @@ public abstract class TabbedPageViewModel<TInitParameter, TTabKind> : PageViewMo
 
     /// <summary>
     /// Returns only the tabs that were new, so validation children are registered once. A tab
-    /// already in the list but at a different position is inserted again at the new index.
+    /// already in the list but at a different position is moved to the new index.
     /// </summary>
     private ITabViewModel?[] InsertTabsIfNeeded(ITabViewModel?[] tabs)
     {
@@ -252,6 +252,14 @@ public abstract class TabbedPageViewModel<TInitParameter, TTabKind> : PageViewMo
 
             if (_tabViewModels.Count > i && tab == _tabViewModels[i])
             {
+                continue;
+            }
+
+            var existingIndex = _tabViewModels.IndexOf(tab);
+
+            if (existingIndex > i)
+            {
+                _tabViewModels.Move(existingIndex, i);
                 continue;
             }
 
