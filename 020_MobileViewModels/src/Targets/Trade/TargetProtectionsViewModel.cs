@@ -182,8 +182,8 @@ public sealed class TargetProtectionsViewModel : Base.ViewModel, ITargetProtecti
 		_stopLossOrGsl.Refresh();
 		_stopLossSubtitle.Refresh();
 		_isCorrectedStopLoss.Refresh();
-		// The stop-loss title is not refreshed here. When stop-loss turns on,
-		// OnStopLossCheckedChanged refreshes it.
+		// The stop-loss title shows the price chosen above, so it is refreshed after it.
+		_stopLossTitle.Refresh();
 		if (_isGuaranteedStopLossChecked.Get())
 			IsStopLossChecked = true;
 	}
