@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using Common.Domain.Extensions;
 using Common.ViewModels.Localization;
@@ -120,7 +121,13 @@ namespace Mobile.ViewModels.Tutorial.StepViewModels
 		/// </summary>
 		private async void GetText()
 		{
-			Text = await State.GetText(this.PrivateCancellationToken.PublicToken);
+			try
+			{
+				Text = await State.GetText(this.PrivateCancellationToken.PublicToken);
+			}
+			catch (OperationCanceledException)
+			{
+			}
 		}
 
 		public virtual void Dispose()
