@@ -10,8 +10,7 @@ namespace Mobile.ViewModels.Validation
 	{
 		public string TryToGetErrorMessage(string email)
 		{
-			// Null or empty counts as invalid. The pattern allows only lowercase letters, so
-			// mixed-case input fails unless it is lowercased first.
+			// Null or empty counts as invalid. The pattern matches letters regardless of case.
 			return email.IsNullOrEmpty() || !_emailRegex.IsMatch(email) ? MobileStrings.PleaseEnterValidEmail : null;
 		}
 
@@ -20,6 +19,7 @@ namespace Mobile.ViewModels.Validation
 		// tld of domain should consist of at least 2 letters
 		private static readonly Regex _emailRegex =
 			new Regex(
-				@"^[a-z0-9,!#\$%&'\*\+/=\?\^_`\{\|}~-]+(\.[a-z0-9,!#\$%&'\*\+/=\?\^_`\{\|}~-]+)*@[a-z0-9-]+(\.[a-z0-9-]+)*\.([a-z]{2,})$");
+				@"^[a-z0-9,!#\$%&'\*\+/=\?\^_`\{\|}~-]+(\.[a-z0-9,!#\$%&'\*\+/=\?\^_`\{\|}~-]+)*@[a-z0-9-]+(\.[a-z0-9-]+)*\.([a-z]{2,})$",
+				RegexOptions.IgnoreCase);
 	}
 }
