@@ -20,9 +20,9 @@ namespace Mobile.ViewModels.Validation
 		{
 			_generalErrors = generalErrors;
 			_propertyErrors = propertyErrors;
-			// Counts property errors only, so an instance holding only general errors reports
-			// HasAny as false.
-			HasAny = _propertyErrors.Count > 0;
+			// Counts general and property errors, so an instance holding either kind reports
+			// HasAny as true.
+			HasAny = _generalErrors.Length > 0 || _propertyErrors.Count > 0;
 		}
 
 		/// <summary>
