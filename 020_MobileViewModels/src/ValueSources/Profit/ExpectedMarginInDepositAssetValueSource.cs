@@ -106,6 +106,13 @@ namespace Mobile.ViewModels.ValueSources.Profit
 			// asynchronous request is pending, rather than a stale one.
 			SetValue(null);
 
+			if (_profitInDepositAsset != null)
+			{
+				_profitInDepositAsset.Invalidated -= OnProfitInDepositAssetInvalidated;
+				_profitInDepositAsset.Dispose();
+				_profitInDepositAsset = null;
+			}
+
 			var symbol = _symbolContext.Value;
 			var size = _sizeContext.Value;
 
