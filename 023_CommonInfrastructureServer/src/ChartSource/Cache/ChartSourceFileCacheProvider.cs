@@ -18,6 +18,7 @@ namespace Common.Infrastructure.Server.ChartSource.Cache
     {
         private const string FileExtension = ".tdc37";
         private readonly object _queueSync = new object();
+        private bool _isSaving;
         private readonly IBinarySerializer _binarySerializer;
         private readonly IChartSourceFileCachePathProvider _chartSourceFileCachePathProvider;
         private readonly IFileService _fileService;
@@ -67,10 +68,11 @@ namespace Common.Infrastructure.Server.ChartSource.Cache
             lock (_queueSync)
             {
                 _pendingData.Add(wrapper);
-                // A worker is started only when the queue goes from empty to one item. A worker
+                // A worker is started only when no worker is running. A worker
                 // that is already running drains anything added later.
-                if (_pendingData.Count == 1)
+                if (!_isSaving)
                 {
+                    _isSaving = true;
                     _taskFactory.StartNew(SaveInBackground, _taskSchedulersProvider.ThreadPool);
                 }
             }
@@ -111,6 +113,10 @@ namespace Common.Infrastructure.Server.ChartSource.Cache
                     {
                         wrapper = _pendingData[0];
                         _pendingData.RemoveAt(0);
+                    }
+                    else
+                    {
+                        _isSaving = false;
                     }
                 }
 
