@@ -70,13 +70,21 @@ namespace Common.Infrastructure.Server.ChartSource.CustomTimeBars
 			{
 				for (int i = 0; i < _lastNotAppliedData.Count; ++i)
 				{
-					_aggregator.Apply(_lastNotAppliedData.OpenTime[i],
+					if (!_aggregator.Apply(_lastNotAppliedData.OpenTime[i],
 					  _lastNotAppliedData.Open[i],
 					  _lastNotAppliedData.High[i],
 					  _lastNotAppliedData.Low[i],
 					  _lastNotAppliedData.Close[i],
 					  _lastNotAppliedData.Volume[i],
-					  false);
+					  false))
+					{
+						notAppliedData.Add(_lastNotAppliedData.OpenTime[i],
+						  _lastNotAppliedData.Open[i],
+						  _lastNotAppliedData.High[i],
+						  _lastNotAppliedData.Low[i],
+						  _lastNotAppliedData.Close[i],
+						  _lastNotAppliedData.Volume[i]);
+					}
 				}
 			}
 
