@@ -63,8 +63,6 @@ namespace Common.Infrastructure.Server.ChartSource.RangeBars
 
         public void Apply(ChartQuote chartQuote)
         {
-            _liveIsNewBar = false;
-
             if (_liveOpenTime == DateTimeKey.MinValue)
             {
                 return;
@@ -80,7 +78,6 @@ namespace Common.Infrastructure.Server.ChartSource.RangeBars
             // Only the bid drives range bars; quotes without one change nothing.
             if (!chartQuote.Bid.HasValue)
             {
-                _liveIsNewBar = false;
                 return;
             }
 
@@ -150,7 +147,10 @@ namespace Common.Infrastructure.Server.ChartSource.RangeBars
 
             liveBars.Freeze();
 
-            return new AggregateResult(liveBars, _liveIsNewBar);
+            var isNewBar = _liveIsNewBar;
+            _liveIsNewBar = false;
+
+            return new AggregateResult(liveBars, isNewBar);
         }
     }
 }
