@@ -168,9 +168,14 @@ namespace Common.Infrastructure.Server.ChartSource.ServerTimeBars
                 }
             }
 
-            // Can happen when the cache already reaches past the end date.
+            // Can happen when the cache already reaches past the end date; the cached bars are
+            // then used and only an empty range past them is requested.
             if (startDate > endDate)
-                throw new InvalidOperationException();
+            {
+                if (cachedData == null)
+                    throw new InvalidOperationException();
+                endDate = startDate;
+            }
 
             // Buffered live bars are dropped because the new history may overlap them.
             _pendingLiveData.Clear();
