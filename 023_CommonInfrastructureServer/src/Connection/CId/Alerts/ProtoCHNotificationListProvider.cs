@@ -89,7 +89,13 @@ public class ProtoCHNotificationListProvider : ReadyStatusProviderBase, IProtoCH
 
         // Only success is handled; on failure the provider stays not ready and no retry is made
         // here.
-        _cIdMainConnectionManager.SendRequestAsPromise(request).OnSuccess(OnSuccessResponseReceived);
+        ICIdTraderAccount requestedAccount = PellaRoTraderAccount;
+        _cIdMainConnectionManager.SendRequestAsPromise(request).OnSuccess((PromiseResultWithResponse response) =>
+        {
+            // A response for an account that is no longer linked is dropped.
+            if (requestedAccount.PellaroTraderAccountId.Equals(PellaRoTraderAccount?.PellaroTraderAccountId))
+                OnSuccessResponseReceived(response);
+        });
     }
 
     private void ResetIfNeeded()
