@@ -109,11 +109,10 @@ namespace Common.Infrastructure.Server.Connection.CId.ProfileManagement
         public long RegionId { get; set; }
 	    
         /// <summary>
-        /// Copies every property from the other profile, UsTaxCode excepted, so the earlier value
-        /// of that one is kept. A property added to the class must also be copied here or it will
+        /// Copies every property from the other profile. A property added to the class must also be copied here or it will
         /// not follow server updates.
         /// </summary>
-        public void UpdateFrom(IKycProfile other)
+        public void UpdateFrom(KycProfile other)
         {
             LevelOfEducation = other.LevelOfEducation;
             AnnualIncome = other.AnnualIncome;
@@ -147,6 +146,7 @@ namespace Common.Infrastructure.Server.Connection.CId.ProfileManagement
             Email = other.Email;
             FirstName = other.FirstName;
             IsUsCitizenForTaxPurpose = other.IsUsCitizenForTaxPurpose;
+            UsTaxCode = other.UsTaxCode;
             Phone = other.Phone;
             Status = other.Status;
             StreetAddress = other.StreetAddress;
