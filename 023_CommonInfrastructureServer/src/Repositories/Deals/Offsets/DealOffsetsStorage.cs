@@ -71,10 +71,13 @@ namespace Common.Infrastructure.Server.Repositories.Deals.Offsets
 
         public void Clear()
         {
-            // Calculators are dropped before pending tasks are cancelled and the failure flag is
+            // Pending tasks are cancelled before calculators are dropped and the failure flag is
             // reset, giving the next batch a fresh start.
-            _dealOffsetCalculatorsByPositionId.Clear();
             CancelCalculations();
+            lock (_syncObject)
+            {
+                _dealOffsetCalculatorsByPositionId.Clear();
+            }
             _exceptionState = false;
         }
 
