@@ -60,13 +60,13 @@ namespace Common.Infrastructure.Server.Repositories.Positions.Calculations.Value
 		}
 
 		/// <summary>
-		/// A buy position closes against the ask side of the book, a sell position against the bid
+		/// A buy position closes against the bid side of the book, a sell position against the ask
 		/// side.
 		/// </summary>
 		private Domain.Symbols.MarketDepth.MarketDepthQuoteType MarketDepthQuoteTypeForClosePrice =>
 			Position.TradeSide == Domain.TradeSide.Buy
-				? Domain.Symbols.MarketDepth.MarketDepthQuoteType.Ask
-				: Domain.Symbols.MarketDepth.MarketDepthQuoteType.Bid;
+				? Domain.Symbols.MarketDepth.MarketDepthQuoteType.Bid
+				: Domain.Symbols.MarketDepth.MarketDepthQuoteType.Ask;
 
 		/// <summary>
 		/// With no quote available, close price and profit are null rather than zero.
