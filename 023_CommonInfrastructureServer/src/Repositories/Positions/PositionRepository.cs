@@ -421,6 +421,7 @@ namespace Common.Infrastructure.Server.Repositories.Positions
                 // this event is not actual anymore because we already have more recent information
                 if (UnixTimeFormatHelper.GetDateTimeFromMilliseconds(protoPosition.UtcLastUpdateTimestamp) < existingPosition.UtcLastUpdateTime)
                 {
+                    position.Dispose();
                     return;
                 }
             }
@@ -438,12 +439,14 @@ namespace Common.Infrastructure.Server.Repositories.Positions
                 {
                     // opened position without open price and notification is a position order
                     // Position order is position from which new position or updated position will be created after order execution
+                    position.Dispose();
                 }
             }
             else
             {
                 // position is closed
                 HandlePositionClosed(cmdId, protoExecutionEvent, positionId);
+                position.Dispose();
             }
         }
 
