@@ -38,9 +38,9 @@ namespace Common.Infrastructure.Server.Services
 		}
 
 		/// <summary>
-		/// Never assigned here, so it stays null.
+		/// The message id of the wrapped request.
 		/// </summary>
-		public string ClientMessageId { get; }
+		public string ClientMessageId => _serverRequest.ClientMessageId;
 
 		private void OnComplete(OperationResultArgs operationResultArgs)
 		{
