@@ -41,6 +41,10 @@ namespace Common.Infrastructure.Server.Statistic
 		/// Ready and whenever closed deals are added.
 		/// </summary>
 		private bool _isCacheActual;
+		/// <summary>
+		/// Incremented on every cache status reset, so a save can tell that a reset happened meanwhile.
+		/// </summary>
+		private int _cacheResetCount;
 
 		public SymbolDayStatisticRepository(IServerCommunicator serverCommunicator, ILightDealRepository lightDealRepository,
 			ITimeLimitedServerCommunicatorFactory timeLimitedServerCommunicatorFactory,
@@ -67,6 +71,7 @@ namespace Common.Infrastructure.Server.Statistic
 		public async Task<ISymbolDayStatistic[]> GetStatisticAsync(IPeriod period, long symbolId,
 			IPublicCancellationToken cancellationToken)
 		{
+			var cacheResetCount = _cacheResetCount;
 			var fileCacheService = _cacheServiceFactory.Create(
 				_tradeStatisticCacheFolderPathService.GetOrCreateStatisticCacheFolder());
 
@@ -78,7 +83,7 @@ namespace Common.Infrastructure.Server.Statistic
 			var fromTimestamp = allSymbolsStatisticsFromCache.LastOrDefault()?.Date ?? period.FromTimestamp;
 			// Truncated to midnight, so the end of the range is the start of the last day, in
 			// milliseconds since 1970.
-			var toTimestamp = period.ToDate.Date.GetTotalMillisecondsFrom1970();
+			var toTimestamp = Math.Max(period.ToDate.Date.GetTotalMillisecondsFrom1970(), fromTimestamp);
 
 			var statisticsFromServer = await GetAllSymbolsStatisticFromServer(fromTimestamp, toTimestamp, cancellationToken);
 			if (statisticsFromServer == null)
@@ -89,6 +94,10 @@ namespace Common.Infrastructure.Server.Statistic
 			var allSymbolsStatistics = CombineStatistics(allSymbolsStatisticsFromCache, statisticsFromServer);
 
 			SaveToCache(fileCacheService, allSymbolsStatistics);
+			if (cacheResetCount != _cacheResetCount)
+			{
+				_isCacheActual = false;
+			}
 
 			var statisticsBySymbol = allSymbolsStatistics.Where(record => record.SymbolId == symbolId).ToArray();
 			return _symbolDayStatisticTranslator.ToDomain(statisticsBySymbol).ToArray();
@@ -201,6 +210,7 @@ namespace Common.Infrastructure.Server.Statistic
 		private void ResetCacheStatus()
 		{
 			_isCacheActual = false;
+			_cacheResetCount++;
 		}
 
 		private static void LogStatistics(string source, System.Collections.Generic.IEnumerable<ProtoCalculateTradeStatistics> statistics)
