@@ -207,6 +207,12 @@ namespace Common.Infrastructure.Server.Symbol
                 return r.Promise;
             }
 
+            if (toSendSizeMap.TryGetValue(protoKey, out r))
+            {
+                sizeMap[protoKey] = r;
+                return r.Promise;
+            }
+
             r = new ResponsePerSize
             {
                 Size = size,
@@ -272,12 +278,17 @@ namespace Common.Infrastructure.Server.Symbol
 
             foreach (var response in result.ExpectedMargins)
             {
-                // Sizes the server did not return have their promises left uncompleted; extra
-                // server sizes are ignored.
+                // Sizes the server did not return are failed below; extra server sizes are
+                // ignored.
                 if (promisesMap.TryGetValue(response.VolumeOrStake, out var responsePerSize))
                 {
                     responsePerSize.Promise.RaiseCompleted(GetExpectedMarginResult.CreateSuccess(GetExpectedMargin(response, responsePerSize.Size)));
                 }
+            }
+
+            foreach (var missingKey in clientOnly)
+            {
+                promisesMap[missingKey].Promise.RaiseCompleted(GetExpectedMarginResult.CreateFailure());
             }
         }
 
