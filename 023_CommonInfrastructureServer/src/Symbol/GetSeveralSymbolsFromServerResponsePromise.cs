@@ -47,6 +47,11 @@ namespace Common.Infrastructure.Server.Symbol
             // The count is set before any translation starts, so a synchronous translation cannot
             // finish the promise early.
             _symbolsCountToBeTranslated = protoSymbols.Count;
+            if (_symbolsCountToBeTranslated == 0)
+            {
+                RaiseCompleted(new GetSeveralSymbolModelsPromiseResult(true, false, _translatedSymbolModels, null));
+                return;
+            }
 
             foreach (var protoSymbol in protoSymbols)
             {
