@@ -116,6 +116,7 @@ namespace Common.Infrastructure.Server.Symbol
 
             var lightSymbols = _response.Symbol.Select(_lightSymbolTranslator.Translate).ToArray();
             _lightSymbolStorage.AddOrUpdateRange(lightSymbols);
+            _enabledSymbols.Refresh();
             _logger.Info("LazyLightSymbolRepository is ready");
             IsReady = true;
         }
