@@ -277,9 +277,9 @@ namespace Common.Infrastructure.Server.Trading.Create
         protected override string GetPartialFillMessage()
         {
             var messageFormat = MobileStrings.Trading_YourRequestTo_0_1_Of_2_WasPartialyFilledAtVWAP_3_;
-            // The partial-fill message shows both the requested size and the executed volume, plus
-            // the execution price.
-            return string.Format(messageFormat, TradeSide.ToString().ToUpper(), _sizeFormatter.Format(Size, Symbol), SymbolName, _sizeFormatter.Format(ExecutedVolume, Symbol, true), ExecutionPrice);
+            // The partial-fill message shows the requested size and the execution price as the
+            // VWAP.
+            return string.Format(messageFormat, TradeSide.ToString().ToUpper(), _sizeFormatter.Format(Size, Symbol), SymbolName, ExecutionPrice, _sizeFormatter.Format(ExecutedVolume, Symbol, true));
         }
     }
 }
