@@ -246,8 +246,8 @@ namespace Common.Infrastructure.Server.Trading.Delete
             return string.Format(MobileStrings.Trading_YourRequestToClosePosition_0_Of_1_WasPartiallyFilledAtVWAP_2_,
                 _sizeFormatter.Format(SubmittedSize, Symbol),
                 SymbolName,
-                _sizeFormatter.Format(ExecutedVolume, Symbol, true),
-                ClosePrice);
+                ClosePrice,
+                _sizeFormatter.Format(ExecutedVolume, Symbol, true));
         }
     }
 }
