@@ -32,11 +32,18 @@ namespace Common.Infrastructure.Server.Trading
 
         public IPromise<GetEntityResult<TDomain>> GetEntity(long entityId)
         {
-            // Cache hit: the promise is already completed, so no request is sent. The read is not
-            // under the lock, unlike the write in AddEntity.
-            if (Contains(entityId))
+            // Cache hit: the promise is already completed, so no request is sent. The read is
+            // under the same lock as the write in AddEntity.
+            TDomain cached;
+            bool found;
+            lock (_lockObject)
             {
-                return Promise.WithResult(new GetEntityResult<TDomain>(true, DomainObjects[entityId]));
+                found = DomainObjects.TryGetValue(entityId, out cached);
+            }
+
+            if (found)
+            {
+                return Promise.WithResult(new GetEntityResult<TDomain>(true, cached));
             }
 
             var resultAction = new Promise<GetEntityResult<TDomain>>();
@@ -87,13 +94,7 @@ namespace Common.Infrastructure.Server.Trading
 
         private void AddEntity(TDomain domain, long id)
         {
-            // Cheap check outside the lock, repeated inside it, so that Dictionary.Add never
-            // throws on a duplicate key.
-            if (Contains(id))
-            {
-                return;
-            }
-
+            // Checked inside the lock, so that Dictionary.Add never throws on a duplicate key.
             lock (_lockObject)
             {
                 if (!Contains(id))
