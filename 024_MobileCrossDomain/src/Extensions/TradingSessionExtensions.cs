@@ -20,10 +20,10 @@ namespace Mobile.CrossDomain.Extensions
       // Server time: 18:00, schedule utc offset: 0:  Trading From 18:00 to 18:05. Must be used as 21:00 - 21:05.
       // Server time: 21:00, schedule utc offset: 3:  Trading From 21:00 to 21:05.
       var serverTimeAlgoOffset = timeService.UtcToAlgoTime(tradingSessionData.ServerTimeInUtc) - tradingSessionData.ServerTimeInUtc;
-      // Total shift is the schedule's own UTC offset plus the gap between robot time and UTC at
-      // the current server moment. Example: schedule offset 0, robot at UTC+3 gives a shift of 3
+      // Total shift is the gap between robot time and UTC at the current server moment minus the
+      // schedule's own UTC offset. Example: schedule offset 0, robot at UTC+3 gives a shift of 3
       // hours, so 18:00 becomes 21:00.
-      var offset = tradingSessionData.ScheduleTimeUtcOffset + serverTimeAlgoOffset;
+      var offset = serverTimeAlgoOffset - tradingSessionData.ScheduleTimeUtcOffset;
       // Day numbers from the shifted week are cast straight to DayOfWeek, and times of day are cut
       // to whole seconds.
       return tradingSessionData.TradingIntervals
