@@ -87,12 +87,21 @@ namespace Mobile.CrossDomain.Indicator
 			// calculated with nothing changed below it gives a restart at 100, so only new bars
 			// run.
 			var calculationStartIndex = Math.Min(_dataChangedStartIndex, _calculatedCount);
+			_dataChangedStartIndex = int.MaxValue;
 
-			_calculatedCount = CalculateInternal(calculationStartIndex);
+			try
+			{
+				_calculatedCount = CalculateInternal(calculationStartIndex);
+			}
+			catch
+			{
+				UpdateChangedStartIndex(calculationStartIndex);
+				throw;
+			}
 
-			// Raises the dirty index past the calculated range so the next pass skips it, unless
+			// Caps the dirty index at the calculated range so the next pass skips it, unless
 			// an event during the pass lowered it further.
-			if (_dataChangedStartIndex < _calculatedCount)
+			if (_dataChangedStartIndex > _calculatedCount)
 				_dataChangedStartIndex = _calculatedCount;
 		}
 
@@ -126,7 +135,7 @@ namespace Mobile.CrossDomain.Indicator
 
 		void OnSymbolsObserverQuotesUpdated(string symbolName)
 		{
-			UpdateChangedStartIndex(ChartSource.Count - 1);
+			UpdateChangedStartIndex(Math.Max(ChartSource.Count - 1, 0));
 		}
 
 		void OnChartSourceDataChanged(ISmallIndicatorSeriesBase series, int changeStartIndex)
