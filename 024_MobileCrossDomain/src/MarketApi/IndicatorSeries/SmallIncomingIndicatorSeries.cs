@@ -55,11 +55,11 @@ namespace Mobile.CrossDomain.MarketApi.IndicatorSeries
             {
                 _data.Clear();
             }
-            else if (Count < index)
+            else if (_data.Count < index)
             {
                 _data.AddRange(Enumerable.Repeat(double.NaN, Math.Max(0, index - _data.Count)));
             }
-            else if (Count > index)
+            else if (_data.Count > index)
             {
                 _data.RemoveRange(index, _data.Count - index);
             }
