@@ -57,9 +57,12 @@ namespace Mobile.CrossDomain.MarketApi.IndicatorSeries
             var indicatorSeries = (ISmallOutgoingIndicatorSeries) indicatorSeriesBase;
 
             // Changes from series that are not registered are ignored.
-            if (_monitoredIndicatorSeries.TryGetValue(indicatorSeries, out var changes))
+            lock (_syncObject)
             {
-                changes.Apply(changedStartIndex);
+                if (_monitoredIndicatorSeries.TryGetValue(indicatorSeries, out var changes))
+                {
+                    changes.Apply(changedStartIndex);
+                }
             }
         }
 
@@ -67,7 +70,11 @@ namespace Mobile.CrossDomain.MarketApi.IndicatorSeries
         {
             // Materialized before sending, because enumerating resets each series' pending
             // changes.
-            var changes = GetChanges().ToArray();
+            IndicatorSeriesData[] changes;
+            lock (_syncObject)
+            {
+                changes = GetChanges().ToArray();
+            }
 
             if (changes.Length > 0)
             {
