@@ -85,12 +85,16 @@ namespace Mobile.CrossDomain.Repositories
         }
 
         /// <summary>
-        /// Not raised at once: the position may not be in storage yet, so the event waits for
-        /// PositionOpened.
+        /// Raised at once only when the position is already in storage; otherwise the event waits
+        /// for PositionOpened.
         /// </summary>
         private void PendingOrderFilled(PendingOrderFilledEventMessage message)
         {
             AddPendingOrderMessage(message.PositionId, message);
+            if (_smallPositionStorage.GetById(message.PositionId) != null)
+            {
+                TryFillOrdersForPosition(message.PositionId);
+            }
         }
 
         private void AddPendingOrderMessage(long id, PendingOrderFilledEventMessage message)
