@@ -32,8 +32,12 @@ namespace Mobile.CrossDomain.Wrapper
         private void OnAddedHistory(HistoryAddedDataMessage message)
         {
             var historicalTrades = message.TradeDetails.Select(ConvertToHistoricalTrade);
-            // This assumes a full history has already been received; if an added message comes
-            // first, _historyDetails is still null here.
+            // Until a full history has been received there is nothing to append to; the full load
+            // made later by GetHistory will include these trades.
+            if (_historyDetails == null)
+            {
+                return;
+            }
             _historyDetails.AddHistoricalTrades(historicalTrades);
         }
 
