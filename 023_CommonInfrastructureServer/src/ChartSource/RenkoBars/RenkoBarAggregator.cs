@@ -63,8 +63,6 @@ namespace Common.Infrastructure.Server.ChartSource.RenkoBars
 
         public void Apply(ChartQuote chartQuote)
         {
-            _liveIsNewBar = false;
-
             if (_liveOpenTime == DateTime.MinValue)
                 return;
 
@@ -77,7 +75,6 @@ namespace Common.Infrastructure.Server.ChartSource.RenkoBars
 
             if (chartQuote.Bid == null)
             {
-                _liveIsNewBar = false;
                 return; 
             }
 
@@ -142,7 +139,9 @@ namespace Common.Infrastructure.Server.ChartSource.RenkoBars
 
             _collectedData.Clear();
             finalData.Freeze();
-            return new AggregateResult(finalData, withLive && _liveIsNewBar);
+            var isNewBar = _liveIsNewBar;
+            _liveIsNewBar = false;
+            return new AggregateResult(finalData, withLive && isNewBar);
         }
 
         public ChartQuote GetLiveQuote()

@@ -62,10 +62,7 @@ namespace Common.Infrastructure.Server.ChartSource.TickBars
 
         public void Apply(ChartQuote chartQuote)
         {
-            _liveIsNewBar = false;
-
-            // Quotes without a bid carry no price and leave the bar untouched, though they still
-            // clear the new-bar flag.
+            // Quotes without a bid carry no price and leave the bar untouched.
             if (!chartQuote.Bid.HasValue)
             {
                 return;
@@ -111,7 +108,7 @@ namespace Common.Infrastructure.Server.ChartSource.TickBars
                 _liveVolume = checked(_liveVolume + 1);
             }
 
-            _liveIsNewBar = newTick;
+            _liveIsNewBar |= newTick;
         }
 
         public IAggregateResult Flush()
@@ -129,7 +126,9 @@ namespace Common.Infrastructure.Server.ChartSource.TickBars
             // flush until it fills.
             _collectedData.Clear();
             result.Freeze();
-            return new AggregateResult(result, _liveIsNewBar);
+            var isNewBar = _liveIsNewBar;
+            _liveIsNewBar = false;
+            return new AggregateResult(result, isNewBar);
         }
     }
 }

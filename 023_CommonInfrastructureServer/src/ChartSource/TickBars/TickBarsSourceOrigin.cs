@@ -211,7 +211,7 @@ namespace Common.Infrastructure.Server.ChartSource.TickBars
             }
 
             // Flush returns finished bars plus the bar in progress, and the flag reports whether
-            // the last applied quote opened a bar.
+            // an applied quote opened a bar.
             var result = _aggregator.Flush();
             OnLiveDataUpdated(result.Result, result.IsNewBar);
         }
