@@ -183,7 +183,7 @@ namespace Common.Infrastructure.Server.Trading.Create
             var messageFormat = MobileStrings.Trading_YourRequestTo_0_1_Of_2_WasPartialyFilledAtVWAP_3_;
             return string.Format(messageFormat, TradeSide.ToString().ToUpper(),
                                  _sizeFormatter.Format(Size, Symbol), SymbolName, 
-                                 _sizeFormatter.Format(ExecutedVolume, Symbol, true), ExecutionPrice);
+                                 ExecutionPrice, _sizeFormatter.Format(ExecutedVolume, Symbol, true));
         }
         /// <summary>
         /// Converts domain pips to the server's relative units using the symbol's digits info.
