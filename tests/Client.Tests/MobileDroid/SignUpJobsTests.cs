@@ -5,8 +5,9 @@ namespace Client.Tests.MobileDroid
     /// <summary>
     /// J2-J4 from the first screen: Google and Facebook sign-in (the device's own accounts, stubs/GooglePlayServices and
     /// stubs/Xamarin.Facebook), sign-up of signup3@example.com (a new ID, asked to accept the EULA) and the forgotten-password
-    /// request for forgot@example.com. The runs let the app finish its start first (the splash screen comes first). The commands
-    /// go as one array: a first plain string would be taken for the install folder (OnDevice.Run(data, commands)).
+    /// request for Forgot@Example.com (typed in mixed case, as a user may). The runs let the app finish its start first (the
+    /// splash screen comes first). The commands go as one array: a first plain string would be taken for the install folder
+    /// (OnDevice.Run(data, commands)).
     /// </summary>
     public class SignUpJobsTests
     {
@@ -34,9 +35,9 @@ namespace Client.Tests.MobileDroid
         public void J4_ForgotPassword_SendsTheResetLink()
         {
             var screen = OnDevice.LastScreen(OnDevice.Run(["wait 3", "tap LogInClickableTextView", "tap ForgotPasswordHyperlink",
-                "type forget_password_name forgot@example.com", "tap forget_password_reset", OnDevice.WaitFor("Password Reset Link Will Be Sent")]));
+                "type forget_password_name Forgot@Example.com", "tap forget_password_reset", OnDevice.WaitFor("Password Reset Link Will Be Sent")]));
 
-            Assert.Contains("Account Exists For forgot@example.com Password Reset Link Will Be Sent", screen);
+            Assert.Contains("Account Exists For Forgot@Example.com Password Reset Link Will Be Sent", screen);
         }
     }
 }
