@@ -131,13 +131,14 @@ namespace Client.Tests.MobileDroid
             Assert.Matches(@"target_details_id TextView ""Alternative scenario: .*The pivot point is at 1\.\d{5}", screen);
         }
 
-        /// <summary>The target's settings open from a touch on its label drawn on the chart; the switch is kept after a restart.</summary>
+        /// <summary>The target's settings open from a touch on its label drawn on the chart; the switch is kept after a restart.
+        /// Monthly bars: their range holds the target ahead of the price (on daily bars, a price at their high hid it).</summary>
         [Fact]
         public void J46_TradingCentralTarget_SettingsFromTheChartLabelKeptAfterARestart()
         {
             var install = OnDevice.NewInstall();
-            string[] openSettings = ["wait 2", "tap SparkWatchlistItem_SparkCanvasView#1", "wait 3",
-                .. DailyBars, "touch chartPanelsView \"TARGET\"", "wait 1", "tap showSettings", "wait 2"];
+            string[] openSettings = ["wait 2", "tap SparkWatchlistItem_SparkCanvasView#1", "wait 3", "tap ChartFramePeriodTextView", "tap later_button",
+                "longtap ChartFramePeriodTextView", "tap \"Chart Monthly\"", "wait 2", "touch chartPanelsView \"TARGET\"", "wait 1", "tap showSettings", "wait 2"];
             OnDevice.Run(install, [.. OnDevice.SignIn("chart46s@example.com", "chart1234"), .. openSettings, "tap view_target_settings_displayAll_switch", "wait 1", "back", "wait 1"]);
 
             var screen = OnDevice.LastScreen(OnDevice.Run(install, [.. OnDevice.SignInAgain("chart46s@example.com", "chart1234"), .. openSettings]));
