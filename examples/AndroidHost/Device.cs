@@ -39,6 +39,10 @@ namespace AndroidHost
         /// </summary>
         private List<string> _seenWhileBusy = new List<string>(), _seenBefore = new List<string>();
 
+        /// <summary>The screen a wait found its text on while the app was busy, printed for the command in place of the screen
+        /// now when the text is gone again once the app is idle (one screen a command).</summary>
+        private string _shownWhileBusy;
+
         /// <summary>When the last touch ended (uptime ms): a new touch comes later than a double tap would.</summary>
         private long _lastTouchUp = -1000;
 
@@ -188,7 +192,7 @@ namespace AndroidHost
         /// </summary>
         public bool Execute(string line)
         {
-            (_seenBefore, _seenWhileBusy) = (_seenWhileBusy, new List<string>());
+            (_seenBefore, _seenWhileBusy, _shownWhileBusy) = (_seenWhileBusy, new List<string>(), null);
             var words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0)
             {
@@ -284,7 +288,7 @@ namespace AndroidHost
                 }
             }
 
-            _output.Write(Screen());
+            _output.Write(_shownWhileBusy == null ? Screen() : "[device] shown while the app was busy:" + System.Environment.NewLine + _shownWhileBusy);
             _output.Flush();
             return true;
         }
@@ -295,7 +299,12 @@ namespace AndroidHost
             var seen = until == null ? null : _seenBefore.Find(screen => screen.Contains(until, StringComparison.Ordinal));
             if (seen != null)
             {
-                _output.Write("[device] shown while the app was busy:" + System.Environment.NewLine + seen);
+                if (!RunUntilIdle(Patience))
+                {
+                    return false;
+                }
+
+                _shownWhileBusy = Screen().Contains(until, StringComparison.Ordinal) ? null : seen;
                 return true;
             }
 
