@@ -33,10 +33,7 @@ namespace Common.Infrastructure.Server.Connection.CId.Watchlist
             _popularMarketsPerCountrySettingsSection.IsReadyChanged += OnGuiSettingsReady;
             _geoIpCountryRepository.IsReadyChanged += OnGeoIpCountryRepositoryReady;
             // Covers sources that were already ready before the handlers were attached.
-            if (_geoIpCountryRepository.IsReady) {
-                _geoIpCountry = _geoIpCountryRepository.GeoIpCountry;
-            }
-            UpdateReadyStatus();
+            OnGeoIpCountryRepositoryReady();
         }
 
         public string[] GetSymbolNames() {
