@@ -6,6 +6,7 @@ namespace Mobile.ViewModels.Navigation
 
 
         /// <summary>
+        /// Returns whether reinitialization was done.
         /// True only when the view model accepted the new parameter.
         /// </summary>
         bool ReinitializeIfPossible(INavigatableViewModel viewModel, object parameter);
