@@ -22,16 +22,16 @@ namespace Common.Domain.TrendBars.ExtrapolationBars
 
         public Int32 GetBarIndex(DateTime searchBarDate, int startBarIndex, System.DateTime startDateUtc)
         {
-            // Times outside the supported range map to fixed sentinel indexes of plus or minus
-            // 2,100,000,000.
+            // Times outside the supported range map to the fixed sentinel indexes MinBarIndex and
+            // MaxBarIndex.
             if (searchBarDate <= ExtrapolationConst.MinBarOpenTime)
             {
-                return -2100000000;
+                return ExtrapolationConst.MinBarIndex;
             }
 
             if (searchBarDate >= ExtrapolationConst.MaxBarOpenTime)
             {
-                return 2100000000;
+                return ExtrapolationConst.MaxBarIndex;
             }
 
             var diff = searchBarDate - startDateUtc;
@@ -46,13 +46,13 @@ namespace Common.Domain.TrendBars.ExtrapolationBars
             checked
             {
                 var barIndex = startBarIndex + averageBarSpan;
-                if (barIndex >= 2100000000)
+                if (barIndex >= ExtrapolationConst.MaxBarIndex)
                 {
-                    return 2100000000;
+                    return ExtrapolationConst.MaxBarIndex;
                 }
-                if (barIndex <= -2100000000)
+                if (barIndex <= ExtrapolationConst.MinBarIndex)
                 {
-                    return -2100000000;
+                    return ExtrapolationConst.MinBarIndex;
                 }
                 return (Int32) barIndex;
             }
@@ -74,13 +74,13 @@ namespace Common.Domain.TrendBars.ExtrapolationBars
             var minBarCount = (ExtrapolationConst.MinBarOpenTime - startDateUtc).Ticks/barCountBeforeStop;
             checked
             {
-                if (searchBarIndex <= -2100000000
+                if (searchBarIndex <= ExtrapolationConst.MinBarIndex
                     || searchBarIndex < minBarCount + startBarIndex)
                 {
                     return ExtrapolationConst.MinBarOpenTime;
                 }
 
-                if (searchBarIndex >= 2100000000
+                if (searchBarIndex >= ExtrapolationConst.MaxBarIndex
                     || searchBarIndex > maxBarCount + startBarIndex)
                 {
                     return ExtrapolationConst.MaxBarOpenTime;

@@ -14,7 +14,7 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.Features
 	{
 		protected override int LayoutId => 2131427588;
 
-		private DecoratedRecyclerView RecyclerView => this.FindViewById<DecoratedRecyclerView>(2131231833);
+		private DecoratedRecyclerView RecyclerView => this.FindViewById<DecoratedRecyclerView>(Resource.Id.FeatureMonitorView_RecyclerView);
 
 		protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseFragment<ILoadedFeatureMonitorViewModel>, ILoadedFeatureMonitorViewModel> bindingSet)
 		{

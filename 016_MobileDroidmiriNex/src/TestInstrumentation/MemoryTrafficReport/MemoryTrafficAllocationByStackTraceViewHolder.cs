@@ -46,18 +46,18 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.MemoryTrafficReport
         /// Each caption has its own separate count view, so a caption and its number are filled
         /// independently.
         /// </summary>
-        private TextView TitleTextView => FindViewById<TextView>(2131232164);
+        private TextView TitleTextView => FindViewById<TextView>(Resource.Id.MemoryTrafficReportTestToolAllocationByStackTraceTemplate_TitleTextView);
 
-        private TextView AllocatedTextView => FindViewById<TextView>(2131232158);
+        private TextView AllocatedTextView => FindViewById<TextView>(Resource.Id.MemoryTrafficReportTestToolAllocationByStackTraceTemplate_AllocatedTextView);
 
-        private TextView AllocatedCountTextView => FindViewById<TextView>(2131232157);
+        private TextView AllocatedCountTextView => FindViewById<TextView>(Resource.Id.MemoryTrafficReportTestToolAllocationByStackTraceTemplate_AllocatedCountTextView);
 
-        private TextView CollectedTextView => FindViewById<TextView>(2131232161);
+        private TextView CollectedTextView => FindViewById<TextView>(Resource.Id.MemoryTrafficReportTestToolAllocationByStackTraceTemplate_CollectedTextView);
 
-        private TextView CollectedCountTextView => FindViewById<TextView>(2131232160);
+        private TextView CollectedCountTextView => FindViewById<TextView>(Resource.Id.MemoryTrafficReportTestToolAllocationByStackTraceTemplate_CollectedCountTextView);
 
-        private TextView RemainingTextView => FindViewById<TextView>(2131232163);
+        private TextView RemainingTextView => FindViewById<TextView>(Resource.Id.MemoryTrafficReportTestToolAllocationByStackTraceTemplate_RemainingTextView);
 
-        private TextView RemainingCountTextView => FindViewById<TextView>(2131232162);
+        private TextView RemainingCountTextView => FindViewById<TextView>(Resource.Id.MemoryTrafficReportTestToolAllocationByStackTraceTemplate_RemainingCountTextView);
     }
 }

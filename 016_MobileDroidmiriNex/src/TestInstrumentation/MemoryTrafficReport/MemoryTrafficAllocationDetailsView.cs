@@ -20,13 +20,13 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.MemoryTrafficReport
 		/// Views are looked up on every access rather than cached, so these properties are only
 		/// usable once the layout has been inflated.
 		/// </summary>
-		private DecoratedRecyclerView RecyclerView => this.FindViewById<DecoratedRecyclerView>(2131232167);
+		private DecoratedRecyclerView RecyclerView => this.FindViewById<DecoratedRecyclerView>(Resource.Id.MemoryTrafficReportTestToolAllocationDetails_RecyclerView);
 		
-		private Button SwitchSortingOrderButton => this.FindViewById<Button>(2131232168);
+		private Button SwitchSortingOrderButton => this.FindViewById<Button>(Resource.Id.MemoryTrafficReportTestToolAllocationDetails_SwitchSortingOrderButton);
 		
-		private Button ToggleFullyCollectedEntriesButton => this.FindViewById<Button>(2131232169);
+		private Button ToggleFullyCollectedEntriesButton => this.FindViewById<Button>(Resource.Id.MemoryTrafficReportTestToolAllocationDetails_ToggleFullyCollectedEntriesButton);
 		
-		private Button CopyToClipboardButton => this.FindViewById<Button>(2131232166);
+		private Button CopyToClipboardButton => this.FindViewById<Button>(Resource.Id.MemoryTrafficReportTestToolAllocationDetails_CopyToClipboardButton);
 
 		protected override int LayoutId => 2131427672;
 		

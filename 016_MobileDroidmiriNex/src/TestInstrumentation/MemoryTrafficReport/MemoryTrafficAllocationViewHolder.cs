@@ -20,21 +20,21 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.MemoryTrafficReport
 		{
 		}
 		
-		private TextView TitleTextView => this.FindViewById<TextView>(2131232177);
+		private TextView TitleTextView => this.FindViewById<TextView>(Resource.Id.MemoryTrafficReportTestToolAllocationTemplate_TitleTextView);
 
-		private TextView AllocatedTextView => this.FindViewById<TextView>(2131232171);
+		private TextView AllocatedTextView => this.FindViewById<TextView>(Resource.Id.MemoryTrafficReportTestToolAllocationTemplate_AllocatedTextView);
 
-		private TextView AllocatedCountTextView => this.FindViewById<TextView>(2131232170);
+		private TextView AllocatedCountTextView => this.FindViewById<TextView>(Resource.Id.MemoryTrafficReportTestToolAllocationTemplate_AllocatedCountTextView);
 
-		private TextView CollectedTextView => this.FindViewById<TextView>(2131232173);
+		private TextView CollectedTextView => this.FindViewById<TextView>(Resource.Id.MemoryTrafficReportTestToolAllocationTemplate_CollectedTextView);
 
-		private TextView CollectedCountTextView => this.FindViewById<TextView>(2131232172);
+		private TextView CollectedCountTextView => this.FindViewById<TextView>(Resource.Id.MemoryTrafficReportTestToolAllocationTemplate_CollectedCountTextView);
 
-		private TextView RemainingTextView => this.FindViewById<TextView>(2131232176);
+		private TextView RemainingTextView => this.FindViewById<TextView>(Resource.Id.MemoryTrafficReportTestToolAllocationTemplate_RemainingTextView);
 
-		private TextView RemainingCountTextView => this.FindViewById<TextView>(2131232175);
+		private TextView RemainingCountTextView => this.FindViewById<TextView>(Resource.Id.MemoryTrafficReportTestToolAllocationTemplate_RemainingCountTextView);
 
-		private Button ShowDetailsButton => this.FindViewById<Button>(2131232174);
+		private Button ShowDetailsButton => this.FindViewById<Button>(Resource.Id.MemoryTrafficReportTestToolAllocationTemplate_DetailsButton);
 
 		/// <summary>
 		/// Only the count views and the title are bound; the label views next to them get fixed

@@ -19,25 +19,25 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.Startup
         /// <summary>
         /// Each view property calls FindViewById on every access; nothing is cached in a field.
         /// </summary>
-        private TextView KindTitleTextView => FindViewById<TextView>(2131232700);
+        private TextView KindTitleTextView => FindViewById<TextView>(Resource.Id.StartupPerformanceTestToolPerformanceMeasureTemplate_KindTitleTextView);
 
-        private TextView KindValueTextView => FindViewById<TextView>(2131232701);
+        private TextView KindValueTextView => FindViewById<TextView>(Resource.Id.StartupPerformanceTestToolPerformanceMeasureTemplate_KindValueTextView);
 
-        private TextView LevelTitleTextView => FindViewById<TextView>(2131232702);
+        private TextView LevelTitleTextView => FindViewById<TextView>(Resource.Id.StartupPerformanceTestToolPerformanceMeasureTemplate_LevelTitleTextView);
 
-        private TextView LevelValueTextView => FindViewById<TextView>(2131232703);
+        private TextView LevelValueTextView => FindViewById<TextView>(Resource.Id.StartupPerformanceTestToolPerformanceMeasureTemplate_LevelValueTextView);
 
-        private TextView TitleTextView => FindViewById<TextView>(2131232706);
+        private TextView TitleTextView => FindViewById<TextView>(Resource.Id.StartupPerformanceTestToolPerformanceMeasureTemplate_TitleTextView);
 
-        private TextView ElapsedTimeTitleTextView => FindViewById<TextView>(2131232698);
+        private TextView ElapsedTimeTitleTextView => FindViewById<TextView>(Resource.Id.StartupPerformanceTestToolPerformanceMeasureTemplate_ElapsedTimeTitleTextView);
 
-        private TextView ElapsedTimeValueTextView => FindViewById<TextView>(2131232699);
+        private TextView ElapsedTimeValueTextView => FindViewById<TextView>(Resource.Id.StartupPerformanceTestToolPerformanceMeasureTemplate_ElapsedTimeValueTextView);
 
-        private TextView ThreadTitleTextView => FindViewById<TextView>(2131232704);
+        private TextView ThreadTitleTextView => FindViewById<TextView>(Resource.Id.StartupPerformanceTestToolPerformanceMeasureTemplate_ThreadTitleTextView);
 
-        private TextView ThreadValueTextView => FindViewById<TextView>(2131232705);
+        private TextView ThreadValueTextView => FindViewById<TextView>(Resource.Id.StartupPerformanceTestToolPerformanceMeasureTemplate_ThreadValueTextView);
 
-        private Button ShowDetailsButton => FindViewById<Button>(2131232697);
+        private Button ShowDetailsButton => FindViewById<Button>(Resource.Id.StartupPerformanceTestToolPerformanceMeasureTemplate_DetailsButton);
 
         /// <summary>
         /// The base bindings are created first, then this row's own text and click bindings are

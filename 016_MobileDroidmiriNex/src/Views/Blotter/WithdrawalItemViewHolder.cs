@@ -23,7 +23,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter
         /// Raw resource id of the stub to inflate; it is not tied to a Resource.Id name, so it must
         /// be kept in step with the generated resources by hand.
         /// </summary>
-        protected override int ViewStubResourceId { get; } = 2131231193;
+        protected override int ViewStubResourceId { get; } = Resource.Id.BlotterWithdrawalCardView_ViewStub;
 
         public WithdrawalItemViewHolder(View view, IMvxAndroidBindingContext context)
             : base(view, context)

@@ -45,6 +45,6 @@ namespace Mobile.Droid.miriNex.Views.Controls
                     .ByCombining(CopyingStatusToMenuTitleColorCombiner.Instance, x => x.CopyingStatus, x => x.IsCollateralOver);
         }
 
-        private TextView HeaderTextView => Content.FindViewById<TextView>(2131230731);
+        private TextView HeaderTextView => Content.FindViewById<TextView>(Resource.Id.ActionMenuHeaderHolder_HeaderTextView);
     }
 }

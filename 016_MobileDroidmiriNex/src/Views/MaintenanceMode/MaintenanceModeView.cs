@@ -12,15 +12,15 @@ namespace Mobile.Droid.miriNex.Views.MaintenanceMode
 	{
 		protected override bool IsActionBarVisible => false;
 
-		private TextView TitleTextView => FindViewById<TextView> (2131232084);
-		private TextView HoursTextView => FindViewById<TextView> (2131232072);
-		private TextView HoursCaptionTextView => FindViewById<TextView>(2131232074);
-		private TextView MinutesTextView => FindViewById<TextView> (2131232077);
-		private TextView MinutesCaptionTextView => FindViewById<TextView>(2131232079);
-		private TextView SecondsTextView => FindViewById<TextView> (2131232080);
-		private TextView SecondsCaptionTextView => FindViewById<TextView>(2131232082);
-		private TextView MaintenanceMessageTextView => FindViewById<TextView> (2131232076);
-		private TextView ThanksMessageTextView => FindViewById<TextView> (2131232083);
+		private TextView TitleTextView => FindViewById<TextView> (Resource.Id.MaintenanceModeView_Title);
+		private TextView HoursTextView => FindViewById<TextView> (Resource.Id.MaintenanceModeView_Hours);
+		private TextView HoursCaptionTextView => FindViewById<TextView>(Resource.Id.MaintenanceModeView_HoursCaption);
+		private TextView MinutesTextView => FindViewById<TextView> (Resource.Id.MaintenanceModeView_Minutes);
+		private TextView MinutesCaptionTextView => FindViewById<TextView>(Resource.Id.MaintenanceModeView_MinutesCaption);
+		private TextView SecondsTextView => FindViewById<TextView> (Resource.Id.MaintenanceModeView_Seconds);
+		private TextView SecondsCaptionTextView => FindViewById<TextView>(Resource.Id.MaintenanceModeView_SecondsCaption);
+		private TextView MaintenanceMessageTextView => FindViewById<TextView> (Resource.Id.MaintenanceModeView_MaintenanceMessage);
+		private TextView ThanksMessageTextView => FindViewById<TextView> (Resource.Id.MaintenanceModeView_ThanksMessage);
 
 		protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseFragment<MaintenanceModeViewModel>, MaintenanceModeViewModel> bindingSet)
 		{

@@ -25,10 +25,10 @@ namespace Mobile.Droid.miriNex.Views.Settings
         {
 	        base.CreateBindings(view, bindingSet);
 
-	        var nameTextView = view.FindViewById<TextView>(2131230807);
+	        var nameTextView = view.FindViewById<TextView>(Resource.Id.AssetClassOptionSpinnerTitleTextView);
 	        bindingSet.BindText(nameTextView, vm => vm.Name);
 
-	        var spinner = view.FindViewById<BindableSpinner>(2131230806);
+	        var spinner = view.FindViewById<BindableSpinner>(Resource.Id.AssetClassOptionSpinner);
 	        // The picker items go through the lot-units localization converter, so they are shown
 	        // as localized text rather than raw option values.
 	        spinner.Adapter.SetPlainTextItemView(LotsUnitsLocalizationConverter.Instance);

@@ -13,7 +13,7 @@ namespace Mobile.Droid.miriNex.Views.Settings
         {
 	        base.CreateBindings(view, bindingSet);
 
-	        var assetsListView = view.FindViewById<Controls.RecyclerView.DecoratedRecyclerView>(2131230808);
+	        var assetsListView = view.FindViewById<Controls.RecyclerView.DecoratedRecyclerView>(Resource.Id.AssetsList);
 	        // Each row gets its own view holder, which binds that row's asset-class view model.
 	        assetsListView.SetViewHolderCreator((itemView, context) => new AssetClassSettingsRecyclerViewHolder(itemView, context));
 

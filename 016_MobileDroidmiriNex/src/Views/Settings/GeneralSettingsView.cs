@@ -32,7 +32,7 @@ namespace Mobile.Droid.miriNex.Views.Settings
     {
       base.CreateBindings(view, bindingSet);
 
-      var timezonesSpinner = view.FindViewById<BindableSpinner>(2131231939);
+      var timezonesSpinner = view.FindViewById<BindableSpinner>(Resource.Id.GeneralSettingsView_TimezoneSpinner);
 
       // Items are rendered through UtcTimeOffsetConverter, so the spinner shows a converted text
       // for each offset rather than the raw value.
@@ -43,30 +43,30 @@ namespace Mobile.Droid.miriNex.Views.Settings
       bindingSet.BindItemsSource(timezonesSpinner, vm => vm.TimezoneOffsets);
       bindingSet.BindSelectedItem(timezonesSpinner, vm => vm.TimezoneOffset);
 
-      var userTimeTextView = view.FindViewById<TextView>(2131231942);
+      var userTimeTextView = view.FindViewById<TextView>(Resource.Id.GeneralSettingsView_UserTimeTextView);
 
       // The format string is passed as the converter parameter; a user time is shown as hours,
       // minutes, then day.month.year.
       bindingSet.BindText(userTimeTextView, vm => vm.UserTime, StringFormatConverter.Instance, "{0:HH:mm dd.MM.yyyy}");
 
-      var languagesSpinner = view.FindViewById<BindableSpinner>(2131231933);
+      var languagesSpinner = view.FindViewById<BindableSpinner>(Resource.Id.GeneralSettingsView_LanguageSpinner);
 
       languagesSpinner.Adapter.SetPlainTextItemView<LanguageViewModel>(language => language.DisplayName);
 
       bindingSet.BindItemsSource(languagesSpinner, vm => vm.Languages);
       bindingSet.BindSelectedItem(languagesSpinner, vm => vm.SelectedLanguage);
 
-      var showStatusPanelSwitch = view.FindViewById<SwitchCompat>(2131231937);
+      var showStatusPanelSwitch = view.FindViewById<SwitchCompat>(Resource.Id.GeneralSettingsView_StatusPanelSwitch);
 
       // Two-way, so toggling the switch writes back to ShowStatusPanel as well as reflecting it.
       bindingSet
         .BindChecked(showStatusPanelSwitch, vm => vm.ShowStatusPanel, MvxBindingMode.TwoWay);
 
-      var versionInfoTextView = view.FindViewById<TextView>(2131231943);
+      var versionInfoTextView = view.FindViewById<TextView>(Resource.Id.GeneralSettingsView_VersionTextView);
 
       bindingSet.BindText(versionInfoTextView, vm => vm.Version);
 
-      var sparkChartPeriodSpinner = view.FindViewById<BindableSpinner>(2131231935);
+      var sparkChartPeriodSpinner = view.FindViewById<BindableSpinner>(Resource.Id.GeneralSettingsView_SparkChartPeriodSpinner);
 
       // Each spark chart option is listed by its Title; the selection binds to the option wrapper,
       // not the bare SparkChartPeriod.
@@ -84,11 +84,11 @@ namespace Mobile.Droid.miriNex.Views.Settings
     {
       base.Localize(view);
 
-      view.FindViewById<TextView>(2131231934).Text = MobileStrings.Language;
-      view.FindViewById<TextView>(2131231941).Text = MobileStrings.Settings_TimezoneOffset;
-      view.FindViewById<TextView>(2131231938).Text = MobileStrings.Settings_ShowStatusPanel;
-      view.FindViewById<TextView>(2131231944).Text = MobileStrings.Settings_Version;
-      view.FindViewById<TextView>(2131231936).Text = MobileStrings.Settings_TimeframeForSparkCharts;
+      view.FindViewById<TextView>(Resource.Id.GeneralSettingsView_LanguageSpinnerTitleTextView).Text = MobileStrings.Language;
+      view.FindViewById<TextView>(Resource.Id.GeneralSettingsView_TimezoneSpinnerTitleTextView).Text = MobileStrings.Settings_TimezoneOffset;
+      view.FindViewById<TextView>(Resource.Id.GeneralSettingsView_StatusPanelTitleTextView).Text = MobileStrings.Settings_ShowStatusPanel;
+      view.FindViewById<TextView>(Resource.Id.GeneralSettingsView_VersionTitleTextView).Text = MobileStrings.Settings_Version;
+      view.FindViewById<TextView>(Resource.Id.GeneralSettingsView_SparkChartPeriodTextView).Text = MobileStrings.Settings_TimeframeForSparkCharts;
     }
   }
 }

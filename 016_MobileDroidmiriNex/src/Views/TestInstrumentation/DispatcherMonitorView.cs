@@ -37,8 +37,8 @@ namespace Mobile.Droid.miriNex.Views.TestInstrumentation
         /// <summary>
         /// Each access performs a fresh lookup in the inflated layout; nothing is cached.
         /// </summary>
-        private QueueSizeView QueueSizeView => FindViewById<QueueSizeView>(2131231707);
-        private TextView TitleTextView => FindViewById<TextView>(2131231708);
-        private TextView LoadingTextView => FindViewById<TextView>(2131231706);
+        private QueueSizeView QueueSizeView => FindViewById<QueueSizeView>(Resource.Id.DispatcherMonitorView_QueueSizeView);
+        private TextView TitleTextView => FindViewById<TextView>(Resource.Id.DispatcherMonitorView_TitleTextView);
+        private TextView LoadingTextView => FindViewById<TextView>(Resource.Id.DispatcherMonitorView_LoadingTextView);
     }
 }

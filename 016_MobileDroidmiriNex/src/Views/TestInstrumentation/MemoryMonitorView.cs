@@ -83,17 +83,17 @@ namespace Mobile.Droid.miriNex.Views.TestInstrumentation
             bindingSet.BindText(CollectedCountTextView, vm => vm.CollectedCount, ValueToFormattedStringOrDashConverter.Instance, "Collected({0})");
         }
 
-        private TextView CustomValueTextView => FindViewById<TextView>(2131232147);
-        private TextView ManagedMemoryTextView => FindViewById<TextView>(2131232149);
-        private TextView AllocatedCountTextView => FindViewById<TextView>(2131232145);
-        private TextView CollectedCountTextView => FindViewById<TextView>(2131232146);
-        private TextView MemoryTrackingObjectsCountTextView => FindViewById<TextView>(2131232151);
-        private TextView RecordingWarningTextView => FindViewById<TextView>(2131232152);
-        private MemoryMonitorChartCanvasView MemoryMonitorChartCanvasView => FindViewById<MemoryMonitorChartCanvasView>(2131232150);
-        private Button ResetTrafficButton => FindViewById<Button>(2131232155);
-        private Button GCCollectButton => FindViewById<Button>(2131232148);
-        private Button ReportButton => FindViewById<Button>(2131232154);
-        private ImageButton ToggleRecordingImageButton => FindViewById<ImageButton>(2131232156);
-        private Button Remove10TicksFromMemoryTrackingObjectsDataButton => FindViewById<Button>(2131232153);
+        private TextView CustomValueTextView => FindViewById<TextView>(Resource.Id.MemoryMonitorView_CustomValueTextView);
+        private TextView ManagedMemoryTextView => FindViewById<TextView>(Resource.Id.MemoryMonitorView_ManagedMemoryTextView);
+        private TextView AllocatedCountTextView => FindViewById<TextView>(Resource.Id.MemoryMonitorView_AllocatedCountTextView);
+        private TextView CollectedCountTextView => FindViewById<TextView>(Resource.Id.MemoryMonitorView_CollectedCountTextView);
+        private TextView MemoryTrackingObjectsCountTextView => FindViewById<TextView>(Resource.Id.MemoryMonitorView_MemoryTrackingObjectsCountTextView);
+        private TextView RecordingWarningTextView => FindViewById<TextView>(Resource.Id.MemoryMonitorView_RecordingWarningTextView);
+        private MemoryMonitorChartCanvasView MemoryMonitorChartCanvasView => FindViewById<MemoryMonitorChartCanvasView>(Resource.Id.MemoryMonitorView_MemoryMonitorChartCanvasView);
+        private Button ResetTrafficButton => FindViewById<Button>(Resource.Id.MemoryMonitorView_ResetMemoryTrafficButton);
+        private Button GCCollectButton => FindViewById<Button>(Resource.Id.MemoryMonitorView_GCCollectButton);
+        private Button ReportButton => FindViewById<Button>(Resource.Id.MemoryMonitorView_ReportButton);
+        private ImageButton ToggleRecordingImageButton => FindViewById<ImageButton>(Resource.Id.MemoryMonitorView_ToggleRecordingImageButton);
+        private Button Remove10TicksFromMemoryTrackingObjectsDataButton => FindViewById<Button>(Resource.Id.MemoryMonitorView_Remove10TicksFromMemoryTrackingObjectsDataButton);
     }
 }

@@ -15,13 +15,13 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.MemoryTrafficReport.Tabs
 	/// </summary>
 	public class MemoryTrafficReportTestToolAllocationsTabView : TabFragment<IMemoryTrafficReportTestToolAllocationsTabViewModel>
 	{
-		private DecoratedRecyclerView RecyclerView => this.FindViewById<DecoratedRecyclerView>(2131232180);
+		private DecoratedRecyclerView RecyclerView => this.FindViewById<DecoratedRecyclerView>(Resource.Id.MemoryTrafficReportTestToolAllocationsTab_RecyclerView);
 		
-		private Button SwitchSortingOrderButton => this.FindViewById<Button>(2131232181);
+		private Button SwitchSortingOrderButton => this.FindViewById<Button>(Resource.Id.MemoryTrafficReportTestToolAllocationsTab_SwitchSortingOrderButton);
 		
-		private Button ToggleFullyCollectedEntriesButton => this.FindViewById<Button>(2131232182);
+		private Button ToggleFullyCollectedEntriesButton => this.FindViewById<Button>(Resource.Id.MemoryTrafficReportTestToolAllocationsTab_ToggleFullyCollectedEntriesButton);
 		
-		private Button CopyToClipboardButton => this.FindViewById<Button>(2131232179);
+		private Button CopyToClipboardButton => this.FindViewById<Button>(Resource.Id.MemoryTrafficReportTestToolAllocationsTab_CopyToClipboardButton);
 
 		protected override int LayoutId => 2131427674;
 		

@@ -27,6 +27,6 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.Startup.Tabs
             bindingSet.BindItemsSource<BaseFragment<IStartupPerformanceTestToolBootstrapEventsTabViewModel>, IStartupPerformanceTestToolBootstrapEventsTabViewModel, DecoratedRecyclerView>(RecyclerView, vm => vm.ContainerMeasures);
         }
 
-        private DecoratedRecyclerView RecyclerView => FindViewById<DecoratedRecyclerView>(2131232707);
+        private DecoratedRecyclerView RecyclerView => FindViewById<DecoratedRecyclerView>(Resource.Id.StartupPerformanceTestToolsContainerEventsTab_RecyclerView);
     }
 }

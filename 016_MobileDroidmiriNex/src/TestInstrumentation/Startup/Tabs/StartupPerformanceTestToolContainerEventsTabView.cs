@@ -28,6 +28,6 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.Startup.Tabs
         /// <summary>
         /// The list id must exist in the layout above, or the lookup finds no view.
         /// </summary>
-        private DecoratedRecyclerView RecyclerView => FindViewById<DecoratedRecyclerView>(2131232707);
+        private DecoratedRecyclerView RecyclerView => FindViewById<DecoratedRecyclerView>(Resource.Id.StartupPerformanceTestToolsContainerEventsTab_RecyclerView);
     }
 }

@@ -28,6 +28,6 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.Startup.Tabs
         /// This id has to match the list inside the critical layout and is not the id the other
         /// tabs use.
         /// </summary>
-        private DecoratedRecyclerView RecyclerView => FindViewById<DecoratedRecyclerView>(2131232708);
+        private DecoratedRecyclerView RecyclerView => FindViewById<DecoratedRecyclerView>(Resource.Id.StartupPerformanceTestToolsCriticalEventsTab_RecyclerView);
     }
 }

@@ -11,9 +11,9 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.Startup.Tabs
     /// </summary>
     public class StartupPerformanceTestToolFullLogTabView : TabFragment<IStartupPerformanceTestToolFullLogTabViewModel>
     {
-        private TextView FullLogContentView => FindViewById<TextView>(2131232676);
+        private TextView FullLogContentView => FindViewById<TextView>(Resource.Id.StartupPerformanceTestToolFullLogTabView_FullLogContentTextView);
 
-        private Button CopyToClipboardButton => FindViewById<Button>(2131232677);
+        private Button CopyToClipboardButton => FindViewById<Button>(Resource.Id.StartupPerformanceTestToolFullLogTabView_FullLogCopyToClipboardButton);
 
         protected override int LayoutId => 2131427839;
 

@@ -26,6 +26,6 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.Startup.Tabs
         /// <summary>
         /// Same list id as the bootstrap, container and UI tabs because they share one layout.
         /// </summary>
-        private DecoratedRecyclerView RecyclerView => FindViewById<DecoratedRecyclerView>(2131232707);
+        private DecoratedRecyclerView RecyclerView => FindViewById<DecoratedRecyclerView>(Resource.Id.StartupPerformanceTestToolsContainerEventsTab_RecyclerView);
     }
 }

@@ -26,6 +26,6 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.Startup.Tabs
         /// <summary>
         /// Same list id as the other tabs that use this layout.
         /// </summary>
-        private DecoratedRecyclerView RecyclerView => FindViewById<DecoratedRecyclerView>(2131232707);
+        private DecoratedRecyclerView RecyclerView => FindViewById<DecoratedRecyclerView>(Resource.Id.StartupPerformanceTestToolsContainerEventsTab_RecyclerView);
     }
 }

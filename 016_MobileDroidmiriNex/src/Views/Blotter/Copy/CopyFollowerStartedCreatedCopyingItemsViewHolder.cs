@@ -23,7 +23,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Copy
         /// Layout resource inflated into the stub; it must match the layout that holds every id
         /// looked up below.
         /// </summary>
-        protected override int ViewStubResourceId { get; } = 2131231505;
+        protected override int ViewStubResourceId { get; } = Resource.Id.CopyFollowerStartedCreatedCopyingCardView_ViewStub;
         
         public CopyFollowerStartedCreatedCopyingItemsViewHolder(View view, IMvxAndroidBindingContext context) : base(view, context)
         {
@@ -95,25 +95,25 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Copy
         /// Each property looks its view up on every access and caches nothing; ids must exist in
         /// the inflated layout, or the property returns null.
         /// </summary>
-        private ImageView IconView => FindViewById<ImageView>(2131231502);
-        private TextView TitleTextView => FindViewById<TextView>(2131231504); 
-        private TextView TimeTextView => FindViewById<TextView>(2131231503);
+        private ImageView IconView => FindViewById<ImageView>(Resource.Id.CopyFollowerStartedCreatedCopyingCardView_IconView);
+        private TextView TitleTextView => FindViewById<TextView>(Resource.Id.CopyFollowerStartedCreatedCopyingCardView_TitleTextView); 
+        private TextView TimeTextView => FindViewById<TextView>(Resource.Id.CopyFollowerStartedCreatedCopyingCardView_TimeTextView);
         /// <summary>
         /// The ROI ids are the same in both feed rows, which suggests a shared ROI layout; the
         /// other ids are specific to this row.
         /// </summary>
-        private TextView RoiTextView => FindTextViewById(2131231016);
-        private TextView RoiValueTextView => FindTextViewById(2131231017);
-        private RoiChartCanvasView BlotterRoiChartCanvasView => FindViewById<RoiChartCanvasView>(2131231015);
-        private TextView InvestorTextView => FindTextViewById(2131231473);
-        private TextView InvestorValueView => FindTextViewById(2131231474);
-        private TextView EnvironmentTextView => FindTextViewById(2131231480);
-        private TextView EnvironmentValueTextView => FindTextViewById(2131231481);
-        private TextView InvestmentAmountTextView => FindTextViewById(2131231483);
-        private TextView InvestmentAmountValueTextView => FindTextViewById(2131231484);
-        private TextView TotalLiveInvestedFundsTextView => FindTextViewById(2131231475);
-        private TextView TotalLiveInvestedFundsValueTextView => FindTextViewById(2131231476);
-        private Button NavigateToStrategyButton => FindViewById<Button>(2131231477);
+        private TextView RoiTextView => FindTextViewById(Resource.Id.BlotterCopyRoiChartLayout_RoiTextView);
+        private TextView RoiValueTextView => FindTextViewById(Resource.Id.BlotterCopyRoiChartLayout_RoiValueTextView);
+        private RoiChartCanvasView BlotterRoiChartCanvasView => FindViewById<RoiChartCanvasView>(Resource.Id.BlotterCopyRoiChartLayout_ChartView);
+        private TextView InvestorTextView => FindTextViewById(Resource.Id.CopyChartFourLinesCtaDeferView_FirstLineTextView);
+        private TextView InvestorValueView => FindTextViewById(Resource.Id.CopyChartFourLinesCtaDeferView_FirstLineValueTextView);
+        private TextView EnvironmentTextView => FindTextViewById(Resource.Id.CopyChartFourLinesCtaDeferView_SecondLineTextView);
+        private TextView EnvironmentValueTextView => FindTextViewById(Resource.Id.CopyChartFourLinesCtaDeferView_SecondLineValueTextView);
+        private TextView InvestmentAmountTextView => FindTextViewById(Resource.Id.CopyChartFourLinesCtaDeferView_ThirdLineTextView);
+        private TextView InvestmentAmountValueTextView => FindTextViewById(Resource.Id.CopyChartFourLinesCtaDeferView_ThirdLineValueTextView);
+        private TextView TotalLiveInvestedFundsTextView => FindTextViewById(Resource.Id.CopyChartFourLinesCtaDeferView_FourthLineTextView);
+        private TextView TotalLiveInvestedFundsValueTextView => FindTextViewById(Resource.Id.CopyChartFourLinesCtaDeferView_FourthLineValueTextView);
+        private Button NavigateToStrategyButton => FindViewById<Button>(Resource.Id.CopyChartFourLinesCtaDeferView_NavigateToStrategyButton);
         
         private TextView FindTextViewById(int id)
         {

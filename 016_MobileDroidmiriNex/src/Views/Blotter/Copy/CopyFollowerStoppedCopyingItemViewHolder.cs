@@ -22,7 +22,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Copy
         /// <summary>
         /// Stub layout for this row; every id below must be present in it.
         /// </summary>
-        protected override int ViewStubResourceId { get; } = 2131231509;
+        protected override int ViewStubResourceId { get; } = Resource.Id.CopyFollowerStoppedCopyingCardView_ViewStub;
         
         public CopyFollowerStoppedCopyingItemViewHolder(View view, IMvxAndroidBindingContext context) : base(view, context)
         {
@@ -87,22 +87,22 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Copy
         /// These properties do a fresh lookup on each access and return null if the id is missing
         /// from the inflated layout.
         /// </summary>
-        private ImageView IconView => FindViewById<ImageView>(2131231506);
-        private TextView TitleTextView => FindViewById<TextView>(2131231508); 
-        private TextView TimeTextView => FindViewById<TextView>(2131231507);
+        private ImageView IconView => FindViewById<ImageView>(Resource.Id.CopyFollowerStoppedCopyingCardView_IconView);
+        private TextView TitleTextView => FindViewById<TextView>(Resource.Id.CopyFollowerStoppedCopyingCardView_TitleTextView); 
+        private TextView TimeTextView => FindViewById<TextView>(Resource.Id.CopyFollowerStoppedCopyingCardView_TimeTextView);
         /// <summary>
         /// These ROI ids are shared with the started-copying row.
         /// </summary>
-        private TextView RoiTextView => FindTextViewById(2131231016);
-        private TextView RoiValueTextView => FindTextViewById(2131231017);
-        private RoiChartCanvasView BlotterRoiChartCanvasView => FindViewById<RoiChartCanvasView>(2131231015);
-        private TextView InvestorTextView => FindTextViewById(2131231512);
-        private TextView InvestorValueView => FindTextViewById(2131231513);
-        private TextView EnvironmentTextView => FindTextViewById(2131231510);
-        private TextView EnvironmentValueTextView => FindTextViewById(2131231511);
-        private TextView TotalLiveInvestedFundsTextView => FindTextViewById(2131231515);
-        private TextView TotalLiveInvestedFundsValueTextView => FindTextViewById(2131231516);
-        private Button NavigateToStrategyButton => FindViewById<Button>(2131231514);
+        private TextView RoiTextView => FindTextViewById(Resource.Id.BlotterCopyRoiChartLayout_RoiTextView);
+        private TextView RoiValueTextView => FindTextViewById(Resource.Id.BlotterCopyRoiChartLayout_RoiValueTextView);
+        private RoiChartCanvasView BlotterRoiChartCanvasView => FindViewById<RoiChartCanvasView>(Resource.Id.BlotterCopyRoiChartLayout_ChartView);
+        private TextView InvestorTextView => FindTextViewById(Resource.Id.CopyFollowerStoppedCopyingDeferView_InvestorTextView);
+        private TextView InvestorValueView => FindTextViewById(Resource.Id.CopyFollowerStoppedCopyingDeferView_InvestorValueView);
+        private TextView EnvironmentTextView => FindTextViewById(Resource.Id.CopyFollowerStoppedCopyingDeferView_EnvironmentTextView);
+        private TextView EnvironmentValueTextView => FindTextViewById(Resource.Id.CopyFollowerStoppedCopyingDeferView_EnvironmentValueTextView);
+        private TextView TotalLiveInvestedFundsTextView => FindTextViewById(Resource.Id.CopyFollowerStoppedCopyingDeferView_TotalLiveInvestedFundsTextView);
+        private TextView TotalLiveInvestedFundsValueTextView => FindTextViewById(Resource.Id.CopyFollowerStoppedCopyingDeferView_TotalLiveInvestedFundsValueTextView);
+        private Button NavigateToStrategyButton => FindViewById<Button>(Resource.Id.CopyFollowerStoppedCopyingDeferView_NavigateToStrategyButton);
         
         private TextView FindTextViewById(int id)
         {

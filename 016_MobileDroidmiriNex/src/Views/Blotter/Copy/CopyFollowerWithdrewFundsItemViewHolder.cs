@@ -28,7 +28,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Copy
 		/// Layout id handed to the base class for the stub. It must be the layout that contains
 		/// every id looked up below.
 		/// </summary>
-		protected override int ViewStubResourceId { get; } = 2131231520;
+		protected override int ViewStubResourceId { get; } = Resource.Id.CopyFollowerWithdrewFundsCardView_ViewStub;
 
 		/// <summary>
 		/// Writes title and time straight from the view model without going through bindings. The
@@ -95,39 +95,39 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Copy
 		/// Each accessor below calls FindViewById every time it is read, so nothing is cached
 		/// between reads. The ids must match the inflated row or stub layout.
 		/// </summary>
-		private ImageView IconView => FindViewById<ImageView>(2131231517);
+		private ImageView IconView => FindViewById<ImageView>(Resource.Id.CopyFollowerWithdrewFundsCardView_IconView);
 
-		private TextView TitleTextView => FindTextViewById(2131231519);
+		private TextView TitleTextView => FindTextViewById(Resource.Id.CopyFollowerWithdrewFundsCardView_TitleTextView);
 
-		private TextView TimeTextView => FindTextViewById(2131231518);
+		private TextView TimeTextView => FindTextViewById(Resource.Id.CopyFollowerWithdrewFundsCardView_TimeTextView);
 
 		/// <summary>
 		/// The ROI label, value and chart ids are the same in both copy row holders, so the two
 		/// stub layouts share these views.
 		/// </summary>
-		private TextView RoiTextView => FindTextViewById(2131231016);
+		private TextView RoiTextView => FindTextViewById(Resource.Id.BlotterCopyRoiChartLayout_RoiTextView);
 
-		private TextView RoiValueTextView => FindTextViewById(2131231017);
+		private TextView RoiValueTextView => FindTextViewById(Resource.Id.BlotterCopyRoiChartLayout_RoiValueTextView);
 
-		private RoiChartCanvasView BlotterRoiChartCanvasView => FindViewById<RoiChartCanvasView>(2131231015);
+		private RoiChartCanvasView BlotterRoiChartCanvasView => FindViewById<RoiChartCanvasView>(Resource.Id.BlotterCopyRoiChartLayout_ChartView);
 
-		private TextView InvestorTextView => FindTextViewById(2131231473);
+		private TextView InvestorTextView => FindTextViewById(Resource.Id.CopyChartFourLinesCtaDeferView_FirstLineTextView);
 
-		private TextView InvestorValueView => FindTextViewById(2131231474);
+		private TextView InvestorValueView => FindTextViewById(Resource.Id.CopyChartFourLinesCtaDeferView_FirstLineValueTextView);
 
-		private TextView EnvironmentTextView => FindTextViewById(2131231480);
+		private TextView EnvironmentTextView => FindTextViewById(Resource.Id.CopyChartFourLinesCtaDeferView_SecondLineTextView);
 
-		private TextView EnvironmentValueTextView => FindTextViewById(2131231481);
+		private TextView EnvironmentValueTextView => FindTextViewById(Resource.Id.CopyChartFourLinesCtaDeferView_SecondLineValueTextView);
 
-		private TextView WithdrawalAmountTextView => FindTextViewById(2131231483);
+		private TextView WithdrawalAmountTextView => FindTextViewById(Resource.Id.CopyChartFourLinesCtaDeferView_ThirdLineTextView);
 
-		private TextView WithdrawalAmountValueTextView => FindTextViewById(2131231484);
+		private TextView WithdrawalAmountValueTextView => FindTextViewById(Resource.Id.CopyChartFourLinesCtaDeferView_ThirdLineValueTextView);
 
-		private TextView TotalLiveInvestedFundsTextView => FindTextViewById(2131231475);
+		private TextView TotalLiveInvestedFundsTextView => FindTextViewById(Resource.Id.CopyChartFourLinesCtaDeferView_FourthLineTextView);
 
-		private TextView TotalLiveInvestedFundsValueTextView => FindTextViewById(2131231476);
+		private TextView TotalLiveInvestedFundsValueTextView => FindTextViewById(Resource.Id.CopyChartFourLinesCtaDeferView_FourthLineValueTextView);
 
-		private Button NavigateToStrategyButton => FindViewById<Button>(2131231477);
+		private Button NavigateToStrategyButton => FindViewById<Button>(Resource.Id.CopyChartFourLinesCtaDeferView_NavigateToStrategyButton);
 
 		private TextView FindTextViewById(int id) => FindViewById<TextView>(id);
 	}

@@ -18,7 +18,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Copy
 	/// </summary>
 	public class CopyFollowingStrategyProviderItemViewHolder : RecyclerViewHolderWithViewStub<ICopyFollowingViewModel>
 	{
-		protected override int ViewStubResourceId { get; } = 2131231530;
+		protected override int ViewStubResourceId { get; } = Resource.Id.CopyInvestmentCardView_ViewStub;
 
 		public CopyFollowingStrategyProviderItemViewHolder(View view, IMvxAndroidBindingContext context)
 			: base(view, context)
@@ -92,31 +92,31 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Copy
 		/// Header ids for this row type. The ROI and chart ids below are shared with the withdrawal
 		/// row.
 		/// </summary>
-		private ImageView IconView => FindViewById<ImageView>(2131231527);
+		private ImageView IconView => FindViewById<ImageView>(Resource.Id.CopyInvestmentCardView_IconView);
 
-		private TextView TitleTextView => FindViewById<TextView>(2131231529);
+		private TextView TitleTextView => FindViewById<TextView>(Resource.Id.CopyInvestmentCardView_TitleTextView);
 
-		private TextView TimeTextView => FindViewById<TextView>(2131231528);
+		private TextView TimeTextView => FindViewById<TextView>(Resource.Id.CopyInvestmentCardView_TimeTextView);
 
-		private TextView RoiTextView => FindTextViewById(2131231016);
+		private TextView RoiTextView => FindTextViewById(Resource.Id.BlotterCopyRoiChartLayout_RoiTextView);
 
-		private TextView RoiValueTextView => FindTextViewById(2131231017);
+		private TextView RoiValueTextView => FindTextViewById(Resource.Id.BlotterCopyRoiChartLayout_RoiValueTextView);
 
-		private RoiChartCanvasView BlotterRoiChartCanvasView => FindViewById<RoiChartCanvasView>(2131231015);
+		private RoiChartCanvasView BlotterRoiChartCanvasView => FindViewById<RoiChartCanvasView>(Resource.Id.BlotterCopyRoiChartLayout_ChartView);
 
-		private TextView StrategyNameTextView => FindTextViewById(2131231536);
+		private TextView StrategyNameTextView => FindTextViewById(Resource.Id.CopyInvestmentDeferView_StrategyNameTextView);
 
-		private TextView StrategyNameValueTextView => FindTextViewById(2131231537);
+		private TextView StrategyNameValueTextView => FindTextViewById(Resource.Id.CopyInvestmentDeferView_StrategyNameValueTextView);
 
-		private TextView CopyTradingAccountTextView => FindTextViewById(2131231531);
+		private TextView CopyTradingAccountTextView => FindTextViewById(Resource.Id.CopyInvestmentDeferView_CopyTradingAccountTextView);
 
-		private TextView CopyTradingAccountValueTextView => FindTextViewById(2131231532);
+		private TextView CopyTradingAccountValueTextView => FindTextViewById(Resource.Id.CopyInvestmentDeferView_CopyTradingAccountValueTextView);
 
-		private TextView CurrentInvestmentTextView => FindTextViewById(2131231533);
+		private TextView CurrentInvestmentTextView => FindTextViewById(Resource.Id.CopyInvestmentDeferView_CurrentInvestmentTextView);
 
-		private TextView CurrentInvestmentValueTextView => FindTextViewById(2131231534);
+		private TextView CurrentInvestmentValueTextView => FindTextViewById(Resource.Id.CopyInvestmentDeferView_CurrentInvestmentValueTextView);
 
-		private Button ShowDetailsButton => FindViewById<Button>(2131231535);
+		private Button ShowDetailsButton => FindViewById<Button>(Resource.Id.CopyInvestmentDeferView_ShowDetailsButton);
 
 		private TextView FindTextViewById(int id) => FindViewById<TextView>(id);
 	}

@@ -22,28 +22,28 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Copy
         /// Each accessor calls FindViewById on every use and is not cached, so it resolves against
         /// whatever view is inflated at that moment.
         /// </summary>
-        private ImageView IconView => FindViewById<ImageView>(2131230977);
-        private TextView TitleTextView => FindViewById<TextView>(2131230979);
-        private TextView TimeTextView => FindViewById<TextView>(2131230978);
-        private TextView AccountTextView => FindViewById<TextView>(2131230976);
-        private TextView DescriptionTextView => FindViewById<TextView>(2131230983);
-        private TextView CurrentBalanceTextView => FindViewById<TextView>(2131230981);
-        private TextView CurrentBalanceValueTextView => FindViewById<TextView>(2131230982);
-        private TextView ManagementFeeTextView => FindViewById<TextView>(2131230984);
-        private TextView ManagementFeeValueTextView => FindViewById<TextView>(2131230985);
-        private TextView PerformanceFeeTextView => FindViewById<TextView>(2131230986);
-        private TextView PerformanceFeeValueTextView => FindViewById<TextView>(2131230987);
-        private TextView TotalFeeTextView => FindViewById<TextView>(2131230989);
-        private TextView TotalFeeValueTextView => FindViewById<TextView>(2131230990);
-        private TextView TransactionIdsTextView => FindViewById<TextView>(2131230991);
-        private TextView TransactionIdsValueTextView => FindViewById<TextView>(2131230992);
-        private ImageView WalletImageView => FindViewById<ImageView>(2131230993);
-        private Button ShowDetailsButton => FindViewById<Button>(2131230988);
+        private ImageView IconView => FindViewById<ImageView>(Resource.Id.BlotterCopyPaidCommissionsCardView_IconView);
+        private TextView TitleTextView => FindViewById<TextView>(Resource.Id.BlotterCopyPaidCommissionsCardView_TitleTextView);
+        private TextView TimeTextView => FindViewById<TextView>(Resource.Id.BlotterCopyPaidCommissionsCardView_TimeTextView);
+        private TextView AccountTextView => FindViewById<TextView>(Resource.Id.BlotterCopyPaidCommissionsCardView_AccountTextView);
+        private TextView DescriptionTextView => FindViewById<TextView>(Resource.Id.BlotterCopyPaidCommissionsDeferView_DescriptionTextView);
+        private TextView CurrentBalanceTextView => FindViewById<TextView>(Resource.Id.BlotterCopyPaidCommissionsDeferView_CurrentBalanceTextView);
+        private TextView CurrentBalanceValueTextView => FindViewById<TextView>(Resource.Id.BlotterCopyPaidCommissionsDeferView_CurrentBalanceValueTextView);
+        private TextView ManagementFeeTextView => FindViewById<TextView>(Resource.Id.BlotterCopyPaidCommissionsDeferView_ManagementFeeTextView);
+        private TextView ManagementFeeValueTextView => FindViewById<TextView>(Resource.Id.BlotterCopyPaidCommissionsDeferView_ManagementFeeValueTextView);
+        private TextView PerformanceFeeTextView => FindViewById<TextView>(Resource.Id.BlotterCopyPaidCommissionsDeferView_PerformanceFeeTextView);
+        private TextView PerformanceFeeValueTextView => FindViewById<TextView>(Resource.Id.BlotterCopyPaidCommissionsDeferView_PerformanceFeeValueTextView);
+        private TextView TotalFeeTextView => FindViewById<TextView>(Resource.Id.BlotterCopyPaidCommissionsDeferView_TotalFeeTextView);
+        private TextView TotalFeeValueTextView => FindViewById<TextView>(Resource.Id.BlotterCopyPaidCommissionsDeferView_TotalFeeValueTextView);
+        private TextView TransactionIdsTextView => FindViewById<TextView>(Resource.Id.BlotterCopyPaidCommissionsDeferView_TransactionIdTextView);
+        private TextView TransactionIdsValueTextView => FindViewById<TextView>(Resource.Id.BlotterCopyPaidCommissionsDeferView_TransactionIdValueTextView);
+        private ImageView WalletImageView => FindViewById<ImageView>(Resource.Id.BlotterCopyPaidCommissionsDeferView_WalletImageView);
+        private Button ShowDetailsButton => FindViewById<Button>(Resource.Id.BlotterCopyPaidCommissionsDeferView_ShowDetailsButton);
 
         /// <summary>
         /// The id of the stub that holds the detail views, which the base class inflates.
         /// </summary>
-        protected override int ViewStubResourceId { get; } = 2131230980;
+        protected override int ViewStubResourceId { get; } = Resource.Id.BlotterCopyPaidCommissionsCardView_ViewStub;
 
         public CopyPaidCommissionsItemViewHolder(View view, IMvxAndroidBindingContext context) : base(view, context)
         {

@@ -21,49 +21,49 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Copy
 		/// Each accessor runs FindViewById again on every access, so the views are found anew
 		/// rather than cached.
 		/// </summary>
-		private ImageView IconView => FindViewById<ImageView>(2131230995);
+		private ImageView IconView => FindViewById<ImageView>(Resource.Id.BlotterCopyReceivedCommissionsCardView_IconView);
 
-		private TextView TitleTextView => FindViewById<TextView>(2131230997);
+		private TextView TitleTextView => FindViewById<TextView>(Resource.Id.BlotterCopyReceivedCommissionsCardView_TitleTextView);
 
-		private TextView TimeTextView => FindViewById<TextView>(2131230996);
+		private TextView TimeTextView => FindViewById<TextView>(Resource.Id.BlotterCopyReceivedCommissionsCardView_TimeTextView);
 
-		private TextView AccountTextView => FindViewById<TextView>(2131230994);
+		private TextView AccountTextView => FindViewById<TextView>(Resource.Id.BlotterCopyReceivedCommissionsCardView_AccountTextView);
 
-		private TextView DescriptionTextView => FindViewById<TextView>(2131231001);
+		private TextView DescriptionTextView => FindViewById<TextView>(Resource.Id.BlotterCopyReceivedCommissionsDeferView_DescriptionTextView);
 
-		private TextView CurrentBalanceTextView => FindViewById<TextView>(2131230999);
+		private TextView CurrentBalanceTextView => FindViewById<TextView>(Resource.Id.BlotterCopyReceivedCommissionsDeferView_CurrentBalanceTextView);
 
-		private TextView CurrentBalanceValueTextView => FindViewById<TextView>(2131231000);
+		private TextView CurrentBalanceValueTextView => FindViewById<TextView>(Resource.Id.BlotterCopyReceivedCommissionsDeferView_CurrentBalanceValueTextView);
 
-		private TextView ManagementFeeTextView => FindViewById<TextView>(2131231002);
+		private TextView ManagementFeeTextView => FindViewById<TextView>(Resource.Id.BlotterCopyReceivedCommissionsDeferView_ManagementFeeTextView);
 
-		private TextView ManagementFeeValueTextView => FindViewById<TextView>(2131231003);
+		private TextView ManagementFeeValueTextView => FindViewById<TextView>(Resource.Id.BlotterCopyReceivedCommissionsDeferView_ManagementFeeValueTextView);
 
-		private TextView PerformanceFeeTextView => FindViewById<TextView>(2131231005);
+		private TextView PerformanceFeeTextView => FindViewById<TextView>(Resource.Id.BlotterCopyReceivedCommissionsDeferView_PerformanceFeeTextView);
 
-		private TextView PerformanceFeeValueTextView => FindViewById<TextView>(2131231006);
+		private TextView PerformanceFeeValueTextView => FindViewById<TextView>(Resource.Id.BlotterCopyReceivedCommissionsDeferView_PerformanceFeeValueTextView);
 
-		private TextView VolumeFeeTextView => FindViewById<TextView>(2131231011);
+		private TextView VolumeFeeTextView => FindViewById<TextView>(Resource.Id.BlotterCopyReceivedCommissionsDeferView_VolumeFeeTextView);
 
-		private TextView VolumeFeeValueTextView => FindViewById<TextView>(2131231012);
+		private TextView VolumeFeeValueTextView => FindViewById<TextView>(Resource.Id.BlotterCopyReceivedCommissionsDeferView_VolumeFeeValueTextView);
 
-		private TextView TotalFeeTextView => FindViewById<TextView>(2131231007);
+		private TextView TotalFeeTextView => FindViewById<TextView>(Resource.Id.BlotterCopyReceivedCommissionsDeferView_TotalFeeTextView);
 
-		private TextView TotalFeeValueTextView => FindViewById<TextView>(2131231008);
+		private TextView TotalFeeValueTextView => FindViewById<TextView>(Resource.Id.BlotterCopyReceivedCommissionsDeferView_TotalFeeValueTextView);
 
-		private TextView TransactionIdTextView => FindViewById<TextView>(2131231009);
+		private TextView TransactionIdTextView => FindViewById<TextView>(Resource.Id.BlotterCopyReceivedCommissionsDeferView_TransactionIdTextView);
 
-		private TextView TransactionIdValueTextView => FindViewById<TextView>(2131231010);
+		private TextView TransactionIdValueTextView => FindViewById<TextView>(Resource.Id.BlotterCopyReceivedCommissionsDeferView_TransactionIdValueTextView);
 
-		private ImageView WalletImageView => FindViewById<ImageView>(2131231013);
+		private ImageView WalletImageView => FindViewById<ImageView>(Resource.Id.BlotterCopyReceivedCommissionsDeferView_WalletImageView);
 
-		private Button NavigateToStrategyButton => FindViewById<Button>(2131231004);
+		private Button NavigateToStrategyButton => FindViewById<Button>(Resource.Id.BlotterCopyReceivedCommissionsDeferView_NavigateToStrategyButton);
 
 		/// <summary>
 		/// Layout id of the stub that holds the detail fields; the accessors above look up views by
 		/// these fixed ids.
 		/// </summary>
-		protected override int ViewStubResourceId { get; } = 2131230998;
+		protected override int ViewStubResourceId { get; } = Resource.Id.BlotterCopyReceivedCommissionsCardView_ViewStub;
 
 		public CopyReceivedCommissionsItemViewHolder(View view, IMvxAndroidBindingContext context)
 			: base(view, context)

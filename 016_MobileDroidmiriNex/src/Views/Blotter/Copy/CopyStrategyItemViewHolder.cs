@@ -24,7 +24,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Copy
         /// Layout resource id of the stub this holder inflates; the view ids below must exist in
         /// that layout.
         /// </summary>
-        protected override int ViewStubResourceId { get; } = 2131231022;
+        protected override int ViewStubResourceId { get; } = Resource.Id.BlotterCopyStrategyCardView_ViewStub;
 
         public CopyStrategyItemViewHolder(View view, MvvmCross.Binding.Droid.BindingContext.IMvxAndroidBindingContext context)
             : base(view, context)
@@ -90,39 +90,39 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Copy
         /// <summary>
         /// Each view property looks the view up again on every access rather than caching it.
         /// </summary>
-        private ImageView IconView => FindViewById<ImageView>(2131231019);
+        private ImageView IconView => FindViewById<ImageView>(Resource.Id.BlotterCopyStrategyCardView_IconView);
 
-        private TextView TitleTextView => FindViewById<TextView>(2131231021);
+        private TextView TitleTextView => FindViewById<TextView>(Resource.Id.BlotterCopyStrategyCardView_TitleTextView);
 
-        private TextView TimeTextView => FindViewById<TextView>(2131231020);
+        private TextView TimeTextView => FindViewById<TextView>(Resource.Id.BlotterCopyStrategyCardView_TimeTextView);
 
-        private Button ShowDetailsButton => FindViewById<Button>(2131231031);
+        private Button ShowDetailsButton => FindViewById<Button>(Resource.Id.BlotterCopyStrategyDeferView_ShowDetailsButton);
 
-        private TextView RoiTextView => FindTextViewById(2131231016);
+        private TextView RoiTextView => FindTextViewById(Resource.Id.BlotterCopyRoiChartLayout_RoiTextView);
 
-        private TextView RoiValueTextView => FindTextViewById(2131231017);
+        private TextView RoiValueTextView => FindTextViewById(Resource.Id.BlotterCopyRoiChartLayout_RoiValueTextView);
 
-        private RoiChartCanvasView BlotterRoiChartCanvasView => FindViewById<RoiChartCanvasView>(2131231015);
+        private RoiChartCanvasView BlotterRoiChartCanvasView => FindViewById<RoiChartCanvasView>(Resource.Id.BlotterCopyRoiChartLayout_ChartView);
 
-        private TextView AccountTextView => FindTextViewById(2131231023);
+        private TextView AccountTextView => FindTextViewById(Resource.Id.BlotterCopyStrategyDeferView_AccountTextView);
 
-        private TextView AccountValueView => FindTextViewById(2131231024);
+        private TextView AccountValueView => FindTextViewById(Resource.Id.BlotterCopyStrategyDeferView_AccountValueView);
 
-        private TextView MinimalInvestmentTextView => FindTextViewById(2131231027);
+        private TextView MinimalInvestmentTextView => FindTextViewById(Resource.Id.BlotterCopyStrategyDeferView_MinimalInvestmentTextView);
 
-        private TextView MinimalInvestmentValueTextView => FindTextViewById(2131231028);
+        private TextView MinimalInvestmentValueTextView => FindTextViewById(Resource.Id.BlotterCopyStrategyDeferView_MinimalInvestmentValueTextView);
 
-        private TextView PerformanceFeeTextView => FindTextViewById(2131231029);
+        private TextView PerformanceFeeTextView => FindTextViewById(Resource.Id.BlotterCopyStrategyDeferView_PerformanceFeeTextView);
 
-        private TextView PerformanceFeeValueTextView => FindTextViewById(2131231030);
+        private TextView PerformanceFeeValueTextView => FindTextViewById(Resource.Id.BlotterCopyStrategyDeferView_PerformanceFeeValueTextView);
 
-        private TextView ManagementFeeTextView => FindTextViewById(2131231025);
+        private TextView ManagementFeeTextView => FindTextViewById(Resource.Id.BlotterCopyStrategyDeferView_ManagementFeeTextView);
 
-        private TextView ManagementFeeValueTextView => FindTextViewById(2131231026);
+        private TextView ManagementFeeValueTextView => FindTextViewById(Resource.Id.BlotterCopyStrategyDeferView_ManagementFeeValueTextView);
 
-        private TextView VolumeFeeTextView => FindTextViewById(2131231032);
+        private TextView VolumeFeeTextView => FindTextViewById(Resource.Id.BlotterCopyStrategyDeferView_VolumeFeeTextView);
 
-        private TextView VolumeFeeValueTextView => FindTextViewById(2131231033);
+        private TextView VolumeFeeValueTextView => FindTextViewById(Resource.Id.BlotterCopyStrategyDeferView_VolumeFeeValueTextView);
 
         private TextView FindTextViewById(int id)
         {

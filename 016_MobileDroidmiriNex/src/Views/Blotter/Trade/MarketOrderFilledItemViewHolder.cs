@@ -25,7 +25,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Trade
         /// Raw resource id of the stub to inflate; it is not tied to a Resource.Id name, so it must
         /// match the generated resources by hand.
         /// </summary>
-        protected override int ViewStubResourceId { get; } = 2131231075;
+        protected override int ViewStubResourceId { get; } = Resource.Id.BlotterMarketOrderFilledCardView_ViewStub;
 
         public MarketOrderFilledItemViewHolder(View view, IMvxAndroidBindingContext context)
             : base(view, context)

@@ -14,7 +14,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Trade
         /// Layout id of the stub that holds the full card body; the base class inflates it, so the
         /// ids looked up below resolve only inside that layout.
         /// </summary>
-        protected override int ViewStubResourceId { get; } = 2131231131;
+        protected override int ViewStubResourceId { get; } = Resource.Id.BlotterPositionClosedCardView_ViewStub;
 
         public PositionClosedItemViewHolder(Android.Views.View view, IMvxAndroidBindingContext context)
             : base(view, context)
@@ -79,27 +79,27 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Trade
         /// <summary>
         /// Each accessor runs a fresh view lookup on every read instead of caching the view.
         /// </summary>
-        private ImageView IconView => FindViewById<ImageView>(2131231128);
-        private TextView TitleTextView => FindTextViewById(2131231130);
-        private TextView TimeTextView => FindTextViewById(2131231129);
-        private TextView AccountTextView => FindTextViewById(2131231127);
-        private ImageView MainImageView => FindViewById<ImageView>(2131231136);
-        private TextView MainMessageTextView => FindTextViewById(2131231137);
-        private TextView DirectionTextView => FindTextViewById(2131231133);
-        private TextView DirectionValueTextView => FindTextViewById(2131231134);
-        private TextView SymbolTextView => FindTextViewById(2131231147);
-        private TextView SymbolValueTextView => FindTextViewById(2131231148);
-        private TextView QuantityTextView => FindTextViewById(2131231142);
-        private TextView QuantityValueTextView => FindTextViewById(2131231143);
-        private TextView TakeProfitTextView => FindTextViewById(2131231149);
-        private TextView TakeProfitValueTextView => FindTextViewById(2131231150);
-        private TextView StopLossTextView => FindTextViewById(2131231145);
-        private TextView StopLossValueTextView => FindTextViewById(2131231146);
-        private TextView PositionIdTextView => FindTextViewById(2131231140);
-        private TextView PositionIdValueTextView => FindTextViewById(2131231141);
-        private TextView NetProfitTextView => FindTextViewById(2131231138);
-        private TextView NetProfitValueTextView => FindTextViewById(2131231139);
-        private Button ActionButton => FindViewById<Button>(2131231132);
+        private ImageView IconView => FindViewById<ImageView>(Resource.Id.BlotterPositionClosedCardView_IconView);
+        private TextView TitleTextView => FindTextViewById(Resource.Id.BlotterPositionClosedCardView_TitleTextView);
+        private TextView TimeTextView => FindTextViewById(Resource.Id.BlotterPositionClosedCardView_TimeTextView);
+        private TextView AccountTextView => FindTextViewById(Resource.Id.BlotterPositionClosedCardView_AccountTextView);
+        private ImageView MainImageView => FindViewById<ImageView>(Resource.Id.BlotterPositionClosedDeferView_ImageView);
+        private TextView MainMessageTextView => FindTextViewById(Resource.Id.BlotterPositionClosedDeferView_MainMessageTextView);
+        private TextView DirectionTextView => FindTextViewById(Resource.Id.BlotterPositionClosedDeferView_DirectionTextView);
+        private TextView DirectionValueTextView => FindTextViewById(Resource.Id.BlotterPositionClosedDeferView_DirectionValueTextView);
+        private TextView SymbolTextView => FindTextViewById(Resource.Id.BlotterPositionClosedDeferView_SymbolTextView);
+        private TextView SymbolValueTextView => FindTextViewById(Resource.Id.BlotterPositionClosedDeferView_SymbolValueTextView);
+        private TextView QuantityTextView => FindTextViewById(Resource.Id.BlotterPositionClosedDeferView_QuantityTextView);
+        private TextView QuantityValueTextView => FindTextViewById(Resource.Id.BlotterPositionClosedDeferView_QuantityValueTextView);
+        private TextView TakeProfitTextView => FindTextViewById(Resource.Id.BlotterPositionClosedDeferView_TakeProfitTextView);
+        private TextView TakeProfitValueTextView => FindTextViewById(Resource.Id.BlotterPositionClosedDeferView_TakeProfitValueTextView);
+        private TextView StopLossTextView => FindTextViewById(Resource.Id.BlotterPositionClosedDeferView_StopLossTextView);
+        private TextView StopLossValueTextView => FindTextViewById(Resource.Id.BlotterPositionClosedDeferView_StopLossValueTextView);
+        private TextView PositionIdTextView => FindTextViewById(Resource.Id.BlotterPositionClosedDeferView_PositionIdTextView);
+        private TextView PositionIdValueTextView => FindTextViewById(Resource.Id.BlotterPositionClosedDeferView_PositionIdValueTextView);
+        private TextView NetProfitTextView => FindTextViewById(Resource.Id.BlotterPositionClosedDeferView_NetProfitTextView);
+        private TextView NetProfitValueTextView => FindTextViewById(Resource.Id.BlotterPositionClosedDeferView_NetProfitValueTextView);
+        private Button ActionButton => FindViewById<Button>(Resource.Id.BlotterPositionClosedDeferView_Button);
 
         /// <summary>
         /// Keeps the TextView lookups short; every caption and value field goes through it.

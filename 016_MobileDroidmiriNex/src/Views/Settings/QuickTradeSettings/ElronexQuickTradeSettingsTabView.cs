@@ -27,15 +27,15 @@ namespace Mobile.Droid.miriNex.Views.Settings.QuickTradeSettings
     protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseFragment<ElronexQuickTradeSettingsTabViewModel>, ElronexQuickTradeSettingsTabViewModel> bindingSet)
     {
       base.CreateBindings(view, bindingSet);
-      var switchCompat = view.FindViewById<SwitchCompat>(2131231765);
-      var stopLoss = view.FindViewById<StopLossControl>(2131232734);
-      var takeProfit = view.FindViewById<TakeProfitControl>(2131232956);
-      var includeOpenOrders = view.FindViewById<CheckBox>(2131232131);
-      var quickTradeAgreement = view.FindViewById<TextView>(2131232390);
-      var marketRangeDescriptionView = view.FindViewById<TextView>(2131232132);
-      var includeOpenOrdersLayout = view.FindViewById<LinearLayout>(2131232368);
+      var switchCompat = view.FindViewById<SwitchCompat>(Resource.Id.EnableSingleTapSwitch);
+      var stopLoss = view.FindViewById<StopLossControl>(Resource.Id.StopLossControl);
+      var takeProfit = view.FindViewById<TakeProfitControl>(Resource.Id.TakeProfitControl);
+      var includeOpenOrders = view.FindViewById<CheckBox>(Resource.Id.MarketOrderCheckBox);
+      var quickTradeAgreement = view.FindViewById<TextView>(Resource.Id.QuickTradeModeAgreement);
+      var marketRangeDescriptionView = view.FindViewById<TextView>(Resource.Id.MarketOrderCheckBoxDescription);
+      var includeOpenOrdersLayout = view.FindViewById<LinearLayout>(Resource.Id.ProtectionSettingsLayout);
       var quickTradeModeNotAvailabelTextView =
-        view.FindViewById<TextView>(2131231705);
+        view.FindViewById<TextView>(Resource.Id.DisabledSingleTapDescription);
       // When quick trade is not allowed the switch is disabled, the market-order checkbox hidden,
       // and the not-available notice shown instead; the agreement text appears only while the mode
       // is enabled.
@@ -55,14 +55,14 @@ namespace Mobile.Droid.miriNex.Views.Settings.QuickTradeSettings
     protected override void Localize(View view)
     {
       base.Localize(view);
-      var enableSingleTapTextView = FindViewById<TextView>(2131231766);
+      var enableSingleTapTextView = FindViewById<TextView>(Resource.Id.EnableSingleTapTextView);
       // This id is the CheckBox bound in CreateBindings; CheckBox derives from TextView, so its
       // label is set here.
-      var marketOrderInclCheckBox = FindViewById<TextView>(2131232131);
+      var marketOrderInclCheckBox = FindViewById<TextView>(Resource.Id.MarketOrderCheckBox);
       var marketRadeDescriptionTextView =
-        FindViewById<TextView>(2131232132);
-      var termsOfUsageTextView = FindViewById<TextView>(2131232390);
-      var tradeModeNotAvailableTextView = FindViewById<TextView>(2131231705);
+        FindViewById<TextView>(Resource.Id.MarketOrderCheckBoxDescription);
+      var termsOfUsageTextView = FindViewById<TextView>(Resource.Id.QuickTradeModeAgreement);
+      var tradeModeNotAvailableTextView = FindViewById<TextView>(Resource.Id.DisabledSingleTapDescription);
       enableSingleTapTextView.Text = MobileStrings.QuickTradeEnableSingleTap;
       marketOrderInclCheckBox.Text = MobileStrings.ElronexQuickTradeSettingsView_MarketOrderIncludingOrdersToClosePosition;
       marketRadeDescriptionTextView.Text = MobileStrings.ElronexQuickTradeSettingsView_MarketOrderCheckBoxDescription;

@@ -29,25 +29,25 @@ namespace Mobile.Droid.miriNex.Views.Settings.QuickTradeSettings
     /// usable only after the view exists.
     /// </summary>
     private TextView QuickTradeModeDisclaimerTextView =>
-      View.FindViewById<TextView>(2131232399);
+      View.FindViewById<TextView>(Resource.Id.QuickTradeSettingsView_QuickTradeModeDisclaimerTextView);
     
     private TextView EnableSingleTapTextView =>
-      View.FindViewById<TextView>(2131232394);
+      View.FindViewById<TextView>(Resource.Id.QuickTradeSettingsView_EnableSingleTapTextView);
 
     private TextView QuickTradeModeAgreementTextView =>
-      View.FindViewById<TextView>(2131232398);
+      View.FindViewById<TextView>(Resource.Id.QuickTradeSettingsView_QuickTradeModeAgreementTextView);
 
     private TakeProfitControl TakeProfitControl =>
-      View.FindViewById<TakeProfitControl>(2131232401);
+      View.FindViewById<TakeProfitControl>(Resource.Id.QuickTradeSettingsView_TakeProfitControl);
 
     private StopLossControl StopLossControl =>
-      View.FindViewById<StopLossControl>(2131232400);
+      View.FindViewById<StopLossControl>(Resource.Id.QuickTradeSettingsView_StopLossControl);
 
     private MarketRangeControl MarketRangeControl =>
-      View.FindViewById<MarketRangeControl>(2131232397);
+      View.FindViewById<MarketRangeControl>(Resource.Id.QuickTradeSettingsView_MarketRangeControl);
 
     private SwitchCompat EnableSingleTapSwitcher =>
-      View.FindViewById<SwitchCompat>(2131232393);
+      View.FindViewById<SwitchCompat>(Resource.Id.QuickTradeSettingsView_EnableSingleTapSwitcher);
 
     protected override void CreateBindings(
       View view,

@@ -24,13 +24,13 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.FindAndAddTree
         /// <summary>
         /// Looked up on each access, so it is only valid once View exists.
         /// </summary>
-        private DecoratedEditText FilterTextView => View.FindViewById<DecoratedEditText>(2131231850);
+        private DecoratedEditText FilterTextView => View.FindViewById<DecoratedEditText>(Resource.Id.FindAndAddSearchView_FilterTextView);
 
         protected override void CreateBindings(View rootView, MvxFluentBindingDescriptionSet<BaseFragment<IFindAndAddSymbolTreeViewModel>, IFindAndAddSymbolTreeViewModel> bindingSet)
         {
             base.CreateBindings(rootView, bindingSet);
 
-            var expandableRecyclerView = rootView.FindViewById<DecoratedExpandableRecyclerView>(2131232948);
+            var expandableRecyclerView = rootView.FindViewById<DecoratedExpandableRecyclerView>(Resource.Id.SymbolsTreeDecoratedRecyclerView);
             expandableRecyclerView.ItemTemplateSelector = new FindAndAddSymbolTreeItemTemplateSelector();
 
             bindingSet.BindExpandableItemsSource(expandableRecyclerView, vm => vm.GroupedSymbols);
@@ -38,7 +38,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.FindAndAddTree
             // them is ever shown.
             bindingSet.BindVisibility(expandableRecyclerView, model => model.AreGroupedSymbolsVisible);
 
-            var recyclerView = rootView.FindViewById<DecoratedRecyclerView>(2131232947);
+            var recyclerView = rootView.FindViewById<DecoratedRecyclerView>(Resource.Id.SymbolsListDecoratedRecyclerView);
 
             recyclerView.SetViewHolderCreator((itemView, context) =>
                 new LightSymbolViewHolder(itemView, context));
@@ -50,18 +50,18 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.FindAndAddTree
             // the same view to FindSymbolHint.
             bindingSet.BindText(FilterTextView, vm => vm.FilterText, null, null, MvxBindingMode.TwoWay).BindProperty(FilterTextView, v => v.TextViewHint, model => model.FindSymbolHint);
 
-            var clearFilter = rootView.FindViewById<ImageView>(2131231849);
+            var clearFilter = rootView.FindViewById<ImageView>(Resource.Id.FindAndAddSearchView_CancelSearchImage);
             bindingSet.BindClick(clearFilter, model => model.ClearFilterCommand);
             // The clear button appears only with the flat list, which shows while a filter is
             // active.
             bindingSet.BindInvertedVisibility(clearFilter, model => model.AreGroupedSymbolsVisible);
 
-            var fab = rootView.FindViewById<FloatingActionButton>(2131230803);
+            var fab = rootView.FindViewById<FloatingActionButton>(Resource.Id.ApplyFloatingButton);
             bindingSet.BindClick(fab, model => model.ApplyCommand);
             // The apply button is hidden while loading, so ApplyCommand cannot run during a load.
             bindingSet.BindInvertedVisibility(fab, model => model.IsLoading);
 
-            bindingSet.BindVisibility(rootView.FindViewById(2131232361), vm => vm.IsLoading);
+            bindingSet.BindVisibility(rootView.FindViewById(Resource.Id.ProgressBar), vm => vm.IsLoading);
         }
 
         protected override void OnLayoutCreated()

@@ -26,7 +26,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.History
         {
             base.CreateBindings(view, bindingSet);
 
-            var recyclerView = view.FindViewById<DecoratedRecyclerView>(2131231955);
+            var recyclerView = view.FindViewById<DecoratedRecyclerView>(Resource.Id.HistoryListView);
 
             recyclerView.SetViewHolderCreator((itemView, context) =>
                 new HistoryRecyclerViewHolder(itemView, context));
@@ -44,7 +44,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.History
                       .BindFooterContext(recyclerView, vm => vm);
 
             // The loading view shows only while IsLoading is true; the list itself stays visible.
-            bindingSet.BindVisibility(view.FindViewById(2131232361), vm => vm.LoadingStatusViewModel.IsLoading);
+            bindingSet.BindVisibility(view.FindViewById(Resource.Id.ProgressBar), vm => vm.LoadingStatusViewModel.IsLoading);
         }
     }
 }

@@ -30,17 +30,17 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts
 
         protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseRecyclerViewHolder<IPriceAlertViewModel>, IPriceAlertViewModel> bindingSet)
         {
-            var symbolTextView = view.FindViewById<TextView>(2131232895);
+            var symbolTextView = view.FindViewById<TextView>(Resource.Id.SymbolNameTextView);
             bindingSet.BindText(symbolTextView, vm => vm.SymbolName);
-            var conditionTextView = view.FindViewById<TextView>(2131231453);
+            var conditionTextView = view.FindViewById<TextView>(Resource.Id.ConditionTextView);
             bindingSet.BindText(conditionTextView, vm => vm.ConditionString);
-            var priceTextView = view.FindViewById<TextView>(2131232338);
+            var priceTextView = view.FindViewById<TextView>(Resource.Id.PriceTextView);
             bindingSet.BindText(priceTextView, vm => vm.PriceString);
-            var symbolImageView = view.FindViewById<ImageView>(2131232710);
+            var symbolImageView = view.FindViewById<ImageView>(Resource.Id.StatusImageView);
             // The icon follows SymbolStatus.Value.SymbolState, which gives the current market
             // state. The binding expects SymbolStatus to hold a value.
             bindingSet.BindImageResourceFromId(symbolImageView, vm => vm.SymbolStatus.Value.SymbolState, SymbolStateToImageIdConverter.Instance);
-            var cancelButton = view.FindViewById<ImageView>(2131231411);
+            var cancelButton = view.FindViewById<ImageView>(Resource.Id.CloseButtonImageView);
             bindingSet.BindClick(cancelButton, vm => vm.CancelPriceAlertCommand);
         }
     }
@@ -55,7 +55,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts
         {
         }
 
-        Button CancelAllButton => FindViewById<Button>(2131231276);
+        Button CancelAllButton => FindViewById<Button>(Resource.Id.CancelAllButton);
 
         protected override void CreateBindings(View view,
             MvxFluentBindingDescriptionSet<BaseRecyclerViewHolder<PriceAlertsTabViewModelBase>,
@@ -87,9 +87,9 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts
             // localization time, while the other captions come from the shared MobileStrings.
             var stringsProvider = Mobile.Domain.Application.RootResolver.Instance.Resolve<Mobile.ViewModels.Localization.IBrokerSpecificStringsProvider>();
 
-            view.FindViewById<TextView>(2131231443).Text = stringsProvider.Symbol;
-            view.FindViewById<TextView>(2131231432).Text = MobileStrings.PriceAlerts_Condition;
-            view.FindViewById<TextView>(2131231438).Text = MobileStrings.Price;
+            view.FindViewById<TextView>(Resource.Id.ColumnHeaderSymbol).Text = stringsProvider.Symbol;
+            view.FindViewById<TextView>(Resource.Id.ColumnHeaderCondition).Text = MobileStrings.PriceAlerts_Condition;
+            view.FindViewById<TextView>(Resource.Id.ColumnHeaderPrice).Text = MobileStrings.Price;
         }
     }
     
@@ -104,7 +104,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts
         protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseFragment<TViewModel>, TViewModel> bindingSet)
         {
             base.CreateBindings(view, bindingSet);
-            var recyclerView = view.FindViewById<DecoratedRecyclerView>(2131232333);
+            var recyclerView = view.FindViewById<DecoratedRecyclerView>(Resource.Id.PriceAlertsListView);
             recyclerView.SetHeaderViewHolderCreator((itemView, context) => new PriceAlertsHeaderRecyclerViewHolder(itemView, context));
             recyclerView.SetFooterViewHolderCreator((itemView, context) => new PriceAlertsFooterRecyclerViewHolder(itemView, context));
             recyclerView.SetViewHolderCreator((itemView, context) => new PriceAlertsRecyclerViewHolder(itemView, context));
@@ -118,7 +118,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts
                 .BindFooterContext(recyclerView, vm => vm);
             
             bindingSet.BindVisibility(
-                view.FindViewById(2131232361),
+                view.FindViewById(Resource.Id.ProgressBar),
                 vm => vm.LoadingStatusViewModel.IsLoading);
         }
     }

@@ -44,12 +44,12 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Transactions
             WithdrawalTitleTextView.Text = MobileStrings.WithdrawalAsNoun;
         }
 
-        private TextView DepositTitleTextView => FindViewById<TextView>(2131231686);
+        private TextView DepositTitleTextView => FindViewById<TextView>(Resource.Id.DepositTitleTextView);
 
-        private TextView DepositTextView => FindViewById<TextView>(2131231685);
+        private TextView DepositTextView => FindViewById<TextView>(Resource.Id.DepositTextView);
 
-        private TextView WithdrawalTextView => FindViewById<TextView>(2131233093);
+        private TextView WithdrawalTextView => FindViewById<TextView>(Resource.Id.WithdrawalTextView);
 
-        private TextView WithdrawalTitleTextView => FindViewById<TextView>(2131233094);
+        private TextView WithdrawalTitleTextView => FindViewById<TextView>(Resource.Id.WithdrawalTitleTextView);
     }
 }

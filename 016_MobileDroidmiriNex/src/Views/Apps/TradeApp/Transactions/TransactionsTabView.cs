@@ -24,9 +24,9 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Transactions
         {
             base.Localize(view);
 
-            view.FindViewById<TextView>(2131231433).Text = MobileStrings.Date;
-            view.FindViewById<TextView>(2131231444).Text = MobileStrings.Type;
-            view.FindViewById<TextView>(2131231430).Text = MobileStrings.Amount;
+            view.FindViewById<TextView>(Resource.Id.ColumnHeaderDate).Text = MobileStrings.Date;
+            view.FindViewById<TextView>(Resource.Id.ColumnHeaderType).Text = MobileStrings.Type;
+            view.FindViewById<TextView>(Resource.Id.ColumnHeaderAmmount).Text = MobileStrings.Amount;
         }
     }
 	
@@ -55,10 +55,10 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Transactions
         /// Views are looked up on each access rather than cached; the bindings above read these
         /// properties once when they are created.
         /// </summary>
-        TextView DateTextView => FindViewById<TextView>(2131231662);
-        TextView TypeTextView => FindViewById<TextView>(2131233064);
-        TextView AmountTextView => FindViewById<TextView>(2131230802);
-        TextView ExternalNoteTextView => FindViewById<TextView>(2131231818);
+        TextView DateTextView => FindViewById<TextView>(Resource.Id.DateTextView);
+        TextView TypeTextView => FindViewById<TextView>(Resource.Id.TypeTextView);
+        TextView AmountTextView => FindViewById<TextView>(Resource.Id.AmountTextView);
+        TextView ExternalNoteTextView => FindViewById<TextView>(Resource.Id.ExternalNoteTextView);
     }
 
     /// <summary>
@@ -72,7 +72,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Transactions
         protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseFragment<TransactionsTabViewModel>, TransactionsTabViewModel> bindingSet)
         {
             base.CreateBindings(view, bindingSet);
-            var recyclerView = view.FindViewById<DecoratedRecyclerView>(2131233039);
+            var recyclerView = view.FindViewById<DecoratedRecyclerView>(Resource.Id.TransactionsListView);
             // The creators are registered before the contexts and items are bound, so the list can
             // build every row kind once data arrives.
             recyclerView.SetViewHolderCreator((itemView, context) => new TransactionsRecyclerViewHolder(itemView, context));
@@ -86,7 +86,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Transactions
             
             // The loading indicator is shown only while LoadingStatusViewModel.IsLoading is true.
             bindingSet.BindVisibility(
-                view.FindViewById(2131232361),
+                view.FindViewById(Resource.Id.ProgressBar),
                 vm => vm.LoadingStatusViewModel.IsLoading);
         }
     }

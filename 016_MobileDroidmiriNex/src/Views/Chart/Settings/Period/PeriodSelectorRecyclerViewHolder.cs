@@ -30,9 +30,9 @@ namespace Mobile.Droid.miriNex.Views.Chart.Settings.Period
         /// <summary>
         /// Looked up again on every access rather than cached.
         /// </summary>
-        private ConstraintLayout ConstraintLayout =>FindViewById<ConstraintLayout>(2131232318);
-        private Android.Widget.TextView TextView => FindViewById<Android.Widget.TextView>(2131232320);
-        private Android.Widget.ImageView StarImage => FindViewById<Android.Widget.ImageView>(2131232319);
-        private View FavoriteClickableArea => FindViewById<View>(2131232317);
+        private ConstraintLayout ConstraintLayout =>FindViewById<ConstraintLayout>(Resource.Id.PeriodSelectorItem_ConstraintLayout);
+        private Android.Widget.TextView TextView => FindViewById<Android.Widget.TextView>(Resource.Id.PeriodSelectorItem_TextView);
+        private Android.Widget.ImageView StarImage => FindViewById<Android.Widget.ImageView>(Resource.Id.PeriodSelectorItem_StarImageView);
+        private View FavoriteClickableArea => FindViewById<View>(Resource.Id.PeriodSelectorItem_ClickableArea);
     }
 }

@@ -10,8 +10,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.Settings.Period
     {
         protected override bool IsToolBarScrollable => true;
         protected override int LayoutId => 2131427913;
-        protected override int TabLayoutId => 2131231670;
-        protected override int RibbonViewId => 2131231856;
-        protected override int DecoratedViewPager => 2131233076;
+        protected override int TabLayoutId => Resource.Id.DecoratedTabLayout;
+        protected override int RibbonViewId => Resource.Id.FluidOnBoardingRibbon;
+        protected override int DecoratedViewPager => Resource.Id.ViewPager;
     }
 }

@@ -28,7 +28,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.History.Details
 
             // The value string is passed through DealStatusToColorConverter to pick a colour
             // resource, so the colour changes whenever the value text changes.
-            bindingSet.BindTextColorResourceId(view.FindViewById<TextView>(2131233072), vm => vm.Value, DealStatusToColorConverter.Instance);
+            bindingSet.BindTextColorResourceId(view.FindViewById<TextView>(Resource.Id.ValueTextView), vm => vm.Value, DealStatusToColorConverter.Instance);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.History.Details
         {
             base.CreateBindings(view, bindingSet);
 
-            var recyclerView = view.FindViewById<DecoratedRecyclerView>(2131232275);
+            var recyclerView = view.FindViewById<DecoratedRecyclerView>(Resource.Id.OffsetsRecyclerView);
 
             recyclerView.SetViewHolderCreator((itemView, context) => new DealDetailsOffsettedDealViewHolder(itemView, context));
 
@@ -35,9 +35,9 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.History.Details
             bindingSet.BindInvertedVisibility(recyclerView, model => model.IsEmpty);
             bindingSet.BindItemsSource(recyclerView, model => model.OffsetViewModels);
 
-            bindingSet.BindVisibility(view.FindViewById<TextView>(2131231660),
+            bindingSet.BindVisibility(view.FindViewById<TextView>(Resource.Id.DashTextView),
                 vm => vm.IsEmpty);
-            bindingSet.BindText(view.FindViewById<TextView>(2131233000),
+            bindingSet.BindText(view.FindViewById<TextView>(Resource.Id.TitleTextView),
                 model => model.Header);
         }
 
@@ -47,7 +47,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.History.Details
 
             // The empty placeholder text is set once here rather than bound, because it never
             // changes.
-            view.FindViewById<TextView>(2131231660).Text = MobileStrings.Dash;
+            view.FindViewById<TextView>(Resource.Id.DashTextView).Text = MobileStrings.Dash;
         }
     }
 }

@@ -28,14 +28,14 @@ namespace Mobile.Droid.miriNex.Views.Controls.Dialog.ColorPicker.Custom
         {
             base.CreateBindings(bindingSet);
 
-            var avatarColor_1_view = FindViewById<ColorCircleView>(2131231699);
-            var avatarColor_2_view = FindViewById<ColorCircleView>(2131231700);
-            var avatarColor_3_view = FindViewById<ColorCircleView>(2131231701);
-            var avatarColor_4_view = FindViewById<ColorCircleView>(2131231702);
-            var avatarColor_5_view = FindViewById<ColorCircleView>(2131231703);
-            var fullEditColorArea_view = FindViewById<ColorAreaView>(2131231696);
-            var fullEditColorSelector_view = FindViewById<ColorSelectorView>(2131231698);
-            var fullEditSpectrum_view = FindViewById<ColorScaleView>(2131231697);
+            var avatarColor_1_view = FindViewById<ColorCircleView>(Resource.Id.DialogCustomColorPickerContent_RecentColor1);
+            var avatarColor_2_view = FindViewById<ColorCircleView>(Resource.Id.DialogCustomColorPickerContent_RecentColor2);
+            var avatarColor_3_view = FindViewById<ColorCircleView>(Resource.Id.DialogCustomColorPickerContent_RecentColor3);
+            var avatarColor_4_view = FindViewById<ColorCircleView>(Resource.Id.DialogCustomColorPickerContent_RecentColor4);
+            var avatarColor_5_view = FindViewById<ColorCircleView>(Resource.Id.DialogCustomColorPickerContent_RecentColor5);
+            var fullEditColorArea_view = FindViewById<ColorAreaView>(Resource.Id.DialogCustomColorPickerContent_ColorArea);
+            var fullEditColorSelector_view = FindViewById<ColorSelectorView>(Resource.Id.DialogCustomColorPickerContent_ColorSelector);
+            var fullEditSpectrum_view = FindViewById<ColorScaleView>(Resource.Id.DialogCustomColorPickerContent_ColorScale);
 
             bindingSet.BindDataContext(avatarColor_1_view, model => model.ColorPickerViewModel.ColorViewModel1)
                 .BindDataContext(avatarColor_2_view, model => model.ColorPickerViewModel.ColorViewModel2)
@@ -58,7 +58,7 @@ namespace Mobile.Droid.miriNex.Views.Controls.Dialog.ColorPicker.Custom
         {
             base.Localize();
 
-            FindViewById<android_widget.TextView>(2131231704).Text = MobileStrings.RecentlyUsed;
+            FindViewById<android_widget.TextView>(Resource.Id.DialogCustomColorPickerContent_RecentlyUsed).Text = MobileStrings.RecentlyUsed;
         }
     }
 }
