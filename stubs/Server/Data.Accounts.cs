@@ -2,13 +2,13 @@ namespace Server
 {
     public sealed partial class Data
     {
-        /// <summary>E-mail addresses whose owner has not confirmed them yet (the profile says so; J13).</summary>
+        /// <summary>E-mail addresses whose owner has not confirmed them yet (the profile says so).</summary>
         public List<string> UnconfirmedEmails { get; set; } = new();
-        /// <summary>Users with a profile (KYC) at the broker: e-mail to the profile's status as the hub sends it (0 draft, 1 submitted, 2 validated, ...; J15).</summary>
+        /// <summary>Users with a profile (KYC) at the broker: e-mail to the profile's status as the hub sends it (0 draft, 1 submitted, 2 validated, ...).</summary>
         public Dictionary<string, int> KycStatuses { get; set; } = new(StringComparer.OrdinalIgnoreCase);
     }
 
-    /// <summary>A message of the user's chat with the broker (J14: the leverage change request), with the file it carries (J61).</summary>
+    /// <summary>A message of the user's chat with the broker (such as the leverage change request), with the file it carries.</summary>
     public sealed class ChatMessage
     {
         public long Id { get; set; }

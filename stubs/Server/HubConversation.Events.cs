@@ -4,7 +4,7 @@ using Mobile.Protobuf.Blotter;
 namespace Server
 {
     /// <summary>
-    /// The events feed (blotter, J39, J40): the signed-in user's items, newest first, a page at a time (Number items
+    /// The events feed (blotter): the signed-in user's items, newest first, a page at a time (Number items
     /// older than FromIdExlusive), without the types and accounts the user's filter leaves out; the filter itself.
     /// Items come from the user's accounts (<see cref="State.FeedOf"/>): opened, deposits and withdrawals, closed positions;
     /// and the analyses of the symbols the user follows in the filter (Trading Central, Autochartist), as the chart gets them.

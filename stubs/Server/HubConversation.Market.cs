@@ -144,7 +144,7 @@ namespace Server
             return response;
         }
 
-        /// <summary>The calendar's events of the currencies the feed filter follows (its Assets), as the feed's news items (J25).</summary>
+        /// <summary>The calendar's events of the currencies the feed filter follows (its Assets), as the feed's news items.</summary>
         private IEnumerable<(DateTime, Mobile.Protobuf.Blotter.ProtoBlotterItemType, object)> CalendarItems(Mobile.Protobuf.Blotter.ProtoBlotterFilter filter)
         {
             var today = DateTime.UtcNow.Date;

@@ -3,7 +3,7 @@ using Core.Connection.Protobuf.Server.Common;
 namespace Server
 {
     /// <summary>
-    /// The account's history (J37, J38): closing deals in a time range, one deal, a position's details, a deal's
+    /// The account's history: closing deals in a time range, one deal, a position's details, a deal's
     /// offsets, the price at a deal, deposits and withdrawals, bonuses and the initial balance, all from
     /// <see cref="State.HistoryOf"/>.
     /// </summary>
