@@ -176,10 +176,10 @@ namespace Common.Infrastructure.Instrumentation.Log
             builder.Append(logEvent.Exception);
         }
 
-        private void AppendInnerException(System.Text.StringBuilder sb2, Exception currentException)
+        private void AppendInnerException(System.Text.StringBuilder builder, Exception currentException)
         {
-            sb2.Append(_innerExceptionSeparator);
-            AppendToString(sb2, currentException);
+            builder.Append(_innerExceptionSeparator);
+            AppendToString(builder, currentException);
         }
 
         private void AppendToString(StringBuilder sb, Exception ex)

@@ -160,16 +160,16 @@ namespace Common.Infrastructure.Server.Symbol
 
             // Indexing throws if the key is missing; this relies on each subscription raising
             // Unsubscribed only once.
-            var s = _subscriptions[key];
-            s.Decrease();
-            if (s.SubscriberCount > 0)
+            var quoteTimestampSubscription = _subscriptions[key];
+            quoteTimestampSubscription.Decrease();
+            if (quoteTimestampSubscription.SubscriberCount > 0)
             {
                 return;
             }
 
             // The unsubscribe is sent only after the subscribe has succeeded, so it never reaches
             // the server first; if the subscribe fails, nothing is sent.
-            s.Promise.OnSuccess(_ => { UnsubscribeInternal(key.SymbolId); });
+            quoteTimestampSubscription.Promise.OnSuccess(_ => { UnsubscribeInternal(key.SymbolId); });
             _subscriptions.Remove(key);
         }
 

@@ -64,9 +64,9 @@ namespace Common.Infrastructure.Connection.Managers.StateMachine
 
         public bool CanLoginWithPELLARO(ITraderCredentials credentials)
         {
-            var s = _state.CanLoginToServerWithPELLARO(credentials);
-            _logger.Info($"canLoginToServerWithPellaro: {s}, _state: {_state.Name}");
-            return s;
+            var canLogin = _state.CanLoginToServerWithPELLARO(credentials);
+            _logger.Info($"canLoginToServerWithPellaro: {canLogin}, _state: {_state.Name}");
+            return canLogin;
 
         }
 
