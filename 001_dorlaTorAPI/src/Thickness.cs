@@ -80,7 +80,7 @@ namespace dorlaTor.API
             var options = thickness.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
             // A single token that fails to parse makes the whole result zero.
-            if (options.Length == 0 || options.Any(optionStr => !double.TryParse(optionStr, out var num)))
+            if (options.Length == 0 || options.Any(optionStr => !double.TryParse(optionStr, out _)))
             {
                 return new Thickness(left, top, right, bottom);
             }
