@@ -105,10 +105,10 @@ namespace Common.Infrastructure.Server.EconomicCalendar
                 // holds next week's Sunday.
                 case DateTimeFilter.All:
                 {
-                    var from1 = serverTimeNow.LastWeekMonday();
-                    var to1 = serverTimeNow.NextWeekSunday();
-                    from = from1;
-                    to = to1.EndOfTheWeek();
+                    var lastWeekMonday = serverTimeNow.LastWeekMonday();
+                    var nextWeekSunday = serverTimeNow.NextWeekSunday();
+                    from = lastWeekMonday;
+                    to = nextWeekSunday.EndOfTheWeek();
                     break;
                 }
                     

@@ -34,37 +34,37 @@ namespace Mobile.CrossDomain.MarketApi
         {
             // Returns null instead of creating a source, so callers must check Contains or use
             // GetOrCreate.
-            if (_smallChartSources.TryGetValue(symbolName, out var value) && value.TryGetValue(timeFrame, out var value2))
+            if (_smallChartSources.TryGetValue(symbolName, out var timeFrameSources) && timeFrameSources.TryGetValue(timeFrame, out var chartSource))
             {
-                return value2;
+                return chartSource;
             }
             return null;
         }
 
         public ISmallChartSource GetOrCreate(string symbolName, TimeFrame timeFrame)
         {
-            if (_smallChartSources.TryGetValue(symbolName, out var value) && value.TryGetValue(timeFrame, out var value2))
+            if (_smallChartSources.TryGetValue(symbolName, out var timeFrameSources) && timeFrameSources.TryGetValue(timeFrame, out var chartSource))
             {
-                return value2;
+                return chartSource;
             }
             // When the symbol is unknown, the out value is null. The inner dictionary is then
             // created here, so the symbol entry always holds a dictionary once any source exists
             // for it.
-            if (value == null)
+            if (timeFrameSources == null)
             {
-                value = new Dictionary<TimeFrame, ISmallChartSource>();
-                _smallChartSources[symbolName] = value;
+                timeFrameSources = new Dictionary<TimeFrame, ISmallChartSource>();
+                _smallChartSources[symbolName] = timeFrameSources;
             }
-            value2 = CreateInternal(symbolName, timeFrame);
-            value[timeFrame] = value2;
-            return value2;
+            chartSource = CreateInternal(symbolName, timeFrame);
+            timeFrameSources[timeFrame] = chartSource;
+            return chartSource;
         }
 
         public bool Contains(string symbolName, TimeFrame timeFrame)
         {
-            if (_smallChartSources.TryGetValue(symbolName, out var value))
+            if (_smallChartSources.TryGetValue(symbolName, out var timeFrameSources))
             {
-                return value.ContainsKey(timeFrame);
+                return timeFrameSources.ContainsKey(timeFrame);
             }
             return false;
         }
@@ -75,11 +75,11 @@ namespace Mobile.CrossDomain.MarketApi
         /// </summary>
         public IEnumerable<ISmallChartSource> Enumerate()
         {
-            foreach (Dictionary<TimeFrame, ISmallChartSource> value in _smallChartSources.Values)
+            foreach (Dictionary<TimeFrame, ISmallChartSource> timeFrameSources in _smallChartSources.Values)
             {
-                foreach (ISmallChartSource value2 in value.Values)
+                foreach (ISmallChartSource chartSource in timeFrameSources.Values)
                 {
-                    yield return value2;
+                    yield return chartSource;
                 }
             }
         }

@@ -52,7 +52,7 @@ namespace Common.Infrastructure.Server.Repositories.SymbolAliases
 
         #endregion
 
-        private void OnSymbolAliasListReceived(ProtoSymbolAliasListRes symbolAliasListRes, string arg2)
+        private void OnSymbolAliasListReceived(ProtoSymbolAliasListRes symbolAliasListRes, string cmdId)
         {
             Items = symbolAliasListRes.SymbolAlias.Select(ToDomain).ToArray();
 

@@ -66,25 +66,25 @@ namespace Common.Infrastructure.Server.EconomicCalendar.Repositories.Cache
                 return LoadingEconomicCalendarResult.CreateFailure();
             }
                 
-            var data2 = result.Events;
+            var loadedEvents = result.Events;
 
             // If the cache won't store the loaded data, the call fails even though the load
             // worked, because there is no expiration time to return.
             if (!_economicCalendarMemoryCache.TryStoreData(
                 requestInterval, 
-                data2, 
-                out var expirationDateTime1))
+                loadedEvents, 
+                out var storedExpirationDateTime))
             {
                 return LoadingEconomicCalendarResult.CreateFailure();
             }
 
             // The load may cover a wider interval than asked, so only events inside the caller's
             // interval are returned.
-            var filteredData = data2.FilterCollection(info => interval.Contains(info.UtcDateTime));
+            var filteredData = loadedEvents.FilterCollection(info => interval.Contains(info.UtcDateTime));
             
             return LoadingEconomicCalendarResult.CreateSuccess(
                 filteredData, 
-                expirationDateTime1);
+                storedExpirationDateTime);
         }
     }
 }
