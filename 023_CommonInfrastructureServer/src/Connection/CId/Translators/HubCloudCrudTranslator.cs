@@ -14,14 +14,12 @@ namespace Common.Infrastructure.Server.Connection.CId.Translators
     {
         public HubCloudObjectVersion ToDomain(ProtoHubCloudCreateRes response)
         {
-            var res = new HubCloudObjectVersion(response.NewVersion);
-            return res;
+            return new HubCloudObjectVersion(response.NewVersion);
         }
 
         public HubCloudObjectVersion ToDomain(ProtoHubCloudUpdateRes response)
         {
-            var res = new HubCloudObjectVersion(response.NewVersion);
-            return res;
+            return new HubCloudObjectVersion(response.NewVersion);
         }
     }
 }
