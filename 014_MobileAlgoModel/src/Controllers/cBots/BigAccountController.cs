@@ -95,7 +95,7 @@ namespace Mobile.AlgoModel.Controllers.cBots
 		{
 			// With no current user the login is 0; the checked cast further down throws
 			// OverflowException for a login above int.MaxValue instead of wrapping.
-			var login = (long?) _currentCredentialsProvider.CurrentUser?.Login ?? 0;
+			var login = _currentCredentialsProvider.CurrentUser?.Login ?? 0;
 
 			var brokerName = _buildConfiguration.BrokerInfo.BrokerName;
 
