@@ -52,7 +52,7 @@ namespace Common.Infrastructure.Server.ChartSource.RangeBars
 		  Core.Container.IFactory<IChartSourceOrigin, IChartSourceToken> chartSourceTokenFactory,
 		  IOriginRestrictions originRestrictions,
 		  IPrivateCancellationTokenFactory privateCancellationTokenFactory)
-		  : base(symbolName, framePeriod, new TrendBarsSourceData(1000),
+		  : base(symbolName, framePeriod, new TrendBarsSourceData(LoadBarsCountPerRequest),
 			cacheProvider, symbolRepository, chartSourceTokenFactory, privateCancellationTokenFactory)
 		{
 			_spotQuoteSubscriptionManager = spotQuoteSubscriptionManager;
