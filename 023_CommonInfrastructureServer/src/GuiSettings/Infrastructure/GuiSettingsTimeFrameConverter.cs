@@ -20,7 +20,6 @@ namespace Common.Infrastructure.Server.GuiSettings.Infrastructure
             }
             catch (Exception)
             {
-                // this case is for GUI-5499.
                 // Because on webui we supply the hole enum range to the server, when recieving the settings from the hub, it does not know the TimeFrame.Hour6 enum value.
                 // Because unhandled exception on native xamarin app on the hub is tearing down the service in the deserialization process,
                 // we are handling this situatiuation by simply returning GuiSettingsTimeFrame.Hour6 instead. 
