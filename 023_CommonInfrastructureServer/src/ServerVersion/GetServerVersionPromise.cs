@@ -29,19 +29,19 @@ namespace Common.Infrastructure.Server.ServerVersion
 			return new ProtoVersionReq();
 		}
 
-		private void OnReceived(PromiseResultWithResponse obj)
+		private void OnReceived(PromiseResultWithResponse promiseResult)
 		{
-			var response = (ProtoVersionRes)obj.Response;
+			var response = (ProtoVersionRes)promiseResult.Response;
 			var result = new GetServerVersionResult(response.Version);
 			RaiseCompleted(result);
 		}
 
-		private void OnFailed(PromiseResultWithResponse obj)
+		private void OnFailed(PromiseResultWithResponse promiseResult)
 		{
-			var errorResponse = obj.Response as IErrorResponse;
+			var errorResponse = promiseResult.Response as IErrorResponse;
 			// A typed server error takes priority; otherwise the transport-level error from the
 			// promise result is used.
-			var error = errorResponse != null ? new Error(errorResponse.ErrorCode, errorResponse.Description) : obj.Error;
+			var error = errorResponse != null ? new Error(errorResponse.ErrorCode, errorResponse.Description) : promiseResult.Error;
 			var result = new GetServerVersionResult(error);
 			RaiseCompleted(result);
 		}

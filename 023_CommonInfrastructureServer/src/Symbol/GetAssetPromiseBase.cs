@@ -29,11 +29,11 @@ namespace Common.Infrastructure.Server.Symbol
                               .OnFailure(OnFailed);
         }
 
-        private void OnReceived(PromiseResultWithResponse obj)
+        private void OnReceived(PromiseResultWithResponse promiseResult)
         {
             // Any response that carries an asset collection is accepted, whatever request it came
             // from.
-            var protoAssetCollectionResponse = obj.Response as IProtoAssetCollectionResponse;
+            var protoAssetCollectionResponse = promiseResult.Response as IProtoAssetCollectionResponse;
             if (protoAssetCollectionResponse != null)
             {
                 // Assets are translated synchronously and in the order the server sent them.
@@ -46,7 +46,7 @@ namespace Common.Infrastructure.Server.Symbol
             }
         }
 
-        private void OnFailed(PromiseResultWithResponse obj)
+        private void OnFailed(PromiseResultWithResponse promiseResult)
         {
             RaiseCompleted(new MultiAssetPromiseResult(false));
         }

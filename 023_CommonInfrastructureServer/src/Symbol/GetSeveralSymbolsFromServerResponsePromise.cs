@@ -39,11 +39,11 @@ namespace Common.Infrastructure.Server.Symbol
             RaiseCompleted(new GetSeveralSymbolModelsPromiseResult(false, false, new ISymbol[0], null));
         }
 
-        private void OnProtoSymbolsReceived(Common.Domain.Connection.Promises.PromiseResultWithResponse obj)
+        private void OnProtoSymbolsReceived(Common.Domain.Connection.Promises.PromiseResultWithResponse promiseResult)
         {
             // The cast assumes the response is a by-id symbol response; any other type throws
             // here.
-            var protoSymbols = ((ProtoSymbolByIdRes) obj.Response).Symbol;
+            var protoSymbols = ((ProtoSymbolByIdRes) promiseResult.Response).Symbol;
             // The count is set before any translation starts, so a synchronous translation cannot
             // finish the promise early.
             _symbolsCountToBeTranslated = protoSymbols.Count;

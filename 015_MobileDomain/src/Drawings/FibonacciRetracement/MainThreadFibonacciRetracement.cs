@@ -54,7 +54,7 @@ namespace Mobile.Domain.Drawings.FibonacciRetracement
         /// Any level change is reported three ways: LevelsUpdated, the general Updated event, and
         /// settings changed.
         /// </summary>
-        private void OnLevelUpdated(IFibonacciLevel obj)
+        private void OnLevelUpdated(IFibonacciLevel level)
         {
             LevelsUpdated.Raise(this);
             RaiseUpdated();

@@ -51,24 +51,24 @@ namespace Common.Infrastructure.Server.ChartSource.FrequencyLimit
 			_wrappedPromise.Completed += OnWrappedPromiseCompleted;
 		}
 
-		private void OnWrappedPromiseCompleted(ChartSourceWithLiveDataPromiseResult<T> obj)
+		private void OnWrappedPromiseCompleted(ChartSourceWithLiveDataPromiseResult<T> wrappedResult)
 		{
 			_wrappedPromise.Completed -= OnWrappedPromiseCompleted;
-			if (obj.Succeed)
+			if (wrappedResult.Succeed)
 			{
 				_scheduledRetry?.SignalSucceeded();
 				_scheduledRetry = null;
 
-				RaiseCompleted(obj);
+				RaiseCompleted(wrappedResult);
 				return;
 			}
 			// The scheduler is told of every failure so it can adjust the delay and move on.
-			_scheduledRetry?.SignalFailed(obj.Error);
+			_scheduledRetry?.SignalFailed(wrappedResult.Error);
 			_scheduledRetry = null;
 			// Only FrequencyLimit failures are retried; every other error completes this promise.
-			if (obj.Error?.Type != ChartSourceErrorType.RequestFrequencyExceeded)
+			if (wrappedResult.Error?.Type != ChartSourceErrorType.RequestFrequencyExceeded)
 			{
-				RaiseCompleted(obj);
+				RaiseCompleted(wrappedResult);
 				return;
 			}
 			ScheduleRetry();

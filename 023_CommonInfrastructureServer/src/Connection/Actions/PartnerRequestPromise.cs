@@ -41,14 +41,14 @@ namespace Common.Infrastructure.Server.Connection.Actions
 		/// <summary>
 		/// Transport failures carry their error straight into the response.
 		/// </summary>
-		private static PartnerResponse OnFailed(PromiseResultWithResponse obj)
+		private static PartnerResponse OnFailed(PromiseResultWithResponse promiseResult)
 		{
-			return new(obj.Error);
+			return new(promiseResult.Error);
 		}
 
-		private PartnerResponse OnReceived(PromiseResultWithResponse obj)
+		private PartnerResponse OnReceived(PromiseResultWithResponse promiseResult)
 		{
-			var networkReceivedResponse = (ProtoIntroducingBrokerRes)obj.Response;
+			var networkReceivedResponse = (ProtoIntroducingBrokerRes)promiseResult.Response;
 			// A response without a rank id is not translated; it is logged and turned into an
 			// error result instead.
 			if (!networkReceivedResponse.IntroducingBroker.ShouldSerializeRankId())

@@ -124,9 +124,9 @@ namespace Common.Infrastructure.Server.EconomicCalendar.Repositories
             return _cachingRepositories.GetOrCreateItem(baseAssetName, CreateCachingRepository);
         }
 
-        private IAssetEconomicCalendarCachingRepository CreateCachingRepository(string arg)
+        private IAssetEconomicCalendarCachingRepository CreateCachingRepository(string assetName)
         {
-            return _economicCalendarCachingRepositoryFactory.Create(arg, EconomicCalendarConstants.CacheValidityInterval);
+            return _economicCalendarCachingRepositoryFactory.Create(assetName, EconomicCalendarConstants.CacheValidityInterval);
         }
     }
 }

@@ -77,11 +77,11 @@ namespace Common.Infrastructure.Server.Partners.IntroducedTraders
 			return resultAction;
 		}
 
-		private void OnRebateUpdated(ProtoRebateRateUpdatedEvent obj, string cmdId)
+		private void OnRebateUpdated(ProtoRebateRateUpdatedEvent rebateUpdatedEvent, string cmdId)
 		{
 			// Events for traders not in the loaded list are ignored.
-			var trader = Items.FirstOrDefault(trader => trader.Id == obj.TraderId);
-			trader?.UpdateRebate(obj.RebateRate);
+			var trader = Items.FirstOrDefault(trader => trader.Id == rebateUpdatedEvent.TraderId);
+			trader?.UpdateRebate(rebateUpdatedEvent.RebateRate);
 		}
 	}
 }

@@ -245,9 +245,9 @@ namespace Common.Infrastructure.Server.Connection.CId.ProfileManagement
                 .OnCompleted(result => IsLoading = false);
         }
 
-        private void OnKycLoaded(GetObjectResult<ProtoCIDPellaroKyc> obj)
+        private void OnKycLoaded(GetObjectResult<ProtoCIDPellaroKyc> kycResult)
         {
-            BeginUpdateData(obj.Value);
+            BeginUpdateData(kycResult.Value);
         }
 
         /// <summary>

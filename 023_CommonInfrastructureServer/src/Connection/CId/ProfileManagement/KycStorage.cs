@@ -121,15 +121,15 @@ namespace Common.Infrastructure.Server.Connection.CId.ProfileManagement
             KycUpdated?.Raise(updateEvent.Data);
         }
 
-        private static GetObjectResult<ProtoCIDPellaroKyc> OnGetKycResponseReceived(PromiseResultWithResponse arg)
+        private static GetObjectResult<ProtoCIDPellaroKyc> OnGetKycResponseReceived(PromiseResultWithResponse promiseResult)
         {
-            if (!arg.Succeed)
+            if (!promiseResult.Succeed)
             {
-                return new GetObjectResult<ProtoCIDPellaroKyc>(false, null, arg.Error);
+                return new GetObjectResult<ProtoCIDPellaroKyc>(false, null, promiseResult.Error);
             }
 
             // The cast assumes a successful reply to the get request is always this response type.
-            ProtoCIDPellaroGetKycUserRes response = (ProtoCIDPellaroGetKycUserRes) arg.Response;
+            ProtoCIDPellaroGetKycUserRes response = (ProtoCIDPellaroGetKycUserRes) promiseResult.Response;
             return new GetObjectResult<ProtoCIDPellaroKyc>(true, response.Data, null);
         }
 

@@ -40,15 +40,15 @@ namespace Common.Infrastructure.Server.Connection.CId.Watchlist
                 .Complete(this);
         }
 
-        private static ServerResult<TDomainObject> OnFailure(PromiseResultWithResponse arg)
+        private static ServerResult<TDomainObject> OnFailure(PromiseResultWithResponse promiseResult)
         {
-            return new ServerResult<TDomainObject>(arg.Error);
+            return new ServerResult<TDomainObject>(promiseResult.Error);
         }
 
-        private ServerResult<TDomainObject> OnSuccess(PromiseResultWithResponse arg)
+        private ServerResult<TDomainObject> OnSuccess(PromiseResultWithResponse promiseResult)
         {
             // The cast throws if the reply is not of type TResponseObject.
-            var response = (TResponseObject) arg.Response;
+            var response = (TResponseObject) promiseResult.Response;
 
             if (response.Status != ProtoHubCloudOperationStatus.Success)
             {
@@ -83,9 +83,9 @@ namespace Common.Infrastructure.Server.Connection.CId.Watchlist
                 .Complete(this);
         }
 
-        private static ServerResult OnSuccess(PromiseResultWithResponse arg)
+        private static ServerResult OnSuccess(PromiseResultWithResponse promiseResult)
         {
-            var response = (TResponseObject) arg.Response;
+            var response = (TResponseObject) promiseResult.Response;
 
             return response.Status == ProtoHubCloudOperationStatus.Success
                 ? ServerResult.Success

@@ -40,14 +40,14 @@ namespace Common.Infrastructure.Server.Connection.CId.Linking.Actions
         /// <summary>
         /// Static because a failure needs no translator; the result carries only the error.
         /// </summary>
-        private static CIdGetLinkedAccountsResult OnFailure(PromiseResultWithResponse obj)
+        private static CIdGetLinkedAccountsResult OnFailure(PromiseResultWithResponse promiseResult)
         {
-            return new CIdGetLinkedAccountsResult(obj.Error);
+            return new CIdGetLinkedAccountsResult(promiseResult.Error);
         }
 
-        private CIdGetLinkedAccountsResult ListReceived(PromiseResultWithResponse obj)
+        private CIdGetLinkedAccountsResult ListReceived(PromiseResultWithResponse promiseResult)
         {
-            var response = (ProtoCHPellaroTraderAccountListRes) obj.Response;
+            var response = (ProtoCHPellaroTraderAccountListRes) promiseResult.Response;
            // An empty server list yields an empty array, not a failure.
            var accounts= response.PellaroTraderAccount
                 .Select(account => _cidAccountsTranslator.ToDomain(account)).ToArray();

@@ -56,11 +56,11 @@ namespace Common.Infrastructure.Server.Connection.CId.Preferences.Actions
             RaiseCompleted(new CIdSessionIdResult(actionResponse.Error));
         }
 
-        private void OnReceived(PromiseResultWithResponse obj)
+        private void OnReceived(PromiseResultWithResponse promiseResult)
         {
             // The cast assumes a successful reply to this request is always a
             // ProtoCHGetSessionIdRes.
-            var response = (ProtoCHGetSessionIdRes) obj.Response;
+            var response = (ProtoCHGetSessionIdRes) promiseResult.Response;
 
             RaiseCompleted(new CIdSessionIdResult(response.SessionId, response.CHubId));
         }
