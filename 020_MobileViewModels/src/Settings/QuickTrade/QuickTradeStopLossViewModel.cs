@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using Common.Domain;
 using Common.Domain.Trading.Protection;
 using Common.ViewModels.Threading;
 using Core.Container.Attributes;
@@ -21,7 +22,7 @@ namespace Mobile.ViewModels.Settings.QuickTrade
 	    public IEnumerable<IListOptionViewModelWithValue<OrderTriggerMethod>> TriggerMethods { get; } = OrderTriggerMethods.All;
 
 	    public QuickTradeStopLossViewModel(IQuickTradeStopLossViewModelValidator validator, IQuickTradeStopLossSettingsService quickTradeStopLossSettingsService)
-		    : base(validator, quickTradeStopLossSettingsService, -0.1M, -500000M)
+		    : base(validator, quickTradeStopLossSettingsService, Constants.MaximumPipsForStopLoss, MobileConstants.MinimumPipsForStopLoss)
 	    {
 		    _quickTradeStopLossSettingsService = quickTradeStopLossSettingsService;
 

@@ -1,3 +1,4 @@
+using Common.Domain;
 using Core.Container.Attributes;
 using Mobile.ViewModels.Controls.Base;
 using Mobile.ViewModels.Services.QuickTrade;
@@ -10,7 +11,7 @@ namespace Mobile.ViewModels.Settings.QuickTrade
     {
 	    private readonly IQuickTradeTakeProfitSettingsService _quickTradeTakeProfitSettingsService;
 	    public QuickTradeTakeProfitViewModel(IQuickTradeTakeProfitViewModelValidator validator, IQuickTradeTakeProfitSettingsService quickTradeTakeProfitSettingsService)
-		    : base(validator, quickTradeTakeProfitSettingsService, 500000M, 0.1M)
+		    : base(validator, quickTradeTakeProfitSettingsService, MobileConstants.MaximumPipsForTakeProfit, Constants.MinimumPipsForTakeProfit)
 	    {
 		    _quickTradeTakeProfitSettingsService = quickTradeTakeProfitSettingsService;
 		    // Assigning IsEnabled triggers OnIsEnabledChanged, which writes the same value back to

@@ -1,3 +1,4 @@
+using Common.Domain;
 using Core.Container.Attributes;
 using Mobile.LocalizedStrings;
 using Mobile.ViewModels.Controls.Base;
@@ -13,12 +14,12 @@ namespace Mobile.ViewModels.Validation.Protection
 		/// </summary>
 		public string GetErrorFor(IProtectionViewModel viewModel)
 		{
-			if (viewModel.PipsValue > -0.1m)
+			if (viewModel.PipsValue > Constants.MaximumPipsForStopLoss)
 			{
 				return string.Format(MobileStrings.TheMaximumValueIs_0, -0.1m);
 			}
 
-			if (viewModel.PipsValue < -500000)
+			if (viewModel.PipsValue < MobileConstants.MinimumPipsForStopLoss)
 			{
 				return string.Format(MobileStrings.TheMinimumValueIs_0, -500000m);
 			}

@@ -27,14 +27,14 @@ namespace Mobile.ViewModels.Validation.Protection
 		public string GetErrorFor(IProtectionViewModel viewModel)
 		{
 			// Example: -0.05 exceeds -0.1 and fails. -0.1 itself passes.
-			if (viewModel.PipsValue > -0.1m)
+			if (viewModel.PipsValue > Constants.MaximumPipsForStopLoss)
 			{
 				// The trade side is read now rather than at construction, so a side change after
 				// creation is reflected.
 				return _protectionValidationMessageProvider.GetStopLossMaximumValueErrorMessage(_tradeSideContext.Value, _isMarket);
 			}
 
-			if (viewModel.PipsValue < -500000)
+			if (viewModel.PipsValue < MobileConstants.MinimumPipsForStopLoss)
 			{
 				return string.Format(MobileStrings.TheMinimumValueIs_0, -500000m);
 			}

@@ -26,12 +26,12 @@ namespace Mobile.ViewModels.Validation.Protection
 		/// </summary>
 		public string GetErrorFor(IProtectionViewModel viewModel)
 		{
-			if (viewModel.PipsValue > 500000)
+			if (viewModel.PipsValue > MobileConstants.MaximumPipsForTakeProfit)
 			{
 				return string.Format(MobileStrings.TheMaximumValueIs_0, 500000.ToString());
 			}
 
-			if (viewModel.PipsValue < 0.1m)
+			if (viewModel.PipsValue < Constants.MinimumPipsForTakeProfit)
 			{
 				// The trade side is read when validating, so the message follows the current side.
 				return _protectionValidationMessageProvider.GetTakeProfitMinimumValueErrorMessage(_tradeSideContext.Value, _isMarket);
