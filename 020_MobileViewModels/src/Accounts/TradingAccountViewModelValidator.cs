@@ -21,7 +21,7 @@ namespace Mobile.ViewModels.Accounts
 		private static string Validate(ITradingAccountViewModel viewModel)
 		{
 			// Names of 200 characters or more fail; 199 is the longest accepted length.
-			return viewModel.AccountName.Length >= 200
+			return viewModel.AccountName.Length >= Common.Domain.Constants.TradingAccountMaximumAccountNameLength
 				? MobileStrings.AccountNameShouldContainLessThan_0_Symbols.Format(200)
 				: null;
 		}

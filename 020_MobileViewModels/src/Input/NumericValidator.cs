@@ -53,8 +53,8 @@ namespace Mobile.ViewModels.Input
             // The parse and range check run before the pattern check, but only the pattern decides
             // whether the result is used. Parsing uses the current culture.
             var result = decimal.TryParse(stringValue, out var alreadyParsedDecimal)
-                         && new decimal(-92233720368) <= alreadyParsedDecimal
-                         && alreadyParsedDecimal <= new decimal(92233720368);
+                         && new decimal(Common.Domain.Constants.MinSupportedNumericValue) <= alreadyParsedDecimal
+                         && alreadyParsedDecimal <= new decimal(Common.Domain.Constants.MaxSupportedNumericValue);
 
             if (GetOrCreateRegex().IsMatch(stringValue))
             {

@@ -211,7 +211,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings {
             // Line shapes must be touched within a 20-pixel tolerance to start a drag; other shape
             // types start a drag from a touch anywhere.
             if (_selectedDrawingShape is ILineShape lineShape &&
-                !lineShape.IsTapped(pixelCoordinates, 20.0.ToPixels())) {
+                !lineShape.IsTapped(pixelCoordinates, ChartConstants.LinesTapDistanceInDiu.ToPixels())) {
                 return;
             }
 

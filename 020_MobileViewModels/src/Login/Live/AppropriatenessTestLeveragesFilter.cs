@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Login.Live
 		/// </summary>
 		public int[] Filter(int[] allowedLeverages)
 		{
-			return allowedLeverages.Where(i => i <= 30).ToArray();
+			return allowedLeverages.Where(i => i <= AppropriatenessTestLeveragesThresholds.MaxLeverageIfAppropriatenessTestFailed).ToArray();
 		}
 	}
 }

@@ -32,7 +32,7 @@ namespace Mobile.ViewModels.Login.Live
                 // When KYC scoring is enabled, the value is 500 only if the appropriateness value
                 // is exactly true. False or null both give the 30 cap.
                 if (_buildConfiguration.IsKycScoringEnable)
-                    leverage = _appropriatenessPassValueSource.Value == true ? 500 : 30;
+                    leverage = _appropriatenessPassValueSource.Value == true ? AppropriatenessTestLeveragesThresholds.MaxLeverageIfAppropriatenessTestPassed : AppropriatenessTestLeveragesThresholds.MaxLeverageIfAppropriatenessTestFailed;
 				
                 // Stored leverage is used only when scoring is disabled and the stored value is
                 // positive. Zero or negative gives null, meaning no default.

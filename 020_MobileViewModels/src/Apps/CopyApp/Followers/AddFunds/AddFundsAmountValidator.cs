@@ -74,7 +74,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.AddFunds
 		private static string CheckThatAmountIsLessThenMaximumValue(IAddFundsViewModel model)
 		{
 			// Amounts of 21474836 or more are rejected whatever the funds.
-			if (model.Amount < 21474836m)
+			if (model.Amount < CopyAppConstants.MaximumAllowedAmountOfCopyOperations)
 				return null;
 
 			return MobileStrings.Copy_TheAmountExceedsTheMaxAllowedValue;

@@ -108,7 +108,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.StartCopying
         private static string CheckThatAmountIsLessThenMaximumValue(IStartCopyingViewModel model)
         {
             // Validation for maximum "Amount" value, which backend could handle.
-            if (model.Amount >= 21474836)
+            if (model.Amount >= CopyAppConstants.MaximumAllowedAmountOfCopyOperations)
             {
                 return LocalizedStrings.Copy_TheAmountExceedsTheMaxAllowedValue;
             }

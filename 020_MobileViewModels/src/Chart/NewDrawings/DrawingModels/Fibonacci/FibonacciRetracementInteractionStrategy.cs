@@ -22,7 +22,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.DrawingModels.Fibonacci
         private readonly IFibonacciLevelsService _levelsService;
         private readonly ILineParametersFactory _lineParametersFactory;
         private readonly IThreePointsLineInteractionStrategy _threePointsLineInteractionStrategy;
-        private readonly double _maxDotsTapDistanceInPixels = 20d.ToPixels();
+        private readonly double _maxDotsTapDistanceInPixels = ChartConstants.DotsTapDistanceInDiu.ToPixels();
 
         public FibonacciRetracementInteractionStrategy(IThreePointsLineInteractionStrategy threePointsLineInteractionStrategy, ILineParametersFactory lineParametersFactory, IFibonacciLevelsService levelsService) : base(UIThreadDrawingType.FibonacciRetracement)
         {

@@ -28,7 +28,7 @@ namespace Mobile.ViewModels.Chart.NewDrawings.DrawingModels.TrendLines
 	    /// Tap tolerance around the beam's boundary, 20 converted to device pixels, so taps near a
 	    /// marker just outside the line's bounds still get through.
 	    /// </summary>
-	    private readonly double _maxDotsTapDistanceInPixels = 20d.ToPixels();
+	    private readonly double _maxDotsTapDistanceInPixels = ChartConstants.DotsTapDistanceInDiu.ToPixels();
 
         #endregion
 

@@ -16,8 +16,8 @@ namespace Mobile.ViewModels.Chart.NewDrawings.DrawingModels.TrendLines
     {
         #region Fields
 
-        private readonly double _maxDotsTapDistanceInPixels = 20d.ToPixels();
-        private readonly double _maxLinesTapDistanceInPixels = 20d.ToPixels();
+        private readonly double _maxDotsTapDistanceInPixels = ChartConstants.DotsTapDistanceInDiu.ToPixels();
+        private readonly double _maxLinesTapDistanceInPixels = ChartConstants.LinesTapDistanceInDiu.ToPixels();
 
         #endregion
 

@@ -54,7 +54,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.Rectangle
         private static bool IsCloseTo(double pixel1, double pixel2)
         {
             // The threshold is 20 converted by ToPixels, and the comparison includes the boundary.
-            var threshold = 20d.ToPixels();
+            var threshold = ChartConstants.LinesTapDistanceInDiu.ToPixels();
             return Math.Abs(pixel2 - pixel1) <= threshold;
         }
     }

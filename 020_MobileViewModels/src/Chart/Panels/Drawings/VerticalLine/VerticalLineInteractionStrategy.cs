@@ -78,7 +78,7 @@ namespace Mobile.ViewModels.Chart.Panels.Drawings.VerticalLine
             return Math.Abs(
                        dateTimeTransformationCalculator.GetPixelByDateTime(dateTimeTransformation,
                            verticalLineDateTime.Value, Common.Domain.TrendBars.RoundedTo.Left) -
-                       pixelCoordinates.X) <= 20d.ToPixels();
+                       pixelCoordinates.X) <= ChartConstants.LinesTapDistanceInDiu.ToPixels();
         }
 
         /// <summary>

@@ -188,7 +188,7 @@ namespace Mobile.ViewModels.Chart.Trades.PendingOrders.Protection
 			_stateField.Refresh();
 			_protectionColorField.Refresh();
 			_needsToPreventSingleClick = true;
-			await Task.Delay(80);
+			await Task.Delay(ChartProtectionViewModelConstants.SingleClickMilliseconds);
 			_needsToPreventSingleClick = false;
 		}
 

@@ -175,7 +175,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
             _protectionColorField.Refresh();
 
             _needsToPreventSingleClick = true;
-            await Task.Delay(80);
+            await Task.Delay(ChartProtectionViewModelConstants.SingleClickMilliseconds);
             _needsToPreventSingleClick = false;
         }
 

@@ -151,7 +151,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder.Pending
 		{
 			// Defaults to 12 minutes from now, truncated to the whole minute. This stays clear of
 			// the validator's one-minute minimum. For example, 09:47:35 becomes 09:59.
-			ExpiryDateTime = UserTimeService.UserNow.AddMinutes(12).TruncateToMinutes();
+			ExpiryDateTime = UserTimeService.UserNow.AddMinutes(Common.Domain.Constants.PendingOrderExpirationTimeDifferenceMinutes).TruncateToMinutes();
 		}
 
 		private void UpdateDuration()
