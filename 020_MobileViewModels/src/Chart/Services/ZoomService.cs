@@ -43,7 +43,7 @@ namespace Mobile.ViewModels.Chart.Services
             // Example: 8.7 truncates to 8, which is even, so the bar becomes 9 px with 4 px
             // spacing and a 1 px wick.
             var width = (int) floatWidth;
-            var widthPlusOne = (int)(width + 1);
+            var widthPlusOne = width + 1;
 
             var result = width % 2 == 1 ? width : widthPlusOne;
             return (int) CoerceBarWidth(result);

@@ -26,8 +26,7 @@ namespace Mobile.ViewModels.Controls.Base.MarketRange
             : base(validator, ValidationMode.OnExactPropertyChanged)
         {
             _memento = memento;
-            // The memento value is cast to decimal before it seeds the field.
-            _slippageInPips = MobileThreadSafeFields.CreateMutable(this, (decimal)_memento.SlippageInPipsDecimal, OnSlippageChanged);
+            _slippageInPips = MobileThreadSafeFields.CreateMutable(this, _memento.SlippageInPipsDecimal, OnSlippageChanged);
             _isEnabled = MobileThreadSafeFields.CreateMutable(this, _memento.IsEnabled, OnIsEnabledChanged);
         }
 

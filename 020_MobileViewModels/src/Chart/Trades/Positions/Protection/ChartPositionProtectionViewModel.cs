@@ -76,7 +76,7 @@ namespace Mobile.ViewModels.Chart.Trades.Positions.Protection
 
 
             _protectionPriceField = CalculatedFields.CreateCalculatedField(this, nameof(ProtectionPrice),
-                () => (double?)_protectionPriceValueSource.Value);
+                () => _protectionPriceValueSource.Value);
 
             _canModifyProtectionField = CalculatedFields.CreateCalculatedField(this, nameof(CanModifyProtection),
                 () => _protectionIsValidValueSource.Value);
