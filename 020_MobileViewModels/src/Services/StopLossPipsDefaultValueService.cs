@@ -21,8 +21,7 @@ namespace Mobile.ViewModels.Services
 		{
 			var input = (pips ?? 0) - 10;
 			var roundedValue = input.RoundDownToNextTen();
-			var result = Math.Min(-10, roundedValue);
-			return result;
+			return Math.Min(-10, roundedValue);
 		}
 	}
 }

@@ -21,8 +21,7 @@ namespace Mobile.ViewModels.Services
 		{
 			var input = (pips ?? 0) + 10;
 			var roundedValue = input.RoundUpToNextTen();
-			var result = Math.Max(10, roundedValue);
-			return result;
+			return Math.Max(10, roundedValue);
 		}
 	}
 }

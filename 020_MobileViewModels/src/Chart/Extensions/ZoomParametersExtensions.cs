@@ -13,8 +13,7 @@ namespace Mobile.ViewModels.Chart.Extensions
 			// Example: 95 pixels over 10-pixel bars gives 9. The checked cast throws when the
 			// quotient does not fit in an int.
 			int indexDistance = checked((int)(pixelDistance / zoomParameters.TotalBarWidthPixels));
-			var max = Math.Max(1, indexDistance);
-			return max;
+			return Math.Max(1, indexDistance);
 		}
 	}
 }

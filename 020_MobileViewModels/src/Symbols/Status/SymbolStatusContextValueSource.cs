@@ -80,9 +80,7 @@ namespace Mobile.ViewModels.Symbols.Status
             // UnknownSymbolStatus is returned on each calculation.
             if (!_serverCommunicator.IsReady)
             {
-                var result = new UnknownSymbolStatus();
-
-                return result;
+                return new UnknownSymbolStatus();
             }
 
             return _innerValueSource.Value;
