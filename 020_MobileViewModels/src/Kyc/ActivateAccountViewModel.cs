@@ -278,7 +278,7 @@ namespace Mobile.ViewModels.Kyc
 			_kycScreenSubmittedEventSource.Raise();
 		}
 
-		private void OnAccountActivationSuccess(ServerResult a)
+		private void OnAccountActivationSuccess(ServerResult result)
 		{
 			_analyticService.Track(new KycScreenSubmittedAnalyticEvent());
 			_kycScreenSubmittedEventSource.Raise();

@@ -51,7 +51,7 @@ namespace Mobile.ViewModels.CId.ProfileManagement
         /// <summary>
         /// Login and repository readiness may come in either order, so both retry the pending save.
         /// </summary>
-        private void OnLoggedIn(CIdLoggedInEventArgs a)
+        private void OnLoggedIn(CIdLoggedInEventArgs args)
         {
             UpdatePhoneIfNeeded();
         }

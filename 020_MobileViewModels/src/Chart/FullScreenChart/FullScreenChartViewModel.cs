@@ -141,7 +141,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
         {
             // Chart creation always uses this screen's own context, full-screen size and
             // fit-to-price scaling.
-            var parameters2 = new ChartViewModelFactoryParameters(_threadSafeChartContext,
+            var chartParameters = new ChartViewModelFactoryParameters(_threadSafeChartContext,
                 parameters.SymbolName,
                 null,
                 parameters.PendingOrdersVisibilityMode,
@@ -150,7 +150,7 @@ namespace Mobile.ViewModels.Chart.FullScreenChart
 
             // The task is kept so that Dispose can release the chart even if it finishes after the
             // screen is gone.
-            _createChartViewModelTask = _chartViewModelFactory.CreateAsyncInUiThread(parameters2);
+            _createChartViewModelTask = _chartViewModelFactory.CreateAsyncInUiThread(chartParameters);
             // The result is assigned on the UI thread and only if creation ran to completion. A
             // faulted or cancelled creation leaves ChartViewModel null without throwing here.
             await _createChartViewModelTask.ContinueWith(

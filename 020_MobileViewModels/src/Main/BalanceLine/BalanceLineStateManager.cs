@@ -90,33 +90,33 @@ public class BalanceLineStateManager : IBalanceLineStateManager, IDisposable
     {
         // Wraps to the first page past the end. Example: 4 pages with current index 3 gives (3 +
         // 1) % 4 = 0.
-        var num = (States.IndexOf(State) + 1) % States.Length;
-        State = States[num];
+        var nextIndex = (States.IndexOf(State) + 1) % States.Length;
+        State = States[nextIndex];
     }
 
     /// <inheritdoc />
     public void PreviousPage()
     {
-        var num = States.IndexOf(State);
+        var currentIndex = States.IndexOf(State);
         // Wraps to the last page before the start. Example: index 0 of 4 pages gives 3.
-        var num2 = num > 0 ? num - 1 : States.Length - 1;
-        State = States[num2];
+        var previousIndex = currentIndex > 0 ? currentIndex - 1 : States.Length - 1;
+        State = States[previousIndex];
     }
 
     private BalanceLineState[] GetStates()
     {
-        var list = new List<BalanceLineState>();
+        var excludedStates = new List<BalanceLineState>();
         if (!_bonusesExistValueSource.Value)
         {
-            list.Add(BalanceLineState.BonusesPage);
+            excludedStates.Add(BalanceLineState.BonusesPage);
         }
         // The dollar page is dropped when the deposit asset is unknown or already USD, since
         // converting USD into USD would repeat the balance page.
         if (_depositAssetProvider.IsNotReady() || (_depositAssetProvider.IsReady && _depositAssetProvider.DepositAsset.Name == "USD"))
         {
-            list.Add(BalanceLineState.BalanceInUsdPage);
+            excludedStates.Add(BalanceLineState.BalanceInUsdPage);
         }
-        return _allStates.Where(x => !list.Contains(x)).ToArray();
+        return _allStates.Where(x => !excludedStates.Contains(x)).ToArray();
     }
 
     private void ChangeStateIfNeeded()

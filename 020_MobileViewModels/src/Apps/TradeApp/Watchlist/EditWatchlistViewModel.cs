@@ -63,8 +63,8 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
                 return;
             }
 
-            var isMoved1 = dragedViewModel.TrySetSortOrderBefore(dropIndex, dropedViewModel.SymbolWrapper.WatchlistSymbolItem.Name);
-            if (!isMoved1)
+            var isMovedBefore = dragedViewModel.TrySetSortOrderBefore(dropIndex, dropedViewModel.SymbolWrapper.WatchlistSymbolItem.Name);
+            if (!isMovedBefore)
                 _sortedItems.Refresh();
         }
 
