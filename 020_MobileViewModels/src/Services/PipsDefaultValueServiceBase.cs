@@ -12,7 +12,7 @@ namespace Mobile.ViewModels.Services
 		/// </summary>
 		public decimal GetAbsDefaultValue(ISymbolContext symbolContext)
 		{
-			// CTXM-13989 logic to set default Profit/Loss = Math.Ceiling(Spread + 10 points), rounded up to the next 10 points
+			// Logic to set default Profit/Loss = Math.Ceiling(Spread + 10 points), rounded up to the next 10 points
 			return (Math.Ceiling((symbolContext.Value.Spread ?? 0) + 10)).RoundUpToNextTen();
 		}
 	}
