@@ -50,9 +50,9 @@ namespace Mobile.ViewModels.Kyc.Sections
         public bool IsExpanded => _isExpanded.Value;
         public IMobileCommand ExpandCommand { get; }
 
-        private void OnKycProfileSectionManagerCanExpandChanged(IKycProfileSectionViewModel obj)
+        private void OnKycProfileSectionManagerCanExpandChanged(IKycProfileSectionViewModel section)
         {
-            if (obj == this)
+            if (section == this)
             {
                 ExpandCommand.RaiseCanExecuteChanged();
             }

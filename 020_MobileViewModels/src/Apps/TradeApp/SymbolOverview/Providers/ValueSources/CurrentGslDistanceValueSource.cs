@@ -56,9 +56,9 @@ namespace Mobile.ViewModels.Apps.TradeApp.SymbolOverview.Providers.ValueSources
                 .OnSuccess(OnScheduleReceived);
         }
 
-        private void OnScheduleReceived(GetScheduleResult obj)
+        private void OnScheduleReceived(GetScheduleResult scheduleResult)
         {
-            _gslSchedule = obj.Result;
+            _gslSchedule = scheduleResult.Result;
             Invalidate();
         }
 
