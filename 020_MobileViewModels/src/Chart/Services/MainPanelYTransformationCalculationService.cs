@@ -31,7 +31,7 @@ namespace Mobile.ViewModels.Chart.Services
             var showVolume = _chartContext.ThreadSafeChartContext.ChartOptionContext.UiThreadValue.HasFlag(ChartOption.TickVolume);
             // Tick volume takes the bottom 20% of the height. For example, 500 px gives a price
             // area of 400 px.
-            var volumePanelRatio = showVolume ? 0.2 : 0;
+            var volumePanelRatio = showVolume ? ChartConstants.TickVolumePartFromMainPanelHeight : 0;
             var actualChartHeight = heightInPixels * (1 - volumePanelRatio);
 
             // With no data or no drawable height, the default transformation is returned and the
@@ -43,7 +43,7 @@ namespace Mobile.ViewModels.Chart.Services
 
             var minMax = _visibleMinMaxProvider.Calculate();
             // Padding is 5% of the price area, so 400 px gives 20 px.
-            var verticalPadding = actualChartHeight * 0.05;
+            var verticalPadding = actualChartHeight * ChartConstants.TrendBarsVerticalOffsetPercentage;
             // With volume shown the top padding is dropped; only the bottom keeps it.
             var topVerticalPadding = showVolume ? 0 : verticalPadding;
 
