@@ -22,7 +22,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Branch
         /// Error codes in this list are logged only at info level and do not produce an error
         /// report.
         /// </summary>
-        private static readonly int[] _errorCodesToIgnore = new[] {-113, -111, -116, -112, -118 };
+        private static readonly int[] _errorCodesToIgnore = new[] {BranchErrorCodes.PoorNetworkConnectivity, BranchErrorCodes.RequestToBranchServerTimedOut, BranchErrorCodes.InvalidRequest, BranchErrorCodes.UnableToReachBranchServers, BranchErrorCodes.SessionInitializationAlreadyHappened };
 
         /// <summary>
         /// The method is async void, so an exception thrown after the await is not observed by the

@@ -90,8 +90,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.Scroll
                 var absVelocityDiu = Math.Abs(velocityX).ToDiu();
                 // The names are swapped relative to the checks: the distance must be at least 80
                 // and the speed at least 300 device-independent units.
-                var isFastEnough = distance >= 80;
-                var isDraggingEnough = absVelocityDiu >= 300;
+                var isFastEnough = distance >= DroidChartConstants.MinXDpDifferenceForFling;
+                var isDraggingEnough = absVelocityDiu >= DroidChartConstants.MinXDpVelocityForFling;
 
                 // No fling starts while the viewport index is past the default start index.
                 var isPastDefaultStart = _chartContext.ViewPort.XCoordinate.Index > _chartContext.ViewPort.DefaultStartIndex;
@@ -113,13 +113,13 @@ namespace Mobile.Droid.miriNex.Views.Chart.Scroll
         /// </summary>
         private static int GetAnimationTimeForVelocity(float velocity)
         {
-            var velocityThresholdPixels = 500.ToPixels();
+            var velocityThresholdPixels = DroidChartConstants.FlingVelocityDpForMaxFlingAnimationTime.ToPixels();
             var absVelocity = Math.Abs(velocity);
 
             if (absVelocity > velocityThresholdPixels)
-                return 1000;
+                return DroidChartConstants.MaxFlingAnimationTimeMilliseconds;
 
-            return checked((int) ((absVelocity / velocityThresholdPixels) * 1000));
+            return checked((int) ((absVelocity / velocityThresholdPixels) * DroidChartConstants.MaxFlingAnimationTimeMilliseconds));
         }
 
         private void StartFling(int flingTimeMilliseconds)

@@ -108,8 +108,8 @@ namespace Mobile.Droid.miriNex.Views.Chart.Zoom
 
             // Spans are floored at 100 so fingers close together on an axis cannot produce huge
             // jumps, e.g. 20 to 40 gives 100/100 = 1 instead of 2.
-            var currentSpanDiu = Math.Max(currentSpanPixels.ToDiu(), 100);
-            var previousSpanDiu = Math.Max(previousSpanPixels.ToDiu(), 100);
+            var currentSpanDiu = Math.Max(currentSpanPixels.ToDiu(), DroidChartConstants.MinDpDifferenceForScale);
+            var previousSpanDiu = Math.Max(previousSpanPixels.ToDiu(), DroidChartConstants.MinDpDifferenceForScale);
             return (float) (currentSpanDiu/previousSpanDiu);
         }
 

@@ -124,7 +124,7 @@ namespace Mobile.Droid.miriNex.Views.Controls.SizeControl
                 }
 
                 _editableBindableSpinner = FindViewById<SizeEditableBindableSpinner>(Resource.Id.sizeSpinner);
-                _editableBindableSpinner?.SetFilters(new IInputFilter[] { new DecimalInputFilter(27), new InputFilterLengthFilter(MaxTotalDigitsConstraint) });
+                _editableBindableSpinner?.SetFilters(new IInputFilter[] { new DecimalInputFilter(Common.Domain.Constants.MaxDigitsAfterDotConstraint), new InputFilterLengthFilter(MaxTotalDigitsConstraint) });
 
                 return _editableBindableSpinner;
             }
