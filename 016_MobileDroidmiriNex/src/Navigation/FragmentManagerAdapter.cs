@@ -33,7 +33,7 @@ namespace Mobile.Droid.miriNex.Navigation
             _navigationEventSource = navigationEventSource;
             // Assumes every existing fragment implements IBackStackFragment; the cast throws
             // otherwise.
-            ProspectiveTop = (IBackStackFragment)_fragmentManager.Fragments.Cast<IBackStackFragment>().LastOrDefault();
+            ProspectiveTop = _fragmentManager.Fragments.Cast<IBackStackFragment>().LastOrDefault();
         }
 
         public IBackStackFragment ProspectiveTop

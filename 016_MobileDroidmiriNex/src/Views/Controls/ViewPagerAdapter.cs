@@ -285,7 +285,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
             var fragmentActivator = new MainActivityFragmentActivator((MainActivity) _decoratedViewPager.Context,
                 Application.Resolver.Instance.Resolve<IDataContextBundleService>());
 
-            var fragment = (Fragment) fragmentActivator.Create(viewModel);
+            var fragment = fragmentActivator.Create(viewModel);
 
             if (SelectedTabIndex == position)
             {
