@@ -142,10 +142,9 @@ namespace Mobile.Droid.miriNex.Infrastructure.Network
                 signalStrength = new int?(networkCapabilities.SignalStrength);
             else
                 signalStrength = new int?();
-            int? nullable = signalStrength;
             int linkDownstreamBandwidthKbps = networkCapabilities.LinkDownstreamBandwidthKbps;
             int upstreamBandwidthKbps = networkCapabilities.LinkUpstreamBandwidthKbps;
-            return new DroidNetworkCapabilitiesInfo(linkDownstreamBandwidthKbps , upstreamBandwidthKbps , nullable ,
+            return new DroidNetworkCapabilitiesInfo(linkDownstreamBandwidthKbps , upstreamBandwidthKbps , signalStrength ,
                 (IReadOnlyCollection<NetCapability>)activeCapabilities , (IReadOnlyCollection<TransportType>)activeTransports);
         }
 
