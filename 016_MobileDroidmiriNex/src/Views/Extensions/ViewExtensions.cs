@@ -26,11 +26,11 @@ namespace Mobile.Droid.miriNex.Views.Extensions
         {
             // Only width and height are carried over; margins and other layout params are dropped,
             // and the parent must accept FrameLayout params.
-            var params1 = new FrameLayout.LayoutParams(view.LayoutParameters.Width, view.LayoutParameters.Height)
+            var layoutParams = new FrameLayout.LayoutParams(view.LayoutParameters.Width, view.LayoutParameters.Height)
             {
                 Gravity = gravityFlags
             };
-            view.LayoutParameters = params1;
+            view.LayoutParameters = layoutParams;
         }
 
         public static void SetNonTransparent([NotNull]this View view, Context context)
