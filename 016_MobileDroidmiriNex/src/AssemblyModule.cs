@@ -230,7 +230,7 @@ namespace Mobile.Droid.miriNex
             // collection and are previewed by URI. Each branch registers its own
             // IChatAttachmentStorage and IAttachmentPreviewService, so the two must stay mutually
             // exclusive.
-            if ((int)Build.VERSION.SdkInt < 29)
+            if ((int)Build.VERSION.SdkInt < (int)BuildVersionCodes.Q)
             {
                 // IChatAttachmentStorageLocationProvider is registered only on this branch, so
                 // anything resolving it on API 29 or later would find no registration.
@@ -250,7 +250,7 @@ namespace Mobile.Droid.miriNex
             // API 23 is the split for connectivity: below it connectivity changes come from
             // ConnectivityInvalidatedEventSource and network callback registration is a no-op,
             // from it on both are driven by a network callback.
-            if ((int)Build.VERSION.SdkInt < 23)
+            if ((int)Build.VERSION.SdkInt < (int)BuildVersionCodes.M)
             {
                 builder.RegisterSingleInstance<ConnectivityInvalidatedEventSource, IConnectivityInvalidatedEventSource>();
                 // The empty registrator keeps INetworkCallbackRegistrator resolvable on old

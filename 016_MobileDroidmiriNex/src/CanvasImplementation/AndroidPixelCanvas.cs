@@ -101,7 +101,7 @@ namespace Mobile.Droid.miriNex.CanvasImplementation {
 
       // The float-coordinate round-rect overload needs API 21; older devices get square corners
       // instead.
-      if ((int)Build.VERSION.SdkInt >= 21) {
+      if ((int)Build.VERSION.SdkInt >= (int)Android.OS.BuildVersionCodes.Lollipop) {
         _androidCanvas.DrawRoundRect(left, top, right, bottom, cornerRadius, cornerRadius, paint);
         return;
       }

@@ -14,7 +14,7 @@ namespace Mobile.Droid.miriNex.Extensions
         /// </summary>
         public static void SetTextAppearanceCompat(this TextView textView, Context context, int resId)
         {
-            if ((int)Build.VERSION.SdkInt < 23)
+            if ((int)Build.VERSION.SdkInt < (int)BuildVersionCodes.M)
             {
                 textView.SetTextAppearance(context, resId);
             }

@@ -35,7 +35,7 @@ namespace Mobile.Droid.miriNex.Navigation
             _logger.Info($"Finishing {nameof(MainActivity)}");
             // API 21 and above also removes the task from the recents list; older versions only
             // finish the activity.
-            if ((int) Android.OS.Build.VERSION.SdkInt >= 21)
+            if ((int) Android.OS.Build.VERSION.SdkInt >= (int)Android.OS.BuildVersionCodes.Lollipop)
             {
                 activity.FinishAndRemoveTask();
             }

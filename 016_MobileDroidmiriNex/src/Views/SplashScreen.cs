@@ -112,7 +112,7 @@ namespace Mobile.Droid.miriNex.Views
 			{
 				// Window transitions exist from API 21 on. Clearing the exit transition, together
 				// with OverridePendingTransition(0, 0), hides the hand-off to MainActivity.
-				if ((int)Build.VERSION.SdkInt >= 21 &&
+				if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.Lollipop &&
 					(Window != null))
 				{
 					Window.ExitTransition = null;

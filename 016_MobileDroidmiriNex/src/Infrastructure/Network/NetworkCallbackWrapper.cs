@@ -138,7 +138,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Network
             TransportType[] activeTransports = allTransports.Where(networkCapabilities.HasTransport).ToArray();
             int? signalStrength;
             // SignalStrength is only read on API 29 and above; below that it stays null.
-            if ((int)Android.OS.Build.VERSION.SdkInt >= 29)
+            if ((int)Android.OS.Build.VERSION.SdkInt >= (int)Android.OS.BuildVersionCodes.Q)
                 signalStrength = new int?(networkCapabilities.SignalStrength);
             else
                 signalStrength = new int?();

@@ -52,7 +52,7 @@ namespace Mobile.Droid.miriNex.Views.Chart
 
             // On API levels below 21 the drawable is wrapped and mutated, so later changes to it
             // do not touch the shared drawable.
-            if ((int)Android.OS.Build.VERSION.SdkInt < 21)
+            if ((int)Android.OS.Build.VERSION.SdkInt < (int)Android.OS.BuildVersionCodes.Lollipop)
             {
                 drawable = DrawableCompat.Wrap(drawable).Mutate();
             }

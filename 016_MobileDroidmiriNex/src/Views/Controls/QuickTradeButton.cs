@@ -210,7 +210,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
         {
             LayerDrawable layerDrawable;
 
-            if ((int)Build.VERSION.SdkInt >= 19)
+            if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.Kitkat)
             {
                 layerDrawable = (LayerDrawable)((InsetDrawable)ContextCompat.GetDrawable(Application.Context, Resource.Drawable.trade_button_background)
                     .Mutate()).Drawable;

@@ -76,7 +76,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
                 default:
                     // Classification exists only from API 29, so older devices leave it out of the
                     // message.
-                    var classificationString = (int)VERSION.SdkInt < 29 // https://developer.android.com/reference/android/view/MotionEvent (only in API 29+)
+                    var classificationString = (int)VERSION.SdkInt < (int)BuildVersionCodes.Q // https://developer.android.com/reference/android/view/MotionEvent (only in API 29+)
                         ? string.Empty
                         : $"MotionEvent.Classification: [{e.Classification}], ";
                     throw new ArgumentOutOfRangeException(nameof(e.Action), $"Value [{e.Action}] is not in switch. {classificationString}MotionEvent e: [{e}].");

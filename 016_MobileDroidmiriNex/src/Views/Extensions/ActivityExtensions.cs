@@ -12,7 +12,7 @@ namespace Mobile.Droid.miriNex.Views.Extensions
         public static void InitLayoutDirection (this Activity activity)
         {
             // Returns at API level 24 and above, where this manual direction is not applied.
-            if ((int)Build.VERSION.SdkInt >= 24)
+            if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.N)
                 return;
             
             var droidCachedCultureService = RootResolver.Instance.Resolve<IDroidCachedCultureUIThreadService> ();

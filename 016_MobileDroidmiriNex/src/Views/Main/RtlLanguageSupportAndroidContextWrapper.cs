@@ -53,7 +53,7 @@ namespace Mobile.Droid.miriNex.Views.Main
         private static void SetLocaleToConfiguration(Locale locale, Android.Content.Res.Configuration config)
         {
             // API 24 added locale lists; older versions only have the single Locale field.
-            if ((int)Build.VERSION.SdkInt >= 24)
+            if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.N)
             {
                 config.SetLocale(locale);
 

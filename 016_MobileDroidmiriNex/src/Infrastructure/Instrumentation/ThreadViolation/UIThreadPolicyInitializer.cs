@@ -52,7 +52,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Instrumentation.ThreadViolation
                 .PenaltyLog();
             // Above API 28 violations go to the listener through the UI executor; older versions
             // only flash the screen.
-            if ((int)Build.VERSION.SdkInt > 28)
+            if ((int)Build.VERSION.SdkInt > (int)BuildVersionCodes.P)
                 builder.PenaltyListener((IExecutor)_uiThreadExecutor, new UIThreadPolicyViolationListener());
             else
                 builder.PenaltyFlashScreen();

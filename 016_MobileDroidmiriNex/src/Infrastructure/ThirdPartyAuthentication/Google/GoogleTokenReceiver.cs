@@ -181,7 +181,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.ThirdPartyAuthentication.Google
 #pragma warning disable 618  // This is fallback for SdkInt < 23
             // From API 23 the token is requested directly. Older versions first need GET_ACCOUNTS
             // to be granted.
-            if ((int)Build.VERSION.SdkInt >= 23)
+            if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.M)
 #pragma warning restore 618
             {
                 await GetAuthTokenTask(account);

@@ -52,7 +52,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.App.Startup.Main
 
             // The keep-alive service is used only for silent start on SDK versions below 26
             // (Android 8.0).
-            if (Resolve<IDroidBuildConfiguration>().IsSilentStartEnabled && (int)Build.VERSION.SdkInt < 26)
+            if (Resolve<IDroidBuildConfiguration>().IsSilentStartEnabled && (int)Build.VERSION.SdkInt < (int)BuildVersionCodes.O)
             {
                 Resolve<KeepAliveService>();
             }
@@ -60,7 +60,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.App.Startup.Main
             if (TestTools.AreEnabled)
             {
                 // Leak detection runs only on SDK 28 and above when test tools are enabled.
-                if ((int)Build.VERSION.SdkInt >= 28)
+                if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.P)
                 {
                     Resolve<AndroidLeakDetector>();
                 }

@@ -298,7 +298,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Protection
 
                 // Canvas.DrawRoundRect with plain float coordinates needs API 21. Older devices
                 // get square corners instead.
-                if ((int)Build.VERSION.SdkInt >= 21)
+                if ((int)Build.VERSION.SdkInt >= (int)BuildVersionCodes.Lollipop)
                 {
                     canvas.DrawRoundRect(_bigMargin, y, right, bottomY, _cornerRadius, _cornerRadius, fillPaint);
                     canvas.DrawRoundRect(_bigMargin, y, right, bottomY, _cornerRadius, _cornerRadius, strokePaint);
