@@ -17,8 +17,8 @@ namespace Mobile.Droid.miriNex.CanvasImplementation {
     /// Radii are converted to pixels once for the whole app, so every dot shares the same ring
     /// size.
     /// </summary>
-    private static readonly float _innerRadiusInPixels = 6.ToPixels().ToFloat();
-    private static readonly float _outerRadiusInPixels = 12.ToPixels().ToFloat();
+    private static readonly float _innerRadiusInPixels = ActiveDotConstants.ActiveDotInnerRadiusInDiu.ToPixels().ToFloat();
+    private static readonly float _outerRadiusInPixels = ActiveDotConstants.ActiveDotOuterRadiusInDiu.ToPixels().ToFloat();
     private readonly Path _activeDotPath;
 
     /// <summary>
@@ -56,7 +56,7 @@ namespace Mobile.Droid.miriNex.CanvasImplementation {
     }
 
     private static Paint CreateActiveDotFillPaint(Color color) {
-      var colorWithAlpha = color.WithAlpha(77);
+      var colorWithAlpha = color.WithAlpha(ActiveDotConstants.ActiveDotAlpha);
 
       var paintKey = new PaintKey(colorWithAlpha);
       return PaintCache.Instance.GetImmutablePaint(in paintKey);

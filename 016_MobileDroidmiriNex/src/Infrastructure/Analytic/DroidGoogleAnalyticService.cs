@@ -55,7 +55,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Analytic
 
       var googleAnalytics = GoogleAnalytics.GetInstance(Application.Context.ApplicationContext);
       // Queued hits are sent every 5 seconds instead of the longer default period.
-      googleAnalytics.SetLocalDispatchPeriod(5);
+      googleAnalytics.SetLocalDispatchPeriod(GoogleAnalyticConstants.DispatchInterval);
 
       // The tracker is cached for the lifetime of this instance; the check-then-create step has no
       // locking.

@@ -334,7 +334,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Protection
 
             // 40 dp converted to pixels and signed by direction. For example, at density 2.0 this
             // is 80 px, so a coefficient of 1 places the label 80 px above the entry.
-            var offset = (float)(_directionCoefficient * 40.0.ToPixels());
+            var offset = (float)(_directionCoefficient * Mobile.ViewModels.Chart.ChartConstants.DefaultDistanceFromTradeToProtectionInDiu.ToPixels());
 
             entryPriceInPixel = (float)transformation.GetPixelByPrice(_entryPrice);
             yPixel = entryPriceInPixel - offset;
