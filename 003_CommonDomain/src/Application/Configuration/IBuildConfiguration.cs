@@ -43,7 +43,7 @@ namespace Common.Domain.Application.Configuration
 
         /// <summary>
         /// Broker's product id which will be used instead of <see cref="SimplifiedBrokerName"/>.
-        /// Introduced to fix the duplicate ProductName inconsistency with server (WL-17975), so we don't use the changing ProductName here anymore, but
+        /// Introduced to fix the duplicate ProductName inconsistency with server, so we don't use the changing ProductName here anymore, but
         /// we use the immutable ProductId from the server.
         ///
         /// But when the immutable server value is not passed then <see cref="SimplifiedBrokerName"/> is used, so this way the app won't break.
@@ -54,7 +54,7 @@ namespace Common.Domain.Application.Configuration
         IBrokerInfo BrokerInfo { get; }
 
         /// <summary>
-        /// Immutable broker name used for specific SimplifiedName server inconsistent states (WL-17975) until we migrate to ProductId
+        /// Immutable broker name used for specific SimplifiedName server inconsistent states until we migrate to ProductId
         /// </summary>
         [Obsolete("Use IServerParametersService.ImmutableSimplifiedBrokerName instead")]
         string ImmutableSimplifiedBrokerName { get; }
