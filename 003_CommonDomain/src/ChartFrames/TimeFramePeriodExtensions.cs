@@ -316,14 +316,14 @@ namespace Common.Domain.ChartFrames
             {
                 // Minute bars are counted from Sunday 17:00 of the current week, taking the Monday
                 // that ThisWeekMonday gives.
-                var temp = date.ThisWeekMonday().AddDays(-1).AddHours(_5PM);
-                var distance = date - temp;
+                var weekStart = date.ThisWeekMonday().AddDays(-1).AddHours(_5PM);
+                var distance = date - weekStart;
                 var differenceInMinutes = (int) Math.Truncate(distance.TotalMinutes);
                 var timeFrameInMinutes = timeFramePeriod.GetTotalMinutes();
                 // Truncation drops seconds; for example 23 minutes past the start on m5 cuts to
                 // 20.
                 var reminder = differenceInMinutes % timeFrameInMinutes;
-                return temp.AddMinutes(differenceInMinutes - reminder);
+                return weekStart.AddMinutes(differenceInMinutes - reminder);
             }
 
             //Default restart time

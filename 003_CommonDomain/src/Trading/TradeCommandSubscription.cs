@@ -26,7 +26,7 @@ namespace Common.Domain.Trading
 			_promise.RaiseCompleted(PromiseResult.Success);
 		}
 
-		public void Error(ITradeCommand arg1, OrderErrorEventArgs arg2)
+		public void Error(ITradeCommand tradeCommand, OrderErrorEventArgs eventArgs)
 		{
 			Unsubscribe();
 			_promise.RaiseCompleted(PromiseResult.Failure);

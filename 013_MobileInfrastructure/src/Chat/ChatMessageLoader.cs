@@ -124,7 +124,7 @@ namespace Mobile.Infrastructure.Chat
             return requestResult.Response.Message.Select(_translator.ToDomain).ToArray();
         }
 
-        private void OnNewMessageEventReceived(ProtoCIDNewMessageEvent protoCidNewMessageEvent, string arg2)
+        private void OnNewMessageEventReceived(ProtoCIDNewMessageEvent protoCidNewMessageEvent, string cmdId)
         {
             var chatMessage = _translator.ToDomain(protoCidNewMessageEvent.Message);
             AddedOrUpdated.Raise(chatMessage);

@@ -34,7 +34,7 @@ namespace Mobile.Infrastructure.Trading
 
         public event Action NotEnoughBalance;
 
-        private void OnProtoExecutionEvent(ProtoExecutionEvent executionEvent, string a)
+        private void OnProtoExecutionEvent(ProtoExecutionEvent executionEvent, string cmdId)
         {
             // Events with a null or empty error code, or any code other than not-enough-money, are
             // ignored.
