@@ -46,9 +46,8 @@ namespace Mobile.Infrastructure.News
                 return null;
             }
 
-            var from = currentServerTime.Value.AddMinutes(-15);
-            // 1_440 minutes is 24 hours; both bounds match MobileEconomicCalendarConstants.
-            var to = currentServerTime.Value.AddMinutes(1_440);
+            var from = currentServerTime.Value.AddMinutes(-MobileEconomicCalendarConstants.IntervalInMinutesForNewsInPast);
+            var to = currentServerTime.Value.AddMinutes(MobileEconomicCalendarConstants.IntervalInMinutesForNewsInFuture);
             
             var news = (await _economicCalendarRepository.GetAsync(symbolModel.BaseAsset.Name, symbolModel.QuoteAsset.Name, new DateTimeInterval(from, to), true, cancellationToken)).Events;
             if (news is null || news.Length == 0)
