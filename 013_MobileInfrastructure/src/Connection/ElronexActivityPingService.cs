@@ -97,9 +97,9 @@ namespace Mobile.Infrastructure.Connection {
 					_serverParametersService.ImmutableSimplifiedBrokerName,
 					MobileParameter
 				), TaskScheduler.Current);
-			} catch (Exception t) {
+			} catch (Exception exception) {
 				// A failed ping is only logged. The next tick tries again.
-				_logger.Warn("HTTP Activity Ping Get Request Failed", t);
+				_logger.Warn("HTTP Activity Ping Get Request Failed", exception);
 			}
 		}
 

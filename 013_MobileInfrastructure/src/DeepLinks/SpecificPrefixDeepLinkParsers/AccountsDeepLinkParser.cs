@@ -38,7 +38,7 @@ namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
         /// rejects the link as invalid.
         /// </summary>
         protected override Task<IBackStackConfiguration> ParseInternal(string uri,
-            IPublicCancellationToken a)
+            IPublicCancellationToken publicCancellationToken)
         {
             return Task.FromResult(TryParseSignInDeepLink(uri)
                                    ?? TryParseSignUpDemoDeepLink(uri)

@@ -37,7 +37,7 @@ namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
         private readonly Regex _mainOrdersTabDeepLinkRegex = new Regex($"{Prefix}\\/?$");
 
         protected override Task<IBackStackConfiguration> ParseInternal(string uri,
-            IPublicCancellationToken a)
+            IPublicCancellationToken publicCancellationToken)
         {
             return Task.FromResult(TryParseMainOrdersTabDeepLink(uri) 
                 ?? TryParseCreateOrderDeepLink(uri));

@@ -23,7 +23,7 @@ namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
         private readonly Regex _modifyPositionDeepLinkRegex = new Regex($"{Prefix}\\/(?<RegexIdToken>\\d*)\\/modify");
 
         protected override Task<IBackStackConfiguration> ParseInternal(string uri,
-            IPublicCancellationToken a)
+            IPublicCancellationToken publicCancellationToken)
         {
             // These two patterns cannot both match, because the tab pattern requires the path to
             // end right after "positions".

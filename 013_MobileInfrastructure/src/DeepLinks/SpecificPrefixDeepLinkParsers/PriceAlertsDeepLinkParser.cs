@@ -25,7 +25,7 @@ namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
         private readonly Regex _mainPriceAlertsTabDeepLinkRegex = new Regex($"{Prefix}\\/?$");
 
         protected override Task<IBackStackConfiguration> ParseInternal(string uri,
-            IPublicCancellationToken a)
+            IPublicCancellationToken publicCancellationToken)
         {
             // The two patterns cannot both match, because the tab pattern requires the path to end
             // right after the prefix.

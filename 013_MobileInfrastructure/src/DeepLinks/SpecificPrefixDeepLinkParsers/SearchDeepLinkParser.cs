@@ -11,7 +11,7 @@ namespace Mobile.Infrastructure.DeepLinks.SpecificPrefixDeepLinkParsers
         /// Every path opens the symbol search tree, so a search link is never rejected.
         /// </summary>
         protected override Task<IBackStackConfiguration> ParseInternal(string uri,
-            IPublicCancellationToken a)
+            IPublicCancellationToken publicCancellationToken)
         {
             return Task.FromResult(BackStackConfigurationFactory.TradeApp.Create<FindAndAddSymbolTreeViewModel>());
         }

@@ -44,7 +44,7 @@ namespace Mobile.Infrastructure.Services.Photo
 
         public bool IsPickPhotoAvailable => _photoPluginWrapper.IsPickPhotoAvailable;
 
-        public async Task<IFile> TakePhotoAsync(IPublicCancellationToken a)
+        public async Task<IFile> TakePhotoAsync(IPublicCancellationToken publicCancellationToken)
         {
             try
             {
@@ -75,7 +75,7 @@ namespace Mobile.Infrastructure.Services.Photo
             return null;
         }
 
-        public async Task<IFile> PickPhotoAsync(IPublicCancellationToken a)
+        public async Task<IFile> PickPhotoAsync(IPublicCancellationToken publicCancellationToken)
         {
             try
             {

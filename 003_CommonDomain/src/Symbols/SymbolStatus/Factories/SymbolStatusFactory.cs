@@ -17,26 +17,26 @@ namespace Common.Domain.Symbols.SymbolStatus.Factories
             return new DerivedSymbolStatus(GetSymbolState(symbolStatusParams), symbolStatusParams);
         }
 
-        private static SymbolState GetSymbolState(ISymbolStatusParams p)
+        private static SymbolState GetSymbolState(ISymbolStatusParams symbolStatusParams)
         {
-            if (!p.IsSymbolEnabled)
+            if (!symbolStatusParams.IsSymbolEnabled)
                 return SymbolState.FullyDisabled;
 
-            if (!p.SymbolSubscribeForQuotes)
+            if (!symbolStatusParams.SymbolSubscribeForQuotes)
                 return SymbolState.NotApplicable;
 
             // A limited risk account trades only with a guaranteed stop loss.
-            if (p.IsLimitedRiskAccount && !p.IsSymbolGuaranteedStopLossAllowed)
+            if (symbolStatusParams.IsLimitedRiskAccount && !symbolStatusParams.IsSymbolGuaranteedStopLossAllowed)
                 return SymbolState.DisabledForLr;
 
-            var accessRights = p.IgnoreTraderAccessRights ? TraderAccessRights.FullAccess : p.TraderAccessRights;
+            var accessRights = symbolStatusParams.IgnoreTraderAccessRights ? TraderAccessRights.FullAccess : symbolStatusParams.TraderAccessRights;
             var isDisabledForAccount = accessRights == TraderAccessRights.TradingDisabled
                                        || accessRights == TraderAccessRights.ReadOnly
                                        || accessRights == TraderAccessRights.LoginDisabled;
             var isCloseOnlyForAccount = accessRights == TraderAccessRights.CloseOnly
                                         || accessRights == TraderAccessRights.Closing;
 
-            switch (p.SymbolTradingMode)
+            switch (symbolStatusParams.SymbolTradingMode)
             {
                 case TradingMode.FullyDisabled:
                     return SymbolState.FullyDisabled;
@@ -52,16 +52,16 @@ namespace Common.Domain.Symbols.SymbolStatus.Factories
                 case TradingMode.CloseModeOnly:
                     if (isDisabledForAccount)
                         return SymbolState.FullyDisabledForAccount;
-                    return p.IsMarketOpen ? SymbolState.CloseOnlyAndMarketOpen : SymbolState.CloseOnlyAndMarketClose;
+                    return symbolStatusParams.IsMarketOpen ? SymbolState.CloseOnlyAndMarketOpen : SymbolState.CloseOnlyAndMarketClose;
 
                 default:
                     if (isDisabledForAccount)
                         return SymbolState.FullyDisabledForAccount;
                     if (isCloseOnlyForAccount)
-                        return p.IsMarketOpen ? SymbolState.CloseOnlyForAccountAndMarketOpen : SymbolState.CloseOnlyForAccountAndMarketClose;
-                    if (!p.IsSymbolShortSellingEnabled)
-                        return p.IsMarketOpen ? SymbolState.ShortTradingDisabledAndMarketOpen : SymbolState.ShortTradingDisabledAndMarketClose;
-                    return p.IsMarketOpen ? SymbolState.TradingEnabledAndMarketOpen : SymbolState.TradingEnabledAndMarketClose;
+                        return symbolStatusParams.IsMarketOpen ? SymbolState.CloseOnlyForAccountAndMarketOpen : SymbolState.CloseOnlyForAccountAndMarketClose;
+                    if (!symbolStatusParams.IsSymbolShortSellingEnabled)
+                        return symbolStatusParams.IsMarketOpen ? SymbolState.ShortTradingDisabledAndMarketOpen : SymbolState.ShortTradingDisabledAndMarketClose;
+                    return symbolStatusParams.IsMarketOpen ? SymbolState.TradingEnabledAndMarketOpen : SymbolState.TradingEnabledAndMarketClose;
             }
         }
     }

@@ -34,8 +34,8 @@ namespace Mobile.Infrastructure.Copy.Followers.CopyingManagement.StartCopying {
         /// <summary>
         /// Matches on TraderLogin only; PlantId is not compared.
         /// </summary>
-        private bool AccountIsSelected(ICIdTraderAccount a) {
-            return a.TraderLogin == _selectedAccountProvider.SelectedAccount.TraderLogin;
+        private bool AccountIsSelected(ICIdTraderAccount account) {
+            return account.TraderLogin == _selectedAccountProvider.SelectedAccount.TraderLogin;
         }
     }
 }
