@@ -9,8 +9,7 @@ namespace Common.Domain.Extensions
         /// </summary>
         public static double? RoundPrice(this DigitsInfo digitsInfo, double price)
         {
-            decimal d = price.ToDecimal();
-            return digitsInfo.RoundPrice(d).ToDouble();
+            return digitsInfo.RoundPrice(price.ToDecimal()).ToDouble();
         }
     }
 }
