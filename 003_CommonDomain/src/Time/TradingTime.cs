@@ -17,11 +17,11 @@ namespace Common.Domain.Time
                     "seconds");
             }
 
-            var t = TimeSpan.FromSeconds(seconds);
-            var days = (int)t.TotalDays;
+            var timeInWeek = TimeSpan.FromSeconds(seconds);
+            var days = (int)timeInWeek.TotalDays;
             DayOfWeek = (DayOfWeek)days;
             // Remainder within the day; 90000 seconds gives Monday at 01:00.
-            Time = t - TimeSpan.FromDays(days);
+            Time = timeInWeek - TimeSpan.FromDays(days);
         }
 
         public DayOfWeek DayOfWeek { get; }
