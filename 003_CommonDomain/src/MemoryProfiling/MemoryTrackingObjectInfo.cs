@@ -8,11 +8,11 @@ namespace Common.Domain.MemoryProfiling
     /// </summary>
     public class MemoryTrackingObjectInfo
     {
-        public MemoryTrackingObjectInfo(object o)
+        public MemoryTrackingObjectInfo(object target)
         {
             StackTrace = string.Empty;
-            Reference = new WeakReference(o);
-            TargetType = o.GetType();
+            Reference = new WeakReference(target);
+            TargetType = target.GetType();
             if (MemoryMonitorService.CaptureStackTraces)
             {
                 StackTrace = Environment.StackTrace;
