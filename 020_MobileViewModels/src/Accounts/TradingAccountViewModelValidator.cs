@@ -22,7 +22,7 @@ namespace Mobile.ViewModels.Accounts
 		{
 			// Names of 200 characters or more fail; 199 is the longest accepted length.
 			return viewModel.AccountName.Length >= Common.Domain.Constants.TradingAccountMaximumAccountNameLength
-				? MobileStrings.AccountNameShouldContainLessThan_0_Symbols.Format(200)
+				? MobileStrings.AccountNameShouldContainLessThan_0_Symbols.Format(Common.Domain.Constants.TradingAccountMaximumAccountNameLength)
 				: null;
 		}
 	}

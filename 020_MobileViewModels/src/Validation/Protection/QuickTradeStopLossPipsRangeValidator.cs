@@ -16,12 +16,12 @@ namespace Mobile.ViewModels.Validation.Protection
 		{
 			if (viewModel.PipsValue > Constants.MaximumPipsForStopLoss)
 			{
-				return string.Format(MobileStrings.TheMaximumValueIs_0, -0.1m);
+				return string.Format(MobileStrings.TheMaximumValueIs_0, Constants.MaximumPipsForStopLoss);
 			}
 
 			if (viewModel.PipsValue < MobileConstants.MinimumPipsForStopLoss)
 			{
-				return string.Format(MobileStrings.TheMinimumValueIs_0, -500000m);
+				return string.Format(MobileStrings.TheMinimumValueIs_0, MobileConstants.MinimumPipsForStopLoss);
 			}
 
 			return string.Empty;

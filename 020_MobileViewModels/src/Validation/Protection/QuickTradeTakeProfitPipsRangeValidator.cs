@@ -16,12 +16,12 @@ namespace Mobile.ViewModels.Validation.Protection
 		{
 			if (viewModel.PipsValue > MobileConstants.MaximumPipsForTakeProfit)
 			{
-				return string.Format(MobileStrings.TheMaximumValueIs_0, 500000.ToString());
+				return string.Format(MobileStrings.TheMaximumValueIs_0, MobileConstants.MaximumPipsForTakeProfit.ToString());
 			}
 
 			if (viewModel.PipsValue < Constants.MinimumPipsForTakeProfit)
 			{
-				return string.Format(MobileStrings.TheMinimumValueIs_0, 0.1m);
+				return string.Format(MobileStrings.TheMinimumValueIs_0, Constants.MinimumPipsForTakeProfit);
 			}
 
 			return string.Empty;

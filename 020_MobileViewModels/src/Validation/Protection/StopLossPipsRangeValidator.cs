@@ -36,7 +36,7 @@ namespace Mobile.ViewModels.Validation.Protection
 
 			if (viewModel.PipsValue < MobileConstants.MinimumPipsForStopLoss)
 			{
-				return string.Format(MobileStrings.TheMinimumValueIs_0, -500000m);
+				return string.Format(MobileStrings.TheMinimumValueIs_0, MobileConstants.MinimumPipsForStopLoss);
 			}
 
 			return string.Empty;

@@ -28,7 +28,7 @@ namespace Mobile.ViewModels.Validation.Protection
 		{
 			if (viewModel.PipsValue > MobileConstants.MaximumPipsForTakeProfit)
 			{
-				return string.Format(MobileStrings.TheMaximumValueIs_0, 500000.ToString());
+				return string.Format(MobileStrings.TheMaximumValueIs_0, MobileConstants.MaximumPipsForTakeProfit.ToString());
 			}
 
 			if (viewModel.PipsValue < Constants.MinimumPipsForTakeProfit)
