@@ -14,7 +14,7 @@ namespace Common.Domain.ChartObjects
             0,
             .114,
             .236,
-            .380,
+            .382,
             .50,
             .618,
             .707,

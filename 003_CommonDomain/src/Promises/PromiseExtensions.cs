@@ -116,17 +116,19 @@ namespace Common.Domain.Promises
         }
 
         /// <summary>
-        /// The task carries failure inside the result and never faults because of it.
+        /// The task carries failure inside the result and never faults because of it. A cancelled
+        /// promise cancels the task.
         /// </summary>
         public static Task<TResult> AsTaskWithoutException<TResult>(this IPromise<TResult> promise) where TResult : PromiseResult
         {
             var taskCompletionSource = new TaskCompletionSource<TResult>();
             promise.OnCompleted(r => taskCompletionSource.SetResult(r));
+            promise.Cancelled += () => taskCompletionSource.TrySetCanceled();
             return taskCompletionSource.Task;
         }
 
         /// <summary>
-        /// As above; a cancel of the token before the promise completes cancels the task.
+        /// As above; a cancel of the token or of the promise before it completes cancels the task.
         /// </summary>
         public static Task<TResult> AsTaskWithoutException<TResult>(this IPromise<TResult> promise, IPublicCancellationToken cancellationToken) where TResult : PromiseResult
         {
@@ -137,6 +139,7 @@ namespace Common.Domain.Promises
                 registration.Dispose();
                 taskCompletionSource.TrySetResult(r);
             });
+            promise.Cancelled += () => taskCompletionSource.TrySetCanceled();
             return taskCompletionSource.Task;
         }
 

@@ -56,9 +56,9 @@ namespace Common.Domain.ValueSources
 
 		private TValue GetValue()
 		{
-			// Each read refreshes the cache from the inner source without raising Invalidated.
-			_value = InnerValueSource.Value;
-			return _value;
+			// A read takes the inner value and leaves the cache to the Invalidated handler, which
+			// compares against it and tells listeners of the change.
+			return InnerValueSource.Value;
 		}
 
 		private void SetValue(TValue value)

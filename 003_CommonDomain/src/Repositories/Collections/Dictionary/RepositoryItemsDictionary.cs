@@ -21,13 +21,13 @@ namespace Common.Domain.Repositories.Collections.Dictionary
         /// The base constructor runs first, so this class must not depend on the base raising
         /// OnItemsAdded for the initial items. They are indexed here instead.
         /// </summary>
-        public RepositoryItemsDictionary(IEnumerable<TItem> items, Func<TItem, TKey> keyGetter, ThreadKind threadKind = ThreadKind.Main) : base(items, threadKind)
+        public RepositoryItemsDictionary(IEnumerable<TItem> items, Func<TItem, TKey> keyGetter, ThreadKind threadKind = ThreadKind.Main) : base(items = items.ToList(), threadKind)
         {
             _keyGetter = keyGetter;
             _dictionary = new Dictionary<TKey, TItem>();
 
-            // The items are enumerated a second time here, after the base class enumerated them,
-            // so a one-shot sequence would reach the index empty.
+            // The items were made a list before the base class read them, so the index gets the
+            // same instances even from a one-shot or lazily built sequence.
             AddItemsToDictionary(items);
         }
 
