@@ -25,9 +25,9 @@ namespace Common.ViewModels.SymbolInfo {
         protected override TrendDirection CalculateValue() {
             switch (_quoteType) {
                 case QuoteType.Bid:
-                    return InvertTrendDirection(_symbolModel.BidDirection);
-                case QuoteType.Ask:
                     return InvertTrendDirection(_symbolModel.AskDirection);
+                case QuoteType.Ask:
+                    return InvertTrendDirection(_symbolModel.BidDirection);
                 default:
                     throw new ArgumentOutOfRangeException();
             }

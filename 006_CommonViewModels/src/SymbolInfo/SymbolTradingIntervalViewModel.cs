@@ -50,8 +50,8 @@ namespace Common.ViewModels.SymbolInfo
             _isIndicatedInterval = CalculatedFields.CreateCalculatedField(this, nameof(IsIndicatedInterval), GetIsCurrentSymbol);
             _isBoldFontInterval = CalculatedFields.CreateCalculatedField(this, nameof(IsBoldFontInterval), GetIsBoldInterval);
 
-            // Every clock second refreshes only the countdown comment and the open indicator; the
-            // session bounds change only when the time offset changes.
+            // Every clock second refreshes the countdown comment, the open indicator and the bold
+            // marker; the session bounds change only when the time offset changes.
             _activeStateClockService.SecondPassed += RaiseTimeChanged;
             _userTimeService.TimeOffsetChanged += RaiseTimeOffsetChanged;
         }
@@ -96,15 +96,13 @@ namespace Common.ViewModels.SymbolInfo
         {
             UpdateTradingIntervals();
             RaiseTimeChanged();
-            // Bold is refreshed only on an offset change, not every second, so it can lag after a
-            // session opens or closes.
-            _isBoldFontInterval.Refresh();
         }
 
         private void RaiseTimeChanged()
         {
             _isIndicatedInterval.Refresh();
             _comment.Refresh();
+            _isBoldFontInterval.Refresh();
         }
 
         /// <summary>
