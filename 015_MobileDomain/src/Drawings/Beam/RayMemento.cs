@@ -18,13 +18,13 @@ public class RayMemento : BeamMemento
 }
 
 /// <summary>
-/// The column names are the persisted keys, so renaming one loses saved values. Unlike the trend
-/// line map, no InstanceId is mapped here.
+/// The column names are the persisted keys, so renaming one loses saved values.
 /// </summary>
 public class RayMementoMap : ClassMap<RayMemento>
 {
 	public RayMementoMap()
 	{
+		Map("InstanceId", m => m.InstanceId, (m, value) => m.InstanceId = value);
 		Map("SymbolName", m => m.SymbolName, (m, value) => m.SymbolName = value);
 		Map("PriceStart", m => m.StartPoint.Price, (m, value) => m.StartPoint.Price = value);
 		Map("DateTimeStart", m => m.StartPoint.DateTime, (m, value) => m.StartPoint.DateTime = value);

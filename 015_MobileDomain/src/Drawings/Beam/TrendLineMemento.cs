@@ -13,7 +13,7 @@ public class TrendLineMemento : BeamMemento
 }
 
 /// <summary>
-/// Same keys as the ray map plus InstanceId. Price and DateTime go through the memento's existing
+/// Same keys as the ray map. Price and DateTime go through the memento's existing
 /// points, so those points must already exist when a value is read.
 /// </summary>
 public class TrendLineMementoMap : ClassMap<TrendLineMemento>

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.Framework.Extension.Extensions;
@@ -51,7 +52,7 @@ namespace Mobile.Infrastructure.Analytic.Monitors.CampaignData
                 return;
 
             var firebaseUtmData = _firebaseDynamicLinkParser.Parse(firebaseLink);
-            if (firebaseUtmData.IsEmpty())
+            if (firebaseUtmData.Values.All(value => value == null))
                 return; // no UTM data, ignoring
 
             if (_firebaseUTMDataAlreadySentService.IsAlreadySent)

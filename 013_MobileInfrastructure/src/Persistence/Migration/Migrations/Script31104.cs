@@ -11,9 +11,9 @@ namespace Mobile.Infrastructure.Persistence.Migration.Migrations
             if(!storageCollection.TryGetStorage("ChartSettingsServiceMemento", out var chartSettingsServiceMemento))
                 return;
 
-            // A value already stored under this key is kept. Only a missing one gets the Minute5
-            // default period values.
-            var chartFramePeriodData = chartSettingsServiceMemento["ChartSettingsServiceMemento"] ??
+            // The frame period memento that the previous migration put inside the chart settings
+            // becomes a storage of its own. Only a missing one gets the Minute5 default period values.
+            var chartFramePeriodData = chartSettingsServiceMemento["MobileChartFramePeriodMemento"] as DynamicVariantType ??
                                   new DynamicVariantType
                                   {
                                       {"TimeFrame", (int) Common.Domain.TrendBars.TimeFrame.Minute5},
@@ -23,7 +23,7 @@ namespace Mobile.Infrastructure.Persistence.Migration.Migrations
                                       {"RangeHeight", 1}
                                   };
 
-            chartSettingsServiceMemento["ChartSettingsServiceMemento"] = chartFramePeriodData;
+            storageCollection["MobileChartFramePeriodMemento"] = chartFramePeriodData;
         }
     }
     }

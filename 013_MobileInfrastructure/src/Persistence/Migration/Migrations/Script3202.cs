@@ -16,7 +16,7 @@ namespace Mobile.Infrastructure.Persistence.Migration.Migrations
             0,
             .114,
             .236,
-            .380,
+            .382,
             .50,
             .618,
             .707,

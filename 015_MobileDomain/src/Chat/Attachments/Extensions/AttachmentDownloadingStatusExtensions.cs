@@ -3,7 +3,7 @@ namespace Mobile.Domain.Chat.Attachments.Extensions
     public static class AttachmentDownloadingStatusExtensions
     {
         /// <summary>
-        /// A downloading attachment reports Uploading while in progress; any other status maps to
+        /// A downloading attachment reports Downloading while in progress; any other status maps to
         /// null, meaning no status to show.
         /// </summary>
         public static AttachmentStatus? ToAttachmentStatus(this AttachmentDownloadingStatus uploadingStatus)
@@ -11,7 +11,7 @@ namespace Mobile.Domain.Chat.Attachments.Extensions
             switch (uploadingStatus)
             {
                 case AttachmentDownloadingStatus.InProgress:
-                    return AttachmentStatus.Uploading;
+                    return AttachmentStatus.Downloading;
                 case AttachmentDownloadingStatus.Failed:
                     return AttachmentStatus.Failed;
                 default:
