@@ -1,5 +1,5 @@
 // Resource constants the code names and Resource.designer.cs lacks (Android's R scheme 0x7fTT0000 + n;
-// resources the code names only by raw number keep that number, under a name for their use; layouts that only
+// resources the code once named only by raw number keep that number, under a name for their use; layouts that only
 // other layouts name, such as list item templates, are numbered from 0x7f0b0300). Written once from the names in this part.
 namespace Mobile.Droid.miriNex
 {

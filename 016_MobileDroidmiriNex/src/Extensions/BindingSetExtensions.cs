@@ -341,11 +341,12 @@ namespace Mobile.Droid.miriNex.Extensions
             BindableSpinner target, Expression<Func<TSource, object>> source)
             where TOwningTarget : class, IMvxBindingContextOwner
         {
-            // The selected item binding is pointed at the same source as ItemsSource, so a spinner
-            // bound this way selects from and reports into that one expression.
+            // The selected item binding is pointed at the same source as ItemsSource one way only,
+            // so the user's pick is never written back over the item list.
             set.Bind(target)
                 .ForTargetBindingFactory(v => new MvxAppCompatSpinnerSelectedItemBinding(v))
-                .To(source);
+                .To(source)
+                .OneWay();
             
             // ItemsSource is registered after the selected-item binding within the same set.
             return set.BindProperty(target, "ItemsSource", source);

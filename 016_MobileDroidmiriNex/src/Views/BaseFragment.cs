@@ -73,7 +73,7 @@ namespace Mobile.Droid.miriNex.Views
 		}
 
 		protected virtual int LayoutId =>
-			2131427581;
+			Resource.Layout.BaseFragment;
 
 		private bool IsViewDisposedOrRemoving =>
 			View == null || IsRemoving;
@@ -306,7 +306,7 @@ namespace Mobile.Droid.miriNex.Views
 				// The wrapping FrameLayout stays as the fragment's root in both modes; the
 				// ViewStub later puts the real layout into it.
 				var frameLayout = new FrameLayout (Context);
-				frameLayout.SetBackgroundColor (2131034160.ColorFromResourceId ());
+				frameLayout.SetBackgroundColor (Resource.Color.fragment_background.ColorFromResourceId ());
 				View view;
 
 				if (InflatePriority == InflatePriority.Immediate)

@@ -44,7 +44,7 @@ public sealed class SortStrategyProvidersDialogFragment : BaseDialogFragment<Sor
         base.CreateBindings(view, bindingSet);
 
         bindingSet
-            .BindDrawableId(ChangeDirectionButton, vm => vm.SortDirection, value => value == SortDirection.Ascending ? 2131165915 : 2131165914)
+            .BindDrawableId(ChangeDirectionButton, vm => vm.SortDirection, value => value == SortDirection.Ascending ? Resource.Drawable.ic_sort_ascending : Resource.Drawable.ic_sort_descending)
             .BindClick(DirectionLabel, vm => vm.ToggleDirectionCommand)
             .BindClick(ChangeDirectionButton, vm => vm.ToggleDirectionCommand)
             .BindClick(RoiButton, vm => vm.SortByRoiCommand)

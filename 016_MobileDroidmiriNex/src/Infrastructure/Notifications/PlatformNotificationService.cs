@@ -55,8 +55,8 @@ namespace Mobile.Droid.miriNex.Infrastructure.Notifications
 
         string channelId = _notificationsDefaultChannelProvider.GetChannelId();
 
-        // Falls back to a fixed resource id when Resources is null.
-        int smallIcon = Application.Context.Resources?.GetIdentifier("ic_notification_white_24dp", "drawable", AppInfo.PackageName) ?? 2131165870;
+        // Falls back to the drawable's Resource id when Resources is null.
+        int smallIcon = Application.Context.Resources?.GetIdentifier("ic_notification_white_24dp", "drawable", AppInfo.PackageName) ?? Resource.Drawable.ic_notification_white_24dp;
 
         NotificationCompat.Builder builder = new NotificationCompat.Builder(context, channelId)
           .SetAutoCancel(true)
@@ -65,7 +65,7 @@ namespace Mobile.Droid.miriNex.Infrastructure.Notifications
           .SetContentText(notification.Body)
           .SetVisibility((int)NotificationVisibility.Public)
           .SetSmallIcon(smallIcon)
-          .SetColor((int)2131034416.ColorFromResourceId())
+          .SetColor((int)Resource.Color.notification_accent.ColorFromResourceId())
           .SetStyle(new NotificationCompat.BigTextStyle().BigText(notification.Body))
           .SetPriority(NotificationCompat.PriorityMax) // heads-up support
           .SetWhen(0)

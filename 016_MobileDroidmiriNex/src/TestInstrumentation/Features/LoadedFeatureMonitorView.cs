@@ -12,7 +12,7 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.Features
 	/// </summary>
 	public class LoadedFeatureMonitorView : BaseFullScreenFragment<ILoadedFeatureMonitorViewModel>
 	{
-		protected override int LayoutId => 2131427588;
+		protected override int LayoutId => Resource.Layout.LoadedFeatureMonitorView;
 
 		private DecoratedRecyclerView RecyclerView => this.FindViewById<DecoratedRecyclerView>(Resource.Id.FeatureMonitorView_RecyclerView);
 

@@ -28,7 +28,7 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.MemoryTrafficReport
 		
 		private Button CopyToClipboardButton => this.FindViewById<Button>(Resource.Id.MemoryTrafficReportTestToolAllocationDetails_CopyToClipboardButton);
 
-		protected override int LayoutId => 2131427672;
+		protected override int LayoutId => Resource.Layout.MemoryTrafficAllocationDetailsView;
 		
 		protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseFragment<IMemoryTrafficAllocationDetailsViewModel>, IMemoryTrafficAllocationDetailsViewModel> bindingSet)
 		{

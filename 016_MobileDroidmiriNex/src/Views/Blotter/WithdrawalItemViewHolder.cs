@@ -20,8 +20,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter
     public class WithdrawalItemViewHolder : RecyclerViewHolderWithViewStub<IWithdrawalItemViewModel>
     {
         /// <summary>
-        /// Raw resource id of the stub to inflate; it is not tied to a Resource.Id name, so it must
-        /// be kept in step with the generated resources by hand.
+        /// Resource id of the stub to inflate.
         /// </summary>
         protected override int ViewStubResourceId { get; } = Resource.Id.BlotterWithdrawalCardView_ViewStub;
 

@@ -20,7 +20,7 @@ namespace Mobile.Droid.miriNex.Views.Browser
 		private CommonWebViewClient _webViewClient;
 
 		protected override int LayoutId =>
-			2131427643;
+			Resource.Layout.InnerBrowserViewBase;
 
 		protected InnerBrowserViewBase()
 		{

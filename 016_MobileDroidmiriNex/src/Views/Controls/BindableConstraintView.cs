@@ -133,7 +133,7 @@ namespace Mobile.Droid.miriNex.Views.Controls
             var result = InflatePriority;
             if (attributeSet == null)
                 return result;
-            using (var attributes = context.ObtainUnsortedStyledAttributes(attributeSet, new[] { 2130903481 }))
+            using (var attributes = context.ObtainUnsortedStyledAttributes(attributeSet, new[] { Resource.Attribute.inflatePriority }))
             {
                 // Falls back to the default when the attribute is missing.
                 return (InflatePriority)attributes.GetInteger(0, (int)result);

@@ -259,12 +259,12 @@ namespace Mobile.Droid.miriNex.Views.Controls
         protected virtual int[] GetAttributes() =>
             new[]
             {
-                2130903890,
-                2130903891,
-                2130903885,
-                2130903882,
-                2130903889,
-                2130903106,
+                Resource.Attribute.autoCapitalizeSentences,
+                Resource.Attribute.textBottomPadding,
+                Resource.Attribute.textEndPadding,
+                Resource.Attribute.inputTextSize,
+                Resource.Attribute.textStartPadding,
+                Resource.Attribute.textTopPadding,
             };
 
         private void AddInputAsChild()

@@ -37,7 +37,7 @@ namespace Mobile.Droid.miriNex.Views.Extensions
         {
             var outValue = new TypedValue();
             // Uses the float value of a resource as alpha.
-            context.Resources.GetValue(2131099723, outValue, true);
+            context.Resources.GetValue(Resource.Dimension.non_transparent_alpha, outValue, true);
             view.Alpha = outValue.Float;
         }
 

@@ -51,6 +51,6 @@ namespace Mobile.Droid.miriNex.Views.MaintenanceMode
 		/// <summary>
 		/// Replaces the base layout with the maintenance screen layout.
 		/// </summary>
-		protected override int LayoutId { get; } = 2131427662;
+		protected override int LayoutId { get; } = Resource.Layout.MaintenanceModeView;
 	}
 }

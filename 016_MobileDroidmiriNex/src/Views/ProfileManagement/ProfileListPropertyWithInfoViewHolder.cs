@@ -54,7 +54,7 @@ namespace Mobile.Droid.miriNex.Views.ProfileManagement
                       .BindText(WarningMessage, vm => vm.ErrorOrWarning)
                       .BindTextColorResourceId(WarningMessage, vm => vm.HasWarnings, BoolToResourceConverter.Instance, new BoolToIntConverterValues(Resource.Color.orange, Resource.Color.mediumGray))
                       .BindVisibility(WarningMessage, vm => vm.ErrorOrWarning, StringEmptyToInvisibleConverter.Instance)
-                      .BindBackgroundResourceId(ViewHolder, vm => vm.HasWarnings, BoolToResourceConverter.Instance, new BoolToIntConverterValues(2131034188, Android.Resource.Color.Transparent))
+                      .BindBackgroundResourceId(ViewHolder, vm => vm.HasWarnings, BoolToResourceConverter.Instance, new BoolToIntConverterValues(Resource.Color.profile_property_warning_background, Android.Resource.Color.Transparent))
                       .BindClick(AdditionalInfoIcon, vm => vm.ShowAdditionalInfoCommand);
             
             // Base bindings are applied after this holder's own are added to the set.

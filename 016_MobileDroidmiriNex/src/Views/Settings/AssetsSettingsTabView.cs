@@ -7,7 +7,7 @@ namespace Mobile.Droid.miriNex.Views.Settings
 {
     public class AssetsSettingsTabView : TabFragment<AssetsSettingsTabViewModel>
     {
-        protected override int LayoutId => 2131427823;
+        protected override int LayoutId => Resource.Layout.AssetsSettingsTabView;
 
         protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseFragment<AssetsSettingsTabViewModel>, AssetsSettingsTabViewModel> bindingSet)
         {

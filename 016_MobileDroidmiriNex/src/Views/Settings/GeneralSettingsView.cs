@@ -26,7 +26,7 @@ namespace Mobile.Droid.miriNex.Views.Settings
   [RootView(Title = nameof(MobileStrings.Settings_GeneralTitle))]
   public class GeneralSettingsView: TabFragment<GeneralSettingsTabViewModel>
   {
-    protected override int LayoutId => 2131427824;
+    protected override int LayoutId => Resource.Layout.GeneralSettingsView;
 
     protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseFragment<GeneralSettingsTabViewModel>, GeneralSettingsTabViewModel> bindingSet)
     {

@@ -17,7 +17,7 @@ namespace Mobile.Droid.miriNex.Views.TestInstrumentation
     [global::Android.Runtime.Register("mirinex.DispatcherMonitorView")]
     public class DispatcherMonitorView : BindableView<DispatcherMonitorView, IDispatcherMonitorViewModel>
     {
-        protected override int LayoutId { get; } = 2131427566;
+        protected override int LayoutId { get; } = Resource.Layout.DispatcherMonitorView;
 
         public DispatcherMonitorView(Context context, IAttributeSet? attributeSet) : base(context, attributeSet)
         {

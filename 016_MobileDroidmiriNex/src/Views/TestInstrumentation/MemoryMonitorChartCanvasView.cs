@@ -37,10 +37,10 @@ namespace Mobile.Droid.miriNex.Views.TestInstrumentation
         private static readonly List<PointF> StrokePointsInstance = new List<PointF>();
         private static readonly Path PathInstance = new Path();
 
-        private readonly Color _memoryTrackingObjectsLineColor = ColorExtensions.ColorFromResourceId(2131034164);
-        private readonly Color _managedMemoryLineColor = ColorExtensions.ColorFromResourceId(2131034169);
-        private readonly Color _allocatedObjectsLineColor = ColorExtensions.ColorFromResourceId(2131034414);
-        private readonly Color _collectedObjectsLineColor = ColorExtensions.ColorFromResourceId(2131034420);
+        private readonly Color _memoryTrackingObjectsLineColor = ColorExtensions.ColorFromResourceId(Resource.Color.memory_monitor_tracking_objects);
+        private readonly Color _managedMemoryLineColor = ColorExtensions.ColorFromResourceId(Resource.Color.environment_demo);
+        private readonly Color _allocatedObjectsLineColor = ColorExtensions.ColorFromResourceId(Resource.Color.memory_monitor_allocated);
+        private readonly Color _collectedObjectsLineColor = ColorExtensions.ColorFromResourceId(Resource.Color.environment_live);
 
         public MemoryMonitorChartCanvasView(Context context, IAttributeSet? attrs) : base(context, attrs)
         {

@@ -19,7 +19,7 @@ namespace Mobile.Droid.miriNex.Views.TestInstrumentation
     [global::Android.Runtime.Register("mirinex.MemoryMonitorView")]
     public class MemoryMonitorView : BindableView<MemoryMonitorView, IMemoryMonitorViewModel>
     {
-        protected override int LayoutId { get; } = 2131427670;
+        protected override int LayoutId { get; } = Resource.Layout.MemoryMonitorView;
 
         public MemoryMonitorView(Context context, IAttributeSet? attributeSet) : base(context, attributeSet)
         {
@@ -39,9 +39,9 @@ namespace Mobile.Droid.miriNex.Views.TestInstrumentation
 
         protected override void ApplyStyles()
         {
-            ManagedMemoryTextView.SetTextColor(ColorExtensions.ColorFromResourceId(2131034112));
-            AllocatedCountTextView.SetTextColor(ColorExtensions.ColorFromResourceId(2131034414));
-            CollectedCountTextView.SetTextColor(ColorExtensions.ColorFromResourceId(2131034420));
+            ManagedMemoryTextView.SetTextColor(ColorExtensions.ColorFromResourceId(Resource.Color.memory_monitor_managed_text));
+            AllocatedCountTextView.SetTextColor(ColorExtensions.ColorFromResourceId(Resource.Color.memory_monitor_allocated));
+            CollectedCountTextView.SetTextColor(ColorExtensions.ColorFromResourceId(Resource.Color.environment_live));
 
             // The custom value text view stays hidden, although its text binding still runs.
             CustomValueTextView.Visibility = ViewStates.Gone;
@@ -74,8 +74,8 @@ namespace Mobile.Droid.miriNex.Views.TestInstrumentation
             // The toggle icon changes with the recording state: one drawable while recording,
             // another while idle.
             bindingSet.BindDrawableId(ToggleRecordingImageButton, vm => vm.IsRecording, value => value
-                ? 2131165344
-                : 2131166008);
+                ? Resource.Drawable.ic_recording
+                : Resource.Drawable.ic_record);
 
             bindingSet.BindText(CustomValueTextView, vm => vm.CustomValue, ValueToFormattedStringOrDashConverter.Instance, "({0})");
             bindingSet.BindText(ManagedMemoryTextView, vm => vm.ManagedMegabytes, ValueToFormattedStringOrDashConverter.Instance, "Managed {0}MB");

@@ -23,7 +23,7 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.MemoryTrafficReport.Tabs
 		
 		private Button CopyToClipboardButton => this.FindViewById<Button>(Resource.Id.MemoryTrafficReportTestToolAllocationsTab_CopyToClipboardButton);
 
-		protected override int LayoutId => 2131427674;
+		protected override int LayoutId => Resource.Layout.MemoryTrafficReportTestToolAllocationsTabView;
 		
 		protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseFragment<IMemoryTrafficReportTestToolAllocationsTabViewModel>, IMemoryTrafficReportTestToolAllocationsTabViewModel> bindingSet)
 		{

@@ -11,6 +11,6 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.MemoryTrafficReport.Tabs
 	/// </summary>
 	public class MemoryTrafficReportTestToolUnboundViewModelsTabView : TabFragment<IMemoryTrafficReportTestToolUnboundViewModelsTabViewModel>
 	{
-		protected override int LayoutId => 2131427675;
+		protected override int LayoutId => Resource.Layout.MemoryTrafficReportTestToolUnboundViewModelsTabView;
 	}
 }

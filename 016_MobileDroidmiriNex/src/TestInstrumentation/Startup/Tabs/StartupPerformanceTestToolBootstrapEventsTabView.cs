@@ -15,7 +15,7 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.Startup.Tabs
         /// Uses the same layout as the container, hotspot and UI tabs, which all look up their list
         /// by the same id.
         /// </summary>
-        protected override int LayoutId => 2131427837;
+        protected override int LayoutId => Resource.Layout.StartupPerformanceTestToolEventsTabView;
 
         protected override void CreateBindings(View view, MvvmCross.Binding.BindingContext.MvxFluentBindingDescriptionSet<BaseFragment<IStartupPerformanceTestToolBootstrapEventsTabViewModel>, IStartupPerformanceTestToolBootstrapEventsTabViewModel> bindingSet)
         {

@@ -14,7 +14,7 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.Startup.Tabs
         /// <summary>
         /// Uses the same layout as the bootstrap, hotspot and UI tabs.
         /// </summary>
-        protected override int LayoutId => 2131427837;
+        protected override int LayoutId => Resource.Layout.StartupPerformanceTestToolEventsTabView;
 
         protected override void CreateBindings(View view, MvvmCross.Binding.BindingContext.MvxFluentBindingDescriptionSet<BaseFragment<IStartupPerformanceTestToolContainerEventsTabViewModel>, IStartupPerformanceTestToolContainerEventsTabViewModel> bindingSet)
         {

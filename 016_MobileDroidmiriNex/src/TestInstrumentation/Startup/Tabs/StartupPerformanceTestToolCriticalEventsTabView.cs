@@ -14,7 +14,7 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.Startup.Tabs
         /// <summary>
         /// This layout id differs from the other list tabs, so the list id below differs too.
         /// </summary>
-        protected override int LayoutId => 2131427838;
+        protected override int LayoutId => Resource.Layout.StartupPerformanceTestToolCriticalEventsTabView;
 
         protected override void CreateBindings(View view, MvvmCross.Binding.BindingContext.MvxFluentBindingDescriptionSet<BaseFragment<IStartupPerformanceTestToolCriticalEventsTabViewModel>, IStartupPerformanceTestToolCriticalEventsTabViewModel> bindingSet)
         {

@@ -15,7 +15,7 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.Startup.Tabs
 
         private Button CopyToClipboardButton => FindViewById<Button>(Resource.Id.StartupPerformanceTestToolFullLogTabView_FullLogCopyToClipboardButton);
 
-        protected override int LayoutId => 2131427839;
+        protected override int LayoutId => Resource.Layout.StartupPerformanceTestToolFullLogTabView;
 
         /// <summary>
         /// The log text is bound as a single string. The copy button runs the view model command.

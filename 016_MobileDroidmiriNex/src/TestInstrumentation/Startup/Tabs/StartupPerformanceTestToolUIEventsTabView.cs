@@ -11,7 +11,7 @@ namespace Mobile.Droid.miriNex.TestInstrumentation.Startup.Tabs
     /// </summary>
     public class StartupPerformanceTestToolUIEventsTabView : TabFragment<IStartupPerformanceTestToolUIEventsTabViewModel>
     {
-        protected override int LayoutId => 2131427837;
+        protected override int LayoutId => Resource.Layout.StartupPerformanceTestToolEventsTabView;
 
         /// <summary>
         /// The holder creator must be set before the items source is bound.

@@ -48,10 +48,8 @@ namespace Mobile.Droid.miriNex.Views.Account.ManageAccounts
             CredentialsItemView.SetStartDrawable(Resource.Drawable.ic_lock);
             ActiveSessionsItemView.SetStartDrawable(Resource.Drawable.ic_active_session);
             TradingAccountsItemView.SetStartDrawable(Resource.Drawable.ic_trader_accounts);
-            // The live and demo start icons are passed as raw resource IDs rather than
-            // Resource.Drawable names.
-            NewLiveAccountItemView.SetStartDrawable(2131165865);
-            NewDemoAccountItemView.SetStartDrawable(2131165864);
+            NewLiveAccountItemView.SetStartDrawable(Resource.Drawable.ic_new_live_account);
+            NewDemoAccountItemView.SetStartDrawable(Resource.Drawable.ic_new_demo_account);
 
             // The end link icon is attached to both new-account rows here, and whether it shows is
             // decided by the IsLinkIconVisible bindings.

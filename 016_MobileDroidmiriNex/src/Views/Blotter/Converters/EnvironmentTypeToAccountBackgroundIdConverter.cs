@@ -26,10 +26,10 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Converters
                 switch (value.Value)
                 {
                     case global::Common.Domain.Account.EnvironmentType.Demo:
-                        return 2131165291;
+                        return Resource.Drawable.blotter_account_background_demo;
 
                     case global::Common.Domain.Account.EnvironmentType.Live:
-                        return 2131165300;
+                        return Resource.Drawable.blotter_account_background_live;
                 }
             }
 

@@ -16,10 +16,10 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Converters
             switch (value)
             {
                 case EnvironmentType.Demo:
-                    return 2131165310;
+                    return Resource.Drawable.blotter_market_order_demo;
 
                 case EnvironmentType.Live:
-                    return 2131165311;
+                    return Resource.Drawable.blotter_market_order_live;
 
                 default:
                     // Any value other than Demo or Live fails loudly instead of showing a wrong

@@ -16,10 +16,10 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Converters
             switch (value)
             {
                 case EnvironmentType.Demo:
-                    return 2131165306;
+                    return Resource.Drawable.blotter_pending_order_demo;
 
                 case EnvironmentType.Live:
-                    return 2131165307;
+                    return Resource.Drawable.blotter_pending_order_live;
 
                 default:
                     // Any value other than Demo or Live fails loudly instead of showing a wrong

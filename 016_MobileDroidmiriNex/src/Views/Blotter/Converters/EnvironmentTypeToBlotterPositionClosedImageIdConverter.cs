@@ -26,10 +26,10 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Converters
                 switch (value.Value)
                 {
                     case global::Common.Domain.Account.EnvironmentType.Demo:
-                        return 2131165301;
+                        return Resource.Drawable.blotter_position_closed_demo;
 
                     case global::Common.Domain.Account.EnvironmentType.Live:
-                        return 2131165302;
+                        return Resource.Drawable.blotter_position_closed_live;
                 }
             }
 

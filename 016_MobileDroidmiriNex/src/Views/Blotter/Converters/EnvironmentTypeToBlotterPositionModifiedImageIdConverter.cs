@@ -26,10 +26,10 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Converters
                 switch (value.Value)
                 {
                     case global::Common.Domain.Account.EnvironmentType.Demo:
-                        return 2131165303;
+                        return Resource.Drawable.blotter_position_modified_demo;
 
                     case global::Common.Domain.Account.EnvironmentType.Live:
-                        return 2131165304;
+                        return Resource.Drawable.blotter_position_modified_live;
                 }
             }
 

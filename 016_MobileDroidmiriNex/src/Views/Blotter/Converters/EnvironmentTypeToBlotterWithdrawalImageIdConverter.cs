@@ -16,10 +16,10 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Converters
             switch (value)
             {
                 case EnvironmentType.Demo:
-                    return 2131165822;
+                    return Resource.Drawable.blotter_withdrawal_demo;
 
                 case EnvironmentType.Live:
-                    return 2131165823;
+                    return Resource.Drawable.blotter_withdrawal_live;
 
                 default:
                     // Any value other than Demo or Live fails loudly instead of showing a wrong

@@ -25,10 +25,10 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Converters
                 switch (value.Value)
                 {
                     case global::Common.Domain.Account.EnvironmentType.Demo:
-                        return 2131165362;
+                        return Resource.Drawable.blotter_card_type_demo;
 
                     case global::Common.Domain.Account.EnvironmentType.Live:
-                        return 2131165363;
+                        return Resource.Drawable.blotter_card_type_live;
                 }
             }
 

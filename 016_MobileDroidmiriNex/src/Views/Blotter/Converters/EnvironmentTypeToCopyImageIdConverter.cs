@@ -16,10 +16,10 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Converters
             switch (value)
             {
                 case EnvironmentType.Demo:
-                    return 2131165293;
+                    return Resource.Drawable.blotter_copy_demo;
 
                 case EnvironmentType.Live:
-                    return 2131165295;
+                    return Resource.Drawable.blotter_copy_live;
 
                 default:
                     // Any value other than Demo or Live fails loudly instead of showing a wrong

@@ -18,10 +18,10 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Converters
             switch (value)
             {
                 case EnvironmentType.Demo:
-                    return ColorExtensions.ColorFromResourceId(2131034169);
+                    return ColorExtensions.ColorFromResourceId(Resource.Color.environment_demo);
 
                 case EnvironmentType.Live:
-                    return ColorExtensions.ColorFromResourceId(2131034420);
+                    return ColorExtensions.ColorFromResourceId(Resource.Color.environment_live);
 
                 default:
                     // Any value other than Demo or Live fails loudly instead of showing a wrong

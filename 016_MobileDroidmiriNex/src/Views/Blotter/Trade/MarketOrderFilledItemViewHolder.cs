@@ -22,8 +22,7 @@ namespace Mobile.Droid.miriNex.Views.Blotter.Trade
     public class MarketOrderFilledItemViewHolder : RecyclerViewHolderWithViewStub<IMarketOrderFilledItemViewModel>
     {
         /// <summary>
-        /// Raw resource id of the stub to inflate; it is not tied to a Resource.Id name, so it must
-        /// match the generated resources by hand.
+        /// Resource id of the stub to inflate.
         /// </summary>
         protected override int ViewStubResourceId { get; } = Resource.Id.BlotterMarketOrderFilledCardView_ViewStub;
 

@@ -57,8 +57,8 @@ namespace Mobile.Droid.miriNex.Views.Controls.RecyclerView
 
 			using (var typedArray = context.ObtainUnsortedStyledAttributes(attributeSet, new[]
 			{
-				2130903046,
-				2130903045
+				Resource.Attribute.MvxFooterTemplate,
+				Resource.Attribute.MvxHeaderTemplate
 			}))
 			{
 				// Indexes follow the order of the attribute array passed in: index 1 is read as

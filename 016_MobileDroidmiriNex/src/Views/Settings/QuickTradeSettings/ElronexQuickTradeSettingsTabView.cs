@@ -18,7 +18,7 @@ namespace Mobile.Droid.miriNex.Views.Settings.QuickTradeSettings
   [RootView(Title = nameof(MobileStrings.ElronexQuickTradeSettingsView_ViewTitle))]
   public class ElronexQuickTradeSettingsTabView : TabFragment<ElronexQuickTradeSettingsTabViewModel>
   {
-    protected override int LayoutId => 2131427652;
+    protected override int LayoutId => Resource.Layout.ElronexQuickTradeSettingsTabView;
     /// <summary>
     /// Post priority defers inflating this tab relative to tabs with the default priority.
     /// </summary>

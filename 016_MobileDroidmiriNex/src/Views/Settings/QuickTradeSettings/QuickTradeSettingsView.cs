@@ -22,7 +22,7 @@ namespace Mobile.Droid.miriNex.Views.Settings.QuickTradeSettings
   [RootView(Title = nameof(MobileStrings.QuickTradeStrategyName))]
   public class QuickTradeSettingsView : TabFragment<GenericQuickTradeSettingsTabViewModel>
   {
-    protected override int LayoutId => 2131427825;
+    protected override int LayoutId => Resource.Layout.QuickTradeSettingsView;
 
     /// <summary>
     /// These properties look the view up on every access and depend on View being set, so they are

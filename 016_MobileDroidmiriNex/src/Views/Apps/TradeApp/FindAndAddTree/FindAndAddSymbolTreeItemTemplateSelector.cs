@@ -30,9 +30,9 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.FindAndAddTree
         {
             switch (viewType)
             {
-                case LightSymbol: return 2131427593;
-                case AssetClass: return 2131427591;
-                case Category: return 2131427592;
+                case LightSymbol: return Resource.Layout.FindAndAddSymbolTreeLightSymbolItem;
+                case AssetClass: return Resource.Layout.FindAndAddSymbolTreeAssetClassItem;
+                case Category: return Resource.Layout.FindAndAddSymbolTreeCategoryItem;
                 // Any view type not produced by GetItemViewType is rejected, so a new item kind
                 // needs a case here too.
                 default: throw new ArgumentOutOfRangeException(nameof(viewType), string.Format("Unsupported viewType: {0}", viewType));

@@ -19,7 +19,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.FindAndAddTree
     /// </summary>
     public class FindAndAddSymbolTreeView : BaseFullScreenFragment<IFindAndAddSymbolTreeViewModel>
     {
-        protected override int LayoutId => 2131427595;
+        protected override int LayoutId => Resource.Layout.FindAndAddSymbolTreeView;
 
         /// <summary>
         /// Looked up on each access, so it is only valid once View exists.

@@ -18,7 +18,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.History
     public abstract class HistoryTabViewBase<TViewModel> : TabFragment<TViewModel>
         where TViewModel : class, IHistoryTabViewModel
     {
-        protected override int LayoutId => 2131427632;
+        protected override int LayoutId => Resource.Layout.HistoryTabViewBase;
 
         public override InflatePriority InflatePriority => InflatePriority.Normal;
 

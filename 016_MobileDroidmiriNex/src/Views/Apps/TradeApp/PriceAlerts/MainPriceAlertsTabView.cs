@@ -99,7 +99,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.PriceAlerts
     /// </summary>
     public abstract class PriceAlertsTabViewBase<TViewModel> : TabFragment<TViewModel> where TViewModel : class, IPriceAlertsTabViewModel
     {
-        protected override int LayoutId => 2131427784;
+        protected override int LayoutId => Resource.Layout.PriceAlertsTabViewBase;
 
         protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseFragment<TViewModel>, TViewModel> bindingSet)
         {

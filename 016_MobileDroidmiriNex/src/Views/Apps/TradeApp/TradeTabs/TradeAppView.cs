@@ -15,7 +15,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.TradeTabs
         /// The toolbar may scroll away with the content, and a drawer is attached to this screen.
         /// </summary>
         protected override bool IsToolBarScrollable => true;
-        protected override int LayoutId => 2131427913;
+        protected override int LayoutId => Resource.Layout.TabbedView;
         protected override int TabLayoutId => Resource.Id.DecoratedTabLayout;
         protected override int RibbonViewId => Resource.Id.FluidOnBoardingRibbon;
         protected override int DecoratedViewPager => Resource.Id.ViewPager;

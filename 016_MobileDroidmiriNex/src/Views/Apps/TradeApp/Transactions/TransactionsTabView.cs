@@ -67,7 +67,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.TradeApp.Transactions
     /// </summary>
     public class TransactionsTabView : TabFragment<TransactionsTabViewModel>
     {
-        protected override int LayoutId => 2131427906;
+        protected override int LayoutId => Resource.Layout.TransactionsTabView;
 
         protected override void CreateBindings(View view, MvxFluentBindingDescriptionSet<BaseFragment<TransactionsTabViewModel>, TransactionsTabViewModel> bindingSet)
         {

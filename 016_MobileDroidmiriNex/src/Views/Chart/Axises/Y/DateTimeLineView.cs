@@ -125,12 +125,12 @@ namespace Mobile.Droid.miriNex.Views.Chart.Axises.Y
 
             if (Resources != null)
             {
-                _labelVerticalPadding = Resources.GetDimension(2131099678);
-                _cornerRadius = Resources.GetDimension(2131099669);
-                _xAxisHeight = Resources.GetDimension(2131099682);
-                _labelTopOffset = Resources.GetDimension(2131099684);
-                _xAxisLabelHorizontalPadding = Resources.GetDimension(2131099683);
-                _yAxisWidth = Resources.GetDimension(2131099686);
+                _labelVerticalPadding = Resources.GetDimension(Resource.Dimension.price_label_vertical_padding);
+                _cornerRadius = Resources.GetDimension(Resource.Dimension.price_label_corner_radius);
+                _xAxisHeight = Resources.GetDimension(Resource.Dimension.x_axis_height);
+                _labelTopOffset = Resources.GetDimension(Resource.Dimension.x_axis_label_top_offset);
+                _xAxisLabelHorizontalPadding = Resources.GetDimension(Resource.Dimension.x_axis_label_horizontal_padding);
+                _yAxisWidth = Resources.GetDimension(Resource.Dimension.y_axis_panel_width);
             }
         }
         

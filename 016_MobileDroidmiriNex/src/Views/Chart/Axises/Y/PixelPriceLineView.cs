@@ -205,10 +205,10 @@ namespace Mobile.Droid.miriNex.Views.Chart.Axises.Y
 
             // Read on every attach; without resources these stay 0 and the label sits at the right
             // edge with no padding.
-            _yAxisWidth = Resources?.GetDimension(2131099686) ?? 0;
-            _leftOffset = Resources?.GetDimension(2131099685) ?? 0; 
-            _labelVerticalPadding = Resources?.GetDimension(2131099678) ?? 0;
-            _cornerRadius = Resources?.GetDimension(2131099669) ?? 0;
+            _yAxisWidth = Resources?.GetDimension(Resource.Dimension.y_axis_panel_width) ?? 0;
+            _leftOffset = Resources?.GetDimension(Resource.Dimension.y_axis_left_offset) ?? 0; 
+            _labelVerticalPadding = Resources?.GetDimension(Resource.Dimension.price_label_vertical_padding) ?? 0;
+            _cornerRadius = Resources?.GetDimension(Resource.Dimension.price_label_corner_radius) ?? 0;
         }
 
         private bool CanDraw(out float yPixel)

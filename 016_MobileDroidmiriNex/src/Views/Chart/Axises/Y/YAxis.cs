@@ -27,9 +27,9 @@ namespace Mobile.Droid.miriNex.Views.Chart.Axises.Y
             {
                 // Read once in the constructor from the application resources; without resources
                 // all three stay 0.
-                _textSize = resources.GetDimension(2131099670);
-                _lineLength = resources.GetDimension(2131099660);
-                _leftOffset = resources.GetDimension(2131099685);
+                _textSize = resources.GetDimension(Resource.Dimension.y_axis_text_size);
+                _lineLength = resources.GetDimension(Resource.Dimension.y_axis_line_length);
+                _leftOffset = resources.GetDimension(Resource.Dimension.y_axis_left_offset);
             }
         }
 

@@ -22,7 +22,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Settings.Period
             // toggles the favorite flag while tapping the text applies the period.
             bindingSet.BindText(TextView, vm => vm.Text)
                 .BindProperty(ConstraintLayout, v => v.Selected, vm => vm.IsSelected)
-                .BindDrawableId(StarImage, vm => vm.IsFavorite, value => value ? 2131165922 : 2131165919)
+                .BindDrawableId(StarImage, vm => vm.IsFavorite, value => value ? Resource.Drawable.ic_star_filled : Resource.Drawable.ic_star_empty)
                 .BindClick(FavoriteClickableArea, vm => vm.ToggleIsFavoriteCommand);
             bindingSet.BindClick(TextView, vm => vm.ApplyCommand);
         }

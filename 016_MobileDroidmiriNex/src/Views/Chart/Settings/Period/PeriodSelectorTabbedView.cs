@@ -9,7 +9,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Settings.Period
     public class PeriodSelectorTabbedView : BaseFullScreenTabbedFragment<PeriodSelectorTabbedViewModel>
     {
         protected override bool IsToolBarScrollable => true;
-        protected override int LayoutId => 2131427913;
+        protected override int LayoutId => Resource.Layout.TabbedView;
         protected override int TabLayoutId => Resource.Id.DecoratedTabLayout;
         protected override int RibbonViewId => Resource.Id.FluidOnBoardingRibbon;
         protected override int DecoratedViewPager => Resource.Id.ViewPager;

@@ -49,7 +49,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Drawing
         {
             // With no resources the radius is zero, so the button draws nothing visible and its
             // bounds are empty.
-            _radius = resources?.GetDimension(2131099663) ?? 0f;
+            _radius = resources?.GetDimension(Resource.Dimension.close_button_radius) ?? 0f;
         }
 
         public CloseButtonDrawResult Draw(

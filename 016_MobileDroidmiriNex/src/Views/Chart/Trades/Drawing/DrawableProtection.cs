@@ -56,7 +56,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Drawing
     {
         internal static DrawableSeparator CreateForProtection(PaintContainer paintContainer)
         {
-            return new DrawableSeparator(2131099674, paintContainer);
+            return new DrawableSeparator(Resource.Dimension.protection_separator, paintContainer);
         }
 
         internal static DrawableSeparator CreateForEntryPrice()
@@ -90,7 +90,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Drawing
 
         public static DrawableMargin CreateSmall()
         {
-            return new DrawableMargin(2131099675);
+            return new DrawableMargin(Resource.Dimension.protection_margin);
         }
 
         public static DrawableMargin CreateBig()

@@ -131,5 +131,12 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.RoiChart.ExtendedRoiChart
 
             Invalidate();
         }
+
+        public void ResetExtremums()
+        {
+            _minimumExtremum = null;
+            _maximumExtremum = null;
+            Invalidate();
+        }
     }
 }

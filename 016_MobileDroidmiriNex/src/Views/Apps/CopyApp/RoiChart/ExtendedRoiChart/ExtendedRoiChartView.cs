@@ -127,14 +127,15 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.RoiChart.ExtendedRoiChart
         }
 
         /// <summary>
-        /// Places the minimum label and dot; leaves positions unchanged while the extremum is
-        /// default or either mapping is not yet available, relying on later context or layout
-        /// events to retry.
+        /// Places the minimum label and dot; a default extremum clears the canvas's dots, and
+        /// positions stay unchanged while either mapping is not yet available, relying on later
+        /// context or layout events to retry.
         /// </summary>
         private void UpdateMinimumExtremum()
         {
             if (RoiMinimumExtremum.IsDefault())
             {
+                CanvasView.ResetExtremums();
                 return;
             }
 
@@ -163,6 +164,7 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.RoiChart.ExtendedRoiChart
         {
             if (RoiMaximumExtremum.IsDefault())
             {
+                CanvasView.ResetExtremums();
                 return;
             }
             var dateTimeTransformation = _canvasContext.DateTimeTransformation;

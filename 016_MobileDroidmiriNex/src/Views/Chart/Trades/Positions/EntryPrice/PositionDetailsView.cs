@@ -34,7 +34,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Positions.EntryPrice
             : base(context, attributeSet)
         {
             // One text style resource shared by the size, pips and profit texts.
-            var size = 2131034160;
+            var size = Resource.Color.fragment_background;
 
             _drawableSize = DrawableTextFactory.Create(size, TextBoundsCache);
             _drawablePips = DrawableTextFactory.Create(size, TextBoundsCache);

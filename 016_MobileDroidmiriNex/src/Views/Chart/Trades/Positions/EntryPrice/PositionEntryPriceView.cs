@@ -95,7 +95,7 @@ namespace Mobile.Droid.miriNex.Views.Chart.Trades.Positions.EntryPrice
             // Starts transparent; the real colour arrives through the TradeSide binding.
             LineView.LineParameters = 
                 LineParameters.CreateDotDash(Android.Graphics.Color.Transparent, DefaultLineWidthProvider.GetDefaultLineWidthInPixels());
-            LineView.SetStartMargin(Resources?.GetDimension(2131099671) ?? 0);
+            LineView.SetStartMargin(Resources?.GetDimension(Resource.Dimension.position_entry_price_line_start_margin) ?? 0);
             
             // Add order is draw order: the line goes under the entry marker, and the details tag
             // is drawn on top.

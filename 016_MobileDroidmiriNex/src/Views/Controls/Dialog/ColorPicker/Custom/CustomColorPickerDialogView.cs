@@ -22,7 +22,7 @@ namespace Mobile.Droid.miriNex.Views.Controls.Dialog.ColorPicker.Custom
         {
         }
 
-        protected override int LayoutId => 2131427563;
+        protected override int LayoutId => Resource.Layout.CustomColorPickerDialogView;
 
         protected override void CreateBindings(MvxFluentBindingDescriptionSet<CustomColorPickerDialogView, ICustomColorPickerDialogViewModel> bindingSet)
         {

@@ -40,9 +40,9 @@ namespace Mobile.Droid.miriNex.Views.Apps.CopyApp.Followers.StartCopying.Account
 			switch (viewTypeId)
 			{
 				case BrokerItemId:
-					return 2131427490;
+					return Resource.Layout.BrokerItemView;
 				case ParentAccountItemId:
-					return 2131427497;
+					return Resource.Layout.ParentAccountItemView;
 				default:
 					throw new ArgumentOutOfRangeException();
 			}
