@@ -3,6 +3,7 @@ using Common.Domain;
 using Common.Domain.Symbols;
 using Common.Domain.Symbols.Quotes;
 using Common.Domain.Symbols.Trend;
+using Common.ViewModels.SymbolInfo;
 using Xunit;
 
 namespace Client.Tests.Domain
@@ -44,6 +45,9 @@ namespace Client.Tests.Domain
             Assert.Equal(TrendDirection.Down, symbol.BidDirection);
             Assert.Equal(TrendDirection.Up, symbol.AskDirection);
             Assert.Equal(3m, symbol.Spread);
+            // The inverted bid is one over the ask, so its arrow is the ask's turned over.
+            Assert.Equal(TrendDirection.Down, new InvertedTrendDirectionValueSource(symbol, QuoteType.Bid).Value);
+            Assert.Equal(TrendDirection.Up, new InvertedTrendDirectionValueSource(symbol, QuoteType.Ask).Value);
         }
 
         [Fact]

@@ -17,6 +17,10 @@ using Core.Framework.Extension.FileManagement;
 using Core.Mapper;
 using Core.Mapper.Configuration;
 using Core.Mapper.Mappers;
+using Common.Domain.TrendBars;
+using Mobile.Domain;
+using Mobile.Domain.Drawings.Beam;
+using Mobile.Infrastructure.Persistence.Migration.Migrations;
 using Xunit;
 
 namespace Client.Tests.Persistence
@@ -99,6 +103,31 @@ namespace Client.Tests.Persistence
             Assert.Empty(missing.Storage);
             Assert.True(damaged.IsStorageDecryptable);
             Assert.Empty(damaged.Storage);
+        }
+
+        [Fact]
+        public void Migrations_ExtractTheFramePeriod_FillRetracementLevels_AndARayKeepsItsInstanceId()
+        {
+            var collection = new StorageCollection
+            {
+                ["ChartSettingsServiceMemento"] = new DynamicVariantType { { "TimeFrame", (int)TimeFrame.Hour } },
+                ["AllDrawingsMemento"] = new DynamicVariantType { { "Drawings", new List<DynamicVariantType> { new DynamicVariantType { { "Type", "FibonacciRetracementMemento" } } } } }
+            };
+
+            Script31003.UpdateChartSettingsServiceMemento(collection);
+            Script31104.ExtractMobileChartFramePeriodMemento(collection);
+            Script3202.AddLevelsForFibonacciRetracement(collection);
+
+            Assert.Equal((int)TimeFrame.Hour, collection["MobileChartFramePeriodMemento"]["TimeFrame"]);
+            var levels = (List<DynamicVariantType>)((List<DynamicVariantType>)collection["AllDrawingsMemento"]["Drawings"])[0]["Levels"];
+            Assert.Equal(.382, levels[3]["Percentage"]);
+
+            var mapContainer = new MapContainer();
+            mapContainer.RegisterModule<CommonPCLMapModule>();
+            mapContainer.RegisterModule<MobileDomainMapModule>();
+            var classMapper = new ClassMapper(new MapperRegistry(mapContainer), new ObjectStorageFactory());
+            var ray = new RayMemento { InstanceId = "ray-1" };
+            Assert.Equal("ray-1", ((RayMemento)classMapper.Restore(typeof(RayMemento), classMapper.Store(ray))).InstanceId);
         }
 
         private class UserMapModule : MapModule
