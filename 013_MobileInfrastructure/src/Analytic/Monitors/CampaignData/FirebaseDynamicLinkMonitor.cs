@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Application.Instrumentation.Log;
 using Core.Framework.Extension.Extensions;
@@ -52,7 +51,7 @@ namespace Mobile.Infrastructure.Analytic.Monitors.CampaignData
                 return;
 
             var firebaseUtmData = _firebaseDynamicLinkParser.Parse(firebaseLink);
-            if (firebaseUtmData.Values.All(value => value == null))
+            if (firebaseUtmData.IsEmpty())
                 return; // no UTM data, ignoring
 
             if (_firebaseUTMDataAlreadySentService.IsAlreadySent)
