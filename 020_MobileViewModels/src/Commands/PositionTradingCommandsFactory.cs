@@ -66,12 +66,11 @@ namespace Mobile.ViewModels.Commands
             string method,
             Common.Domain.Trading.Parameters.VwapCalculationMode vwapCalculationMode)
         {
-            // Here the caller's vwapCalculationMode is not passed on. The confirmation variant
-            // always gets VwapCalculationMode.LiveData.
+            // The caller's vwapCalculationMode is passed on, as for the plain close command.
             return new ClosePositionConfirmationCommand(
                 position,
                 executionContext,
-                method, Common.Domain.Trading.Parameters.VwapCalculationMode.LiveData,
+                method, vwapCalculationMode,
                 _tradingCommandService,
                 _serverConnectionStatusProvider,
                 _modifyPositionCommandFactory,

@@ -212,10 +212,9 @@ namespace Mobile.Droid.miriNex.Views.Controls
             // A new token per attach, because detach cancels and disposes the previous source.
             _inflateCancellationTokenSource = new CancellationTokenSource();
             _inflateCancellationToken = _inflateCancellationTokenSource.Token;
-            // Schedules with the priority read at construction, but the check uses the class
-            // default, so a class default of Never skips scheduling even if XML gave another
-            // priority.
-            if (!IsLayoutInflated && InflatePriority != InflatePriority.Manual)
+            // Schedules with the priority read at construction (XML or class default), and the
+            // check reads the same value, so a Manual priority from either skips scheduling.
+            if (!IsLayoutInflated && _inflatePriority != InflatePriority.Manual)
             {
                 RootResolver.Instance.Resolve<IViewActionScheduler>()
                 .InvokeOrSchedule(Inflate, _inflatePriority, _inflateCancellationToken);

@@ -6,9 +6,9 @@ using Mobile.ViewModels.Main;
 namespace Mobile.ViewModels.Chart.Colors
 {
     /// <summary>
-    /// Main-thread palette. On Android a full-screen chart is always light. Other sizes are dark
-    /// only when the DarkThemeForFullScreenChart option flag is set. Other platforms follow the app
-    /// theme.
+    /// Main-thread palette. On Android a chart that is not full screen is always light. A
+    /// full-screen chart is dark only when the DarkThemeForFullScreenChart option flag is set.
+    /// Other platforms follow the app theme.
     /// </summary>
     [Export(InstanceKind.PerDependency, "Chart", typeof(IMainThreadChartColorsViewModel))]
     public sealed class MainThreadChartColorsViewModel : ViewModel, IMainThreadChartColorsViewModel
@@ -59,7 +59,7 @@ namespace Mobile.ViewModels.Chart.Colors
             Theme theme;
             if (_platformKindProvider.IsAndroid)
             {
-                theme = _chartSize == ChartSize.FullScreen
+                theme = _chartSize != ChartSize.FullScreen
                     ? Theme.Light
                     : _threadSafeChartContext.ChartOptionContext.MainThreadValue
                         .HasFlag(ChartOption.DarkThemeForFullScreenChart)

@@ -127,6 +127,7 @@ namespace Mobile.ViewModels.Chart.DataSource
 			{
 				IsReady = true;
 				IsReadyChanged.Raise();
+				_isReadyChangedEvent.ForEachListener(listener => listener.OnIsReadyChanged(this));
 			});
 		}
 

@@ -77,6 +77,8 @@ namespace Mobile.ViewModels.Kyc.Properties
                     new AnnualIncome(Common.Domain.ProfileManagement.Enums.AnnualIncome.Range2))
                 .Add(EnumExtensions.AnnualIncomeExtensions.ToLocalizedString(Common.Domain.ProfileManagement.Enums.AnnualIncome.Range3), 
                     new AnnualIncome(Common.Domain.ProfileManagement.Enums.AnnualIncome.Range3))
+                .Add(EnumExtensions.AnnualIncomeExtensions.ToLocalizedString(Common.Domain.ProfileManagement.Enums.AnnualIncome.Range4), 
+                    new AnnualIncome(Common.Domain.ProfileManagement.Enums.AnnualIncome.Range4))
                 .Add(EnumExtensions.AnnualIncomeExtensions.ToLocalizedString(Common.Domain.ProfileManagement.Enums.AnnualIncome.Range5), 
                     new AnnualIncome(Common.Domain.ProfileManagement.Enums.AnnualIncome.Range5))
                 .ToArray();

@@ -239,6 +239,7 @@ namespace Mobile.Droid.miriNex.Views.Controls.ComboBoxes
             InstanceLog("OnAttachedToWindow started");
             CreateSelectedViewIfNeeded();
             base.OnAttachedToWindow();
+            Content.Click += OnClick;
             SetupDropDownArrow();
             InstanceLog("OnAttachedToWindow finished");
         }
@@ -253,7 +254,6 @@ namespace Mobile.Droid.miriNex.Views.Controls.ComboBoxes
             _selectedView = Adapter.CreateSelectedItemView(SelectedItem, SelectedItemContainer, _selectedTemplateId);
             SelectedItemContainer.RemoveAllViews();
             SelectedItemContainer.AddView(_selectedView.Content);
-            Content.Click += OnClick;
         }
 
         protected override void OnDetachedFromWindow()

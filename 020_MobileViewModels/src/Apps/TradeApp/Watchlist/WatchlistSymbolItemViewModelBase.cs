@@ -167,10 +167,10 @@ namespace Mobile.ViewModels.Apps.TradeApp.Watchlist
 
 		protected virtual void OnDailyChangeValueSourceInvalidated()
 		{
-			RefreshSymbolPriceDeviations();
-
 			_priceDeviationInPercentage.Refresh();
 			_priceDeviationInPips.Refresh();
+
+			RefreshSymbolPriceDeviations();
 		}
 
 		private void RefreshAllCalculatedFields()

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -95,8 +96,17 @@ namespace Mobile.ViewModels.Controls.SizeControl.PredefinedSizes
             }
 
             // This captures the current array. If Reset runs while the check is in progress, the
-            // results apply to discarded items.
-            var wasUpdated = await TryUpdateSizeControlItems(_sizeControlItems);
+            // results apply to discarded items. A failed check leaves the items as they are until
+            // a later Ready or account update retries.
+            bool wasUpdated;
+            try
+            {
+                wasUpdated = await TryUpdateSizeControlItems(_sizeControlItems);
+            }
+            catch (Exception)
+            {
+                return;
+            }
 
             if (wasUpdated)
             {

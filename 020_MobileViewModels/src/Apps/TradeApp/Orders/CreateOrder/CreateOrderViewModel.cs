@@ -189,8 +189,7 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
         private async Task InitBackgroundTabsWithLowPriority(IPublicCancellationToken cancellationToken)
         {
             // The dispatcher only receives an async void delegate, so this source is what signals
-            // that the loop has finished. If any tab throws, SetResult is never reached and the
-            // await below never completes.
+            // that the loop has finished, or hands a tab's exception to the await below.
             var taskCompletionSource = new TaskCompletionSource<object>();
 
             async void InitializeBackgroundTabs()
@@ -200,12 +199,19 @@ namespace Mobile.ViewModels.Apps.TradeApp.Orders.CreateOrder
                     .Cast<ICreateOrderTabViewModel>()
                     .Where(vm => vm != SelectedTabViewModel);
 
-                foreach (var tabViewModel in backgroundTabs)
+                try
                 {
-                    await tabViewModel.InitializeAsync();
-                }
+                    foreach (var tabViewModel in backgroundTabs)
+                    {
+                        await tabViewModel.InitializeAsync();
+                    }
 
-                taskCompletionSource.SetResult(null);
+                    taskCompletionSource.SetResult(null);
+                }
+                catch (Exception exception)
+                {
+                    taskCompletionSource.SetException(exception);
+                }
             }
 
             // Background priority lets queued UI work run before the remaining tabs load.

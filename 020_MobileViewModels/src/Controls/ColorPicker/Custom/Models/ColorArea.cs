@@ -65,14 +65,13 @@ namespace Mobile.ViewModels.Controls.ColorPicker.Custom.Models
 
         public void SetColor(in Color color)
         {
-            // Here the event fires before the positions are recalculated, so handlers still see
-            // the old positions.
-            CurrentColor = color;
             var result = _colorAreaCalculator.CalculatePositionFromColor(color);
 
             MainColor = result.MainColor;
             ColorScalePosition = result.ColorScalePosition;
             ColorAreaPosition = result.ColorAreaPosition;
+            // Set last, so handlers of the change event already read the new positions.
+            CurrentColor = color;
         }
 
         public event Action? CurrentColorChanged;

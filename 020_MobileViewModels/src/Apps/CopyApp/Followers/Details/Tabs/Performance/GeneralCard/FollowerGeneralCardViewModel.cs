@@ -30,7 +30,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.Gene
         private readonly ICalculatedField<decimal?> _allTimeRoiField;
         private readonly IBrokerSpecificColorsConfiguration _brokerSpecificColorsConfiguration;
         private readonly ICalculatedField<decimal?> _equityStopLossField;
-        private readonly IFollowerAccountProvider _followerAccountProvider;
+        private IFollowerAccountProvider _followerAccountProvider;
+        private readonly IFactory<IFollower, IFollowerAccountProvider> _followerAccountProviderFactory;
         private readonly IFollowerAllTimeRoiValueSourceFactory _followerAllTimeRoiValueSourceFactory;
         private readonly IFollowerContext _followerContext;
         private readonly IFollowerEquityValueSourceFactory _followerEquityValueSourceFactory;
@@ -58,6 +59,7 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.Gene
             _followerEquityValueSourceFactory = followerEquityValueSourceFactory;
             _brokerSpecificColorsConfiguration = brokerSpecificColorsConfiguration;
             _moneyFormatter = moneyFormatter;
+            _followerAccountProviderFactory = followerAccountProviderFactory;
             _followerAccountProvider = followerAccountProviderFactory.Create(_followerContext.Follower);
 
             // The account may already be loaded; otherwise it arrives through IsReadyChanged and
@@ -193,8 +195,8 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.Gene
                 : _moneyFormatter.FormatWithPrecision(value.Value, _followerAccount.DepositCurrencyDigits);
 
         /// <summary>
-        /// The follower-bound value sources are rebuilt for the new follower and every
-        /// follower-derived field is refreshed, including the account-based ones.
+        /// The follower-bound value sources and the account provider are rebuilt for the new
+        /// follower and every follower-derived field is refreshed, including the account-based ones.
         /// </summary>
         private void OnFollowerChanged()
         {
@@ -218,7 +220,11 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.Gene
             _allTimeRoiField.Refresh();
             _allTimeRoiColorField.Refresh();
 
-            OnFollowerAccountUpdated();
+            _followerAccountProvider.IsReadyChanged -= OnFollowerAccountProviderIsReadyChanged;
+            _followerAccountProvider.Dispose();
+            _followerAccountProvider = _followerAccountProviderFactory.Create(_followerContext.Follower);
+            _followerAccountProvider.IsReadyChanged += OnFollowerAccountProviderIsReadyChanged;
+            OnFollowerAccountProviderIsReadyChanged();
         }
 
         /// <inheritdoc />
