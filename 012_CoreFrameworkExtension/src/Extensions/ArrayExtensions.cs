@@ -3,6 +3,7 @@ namespace Core.Framework.Extension.Extensions
     using global::System;
     using global::System.Collections.Generic;
     using global::System.Linq;
+    using global::System.Runtime.CompilerServices;
     using global::System.Runtime.InteropServices;
 
     /// <summary> Extensions for the Array class/type. </summary>
@@ -233,10 +234,9 @@ namespace Core.Framework.Extension.Extensions
             try
             {
                 var pointer = handle.AddrOfPinnedObject();
-                // Byte length is element count times the marshalled size, e.g. 4 ints give 16
-                // bytes. Marshal.SizeOf is the unmanaged size, which can differ from the managed
-                // layout for some structs.
-                var destination = new byte[source.Length * Marshal.SizeOf(typeof(T))];
+                // Byte length is element count times the managed size of the pinned elements, e.g.
+                // 4 ints give 16 bytes.
+                var destination = new byte[source.Length * Unsafe.SizeOf<T>()];
                 Marshal.Copy(pointer, destination, 0, destination.Length);
                 return destination;
             }
@@ -270,13 +270,13 @@ namespace Core.Framework.Extension.Extensions
 
             // Integer division drops a trailing partial element, e.g. 10 bytes of 4-byte elements
             // give 2 elements, and the trailing bytes are not copied.
-            var destination = new T[source.Length / Marshal.SizeOf(typeof(T))];
+            var destination = new T[source.Length / Unsafe.SizeOf<T>()];
             var handle = GCHandle.Alloc(destination, GCHandleType.Pinned);
             try
             {
                 var pointer = handle.AddrOfPinnedObject();
                 // The copy length is the destination size, not source.Length.
-                Marshal.Copy(source, 0, pointer, destination.Length * Marshal.SizeOf(typeof(T)));
+                Marshal.Copy(source, 0, pointer, destination.Length * Unsafe.SizeOf<T>());
                 return destination;
             }
             finally

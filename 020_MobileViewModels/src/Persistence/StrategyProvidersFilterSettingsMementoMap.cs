@@ -19,6 +19,8 @@ namespace Mobile.ViewModels.Persistence
             Map("RoiPeriod", t => t.RoiPeriod, (t, value) => t.RoiPeriod = value).UseTypeConverter<Core.Mapper.Converters.EnumToIntConverter<Domain.Copy.Roi.StrategyRoiPeriod>>();
             Map("FollowersAmount", t => t.FollowersAmount, (t, value) => t.FollowersAmount = value).UseTypeConverter<Core.Mapper.Converters.EnumToIntConverter<Domain.Copy.StrategyProviders.Filter.Options.StrategyFollowersAmount>>();
             Map("FundsInManagement", t => t.FundsInManagement, (t, value) => t.FundsInManagement = value).UseTypeConverter<Core.Mapper.Converters.EnumToIntConverter<Domain.Copy.StrategyProviders.Filter.Options.StrategyFundsInManagement>>();
+            Map("SortingType", t => t.SortingType, (t, value) => t.SortingType = value).UseTypeConverter<Core.Mapper.Converters.EnumToIntConverter<Domain.Copy.StrategyProviders.StrategyProvidersSortingType>>();
+            Map("SortDirection", t => t.SortDirection, (t, value) => t.SortDirection = value).UseTypeConverter<Core.Mapper.Converters.EnumToIntConverter<Domain.Copy.StrategyProviders.SortDirection>>();
 
             // Range bounds are mapped without a converter and stored as their own type, each From
             // and To pair kept under separate keys.

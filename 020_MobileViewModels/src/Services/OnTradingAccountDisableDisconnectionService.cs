@@ -27,13 +27,14 @@ namespace Mobile.ViewModels.Services
 			_lastLoggedInUserInformationService = lastLoggedInUserInformationService;
 
 			_lastLoggedInUserInformationService.LoginChanged += SetCurrentAccount;
+			_visibleLinkedAccountRepository.Ready += SetCurrentAccount;
 			SetCurrentAccount();
 		}
 
 		private void SetCurrentAccount()
 		{
-			// Until the repository is ready nothing is tracked; a later LoginChanged is the only
-			// thing that retries.
+			// Until the repository is ready nothing is tracked; its Ready or a later LoginChanged
+			// retries.
 			if (!_visibleLinkedAccountRepository.IsReady)
 				return;
 
@@ -74,6 +75,7 @@ namespace Mobile.ViewModels.Services
 		public void Dispose()
 		{
 			_lastLoggedInUserInformationService.LoginChanged -= SetCurrentAccount;
+			_visibleLinkedAccountRepository.Ready -= SetCurrentAccount;
 			if (_currentAccount != null)
 				_currentAccount.Updated -= OnCurrentAccountUpdated;
 		}

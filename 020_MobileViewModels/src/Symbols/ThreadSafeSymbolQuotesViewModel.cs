@@ -83,8 +83,8 @@ public class ThreadSafeSymbolQuotesViewModel : ViewModel, IMobileSymbolQuotesVie
     {
         _ask.Refresh();
         _bid.Refresh();
-        _spread.Refresh();
         _hasQuotes.Refresh();
+        _spread.Refresh();
         _high.Refresh();
         _low.Refresh();
         _bidAskDescription.Refresh();

@@ -8,8 +8,8 @@ using Core.Framework.Extension.Extensions;
 namespace Common.Infrastructure.Connection.AutoConnect
 {
     /// <summary>
-    /// Suspends reconnection while the proxy list is empty; it re-checks whenever a new list is
-    /// downloaded.
+    /// Suspends reconnection while the proxy list is empty; while suspended, it re-checks whenever a
+    /// new list is downloaded.
     /// </summary>
     [Export(InstanceKind.Single, typeof(ISuspendReconnectionProvider))]
     public class SuspendReconnectionProvider : ISuspendReconnectionProvider, IDisposable
@@ -58,12 +58,11 @@ namespace Common.Infrastructure.Connection.AutoConnect
         }
 
         /// <summary>
-        /// Once suspended, a new download does not clear the flag here; only a non-suspended state
-        /// is re-evaluated.
+        /// Only a suspended state is re-evaluated, so a download that brings proxies clears it.
         /// </summary>
         private void SetupIsSuspended()
         {
-            if (IsSuspended)
+            if (!IsSuspended)
             {
                 return;
             }

@@ -101,12 +101,11 @@ namespace Mobile.CrossDomain.Dispatchers
 
       while (!_breakEvent.IsSet)
       {
+        // Reset before the queue is checked; an Invoke landing after the reset sets the event
+        // again, so the wake-up is not lost.
+        _addedEvent.Reset();
         if(_queue.IsEmpty)
         {
-          // Reset before waiting; an Invoke landing just after this still sets the event again, so
-          // the wake-up is not lost.
-          _addedEvent.Reset();
-
           var handleIndex = WaitHandle.WaitAny(handles);
           if(handleIndex == 0)
           {

@@ -145,11 +145,12 @@ namespace Mobile.ViewModels.Controls.Protections
             get => _balancePercent;
             private set
             {
-                // Each replaced value source is disposed. Setting the same instance again is
-                // skipped, so the shared placeholders are not disposed by their own reassignment.
+                // Each replaced value source is disposed, except the shared placeholders, which are
+                // disposed only in Dispose. Setting the same instance again is skipped.
                 if (_balancePercent == value)
                     return;
-				_balancePercent?.Dispose();
+				if (_balancePercent != _defaultDecimalValue)
+					_balancePercent?.Dispose();
                 _balancePercent = value;
                 RaisePropertyChanged();
             }
@@ -162,7 +163,8 @@ namespace Mobile.ViewModels.Controls.Protections
             {
                 if (_profit == value)
                     return;
-				_profit?.Dispose();
+				if (_profit != _defaultStringValue)
+					_profit?.Dispose();
                 _profit = value;
                 RaisePropertyChanged();
             }

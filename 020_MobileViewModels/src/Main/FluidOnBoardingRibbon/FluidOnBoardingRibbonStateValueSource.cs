@@ -154,10 +154,11 @@ namespace Mobile.ViewModels.Main.FluidOnBoardingRibbon
                     if (status == Status.Submitted && !kycSettingsSection.IsDepositWhenStatusSubmittedEnabled)
                         return FluidOnboardingRibbonState.ActivateAccount;
 
-                    if (_tradingAccountInfo.Type == EnvironmentType.Demo)
+                    if (_tradingAccountInfo.Type == EnvironmentType.Live)
                     {
-                        // A demo account with a positive balance needs no prompt; a balance of
-                        // zero or less asks for a deposit.
+                        // A live account with a positive balance needs no prompt; a balance of
+                        // zero or less asks for a deposit. Any other account is asked to switch
+                        // to live.
                         return _tradingAccountInfo.Balance > 0
                                    ? FluidOnboardingRibbonState.None
                                    : FluidOnboardingRibbonState.DepositNow;

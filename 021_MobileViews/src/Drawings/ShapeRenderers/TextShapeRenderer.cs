@@ -39,7 +39,7 @@ namespace Mobile.Views.Drawings.ShapeRenderers
 
         /// <summary>
         /// Turns the anchor point into the text baseline origin. Left and Right place the text
-        /// beside the anchor with the offset as a gap, and Top and Bottom do the same vertically.
+        /// beside the anchor with the offset as a gap, and Above and Below do the same vertically.
         /// </summary>
         private static PixelCoordinates CalculateCoordinates(ITextShape shape, ref Bounds textBounds)
         {

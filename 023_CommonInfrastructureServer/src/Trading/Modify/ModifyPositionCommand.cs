@@ -84,8 +84,8 @@ namespace Common.Infrastructure.Server.Trading.Modify
         }
 
         /// <summary>
-        /// Pending replace, rejection and position close all end the command through the normal
-        /// completion path; any other execution type is reported as a trade error.
+        /// Replace and position close end the command through the normal completion path; any other
+        /// execution type, a rejection included, is reported as a trade error.
         /// </summary>
         protected override void OnMatchedByCmdIdResponse(object response)
         {
@@ -93,7 +93,6 @@ namespace Common.Infrastructure.Server.Trading.Modify
             if (executionEvent != null)
             {
                 if (executionEvent.ExecutionType == ProtoExecutionType.OrderReplaced ||
-                    executionEvent.ExecutionType == ProtoExecutionType.OrderRejected ||
                     executionEvent.ExecutionType == ProtoExecutionType.ClosePosition)
                 {
                     InvokeDone(executionEvent);

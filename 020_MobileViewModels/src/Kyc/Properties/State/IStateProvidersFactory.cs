@@ -11,9 +11,9 @@ namespace Mobile.ViewModels.Kyc.Properties.State
     public interface IStateProvidersFactory
     {
         /// <summary>
-        /// defaultValue is the value that counts as blank for a generic property.
+        /// defaultValue is only used for agreements, as the value that counts as filled (checked).
         /// </summary>
-        IPropertyStateProvider Create(IKycProfilePropertyViewModel viewModel, bool defaultValue = false);
+        IPropertyStateProvider Create(IKycProfilePropertyViewModel viewModel, bool defaultValue = true);
         IPropertyStateProvider CreateForDateProperty(IKycProfileDatePropertyViewModel viewModel);
         IPropertyStateProvider CreateForStringProperty(IKycProfileStringPropertyViewModel viewModel);
         /// <summary>

@@ -12,9 +12,10 @@ namespace Mobile.ViewModels.Kyc.Properties.State
     {
 		/// <summary>
 		/// Dates are checked before strings, so a view model implementing both gets the date
-		/// provider. defaultValue is only used for agreements, as the value that counts as filled.
+		/// provider. defaultValue is only used for agreements, as the value that counts as filled
+		/// (checked).
 		/// </summary>
-		public IPropertyStateProvider Create(IKycProfilePropertyViewModel viewModel, bool defaultValue = false)
+		public IPropertyStateProvider Create(IKycProfilePropertyViewModel viewModel, bool defaultValue = true)
 		{
 			if (viewModel is IKycProfileDatePropertyViewModel datePropertyStateProvider)
 				return CreateForDateProperty(datePropertyStateProvider);

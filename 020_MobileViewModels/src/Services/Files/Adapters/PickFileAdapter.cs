@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
@@ -28,14 +29,21 @@ namespace Mobile.ViewModels.Services.Files.Adapters
         {
             var taskCompletionSource = new TaskCompletionSource<IFile>();
             // Picking runs on the UI thread; the returned task completes when the picker returns
-            // its result.
+            // its result, fails with its exception, or is cancelled with a dispatch cancelled
+            // before running.
             _uiThreadDispatcher.ExecuteAsync(async () =>
             {
-                var file = await _pickFileService.PickFileAsync();
-                // If the dispatch is cancelled before running, or picking throws, this task never
-                // completes.
-                taskCompletionSource.SetResult(file);
-            }, DispatcherPriority.Middle, publicCancellationToken);
+                try
+                {
+                    var file = await _pickFileService.PickFileAsync();
+                    taskCompletionSource.SetResult(file);
+                }
+                catch (Exception exception)
+                {
+                    taskCompletionSource.SetException(exception);
+                }
+            }, DispatcherPriority.Middle, publicCancellationToken)
+                .ContinueWith(_ => taskCompletionSource.TrySetCanceled(), TaskContinuationOptions.OnlyOnCanceled);
         
             return taskCompletionSource.Task;
         }

@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
@@ -28,14 +29,21 @@ namespace Mobile.ViewModels.Services.Files.Adapters
         {
             var taskCompletionSource = new TaskCompletionSource<IFile>();
             // Picking runs on the UI thread; the caller awaits the task completion source rather
-            // than the dispatch.
+            // than the dispatch. A failed pick fails it, and a dispatch cancelled before running
+            // cancels it.
             _uiThreadDispatcher.ExecuteAsync(async () =>
             {
-                var file = await _photoService.PickPhotoAsync(publicCancellationToken);
-                // If the dispatch is cancelled or picking throws, the returned task never
-                // completes.
-                taskCompletionSource.SetResult(file);
-            }, DispatcherPriority.Middle, publicCancellationToken);
+                try
+                {
+                    var file = await _photoService.PickPhotoAsync(publicCancellationToken);
+                    taskCompletionSource.SetResult(file);
+                }
+                catch (Exception exception)
+                {
+                    taskCompletionSource.SetException(exception);
+                }
+            }, DispatcherPriority.Middle, publicCancellationToken)
+                .ContinueWith(_ => taskCompletionSource.TrySetCanceled(), TaskContinuationOptions.OnlyOnCanceled);
 
             return taskCompletionSource.Task;
         }

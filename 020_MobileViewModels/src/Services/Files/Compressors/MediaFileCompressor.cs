@@ -31,9 +31,15 @@ namespace Mobile.ViewModels.Services.Files.Compressors
                 return null;
 
             _compressingStatusProvider.IsProcessing = true;
-            // If the compression call throws, IsProcessing stays true.
-            var compressedImageBytes = await _compressImageService.CompressAsync(file.Data, new CompressImageOptions(CompressionQuality, CompressionRatio));
-            _compressingStatusProvider.IsProcessing = false;
+            byte[] compressedImageBytes;
+            try
+            {
+                compressedImageBytes = await _compressImageService.CompressAsync(file.Data, new CompressImageOptions(CompressionQuality, CompressionRatio));
+            }
+            finally
+            {
+                _compressingStatusProvider.IsProcessing = false;
+            }
 
             // A null result from the compressor keeps the original file instead of failing the
             // attachment.

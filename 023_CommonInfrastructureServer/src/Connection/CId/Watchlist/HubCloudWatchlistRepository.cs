@@ -192,20 +192,22 @@ namespace Common.Infrastructure.Server.Connection.CId.Watchlist
             ServerResult<IList<HubCloudWatchlistOrder>> watchlistOrderResult = GetMultiPromiseResult<IList<HubCloudWatchlistOrder>>(multiPromise);
             ServerResult<IList<HubCloudWatchlist>> watchlistResult = GetMultiPromiseResult<IList<HubCloudWatchlist>>(multiPromise);
             // Setup may create an order on the server. Lists are rebuilt only after that finishes,
-            // whatever its result, so sorting uses the final order.
+            // whatever its result, so sorting uses the final order. The received order is compared
+            // with the current one before Setup replaces it.
+            bool isSameOrder = _orderProvider.AreEqualTo(watchlistOrderResult.Result?.FirstOrDefault());
             _orderProvider.Setup(watchlistOrderResult.Result, watchlistResult.Result).OnCompleted(result =>
             {
-                CreateWatchlistItemsIfDifferent(watchlistOrderResult, watchlistResult);
+                CreateWatchlistItemsIfDifferent(isSameOrder, watchlistResult);
                 IsReady = true;
                 return;
             });
         }
 
-        private void CreateWatchlistItemsIfDifferent(ServerResult<IList<HubCloudWatchlistOrder>> watchlistOrderResult, ServerResult<IList<HubCloudWatchlist>> watchlistResult)
+        private void CreateWatchlistItemsIfDifferent(bool isSameOrder, ServerResult<IList<HubCloudWatchlist>> watchlistResult)
         {
             // Skips the rebuild when neither the order nor the lists have changed since the last
             // load. This avoids clearing the collection on every reconnect.
-            if (_orderProvider.AreEqualTo(watchlistOrderResult.Result?.FirstOrDefault()) &&
+            if (isSameOrder &&
                 _watchlistsEqualer.AreEqualTo(_watchlists, watchlistResult.Result))
             {
                 return;

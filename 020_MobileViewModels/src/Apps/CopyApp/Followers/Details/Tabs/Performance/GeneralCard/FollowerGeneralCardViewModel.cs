@@ -185,6 +185,9 @@ namespace Mobile.ViewModels.Apps.CopyApp.Followers.Details.Tabs.Performance.Gene
             }
 
             OnFollowerAccountUpdated();
+            // The money strings take the account's digits, so they change with the account.
+            RaisePropertyChanged(nameof(Equity));
+            RaisePropertyChanged(nameof(EquityStopLoss));
         }
 
         private int? CalculateLeverage() => _followerAccount?.Leverage;
