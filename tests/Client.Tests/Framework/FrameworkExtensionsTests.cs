@@ -44,5 +44,14 @@ namespace Client.Tests.Framework
             Assert.Empty(methods[1].Parameters);
             Assert.Empty(new StackTraceParser().GetMethodsFrom(null, true));
         }
+
+        [Fact]
+        public void BoolsToBytesAndBack_OneByteEach()
+        {
+            var bytes = new[] { true, false, true }.ToByteArray();
+
+            Assert.Equal(new byte[] { 1, 0, 1 }, bytes);
+            Assert.Equal(new[] { true, false, true }, bytes.ToStructArray<bool>());
+        }
     }
 }

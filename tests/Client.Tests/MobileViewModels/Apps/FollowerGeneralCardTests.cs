@@ -47,5 +47,33 @@ namespace Client.Tests.MobileViewModels.Apps
 
             Assert.Equal("USD", card.FollowerDepositCurrency);
         }
+
+        [Fact]
+        public void AccountReadyAfterTheCard_TheEquityIsAnnouncedInTheAccountsDigits()
+        {
+            var follower = Fake<IFollower>.Create((method, _) => method.Name == "get_StrategyProvider" ? Fake<IStrategyProvider>.Create().Instance : null).Instance;
+            var isReady = false;
+            var account = Fake<ICIdTraderAccount>.Create((method, _) => method.Name == "get_DepositCurrencyDigits" ? 2 : null).Instance;
+            var provider = Fake<IFollowerAccountProvider>.Create((method, _) =>
+                method.Name == "get_IsReady" ? isReady : method.Name == "get_Account" && isReady ? account : null);
+            var card = new FollowerGeneralCardViewModel(
+                Fake<IFollowerContext>.Create((method, _) => method.Name == "get_Follower" ? follower : null).Instance,
+                Fake<IFollowerAllTimeRoiValueSourceFactory>.Create((_, _) => Fake<IFollowerAllTimeRoiValueSource>.Create().Instance).Instance,
+                Fake<IFollowerEquityValueSourceFactory>.Create((_, _) => Fake<IFollowerEquityValueSource>.Create((method, _) =>
+                    method.Name == "get_Value" ? (decimal?)2000m : null).Instance).Instance,
+                Fake<IFactory<IFollower, IFollowerAccountProvider>>.Create((_, _) => provider.Instance).Instance,
+                Fake<IBrokerSpecificColorsConfiguration>.Create().Instance,
+                Fake<IMoneyFormatter>.Create((method, args) =>
+                    method.Name == "FormatWithPrecision" ? ((decimal)args[0]).ToString("F" + args[1]) : null).Instance);
+            var announced = new System.Collections.Generic.List<string>();
+            card.PropertyChanged += (_, e) => announced.Add(e.PropertyName);
+            Assert.Equal(string.Empty, card.Equity);
+
+            isReady = true;
+            ((Action)provider.CallsOf("add_IsReadyChanged")[0][0])();
+
+            Assert.Contains(nameof(card.Equity), announced);
+            Assert.Equal("2000.00", card.Equity);
+        }
     }
 }
