@@ -1,3 +1,4 @@
+using System;
 using System.Threading.Tasks;
 using Core.Container.Attributes;
 using Core.Framework.Extension.Cancellation;
@@ -27,15 +28,21 @@ namespace Mobile.ViewModels.Services.Files.Adapters
         public Task<IFile> GetAsync(IPublicCancellationToken publicCancellationToken)
         {
             var taskCompletionSource = new TaskCompletionSource<IFile>();
-            // Capture is dispatched to the UI thread; its result is relayed through the task
-            // completion source.
+            // Capture is dispatched to the UI thread; its result or failure is relayed through the
+            // task completion source, which a dispatch cancelled before running cancels.
             _uiThreadDispatcher.ExecuteAsync(async () =>
             {
-                var file = await _photoService.TakePhotoAsync(publicCancellationToken);
-                // If the dispatch is cancelled or capture throws, the returned task never
-                // completes.
-                taskCompletionSource.SetResult(file);
-            }, DispatcherPriority.Middle, publicCancellationToken);
+                try
+                {
+                    var file = await _photoService.TakePhotoAsync(publicCancellationToken);
+                    taskCompletionSource.SetResult(file);
+                }
+                catch (Exception exception)
+                {
+                    taskCompletionSource.SetException(exception);
+                }
+            }, DispatcherPriority.Middle, publicCancellationToken)
+                .ContinueWith(_ => taskCompletionSource.TrySetCanceled(), TaskContinuationOptions.OnlyOnCanceled);
 
             return taskCompletionSource.Task;
         }
